@@ -1,0 +1,15 @@
+namespace Quaretix.InShop.Modules.FriendlyURL
+{
+  /// <summary>
+  /// Tato třída slouží jako univerzální reference na objekty uvnitř seznamu FriendlyNamesHashtable.
+  /// </summary>
+  internal class FriendlyLevel : FriendlyBaseObject
+  {
+    /// <summary>
+    /// Private constructor: only code inside this class can create instances.
+    /// </summary>
+    private FriendlyLevel()
+    {
+    }
+  }
+}

@@ -1,0 +1,12 @@
+namespace Quaretix.InShop.DataConnectors
+{
+    /// <summary>
+    /// Language versions offered by the connectors.
+    /// </summary>
+    public enum ESLanguageVersion
+    {
+        CZ,
+        SK,
+        EN
+    }
+}

@@ -1,0 +1,25 @@
+using System.Linq;
+
+namespace Quaretix.InShop.DataConnectors.Log
+{
+	/// <summary>
+	/// Subfolder of the backup into which a file is copied; StyleSheet and Miscellaneously hold
+	/// stylesheets and other files.
+	/// </summary>
+	public enum BackupFolder
+	{
+		StyleSheet,
+
+		/// <summary>
+		/// source xml file from inshop
+		/// </summary>
+		SourceFiles,
+
+		/// <summary>
+		/// file send to external program, file transformed form inshop, file request by external program
+		/// </summary>
+		TargetFiles,
+
+		Miscellaneously
+	}
+}

@@ -1,0 +1,48 @@
+using System.Web.UI.WebControls;
+
+namespace Quaretix.InShop.Modules
+  {
+  /// <summary>
+  /// Naming container that renders only its children, with no wrapping element of its own.
+  /// </summary>
+  public class Container : WebControl, System.Web.UI.INamingContainer, IIncludedTemplate
+    {
+    public Container()
+      :base()
+      {
+      }
+
+    public Container(System.Web.UI.Page page) : base()
+      {
+      this.Page = page;
+      }
+
+    /// <summary>
+    /// Left empty so that no outer tag is written around the child controls.
+    /// </summary>
+    public override void RenderBeginTag(System.Web.UI.HtmlTextWriter writer)
+      {
+      }
+
+    public override void RenderEndTag(System.Web.UI.HtmlTextWriter writer)
+      {
+      }
+
+    /// <summary>
+    /// TemplatePath is for passing the template location to debugging only; the database stores
+    /// just template names.
+    /// </summary>
+    private string _templatePath = null; // vraci name=Inshop:Container testovani a predani informace o path pro debuger. Jinak DB plnit jen nazvama templata
+
+    /// <summary>
+    /// Path relativly k modul (for example: ~/KPML/Template/template.ascx). !!! Use ResolveUrl for get correct path. !!!
+    /// <para></para>
+    /// !!! This property cannot be stored into DB. When it is assigned in modul that means that property TemplateName cannote be stored into DB too. !!!    
+    /// </summary>
+    public string TemplatePath
+      {
+      get { return _templatePath; }
+      set { _templatePath = value; }
+      }
+    }
+  }

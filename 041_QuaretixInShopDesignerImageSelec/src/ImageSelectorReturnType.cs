@@ -1,0 +1,12 @@
+namespace Quaretix.InShop.Designer.ImageSelector
+{
+  /// <summary>
+  /// Explicit values keep each member's number fixed if members are reordered.
+  /// </summary>
+  public enum ImageSelectorReturnType
+  {
+    FileName = 0,
+    URL = 1,
+    SkinImage = 2
+  }
+}

@@ -1,0 +1,10 @@
+namespace Quaretix.InShop.DataExchange
+{
+    public enum ProcessingState
+    {
+        NOT_STARTED,
+        RUNNING,
+        FINISHED,
+        CANCELLING
+    }
+}

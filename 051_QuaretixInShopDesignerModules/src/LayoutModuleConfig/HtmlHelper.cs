@@ -1,0 +1,5 @@
+using Quaretix.InShop.Utils.CSSParser;
+
+namespace Quaretix.InShop.Designer.Modules.LayoutModuleConfig
+{   
+}

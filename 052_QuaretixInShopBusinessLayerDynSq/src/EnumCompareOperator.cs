@@ -1,0 +1,66 @@
+namespace Quaretix.InShop.BusinessLayer.DynSql
+{
+    /// <summary>
+    /// Comparation operators for database fields used by dynamic SQL generator.
+    /// </summary>
+    public enum EnumCompareOperator
+    {
+        /// <summary>
+        /// New members go at the end, because code that stores or compares these as numbers depends
+        /// on each member's position.
+        /// </summary>
+        ISEQUAL,
+        LESS,
+        LESSEQUAL,
+        LIKE,
+        HIGHER,
+        HIGHEREQUAL,
+        NONEQUAL,
+        FREETEXT,
+        CONTAINS,
+        ISNULL,
+        ISNOTNULL,
+        BETWEEN,
+        NOTDEFINED,
+        EXISTS,
+        BITWISEANDEQUAL,
+        NOTDEFINEDWITHVALUE,
+        INRANGE,
+        NOTLIKE
+    }
+
+    /// <summary>
+    /// The numeric values are set explicitly; keep them stable for any code that stores or compares
+    /// them as numbers.
+    /// </summary>
+    public enum EnumBindOperator
+    {
+        AND = 0,
+        OR = 1,
+        NOT = 2,
+        XOR = 3,
+        XAND = 4,
+        CONTAINSOPERATOR = 5
+    }
+
+    public enum EnumProcedureType
+    {
+        COUNT = 0,
+        PAGE = 1,
+        ALL = 2,
+        RANDOM = 3,
+        MINMAX = 4
+    }
+
+    /// <summary>
+    /// Czech is 0, so it is also the default value of this enum.
+    /// </summary>
+    public enum EnumLanguageTerm
+    {
+        Czech = 0,
+        Slovak = 1,
+        English = 2,
+        German = 3
+    }
+
+}

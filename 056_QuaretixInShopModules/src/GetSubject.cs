@@ -1,0 +1,19 @@
+using System.Data.SqlTypes;
+using System.Drawing.Design;
+
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+using BusinessLogic.DS;
+
+namespace Quaretix.InShop.Modules
+{
+    /// <summary>
+    /// Declares no members; everything comes from InShopBaseTagProvider.
+    /// </summary>
+    [ToolboxData("<{0}:GetSubject runat=server />")]
+    public class GetSubject : InShopBaseTagProvider
+    {
+    }
+}

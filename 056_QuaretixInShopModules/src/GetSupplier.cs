@@ -1,0 +1,21 @@
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using Quaretix.InShop;
+using Quaretix.InShop.BusinessLayer;
+
+namespace Quaretix.InShop.Modules
+{
+   [ToolboxData("<{0}:GetSupplier runat=server />")]
+   public class GetSupplier : InshopBaseCollectionItemProvider
+   {
+      /// <summary>
+      /// Stays null unless the template sets it.
+      /// </summary>
+      public string SupplierID
+      {
+         get;
+         set;
+      }
+	}
+}

@@ -1,0 +1,14 @@
+using System.ComponentModel.Design;
+using System.Web.UI;
+using Quaretix.InShop.ShopManager;
+using Quaretix.InShop.Misc.GlobalConstants;
+
+namespace Quaretix.InShop.Modules
+{
+    /// <summary>
+    /// Tag with no members of its own; all behaviour is inherited.
+    /// </summary>
+    public class GetTemplateSetVariant : InShopBaseTagProvider
+    {
+    }
+}

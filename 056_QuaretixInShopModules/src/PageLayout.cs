@@ -1,0 +1,27 @@
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+
+namespace Quaretix.InShop.Modules
+{
+    using InShopModuleInterface;
+    using Quaretix.InShop.ShopManager;
+   
+    using XmlSetting;
+    using GlobalConstants;
+
+    /// <summary>
+    /// Outputs page layout content resolved by the shop engine.
+    /// </summary>
+    [ToolboxData("<{0}:PageLayout runat=server />")]
+    public class PageLayout : InShopBaseTagProvider
+    {
+        public PageLayout()
+        {
+          
+        }
+
+
+    }
+}

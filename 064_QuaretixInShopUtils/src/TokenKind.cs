@@ -1,0 +1,11 @@
+namespace Quaretix.InShop.Utils
+{
+  /// <summary>
+  /// Unknown is 0 and the default; EOL and EOF are the last two values.
+  /// </summary>
+  public enum TokenKind : int
+  {
+    Unknown, Word, Number,
+    QuotedString, WhiteSpace, Symbol, EOL, EOF
+  }
+}

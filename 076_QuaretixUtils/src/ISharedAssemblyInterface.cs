@@ -1,0 +1,9 @@
+using System;
+
+namespace Quaretix.Utils
+{
+   public interface ISharedAssemblyInterface
+   {
+      void ShowAgend(Guid ModuleID);
+   }
+}

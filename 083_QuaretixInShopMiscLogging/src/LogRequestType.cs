@@ -1,0 +1,15 @@
+namespace Quaretix.InShop.Misc.Logging
+{
+    /// <summary>Typ logovací requestu</summary>
+    public enum LogRequestType
+    {
+        /// <summary>Zpráva obsahuje informace</summary>
+        Information = 1,
+
+        /// <summary>Zpráva obsahuje varování</summary>
+        Warning = 2,
+
+        /// <summary>Zpráva obsahuje chybu</summary>
+        Error = 3
+    }
+}
