@@ -1,0 +1,91 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using Stubs.CAConnect;
+using Xunit;
+
+namespace CheckerDomainShop.Tests
+{
+	/// <summary>Runs the built CheckerDomainShop.exe as its own process (it ends with Environment.Exit).</summary>
+	public class CheckerTests
+	{
+		private static int FreePort()
+		{
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			return port;
+		}
+
+		private static string RunChecker(params string[] args)
+		{
+			string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CheckerDomainShop.exe");
+			ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args))
+			{
+				UseShellExecute = false,
+				RedirectStandardOutput = true,
+			};
+			using (Process process = Process.Start(info))
+			{
+				string output = process.StandardOutput.ReadToEnd();
+				Assert.True(process.WaitForExit(60000));
+				Assert.Equal(0, process.ExitCode);
+				return output.Trim();
+			}
+		}
+
+		[Fact]
+		public void MatchingDomainPrintsOk()
+		{
+			int port = FreePort();
+			using (CAConnectStub stub = new CAConnectStub(port, "www.obchod.cz", "obchod.cz"))
+			{
+				stub.Start();
+				string baseUrl = "http://127.0.0.1:" + port;
+				Assert.Equal("OK&&" + baseUrl, RunChecker(baseUrl, "obchod.cz"));
+			}
+		}
+
+		[Fact]
+		public void OtherDomainPrintsMismatch()
+		{
+			int port = FreePort();
+			using (CAConnectStub stub = new CAConnectStub(port, "www.obchod.cz"))
+			{
+				stub.Start();
+				string baseUrl = "http://127.0.0.1:" + port;
+				Assert.Equal("Doména neodpovídá prodejně&&" + baseUrl, RunChecker(baseUrl, "jiny.cz"));
+			}
+		}
+
+		[Fact]
+		public void NothingListeningPrintsConnectFailure()
+		{
+			string baseUrl = "http://127.0.0.1:" + FreePort();
+			Assert.Equal("Bod vzdálené služby nelze kontaktovat na úrovni přenosu.&&" + baseUrl, RunChecker(baseUrl, "obchod.cz"));
+		}
+
+		[Fact]
+		public void ShopWithoutServicePrintsProtocolErrorText()
+		{
+			int port = FreePort();
+			using (CAConnectStub stub = new CAConnectStub(port, "obchod.cz"))
+			{
+				stub.Start();
+				string baseUrl = "http://127.0.0.1:" + port + "/jinde";
+				Assert.Equal("Na této doméně se nenachází vaše prodejna.&&" + baseUrl, RunChecker(baseUrl, "obchod.cz"));
+			}
+		}
+
+		[Fact]
+		public void MissingArgumentsPrintExceptionText()
+		{
+			string output = RunChecker();
+			Assert.EndsWith("&&", output);
+			Assert.Equal(new IndexOutOfRangeException().Message + "&&", output);
+		}
+	}
+}
