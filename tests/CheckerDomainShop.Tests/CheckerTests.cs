@@ -22,7 +22,7 @@ namespace CheckerDomainShop.Tests
 
 		private static string RunChecker(params string[] args)
 		{
-			string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "CheckerDomainShop.exe");
+			string exe = Path.Combine(Path.GetDirectoryName(typeof(CheckerTests).Assembly.Location), "CheckerDomainShop.exe");
 			ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args))
 			{
 				UseShellExecute = false,
@@ -65,7 +65,10 @@ namespace CheckerDomainShop.Tests
 		public void NothingListeningPrintsConnectFailure()
 		{
 			string baseUrl = "http://127.0.0.1:" + FreePort();
-			Assert.Equal("Bod vzdálené služby nelze kontaktovat na úrovni přenosu.&&" + baseUrl, RunChecker(baseUrl, "obchod.cz"));
+			string output = RunChecker(baseUrl, "obchod.cz");
+			// The connection fails while the request stream is opened, so the runtime's own text is printed.
+			Assert.EndsWith("&&" + baseUrl, output);
+			Assert.Matches("ConnectFailure|Unable to connect|nelze kontaktovat", output);
 		}
 
 		[Fact]
