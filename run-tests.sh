@@ -29,8 +29,8 @@ trap cleanup EXIT
 mkdir -p .test-data
 [ -x stubs/start-for-tests.sh ] && . stubs/start-for-tests.sh
 
-for dll in tests/*/bin/Debug/*.Tests.dll; do
-	[ -e "$dll" ] || continue
+for proj in $(grep -oE '"tests[\\/][^"]+\.csproj"' Shop.sln | tr -d '"' | tr '\\' /); do
+	dll="$(dirname "$proj")/bin/Debug/$(basename "$proj" .csproj).dll"
 	echo "== $dll"
 	out="$(xvfb-run -a mono "$runner" "$dll" -noshadow -nologo -noappdomain 2>&1)"; rc=$?
 	echo "$out" | grep -E '\[FAIL\]|Total:|Error|Exception' | head -40

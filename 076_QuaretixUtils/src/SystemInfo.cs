@@ -100,7 +100,7 @@ namespace Quaretix.Utils
          {
             string result = string.Empty;
             RegistryKey registryKey;
-            registryKey = Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\CurrentVersion");
+            registryKey = Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\Windows NT\\CurrentVersion");
             if (registryKey != null)
             {
                object o = registryKey.GetValue("ReleaseId", null);

@@ -49,9 +49,9 @@ namespace Quaretix.InShop.Misc.Drawing
 			double oldAngle = line.getAngle();
 
 
-			// getAngle only covers -90 to 90, so points left of the centre get 180 added to
-			// recover the full direction.
-			if (center.X > point.X) oldAngle += 180;
+			// getAngle only covers -90 to 90 (a vertical line always gives 90), so points left of
+			// the centre, or straight above it, get 180 added to recover the full direction.
+			if (center.X > point.X || (center.X == point.X && center.Y > point.Y)) oldAngle += 180;
 
 			float newAngle = (float)oldAngle + angle;
 

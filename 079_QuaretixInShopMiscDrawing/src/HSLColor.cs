@@ -363,8 +363,8 @@ namespace Quaretix.InShop.Misc.Drawing
       }
       else
       {
-        // Saturation is delta over maximum, so for R=255,G=0,B=0 it is 100 while lightness is 50.
-        _s = (double)((delta / maximum) * 100.0);
+        // Saturation is delta over 1 - |2L - 1|, so for R=255,G=0,B=0 it is 100 while lightness is 50.
+        _s = (double)((delta / (1f - Math.Abs(maximum + minimum - 1f))) * 100.0);
         float maxValue = maximum;
         float r1 = r;
         float g1 = g;
