@@ -392,6 +392,14 @@ namespace ParcelFiller.ParcelInterfaces
         }
 
         /// <summary>
+        /// Расположить коробку вдоль оси так, чтобы указанный угол занимал заданную позицию, не на грани и вне ящика
+        /// </summary>
+        public void Place(Axis AlongAxis, Corner toCorner, SpacePoint onPosition)
+        {
+            Place(AlongAxis, toCorner, onPosition, false, null);
+        }
+
+        /// <summary>
         /// The order matters. Sorting first makes the turns start from known sizes. The turns must
         /// come before the corner assignment, because the corner setter computes the shift from the
         /// current sizes.

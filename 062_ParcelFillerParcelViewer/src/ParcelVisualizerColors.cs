@@ -133,7 +133,7 @@ namespace ParcelFiller.ParcelViewer
                                 else if (jj % 5 == 0)
                                     sat2 = 100;
 
-                                var hsb2 = new HSBColor(hue2, sat2, brightness);
+                                var hsb2 = new HSBColor(hue2, sat2, brightness, 255);
                                 Color clr2 = hsb2.RGB;
                                 // Colours are bucketed into 16-level steps per channel; a colour
                                 // whose bucket is already taken is skipped, so neighbouring

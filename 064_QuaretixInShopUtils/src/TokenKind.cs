@@ -6,6 +6,8 @@ namespace Quaretix.InShop.Utils
   public enum TokenKind : int
   {
     Unknown, Word, Number,
-    QuotedString, WhiteSpace, Symbol, EOL, EOF
+    QuotedString, WhiteSpace, Symbol, Remark, EOL, EOF,
+    // the spellings the HTML text splitting uses: the same values as WhiteSpace and Symbol
+    WHITESPACE = WhiteSpace, SPECIAL = Symbol
   }
 }

@@ -1,8 +1,9 @@
 using System;
 using System.Linq;
 using System.Globalization;
+using Quaretix.InShop.Misc.General;
 
-namespace Quaretix.InShop.Utils
+namespace Quaretix.InShop.Misc.Xml
 {
     /// <summary>
     /// Provides functions to parse and format values.
@@ -10,7 +11,7 @@ namespace Quaretix.InShop.Utils
     /// The value that is set for null enambles to identify subitem in the structure subproperty
     /// where is <null/> tag present
     /// </summary>
-    internal class XmlFormatter
+    public class XmlFormatter
     {
 
         /// <summary>

@@ -24,5 +24,17 @@ namespace Quaretix.InShop.Misc.Logging
 
         /// <summary>Logy pro DeepCodeScan</summary>
         DeepCodeScan = 6,
+
+        /// <summary>SQL příkazy z database_layer (DBEngine)</summary>
+        COMMANDS = 7,
+
+        /// <summary>Zápisy pochází z cache business vrstvy</summary>
+        Biz = 8,
+
+        /// <summary>Chyby aplikace</summary>
+        ErrorLog = 9,
+
+        /// <summary>Zápisy z mapování zpráv InShopu</summary>
+        InShopMessageMapper = 10,
     }
 }

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Concurrent;
 using System.IO;
 using Microsoft.ApplicationBlocks.Data;
-using Quaretix.InShop.Misc.LockTypes;
+using Quaretix.InShop.Misc.Cache;
 
 namespace Quaretix.InShop.Misc.Logging
 {

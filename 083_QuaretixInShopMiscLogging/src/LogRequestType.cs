@@ -10,6 +10,9 @@ namespace Quaretix.InShop.Misc.Logging
         Warning = 2,
 
         /// <summary>Zpráva obsahuje chybu</summary>
-        Error = 3
+        Error = 3,
+
+        /// <summary>Zpráva se zapisuje asynchronně (ladicí zápisy cache)</summary>
+        Async = 4
     }
 }

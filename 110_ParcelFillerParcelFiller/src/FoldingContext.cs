@@ -1,6 +1,6 @@
 using System;
 using ParcelFiller.ParcelInterfaces;
-using Quaretix.InShop.Utils.Optimalization;
+using Quaretix.ValleTra.Utils.Optimalization;
 
 namespace ParcelFiller.ParcelFiller
 {

@@ -1,5 +1,5 @@
 using System.Linq;
-using Quaretix.InShop.Utils.Optimalization;
+using Quaretix.ValleTra.Utils.Optimalization;
 
 namespace ParcelFiller.ParcelFiller
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using ParcelFiller.ParcelInterfaces;
-using Quaretix.InShop.Utils.Optimalization;
+using Quaretix.ValleTra.Utils.Optimalization;
 
 namespace ParcelFiller.ParcelFiller
 {
@@ -271,7 +271,6 @@ namespace ParcelFiller.ParcelFiller
                 if (targetHr != null)
                 {
                     targetHr.AddHits(srcHr.Hits);
-                    retval._TotalHits += srcHr.Hits;
                 }
             }
             return retval;

@@ -13,9 +13,10 @@ namespace ParcelFiller.ParcelFiller
         public PacketList(List<IPacket> items)
         {
             AddRange(items);
-            // The sort runs only in the constructor. Items added later are not re-sorted, and the
-            // Min/Max/Sum statistics are not filled here.
+            // The sort and the Min/Max/Sum statistics run only in the constructor. Items added
+            // later are not re-sorted or counted.
             Sort(compareByLength);
+            Analyze();
         }
 
         /// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ParcelFiller.ParcelInterfaces;
 using Quaretix.InShop.Utils;
+using Quaretix.InShop.Misc.General;
 
 namespace ParcelFiller.ParcelFiller
 {

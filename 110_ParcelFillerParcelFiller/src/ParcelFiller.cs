@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using ParcelFiller.ParcelInterfaces;
 
-using Quaretix.InShop.Utils.Optimalization;
+using Quaretix.ValleTra.Utils.Optimalization;
 
 namespace ParcelFiller.ParcelFiller
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using Quaretix.InShop.Misc.General;
 
 namespace Quaretix.InShop.Utils.ExternalServicesTools
 {

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.IO;
 using System.Xml;
+using Quaretix.InShop.Misc.General;
 using System.Data;
 using System.Data.OleDb;
 

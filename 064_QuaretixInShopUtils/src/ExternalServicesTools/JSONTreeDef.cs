@@ -1,4 +1,5 @@
 using System.Xml;
+using Quaretix.InShop.Misc.General;
 
 
 namespace Quaretix.InShop.Utils.ExternalServicesTools

@@ -1098,7 +1098,7 @@ namespace Quaretix.InShop.Misc.General
             // new string.
             if (retVal.IndexOf(openingMark) >= 0)
             {
-                StringBuilder sb = new StringBuilder(estimatedLength + 50);
+                StringBuilder sb = new StringBuilder(Math.Max(estimatedLength, 0) + 50);
 
                 int start = retVal.IndexOf(openingMark);
                 int localStart = 0;

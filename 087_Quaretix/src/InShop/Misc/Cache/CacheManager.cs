@@ -11,7 +11,7 @@ using Quaretix.InShop.Misc.Logging;
 using Quaretix.InShop.Misc.FileLog;
 using Quaretix.InShop.Misc.Cache.CacheEmpty;
 using Quaretix.InShop.Misc.Cache.CacheInDiskStrip;
-using Quaretix.InShop.Misc.Cache.CacheInMemoryBase;
+using Quaretix.ValleTra.Misc.Cache.CacheInMemoryBase;
 using Quaretix.InShop.Misc.Cache.CacheInFileBlocks;
 using Quaretix.InShop.Misc.Monitoring;
 

@@ -16,9 +16,20 @@ namespace Quaretix.InShop.Misc.FileLog
 		DETAILED_DEBUG = 10,
 		DEBUG = 20,
 		LOW = 50,
+		INFORMATION = 70,
 		NORMAL = 100,
+		LowWarining = 120,
 		HIGH = 150,
+		WARNING = 170,
+		Highest = 190,
 		ERROR = 200,
+		// Names of the cache files' (087) version of this enum.
+		Normal = NORMAL,
+		High = HIGH,
+		Warning = WARNING,
+		LogWarning = WARNING,
+		LogError = ERROR,
+		Enforced = Int32.MaxValue - 1,
 		NONE = Int32.MaxValue
 	}
 

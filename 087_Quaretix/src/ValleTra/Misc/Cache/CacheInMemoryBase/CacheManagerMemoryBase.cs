@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Quaretix.ValleTra.Misc.Cache;
-using zif = Quaretix.ValleTra.Misc.FileLog;
+using zif = Quaretix.InShop.Misc.FileLog;
 
 namespace Quaretix.ValleTra.Misc.Cache.CacheInMemoryBase
 {
