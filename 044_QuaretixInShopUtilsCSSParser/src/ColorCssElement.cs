@@ -542,7 +542,7 @@ namespace Quaretix.InShop.Utils.CSSParser
         {
             if (isDerivedValue)
             {
-                string result = derivedFrom.Evaluate(variables);
+                string result = derivedFrom != null ? derivedFrom.Evaluate(variables) : ReplaceVariables(RawValue, variables);
                 if (!string.IsNullOrEmpty(function))
                 {
                     // Unresolvable base text gives an invalid value whose Color is Empty, so the

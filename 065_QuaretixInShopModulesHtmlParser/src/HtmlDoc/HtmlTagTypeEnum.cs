@@ -9,7 +9,9 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
         BOX,
         PARAGRAPH,
         INLINE,
-        UNKNOWN
+        UNKNOWN,
+        ROW,
+        CELL
     }
 
 

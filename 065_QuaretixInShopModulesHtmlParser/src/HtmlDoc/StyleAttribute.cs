@@ -72,7 +72,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
         public void setValue(string name, string values, bool important, bool overwrite)
         {
             bool appendLeftTopBottomRight = false;
-            if (!name.Contains('-'))
+            if (!name.Contains("-"))
             {
                 //zkus přidat left,top,right,bottom
                 string[] vals = new string[] { "left", "top", "bottom", "right" };

@@ -181,7 +181,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.Parser
 						// at the break below.
 						i_tmp = _source.Length - 1;
 					}
-					position = createRemarkTag(i, i_tmp, i + 3, i_tmp - 3);
+					position = createRemarkTag(i, i_tmp, i + 4, i_tmp - 3);
 				}
 				else
 				{
