@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Xml;
-using Quaretix.Util;
+using Quaretix.Utils;
 using System.Linq;
 
 namespace Quaretix.InShop.BusinessLayer.BusinessConfig

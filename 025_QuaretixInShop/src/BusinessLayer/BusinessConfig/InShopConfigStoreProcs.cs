@@ -12,11 +12,11 @@ namespace Quaretix.InShop.BusinessLayer.BusinessConfig
         string ToStoreProcSql();
     }
 
-    public enum EnumServerLocalUsage { BOTH, SERVER, LOCAL }
+    public enum EnumServerLocalUsage { BOTH, SERVER, LOCAL, No, Strong, StrongOnly }
     /// <summary>
     /// PERSONALDATA marks items that carry personal data; ExchConfigItem uses NONE when Protection
     /// is missing or unreadable.
     /// </summary>
-    public enum EnumDataProtection {NONE, PERSONALDATA}
-    public enum EnumExportMode {NONE, ALL, CHANGES, SELECTEDITEMS }
+    public enum EnumDataProtection {NONE, PERSONALDATA, WHOLE}
+    public enum EnumExportMode {NONE, ALL, CHANGES, SELECTEDITEMS, EXCHANGE }
 }

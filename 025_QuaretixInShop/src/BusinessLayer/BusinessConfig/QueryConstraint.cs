@@ -1,4 +1,4 @@
-using Quaretix.Util;
+using Quaretix.Utils;
 using System.Xml;
 
 namespace Quaretix.InShop.BusinessLayer.BusinessConfig

@@ -1,5 +1,5 @@
 using System;
-using Quaretix.Util;
+using Quaretix.Utils;
 using System.Xml;
 
 namespace Quaretix.InShop.BusinessLayer.BusinessConfig

@@ -13,7 +13,7 @@ namespace Quaretix.InShop.BusinessLayer.DataExchangeConfig
     /// </summary>
     public class ExchConfigItem
     {
-        public enum EnumItemImportMode { NONE, ONLYNEW, NOTEMPTY, ALWAYS}
+        public enum EnumItemImportMode { NONE, ONLYNEW, NOTEMPTY, ALWAYS, INSERTONLY, INSERTANDUPDATE }
         public enum EnumCollImportMode {NORMAL, ONLYADD, ONLYUPDATE, ADDANDUPDATE }
 
         public EnumItemImportMode ImportMode { get; set; }
