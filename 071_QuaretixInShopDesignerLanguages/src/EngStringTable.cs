@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using IInShopLanguage;
 
 namespace Quaretix.InShop.Designer.Languages
 {

@@ -7,12 +7,6 @@ namespace Quaretix.InShop.Designer.SQLFS
 	using System.Runtime.InteropServices;
 
 	#region file types definitions
-	public enum SQLLevels {
-		Branch		= 1,
-		Design		= 2,
-		Product		= 3,
-		ISObject	= 4,
-	}
 
 
     #endregion

@@ -663,6 +663,16 @@ namespace Quaretix.InShop.Designer.SQLFS
         GlobalSettSection=10,
         Manufacturers=11,
         TagGroups = 12,
-        Certificates = 13
+        Certificates = 13,
+
+        // names the callers use for the levels above
+        Category = Categories, Level = Categories, sqlLevels_Categories = Categories,
+        slLayout = SkinImages, slsLayoutProfile = SkinImages, LevelFile = SkinImages, Images = SkinImages, Zps = SkinImages, SKIN = SkinImages, REPOSITORIES = SkinImages,
+        LevelDirectory = CascadingStyleSheets,
+        BusinessObjectDependent = UrlReferencesLanguageIndependent, URLReferenceItemUnicode = UrlReferencesLanguageIndependent,
+        BusinessObjectLangDependent = UrlReferences, URLReferenceLanguageSubItemOnly = UrlReferences, UrlReferenceLangAttrs = UrlReferences,
+        BusinessObject = UrlReferenceIcon, URLReferenceIcon = UrlReferenceIcon, SQLL_KATALOG = UrlReferenceIcon,
+        GroupLevel = GlobalSettSection, TblPlusStore = GlobalSettSection, IMAGES_SYSTEM = GlobalSettSection,
+        all = TagGroups
     }
 }
