@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
-using System.Security.Cryptography;
+using Quaretix.Utils;
 using System.Text;
 using System.Xml;
 
@@ -33,7 +33,6 @@ namespace Quaretix.InShop.Misc.Configuration
 
     // vestaveny klic pro sifrovane hodnoty konfigurace
     private const string CipherPassphrase = "Quaretix.InShop.Misc.Configuration.ConfigManager";
-    private static readonly byte[] CipherSalt = Encoding.ASCII.GetBytes("InShopConfigSalt");
 
     private readonly bool _optionalFile;
     private XmlDocument _document;
@@ -233,44 +232,16 @@ namespace Quaretix.InShop.Misc.Configuration
       return value.InnerText;
     }
 
-    private static SymmetricAlgorithm createCipher()
-    {
-      Aes aes = Aes.Create();
-      using (Rfc2898DeriveBytes derived = new Rfc2898DeriveBytes(CipherPassphrase, CipherSalt, 1000))
-        aes.Key = derived.GetBytes(32);
-      return aes;
-    }
-
-    // AES, nahodny IV na zacatku zasifrovanych dat, vse v base64
+    // sifrovani hodnot pres SimpleCrypter (Quaretix.Utils)
     private static string encrypt(string plain)
     {
-      using (SymmetricAlgorithm aes = createCipher())
-      {
-        aes.GenerateIV();
-        using (ICryptoTransform encryptor = aes.CreateEncryptor())
-        {
-          byte[] data = Encoding.UTF8.GetBytes(plain);
-          byte[] cipher = encryptor.TransformFinalBlock(data, 0, data.Length);
-          byte[] result = new byte[aes.IV.Length + cipher.Length];
-          Buffer.BlockCopy(aes.IV, 0, result, 0, aes.IV.Length);
-          Buffer.BlockCopy(cipher, 0, result, aes.IV.Length, cipher.Length);
-          return Convert.ToBase64String(result);
-        }
-      }
+      return SimpleCrypter.EncryptString(plain, CipherPassphrase);
     }
 
     private static string decrypt(string stored)
     {
       if (string.IsNullOrEmpty(stored)) return string.Empty;
-      byte[] data = Convert.FromBase64String(stored.Trim());
-      using (SymmetricAlgorithm aes = createCipher())
-      {
-        byte[] iv = new byte[aes.BlockSize / 8];
-        Buffer.BlockCopy(data, 0, iv, 0, iv.Length);
-        aes.IV = iv;
-        using (ICryptoTransform decryptor = aes.CreateDecryptor())
-          return Encoding.UTF8.GetString(decryptor.TransformFinalBlock(data, iv.Length, data.Length - iv.Length));
-      }
+      return SimpleCrypter.DecryptString(stored.Trim(), CipherPassphrase);
     }
     #endregion
   }
