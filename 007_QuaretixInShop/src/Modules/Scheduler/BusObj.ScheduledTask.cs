@@ -587,10 +587,10 @@ namespace Quaretix.InShop.Modules.Scheduler
             // Both filters apply to the run start: the lower bound is exclusive and the upper
             // bound inclusive.
             var filter1 = runsCollection.ViewFilter.FilterRoot.AddFilterValue(constraintDef);
-            filter1.CompareOperator = BusinessLayer.DynSql.EnumCompareOperator.Greater;
+            filter1.CompareOperator = BusinessLayer.DynSql.EnumCompareOperator.HIGHER;
             filter1.Value = period.From;
             var filter2 = runsCollection.ViewFilter.FilterRoot.AddFilterValue(constraintDef);
-            filter2.CompareOperator = BusinessLayer.DynSql.EnumCompareOperator.LessEquals;
+            filter2.CompareOperator = BusinessLayer.DynSql.EnumCompareOperator.LESSEQUAL;
             filter2.Value = period.To;
 
             var col = runsCollection.GetView() as ScheduledTaskRunCollectionForTask;

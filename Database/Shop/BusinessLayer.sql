@@ -1,0 +1,60 @@
+-- Business layer core (Quaretix.InShop.BusinessLayer): the shared ISObject record, currencies, languages, account
+-- groups, accounts, sessions and the server-garbage values (SVR_Garbage). The business objects reach these tables
+-- through businessobject_cfg.xml.
+CREATE TABLE ISObject (
+	intIDISObject int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDISObjectType int NULL,
+	strTextID nvarchar(100) NULL,
+	strExternalID nvarchar(100) NULL,
+	strUniqueID nvarchar(100) NULL
+)
+GO
+CREATE TABLE Currency (
+	intIDCurrency int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDISObject int NULL,
+	strCode nvarchar(10) NOT NULL,
+	strSymbol nvarchar(10) NULL,
+	bitIsRoot bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE [Language] (
+	intIDLanguage int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDISObject int NULL,
+	strName nvarchar(100) NOT NULL,
+	intIDCurrency int NULL,
+	bitIsDefault bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE AccountGroup (
+	intIDAccountGroup int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	strName nvarchar(100) NOT NULL
+)
+GO
+CREATE TABLE Account (
+	intIDAccount int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDISObject int NULL,
+	strUsername nvarchar(100) NOT NULL,
+	strHashPassword nvarchar(200) NULL,
+	bitDisabled bit NOT NULL DEFAULT 0,
+	bitIsAnonymous bit NOT NULL DEFAULT 0,
+	intIDRole int NOT NULL,
+	intIDAccessGroup int NULL
+)
+GO
+CREATE UNIQUE INDEX IX_Account_Username ON Account (strUsername)
+GO
+CREATE TABLE [Session] (
+	intIDSession int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDAccount int NOT NULL,
+	datCreated datetime NOT NULL,
+	strMachineName nvarchar(100) NULL
+)
+GO
+CREATE TABLE SVR_Garbage (
+	strKey nvarchar(200) NOT NULL PRIMARY KEY,
+	strValue nvarchar(max) NULL
+)
+GO
+-- The account of visitors who are not logged in; it has no password, so nobody can log in with it.
+INSERT INTO Account (strUsername, bitIsAnonymous, intIDRole) VALUES ('anonymous', 1, 0)
+GO

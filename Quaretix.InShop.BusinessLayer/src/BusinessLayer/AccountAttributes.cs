@@ -1,0 +1,24 @@
+using System;
+using Quaretix.InShop.MicroCore;
+
+namespace Quaretix.InShop.BusinessLayer
+{
+	[Serializable]
+	public class AccountAttributes : ISObjectBaseAttributes
+	{
+		public int IDAccount = int.MinValue;
+		public string Username = string.Empty;
+		/// <summary>
+		/// Otisk hesla (Account.Password), prazdny = heslo nenastaveno.
+		/// </summary>
+		public string HashPassword = string.Empty;
+		public bool Disabled = false;
+		public bool IsAnonymous = false;
+		public int IDRole = (int)EnumRole.Customer;
+		public int IDAccessGroup = int.MinValue;
+
+		public override int GetPrimaryKey() { return IDAccount; }
+
+		public override void SetPrimaryKey(int Value) { IDAccount = Value; }
+	}
+}

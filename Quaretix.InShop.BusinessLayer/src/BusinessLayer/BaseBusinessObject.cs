@@ -1,0 +1,541 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Text;
+using Quaretix.InShop.BusinessLayer.BusinessConfig;
+using Quaretix.InShop.DatabaseLayer;
+using Quaretix.InShop.MicroCore;
+using Quaretix.InShop.Misc.Exceptions;
+
+namespace Quaretix.InShop.BusinessLayer
+{
+	/// <summary>
+	/// Zaklad business objektu. Objekt drzi sve hodnoty v tride atributu (BaseAttributes) a podle
+	/// konfigurace (businessobject_cfg.xml, BUSINESSOBJECT jmena tridy) je cte a zapisuje do SQL
+	/// tabulky: MappedColumn.Property je jmeno pole v atributech, MappedColumn.Name sloupec.
+	/// Nezadane hodnoty jsou int.MinValue, DateTime.MinValue a prazdny retezec; do databaze jdou
+	/// jako NULL.
+	/// </summary>
+	public abstract class BaseBusinessObject : IInShopItem
+	{
+		#region Variables
+
+		protected BusinessCore _BusinessCore;
+		/// <summary>Data, ze kterych byl objekt vytvoren (radek kolekce), jinak null.</summary>
+		protected ObjectData _ObjectData;
+		/// <summary>Predpona sloupcu objektu v _ObjectData (prazdna = sloupce bez predpony).</summary>
+		protected string _Prefix = string.Empty;
+		private string _PropertyPath = string.Empty;
+
+		private BusinessObjectConfig _ObjectConfig;
+		private bool _IsNew = true;
+		private bool _IsLoaded = true;
+		private bool _IsChanged = false;
+		private bool _SignedAsDeleted = false;
+		private HashSet<string> _MissingProperties;
+
+		private static readonly Dictionary<string, FieldInfo> _FieldCache = new Dictionary<string, FieldInfo>();
+
+		#endregion
+
+		#region Attributes
+
+		protected abstract BaseAttributes Attributes { get; }
+
+		protected abstract void CreateAttributes();
+
+		#endregion
+
+		#region Constructors
+
+		/// <summary>
+		/// Novy objekt; do databaze se zapise prvnim Save.
+		/// </summary>
+		public BaseBusinessObject(BusinessCore inBusinessCore)
+		{
+			_BusinessCore = inBusinessCore;
+			CreateAttributes();
+		}
+
+		/// <summary>
+		/// Nacte existujici objekt podle primarniho klice; neexistujici klic vyvola EdbItmNotExists.
+		/// </summary>
+		public BaseBusinessObject(BusinessCore inBusinessCore, int PrimaryKey)
+			: this(inBusinessCore)
+		{
+			Load(PrimaryKey);
+		}
+
+		/// <summary>
+		/// Objekt z dat nactenych jinym dotazem (radek kolekce). Property je cesta vlastnosti, pod
+		/// kterou data objekt nesou (prazdna pro polozku samotne kolekce); jeji predpona sloupcu se
+		/// hleda v Data.Tables.
+		/// </summary>
+		public BaseBusinessObject(BusinessCore inBusinessCore, ObjectData Data, string Property)
+			: this(inBusinessCore)
+		{
+			_ObjectData = Data;
+			_PropertyPath = Property ?? string.Empty;
+			_Prefix = GetDataPrefix(Data, _PropertyPath);
+			ReadFromData(Data, _Prefix);
+		}
+
+		#endregion
+
+		#region Configuration
+
+		/// <summary>
+		/// Konfigurace objektu: BUSINESSOBJECT se jmenem tridy, jinak nejblizsiho predka, ktery
+		/// konfiguraci ma.
+		/// </summary>
+		protected BusinessObjectConfig ObjectConfig
+		{
+			get
+			{
+				if (_ObjectConfig == null)
+				{
+					for (Type t = GetType(); t != null && t != typeof(BaseBusinessObject); t = t.BaseType)
+					{
+						_ObjectConfig = (BusinessObjectConfig)_BusinessCore.Config.BusinessObjects[t.Name];
+						if (_ObjectConfig != null)
+							break;
+					}
+					if (_ObjectConfig == null)
+						throw new ETypeByConfigNotFoundInAssembly("Business object " + GetType().FullName + " is not configured in " + BusinessLayerConfig.BUSINESSOBJECT_CONFIG_FILENAME);
+				}
+				return _ObjectConfig;
+			}
+		}
+
+		private MappedColumn PrimaryKeyColumn
+		{
+			get
+			{
+				MappedColumn[] keys = ObjectConfig.GetPrimaryKeys();
+				if (keys.Length == 0)
+					throw new EConstraintMissing("Business object " + ObjectConfig.Name + " has no primary key column");
+				return keys[0];
+			}
+		}
+
+		/// <summary>
+		/// Predpona sloupcu vlastnosti v datech: MappedTable s danou vlastnosti, jinak zadna.
+		/// </summary>
+		public static string GetDataPrefix(ObjectData Data, string Property)
+		{
+			if (Data == null || Data.Tables == null)
+				return string.Empty;
+			MappedTable table = Data.Tables.get((Property ?? string.Empty).ToLower());
+			if (table == null || string.IsNullOrEmpty(table.Prefix))
+				return string.Empty;
+			return table.Prefix;
+		}
+
+		#endregion
+
+		#region Primary key and state
+
+		public int PrimaryKey
+		{
+			get { return Attributes.GetPrimaryKey(); }
+		}
+
+		/// <summary>
+		/// Objekt jeste neni v databazi.
+		/// </summary>
+		public bool IsNew
+		{
+			get { return _IsNew; }
+		}
+
+		/// <summary>
+		/// Oznaci objekt ke smazani; smaze se pri nejblizsim Save. SignedAsDeleted(false) oznaceni
+		/// rusi.
+		/// </summary>
+		public void SignedAsDeleted()
+		{
+			SignedAsDeleted(true);
+		}
+
+		public void SignedAsDeleted(bool Value)
+		{
+			_SignedAsDeleted = Value;
+		}
+
+		protected bool IsSignedAsDeleted
+		{
+			get { return _SignedAsDeleted; }
+		}
+
+		#endregion
+
+		#region Reading
+
+		private string ColumnList(BusinessObjectConfig cfg)
+		{
+			StringBuilder sb = new StringBuilder();
+			foreach (MappedColumn col in cfg.MappedColumns)
+			{
+				if (sb.Length > 0) sb.Append(", ");
+				sb.Append("[" + col.Name + "]");
+			}
+			return sb.ToString();
+		}
+
+		/// <summary>
+		/// Nacte vsechny mapovane sloupce radku s danym klicem do atributu.
+		/// </summary>
+		protected void Load(int PrimaryKey)
+		{
+			BusinessObjectConfig cfg = ObjectConfig;
+			string sql = "SELECT " + ColumnList(cfg) + " FROM [" + cfg.SqlTable + "] WHERE [" + PrimaryKeyColumn.Name + "] = @PrimaryKey";
+			using (SqlDataReader reader = _BusinessCore.DBEngineMod.ExecuteReader(CommandType.Text, sql, new SqlParameter("@PrimaryKey", PrimaryKey)))
+			{
+				if (!reader.Read())
+					throw new EdbItmNotExists(string.Format("{0} with key {1} does not exist", cfg.Name, PrimaryKey));
+				for (int i = 0; i < cfg.MappedColumns.Count; i++)
+					SetAttributeValue(cfg.MappedColumns[i], reader.IsDBNull(i) ? null : reader.GetValue(i));
+			}
+			_IsNew = false;
+			_IsLoaded = true;
+			_IsChanged = false;
+			_MissingProperties = null;
+		}
+
+		/// <summary>
+		/// Naplni atributy ze sloupcu [predpona_]jmeno. Chybi-li v datech nektery sloupec, dochazi se
+		/// pro nej do databaze az pri jeho cteni (CheckAttributes).
+		/// </summary>
+		private void ReadFromData(ObjectData Data, string Prefix)
+		{
+			string p = string.IsNullOrEmpty(Prefix) ? string.Empty : Prefix + "_";
+			foreach (MappedColumn col in ObjectConfig.MappedColumns)
+			{
+				object value;
+				if (Data.TryGetValue(p + col.Name, out value))
+					SetAttributeValue(col, value);
+				else
+				{
+					if (_MissingProperties == null)
+						_MissingProperties = new HashSet<string>();
+					_MissingProperties.Add(col.LProperty);
+				}
+			}
+			if (PrimaryKey == int.MinValue)
+				throw new EdbItmNotExists("Data hold no key of " + ObjectConfig.Name);
+			_IsNew = false;
+			_IsChanged = false;
+			_IsLoaded = _MissingProperties == null;
+		}
+
+		/// <summary>
+		/// Zajisti, ze atributy objektu vytvoreneho z neuplnych dat jsou nacteny.
+		/// </summary>
+		protected void CheckAttributes()
+		{
+			if (!_IsLoaded && !_IsNew)
+				Load(PrimaryKey);
+		}
+
+		/// <summary>
+		/// Zajisti, ze je nactena dana vlastnost (jmeno bez ohledu na velikost pismen).
+		/// </summary>
+		protected void CheckAttributes(string Property)
+		{
+			if (!_IsLoaded && !_IsNew && _MissingProperties.Contains(Property.ToLower()))
+				Load(PrimaryKey);
+		}
+
+		#endregion
+
+		#region Attribute access
+
+		private FieldInfo GetField(MappedColumn col)
+		{
+			Type t = Attributes.GetType();
+			string key = t.FullName + "|" + col.LProperty;
+			FieldInfo fi;
+			lock (_FieldCache)
+			{
+				if (!_FieldCache.TryGetValue(key, out fi))
+				{
+					fi = t.GetField(col.Property, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+					if (fi == null)
+						throw new MissingFieldException(t.FullName, col.Property);
+					_FieldCache.Add(key, fi);
+				}
+			}
+			return fi;
+		}
+
+		private object GetAttributeValue(MappedColumn col)
+		{
+			return GetField(col).GetValue(Attributes);
+		}
+
+		/// <summary>
+		/// Zapise hodnotu z databaze do pole atributu; NULL dava nezadanou hodnotu typu pole.
+		/// </summary>
+		private void SetAttributeValue(MappedColumn col, object value)
+		{
+			FieldInfo fi = GetField(col);
+			fi.SetValue(Attributes, FromDbValue(value, fi.FieldType));
+		}
+
+		private static object FromDbValue(object value, Type type)
+		{
+			if (value == null || value is DBNull)
+			{
+				if (type == typeof(int)) return int.MinValue;
+				if (type == typeof(long)) return long.MinValue;
+				if (type == typeof(DateTime)) return DBEngine.DATETIME_NULL_VALUE;
+				if (type == typeof(string)) return string.Empty;
+				if (type == typeof(double)) return double.NaN;
+				if (type.IsValueType) return Activator.CreateInstance(type);
+				return null;
+			}
+			if (type.IsInstanceOfType(value))
+				return value;
+			if (type == typeof(Guid))
+				return new Guid(value.ToString());
+			if (type.IsEnum)
+				return Enum.ToObject(type, Convert.ToInt32(value));
+			return Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		private static object ToDbValue(object value)
+		{
+			if (value == null) return DBNull.Value;
+			if (value is int && (int)value == int.MinValue) return DBNull.Value;
+			if (value is long && (long)value == long.MinValue) return DBNull.Value;
+			if (value is DateTime && (DateTime)value == DBEngine.DATETIME_NULL_VALUE) return DBNull.Value;
+			if (value is double && double.IsNaN((double)value)) return DBNull.Value;
+			if (value is Enum) return Convert.ToInt32(value);
+			return value;
+		}
+
+		private static bool IsNullValue(object value)
+		{
+			return ToDbValue(value) is DBNull || (value is string && ((string)value).Length == 0);
+		}
+
+		/// <summary>
+		/// Nastaveni hodnoty atributu: vraci novou hodnotu a pri zmene oznaci objekt jako zmeneny.
+		/// </summary>
+		protected T SetAttrribute<T>(ref T Attribute, T Value)
+		{
+			CheckAttributes();
+			if (!Equals(Attribute, Value))
+				_IsChanged = true;
+			return Value;
+		}
+
+		/// <summary>
+		/// Pripojeny objekt vlastnosti (cizi klic ID): vraci Current, je-li to objekt s timto klicem
+		/// nebo klic jeste neni doplnen (prirazeny objekt se uklada); jinak objekt vytvori z dat
+		/// (je-li v nich vlastnost obsazena) nebo nacte podle klice. Bez klice a objektu null.
+		/// </summary>
+		protected BaseBusinessObject GetPropertyValue(string Property, BaseBusinessObject Current, int ID)
+		{
+			if (Current != null && (ID == int.MinValue || Current.PrimaryKey == ID))
+				return Current;
+			if (ID == int.MinValue)
+				return null;
+
+			PropertyInfo pi = GetType().GetProperty(Property, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+			if (pi == null)
+				throw new MissingMemberException(GetType().FullName, Property);
+
+			string path = _PropertyPath.Length == 0 ? Property : _PropertyPath + "." + Property;
+			try
+			{
+				if (_ObjectData != null && _ObjectData.Tables != null && _ObjectData.Tables.get(path.ToLower()) != null)
+					return (BaseBusinessObject)Activator.CreateInstance(pi.PropertyType, _BusinessCore, _ObjectData, path);
+				return (BaseBusinessObject)Activator.CreateInstance(pi.PropertyType, _BusinessCore, ID);
+			}
+			catch (TargetInvocationException ex)
+			{
+				ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+				throw;
+			}
+		}
+
+		/// <summary>
+		/// Prirazeni pripojeneho objektu: nastavi cizi klic (ForeignKeyValue) a vrati novy objekt.
+		/// Novemu objektu se klic doplni pri ulozeni (SaveAttrs).
+		/// </summary>
+		protected BaseBusinessObject SetProperty(BaseBusinessObject Current, BaseBusinessObject Value, ref int ForeignKey, int ForeignKeyValue)
+		{
+			ForeignKey = SetAttrribute(ref ForeignKey, ForeignKeyValue);
+			return Value;
+		}
+
+		/// <summary>
+		/// Pripojeny objekt ulozeny v poli _Vlastnost (konvence trid), jinak null.
+		/// </summary>
+		private BaseBusinessObject GetAssignedObject(string Property)
+		{
+			if (string.IsNullOrEmpty(Property))
+				return null;
+			for (Type t = GetType(); t != null && t != typeof(BaseBusinessObject); t = t.BaseType)
+			{
+				FieldInfo fi = t.GetField("_" + Property, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase | BindingFlags.DeclaredOnly);
+				if (fi != null && typeof(BaseBusinessObject).IsAssignableFrom(fi.FieldType))
+					return (BaseBusinessObject)fi.GetValue(this);
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Hodnota verejne vlastnosti podle jmena (bez ohledu na velikost pismen), neznama vraci null.
+		/// </summary>
+		public virtual object GetValue(string Name)
+		{
+			PropertyInfo pi = GetType().GetProperty(Name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+			return pi != null ? pi.GetValue(this, null) : null;
+		}
+
+		#endregion
+
+		#region Saving
+
+		/// <summary>
+		/// Stav pro ulozeni: Invalid, chybi-li hodnota povinneho sloupce (required, ne identity) a
+		/// neni-li pro nej pripojen objekt, ktery klic doda.
+		/// </summary>
+		protected virtual EnumSaveState GetPropertiesState()
+		{
+			return MissingRequiredColumn() == null ? EnumSaveState.ReadyForSave : EnumSaveState.Invalid;
+		}
+
+		private MappedColumn MissingRequiredColumn()
+		{
+			if (!_SignedAsDeleted)
+				foreach (MappedColumn col in ObjectConfig.MappedColumns)
+				{
+					if (col.Required && !col.IsIdentity && IsNullValue(GetAttributeValue(col))
+						&& GetAssignedObject(col.AssocPropertyByForeignKey) == null)
+						return col;
+				}
+			return null;
+		}
+
+		/// <summary>
+		/// Stav pripojeneho objektu; nepripojeny (null) objekt ulozeni nebrani.
+		/// </summary>
+		protected EnumSaveState WriteSinglePropertyToSaveInfos(BaseBusinessObject Value, string Property)
+		{
+			if (Value == null)
+				return EnumSaveState.ReadyForSave;
+			return Value.GetPropertiesState();
+		}
+
+		public void Save()
+		{
+			Save(true);
+		}
+
+		/// <summary>
+		/// Ulozi objekt, je-li ve stavu pro ulozeni. CheckVersion se predava do SaveAttrs; zadny
+		/// konfigurovany objekt zatim verzi radku nenese.
+		/// </summary>
+		public void Save(bool CheckVersion)
+		{
+			if (GetPropertiesState() == EnumSaveState.Invalid)
+			{
+				MappedColumn missing = MissingRequiredColumn();
+				throw new InvalidOperationException(ObjectConfig.Name + " cannot be saved, a required value is missing" + (missing != null ? ": " + missing.Property : string.Empty));
+			}
+			SaveAttrs(CheckVersion);
+		}
+
+		/// <summary>
+		/// Zapis vlastnich atributu: smazani oznaceneho objektu, INSERT noveho (klic identity se
+		/// precte zpet) nebo UPDATE zmeneneho (sloupce s UpdateEnabled). Cizi klice se predtim
+		/// doplni z pripojenych objektu.
+		/// </summary>
+		protected virtual void SaveAttrs(bool CheckVersion)
+		{
+			BusinessObjectConfig cfg = ObjectConfig;
+			if (_SignedAsDeleted)
+			{
+				if (!_IsNew)
+					_BusinessCore.DBEngineMod.ExecuteNonQuery(CommandType.Text,
+						"DELETE FROM [" + cfg.SqlTable + "] WHERE [" + PrimaryKeyColumn.Name + "] = @PrimaryKey",
+						new SqlParameter("@PrimaryKey", PrimaryKey));
+				_IsNew = true;
+			}
+			else
+			{
+				foreach (MappedColumn col in cfg.MappedColumns)
+				{
+					BaseBusinessObject assigned = GetAssignedObject(col.AssocPropertyByForeignKey);
+					if (assigned != null && !assigned._IsNew && !Equals(GetAttributeValue(col), assigned.PrimaryKey))
+					{
+						GetField(col).SetValue(Attributes, assigned.PrimaryKey);
+						_IsChanged = true;
+					}
+				}
+				if (_IsNew)
+					Insert(cfg);
+				else if (_IsChanged)
+					Update(cfg);
+			}
+			_IsChanged = false;
+			_BusinessCore.InvalidateCollections(cfg.Name);
+		}
+
+		private void Insert(BusinessObjectConfig cfg)
+		{
+			List<SqlParameter> parameters = new List<SqlParameter>();
+			StringBuilder cols = new StringBuilder();
+			StringBuilder values = new StringBuilder();
+			foreach (MappedColumn col in cfg.MappedColumns)
+			{
+				if (col.IsIdentity || !col.InsertEnabled)
+					continue;
+				string p = "@p" + parameters.Count;
+				if (cols.Length > 0) { cols.Append(", "); values.Append(", "); }
+				cols.Append("[" + col.Name + "]");
+				values.Append(p);
+				parameters.Add(new SqlParameter(p, ToDbValue(GetAttributeValue(col))));
+			}
+			string sql = "INSERT INTO [" + cfg.SqlTable + "] (" + cols + ") VALUES (" + values + ")";
+			MappedColumn identity = cfg.GetIdentity();
+			if (identity != null)
+			{
+				object id = _BusinessCore.DBEngineMod.ExecuteScalar(CommandType.Text, sql + "; SELECT SCOPE_IDENTITY()", parameters.ToArray());
+				SetAttributeValue(identity, Convert.ToInt32(id));
+			}
+			else
+				_BusinessCore.DBEngineMod.ExecuteNonQuery(CommandType.Text, sql, parameters.ToArray());
+			_IsNew = false;
+			_IsLoaded = true;
+		}
+
+		private void Update(BusinessObjectConfig cfg)
+		{
+			List<SqlParameter> parameters = new List<SqlParameter>();
+			StringBuilder set = new StringBuilder();
+			foreach (MappedColumn col in cfg.MappedColumns)
+			{
+				if (!col.UpdateEnabled || col.IsPrimaryKey)
+					continue;
+				string p = "@p" + parameters.Count;
+				if (set.Length > 0) set.Append(", ");
+				set.Append("[" + col.Name + "] = " + p);
+				parameters.Add(new SqlParameter(p, ToDbValue(GetAttributeValue(col))));
+			}
+			if (set.Length == 0)
+				return;
+			parameters.Add(new SqlParameter("@PrimaryKey", PrimaryKey));
+			_BusinessCore.DBEngineMod.ExecuteNonQuery(CommandType.Text,
+				"UPDATE [" + cfg.SqlTable + "] SET " + set + " WHERE [" + PrimaryKeyColumn.Name + "] = @PrimaryKey", parameters.ToArray());
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,523 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using Quaretix.InShop.BusinessLayer.BusinessConfig;
+using Quaretix.InShop.BusinessLayer.DynSql;
+using Quaretix.InShop.MicroCore;
+using Quaretix.InShop.Misc.Cache;
+
+namespace Quaretix.InShop.BusinessLayer
+{
+	/// <summary>
+	/// Kolekce business objektu nactena konfigurovanym dotazem (businesscollections_cfg.xml,
+	/// COLLECTION daneho jmena). Dotaz vybira DynSql podle filtru a razeni; vlastnik kolekce dava
+	/// {IDOWNER}. S PageSize &gt; 0 se cte po strankach (COUNT a PAGE dotaz), jinak vse najednou.
+	/// Vysledky dotazu se drzi v cache (087) do ulozeni objektu stejneho typu.
+	/// </summary>
+	public class BasicCollection : IEnumerable, IEnumerator
+	{
+		#region Variables
+
+		protected BusinessCore _BusinessCore;
+		private string _Name;
+		private BaseBusinessObject _Owner;
+		private BusinessCollectionConfig _CollConfig;
+		private DynSql.DynSql _DynamicSql;
+		private CollectionViewFilter _ViewFilter = new CollectionViewFilter();
+		private Type _ItemType;
+
+		private int _PageSize = 0;
+		private int _MaxCount = 0;
+		private int _RecNo = -1;
+
+		// cele nactena kolekce: radek (object[]) nebo vytvoreny objekt
+		private List<object> _Entries;
+		private string[] _Columns;
+		private MappedTableList _Tables;
+		// strankovane cteni
+		private int _TotalCount = -1;
+		private Dictionary<int, object[][]> _Pages = new Dictionary<int, object[][]>();
+		private Dictionary<int, BaseBusinessObject> _PagedItems = new Dictionary<int, BaseBusinessObject>();
+
+		#endregion
+
+		#region Constructors
+
+		public BasicCollection(BusinessCore core, string Name)
+			: this(core, Name, null)
+		{
+		}
+
+		public BasicCollection(BusinessCore core, string Name, BaseBusinessObject Owner)
+		{
+			Init(core, Name, Owner);
+			_DynamicSql = new DynSql.DynSql(core.Config, Name, CurrentUserID, OwnerID, CurrentLanguageID);
+		}
+
+		/// <summary>
+		/// Pohled na rodicovskou kolekci: jeji filtr rozsireny o ViewFilter rodice a razeni
+		/// ViewFilter (neni-li zadne, razeni rodice).
+		/// </summary>
+		public BasicCollection(BasicCollection ParentCollection)
+		{
+			Init(ParentCollection._BusinessCore, ParentCollection._Name, ParentCollection._Owner);
+			DynSql.DynSql parentSql = ParentCollection.DynamicSql;
+			CollectionViewFilter view = ParentCollection.ViewFilter;
+
+			FilterRoot filter = parentSql.FilterRoot.Copy();
+			if (view.FilterRoot.ChildItems.Count > 0)
+				view.FilterRoot.CopyTo(filter);
+			FilterRoot paramsFilter = view.ParamFilterRoot.ChildItems.Count > 0 ? view.ParamFilterRoot.Copy() : parentSql.ParamsFilterRoot.Copy();
+			FilterRoot innerFilter = view.InnerFilterRoot != null ? view.InnerFilterRoot.Copy() : parentSql.InnerFilterRoot;
+			OrderingSet ordering = view.Ordering.Count > 0 ? view.Ordering.Copy() : parentSql.Ordering.Copy();
+
+			_DynamicSql = new DynSql.DynSql(_BusinessCore.Config, _Name, CurrentUserID, OwnerID, CurrentLanguageID,
+				filter, paramsFilter, innerFilter, ordering, parentSql.SelectedFields);
+			_DynamicSql.ForCurrentLang = parentSql.ForCurrentLang || view.ForCurrentLang;
+			_PageSize = ParentCollection._PageSize;
+			_MaxCount = ParentCollection._MaxCount;
+			CacheExpirationTime = ParentCollection.CacheExpirationTime;
+		}
+
+		private void Init(BusinessCore core, string Name, BaseBusinessObject Owner)
+		{
+			_BusinessCore = core;
+			_Name = Name;
+			_Owner = Owner;
+			_CollConfig = (BusinessCollectionConfig)core.Config.Collections[Name];
+			if (_CollConfig == null)
+				throw new EQueryMissing("Collection " + Name + " is not configured in " + BusinessLayerConfig.BUSINESSCOLLECTION_CONFIG_FILENAME);
+			CacheExpirationTime = DateTime.MinValue;
+		}
+
+		private int CurrentUserID
+		{
+			get { return _BusinessCore.UserSession != null ? _BusinessCore.UserSession.IDAccount : 0; }
+		}
+
+		private int CurrentLanguageID
+		{
+			get { return _BusinessCore.ActiveLanguage != null ? _BusinessCore.ActiveLanguage.IDLanguage : 0; }
+		}
+
+		private int OwnerID
+		{
+			get { return _Owner != null ? _Owner.PrimaryKey : 0; }
+		}
+
+		#endregion
+
+		#region Properties
+
+		public BusinessCore BusinessCore
+		{
+			get { return _BusinessCore; }
+		}
+
+		public string Name
+		{
+			get { return _Name; }
+		}
+
+		/// <summary>
+		/// Dynamicky dotaz kolekce (filtr, razeni, vybrane sloupce); zmena podminek se projevi po
+		/// Refresh.
+		/// </summary>
+		public DynSql.DynSql DynamicSql
+		{
+			get { return _DynamicSql; }
+		}
+
+		public CollectionViewFilter ViewFilter
+		{
+			get { return _ViewFilter; }
+		}
+
+		/// <summary>
+		/// Velikost stranky pro cteni po strankach; 0 = cist vse najednou.
+		/// </summary>
+		public int PageSize
+		{
+			get { return _PageSize; }
+			set
+			{
+				if (_PageSize != value)
+				{
+					_PageSize = value;
+					Refresh();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Nejvyssi pocet nactenych zaznamu (TOP); 0 = bez omezeni.
+		/// </summary>
+		public int MaxCount
+		{
+			get { return _MaxCount; }
+			set
+			{
+				if (_MaxCount != value)
+				{
+					_MaxCount = value;
+					Refresh();
+				}
+			}
+		}
+
+		/// <summary>
+		/// Data z cache nactena pred timto casem se nepouziji.
+		/// </summary>
+		public DateTime CacheExpirationTime { get; set; }
+
+		public bool IsReadOnly
+		{
+			get { return false; }
+		}
+
+		private Type ItemType
+		{
+			get
+			{
+				if (_ItemType == null)
+				{
+					BusinessObjectConfig subCfg = _CollConfig.SubItemConfig;
+					string assembly = !string.IsNullOrEmpty(_CollConfig.Assembly) ? _CollConfig.Assembly : (subCfg != null ? subCfg.Assembly : string.Empty);
+					_ItemType = _BusinessCore.GetTypeByConfig(_CollConfig.SubItem, assembly);
+				}
+				return _ItemType;
+			}
+		}
+
+		private string CacheObjectType
+		{
+			get
+			{
+				BusinessObjectConfig subCfg = _CollConfig.SubItemConfig;
+				return BusinessCore.GetCollectionCacheType(subCfg != null ? subCfg.Name : _CollConfig.SubItem);
+			}
+		}
+
+		#endregion
+
+		#region Reading
+
+		/// <summary>
+		/// Provede dotaz zvoleneho typu (pres cache). Skutecny typ muze byt ALL, nema-li dotaz
+		/// variantu COUNT nebo PAGE.
+		/// </summary>
+		private CollectionCacheData ReadData(EnumProcedureType procType, int pageIndex)
+		{
+			SqlProcedure proc = _DynamicSql.SqlProcedure;
+			if (proc == null)
+				throw new EQueryMissing(string.Format("No query of collection {0} matches its filter and ordering", _Name));
+			_Tables = proc.Tables;
+
+			CacheManager cache = _BusinessCore.Cache;
+			bool useCache = cache != null && cache.Enabled;
+			string key = proc.ToHash(_MaxCount) + "|" + procType + "|" + pageIndex + "|" + _PageSize;
+			if (useCache)
+			{
+				CollectionCacheData cached = cache.Get(CacheObjectType, key, 0, 0, 0, 0, 0) as CollectionCacheData;
+				if (cached != null && cached.Created >= CacheExpirationTime)
+					return cached;
+			}
+
+			CommandType commandType;
+			SqlParameter[] parameters;
+			EnumProcedureType realType;
+			string sql = proc.ToSql(procType, out commandType, out parameters, pageIndex, _PageSize, out realType, _MaxCount);
+			if (parameters == null)
+				parameters = new SqlParameter[0];
+
+			CollectionCacheData data = new CollectionCacheData();
+			data.RealType = realType;
+			if (realType == EnumProcedureType.COUNT)
+				data.Count = Convert.ToInt32(_BusinessCore.DBEngineMod.ExecuteScalar(commandType, sql, parameters));
+			else
+			{
+				List<object[]> rows = new List<object[]>();
+				using (SqlDataReader reader = _BusinessCore.DBEngineMod.ExecuteReader(commandType, sql, parameters))
+				{
+					data.Columns = new string[reader.FieldCount];
+					for (int i = 0; i < reader.FieldCount; i++)
+						data.Columns[i] = reader.GetName(i);
+					while (reader.Read())
+					{
+						object[] row = new object[reader.FieldCount];
+						reader.GetValues(row);
+						rows.Add(row);
+					}
+				}
+				data.Rows = rows.ToArray();
+				data.Count = data.Rows.Length;
+			}
+			if (useCache)
+				cache.Add(CacheObjectType, key, data, 0, 0, 0, 0, 0, 5, 1);
+			return data;
+		}
+
+		private void OpenAll()
+		{
+			if (_Entries != null)
+				return;
+			CollectionCacheData data = ReadData(EnumProcedureType.ALL, 0);
+			SetAll(data);
+		}
+
+		private void SetAll(CollectionCacheData data)
+		{
+			_Columns = data.Columns;
+			_Entries = new List<object>(data.Rows);
+			_Pages.Clear();
+			_PagedItems.Clear();
+			_TotalCount = -1;
+		}
+
+		private bool IsPaged
+		{
+			get { return _PageSize > 0 && _Entries == null; }
+		}
+
+		private object[] GetPageRow(int index)
+		{
+			int page = index / _PageSize;
+			object[][] rows;
+			if (!_Pages.TryGetValue(page, out rows))
+			{
+				CollectionCacheData data = ReadData(EnumProcedureType.PAGE, page);
+				if (data.RealType != EnumProcedureType.PAGE)
+				{
+					SetAll(data);
+					return null;
+				}
+				_Columns = data.Columns;
+				rows = data.Rows;
+				_Pages[page] = rows;
+			}
+			return rows[index % _PageSize];
+		}
+
+		private BaseBusinessObject CreateItem(object[] row)
+		{
+			ObjectData data = new ObjectData(_Columns.Length);
+			data.Tables = _Tables;
+			for (int i = 0; i < _Columns.Length; i++)
+				data[_Columns[i]] = row[i] is DBNull ? null : row[i];
+			try
+			{
+				return (BaseBusinessObject)Activator.CreateInstance(ItemType, _BusinessCore, data, string.Empty);
+			}
+			catch (TargetInvocationException ex)
+			{
+				ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+				throw;
+			}
+		}
+
+		/// <summary>
+		/// Pocet polozek; pri strankovani se zjisti dotazem COUNT, neni-li k dispozici, nacte se vse.
+		/// </summary>
+		public int Count
+		{
+			get
+			{
+				if (IsPaged)
+				{
+					if (_TotalCount < 0)
+					{
+						CollectionCacheData data = ReadData(EnumProcedureType.COUNT, 0);
+						if (data.RealType == EnumProcedureType.COUNT)
+							_TotalCount = _MaxCount > 0 ? Math.Min(_MaxCount, data.Count) : data.Count;
+						else
+							SetAll(data);
+					}
+					if (IsPaged)
+						return _TotalCount;
+				}
+				OpenAll();
+				return _Entries.Count;
+			}
+		}
+
+		public BaseBusinessObject this[int index]
+		{
+			get
+			{
+				if (IsPaged)
+				{
+					if (index < 0 || index >= Count)
+						throw new ArgumentOutOfRangeException("index");
+					BaseBusinessObject item;
+					if (_PagedItems.TryGetValue(index, out item))
+						return item;
+					object[] row = GetPageRow(index);
+					if (row != null)
+					{
+						item = CreateItem(row);
+						_PagedItems[index] = item;
+						return item;
+					}
+				}
+				OpenAll();
+				object entry = _Entries[index];
+				if (entry is object[])
+				{
+					entry = CreateItem((object[])entry);
+					_Entries[index] = entry;
+				}
+				return (BaseBusinessObject)entry;
+			}
+		}
+
+		/// <summary>
+		/// Prvni polozka s danym UniqueID (ISObjectBase), jinak null.
+		/// </summary>
+		public BaseBusinessObject FindByUniqueID(string UniqueID)
+		{
+			for (int i = 0; i < Count; i++)
+			{
+				ISObjectBase item = this[i] as ISObjectBase;
+				if (item != null && string.Compare(item.UniqueID, UniqueID, true) == 0)
+					return item;
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Zahodi nactena data; dalsi pristup dotaz provede znovu.
+		/// </summary>
+		public void Refresh()
+		{
+			_Entries = null;
+			_Pages.Clear();
+			_PagedItems.Clear();
+			_TotalCount = -1;
+			_RecNo = -1;
+		}
+
+		/// <summary>
+		/// Kolekce stejneho typu s podminkami ViewFilter (viz konstruktor s rodicovskou kolekci).
+		/// </summary>
+		public BasicCollection GetView()
+		{
+			try
+			{
+				return (BasicCollection)Activator.CreateInstance(GetType(), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { this }, null);
+			}
+			catch (TargetInvocationException ex)
+			{
+				ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+				throw;
+			}
+		}
+
+		#endregion
+
+		#region Changes
+
+		/// <summary>
+		/// Prida objekt na konec kolekce; do databaze se zapise pri SaveCollection.
+		/// </summary>
+		public void Add(BaseBusinessObject item)
+		{
+			OpenAll();
+			_Entries.Add(item);
+		}
+
+		public void Insert(BaseBusinessObject item, int index)
+		{
+			OpenAll();
+			_Entries.Insert(index, item);
+		}
+
+		/// <summary>
+		/// Odebere polozku z nactene kolekce (v databazi zustava).
+		/// </summary>
+		public void RemoveAt(int index)
+		{
+			OpenAll();
+			_Entries.RemoveAt(index);
+		}
+
+		/// <summary>
+		/// Vyprazdni nactenou kolekci; pridane a neulozene objekty se zahodi.
+		/// </summary>
+		public void Clear()
+		{
+			_Entries = new List<object>();
+			_Pages.Clear();
+			_PagedItems.Clear();
+			_TotalCount = -1;
+		}
+
+		public void SaveCollection()
+		{
+			SaveCollection(true);
+		}
+
+		/// <summary>
+		/// Ulozi vsechny vytvorene polozky (zmenene, pridane i oznacene ke smazani).
+		/// </summary>
+		public void SaveCollection(bool CheckVersion)
+		{
+			if (_Entries != null)
+			{
+				foreach (object entry in _Entries)
+					if (entry is BaseBusinessObject)
+						((BaseBusinessObject)entry).Save(CheckVersion);
+			}
+			foreach (BaseBusinessObject item in _PagedItems.Values)
+				item.Save(CheckVersion);
+		}
+
+		#endregion
+
+		#region Enumeration
+
+		/// <summary>
+		/// Pozice pro prochazeni kolekce (-1 pred prvni polozkou).
+		/// </summary>
+		public int RecNo
+		{
+			get { return _RecNo; }
+			set { _RecNo = value; }
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			Reset();
+			return this;
+		}
+
+		/// <summary>
+		/// Za posledni polozkou vraci false a vrati pozici na zacatek.
+		/// </summary>
+		public bool MoveNext()
+		{
+			if (_RecNo + 1 < Count)
+			{
+				_RecNo++;
+				return true;
+			}
+			_RecNo = -1;
+			return false;
+		}
+
+		public void Reset()
+		{
+			_RecNo = -1;
+		}
+
+		public object Current
+		{
+			get { return this[_RecNo]; }
+		}
+
+		#endregion
+	}
+}

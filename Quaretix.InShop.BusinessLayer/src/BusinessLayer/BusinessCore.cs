@@ -1,0 +1,498 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.Globalization;
+using System.Threading.Tasks;
+using Quaretix.InShop.BusinessLayer.BusinessConfig;
+using Quaretix.InShop.BusinessLayer.FileRemoving;
+using Quaretix.InShop.DatabaseLayer;
+using Quaretix.InShop.Misc.Cache;
+using Quaretix.InShop.Misc.Exceptions;
+using Quaretix.InShop.Misc.Logging;
+
+namespace Quaretix.InShop.BusinessLayer
+{
+	/// <summary>
+	/// Vstupni bod business vrstvy: databaze (DBEngineMod), konfigurace objektu a kolekci (Config,
+	/// nactena z ConfigTable["ConfigPath"]), cache, log, prihlaseni uctu, jazyky, meny a serverove
+	/// hodnoty SVR_Garbage.
+	/// </summary>
+	public class BusinessCore
+	{
+		#region Variables
+
+		private DBEngine _DBEngine;
+		private LogObject _LogObject;
+		private CacheManager _Cache;
+		private Hashtable _ConfigTable;
+		private BusinessLayerConfig _Config;
+		private Session _UserSession = null;
+
+		private static readonly Dictionary<string, Type> _TypesByConfig = new Dictionary<string, Type>();
+
+		#endregion
+
+		#region Constructors
+
+		/// <summary>
+		/// ConfigTable["ConfigPath"] je adresar s konfiguracemi businessobject_cfg.xml,
+		/// businesscollections_cfg.xml, sqlquery_cfg.xml a constraint_cfg.xml.
+		/// </summary>
+		public BusinessCore(DBEngine dbEngine, LogObject logObject, CacheManager cacheManager, Hashtable ConfigTable)
+			: this(dbEngine, logObject, cacheManager, ConfigTable, new BusinessLayerConfig(Convert.ToString(ConfigTable["ConfigPath"])))
+		{
+		}
+
+		/// <summary>
+		/// S jiz nactenou konfiguraci (obchod ji sdili mezi pozadavky).
+		/// </summary>
+		public BusinessCore(DBEngine dbEngine, LogObject logObject, CacheManager cacheManager, Hashtable ConfigTable, BusinessLayerConfig Config)
+		{
+			_DBEngine = dbEngine;
+			_LogObject = logObject;
+			_Cache = cacheManager;
+			_ConfigTable = ConfigTable;
+			_Config = Config;
+		}
+
+		#endregion
+
+		#region Core services
+
+		public DBEngine DBEngineMod
+		{
+			get { return _DBEngine; }
+		}
+
+		public LogObject LogModule
+		{
+			get { return _LogObject; }
+		}
+
+		public CacheManager Cache
+		{
+			get { return _Cache; }
+			set { _Cache = value; }
+		}
+
+		public BusinessLayerConfig Config
+		{
+			get { return _Config; }
+		}
+
+		/// <summary>
+		/// Nastaveni, se kterymi byl BusinessCore vytvoren (ConfigPath); klon ho vytvori znovu z nich.
+		/// </summary>
+		public Hashtable ConfigTable
+		{
+			get { return _ConfigTable; }
+		}
+
+		public IInShopCryptoProvider CryptoProvider { get; set; }
+
+		public IGetFileRemover FileRemovers { get; set; }
+
+		/// <summary>
+		/// Heslo klice osobnich udaju; drzi ho DBEngine, ktery s nim otevira sifrovaci klic.
+		/// </summary>
+		public string PersonalDataKeyPassword
+		{
+			get { return _DBEngine.PersonalDataKeyPassword; }
+			set { _DBEngine.PersonalDataKeyPassword = value; }
+		}
+
+		/// <summary>
+		/// Verze konfiguracnich souboru musi souhlasit s verzi programu (major.minor.build), jinak
+		/// EConfigVersionMismatch.
+		/// </summary>
+		public void CheckConfigVersion(Version version)
+		{
+			_Config.CheckVersion(version);
+		}
+
+		/// <summary>
+		/// Typ polozky podle konfigurace (plne jmeno a assembly); nenalezeny typ vyvola
+		/// ETypeByConfigNotFoundInAssembly.
+		/// </summary>
+		public Type GetTypeByConfig(string typeName, string assemblyName)
+		{
+			string key = typeName + ", " + assemblyName;
+			lock (_TypesByConfig)
+			{
+				Type type;
+				if (_TypesByConfig.TryGetValue(key, out type))
+					return type;
+				if (!string.IsNullOrEmpty(assemblyName))
+					type = Type.GetType(key, false, true);
+				if (type == null)
+					foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+						if ((type = assembly.GetType(typeName, false, true)) != null)
+							break;
+				if (type == null)
+					throw new ETypeByConfigNotFoundInAssembly(string.Format("Type {0} not found in {1}", typeName, assemblyName));
+				_TypesByConfig.Add(key, type);
+				return type;
+			}
+		}
+
+		/// <summary>
+		/// Typ polozek cache s vysledky kolekci objektu daneho jmena.
+		/// </summary>
+		public static string GetCollectionCacheType(string objectName)
+		{
+			return CacheObjectTypes.BsCollection + objectName.ToUpper();
+		}
+
+		/// <summary>
+		/// Po ulozeni objektu zahodi vysledky kolekci jeho typu z cache.
+		/// </summary>
+		public void InvalidateCollections(string objectName)
+		{
+			if (_Cache != null && _Cache.Enabled)
+				_Cache.RemoveAllByObjectType(GetCollectionCacheType(objectName));
+		}
+
+		#endregion
+
+		#region Logging
+
+		public bool WriteMessage(string Message, int Priority, LogRequestType RequestType)
+		{
+			if (_LogObject == null)
+				return false;
+			return _LogObject.WriteMessage(new MessageLogRequest(Priority, Message, RequestType));
+		}
+
+		/// <summary>
+		/// Zapise chybu do databaze (sp_write_log_error); kdyz to nejde, alespon do logu.
+		/// </summary>
+		public void LogError(string Message, int Severity, int IDModule, int IDAccount, string Action)
+		{
+			try
+			{
+				_DBEngine.ExecuteNonQuery("sp_write_log_error", CommandType.StoredProcedure, "sp_write_log_error",
+					new SqlParameter("@intSeverity", Severity),
+					new SqlParameter("@intIDModule", IDModule),
+					new SqlParameter("@intIDAccount", IDAccount),
+					new SqlParameter("@strAction", Action),
+					new SqlParameter("@strError", Message));
+			}
+			catch (Exception ex)
+			{
+				WriteMessage(string.Format("ERROR in module: {0}, action: {1} - {2} ({3})", IDModule, Action, Message, ex.Message), Severity, LogRequestType.Error);
+			}
+		}
+
+		#endregion
+
+		#region Server garbage
+
+		// Serverove hodnoty: tabulka SVR_Garbage (strKey, strValue), hodnoty jako text
+		// (datum ve formatu "o", cisla invariantne).
+		private const string SVRGARBAGE_READ = "SELECT strValue FROM SVR_Garbage WHERE strKey = @strKey";
+		private const string SVRGARBAGE_UPDATE = "UPDATE SVR_Garbage SET strValue = @strValue WHERE strKey = @strKey";
+		private const string SVRGARBAGE_INSERT = "INSERT INTO SVR_Garbage (strKey, strValue) VALUES (@strKey, @strValue)";
+
+		private static string ToGarbageValue(object value)
+		{
+			if (value == null)
+				return null;
+			if (value is DateTime)
+				return ((DateTime)value).ToString("o", CultureInfo.InvariantCulture);
+			if (value is TimeSpan)
+				return ((TimeSpan)value).ToString("c", CultureInfo.InvariantCulture);
+			return Convert.ToString(value, CultureInfo.InvariantCulture);
+		}
+
+		private static DateTime ParseGarbageDate(string value, DateTime defValue)
+		{
+			DateTime result;
+			if (string.IsNullOrEmpty(value))
+				return defValue;
+			if (DateTime.TryParseExact(value, "o", CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out result))
+				return result;
+			if (DateTime.TryParse(value, out result))
+				return result;
+			return defValue;
+		}
+
+		private static int ParseGarbageInt(string value, int defValue)
+		{
+			int result;
+			return int.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out result) ? result : defValue;
+		}
+
+		/// <summary>
+		/// Text hodnoty klice, null kdyz klic neexistuje.
+		/// </summary>
+		public static string readSVRGarbage(DBEngine dbEngine, string key)
+		{
+			object value = dbEngine.ExecuteScalar(CommandType.Text, SVRGARBAGE_READ, new SqlParameter("@strKey", key));
+			return value == null || value is DBNull ? null : value.ToString();
+		}
+
+		public static async Task<string> readSVRGarbageAsync(DBEngine dbEngine, string key)
+		{
+			object value = await dbEngine.ExecuteScalarAsync(CommandType.Text, SVRGARBAGE_READ, new SqlParameter("@strKey", key));
+			return value == null || value is DBNull ? null : value.ToString();
+		}
+
+		public static DateTime readSVRGarbageDate(DBEngine dbEngine, string key, DateTime defValue)
+		{
+			return ParseGarbageDate(readSVRGarbage(dbEngine, key), defValue);
+		}
+
+		public static async Task<DateTime> readSVRGarbageDateAsync(DBEngine dbEngine, string key, DateTime defValue)
+		{
+			return ParseGarbageDate(await readSVRGarbageAsync(dbEngine, key), defValue);
+		}
+
+		public string readSVRGarbage(string key)
+		{
+			return readSVRGarbage(_DBEngine, key);
+		}
+
+		public Task<string> readSVRGarbageAsync(string key)
+		{
+			return readSVRGarbageAsync(_DBEngine, key);
+		}
+
+		public DateTime readSVRGarbageDate(string key, DateTime defValue)
+		{
+			return readSVRGarbageDate(_DBEngine, key, defValue);
+		}
+
+		public Task<DateTime> readSVRGarbageDateAsync(string key, DateTime defValue)
+		{
+			return readSVRGarbageDateAsync(_DBEngine, key, defValue);
+		}
+
+		public int readSVRGarbageInt(string key, int defValue)
+		{
+			return ParseGarbageInt(readSVRGarbage(key), defValue);
+		}
+
+		public async Task<int> readSVRGarbageIntAsync(string key, int defValue)
+		{
+			return ParseGarbageInt(await readSVRGarbageAsync(key), defValue);
+		}
+
+		/// <summary>
+		/// True/False nebo 1/0; jiny text dava defValue.
+		/// </summary>
+		public bool readSVRGarbageBool(string key, bool defValue)
+		{
+			string value = readSVRGarbage(key);
+			bool result;
+			if (bool.TryParse(value, out result))
+				return result;
+			if (value == "1" || value == "0")
+				return value == "1";
+			return defValue;
+		}
+
+		public TimeSpan readSVRGarbageTime(string key, TimeSpan defValue)
+		{
+			TimeSpan result;
+			return TimeSpan.TryParse(readSVRGarbage(key), CultureInfo.InvariantCulture, out result) ? result : defValue;
+		}
+
+		/// <summary>
+		/// Zapise hodnotu klice (prepise existujici).
+		/// </summary>
+		public void writeSVRGarbage(string key, object value)
+		{
+			SqlParameter[] parameters = GarbageParameters(key, value);
+			if (_DBEngine.ExecuteNonQuery(CommandType.Text, SVRGARBAGE_UPDATE, parameters) == 0)
+				_DBEngine.ExecuteNonQuery(CommandType.Text, SVRGARBAGE_INSERT, GarbageParameters(key, value));
+		}
+
+		public async Task writeSVRGarbageAsync(string key, object value)
+		{
+			if (await _DBEngine.ExecuteNonQueryAsync(CommandType.Text, SVRGARBAGE_UPDATE, GarbageParameters(key, value)) == 0)
+				await _DBEngine.ExecuteNonQueryAsync(CommandType.Text, SVRGARBAGE_INSERT, GarbageParameters(key, value));
+		}
+
+		private static SqlParameter[] GarbageParameters(string key, object value)
+		{
+			string text = ToGarbageValue(value);
+			return new SqlParameter[] {
+				new SqlParameter("@strKey", key),
+				new SqlParameter("@strValue", SqlDbType.NVarChar) { Value = text != null ? (object)text : DBNull.Value } };
+		}
+
+		#endregion
+
+		#region Login and session
+
+		/// <summary>
+		/// Session prihlaseneho uctu, null pred prihlasenim.
+		/// </summary>
+		public Session UserSession
+		{
+			get { return _UserSession; }
+		}
+
+		/// <summary>
+		/// Prihlaseni jmenem a heslem: EAccountNotFound, EInvalidPassword, EDisabledAccount (po
+		/// spravnem hesle), EUserAlreadyLogin kdyz je ucet v tomto BusinessCore jiz prihlasen.
+		/// </summary>
+		public Session Login(string Username, string Password)
+		{
+			Account account = GetAccount(Username);
+			if (!account.CheckPassword(Password))
+				throw new EInvalidPassword(Username);
+			if (account.Disabled)
+				throw new EDisabledAccount(Username);
+			return Login(account);
+		}
+
+		/// <summary>
+		/// Prihlaseni jiz overeneho uctu (klon infrastruktury, prihlaseni za jiny ucet).
+		/// </summary>
+		public Session Login(Account UserAccount)
+		{
+			if (_UserSession != null && _UserSession.IDAccount == UserAccount.IDAccount)
+				throw new EUserAlreadyLogin(UserAccount.Username);
+			Session session = new Session(this, UserAccount);
+			session.Save();
+			_UserSession = session;
+			return session;
+		}
+
+		/// <summary>
+		/// Ukonci session (zaznam se smaze).
+		/// </summary>
+		public void LogOut()
+		{
+			if (_UserSession != null)
+			{
+				_UserSession.SignedAsDeleted();
+				_UserSession.Save();
+				_UserSession = null;
+			}
+		}
+
+		#endregion
+
+		#region Accounts
+
+		private int FindAccountID(string property, object value)
+		{
+			BusinessObjectConfig cfg = (BusinessObjectConfig)_Config.BusinessObjects["Account"];
+			string sql = string.Format("SELECT [{0}] FROM [{1}] WHERE [{2}] = @value", cfg.GetIdentityName(), cfg.SqlTable, cfg.FindColumn(property).Name);
+			object id = _DBEngine.ExecuteScalar(CommandType.Text, sql, new SqlParameter("@value", value));
+			return id == null || id is DBNull ? int.MinValue : Convert.ToInt32(id);
+		}
+
+		/// <summary>
+		/// Novy (neulozeny) ucet.
+		/// </summary>
+		public Account CreateAccount()
+		{
+			return new Account(this);
+		}
+
+		public Account GetAccount(int IDAccount)
+		{
+			return new Account(this, IDAccount);
+		}
+
+		/// <summary>
+		/// Ucet podle prihlasovaciho jmena, jinak EAccountNotFound.
+		/// </summary>
+		public Account GetAccount(string Username)
+		{
+			int id = FindAccountID("Username", Username);
+			if (id == int.MinValue)
+				throw new EAccountNotFound(Username);
+			return new Account(this, id);
+		}
+
+		/// <summary>
+		/// Ucet neprihlaseneho navstevnika (IsAnonymous).
+		/// </summary>
+		public Account GetAnonymousAccount()
+		{
+			int id = FindAccountID("IsAnonymous", true);
+			if (id == int.MinValue)
+				throw new EAccountNotFound("anonymous");
+			return new Account(this, id);
+		}
+
+		#endregion
+
+		#region Languages and currencies
+
+		/// <summary>
+		/// Jazyk, ve kterem se pracuje; null, dokud ho nikdo nenastavi.
+		/// </summary>
+		public Language ActiveLanguage { get; set; }
+
+		public LanguageCollection GetLanguages()
+		{
+			return new LanguageCollection(this, "Languages");
+		}
+
+		public Language GetLanguage(int IDLanguage)
+		{
+			return new Language(this, IDLanguage);
+		}
+
+		/// <summary>
+		/// Jazyk podle kodu (bez ohledu na velikost pismen), jinak null.
+		/// </summary>
+		public Language GetLanguage(string Code)
+		{
+			LanguageCollection languages = GetLanguages();
+			for (int i = 0; i < languages.Count; i++)
+				if (string.Compare(languages[i].Code, Code, true) == 0)
+					return languages[i];
+			return null;
+		}
+
+		/// <summary>
+		/// Jazyk oznaceny IsDefault, jinak prvni jazyk; bez jazyku null.
+		/// </summary>
+		public Language GetDefaultLanguage()
+		{
+			LanguageCollection languages = GetLanguages();
+			for (int i = 0; i < languages.Count; i++)
+				if (languages[i].IsDefault)
+					return languages[i];
+			return languages.Count > 0 ? languages[0] : null;
+		}
+
+		public int GetDefaultLanguageID()
+		{
+			Language language = GetDefaultLanguage();
+			return language != null ? language.IDLanguage : int.MinValue;
+		}
+
+		public CurrencyCollection GetCurrencies()
+		{
+			return new CurrencyCollection(this, "Currencies");
+		}
+
+		public Currency GetCurrency(int IDCurrency)
+		{
+			return new Currency(this, IDCurrency);
+		}
+
+		/// <summary>
+		/// Mena podle kodu (bez ohledu na velikost pismen), jinak null.
+		/// </summary>
+		public Currency GetCurrency(string Code)
+		{
+			CurrencyCollection currencies = GetCurrencies();
+			for (int i = 0; i < currencies.Count; i++)
+				if (string.Compare(currencies[i].Code, Code, true) == 0)
+					return currencies[i];
+			return null;
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,46 @@
+using Quaretix.InShop.MicroCore;
+
+namespace Quaretix.InShop.BusinessLayer
+{
+	/// <summary>
+	/// Mena (tabulka Currency); IsRoot oznacuje zakladni menu obchodu.
+	/// </summary>
+	public class Currency : ISObjectBase
+	{
+		private CurrencyAttributes _Attributes = new CurrencyAttributes();
+
+		protected override BaseAttributes Attributes { get { return _Attributes; } }
+
+		protected override void CreateAttributes() { if (_Attributes == null) _Attributes = new CurrencyAttributes(); }
+
+		public int IDCurrency
+		{
+			get { CheckAttributes("IDCurrency"); return _Attributes.IDCurrency; }
+			set { _Attributes.IDCurrency = SetAttrribute(ref _Attributes.IDCurrency, value); }
+		}
+
+		public string Code
+		{
+			get { CheckAttributes("Code"); return _Attributes.Code; }
+			set { _Attributes.Code = SetAttrribute(ref _Attributes.Code, value); }
+		}
+
+		public string Symbol
+		{
+			get { CheckAttributes("Symbol"); return _Attributes.Symbol; }
+			set { _Attributes.Symbol = SetAttrribute(ref _Attributes.Symbol, value); }
+		}
+
+		public bool IsRoot
+		{
+			get { CheckAttributes("IsRoot"); return _Attributes.IsRoot; }
+			set { _Attributes.IsRoot = SetAttrribute(ref _Attributes.IsRoot, value); }
+		}
+
+		public Currency(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }
+
+		public Currency(BusinessCore inBusinessCore, ObjectData Data, string Property) : base(inBusinessCore, Data, Property) { }
+
+		public Currency(BusinessCore inBusinessCore) : base(inBusinessCore) { }
+	}
+}

@@ -1,0 +1,22 @@
+using System;
+using Quaretix.InShop.MicroCore;
+
+namespace Quaretix.InShop.BusinessLayer
+{
+	/// <summary>
+	/// Spolecny zaznam ISObject: typ objektu, textovy a externi identifikator a UniqueID.
+	/// </summary>
+	[Serializable]
+	public class ISObjectAttributes : BaseAttributes
+	{
+		public int IDISObject = int.MinValue;
+		public int IDISObjectType = int.MinValue;
+		public string TextID = string.Empty;
+		public string ExternalID = string.Empty;
+		public string UniqueID = string.Empty;
+
+		public override int GetPrimaryKey() { return IDISObject; }
+
+		public override void SetPrimaryKey(int Value) { IDISObject = Value; }
+	}
+}

@@ -1,0 +1,76 @@
+using Quaretix.InShop.MicroCore;
+
+namespace Quaretix.InShop.BusinessLayer
+{
+	/// <summary>
+	/// Business objekt se spolecnym zaznamem ISObject (klic IDISObject v atributech, 0 = zadny).
+	/// Novy objekt dostane novy ISObject, ktery se ulozi pred nim.
+	/// </summary>
+	public abstract class ISObjectBase : BaseBusinessObject
+	{
+		private ISObject _ISObject = null;
+		private int _ISObjectType = int.MinValue;
+
+		public ISObjectBase(BusinessCore inBusinessCore) : base(inBusinessCore) { }
+
+		public ISObjectBase(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }
+
+		public ISObjectBase(BusinessCore inBusinessCore, ObjectData Data, string Property) : base(inBusinessCore, Data, Property) { }
+
+		/// <summary>
+		/// Novy objekt daneho typu ISObjectu.
+		/// </summary>
+		public ISObjectBase(int ISObjectType, BusinessCore inBusinessCore) : base(inBusinessCore)
+		{
+			_ISObjectType = ISObjectType;
+		}
+
+		private ISObjectBaseAttributes ISAttributes
+		{
+			get { return (ISObjectBaseAttributes)Attributes; }
+		}
+
+		public ISObject ISObject
+		{
+			get
+			{
+				CheckAttributes("IDISObject");
+				int id = ISAttributes.IDISObject > 0 ? ISAttributes.IDISObject : int.MinValue;
+				_ISObject = (ISObject)GetPropertyValue("ISObject", _ISObject, id);
+				if (_ISObject == null)
+				{
+					_ISObject = new ISObject(_BusinessCore);
+					_ISObject.IDISObjectType = _ISObjectType;
+				}
+				return _ISObject;
+			}
+		}
+
+		public string UniqueID
+		{
+			get { return ISObject.UniqueID; }
+		}
+
+		/// <summary>
+		/// Identifikator objektu v cestach souboru (~/files/ReferID).
+		/// </summary>
+		public string ReferID
+		{
+			get { return ISObject.IDISObject.ToString(); }
+		}
+
+		/// <summary>
+		/// ISObject se uklada pred objektem, aby byl jeho klic znam.
+		/// </summary>
+		protected override void SaveAttrs(bool CheckVersion)
+		{
+			if (!IsSignedAsDeleted)
+			{
+				ISObject isObject = ISObject;
+				isObject.Save(CheckVersion);
+				ISAttributes.IDISObject = SetAttrribute(ref ISAttributes.IDISObject, isObject.IDISObject);
+			}
+			base.SaveAttrs(CheckVersion);
+		}
+	}
+}
