@@ -10,7 +10,7 @@ need=""
 command -v mono >/dev/null 2>&1 || need="$need mono-complete"
 command -v xvfb-run >/dev/null 2>&1 || need="$need xvfb"
 command -v xsp4 >/dev/null 2>&1 || need="$need mono-xsp4"
-[ -e /usr/lib/x86_64-linux-gnu/libsqlite3.so.0 ] || need="$need libsqlite3-0"
+ldconfig -p 2>/dev/null | grep -q "libsqlite3.so.0" || need="$need libsqlite3-0"
 if [ -n "$need" ]; then
 	echo "installing:$need"
 	apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $need >/dev/null || { echo "0 passed, 1 failed"; exit 1; }

@@ -1,6 +1,8 @@
 -- Business layer core (Quaretix.InShop.BusinessLayer): the shared ISObject record, currencies, languages, account
--- groups, accounts, sessions and the server-garbage values (SVR_Garbage). The business objects reach these tables
--- through businessobject_cfg.xml.
+-- groups, accounts, sessions and the server-garbage values (SVR_Garbage), the function rights of accounts and access
+-- groups (AccountRight), nests, and the shop objects the Designer lists (delivery and payment methods, countries, VAT
+-- rates, storerooms, price lists, manufacturers, generic groups, properties, levels, global-setting subsections). The
+-- business objects reach these tables through businessobject_cfg.xml.
 CREATE TABLE ISObject (
 	intIDISObject int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	intIDISObjectType int NULL,
@@ -47,7 +49,8 @@ CREATE TABLE [Session] (
 	intIDSession int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	intIDAccount int NOT NULL,
 	datCreated datetime NOT NULL,
-	strMachineName nvarchar(100) NULL
+	strMachineName nvarchar(100) NULL,
+	intIDNest int NULL
 )
 GO
 CREATE TABLE SVR_Garbage (
@@ -57,4 +60,101 @@ CREATE TABLE SVR_Garbage (
 GO
 -- The account of visitors who are not logged in; it has no password, so nobody can log in with it.
 INSERT INTO Account (strUsername, bitIsAnonymous, intIDRole) VALUES ('anonymous', 1, 0)
+GO
+-- Rights to Designer functions (e.g. MANAGER.SETTING): given to one account or to an access group (Account.intIDAccessGroup).
+CREATE TABLE AccountRight (
+	intIDAccountRight int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDAccount int NULL,
+	intIDAccountGroup int NULL,
+	strFunctionClass nvarchar(100) NOT NULL
+)
+GO
+CREATE TABLE Nest (
+	intIDNest int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	strTextID nvarchar(100) NOT NULL
+)
+GO
+CREATE TABLE GlobalSettSection (
+	intIDGlobalSettSection int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	strSectionCode nvarchar(100) NOT NULL
+)
+GO
+CREATE TABLE GlobalSettSubSection (
+	intIDGlobalSettSubSection int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDGlobalSettSection int NULL,
+	strSubSectionCode nvarchar(200) NOT NULL
+)
+GO
+CREATE TABLE GlobalSettValue (
+	intIDGlobalSettValue int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDGlobalSettSubSection int NOT NULL,
+	strKeyName nvarchar(200) NOT NULL,
+	strValue nvarchar(max) NULL,
+	strDefaultValue nvarchar(max) NULL,
+	strValueType nvarchar(100) NULL
+)
+GO
+CREATE TABLE [DeliveryMethod] (
+	intIDDeliveryMethod int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDISObject int NULL,
+	bitEnabled bit NOT NULL DEFAULT 1,
+	strName nvarchar(200) NOT NULL
+)
+GO
+CREATE TABLE [PaymentMethod] (
+	intIDPaymentMethod int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDISObject int NULL,
+	bitEnabled bit NOT NULL DEFAULT 1,
+	strName nvarchar(200) NOT NULL
+)
+GO
+CREATE TABLE [Country] (
+	intIDCountry int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDISObject int NULL,
+	strName nvarchar(200) NOT NULL
+)
+GO
+CREATE TABLE [VATRate] (
+	intIDVATRate int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDISObject int NULL,
+	strName nvarchar(200) NOT NULL
+)
+GO
+CREATE TABLE [Storeroom] (
+	intIDStoreroom int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDISObject int NULL,
+	strName nvarchar(200) NOT NULL
+)
+GO
+CREATE TABLE [PriceList] (
+	intIDPriceList int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDISObject int NULL,
+	strName nvarchar(200) NOT NULL
+)
+GO
+CREATE TABLE [Manufacturer] (
+	intIDManufacturer int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDISObject int NULL,
+	strName nvarchar(200) NOT NULL
+)
+GO
+CREATE TABLE [GenericGroup] (
+	intIDGenericGroup int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDISObject int NULL,
+	intGenericGroupType smallint NULL,
+	strName nvarchar(200) NOT NULL
+)
+GO
+CREATE TABLE [Property] (
+	intIDProperty int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDISObject int NULL,
+	strName nvarchar(200) NOT NULL
+)
+GO
+CREATE TABLE [Level] (
+	intIDLevel int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDISObject int NULL,
+	intLevelType int NULL,
+	strName nvarchar(200) NOT NULL
+)
 GO

@@ -1,0 +1,28 @@
+// Builds the shop database from the schema scripts Database/Shop/*.sql (in name order, split at GO lines) through the
+// database layer's DBEngine, until the Designer's installer does it. Run with Mono's C# shell from the business layer's
+// build output (the database named in the connection string starts empty on the SQL Server stand-in):
+//   cd Quaretix.InShop.BusinessLayer/bin/Debug
+//   SHOP_CONNECTION='Data Source=127.0.0.1,1433;User ID=sa;Password=<any>;Initial Catalog=shop' \
+//   csharp -r:System.Data -r:Quaretix.InShop.DatabaseLayer.dll -r:Quaretix.InShop.Misc.Logging.dll ../../../Database/create-shop-db.csx
+using System;
+using System.Data;
+using System.IO;
+using System.Text.RegularExpressions;
+using Quaretix.InShop.DatabaseLayer;
+
+string connection = Environment.GetEnvironmentVariable("SHOP_CONNECTION");
+if (string.IsNullOrEmpty(connection))
+{
+	Console.Error.WriteLine("SHOP_CONNECTION must be set");
+	Environment.Exit(2);
+}
+string[] scripts = Directory.GetFiles("../../../Database/Shop", "*.sql");
+Array.Sort(scripts, StringComparer.Ordinal);
+using (DBEngine db = new DBEngine(connection))
+{
+	foreach (string script in scripts)
+		foreach (string batch in Regex.Split(File.ReadAllText(script), @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
+			if (batch.Trim().Length > 0)
+				db.ExecuteNonQuery(CommandType.Text, batch);
+}
+Console.WriteLine("shop database created from " + scripts.Length + " scripts");
