@@ -627,8 +627,8 @@ namespace Quaretix.InShop.DataConnectors
 
         private List<ExchangeEntity> FilterEntites(IEnumerable<ExchangeEntity> items)
         {
-            // An entity in Inactive mode is never imported or exported.
-            return items.Where(var => var.Mode != Mode.Inactive).ToList();
+            // An entity in mode None is never imported or exported.
+            return items.Where(var => var.Mode != Mode.None).ToList();
         }
 
         protected void OnExecuteBegin(ExecutedBeginEventArgs e)

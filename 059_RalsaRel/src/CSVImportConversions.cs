@@ -3,7 +3,6 @@ using LumenWorks.Framework.IO.Csv;
 using System.Text;
 using System.IO;
 using System.Security.Cryptography;
-using Inshop3Utils;
 
 namespace RalsaRel
 {

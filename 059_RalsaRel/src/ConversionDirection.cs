@@ -1,8 +1,5 @@
 using System;
 using System.Data.OleDb;
-using DAO;
-using Inshop3_Utils.BusinessObjects;
-using Version = Inshop3_Utils.BusinessObjects.Version;
 
 namespace RalsaRel
 {

@@ -7,7 +7,6 @@ using LumenWorks.Framework.IO.Csv;
 using System.Xml.XPath;
 using System.Globalization;
 using System.Text.RegularExpressions;
-using Inshop3Utils;
 
 namespace RalsaRel
 {

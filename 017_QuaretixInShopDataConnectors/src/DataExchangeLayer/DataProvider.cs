@@ -126,9 +126,9 @@ namespace Quaretix.InShop.DataConnectors.DataExchangeLayer {
                     throw new ParseQueryStringException(string.Format(ExceptionsMessages.ParseQueryStringException, query, sIdentifier));
                 }
                 // A placeholder becomes Name followed by Value, e.g. Name "id=" and Value "5" give
-                // "id=5"; with an empty value it becomes Name alone when Mandatory or IfNotNull
+                // "id=5"; with an empty value it becomes Name alone when Always or IfNotNull
                 // with a non-null value, else it is dropped.
-                if ((requiredParameter.UsageRule == QueryParameter.UsageRules.Mandatory || !string.IsNullOrEmpty(requiredParameter.Value)) ||
+                if ((requiredParameter.UsageRule == QueryParameter.UsageRules.Always || !string.IsNullOrEmpty(requiredParameter.Value)) ||
                    (requiredParameter.UsageRule == QueryParameter.UsageRules.IfNotNull && requiredParameter.Value != null)) {
                     sValueToAppend = string.Format("{0}{1}", requiredParameter.Name, requiredParameter.Value);
                 } else {

@@ -10,6 +10,7 @@ namespace Quaretix.InShop.DataConnectors.DataExchangeLayer
     using Quaretix.InShop.Misc.Xml;
     using Quaretix.InShop.DataConnectors.Configurations;
     using Quaretix.InShop.DataConnectors.DataExchangeLayer.SQLObjects;
+    using Column = Quaretix.InShop.DataConnectors.DataExchangeLayer.SQLObjects.Column;
     using System.IO;
 
     public class SQLDataProvider

@@ -12,6 +12,8 @@ namespace Quaretix.InShop.DataConnectors.Provider
 
     using System.Diagnostics;
     using Quaretix.InShop.DataConnectors.Exceptions;
+    using Quaretix.InShop.DataConnectors.DataExchangeLayer;
+    using Quaretix.InShop.DataConnectors.Configurations;
 
 
     /// <summary>

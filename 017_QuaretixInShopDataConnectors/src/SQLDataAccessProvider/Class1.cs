@@ -1,6 +1,6 @@
 namespace Quaretix.InShop.DataConnectors.SQLDataAccessProvider
 {
-    using BusinessConfig;
+    using Quaretix.InShop.BusinessLayer.BusinessConfig;
     using System;
     using System.IO;
     using System.Xml;

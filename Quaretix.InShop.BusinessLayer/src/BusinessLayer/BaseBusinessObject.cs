@@ -398,6 +398,18 @@ namespace Quaretix.InShop.BusinessLayer
 			return pi != null ? pi.GetValue(this, null) : null;
 		}
 
+		/// <summary>
+		/// Hodnota omezeni (constraint) vybrana dotazem kolekce jako sloupec se jmenem omezeni
+		/// (SelectedFields); objekt, jehoz data sloupec nenesou, vraci null.
+		/// </summary>
+		public object GetConstraintValue(string ConstraintName)
+		{
+			object value;
+			if (_ObjectData != null && _ObjectData.TryGetValue(ConstraintName, out value))
+				return value;
+			return null;
+		}
+
 		#endregion
 
 		#region Saving
@@ -460,12 +472,16 @@ namespace Quaretix.InShop.BusinessLayer
 		protected virtual void SaveAttrs(bool CheckVersion)
 		{
 			BusinessObjectConfig cfg = ObjectConfig;
+			EnumSaveState action = EnumSaveState.ReadyForSave;
 			if (_SignedAsDeleted)
 			{
 				if (!_IsNew)
+				{
 					_BusinessCore.DBEngineMod.ExecuteNonQuery(CommandType.Text,
 						"DELETE FROM [" + cfg.SqlTable + "] WHERE [" + PrimaryKeyColumn.Name + "] = @PrimaryKey",
 						new SqlParameter("@PrimaryKey", PrimaryKey));
+					action = EnumSaveState.Deleted;
+				}
 				_IsNew = true;
 			}
 			else
@@ -480,12 +496,20 @@ namespace Quaretix.InShop.BusinessLayer
 					}
 				}
 				if (_IsNew)
+				{
 					Insert(cfg);
+					action = EnumSaveState.Added;
+				}
 				else if (_IsChanged)
+				{
 					Update(cfg);
+					action = EnumSaveState.Changed;
+				}
 			}
 			_IsChanged = false;
 			_BusinessCore.InvalidateCollections(cfg.Name);
+			if (action != EnumSaveState.ReadyForSave)
+				_BusinessCore.RaiseAfterChangeObject(PrimaryKey, action, GetType(), null);
 		}
 
 		private void Insert(BusinessObjectConfig cfg)

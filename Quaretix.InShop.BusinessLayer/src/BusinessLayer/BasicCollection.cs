@@ -389,6 +389,74 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
+		/// Je polozka na pozici jiz vytvorena jako objekt (ne jen nacteny radek)?
+		/// </summary>
+		public bool IsObjectInstantiated(int index)
+		{
+			if (IsPaged)
+				return _PagedItems.ContainsKey(index);
+			OpenAll();
+			return _Entries[index] is BaseBusinessObject;
+		}
+
+		/// <summary>
+		/// Nacte polozku na pozici znovu z databaze (podle jejiho primarniho klice).
+		/// </summary>
+		public void RefreshCollectionItem(int index)
+		{
+			BaseBusinessObject item = this[index];
+			BaseBusinessObject fresh;
+			try
+			{
+				fresh = (BaseBusinessObject)Activator.CreateInstance(ItemType, _BusinessCore, item.PrimaryKey);
+			}
+			catch (TargetInvocationException ex)
+			{
+				ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+				throw;
+			}
+			if (_Entries != null)
+				_Entries[index] = fresh;
+			else
+				_PagedItems[index] = fresh;
+		}
+
+		/// <summary>
+		/// Vraci stejny vysledek jako jina kolekce: stejna kolekce konfigurace se stejnym dotazem
+		/// (filtr, razeni, vlastnik, jazyk) a omezenim poctu.
+		/// </summary>
+		public bool CompareTo(BasicCollection Collection)
+		{
+			if (Collection == null || string.Compare(_Name, Collection._Name, true) != 0)
+				return false;
+			SqlProcedure proc = _DynamicSql.SqlProcedure;
+			SqlProcedure otherProc = Collection._DynamicSql.SqlProcedure;
+			if (proc == null || otherProc == null)
+				return proc == otherProc;
+			return proc.ToHash(_MaxCount) == otherProc.ToHash(Collection._MaxCount);
+		}
+
+		/// <summary>
+		/// Omezi kolekci na objekty, jejichz omezeni (constraint) se rovna hodnote.
+		/// </summary>
+		public void setFilterCondition(string ConstraintName, object Value)
+		{
+			WhereFilterValue filter = _DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint(ConstraintName));
+			filter.CompareOperator = EnumCompareOperator.ISEQUAL;
+			filter.Value = Value;
+			Refresh();
+		}
+
+		/// <summary>
+		/// Kolekce s polozkami aktivni kolekce na zacatku a za nimi zbytkem druhe kolekce
+		/// (BasicSortedCollection).
+		/// </summary>
+		public static BasicCollection GetSortedCollection(BasicCollection Active, BasicCollection Passive)
+		{
+			return new BasicSortedCollection(Active, Passive);
+		}
+
+		/// <summary>
 		/// Zahodi nactena data; dalsi pristup dotaz provede znovu.
 		/// </summary>
 		public void Refresh()

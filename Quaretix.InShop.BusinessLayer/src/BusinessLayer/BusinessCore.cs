@@ -146,6 +146,17 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
+		/// Po kazdem zapisu objektu do databaze (pridani, zmena, smazani).
+		/// </summary>
+		public event ISObjectBase.AfterSaveHandler AfterChangeObject;
+
+		internal void RaiseAfterChangeObject(int key, EnumSaveState actionState, Type type, int? parentID)
+		{
+			if (AfterChangeObject != null)
+				AfterChangeObject(key, actionState, type, parentID);
+		}
+
+		/// <summary>
 		/// Po ulozeni objektu zahodi vysledky kolekci jeho typu z cache.
 		/// </summary>
 		public void InvalidateCollections(string objectName)
@@ -375,6 +386,30 @@ namespace Quaretix.InShop.BusinessLayer
 			}
 		}
 
+		/// <summary>
+		/// Ma prihlaseny ucet pravo na nekterou z funkci (napr. MANAGER.SETTING)? Prava jsou v
+		/// tabulce AccountRight, pridelena primo uctu nebo jeho pristupove skupine; jmena funkci se
+		/// porovnavaji bez ohledu na velikost pismen. Bez prihlaseni nebo funkci false.
+		/// </summary>
+		public bool UserHasRightToAnyOfFunctionsExecute(string[] functions)
+		{
+			if (_UserSession == null || functions == null || functions.Length == 0)
+				return false;
+			Account account = _UserSession.UserAccount;
+			List<SqlParameter> parameters = new List<SqlParameter>();
+			parameters.Add(new SqlParameter("@intIDAccount", account.IDAccount));
+			parameters.Add(new SqlParameter("@intIDAccountGroup", SqlDbType.Int) { Value = account.AccessGroup != null ? (object)account.AccessGroup.IDAccountGroup : DBNull.Value });
+			string[] names = new string[functions.Length];
+			for (int i = 0; i < functions.Length; i++)
+			{
+				names[i] = "@strFunction" + i;
+				parameters.Add(new SqlParameter(names[i], (functions[i] ?? string.Empty).Trim().ToUpperInvariant()));
+			}
+			string sql = "SELECT COUNT(*) FROM AccountRight WHERE (intIDAccount = @intIDAccount OR intIDAccountGroup = @intIDAccountGroup)"
+				+ " AND UPPER(strFunctionClass) IN (" + string.Join(", ", names) + ")";
+			return Convert.ToInt32(_DBEngine.ExecuteScalar(CommandType.Text, sql, parameters.ToArray())) > 0;
+		}
+
 		#endregion
 
 		#region Accounts
@@ -471,6 +506,31 @@ namespace Quaretix.InShop.BusinessLayer
 			return language != null ? language.IDLanguage : int.MinValue;
 		}
 
+		/// <summary>
+		/// Jazyky aktivniho profilu (jeho ProfileLanguages); bez profilu vsechny jazyky.
+		/// </summary>
+		public Language[] GetEnabledLangs()
+		{
+			List<Language> result = new List<Language>();
+			BasicCollection profileLanguages = ActiveProfile != null ? ActiveProfile.GetValue("ProfileLanguages") as BasicCollection : null;
+			if (profileLanguages != null)
+			{
+				for (int i = 0; i < profileLanguages.Count; i++)
+				{
+					Language language = profileLanguages[i].GetValue("Language") as Language;
+					if (language != null)
+						result.Add(language);
+				}
+			}
+			else
+			{
+				LanguageCollection languages = GetLanguages();
+				for (int i = 0; i < languages.Count; i++)
+					result.Add(languages[i]);
+			}
+			return result.ToArray();
+		}
+
 		public CurrencyCollection GetCurrencies()
 		{
 			return new CurrencyCollection(this, "Currencies");
@@ -491,6 +551,107 @@ namespace Quaretix.InShop.BusinessLayer
 				if (string.Compare(currencies[i].Code, Code, true) == 0)
 					return currencies[i];
 			return null;
+		}
+
+		#endregion
+
+		#region Shop objects
+
+		/// <summary>
+		/// Profil (vzhled obchodu), se kterym se prave pracuje; null = zadny.
+		/// </summary>
+		public BaseBusinessObject ActiveProfile { get; set; }
+
+		/// <summary>
+		/// Zeme, pro kterou se pocita DPH, neni-li zeme zakaznika znama; null = nenastaveno.
+		/// </summary>
+		public Country DefaultCountry { get; set; }
+
+		/// <summary>
+		/// Primarni klic objektu, jehoz ISObject ma danou hodnotu sloupce (UniqueID, TextID),
+		/// jinak int.MinValue.
+		/// </summary>
+		private int FindIDByISObject(string objectName, string isObjectProperty, object value)
+		{
+			BusinessObjectConfig cfg = (BusinessObjectConfig)_Config.BusinessObjects[objectName];
+			BusinessObjectConfig isCfg = (BusinessObjectConfig)_Config.BusinessObjects["ISObject"];
+			string sql = string.Format("SELECT T.[{0}] FROM [{1}] T INNER JOIN [{2}] O ON O.[{3}] = T.[{4}] WHERE O.[{5}] = @value",
+				cfg.GetIdentityName(), cfg.SqlTable, isCfg.SqlTable, isCfg.GetIdentityName(), cfg.FindColumn("IDISObject").Name,
+				isCfg.FindColumn(isObjectProperty).Name);
+			object id = _DBEngine.ExecuteScalar(CommandType.Text, sql, new SqlParameter("@value", value));
+			return id == null || id is DBNull ? int.MinValue : Convert.ToInt32(id);
+		}
+
+		/// <summary>
+		/// Parametr podle UniqueID, jinak null.
+		/// </summary>
+		public Property GetProperty(string PropertyUID)
+		{
+			int id = FindIDByISObject("Property", "UniqueID", PropertyUID);
+			return id == int.MinValue ? null : new Property(this, id);
+		}
+
+		/// <summary>
+		/// Hnizdo podle TextID, jinak null.
+		/// </summary>
+		public Nest GetNest(string TextID)
+		{
+			BusinessObjectConfig cfg = (BusinessObjectConfig)_Config.BusinessObjects["Nest"];
+			string sql = string.Format("SELECT [{0}] FROM [{1}] WHERE [{2}] = @value", cfg.GetIdentityName(), cfg.SqlTable, cfg.FindColumn("TextID").Name);
+			object id = _DBEngine.ExecuteScalar(CommandType.Text, sql, new SqlParameter("@value", TextID));
+			return id == null || id is DBNull ? null : new Nest(this, Convert.ToInt32(id));
+		}
+
+		/// <summary>
+		/// Zpusoby dopravy; onlyActive jen ty, ktere se nabizeji (Enabled).
+		/// </summary>
+		public BasicCollection GetDeliveryMethods(bool onlyActive)
+		{
+			BasicCollection collection = new BasicCollection(this, "DeliveryMethods");
+			if (onlyActive)
+				collection.setFilterCondition("DeliveryMethodEnabled", true);
+			return collection;
+		}
+
+		/// <summary>
+		/// Zpusoby platby; onlyActive jen ty, ktere se nabizeji (Enabled).
+		/// </summary>
+		public BasicCollection GetPayments(bool onlyActive)
+		{
+			BasicCollection collection = new BasicCollection(this, "PaymentMethods");
+			if (onlyActive)
+				collection.setFilterCondition("PaymentMethodEnabled", true);
+			return collection;
+		}
+
+		public BasicCollection GetCountries()
+		{
+			return new BasicCollection(this, "Countries");
+		}
+
+		public BasicCollection GetVatRates()
+		{
+			return new BasicCollection(this, "VATRates");
+		}
+
+		public BasicCollection GetStorerooms()
+		{
+			return new BasicCollection(this, "Storerooms");
+		}
+
+		public BasicCollection GetPriceLists()
+		{
+			return new BasicCollection(this, "PriceLists");
+		}
+
+		public BasicCollection GetAccountGroups()
+		{
+			return new BasicCollection(this, "AccountGroups");
+		}
+
+		public BasicCollection GetManufacturers()
+		{
+			return new BasicCollection(this, "Manufacturers");
 		}
 
 		#endregion

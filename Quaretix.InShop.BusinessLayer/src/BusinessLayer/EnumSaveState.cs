@@ -2,11 +2,15 @@ namespace Quaretix.InShop.BusinessLayer
 {
 	/// <summary>
 	/// Stav objektu pred ulozenim: ReadyForSave = objekt (i jeho podobjekty) lze ulozit,
-	/// Invalid = chybi povinna hodnota a ulozeni se odmitne.
+	/// Invalid = chybi povinna hodnota a ulozeni se odmitne. Added, Changed a Deleted hlasi
+	/// BusinessCore.AfterChangeObject po ulozeni.
 	/// </summary>
 	public enum EnumSaveState
 	{
 		ReadyForSave,
-		Invalid
+		Invalid,
+		Added,
+		Changed,
+		Deleted
 	}
 }

@@ -1,3 +1,4 @@
+using System;
 using Quaretix.InShop.MicroCore;
 
 namespace Quaretix.InShop.BusinessLayer
@@ -8,6 +9,12 @@ namespace Quaretix.InShop.BusinessLayer
 	/// </summary>
 	public abstract class ISObjectBase : BaseBusinessObject
 	{
+		/// <summary>
+		/// Oznameni o ulozenem objektu (BusinessCore.AfterChangeObject): klic, co se stalo
+		/// (Added, Changed, Deleted), typ objektu a klic rodice (null = bez rodice).
+		/// </summary>
+		public delegate void AfterSaveHandler(int key, EnumSaveState actionState, Type type, int? parentID);
+
 		private ISObject _ISObject = null;
 		private int _ISObjectType = int.MinValue;
 

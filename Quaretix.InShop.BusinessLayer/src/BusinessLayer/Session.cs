@@ -10,6 +10,7 @@ namespace Quaretix.InShop.BusinessLayer
 	{
 		private SessionAttributes _Attributes = new SessionAttributes();
 		private Account _UserAccount = null;
+		private Nest _UserNest = null;
 
 		protected override BaseAttributes Attributes { get { return _Attributes; } }
 
@@ -33,6 +34,15 @@ namespace Quaretix.InShop.BusinessLayer
 		public Account UserAccount
 		{
 			get { return _UserAccount = (Account)GetPropertyValue("UserAccount", _UserAccount, IDAccount); }
+		}
+
+		/// <summary>
+		/// Hnizdo, ze ktereho uzivatel pracuje (Designer, vymena dat); null = nenastaveno.
+		/// </summary>
+		public Nest UserNest
+		{
+			get { return _UserNest = (Nest)GetPropertyValue("UserNest", _UserNest, _Attributes.IDNest); }
+			set { _UserNest = (Nest)SetProperty(_UserNest, value, ref _Attributes.IDNest, value != null ? value.IDNest : int.MinValue); }
 		}
 
 		public Session(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }

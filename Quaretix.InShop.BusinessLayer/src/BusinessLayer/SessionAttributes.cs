@@ -10,6 +10,7 @@ namespace Quaretix.InShop.BusinessLayer
 		public int IDAccount = int.MinValue;
 		public DateTime Created = DateTime.Now;
 		public string MachineName = string.Empty;
+		public int IDNest = int.MinValue;
 
 		public override int GetPrimaryKey() { return IDSession; }
 

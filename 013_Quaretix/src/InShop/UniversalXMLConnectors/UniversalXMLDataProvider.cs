@@ -100,11 +100,11 @@ namespace Quaretix.InShop.UniversalXMLConnectors
 				}
 
                 // Only source files whose entities carry the check attribute must exist; Select
-                // reports Partial on success and raises failure through OnSelectFailed rather than
+                // reports Uknow on success and raises failure through OnSelectFailed rather than
                 // throwing.
-                if (!CheckFiles(DataProvider.CheckFilesMethod.IfOperator_CheckFilesExistsAttribute, GetSourceDataFilesWithCheckAttribute(channel, channel.Entites))) throw new DataProviderException("Aplikace externího systému nevygenerovala požadované datové soubory.");
+                if (!CheckFiles(DataProvider.CheckFilesMethod.Exists, GetSourceDataFilesWithCheckAttribute(channel, channel.Entites))) throw new DataProviderException("Aplikace externího systému nevygenerovala požadované datové soubory.");
 
-                OnSelectCompleted(new EventArgs<States>(States.Partial));
+                OnSelectCompleted(new EventArgs<States>(States.Uknow));
 			}
 			catch (Exception ex)
 			{
@@ -116,7 +116,7 @@ namespace Quaretix.InShop.UniversalXMLConnectors
 
 		public override void Update(Channel channel)
 		{
-			States result = States.Partial;
+			States result = States.Uknow;
 			// One result object is shared across all bindings so that a failure in any of them is
 			// kept, and the .res files of every call are analysed together.
 			UniversalXMLDataProviderResult udapr = new UniversalXMLDataProviderResult(true);
@@ -144,7 +144,7 @@ namespace Quaretix.InShop.UniversalXMLConnectors
 
 				result = AnalyzeUpdateResult(channel, udapr.PathOutputFiles);
 				// An exception with Result false reports failure; an exception alone, or Result
-				// false alone, reports Unchanged; otherwise the analysed state is reported.
+				// false alone, reports Ignored; otherwise the analysed state is reported.
 				if ((udapr != null) && (!udapr.Result) && (udapr.Exception != null))
 				{
 					OnUpdateFailed(new EventArgs<Exception>(udapr.Exception));
@@ -152,7 +152,7 @@ namespace Quaretix.InShop.UniversalXMLConnectors
 				}
 				else if ((udapr != null) && ((!udapr.Result) || (udapr.Exception != null)))
 				{
-					OnUpdateCompleted(new EventArgs<States>(States.Unchanged));
+					OnUpdateCompleted(new EventArgs<States>(States.Ignored));
 				}
 				else
 				{
@@ -177,7 +177,7 @@ namespace Quaretix.InShop.UniversalXMLConnectors
 			UniversalBinding ub = new UniversalBinding();
 			// Settings are layered: an empty binding, then the channel-level binding of the same
 			// name, then the parameter's own binding, so the later ones override.
-			UniversalBinding ubParent = Quaretix.InShop.DataConnectors.DataExchangeLayer.UniversalBinding.GetUniversalBinding(ubParents, ubActual.Name);
+			UniversalBinding ubParent = Quaretix.InShop.DataConnectors.DataExchangeLayer.UniversalBinding.GetUniversalBinding(ubParents, ubActual.Name, null);
 			if (ubParent != null)
 			{
 				ub = ubParent.Clone(ub);
@@ -202,11 +202,11 @@ namespace Quaretix.InShop.UniversalXMLConnectors
 					CallExternalES_WebService_GET(ub, locations, result);
 					break;
 
-				case UniversalBinding.eConnectionType.WebService_POSTJSON:
+				case UniversalBinding.eConnectionType.WebService_POST_JSON:
 					CallExternalES_WebService_POST(ub, locations, "application/json", result);
 					break;
 
-				case UniversalBinding.eConnectionType.WebService_POSTURLENCODED:
+				case UniversalBinding.eConnectionType.WebService_POST_FORM:
 					CallExternalES_WebService_POST(ub, locations, "application/x-www-form-urlencoded", result);
 					break;
 
@@ -263,7 +263,7 @@ namespace Quaretix.InShop.UniversalXMLConnectors
 				// A zero timeout becomes 10 for the download, but the wait below still uses the
 				// raw value, which is read as milliseconds.
 				if (timeout == 0) timeout = 10;
-				downloadService.Download(uri, locations.SourceDataLocation, md.Value, FileDownloader.eDownloadType.XML, timeout);
+				downloadService.Download(uri, locations.SourceDataLocation, md.Value, FileDownloader.eDownloadType.WebRequest_Async, timeout);
 				downloadService.WaitingForAllDownloaded(new TimeSpan(0, 0, 0, 0, ubTransact.Timeout));
 			}
 		}
@@ -346,19 +346,19 @@ namespace Quaretix.InShop.UniversalXMLConnectors
 
 		protected override States AnalyzeUpdateResult(Channel channel)
 		{
-			return States.Partial;
+			return States.Uknow;
 		}
 
 		/// <summary>
 		/// Each .res file is judged by an XSLT whose output text must be a States name; the highest
-		/// state over all files wins, and a parse failure or exception counts as Error.
+		/// state over all files wins, and a parse failure or exception counts as Failed.
 		/// </summary>
 		protected States AnalyzeUpdateResult(Channel channel, List<string> PathOutputFiles)
 		{
-			States result = States.Partial;
+			States result = States.Uknow;
 			foreach (string fullPath in PathOutputFiles)
 			{
-				LogManager.BackupFile(BackupFolder.OtherData, fullPath);
+				LogManager.BackupFile(BackupFolder.Miscellaneously, fullPath);
 				try
 				{
 					// The extension is removed twice, so orders.xml.res gives orders.xslt.
@@ -367,7 +367,7 @@ namespace Quaretix.InShop.UniversalXMLConnectors
 
 					if (File.Exists(xsltPath))
 					{
-						LogManager.BackupFile(BackupFolder.Template, xsltPath);
+						LogManager.BackupFile(BackupFolder.StyleSheet, xsltPath);
 						using (MemoryStream msInputData = new MemoryStream())
 						{
 							XmlDocument xdForAnalyze = new XmlDocument();
@@ -402,7 +402,7 @@ namespace Quaretix.InShop.UniversalXMLConnectors
 									catch
 									{
 										LogManager.DataProviderMessage(MessageType.Error, "AnalyzeUpdateResult xslt output error");
-										actualResult = States.Error;
+										actualResult = States.Failed;
 									}
 
 									if (result < actualResult)
@@ -417,7 +417,7 @@ namespace Quaretix.InShop.UniversalXMLConnectors
 				catch (Exception ex)
 				{
 					LogManager.DataProviderMessage(MessageType.Error, "AnalyzeUpdateResult error", ex);
-					result = States.Error;
+					result = States.Failed;
 				}
 			}
 			return result;
@@ -484,7 +484,7 @@ namespace Quaretix.InShop.UniversalXMLConnectors
 			{
 				// With no output-file metadata set, the output file defaults to the parameter
 				// value plus ".xml".
-				ubTransact.Metadata.Add(new Metadata(MetadataTypes.File, UniversalXMLConnectors.Utils.PathFormator.SpecMetadata_output_file, string.Format("{0}.xml", qpActual.Value)));
+				ubTransact.Metadata.Add(new Metadata(MetadataTypes.OutputFile, UniversalXMLConnectors.Utils.PathFormator.SpecMetadata_output_file, string.Format("{0}.xml", qpActual.Value)));
 			}
 		}
 

@@ -20,13 +20,13 @@ namespace Quaretix.InShop.UniversalXMLConnectors
 
         public override void Select(Channel channel)
         {
-            States result = States.Error;
+            States result = States.Failed;
             OnSelectCompleted(new EventArgs<States>(result));
         }
 
         public override void Update(Channel channel)
         {
-            States result = States.Error;
+            States result = States.Failed;
             OnUpdateCompleted(new EventArgs<States>(result));
         }
 
@@ -58,9 +58,9 @@ namespace Quaretix.InShop.UniversalXMLConnectors
                         {
                             transform.Transform(new XmlDocument().CreateNavigator(), parameters, writer);
                         }
-                        LogManager.BackupFile(BackupFolder.OtherData, outputPath);
+                        LogManager.BackupFile(BackupFolder.Miscellaneously, outputPath);
                         debugMessage(string.Format("Vygenerovan pozadavek jako soubor '{0}'", outputPath));
-                        LogManager.DataProviderMessage(MessageType.Information, string.Format("Vygenerovan požadavek jako soubor {0}.",outputPath));
+                        LogManager.DataProviderMessage(MessageType.Info, string.Format("Vygenerovan požadavek jako soubor {0}.",outputPath));
                     }
                 }
             }

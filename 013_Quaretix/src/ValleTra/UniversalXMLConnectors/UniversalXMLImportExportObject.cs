@@ -1,7 +1,7 @@
 using System;
-using Quaretix.ValleTra.DataConnectors.DataSourceLayer;
+using Quaretix.InShop.DataConnectors.DataExchangeLayer;
 
-namespace Quaretix.ValleTra.UniversalXMLConnectors
+namespace Quaretix.InShop.UniversalXMLConnectors
 {
     /// <summary>
     /// Export values start at 0xC (12), so ExportOrder is 13 and ExportInvoices 14; member names

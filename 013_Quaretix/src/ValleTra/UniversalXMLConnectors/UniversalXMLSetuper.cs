@@ -1,14 +1,14 @@
 using System;
 using System.Collections.Generic;
-using Quaretix.ValleTra.DataConnectors;
-using Quaretix.ValleTra.DataConnectors.Configurations.Designer;
-using Quaretix.ValleTra.DataConnectors.DataExchangeLayer;
-using Quaretix.ValleTra.DataConnectors.Log;
-using Quaretix.ValleTra.DataConnectors.ExceptionLayer;
-using Quaretix.ValleTra.DatabaseLayer;
-using Quaretix.ValleTra.DataConnectors.Configurations;
+using Quaretix.InShop.DataConnectors;
+using Quaretix.InShop.DataConnectors.Configurations.Designer;
+using Quaretix.InShop.DataConnectors.DataExchangeLayer;
+using Quaretix.InShop.DataConnectors.Log;
+using Quaretix.InShop.DataConnectors.Exceptions;
+using Quaretix.InShop.DatabaseLayer;
+using Quaretix.InShop.DataConnectors.Configurations;
 
-namespace Quaretix.ValleTra.UniversalXMLConnectors
+namespace Quaretix.InShop.UniversalXMLConnectors
 {
     /// <summary>
     /// Setup-side connector that pushes binding settings from a parent list into the import and

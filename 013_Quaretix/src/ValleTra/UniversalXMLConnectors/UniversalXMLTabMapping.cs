@@ -1,7 +1,7 @@
 using System;
-using Quaretix.ValleTra.DataConnectors.DataSourceLayer;
+using Quaretix.InShop.DataConnectors.DataExchangeLayer;
 
-namespace Quaretix.ValleTra.UniversalXMLConnectors
+namespace Quaretix.InShop.UniversalXMLConnectors
 {
     /// <summary>
     /// Member names double as text keys: parsing is case-insensitive against these names, so

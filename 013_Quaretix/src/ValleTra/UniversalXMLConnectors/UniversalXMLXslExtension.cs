@@ -5,21 +5,21 @@ using System.Text;
 using System.Xml;
 using System.Xml.XPath;
 using System.Text.RegularExpressions;
-using Quaretix.ValleTra.DataConnectors.DataExchangeLayer;
-using Quaretix.ValleTra.DataConnectors.Configurations;
-using Quaretix.ValleTra.DataConnectors.DataSourceLayer;
-using Quaretix.ValleTra.DataConnectors.DataTransformLayer;
-using Quaretix.ValleTra.DataConnectors;
-using Quaretix.ValleTra.DataConnectors.Relations;
-using Quaretix.ValleTra.DataConnectors.Configurations.Designer;
-using Quaretix.ValleTra.UniversalXMLConnectors.Utils;
-using Quaretix.ValleTra.DatabaseLayer;
-using Quaretix.ValleTra.DataConnectors.Log;
+using Quaretix.InShop.DataConnectors.DataExchangeLayer;
+using Quaretix.InShop.DataConnectors.Configurations;
+using Quaretix.InShop.DataConnectors.DataExchangeLayer;
+using Quaretix.InShop.DataConnectors.DataTransformLayer;
+using Quaretix.InShop.DataConnectors;
+using Quaretix.InShop.DataConnectors.Relations;
+using Quaretix.InShop.DataConnectors.Configurations.Designer;
+using Quaretix.InShop.UniversalXMLConnectors.Utils;
+using Quaretix.InShop.DatabaseLayer;
+using Quaretix.InShop.DataConnectors.Log;
 using System.Data.SqlTypes;
 using System.Data.SqlClient;
-using Quaretix.ValleTra.Utils.JSON;
+using Quaretix.InShop.Utils.JSON;
 
-namespace Quaretix.ValleTra.UniversalXMLConnectors
+namespace Quaretix.InShop.UniversalXMLConnectors
 {
     /// <summary>
     /// Extension object exposing helper functions to XSLT transformations for the universal XML
@@ -205,10 +205,10 @@ namespace Quaretix.ValleTra.UniversalXMLConnectors
 
         public bool IsChangeExchangeMode()
         {
-            if ((Mode == Mode.IntegrationMode_GetValidData) ||
-                (Mode == Mode.IntegrationMode_GetDataChanges) ||
-                (Mode == Mode.IntegrationMode_RunEchange) ||
-                (Mode == Mode.IntegrationMode_RunBackEchange))
+            if ((Mode == Mode.OnlyChange) ||
+                (Mode == Mode.OnlyChangeWithFiles) ||
+                (Mode == Mode.OnlyChangeMirror) ||
+                (Mode == Mode.OnlyChangeWithFilesMirror))
                 return true;
             else
                 return false;

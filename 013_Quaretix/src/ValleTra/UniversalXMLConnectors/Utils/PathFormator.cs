@@ -1,10 +1,10 @@
 using System;
 using System.Linq;
 using System.Text;
-using Quaretix.ValleTra.DataConnectors.Configurations;
-using Quaretix.ValleTra.DataConnectors.DataExchangeLayer;
+using Quaretix.InShop.DataConnectors.Configurations;
+using Quaretix.InShop.DataConnectors.DataExchangeLayer;
 
-namespace Quaretix.ValleTra.UniversalXMLConnectors.Utils
+namespace Quaretix.InShop.UniversalXMLConnectors.Utils
 {
     public class PathFormator
     {

@@ -3,17 +3,17 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Xml.XPath;
 using System.IO;
-using Quaretix.ValleTra.DataConnectors;
-using Quaretix.ValleTra.DataConnectors.Configurations;
-using Quaretix.ValleTra.DataConnectors.DataExchangeLayer;
-using Quaretix.ValleTra.DataConnectors.DataSourceLayer;
-using Quaretix.ValleTra.DataConnectors.ExceptionLayer;
-using Quaretix.ValleTra.DataConnectors.Diagnostics;
-using Quaretix.ValleTra.DataConnectors.Log;
-using Quaretix.ValleTra.DatabaseLayer;
-using Quaretix.ValleTra.DataConnectors.Configurations.Designer;
+using Quaretix.InShop.DataConnectors;
+using Quaretix.InShop.DataConnectors.Configurations;
+using Quaretix.InShop.DataConnectors.DataExchangeLayer;
+using Quaretix.InShop.DataConnectors.DataExchangeLayer;
+using Quaretix.InShop.DataConnectors.Exceptions;
+using Quaretix.InShop.DataConnectors.Log;
+using Quaretix.InShop.DataConnectors.Log;
+using Quaretix.InShop.DatabaseLayer;
+using Quaretix.InShop.DataConnectors.Configurations.Designer;
 
-namespace Quaretix.ValleTra.UniversalXMLConnectors.Utils
+namespace Quaretix.InShop.UniversalXMLConnectors.Utils
 {
     public class UniversalXMLAccess : ExternalDataSourceAccess
     {

@@ -46,7 +46,7 @@ namespace Quaretix.InShop.Utils
         /// Same as Clear, but every error is swallowed and the caller gets no sign of what was left
         /// behind.
         /// </summary>
-        public static void TryClear(string path)
+        public static void TryClear(this string path)
         {
             try
             {
@@ -87,7 +87,7 @@ namespace Quaretix.InShop.Utils
         #endregion
 
         #region File
-        public static void TryDelete(string path)
+        public static void TryDelete(this string path)
         {
             bool result;
             TryDelete(path, out result);

@@ -1,0 +1,16 @@
+using System;
+using Quaretix.InShop.MicroCore;
+
+namespace Quaretix.InShop.BusinessLayer
+{
+	[Serializable]
+	public class PriceListAttributes : ISObjectBaseAttributes
+	{
+		public int IDPriceList = int.MinValue;
+		public string Name = string.Empty;
+
+		public override int GetPrimaryKey() { return IDPriceList; }
+
+		public override void SetPrimaryKey(int Value) { IDPriceList = Value; }
+	}
+}
