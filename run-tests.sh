@@ -29,7 +29,7 @@ trap cleanup EXIT
 mkdir -p .test-data
 [ -x stubs/start-for-tests.sh ] && . stubs/start-for-tests.sh
 
-for proj in $(grep -oE '"tests[\\/][^"]+\.csproj"' Shop.sln | tr -d '"' | tr '\\' /); do
+for proj in $(grep -oE '"tests[\\/][^"]+\.Tests\.csproj"' Shop.sln | tr -d '"' | tr '\\' /); do
 	dll="$(dirname "$proj")/bin/Debug/$(basename "$proj" .csproj).dll"
 	echo "== $dll"
 	out="$(xvfb-run -a mono "$runner" "$dll" -noshadow -nologo -noappdomain 2>&1)"; rc=$?

@@ -6,9 +6,6 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using Quaretix.InShop.Shared.Resources;
-using Quaretix.InShop.Shared.GUI.Components;
-using Quaretix.InShop.Shared.Abstract;
 
 namespace Quaretix.InShop.Designer.GUI.Components
 {

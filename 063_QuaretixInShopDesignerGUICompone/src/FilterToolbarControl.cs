@@ -8,6 +8,7 @@ using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.UserFilters;
 using Quaretix.InShop.Utils;
 using Quaretix.InShop.Utils.JSON;
+using Quaretix.InShop.Misc.General;
 
 namespace Quaretix.InShop.Designer.GUI.Components
 {

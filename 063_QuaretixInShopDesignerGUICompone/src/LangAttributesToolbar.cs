@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.GUI.Dialogs;
 using Quaretix.InShop.Designer.Modules;
-using Quaretix.InShop.Designer.GUI.Documents;
 using Quaretix.InShop.BusinessLayer;
 
 namespace Quaretix.InShop.Designer.GUI.Components

@@ -8,6 +8,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.Languages;
 using Quaretix.InShop.Designer.GUI;
+using Quaretix.InShop.Designer.GUI.Dialogs;
 
 
 namespace Quaretix.InShop.Designer.GUI
@@ -704,6 +705,34 @@ namespace Quaretix.InShop.Designer.GUI.ExchangeProtocol
 
             if (!string.IsNullOrEmpty(remarkedKey))
                 return getItem(remarkedKey);
+            else
+                return null;
+        }
+
+        /// <summary>
+        /// Vrátí položku s nápovědou na základě typu chyby a jejích atributů (FormException).
+        /// </summary>
+        internal ErrorTip getItem(ExceptionDescriptor exception)
+        {
+            string sKey = exception.knownErrorTypeStr; // Řídící klíč
+
+            if (exception.remarksTable != null)
+            {
+                int iIndex = 0;
+
+                foreach (var remark in exception.remarksTable)
+                {
+                    sKey += "$;$";
+                    sKey += remark.value;
+
+                    iIndex++;
+                    if (iIndex > 5) // Více než šest atributů není možné uvažovat
+                        break;
+                }
+            }
+
+            if (!string.IsNullOrEmpty(sKey))
+                return getItem(sKey);
             else
                 return null;
         }

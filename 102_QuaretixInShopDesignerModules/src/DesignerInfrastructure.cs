@@ -4,6 +4,8 @@ using Quaretix.InShop.Misc.Logging;
 using Quaretix.InShop.Misc.Cache;
 using Quaretix.InShop.Misc.Configuration;
 using Quaretix.InShop.BusinessLayer;
+using DynSql = Quaretix.InShop.BusinessLayer.DynSql;
+using BusinessConfig = Quaretix.InShop.BusinessLayer.BusinessConfig;
 using Quaretix.InShop.Designer.Languages;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Modules.Scheduler;

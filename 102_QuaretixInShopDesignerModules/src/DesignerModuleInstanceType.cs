@@ -25,6 +25,16 @@ namespace Quaretix.InShop.Designer.Modules
 		/// Oproti StandardMode povoluje mit instanci modulu jen 1. Takze pokud uzivatel zaktivni
 		/// modul jednou a pak znovu, modul se vyuzije a nevolá se jeho nová instance
 		/// </summary>
-		SingleMode
+		SingleMode,
+
+		// names the modules use for the modes above
+		SingleApplication = PermanentModeAutoLoad, MainTab = PermanentModeAutoLoad,
+		Static = PermanentMode,
+		ClassicModule = StandardMode, NonSingleInstance = StandardMode, TargetModule = StandardMode, WholeForm = StandardMode,
+		WholeDesigner = StandardMode, LeftPanelModule = StandardMode,
+		Single = SingleMode, Singleton = SingleMode, SingletonInstance = SingleMode, SingletonBound = SingleMode,
+		SingleInstance = SingleMode, SingleInstanceModule = SingleMode, SingleInstanceNotPersistent = SingleMode,
+		SingleDynamicWithBlackBox = SingleMode, UniqueInstance = SingleMode, OnlyOneSupported = SingleMode,
+		SelfInstance = SingleMode, Dialog = SingleMode
 	}
 }

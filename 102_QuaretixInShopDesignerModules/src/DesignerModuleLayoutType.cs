@@ -39,6 +39,20 @@ namespace Quaretix.InShop.Designer.Modules
 		StatusPanelLeft,
 		StatusPanelRight,
 		StatusPanelTop,
-		NoLayout
+		NoLayout,
+
+		/// <summary>
+		/// Areas the Designer's main window offers (frmMain's OnClientAreaNeeded).
+		/// </summary>
+		Client, Content, Detail, Footer, Header, Left, Right, Toolbar, TraySearchArea,
+
+		// names the modules use for the layouts above
+		normal = ClientArea, ClientAreaStandard = ClientArea, Advanced = ClientArea, BeforeAdvancedFilterToolbar = ClientArea,
+		Codebook = ClientArea, CompleteLayoutProvider = ClientArea, Control = ClientArea, Default = ClientArea,
+		DesktopModule = ClientArea, Document = ClientArea, Fullscreen = ClientArea, Integrated = ClientArea,
+		LargeModule = ClientArea, Layout = ClientArea, MDI = ClientArea, Plain = ClientArea, Simple = ClientArea,
+		SplitedLayout = ClientArea, Undocked = ClientArea,
+		DockPanel = DockPanelLeft,
+		None = NoLayout, Undefined = NoLayout, LaunchModule = NoLayout
   }
 }

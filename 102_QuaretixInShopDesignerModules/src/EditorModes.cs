@@ -6,6 +6,14 @@ namespace Quaretix.InShop.Designer.Modules
   public enum EditorModes 
   {
     Add,
-    Edit
+    Edit,
+    None,
+    ReadOnly,
+    Maximize,
+
+    // names the editors use for the modes above
+    AddNew = Add, New = Add, NEW = Add, Create = Add, CREATE = Add, Insert = Add, InsertNew = Add,
+    emNew = Add, emInsert = Add, emCollectionInsert = Add,
+    EDIT = Edit, Modify = Edit, Update = Edit, emEdit = Edit
   }
 }

@@ -1,4 +1,4 @@
-using Quaretix.InShop.DynSql;
+using Quaretix.InShop.BusinessLayer.DynSql;
 
 namespace Quaretix.InShop.Designer.Modules
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.Modules.Menu;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.Codebooks;
+using Quaretix.InShop.Designer.Codebooks;
 
 namespace Quaretix.InShop.Designer.Modules
 {

@@ -1,8 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.Framework;
-using Quaretix.InShop.Codebooks;
+using Quaretix.InShop.Designer.Codebooks;
 
 namespace Quaretix.InShop.Designer.Modules
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Quaretix.Codebooks.BaseForms;
+using Quaretix.InShop.Designer.Codebooks;
 
 
 namespace Quaretix.InShop.Designer.Modules

@@ -2,8 +2,8 @@ using System;
 using System.Reflection;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using Quaretix.InShop.DynSql;
-using Quaretix.InShop.Logging;
+using Quaretix.InShop.BusinessLayer.DynSql;
+using Quaretix.InShop.Misc.Logging;
 
 namespace Quaretix.InShop.Designer.Modules
 {

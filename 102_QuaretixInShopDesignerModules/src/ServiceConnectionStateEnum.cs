@@ -11,6 +11,15 @@ namespace Quaretix.InShop.Designer.Modules
     settings_missing,
     communication_error,
     dnslookup_failed,
-    login_failed
+    login_failed,
+
+    // names the modules use for the states above
+    Unknown = unknown, Unassigned = unknown, Waiting = unknown,
+    NetworkProblem = disconnected, NoInternet = disconnected,
+    Ready = connected, LoggedIn = connected,
+    SettingMissing = settings_missing,
+    Error = communication_error, ComunicationFailed = communication_error,
+    UnknownAddress = dnslookup_failed, DnsLookupFailed = dnslookup_failed,
+    LoginFailed = login_failed
   }
 }

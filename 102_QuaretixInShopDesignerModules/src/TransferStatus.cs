@@ -16,6 +16,13 @@ namespace Quaretix.InShop.Designer.Modules
     TestingConnection,
     Cancelled,
     Aborted,
-    Starting
+    Starting,
+
+    // states the exchange reports; each a value of its own, as the callers switch over them
+    None, NotStarted, Initialization, InProgress, NoChanges, Completed, CompletedWithWarnings, Finished,
+    FinishedWithErrors, FinishedWithWarnings, ExportWithErrorsOnCenter, Failed, Interrupted, UserCancel, Unknown,
+    none, running, expectationStarting, willRestart, cancelled, finishedWithError, finishedWithWarnings,
+    communicationInterruptedByUser, serverMaintenanceInterruptedByUser, tsSucceeded, tsFinishedWithErrors,
+    tsCanceledByUser
   }
 }

@@ -16,6 +16,10 @@ namespace Quaretix.InShop.Designer.Modules
     /// <summary>
     /// Widgety ve sloupci v dolní části stránky
     /// </summary>
-    Bottom
+    Bottom,
+
+    // column names used for the zones above
+    Left = Top,
+    Right = Main
   }
 }

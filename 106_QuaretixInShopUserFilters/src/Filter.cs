@@ -385,15 +385,15 @@ namespace Quaretix.InShop.UserFilters
 			switch (logicalOperator)
 			{
 				case EnumLogicalOperator.AND:
-					return EnumBindOperator._AND;
+					return EnumBindOperator.AND;
 				case EnumLogicalOperator.NAND:
-					return EnumBindOperator._AND;
+					return EnumBindOperator.AND;
 				case EnumLogicalOperator.OR:
-					return EnumBindOperator._OR;
+					return EnumBindOperator.OR;
 				case EnumLogicalOperator.NOR:
-					return EnumBindOperator._OR;
+					return EnumBindOperator.OR;
 
-				default: return EnumBindOperator._AND;
+				default: return EnumBindOperator.AND;
 			}
 		}
 
@@ -421,7 +421,7 @@ namespace Quaretix.InShop.UserFilters
 				case EnumSearchOperator.STARTSWITH:
 					return EnumCompareOperator.LIKE;
 				case EnumSearchOperator.NONEQUAL:
-					return EnumCompareOperator.NOTEQUAL;
+					return EnumCompareOperator.NONEQUAL;
 				case EnumSearchOperator.INLIST:
 					return EnumCompareOperator.ISEQUAL;
 				case EnumSearchOperator.YOUNGER://mladsi nez nebo rovno, pouzije se HIGHEREQUAL

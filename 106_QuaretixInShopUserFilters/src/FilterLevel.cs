@@ -8,7 +8,10 @@ namespace Quaretix.InShop.UserFilters
 {
     public enum EnumLogicalOperator
     {
-        AND, OR, NAND, NOR
+        AND, OR, NAND, NOR,
+
+        // names the filter editors use for the operators above
+        And = AND, Or = OR, Nand = NAND, Nor = NOR, opOR = OR
     }
 
     /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using System.Xml;
-using Quaretix.InShop.Designer.WSClasses;
 using Quaretix.InShop.Designer.DesignerGlobalConstants;
 using Quaretix.InShop.Designer.Modules;
 

@@ -13,6 +13,7 @@ using System.Text.RegularExpressions;
 using ListViewEmbeddedControls;
 
 using Quaretix.InShop.Designer.Languages;
+using Quaretix.InShop.Designer.GUI.ExchangeProtocol;
 
 namespace Quaretix.InShop.Designer.GUI.Dialogs
 {

@@ -38,6 +38,9 @@ namespace Quaretix.InShop.Designer.GUI.Dialogs
         EUSEDSAVERULEINSUBCATEGORY = 19,
         USEDRULECANNOTBEDELETED = 20,
         EACTIVESAVERULEINPROPERTY = 21,
+        EUSEDSAVERULEINPROPERTY = 22,
+        UPDATINGMISSINGORDER = 23,
+        CONFLICTINGUPDATE = 24,
     }
 
     /// <summary>

@@ -45,7 +45,7 @@ namespace Quaretix.InShop.Designer.GUI.Dialogs
                 if (languageManager == null)
                     assemlby = Assembly.GetExecutingAssembly(); 
                 else
-                    assemlby = languageManager.SelectedLanguage.Instance.GetType().Assembly;
+                    assemlby = languageManager.SelectedLanguage.GetType().Assembly;
 
                 // With a namespace, the name must match exactly, including case, and null is
                 // returned when it is missing.

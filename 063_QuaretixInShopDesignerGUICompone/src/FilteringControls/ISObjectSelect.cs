@@ -411,6 +411,52 @@ namespace Quaretix.InShop.Designer.GUI.Components.FilteringControls
         }
 
         /// <summary>
+        /// Record of the offered collection with the given primary key; null when it is not there.
+        /// </summary>
+        private T findInList(int id)
+        {
+            if (_Infrastructure == null)
+                return null;
+            foreach (object item in GetCollection())
+            {
+                T found = item as T;
+                if (found != null && found.PrimaryKey == id)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Runs after the list has applied the check (posted from ItemCheck): the checked record
+        /// joins the selection, the unchecked one leaves it.
+        /// </summary>
+        private void chklObjects_ItemChecked(object sender, ItemCheckEventArgs e)
+        {
+            T item = chklObjects.Items[e.Index] as T;
+            if (item == null)
+                return;
+
+            T selected = _selectedItems.Find(item1 => item1.PrimaryKey == item.PrimaryKey);
+            bool isChecked = chklObjects.GetItemChecked(e.Index);
+            if (isChecked && selected == null)
+                _selectedItems.Add(item);
+            else if (!isChecked && selected != null)
+                _selectedItems.Remove(selected);
+            else
+                return;
+
+            _isUserChange = true;
+            selectionUpdated();
+        }
+
+        private void chklObjects_Format(object sender, ListControlConvertEventArgs e)
+        {
+            T item = e.ListItem as T;
+            if (item != null)
+                e.Value = getObjectName(item);
+        }
+
+        /// <summary>
         /// Builds the plural key stem for language strings, e.g. Country gives "Countries",
         /// Currency gives "Currencies", Manufacturer gives "Manufacturers". Payment and delivery
         /// methods are mapped explicitly.

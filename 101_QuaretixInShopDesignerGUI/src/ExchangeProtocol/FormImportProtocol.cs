@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using Quaretix.InShop.Designer.Languages;
+using Quaretix.InShop.Designer.GUI.Dialogs;
 
 namespace Quaretix.InShop.Designer.GUI.ExchangeProtocol
 {

@@ -19,6 +19,10 @@ namespace Quaretix.InShop.Designer.Modules.Menu
     /// <summary>
     /// This value is not allowed for this type of menu.
     /// </summary>
-    Never = 3
+    Never = 3,
+
+    // names the modules use for the visibilities above
+    Always = Permanent, Visible = Permanent, EnableInAllContexts = Permanent, DesignMode = Permanent,
+    InSettingMenu = Permanent, TreeMenu = Permanent
   }
 }

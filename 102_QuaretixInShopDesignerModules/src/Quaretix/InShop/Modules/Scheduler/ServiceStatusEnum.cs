@@ -10,6 +10,16 @@ namespace Quaretix.InShop.Modules.Scheduler
     NOTFOUND,
     STOPPED,
     RUNNING,
-    RUNNINGNOTCONNECTED
+    RUNNINGNOTCONNECTED,
+    Paused,
+    Error,
+    SERVICE_STOP_PENDING,
+
+    // names the task controller and the scheduler modules use for the states above
+    NotInicialized = UNKNOWN,
+    NotExists = NOTFOUND, NotFoundOrAccessDenied = NOTFOUND,
+    NotRunning = STOPPED, Stopped = STOPPED, SERVICE_STOPPED = STOPPED,
+    OK = RUNNING, Running = RUNNING,
+    Unexpected = Error
   }
 }

@@ -1,0 +1,17 @@
+namespace Quaretix.InShop.Designer.DesignerGlobalConstants
+{
+	/// <summary>
+	/// Spolecne konstanty Designeru.
+	/// </summary>
+	public static class Constants
+	{
+		/// <summary>
+		/// Jednotka velikosti obrazku: pixely nebo procenta puvodni velikosti.
+		/// </summary>
+		public enum EnumPictureSize
+		{
+			ePixels = 0,
+			ePercent = 1
+		}
+	}
+}

@@ -1,0 +1,16 @@
+namespace Quaretix.InShop.Designer.GUI.Components
+{
+	/// <summary>
+	/// Umisteni obrazku (pozadi) v panelu.
+	/// </summary>
+	public enum ImageAlign
+	{
+		None,
+		Left,
+		TopLeft,
+		Top,
+		Center,
+		Stretch,
+		BottomRight
+	}
+}

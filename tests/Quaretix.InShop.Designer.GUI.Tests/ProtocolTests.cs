@@ -1,0 +1,64 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Quaretix.InShop.Designer.GUI.ExchangeProtocol;
+using Xunit;
+
+namespace Quaretix.InShop.Designer.GUI.Tests
+{
+    public class ProtocolTests
+    {
+        private const string Protocol = @"<PROTOCOLS>
+  <PROTOCOL><ExchangeType>Import</ExchangeType><Method>DownloadFromServerToDB</Method><ManagerVersion>5.0</ManagerVersion>
+    <WWWAddress>www.obchod.cz</WWWAddress><StartTime>2024-05-20T10:00:00</StartTime>
+    <ACTION name=""Login"" result=""SUCCESS"" time=""2024-05-20T10:00:02"" />
+    <ACTION name=""LocalImportAction"" result=""WITHERRORS"" time=""2024-05-20T10:01:00"">
+      <SUBACTION name=""Products"" result=""WITHERRORS"" count=""10"" countForInsert=""4"" successInserted=""3"" />
+      <ERRORITEM><strError>ESQLError</strError><strAction>Insert</strAction><strExternalID>P-17</strExternalID>
+        <strErrorDescription>Cannot insert the value NULL into column 'Name', table 'shop.dbo.Product'.</strErrorDescription></ERRORITEM>
+    </ACTION>
+  </PROTOCOL>
+  <PROTOCOL><Method>UploadToServerFromDB</Method>
+    <ACTION name=""UploadDataAction"" result=""ABORT"" time=""2024-05-20T10:02:30"">
+      <EXCEPTION><strError>ESQLError</strError>
+        <strErrorDescription>Violation of PRIMARY KEY constraint 'PK_Order'. Cannot insert duplicate key in object 'dbo.Order'.</strErrorDescription></EXCEPTION>
+    </ACTION>
+  </PROTOCOL>
+</PROTOCOLS>";
+
+        [Fact]
+        public void ViewerListsTheSectionsAndErrorsOfAProtocolFile()
+        {
+            string file = Path.Combine(Path.GetDirectoryName(typeof(ProtocolTests).Assembly.Location), "ExchangeProtocol.xml");
+            File.WriteAllText(file, Protocol);
+
+            using (FormImportProtocol form = new FormImportProtocol())
+            {
+                // errors are classified by the rules of the selected language (Exceptions.xml as fallback)
+                form.LanguageManager = UI.English();
+                form.fileName = file;
+                form.Show();
+                UI.Pump();
+
+                Assert.Equal(2, form.Protocol.Sections.Count);
+                Assert.True(form.Protocol.WasError);
+                Assert.Equal("UploadDataAction", form.Protocol.FirstErrorActionName);
+                Assert.Equal("INVALIDNULLVALUE", form.Protocol.Sections[0].ErrorneousItems.Single().knownErrorTypeStr);
+
+                TreeView tree = UI.Find<TreeView>(form, "treeView1");
+                Assert.Equal(new[] { "Stažení dat (server -> Manager)", "Export a odeslání dat (Manager -> server)" },
+                    tree.Nodes.Cast<TreeNode>().Select(node => node.Text).ToArray());
+                Assert.Equal(2, tree.Nodes[0].Nodes.Count);
+
+                ListView list = UI.Find<ListView>(form, "listView1");
+                string[] rows = list.Items.Cast<ListViewItem>().Select(item => item.Text.Trim() + "=" + (item.SubItems.Count > 1 ? item.SubItems[1].Text : "")).ToArray();
+                // first error with its tip, the phases and the count of erroneous items
+                Assert.Contains("=Záznam se stejným klíčem již existuje", rows);
+                Assert.Contains("=Odeslání dat na server", rows);
+                Assert.Contains("Stažení dat (server -> Manager)=", rows);
+                Assert.Contains("=1", rows);
+                form.Close();
+            }
+        }
+    }
+}

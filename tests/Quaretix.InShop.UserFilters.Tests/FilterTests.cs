@@ -1,0 +1,98 @@
+using System;
+using System.Collections;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.DatabaseLayer;
+using Quaretix.InShop.Misc.Cache;
+using Quaretix.InShop.Misc.Logging;
+using Quaretix.InShop.UserFilters;
+using Xunit;
+
+namespace Quaretix.InShop.UserFilters.Tests
+{
+	public class FilterTests
+	{
+		private static SelectCondition Condition(string constraint, Type type, EnumSearchOperator op, object value)
+		{
+			SelectCondition condition = new SelectCondition();
+			condition.Constraint = new Constraint();
+			condition.Constraint.ConstraintName = constraint;
+			condition.Constraint.DataType = type;
+			condition.SearchOperator = op;
+			condition.Value = value;
+			return condition;
+		}
+
+		[Fact]
+		public void FilterSurvivesXmlRoundTrip()
+		{
+			Filter filter = new Filter();
+			filter.Name = "Cheap goods";
+			filter.ModuleID = Guid.NewGuid();
+			filter.SelectedIDs = new[] { 3, 7 };
+			FilterLevel level = new FilterLevel();
+			level.LogicalOperator = EnumLogicalOperator.NOR;
+			level.SelectConditions.Add(Condition("Price", typeof(double), EnumSearchOperator.LESS, 99.5));
+			level.SelectConditions.Add(Condition("Name", typeof(string), EnumSearchOperator.LIKE, "box"));
+			filter.Levels.Add(level);
+
+			Filter loaded = new Filter();
+			loaded.LoadFromXml(filter.ToXml().DocumentElement);
+
+			Assert.Equal("Cheap goods", loaded.Name);
+			Assert.Equal(filter.ModuleID, loaded.ModuleID);
+			Assert.Equal(new[] { 3, 7 }, loaded.SelectedIDs);
+			FilterLevel loadedLevel = Assert.Single(loaded.Levels);
+			Assert.Equal(EnumLogicalOperator.NOR, loadedLevel.LogicalOperator);
+			Assert.Equal(new object[] { 99.5, "box" }, loadedLevel.SelectConditions.Select(c => c.Value).ToArray());
+			Assert.Equal(EnumSearchOperator.LESS, loadedLevel.SelectConditions[0].SearchOperator);
+			Assert.Equal(typeof(double), loadedLevel.SelectConditions[0].Constraint.DataType);
+		}
+
+		[Fact]
+		public void ApplyFilterRestrictsCollectionAndNegatesNorLevels()
+		{
+			string server = Environment.GetEnvironmentVariable("SHOP_TEST_CONNECTION");
+			if (string.IsNullOrEmpty(server))
+				throw new InvalidOperationException("SHOP_TEST_CONNECTION is not set (stubs/start-for-tests.sh starts the SQL Server stand-in)");
+			SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder(server);
+			builder.InitialCatalog = "UserFiltersTest_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			string bin = Path.GetDirectoryName(typeof(FilterTests).Assembly.Location);
+			DBEngine db = new DBEngine(builder.ConnectionString);
+			DirectoryInfo dir = new DirectoryInfo(bin);
+			while (!Directory.Exists(Path.Combine(dir.FullName, "Database", "Shop")))
+				dir = dir.Parent;
+			foreach (string script in Directory.GetFiles(Path.Combine(dir.FullName, "Database", "Shop"), "*.sql").OrderBy(s => s, StringComparer.Ordinal))
+				foreach (string batch in Regex.Split(File.ReadAllText(script), @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
+					if (batch.Trim().Length > 0)
+						db.ExecuteNonQuery(CommandType.Text, batch);
+			Hashtable settings = new Hashtable();
+			settings.Add("ConfigPath", Path.Combine(bin, "BusinessConfig"));
+			BusinessCore core = new BusinessCore(db, new LogObject(), new CacheManager("CacheEmpty", "CacheEmpty"), settings);
+			foreach (string name in new[] { "Courier", "Post", "Pickup" })
+			{
+				DeliveryMethod method = new DeliveryMethod(core);
+				method.Name = name;
+				method.Enabled = name != "Post";
+				method.Save();
+			}
+
+			Filter filter = new Filter();
+			FilterLevel level = new FilterLevel();
+			level.SelectConditions.Add(Condition("DeliveryMethodEnabled", typeof(bool), EnumSearchOperator.ISEQUAL, true));
+			filter.Levels.Add(level);
+			BasicCollection enabled = core.GetDeliveryMethods(false);
+			filter.ApplyFilter(enabled, core);
+			Assert.Equal(new[] { "Courier", "Pickup" }, Enumerable.Range(0, enabled.Count).Select(i => ((DeliveryMethod)enabled[i]).Name).ToArray());
+
+			level.LogicalOperator = EnumLogicalOperator.NOR;
+			BasicCollection others = core.GetDeliveryMethods(false);
+			filter.ApplyFilter(others, core);
+			Assert.Equal(new[] { "Post" }, Enumerable.Range(0, others.Count).Select(i => ((DeliveryMethod)others[i]).Name).ToArray());
+		}
+	}
+}
