@@ -158,7 +158,7 @@ namespace Quaretix.InShop.Designer.Warehouses
     private void cmdEx_Progress(object sender, int index, int max)
     {
       ((WaitFormHelper) ((CommandExecutor) sender).Tag).SetProgressBarMaxValue(max);
-      ((WaitFormHelper) ((CommandExecutor) sender).Tag).SetProgressBarMaxValue(index);
+      ((WaitFormHelper) ((CommandExecutor) sender).Tag).SetProgressBarValue(index);
     }
 
     private void frm_Shown(object sender, EventArgs e)

@@ -161,6 +161,18 @@ namespace Quaretix.InShop.Designer.Languages
         }
 
         /// <summary>
+        /// Popisek vlastnosti (napr. udaje v okne O aplikaci): klic je TextID jejiho atributu Localisation, jinak
+        /// "Trida.Vlastnost", tabulka z atributu (jinak "Normal"); bez textu vraci jmeno vlastnosti.
+        /// </summary>
+        public string GetString(PropertyInfo property)
+        {
+            LocalisationAttribute attribute = (LocalisationAttribute)Attribute.GetCustomAttribute(property, typeof(LocalisationAttribute));
+            string key = attribute != null && !string.IsNullOrEmpty(attribute.TextID) ? attribute.TextID : property.DeclaringType.Name + "." + property.Name;
+            string text = GetString(getTable(attribute), key);
+            return string.IsNullOrEmpty(text) ? property.Name : text;
+        }
+
+        /// <summary>
         /// Formatovani textu s variantami podle poctu, viz BaseLanguage.FormatCountString.
         /// </summary>
         public string FormatCountString(string format, params object[] parameters)

@@ -16,7 +16,15 @@ namespace Quaretix.Utils
          psInfo.UseShellExecute = false;
          Process ping = new Process();
          ping.StartInfo = psInfo;
-         ping.Start();
+         try
+         {
+            ping.Start();
+         }
+         catch (System.ComponentModel.Win32Exception)
+         {
+            // ping.exe neni k dispozici (jiny system nez Windows): stroj se bere jako nedostupny
+            return false;
+         }
          string s = ping.StandardOutput.ReadToEnd();
          ping.WaitForExit();
          if (s.IndexOf("%),") == -1) return false;

@@ -13,6 +13,9 @@ namespace Quaretix.InShop.Misc.Logging
         Error = 3,
 
         /// <summary>Zpráva se zapisuje asynchronně (ladicí zápisy cache)</summary>
-        Async = 4
+        Async = 4,
+
+        /// <summary>Ladicí zpráva zapsaná mimo vnoření akcí</summary>
+        DEBUG_NOT_NESTED = 5
     }
 }

@@ -402,7 +402,7 @@ namespace Quaretix.InShop.Designer
 				{
 				}
 			}
-			DesignerPaths.Appdata = _appdata.Substring(0, _appdata.LastIndexOf('\\'));
+			DesignerPaths.Appdata = _appdata.Substring(0, _appdata.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
 
 			// LocalAppData
 			string _local = Application.LocalUserAppDataPath;
@@ -416,7 +416,7 @@ namespace Quaretix.InShop.Designer
 				{
 				}
 			}
-			DesignerPaths.LocalUser = _local.Substring(0, _local.LastIndexOf('\\'));
+			DesignerPaths.LocalUser = _local.Substring(0, _local.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
 
 			#region Nahrani konfiguraku
 
@@ -1272,7 +1272,7 @@ namespace Quaretix.InShop.Designer
 				string caption = Designer.Infrastructure.LanguageManager.GetString(0);
 				string prompt = Designer.Infrastructure.LanguageManager.GetString("errPersonalDataKeyPassword" + reason);
 				string query = Designer.Infrastructure.LanguageManager.GetString("queryInsertPersonalDataKeyPassword");
-				if (InputQuery.Show(caption, prompt, prompt, query, string.Empty, Designer.Infrastructure, ref enteredPassword))
+				if (InputQuery.Show(caption, prompt, prompt, query, string.Empty, Designer.Infrastructure, out enteredPassword))
 				{
 					password = enteredPassword;
 					if (installer.CheckPersonalDataKeyPassword(enteredPassword) == EnumCheckPersonalDataKeyPassword.Valid)
@@ -1556,7 +1556,7 @@ namespace Quaretix.InShop.Designer
 				machineName = serverName;
 
 			if (string.Compare(machineName, "(local)", true) != 0)
-				serverReachable = Quaretix.Utils.Ping.DoPing(machineName, ref pingTime);
+				serverReachable = Quaretix.Utils.Ping.DoPing(machineName, out pingTime);
 			else
 				serverReachable = true;
 
@@ -1603,7 +1603,7 @@ namespace Quaretix.InShop.Designer
 			bool connected = false;
 			while (!connected && attemptsLeft > 0)
 			{
-				connected = Designer.Infrastructure.DbEngine.CheckConnectionString(Designer.Infrastructure.DbEngine.ConnectionString, ref errorMessage);
+				connected = Designer.Infrastructure.DbEngine.CheckConnectionString(Designer.Infrastructure.DbEngine.ConnectionString, out errorMessage);
 				if (!connected)
 				{
 					System.Threading.Thread.Sleep(1000);

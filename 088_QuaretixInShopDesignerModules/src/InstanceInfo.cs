@@ -7,8 +7,8 @@ namespace Quaretix.InShop.Designer.Modules
     internal class InstanceInfo
     {
         public static ContentPanelControl Instance;
-        public static Actions.InterModuleMethodInvoker Invoker;
-        public static Infrastructure.DesignerInfrastructure Infrastructure;
+        public static InterModuleMethodInvoker Invoker;
+        public static DesignerInfrastructure Infrastructure;
         public static IDesignerModule ModuleInstance;
 
         /// <summary>

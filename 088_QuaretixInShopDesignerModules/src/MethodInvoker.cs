@@ -113,7 +113,7 @@ namespace Quaretix.InShop.Designer.Modules
 
                 // Infrastructure must already be set; a null module info leaves ModuleGuid empty,
                 // which FollowLink treats as "ignore".
-                Quaretix.InShop.Designer.Infrastructure.ModuleInfo mi = InstanceInfo.Infrastructure.ModuleManager.GetModuleInfo(ModuleName);
+                ModuleInfo mi = InstanceInfo.Infrastructure.ModuleManager.GetModuleInfo(ModuleName);
                 if (mi != null)
                     ModuleGuid = mi.ModuleUniqueID;
 

@@ -1,14 +1,22 @@
--- Business layer core (Quaretix.InShop.BusinessLayer): the shared ISObject record, currencies, languages, account
--- groups, accounts, sessions and the server-garbage values (SVR_Garbage), the function rights of accounts and access
--- groups (AccountRight), nests, and the shop objects the Designer lists (delivery and payment methods, countries, VAT
--- rates, storerooms, price lists, manufacturers, generic groups, properties, levels, global-setting subsections). The
--- business objects reach these tables through businessobject_cfg.xml.
+-- Business layer core (Quaretix.InShop.BusinessLayer): the shared ISObject record with its names in the languages
+-- (ISObjectLanguageAttrs), currencies, languages, account groups, accounts with their subjects and contact
+-- addresses, sessions and the server-garbage values (SVR_Garbage), the function rights of accounts and access groups
+-- (AccountRight), nests, and the shop objects the Designer lists (delivery and payment methods, countries, VAT
+-- rates, storerooms, price lists, manufacturers, generic groups, properties, levels, global-setting subsections).
+-- The business objects reach these tables through businessobject_cfg.xml.
 CREATE TABLE ISObject (
 	intIDISObject int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	intIDISObjectType int NULL,
 	strTextID nvarchar(100) NULL,
 	strExternalID nvarchar(100) NULL,
 	strUniqueID nvarchar(100) NULL
+)
+GO
+CREATE TABLE ISObjectLanguageAttrs (
+	intIDLanguageAttrs int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDISObject int NOT NULL,
+	intIDLanguage int NOT NULL,
+	strName nvarchar(200) NULL
 )
 GO
 CREATE TABLE Currency (
@@ -40,10 +48,22 @@ CREATE TABLE Account (
 	bitDisabled bit NOT NULL DEFAULT 0,
 	bitIsAnonymous bit NOT NULL DEFAULT 0,
 	intIDRole int NOT NULL,
-	intIDAccessGroup int NULL
+	intIDAccessGroup int NULL,
+	intIDSubject int NULL
 )
 GO
 CREATE UNIQUE INDEX IX_Account_Username ON Account (strUsername)
+GO
+CREATE TABLE Subject (
+	intIDSubject int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDContactAddress int NULL
+)
+GO
+CREATE TABLE Address (
+	intIDAddress int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	strFirstName nvarchar(100) NULL,
+	strSurname nvarchar(100) NULL
+)
 GO
 CREATE TABLE [Session] (
 	intIDSession int IDENTITY(1,1) NOT NULL PRIMARY KEY,

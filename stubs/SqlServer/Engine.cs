@@ -658,6 +658,7 @@ namespace Stubs.SqlServer
 				case "sp_executesql": return ExecuteSql(args);
 				case "sp_procedure_params_100_managed": case "sp_procedure_params_managed": case "sp_procedure_params_rowset": return ProcParams(args);
 				case "sp_reset_connection": Reset(); return 0;
+				case "sp_spaceused": return SpaceUsed();
 			}
 			Proc p = server.Get(Database).GetProc(Conn, name);
 			if (p == null) throw new SqlError(2812, "Could not find stored procedure '" + name + "'.");
@@ -752,6 +753,28 @@ namespace Stubs.SqlServer
 			}
 			w.ProcDepth++;
 			try { Send(rs); }
+			finally { w.ProcDepth--; }
+			return 0;
+		}
+
+		/// <summary>sp_spaceused (whole database): its two result sets, the sizes taken from the SQLite file's pages.</summary>
+		int SpaceUsed()
+		{
+			Func<string, long> pragma = name => { using (SqliteCommand c = new SqliteCommand("PRAGMA " + name, Conn)) return Convert.ToInt64(c.ExecuteScalar()); };
+			long pageSize = pragma("page_size"), pages = pragma("page_count"), free = pragma("freelist_count");
+			SqlType size = new SqlType(Kind.String, 18);
+			ResultSet database = new ResultSet();
+			database.Columns.Add(new Column("database_name", new SqlType(Kind.String, 128)));
+			database.Columns.Add(new Column("database_size", size));
+			database.Columns.Add(new Column("unallocated space", size));
+			database.Rows.Add(new object[] { Database, (pages * pageSize / 1048576.0).ToString("0.00", CultureInfo.InvariantCulture) + " MB",
+				(free * pageSize / 1048576.0).ToString("0.00", CultureInfo.InvariantCulture) + " MB" });
+			ResultSet usage = new ResultSet();
+			foreach (string c in new[] { "reserved", "data", "index_size", "unused" }) usage.Columns.Add(new Column(c, size));
+			long used = (pages - free) * pageSize / 1024;
+			usage.Rows.Add(new object[] { used + " KB", used + " KB", "0 KB", "0 KB" });
+			w.ProcDepth++;
+			try { Send(database); Send(usage); }
 			finally { w.ProcDepth--; }
 			return 0;
 		}

@@ -15,6 +15,7 @@ namespace Quaretix.InShop.BusinessLayer
 
 		private AccountAttributes _Attributes = new AccountAttributes();
 		private AccountGroup _AccessGroup = null;
+		private Subject _Subject = null;
 
 		protected override BaseAttributes Attributes { get { return _Attributes; } }
 
@@ -79,6 +80,15 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			get { return _AccessGroup = (AccountGroup)GetPropertyValue("AccessGroup", _AccessGroup, _Attributes.IDAccessGroup); }
 			set { _AccessGroup = (AccountGroup)SetProperty(_AccessGroup, value, ref _Attributes.IDAccessGroup, value != null ? value.IDAccountGroup : int.MinValue); }
+		}
+
+		/// <summary>
+		/// Subjekt (osoba, firma) uctu; null = zadny.
+		/// </summary>
+		public Subject Subject
+		{
+			get { CheckAttributes("IDSubject"); return _Subject = (Subject)GetPropertyValue("Subject", _Subject, _Attributes.IDSubject); }
+			set { _Subject = (Subject)SetProperty(_Subject, value, ref _Attributes.IDSubject, value != null ? value.IDSubject : int.MinValue); }
 		}
 
 		/// <summary>

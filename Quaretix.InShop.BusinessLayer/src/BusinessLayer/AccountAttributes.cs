@@ -16,6 +16,7 @@ namespace Quaretix.InShop.BusinessLayer
 		public bool IsAnonymous = false;
 		public int IDRole = (int)EnumRole.Customer;
 		public int IDAccessGroup = int.MinValue;
+		public int IDSubject = int.MinValue;
 
 		public override int GetPrimaryKey() { return IDAccount; }
 

@@ -445,6 +445,15 @@ namespace Quaretix.InShop.BusinessLayer
 			return Value.GetPropertiesState();
 		}
 
+		/// <summary>
+		/// Pripravi objekt (napr. polozku kolekce nactenou z neuplnych dat) na zmeny a ulozeni: nacte vsechny
+		/// jeho atributy.
+		/// </summary>
+		public void PrepareForUpdate()
+		{
+			CheckAttributes();
+		}
+
 		public void Save()
 		{
 			Save(true);

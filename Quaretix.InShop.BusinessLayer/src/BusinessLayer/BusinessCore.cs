@@ -104,6 +104,15 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
+		/// Zapomene heslo klice osobnich udaju (napr. vygenerovane heslo, ktere SQL Server odmitl), aby se
+		/// mohlo vytvorit nove.
+		/// </summary>
+		public void ResetPersonalDataKeyPassword()
+		{
+			PersonalDataKeyPassword = null;
+		}
+
+		/// <summary>
 		/// Verze konfiguracnich souboru musi souhlasit s verzi programu (major.minor.build), jinak
 		/// EConfigVersionMismatch.
 		/// </summary>
@@ -387,6 +396,15 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
+		/// Zaregistruje prihlasenou session pro zaznamy do databaze: log (LogObject) je dale pripisuje jejimu uctu.
+		/// </summary>
+		public void RegisterDBSessionContext()
+		{
+			if (_UserSession != null && _LogObject != null)
+				_LogObject.UserID = _UserSession.IDAccount;
+		}
+
+		/// <summary>
 		/// Ma prihlaseny ucet pravo na nekterou z funkci (napr. MANAGER.SETTING)? Prava jsou v
 		/// tabulce AccountRight, pridelena primo uctu nebo jeho pristupove skupine; jmena funkci se
 		/// porovnavaji bez ohledu na velikost pismen. Bez prihlaseni nebo funkci false.
@@ -529,6 +547,14 @@ namespace Quaretix.InShop.BusinessLayer
 					result.Add(languages[i]);
 			}
 			return result.ToArray();
+		}
+
+		/// <summary>
+		/// Nova (neulozena) mena.
+		/// </summary>
+		public Currency CreateCurrency()
+		{
+			return new Currency(this);
 		}
 
 		public CurrencyCollection GetCurrencies()

@@ -17,6 +17,7 @@ namespace Quaretix.InShop.BusinessLayer
 
 		private ISObject _ISObject = null;
 		private int _ISObjectType = int.MinValue;
+		private LanguageDependantAttrs _LanguageDependant = null;
 
 		public ISObjectBase(BusinessCore inBusinessCore) : base(inBusinessCore) { }
 
@@ -67,7 +68,20 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
-		/// ISObject se uklada pred objektem, aby byl jeho klic znam.
+		/// Jazykove zavisle udaje objektu (nazvy v jazycich obchodu).
+		/// </summary>
+		public LanguageDependantAttrs LanguageDependant
+		{
+			get
+			{
+				if (_LanguageDependant == null)
+					_LanguageDependant = new LanguageDependantAttrs(_BusinessCore);
+				return _LanguageDependant;
+			}
+		}
+
+		/// <summary>
+		/// ISObject se uklada pred objektem, aby byl jeho klic znam; jazykove zavisle udaje po nem.
 		/// </summary>
 		protected override void SaveAttrs(bool CheckVersion)
 		{
@@ -78,6 +92,8 @@ namespace Quaretix.InShop.BusinessLayer
 				ISAttributes.IDISObject = SetAttrribute(ref ISAttributes.IDISObject, isObject.IDISObject);
 			}
 			base.SaveAttrs(CheckVersion);
+			if (_LanguageDependant != null && !IsSignedAsDeleted)
+				_LanguageDependant.Save(ISObject.IDISObject, CheckVersion);
 		}
 	}
 }

@@ -88,6 +88,37 @@ namespace Quaretix.InShop.Designer
 			return true;
 		}
 
+		public static bool RestartElevated(bool sqlInstaller)
+		{
+			return RestartElevated(sqlInstaller, false);
+		}
+
+		/// <summary>
+		/// Restart with administrator rights, passing the given arguments to the new instance.
+		/// </summary>
+		public static bool RestartElevated(string arguments)
+		{
+			if (!RightsElevationAllowed)
+				throw new Exceptions.ERightsElevationException(
+				"Není dovoleno spouštět s právy administrátora");
+
+			ProcessStartInfo info = new ProcessStartInfo();
+			info.UseShellExecute = true;
+			info.WorkingDirectory = Environment.CurrentDirectory;
+			info.FileName = Application.ExecutablePath;
+			info.Verb = "runas";
+			info.Arguments = ("/DisableMutex " + arguments).Trim();
+			try
+			{
+				Process.Start(info);
+			}
+			catch (System.ComponentModel.Win32Exception)
+			{
+				return false;
+			}
+			return true;
+		}
+
 		public static bool Restart()
 		{
 			ProcessStartInfo info = new ProcessStartInfo();

@@ -80,13 +80,13 @@ namespace Quaretix.InShop.Designer.WizardPages
             {
                 switch (SystemInfo.SupportedSQLExpress())
                 {
-                    case SystemInfo.SQLExpressEdition.Exp2014_x64:
+                    case SystemInfo.SQLExpressEdition.E2014:
                         SqlInstalationParam = @"2014 64bit";
                         break;
-                    case SystemInfo.SQLExpressEdition.Exp2017_x64:
+                    case SystemInfo.SQLExpressEdition.E2017:
                         SqlInstalationParam = @"2017 64bit";
                         break;
-                    case SystemInfo.SQLExpressEdition.Exp2019_x64:
+                    case SystemInfo.SQLExpressEdition.E2019:
                         SqlInstalationParam = @"2019 64bit";
                         break;
                     default:

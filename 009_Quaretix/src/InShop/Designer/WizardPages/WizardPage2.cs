@@ -7,7 +7,7 @@ using System.ComponentModel;
 
 
 using Quaretix.InShop.Designer.Modules;
-using Quaretix.InShop.Designer.SQLInstaller;
+using static Quaretix.InShop.Designer.SQLInstaller;
 using System.Data;
 #endregion
 

@@ -148,7 +148,7 @@ namespace Quaretix.InShop.Designer.WizardPages
 			this.tbStoreName.AcceptsReturn = true;
 			this.tbStoreName.AcceptsTab = true;
 			this.tbStoreName.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-			this.tbStoreName.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Before;
+			this.tbStoreName.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Left;
 			this.tbStoreName.LabelSpacing = 3;
 			this.tbStoreName.LabelText = "Název datového skladu";
 			this.tbStoreName.Location = new System.Drawing.Point(17, 141);
@@ -161,7 +161,7 @@ namespace Quaretix.InShop.Designer.WizardPages
 			this.leAdminPassword.AcceptsReturn = true;
 			this.leAdminPassword.AcceptsTab = true;
 			this.leAdminPassword.LabelFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.leAdminPassword.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Before;
+			this.leAdminPassword.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Left;
 			this.leAdminPassword.LabelSpacing = 0;
 			this.leAdminPassword.LabelText = "Zadejte administratorske heslo k nove instanci";
 			this.leAdminPassword.Location = new System.Drawing.Point(16, 92);
@@ -231,14 +231,14 @@ namespace Quaretix.InShop.Designer.WizardPages
       {
         switch (SystemInfo.SupportedSQLExpress())
         {
-          case SystemInfo.SQLExpressEdition.SQLExpress2014:
+          case SystemInfo.SQLExpressEdition.E2014:
             edition = "2014 64bit";
             break;
 
-          case SystemInfo.SQLExpressEdition.SQLExpress2017:
+          case SystemInfo.SQLExpressEdition.E2017:
             edition = "2017 64bit";
             break;
-          case SystemInfo.SQLExpressEdition.SQLExpress2019:
+          case SystemInfo.SQLExpressEdition.E2019:
             edition = "2019 64bit";
             break;
         }

@@ -1,4 +1,4 @@
-namespace Quaretix.ValleTra.Designer.WizardPages
+namespace Quaretix.InShop.Designer.WizardPages
 {
     using System;
     using System.Data.SqlClient;
@@ -6,7 +6,7 @@ namespace Quaretix.ValleTra.Designer.WizardPages
     using System.Drawing;
     using System.Windows.Forms;
     using Quaretix.Utils;
-    using Quaretix.ValleTra.Designer.GUI.Dialogs;
+    using Quaretix.InShop.Designer.GUI.Dialogs;
 
     public class WizardPage5 : System.Windows.Forms.UserControl, IWizardPage
     {
@@ -20,8 +20,8 @@ namespace Quaretix.ValleTra.Designer.WizardPages
             InitializeComponent();
         }
 
-        private Quaretix.ValleTra.Designer.Modules.DesignerInfrastructure infrastructure;
-        public Quaretix.ValleTra.Designer.Modules.DesignerInfrastructure Infrastructure
+        private Quaretix.InShop.Designer.Modules.DesignerInfrastructure infrastructure;
+        public Quaretix.InShop.Designer.Modules.DesignerInfrastructure Infrastructure
         {
             get { return infrastructure; }
             set { infrastructure = value; }
@@ -81,7 +81,7 @@ namespace Quaretix.ValleTra.Designer.WizardPages
                     else
                         sqlMan.MachineName = MachineName;
 
-                    if (sqlMan.GetServiceStatus() != ServiceStatus.STATE_RUNNING)
+                    if (sqlMan.GetServiceStatus() != ServiceStatus.Running)
                         sqlMan.StartService();
                 }
                 catch

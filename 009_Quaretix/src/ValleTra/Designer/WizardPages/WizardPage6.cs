@@ -1,4 +1,4 @@
-namespace Quaretix.ValleTra.Designer.WizardPages
+namespace Quaretix.InShop.Designer.WizardPages
 {
     using System;
     using System.ComponentModel;
@@ -11,9 +11,9 @@ namespace Quaretix.ValleTra.Designer.WizardPages
     using System.Text.RegularExpressions;
     using System.Windows.Forms;
     using Quaretix.Utils;
-    using Quaretix.ValleTra.Designer.Codebooks;
-    using Quaretix.ValleTra.Designer.GUI.Dialogs;
-    using Quaretix.ValleTra.Designer.WaitForm;
+    using Quaretix.InShop.Designer.Codebooks;
+    using Quaretix.InShop.Designer.GUI.Dialogs;
+    using Quaretix.InShop.Designer.WaitForm;
 
     public class WizardPage6 : System.Windows.Forms.UserControl, IWizardPage
     {
@@ -47,8 +47,8 @@ namespace Quaretix.ValleTra.Designer.WizardPages
             InitializeComponent();
         }
 
-        private Quaretix.ValleTra.Designer.Modules.DesignerInfrastructure infrastructure;
-        public Quaretix.ValleTra.Designer.Modules.DesignerInfrastructure Infrastructure
+        private Quaretix.InShop.Designer.Modules.DesignerInfrastructure infrastructure;
+        public Quaretix.InShop.Designer.Modules.DesignerInfrastructure Infrastructure
         {
             get { return infrastructure; }
             set { infrastructure = value; }
@@ -75,7 +75,7 @@ namespace Quaretix.ValleTra.Designer.WizardPages
             Application.DoEvents();
             
             SystemInfo.SQLExpressEdition SqlSupport = SystemInfo.SupportedSQLExpress();
-                    if (SqlSupport == SystemInfo.SQLExpressEdition.NONE)
+                    if (SqlSupport == SystemInfo.SQLExpressEdition.UNSUPPORTED)
             {
                 return false;
             }
@@ -143,15 +143,15 @@ namespace Quaretix.ValleTra.Designer.WizardPages
             {
                 switch(SqlSupport)
                 {
-                    case SystemInfo.SQLExpressEdition.SQLEXPRESS_2014:
+                    case SystemInfo.SQLExpressEdition.E2014:
                         path2SQLInstallation = System.IO.Path.Combine(System.IO.Path.Combine(path2SQLInstallation, SQL_SETUP_2014_PATH), SQL_SETUP_FILE_X64);
                         url2SQLInstallation += "2014/SQLEXPR_x64_ENU.exe";
                         break;
-                    case SystemInfo.SQLExpressEdition.SQLEXPRESS_2017:
+                    case SystemInfo.SQLExpressEdition.E2017:
                         path2SQLInstallation = System.IO.Path.Combine(System.IO.Path.Combine(path2SQLInstallation, SQL_SETUP_2017_PATH), SQL_SETUP_FILE_X64);
                         url2SQLInstallation += "2017/SQLEXPR_x64_ENU.exe";
                         break;
-                    case SystemInfo.SQLExpressEdition.SQLEXPRESS_2019:
+                    case SystemInfo.SQLExpressEdition.E2019:
                         path2SQLInstallation = System.IO.Path.Combine(System.IO.Path.Combine(path2SQLInstallation, SQL_SETUP_2019_PATH), SQL_SETUP_FILE_X64);
                         url2SQLInstallation += "2019/SQLEXPR_x64_ENU.exe";
                         break;
@@ -249,16 +249,16 @@ namespace Quaretix.ValleTra.Designer.WizardPages
             string ver;
             switch (SystemInfo.SupportedSQLExpress())
             {
-                case SystemInfo.SQLExpressEdition.SQLEXPRESS_2014:
+                case SystemInfo.SQLExpressEdition.E2014:
                     ver = "120";
                     break;
-                case SystemInfo.SQLExpressEdition.SQLEXPRESS_2016:
+                case SystemInfo.SQLExpressEdition.E2016:
                     ver = "130";
                     break;
-                case SystemInfo.SQLExpressEdition.SQLEXPRESS_2017:
+                case SystemInfo.SQLExpressEdition.E2017:
                     ver = "140";
                     break;
-                case SystemInfo.SQLExpressEdition.SQLEXPRESS_2019:
+                case SystemInfo.SQLExpressEdition.E2019:
                     ver = "150";
                     break;
                 default:
@@ -392,13 +392,13 @@ namespace Quaretix.ValleTra.Designer.WizardPages
             {
                 switch (SystemInfo.SupportedSQLExpress())
                 {
-                    case SystemInfo.SQLExpressEdition.SQLEXPRESS_2014:
+                    case SystemInfo.SQLExpressEdition.E2014:
                         File = System.IO.Path.Combine(System.IO.Path.Combine(File, SQL_SETUP_2014_PATH), SQL_SETUP_FILE_X64);
                         break;
-                    case SystemInfo.SQLExpressEdition.SQLEXPRESS_2017:
+                    case SystemInfo.SQLExpressEdition.E2017:
                         File = System.IO.Path.Combine(System.IO.Path.Combine(File, SQL_SETUP_2017_PATH), SQL_SETUP_FILE_X64);
                         break;
-                    case SystemInfo.SQLExpressEdition.SQLEXPRESS_2019:
+                    case SystemInfo.SQLExpressEdition.E2019:
                         File = System.IO.Path.Combine(System.IO.Path.Combine(File, SQL_SETUP_2019_PATH), SQL_SETUP_FILE_X64);
                         break;
                 }

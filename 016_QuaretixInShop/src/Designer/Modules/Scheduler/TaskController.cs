@@ -563,7 +563,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
 
         private void RefreshModules(ScheduledTask scheduledTask)
         {
-            if (scheduledTask.TaskIdent.ToLower() == "refreshorders" && scheduledTask.TaskState != TaskStateEnum.Running)
+            if (scheduledTask.TaskIdent.ToLower() == "refreshorders" && scheduledTask.TaskState != TaskStateEnum.EXECUTING)
             {
                 // Int32.MinValue is treated the same as 1 here, so both values refresh orders and
                 // customers.

@@ -1,0 +1,19 @@
+using Quaretix.InShop.BusinessLayer;
+
+namespace Quaretix.InShop.LayoutModule
+{
+    /// <summary>
+    /// Jazyky jednoho profilu (kolekce ProfileLanguages, vlastnikem je profil).
+    /// </summary>
+    public class ProfileLanguageCollection : BasicCollection
+    {
+        public ProfileLanguageCollection(BusinessCore core, string Name, Profile Owner) : base(core, Name, Owner) { }
+
+        public ProfileLanguageCollection(BasicCollection ParentCollection) : base(ParentCollection) { }
+
+        public new ProfileLanguage this[int index]
+        {
+            get { return (ProfileLanguage)base[index]; }
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using System.Reflection;
+using System.Runtime.InteropServices;
+
+[assembly: AssemblyTitle("InShop Manager")]
+[assembly: AssemblyDescription("Quaretix InShop Manager (Designer)")]
+[assembly: AssemblyCompany("Quaretix")]
+[assembly: AssemblyProduct("InShop Manager")]
+[assembly: ComVisible(false)]
+
+// major.minor.build se musi shodovat s verzi konfigurace business vrstvy (BusinessConfig/*.xml,
+// BusinessCore.CheckConfigVersion) a s verzi databaze, kterou zaklada installdb.sql (InshopInstaller.CheckVersion)
+[assembly: AssemblyVersion("4.0.0.0")]
+[assembly: AssemblyFileVersion("4.0.0.0")]

@@ -1,0 +1,105 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Windows.Forms;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.DatabaseLayer;
+using Quaretix.InShop.Designer.Languages;
+using Quaretix.InShop.Misc.Cache;
+using Quaretix.InShop.Misc.Configuration;
+using Quaretix.InShop.Misc.Logging;
+using Xunit;
+
+// WinForms and the modules' static InstanceInfo: one Designer for all tests, run one at a time
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Quaretix.InShop.Designer.Modules.Tests
+{
+	/// <summary>
+	/// The Designer's infrastructure as frmMain builds it (fresh shop database on the SQL Server stand-in from
+	/// Database/Shop/*.sql, an administrator logged in, English texts, SQLConfig) and its ModuleManager after
+	/// LoadModules over Modules/ next to the tests, which holds the ContentPanel and AboutBox DLLs. Calls to the core
+	/// module ("core") are recorded in CoreCalls.
+	/// </summary>
+	public class DesignerFixture
+	{
+		public static readonly string Bin = Path.GetDirectoryName(typeof(DesignerFixture).Assembly.Location);
+		public readonly DesignerInfrastructure Infrastructure;
+		public readonly ModuleManager Manager;
+		public readonly List<object[]> CoreCalls = new List<object[]>();
+
+		public DesignerFixture()
+		{
+			string server = Environment.GetEnvironmentVariable("SHOP_TEST_CONNECTION");
+			if (string.IsNullOrEmpty(server))
+				throw new InvalidOperationException("SHOP_TEST_CONNECTION is not set (stubs/start-for-tests.sh starts the SQL Server stand-in)");
+			SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder(server);
+			builder.InitialCatalog = "DesignerContentPanelTest_" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			DBEngine db = new DBEngine(builder.ConnectionString);
+			DirectoryInfo dir = new DirectoryInfo(Bin);
+			while (!Directory.Exists(Path.Combine(dir.FullName, "Database", "Shop")))
+				dir = dir.Parent;
+			foreach (string script in Directory.GetFiles(Path.Combine(dir.FullName, "Database", "Shop"), "*.sql").OrderBy(s => s, StringComparer.Ordinal))
+				foreach (string batch in Regex.Split(File.ReadAllText(script), @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
+					if (batch.Trim().Length > 0)
+						db.ExecuteNonQuery(CommandType.Text, batch);
+
+			Hashtable settings = new Hashtable();
+			settings.Add("ConfigPath", Path.Combine(Bin, "BusinessConfig"));
+			BusinessCore core = new BusinessCore(db, new LogObject(), new CacheManager("CacheEmpty", "CacheEmpty"), settings);
+			Account admin = core.CreateAccount();
+			admin.Username = "admin";
+			admin.Password = "S3cret-pass";
+			admin.IDRole = (int)EnumRole.Admin;
+			admin.Save();
+
+			string languages = Path.Combine(Bin, "Languages");
+			Directory.CreateDirectory(languages);
+			File.Copy(Path.Combine(Bin, "English.dll"), Path.Combine(languages, "English.dll"), true);
+			LanguageManager languageManager = new LanguageManager { LanguageDirectory = languages };
+			languageManager.LoadLanguages();
+			languageManager.SelectLanguage("en-US");
+
+			DesignerPaths paths = new DesignerPaths();
+			paths.ApplicationRoot = Bin;
+			paths.Modules = Path.Combine(Bin, "Modules");
+			paths.Log = paths.Temp = Path.Combine(Path.GetTempPath(), "DesignerContentPanelTest");
+			Directory.CreateDirectory(paths.Log);
+
+			ConfigManager config = new ConfigManager(true);
+			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "SQLSERVER", builder.DataSource);
+			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "DATABASENAME", builder.InitialCatalog);
+			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "ShopName", "Test shop");
+
+			Manager = new ModuleManager();
+			Manager.ModulesDirectory = paths.Modules;
+			Manager.CoreModuleName = "core";
+			Manager.CoreModuleUniqueID = new Guid("D40896FB-AA00-49a7-8EC1-ECAE60CABE7B");
+			Manager.OnCoreActionArrived += (object sender, string methodName, ref object result, object[] parameters) =>
+				CoreCalls.Add(new object[] { methodName }.Concat(parameters).ToArray());
+			Manager.MenuStrip = new MenuStrip();
+
+			SQLConfig sqlConfig = new SQLConfig(db);
+			Infrastructure = new DesignerInfrastructure(db, core.LogModule, core.Cache, config, core, languageManager, paths, null, null, sqlConfig, null, Manager);
+			Infrastructure.WarehouseIndex = 0;
+			Infrastructure.HelpProvider = new HelpProvider();
+			Manager.DesignerInfrastructure = Infrastructure;
+			Infrastructure.InterModuleMethodInvoker = Manager.InterModuleMethodInvoker;
+			Infrastructure.Session = core.Login("admin", "S3cret-pass");
+			sqlConfig.AccountID = Infrastructure.Session.IDAccount;
+			sqlConfig.LoadConfig();
+
+			Manager.LoadModules();
+		}
+	}
+
+	[CollectionDefinition("Designer")]
+	public class DesignerCollection : ICollectionFixture<DesignerFixture>
+	{
+	}
+}
