@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Data.SqlTypes;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Xml;
 using Quaretix.InShop.BusinessLayer.DataExchangeConfig;
 using Quaretix.InShop.DatabaseLayer;
@@ -13,6 +12,7 @@ using Quaretix.InShop.DataConnectors.Configurations;
 using Quaretix.InShop.DataConnectors.DataExchangeLayer;
 using Quaretix.InShop.DataConnectors.DataTransformLayer;
 using Quaretix.InShop.DataConnectors.SQLDataAccessProvider;
+using Quaretix.InShop.Tests;
 using Xunit;
 
 namespace Quaretix.InShop.DataConnectors.Tests
@@ -51,21 +51,7 @@ namespace Quaretix.InShop.DataConnectors.Tests
 
 		private static DBEngine CreateDatabase()
 		{
-			string server = Environment.GetEnvironmentVariable("SHOP_TEST_CONNECTION");
-			if (string.IsNullOrEmpty(server))
-				throw new InvalidOperationException("SHOP_TEST_CONNECTION is not set (stubs/start-for-tests.sh starts the SQL Server stand-in)");
-			SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder(server);
-			builder.InitialCatalog = "DataConnectorsTest_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-			DBEngine db = new DBEngine(builder.ConnectionString);
-			DirectoryInfo dir = new DirectoryInfo(Path.GetDirectoryName(typeof(SqlDocumentTests).Assembly.Location));
-			while (!Directory.Exists(Path.Combine(dir.FullName, "Database", "Shop")))
-				dir = dir.Parent;
-			string[] scripts = Directory.GetFiles(Path.Combine(dir.FullName, "Database", "Shop"), "*.sql");
-			Array.Sort(scripts, StringComparer.Ordinal);
-			foreach (string script in scripts)
-				foreach (string batch in Regex.Split(File.ReadAllText(script), @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
-					if (batch.Trim().Length > 0)
-						db.ExecuteNonQuery(CommandType.Text, batch);
+			DBEngine db = new DBEngine(ShopTestDatabase.Create("DataConnectorsTest_"));
 			// the outside system's tables
 			db.ExecuteNonQuery(CommandType.Text, "CREATE TABLE ExtCustomer (Code nvarchar(20) NOT NULL PRIMARY KEY, Name nvarchar(100) NOT NULL)");
 			db.ExecuteNonQuery(CommandType.Text, "CREATE TABLE ExtCustomerCopy (Code nvarchar(20) NOT NULL PRIMARY KEY, Name nvarchar(100) NOT NULL)");

@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DatabaseLayer;
@@ -12,6 +11,7 @@ using Quaretix.InShop.Designer.Languages;
 using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.Misc.Cache;
 using Quaretix.InShop.Misc.Logging;
+using Quaretix.InShop.Tests;
 using Xunit;
 
 namespace Quaretix.InShop.Designer.Modules.Tests
@@ -26,19 +26,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 
 		private static BusinessCore CreateShop()
 		{
-			string server = Environment.GetEnvironmentVariable("SHOP_TEST_CONNECTION");
-			if (string.IsNullOrEmpty(server))
-				throw new InvalidOperationException("SHOP_TEST_CONNECTION is not set (stubs/start-for-tests.sh starts the SQL Server stand-in)");
-			SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder(server);
-			builder.InitialCatalog = "DesignerModulesTest_" + Guid.NewGuid().ToString("N").Substring(0, 8);
-			DBEngine db = new DBEngine(builder.ConnectionString);
-			DirectoryInfo dir = new DirectoryInfo(Bin);
-			while (!Directory.Exists(Path.Combine(dir.FullName, "Database", "Shop")))
-				dir = dir.Parent;
-			foreach (string script in Directory.GetFiles(Path.Combine(dir.FullName, "Database", "Shop"), "*.sql").OrderBy(s => s, StringComparer.Ordinal))
-				foreach (string batch in Regex.Split(File.ReadAllText(script), @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
-					if (batch.Trim().Length > 0)
-						db.ExecuteNonQuery(CommandType.Text, batch);
+			DBEngine db = new DBEngine(ShopTestDatabase.Create("DesignerModulesTest_"));
 			Hashtable settings = new Hashtable();
 			settings.Add("ConfigPath", Path.Combine(Bin, "BusinessConfig"));
 			return new BusinessCore(db, new LogObject(), new CacheManager("CacheEmpty", "CacheEmpty"), settings);

@@ -1,14 +1,12 @@
 using System;
 using System.Collections;
-using System.Data;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.Misc.Cache;
 using Quaretix.InShop.Misc.Logging;
+using Quaretix.InShop.Tests;
 using Quaretix.InShop.UserFilters;
 using Xunit;
 
@@ -56,20 +54,8 @@ namespace Quaretix.InShop.UserFilters.Tests
 		[Fact]
 		public void ApplyFilterRestrictsCollectionAndNegatesNorLevels()
 		{
-			string server = Environment.GetEnvironmentVariable("SHOP_TEST_CONNECTION");
-			if (string.IsNullOrEmpty(server))
-				throw new InvalidOperationException("SHOP_TEST_CONNECTION is not set (stubs/start-for-tests.sh starts the SQL Server stand-in)");
-			SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder(server);
-			builder.InitialCatalog = "UserFiltersTest_" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			string bin = Path.GetDirectoryName(typeof(FilterTests).Assembly.Location);
-			DBEngine db = new DBEngine(builder.ConnectionString);
-			DirectoryInfo dir = new DirectoryInfo(bin);
-			while (!Directory.Exists(Path.Combine(dir.FullName, "Database", "Shop")))
-				dir = dir.Parent;
-			foreach (string script in Directory.GetFiles(Path.Combine(dir.FullName, "Database", "Shop"), "*.sql").OrderBy(s => s, StringComparer.Ordinal))
-				foreach (string batch in Regex.Split(File.ReadAllText(script), @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
-					if (batch.Trim().Length > 0)
-						db.ExecuteNonQuery(CommandType.Text, batch);
+			DBEngine db = new DBEngine(ShopTestDatabase.Create("UserFiltersTest_"));
 			Hashtable settings = new Hashtable();
 			settings.Add("ConfigPath", Path.Combine(bin, "BusinessConfig"));
 			BusinessCore core = new BusinessCore(db, new LogObject(), new CacheManager("CacheEmpty", "CacheEmpty"), settings);

@@ -1,0 +1,38 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Text.RegularExpressions;
+using Quaretix.InShop.DatabaseLayer;
+
+namespace Quaretix.InShop.Tests
+{
+	/// <summary>
+	/// A fresh shop database on the SQL Server stand-in (SHOP_TEST_CONNECTION, set by stubs/start-for-tests.sh), built
+	/// from the repository's Database/Shop/*.sql through DBEngine. Linked into each test project that needs one.
+	/// </summary>
+	public static class ShopTestDatabase
+	{
+		/// <summary>Creates the database under a catalog named catalogPrefix + 8 random hex digits; returns its connection string.</summary>
+		public static string Create(string catalogPrefix)
+		{
+			string server = Environment.GetEnvironmentVariable("SHOP_TEST_CONNECTION");
+			if (string.IsNullOrEmpty(server))
+				throw new InvalidOperationException("SHOP_TEST_CONNECTION is not set (stubs/start-for-tests.sh starts the SQL Server stand-in)");
+			SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder(server);
+			builder.InitialCatalog = catalogPrefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+			DirectoryInfo dir = new DirectoryInfo(Path.GetDirectoryName(typeof(ShopTestDatabase).Assembly.Location));
+			while (!Directory.Exists(Path.Combine(dir.FullName, "Database", "Shop")))
+				dir = dir.Parent;
+			string[] scripts = Directory.GetFiles(Path.Combine(dir.FullName, "Database", "Shop"), "*.sql");
+			Array.Sort(scripts, StringComparer.Ordinal);
+			using (DBEngine db = new DBEngine(builder.ConnectionString))
+				foreach (string script in scripts)
+					foreach (string batch in Regex.Split(File.ReadAllText(script), @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
+						if (batch.Trim().Length > 0)
+							db.ExecuteNonQuery(CommandType.Text, batch);
+			return builder.ConnectionString;
+		}
+	}
+}
