@@ -40,6 +40,11 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		/// </summary>
 		public string PropertyUID { get; set; }
 
+		/// <summary>
+		/// Typ hodnoty sloupce s parametrem (podle nej se nabizeji typy parametru), jinak null.
+		/// </summary>
+		public System.Type PropertyType { get; set; }
+
 		public int DisplayIndex { get; set; }
 		public bool Visible { get; set; }
 		public int Width { get; set; }
