@@ -183,11 +183,11 @@ namespace Quaretix.InShop.Designer
 				case EnumSearchOperator.Equal:
 					return this.infrastructure.LanguageManager.GetString(1751);
 				case EnumSearchOperator.NotEqual:
-					return this.infrastructure.LanguageManager.GetString(1752);
+					return this.infrastructure.LanguageManager.GetString(1754);
 				case EnumSearchOperator.GreatOrEqual:
 					return this.infrastructure.LanguageManager.GetString(1753);
 				case EnumSearchOperator.LessOrEqual:
-					return this.infrastructure.LanguageManager.GetString(1754);
+					return this.infrastructure.LanguageManager.GetString(1752);
 				case EnumSearchOperator.Great:
 					return this.infrastructure.LanguageManager.GetString(1755);
 				case EnumSearchOperator.Contains:

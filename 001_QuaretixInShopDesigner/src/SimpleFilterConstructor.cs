@@ -9,6 +9,7 @@ using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.UserFilters;
 using System.Data.SqlClient;
 using Quaretix.InShop.Designer.GUI.Components;
+using Constraint = Quaretix.InShop.UserFilters.Constraint;
 
 namespace Quaretix.InShop.Designer
 {

@@ -13,7 +13,19 @@ namespace Quaretix.InShop.UserFilters
     /// </summary>
     public enum EnumSearchOperator
     {
-        ISEQUAL, LESS, LESSEQUAL, LIKE, HIGHER, HIGHEREQUAL, NONEQUAL, STARTSWITH, INLIST, OLDER, YOUNGER, NOTDEFINED, NOTLIKE
+        ISEQUAL, LESS, LESSEQUAL, LIKE, HIGHER, HIGHEREQUAL, NONEQUAL, STARTSWITH, INLIST, OLDER, YOUNGER, NOTDEFINED, NOTLIKE,
+
+        // the filter editors' own value: an operatorless constraint holds its whole test, its value is applied as it is
+        Operatorless,
+
+        // names the filter editors use for the operators above; each stands for the operator whose text the editor
+        // shows for it (FilterManager: 1751 "=", 1752 ">=", 1753 ">", 1754 "<", 1755 "<=", 1756 contains, 1757 "<>")
+        Equal = ISEQUAL, Empty = ISEQUAL, None = ISEQUAL, NotEmpty = NONEQUAL, Contains = LIKE, Starts = STARTSWITH,
+        NotEqual = LESS, LessThan = LESSEQUAL, GreaterThan = HIGHER, LessThanOrEqual = HIGHEREQUAL,
+        Older = OLDER, Younger = YOUNGER,
+        GreatOrEqual = HIGHER, LessOrEqual = HIGHEREQUAL, Great = LESSEQUAL, StartsWith = STARTSWITH, EndsWith = NONEQUAL,
+        equal = ISEQUAL, higherequal = HIGHEREQUAL, higher = HIGHER, less = LESS, lessequal = LESSEQUAL, like = LIKE,
+        likeor = STARTSWITH, nonequal = NONEQUAL, lessequalrelative = OLDER, higherequalrelative = YOUNGER
     }
 
     /// <summary>

@@ -7,7 +7,6 @@ using System.Drawing;
 using Quaretix.InShop.UserFilters;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
 using Quaretix.InShop.Designer.Modules;
-using Quaretix.InShop.Designer.GUI.Components.AVPropertyGrid;
 using Quaretix.InShop.Designer.GUI.Components;
 
 namespace Quaretix.InShop.Designer.SettingControls

@@ -1,0 +1,2 @@
+// A namespace that the printing files import and that nothing declares.
+namespace Quaretix.InShop.DataLayer { }
