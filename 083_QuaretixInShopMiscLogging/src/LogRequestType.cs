@@ -16,6 +16,9 @@ namespace Quaretix.InShop.Misc.Logging
         Async = 4,
 
         /// <summary>Ladicí zpráva zapsaná mimo vnoření akcí</summary>
-        DEBUG_NOT_NESTED = 5
+        DEBUG_NOT_NESTED = 5,
+
+        /// <summary>Zpráva o práci uživatelského rozhraní Designeru</summary>
+        GUI = 6
     }
 }
