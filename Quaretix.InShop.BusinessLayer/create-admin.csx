@@ -29,4 +29,10 @@ account.Username = username;
 account.Password = password;
 account.IDRole = (int)EnumRole.Admin;
 account.Save();
+// the database layer reports an SQL error (e.g. no Account table in that database) and hands back no key
+if (account.IDAccount == int.MinValue)
+{
+	Console.Error.WriteLine("administrator " + username + " was NOT created: the database saved no account (is the Initial Catalog of SHOP_CONNECTION the shop database?)");
+	Environment.Exit(1);
+}
 Console.WriteLine("administrator " + account.Username + " created (IDAccount " + account.IDAccount + ")");
