@@ -2291,7 +2291,7 @@ namespace NorteMex
                     // drawing.
                     data1[cnt] = double.NaN;
                     data2[cnt] = double.NaN;
-                    _xLabels[cnt] = "";
+                    if (_xLabels != null) _xLabels[cnt] = "";
                     if (_rowsCount > 1)
                     {
                         for (int i = 0; i < _rowsCount - 1; i++)
@@ -2415,8 +2415,9 @@ namespace NorteMex
                 }
                 viewMaxValue = roundMaxValue(viewMaxValue);
             }
-            // Measures the X labels to decide whether they must be tilted.
-            if (DrawHorizontalAxisText)
+            // Measures the X labels to decide whether they must be tilted; without an X field the
+            // axis shows row indexes and there are no labels to measure.
+            if (DrawHorizontalAxisText && _xLabels != null)
             {
                 using (Graphics g=Graphics.FromImage(bitmap)) {
                 int length2=0;

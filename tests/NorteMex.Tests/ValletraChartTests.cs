@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Web;
+using System.Web.Hosting;
+using System.Web.UI;
+using Xunit;
+
+namespace NorteMex.Tests
+{
+	/// <summary>Renders ValletraChart as a page does, on an HttpContext whose request maps the chart's Url into a site folder.</summary>
+	public class ValletraChartTests : IDisposable
+	{
+		private static readonly string AppPath = Path.Combine(Path.GetTempPath(), "valletrachart-" + Guid.NewGuid().ToString("N"));
+
+		static ValletraChartTests()
+		{
+			AppDomain.CurrentDomain.SetData(".appVPath", "/");
+			AppDomain.CurrentDomain.SetData(".appPath", AppPath + Path.DirectorySeparatorChar);
+		}
+
+		/// <summary>A chart whose image exists is not drawn again, so every test starts without the folder.</summary>
+		public void Dispose()
+		{
+			if (Directory.Exists(AppPath)) Directory.Delete(AppPath, true);
+		}
+
+		/// <summary>The request of the page the chart sits on.</summary>
+		private class PageRequest : SimpleWorkerRequest
+		{
+			public PageRequest() : base("/", AppPath, "stats.aspx", "", new StringWriter()) { }
+			public override string MapPath(string virtualPath) { return Path.Combine(AppPath, virtualPath.TrimStart('/')); }
+		}
+
+		private static string Render(ValletraChart chart)
+		{
+			HttpContext.Current = new HttpContext(new PageRequest());
+			try
+			{
+				StringWriter html = new StringWriter();
+				chart.RenderControl(new HtmlTextWriter(html));
+				return html.ToString();
+			}
+			finally
+			{
+				HttpContext.Current = null;
+			}
+		}
+
+		private static ValletraChart Chart(string id, object data)
+		{
+			ValletraChart chart = new ValletraChart();
+			chart.ID = id;
+			chart.Url = "charts/0-" + id + ".png";
+			chart.MapEnabled = true;
+			chart.MainStyle = ChartStyle.Bars;
+			chart.DataSource = data;
+			return chart;
+		}
+
+		/// <summary>Pixel height of each bar's map area, by the value in its title.</summary>
+		private static Dictionary<string, int> BarHeights(string html)
+		{
+			Dictionary<string, int> heights = new Dictionary<string, int>();
+			foreach (Match m in Regex.Matches(html, "coords=\"\\d+,(\\d+), \\d+,(\\d+), [^\"]*\" title=\"(\\d+)\""))
+				heights[m.Groups[3].Value] = int.Parse(m.Groups[1].Value) - int.Parse(m.Groups[2].Value);
+			return heights;
+		}
+
+		[Fact]
+		public void Render_WritesPngOfRequestedSizeAndMapAreaPerValue()
+		{
+			DataTable visits = new DataTable();
+			visits.Columns.Add("IDDen", typeof(int));
+			visits.Columns.Add("Den", typeof(string));
+			visits.Columns.Add("Navstevy", typeof(int));
+			visits.Columns.Add("Objednavky", typeof(int));
+			int[] values = { 3, 13, 0, 33, 43 };
+			for (int i = 0; i < values.Length; i++) visits.Rows.Add(i + 1, "Den " + i, values[i], i);
+			ValletraChart chart = Chart("visits", visits.DefaultView);
+			chart.XColField = "Den";
+			chart.XIDField = "IDDen";
+			chart.YColFields = "Navstevy;Objednavky";
+			chart.Width = 400;
+			chart.Height = 300;
+			chart.detailLinksEnabled = true;
+			chart.detailLinkMasks = new string[] { "stats.aspx?den={x}" };
+
+			string html = Render(chart);
+
+			string png = Path.Combine(AppPath, "charts", "0-visits.png");
+			using (Image image = Image.FromFile(png))
+				Assert.Equal(new Size(400, 300), image.Size);
+			Assert.StartsWith("<map name=\"visits$map\">", html);
+			Assert.EndsWith("</map><img src=\"charts/0-visits.png\" alt=\"\" usemap=\"#visits$map\"/>", html);
+			Assert.Equal(10, Regex.Matches(html, "<area ").Count);
+			// Links go to the first series' non-zero values, by the row's ID.
+			Assert.Equal(new[] { "1", "2", "4", "5" }, Regex.Matches(html, "href=\"stats.aspx\\?den=(\\d)\"").Cast<Match>().Select(m => m.Groups[1].Value));
+			Assert.Equal(html.Substring(0, html.IndexOf("<img")), File.ReadAllText(png + ".map"));
+		}
+
+		[Fact]
+		public void Render_ScalesBarsToMaximumRoundedUpForTheAxis()
+		{
+			// Plain numbers, no X field. 30 stays the axis maximum and fills the plot; 23 also gives 30, 31 gives 40.
+			int full = BarHeights(Render(Chart("max30", new[] { 30, 10 })))["30"];
+			Dictionary<string, int> max23 = BarHeights(Render(Chart("max23", new[] { 23, 10 })));
+			Dictionary<string, int> max31 = BarHeights(Render(Chart("max31", new[] { 31, 10 })));
+
+			Assert.Equal((int)Math.Round(full * 23 / 30.0), max23["23"]);
+			Assert.Equal((int)Math.Round(full * 10 / 30.0), max23["10"]);
+			Assert.Equal((int)Math.Round(full * 10 / 40.0), max31["10"]);
+		}
+	}
+}
