@@ -407,6 +407,15 @@ namespace Quaretix.InShop.Misc
             API
         }
 
+        /// <summary>
+        /// Positions outside TemplatePosition, cast to it as keys of the template paths:
+        /// MAINHEAD is the main head template of the page.
+        /// </summary>
+        public static class TemplatePositionValues
+        {
+            public const int MAINHEAD = 15;
+        }
+
         #region General configuration
 
         // Sections of global config file

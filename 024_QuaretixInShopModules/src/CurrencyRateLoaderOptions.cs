@@ -1,4 +1,4 @@
-using Quaretix.InShop.Misc.GlobalConstants;
+using static Quaretix.InShop.Misc.GlobalConstants;
 
 namespace Quaretix.InShop.Modules
 {

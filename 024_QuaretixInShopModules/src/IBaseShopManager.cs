@@ -10,7 +10,7 @@ using Quaretix.InShop.Misc.Cache;
 using Quaretix.InShop.Misc.Logging;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.DBStorage;
-using Quaretix.InShop.Misc.GlobalConstants;
+using static Quaretix.InShop.Misc.GlobalConstants;
 using Quaretix.InShop.Misc.Configuration;
 using System.Web;
  

@@ -4,7 +4,7 @@ using System.Collections;
 using Quaretix.InShop.Misc;
 using Quaretix.InShop.Misc.Logging;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.Misc.GlobalConstants;
+using static Quaretix.InShop.Misc.GlobalConstants;
 using Quaretix.InShop.Misc.Configuration;
 using System.Threading.Tasks;
 

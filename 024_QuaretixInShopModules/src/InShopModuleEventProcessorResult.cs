@@ -3,7 +3,7 @@ using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.Misc;
 using Quaretix.InShop.Misc.Cache;
-using Quaretix.InShop.Misc.GlobalConstants;
+using static Quaretix.InShop.Misc.GlobalConstants;
 using Quaretix.InShop.Misc.Logging;
 
 //** Pomocna trida pro vraceni chyb pri volani udalosti a jejich zpracovani

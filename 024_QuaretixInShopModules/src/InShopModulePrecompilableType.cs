@@ -12,6 +12,15 @@ namespace Quaretix.InShop.Modules
 		NotPrecompilable = 0,
 		Processable = 0x01,
 		NeedToRender = 0x02,
-		ProcessableConditionally = 0x04
+		ProcessableConditionally = 0x04,
+		// names and flags of the later module contract
+		None = NotPrecompilable,
+		NoPrecompilable = NotPrecompilable,
+		Uncompilable = NotPrecompilable,
+		Predefined = 0x08,
+		Fragment = 0x10,
+		SubPage = 0x20,
+		Text = 0x40,
+		CacheablePrecompilable = 0x80
 	}
 }

@@ -5,6 +5,8 @@ namespace Quaretix.InShop.Modules
 	/// </summary>
 	public enum ParseType
 	{
-		EXPRESSION, TEXT, SHOPTAG, HTML, REGTEXT, HTMLHEAD
+		EXPRESSION, TEXT, SHOPTAG, HTML, REGTEXT, HTMLHEAD,
+		// kinds of the later parser: render to output, parse as a control, directly, or as an expression
+		Render, Ctrl, ParseDirect, ParseExpression
 	}
 }

@@ -20,6 +20,8 @@ namespace Quaretix.InShop.LayoutModule
             _LogObject = logObject;
             _CacheManager = cacheManager;
             Core = businessCore;
+            // mimo obchod (Designer) bez sluzeb obchodu: texty se ctou primo z databaze
+            infrastructure = new Quaretix.InShop.Modules.InShopModuleInfrastructure(dbEngine, logObject, cacheManager, businessCore, null, null);
         }
 
         /// <summary>

@@ -11,6 +11,7 @@ namespace Quaretix.InShop.LayoutModule
     {
         private ProfileAttributes _Attributes = new ProfileAttributes();
         private ProfileLanguageCollection _ProfileLanguages = null;
+        private SkinUsageConditionCollection _AllSkinUsageConditions = null;
 
         protected override BaseAttributes Attributes { get { return _Attributes; } }
 
@@ -45,6 +46,48 @@ namespace Quaretix.InShop.LayoutModule
                     _ProfileLanguages = new ProfileLanguageCollection(_BusinessCore, "ProfileLanguages", this);
                 return _ProfileLanguages;
             }
+        }
+
+        /// <summary>
+        /// Podminky pouziti vzhledu v profilu (kolekce SkinUsageConditionsForProfile).
+        /// </summary>
+        public SkinUsageConditionCollection AllSkinUsageConditions
+        {
+            get
+            {
+                if (_AllSkinUsageConditions == null)
+                    _AllSkinUsageConditions = new SkinUsageConditionCollection(_BusinessCore, "SkinUsageConditionsForProfile", this);
+                return _AllSkinUsageConditions;
+            }
+        }
+
+        /// <summary>
+        /// Prida podminku pouziti vzhledu do profilu a ulozi ji.
+        /// </summary>
+        public void AddNewSkinUsageCondition(SkinUsageCondition condition)
+        {
+            condition.Profile = this;
+            condition.Save();
+            AllSkinUsageConditions.Refresh();
+        }
+
+        /// <summary>
+        /// Ulozi zmenenou podminku pouziti vzhledu.
+        /// </summary>
+        public void EditSkinUsageCondition(SkinUsageCondition condition)
+        {
+            condition.Save();
+            AllSkinUsageConditions.Refresh();
+        }
+
+        /// <summary>
+        /// Smaze podminku pouziti vzhledu.
+        /// </summary>
+        public void DeleteSkinUsageCondition(SkinUsageCondition condition)
+        {
+            condition.SignedAsDeleted();
+            condition.Save();
+            AllSkinUsageConditions.Refresh();
         }
 
         public Profile(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }

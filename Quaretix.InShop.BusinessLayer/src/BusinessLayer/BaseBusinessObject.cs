@@ -454,6 +454,19 @@ namespace Quaretix.InShop.BusinessLayer
 			CheckAttributes();
 		}
 
+		/// <summary>
+		/// Co by udelal Save: Deleted pro objekt oznaceny ke smazani, Added pro novy, Changed pro
+		/// zmeneny, jinak ReadyForSave. Objekty s podobjekty zapocitavaji i jejich stav.
+		/// </summary>
+		public virtual EnumSaveState GetTotalSaveState()
+		{
+			if (_SignedAsDeleted)
+				return _IsNew ? EnumSaveState.ReadyForSave : EnumSaveState.Deleted;
+			if (_IsNew)
+				return EnumSaveState.Added;
+			return _IsChanged ? EnumSaveState.Changed : EnumSaveState.ReadyForSave;
+		}
+
 		public void Save()
 		{
 			Save(true);

@@ -18,7 +18,7 @@ namespace Quaretix.InShop.BusinessLayer
 	/// {IDOWNER}. S PageSize &gt; 0 se cte po strankach (COUNT a PAGE dotaz), jinak vse najednou.
 	/// Vysledky dotazu se drzi v cache (087) do ulozeni objektu stejneho typu.
 	/// </summary>
-	public class BasicCollection : IEnumerable, IEnumerator
+	public class BasicCollection : IEnumerable, IEnumerator, IInShopCollection
 	{
 		#region Variables
 
@@ -584,6 +584,30 @@ namespace Quaretix.InShop.BusinessLayer
 		public object Current
 		{
 			get { return this[_RecNo]; }
+		}
+
+		/// <summary>
+		/// Kurzor obchodu (IInShopCollection): First na prvni polozku, Next na dalsi, Eof za
+		/// posledni; CurrentItem mimo polozky vraci null.
+		/// </summary>
+		public void First()
+		{
+			_RecNo = 0;
+		}
+
+		public void Next()
+		{
+			_RecNo++;
+		}
+
+		public bool Eof()
+		{
+			return _RecNo >= Count;
+		}
+
+		public object CurrentItem()
+		{
+			return _RecNo >= 0 && _RecNo < Count ? this[_RecNo] : null;
 		}
 
 		#endregion

@@ -589,6 +589,16 @@ namespace Quaretix.InShop.BusinessLayer
 		public BaseBusinessObject ActiveProfile { get; set; }
 
 		/// <summary>
+		/// Vzhled (skin) obchodu, se kterym se prave pracuje; null = zadny.
+		/// </summary>
+		public BaseBusinessObject ActiveSkin { get; set; }
+
+		/// <summary>
+		/// Obchod bezi na serveru provozovatele (texty "srv_" maji prednost).
+		/// </summary>
+		public bool ServerMode { get; set; }
+
+		/// <summary>
 		/// Zeme, pro kterou se pocita DPH, neni-li zeme zakaznika znama; null = nenastaveno.
 		/// </summary>
 		public Country DefaultCountry { get; set; }

@@ -23,6 +23,10 @@ namespace Quaretix.InShop.Misc.Cache
 		/// Specifies that an item can be removed from cache to disk. Items are serialized as stream.
 		/// </summary>
 		DiskStream,
+		/// <summary>
+		/// The name the layout module (061) uses for PermanentMemory.
+		/// </summary>
+		Permanent = PermanentMemory,
 	}
 
 	/// <summary>

@@ -1,0 +1,62 @@
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.MicroCore;
+
+namespace Quaretix.InShop.LayoutModule
+{
+    /// <summary>
+    /// Obrazek vzhledu (tabulka Image): soubor Path ve schematu, identifikovany Guid.
+    /// </summary>
+    public class Image : ISObjectBase
+    {
+        private ImageAttributes _Attributes = new ImageAttributes();
+        private Schema _Schema = null;
+
+        protected override BaseAttributes Attributes { get { return _Attributes; } }
+
+        protected override void CreateAttributes() { if (_Attributes == null) _Attributes = new ImageAttributes(); }
+
+        public int IDImage
+        {
+            get { CheckAttributes("IDImage"); return _Attributes.IDImage; }
+            set { _Attributes.IDImage = SetAttrribute(ref _Attributes.IDImage, value); }
+        }
+
+        public int IDSchema
+        {
+            get { CheckAttributes("IDSchema"); return _Attributes.IDSchema; }
+            set { _Attributes.IDSchema = SetAttrribute(ref _Attributes.IDSchema, value); }
+        }
+
+        public Schema Schema
+        {
+            get { return _Schema = (Schema)GetPropertyValue("Schema", _Schema, IDSchema); }
+            set { _Schema = (Schema)SetProperty(_Schema, value, ref _Attributes.IDSchema, value != null ? value.IDSchema : int.MinValue); }
+        }
+
+        public string Guid
+        {
+            get { CheckAttributes("Guid"); return _Attributes.Guid; }
+            set { _Attributes.Guid = SetAttrribute(ref _Attributes.Guid, value); }
+        }
+
+        public string Path
+        {
+            get { CheckAttributes("Path"); return _Attributes.Path; }
+            set { _Attributes.Path = SetAttrribute(ref _Attributes.Path, value); }
+        }
+
+        /// <summary>
+        /// Zrusi oznaceni ke smazani.
+        /// </summary>
+        public void ResetDeleted()
+        {
+            SignedAsDeleted(false);
+        }
+
+        public Image(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }
+
+        public Image(BusinessCore inBusinessCore, ObjectData Data, string Property) : base(inBusinessCore, Data, Property) { }
+
+        public Image(BusinessCore inBusinessCore) : base(inBusinessCore) { }
+    }
+}

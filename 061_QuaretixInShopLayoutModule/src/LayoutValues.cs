@@ -1,0 +1,105 @@
+using System;
+using System.Data;
+using System.Globalization;
+using Quaretix.InShop.BusinessLayer;
+
+namespace Quaretix.InShop.LayoutModule
+{
+    /// <summary>
+    /// Spolecne pomucky vzhledu: aktivni profil a jazyk, prevod hodnot vlastnosti tagu mezi textem
+    /// ulozenym v databazi a typem vlastnosti (strType).
+    /// </summary>
+    internal static class LayoutValues
+    {
+        /// <summary>
+        /// Oddelovac polozek hodnot typu pole (System.String[]) v ulozenem textu.
+        /// </summary>
+        public const char ARRAY_SEPARATOR = '\n';
+
+        /// <summary>
+        /// Klic aktivniho profilu; bez nastaveneho profilu vychozi profil (LAY_Profile.bitIsDefault),
+        /// jinak int.MinValue.
+        /// </summary>
+        public static int ActiveProfileID(BusinessCore core)
+        {
+            if (core.ActiveProfile != null)
+                return core.ActiveProfile.PrimaryKey;
+            object id = core.DBEngineMod.ExecuteScalar(CommandType.Text,
+                "SELECT MIN(intIDProfile) FROM LAY_Profile WHERE bitIsDefault = 1");
+            return id == null || id is DBNull ? int.MinValue : Convert.ToInt32(id);
+        }
+
+        /// <summary>
+        /// Klic aktivniho jazyka; bez nastaveneho jazyka vychozi jazyk obchodu.
+        /// </summary>
+        public static int ActiveLanguageID(BusinessCore core)
+        {
+            if (core.ActiveLanguage != null)
+                return core.ActiveLanguage.IDLanguage;
+            return core.GetDefaultLanguageID();
+        }
+
+        /// <summary>
+        /// Typ podle jmena (napr. System.Boolean); nezname jmeno dava string.
+        /// </summary>
+        public static Type GetType(string typeName)
+        {
+            Type type = string.IsNullOrEmpty(typeName) ? null : Type.GetType(typeName, false, true);
+            return type ?? typeof(string);
+        }
+
+        /// <summary>
+        /// Ulozeny text prevedeny na hodnotu typu; null zustava null, text, ktery nejde prevest,
+        /// take null.
+        /// </summary>
+        public static object FromStored(string value, Type type)
+        {
+            if (value == null)
+                return null;
+            if (type == typeof(string))
+                return value;
+            if (type == typeof(string[]))
+                return value.Length == 0 ? new string[0] : value.Split(ARRAY_SEPARATOR);
+            try
+            {
+                if (type == typeof(bool))
+                    return value == "1" || string.Compare(value, "true", true) == 0;
+                if (type.IsEnum)
+                    return Enum.Parse(type, value, true);
+                if (value.Length == 0)
+                    return null;
+                if (type == typeof(Guid))
+                    return new Guid(value);
+                if (type == typeof(DateTime))
+                    return DateTime.Parse(value, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
+                return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+            }
+            catch (FormatException)
+            {
+                return null;
+            }
+            catch (InvalidCastException)
+            {
+                return null;
+            }
+            catch (ArgumentException)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// Hodnota jako text pro databazi (invariantne, datum ve tvaru "o", pole po radcich).
+        /// </summary>
+        public static string ToStored(object value)
+        {
+            if (value == null)
+                return null;
+            if (value is string[])
+                return string.Join(ARRAY_SEPARATOR.ToString(), (string[])value);
+            if (value is DateTime)
+                return ((DateTime)value).ToString("o", CultureInfo.InvariantCulture);
+            return Convert.ToString(value, CultureInfo.InvariantCulture);
+        }
+    }
+}

@@ -1,0 +1,348 @@
+using System;
+using System.Collections.Generic;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.MicroCore;
+
+namespace Quaretix.InShop.LayoutModule
+{
+    /// <summary>
+    /// Vlastnost konfiguracniho tagu (tabulka TagProperties): jmeno, typ (strType, napr.
+    /// System.Boolean), vychozi hodnota, pripadne povolene hodnoty s texty. Hodnota se drzi pro
+    /// kazdy profil (TagPropertiesValues, TagValue je hodnota aktivniho profilu), jazykove hodnoty
+    /// pro profil a jazyk (TagPropertyLangValues) a vychozi hodnota muze zaviset na sade sablon
+    /// (DefaultValuesForTemplates).
+    /// </summary>
+    public class TagProperties : BaseBusinessObject
+    {
+        private TagPropertiesAttributes _Attributes = new TagPropertiesAttributes();
+        private Tag _TagItem = null;
+        private TagPropertiesValuesCollection _Values = null;
+        private TagPropertyLangValueCollection _TagPropertyLangValues = null;
+        private TagPropertiesDefValueForTemplateCollection _DefaultValuesForTemplates = null;
+
+        protected override BaseAttributes Attributes { get { return _Attributes; } }
+
+        protected override void CreateAttributes() { if (_Attributes == null) _Attributes = new TagPropertiesAttributes(); }
+
+        public int IDTagProperties
+        {
+            get { CheckAttributes("IDTagProperties"); return _Attributes.IDTagProperties; }
+            set { _Attributes.IDTagProperties = SetAttrribute(ref _Attributes.IDTagProperties, value); }
+        }
+
+        public int IDTag
+        {
+            get { CheckAttributes("IDTag"); return _Attributes.IDTag; }
+            set { _Attributes.IDTag = SetAttrribute(ref _Attributes.IDTag, value); }
+        }
+
+        /// <summary>
+        /// Tag, ktery vlastnost ma.
+        /// </summary>
+        public Tag TagItem
+        {
+            get { return _TagItem = (Tag)GetPropertyValue("TagItem", _TagItem, IDTag); }
+            set { _TagItem = (Tag)SetProperty(_TagItem, value, ref _Attributes.IDTag, value != null ? value.IDTag : int.MinValue); }
+        }
+
+        public Tag Tag
+        {
+            get { return TagItem; }
+            set { TagItem = value; }
+        }
+
+        public string Name
+        {
+            get { CheckAttributes("Name"); return _Attributes.Name; }
+            set { _Attributes.Name = SetAttrribute(ref _Attributes.Name, value); }
+        }
+
+        public string Description
+        {
+            get { CheckAttributes("Description"); return _Attributes.Description; }
+            set { _Attributes.Description = SetAttrribute(ref _Attributes.Description, value); }
+        }
+
+        /// <summary>
+        /// Jmeno typu hodnoty (System.String, System.Boolean, System.Int32, System.String[], ...).
+        /// </summary>
+        public string strType
+        {
+            get { CheckAttributes("strType"); return _Attributes.strType; }
+            set { _Attributes.strType = SetAttrribute(ref _Attributes.strType, value); }
+        }
+
+        /// <summary>
+        /// Typ hodnoty podle strType (nezname jmeno dava string).
+        /// </summary>
+        public Type Type
+        {
+            get { return LayoutValues.GetType(strType); }
+            set { strType = value != null ? value.FullName : string.Empty; }
+        }
+
+        public string TextID
+        {
+            get { CheckAttributes("TextID"); return _Attributes.TextID; }
+            set { _Attributes.TextID = SetAttrribute(ref _Attributes.TextID, value); }
+        }
+
+        /// <summary>
+        /// Vychozi hodnota (typu vlastnosti), neni-li zadna, null.
+        /// </summary>
+        public object DefaultValue
+        {
+            get { CheckAttributes("DefaultValue"); return string.IsNullOrEmpty(_Attributes.DefaultValue) ? null : LayoutValues.FromStored(_Attributes.DefaultValue, Type); }
+            set { string stored = LayoutValues.ToStored(value) ?? string.Empty; _Attributes.DefaultValue = SetAttrribute(ref _Attributes.DefaultValue, stored); }
+        }
+
+        /// <summary>
+        /// Povolene hodnoty (prazdny seznam = libovolna hodnota).
+        /// </summary>
+        public List<string> PossibleValues
+        {
+            get { CheckAttributes("PossibleValues"); return SplitList(_Attributes.PossibleValues); }
+            set { _Attributes.PossibleValues = SetAttrribute(ref _Attributes.PossibleValues, JoinList(value)); }
+        }
+
+        /// <summary>
+        /// Texty povolenych hodnot (ve stejnem poradi jako PossibleValues).
+        /// </summary>
+        public List<string> PossibleTexts
+        {
+            get { CheckAttributes("PossibleTexts"); return SplitList(_Attributes.PossibleTexts); }
+            set { _Attributes.PossibleTexts = SetAttrribute(ref _Attributes.PossibleTexts, JoinList(value)); }
+        }
+
+        public bool LangDependant
+        {
+            get { CheckAttributes("LangDependant"); return _Attributes.LangDependant; }
+            set { _Attributes.LangDependant = SetAttrribute(ref _Attributes.LangDependant, value); }
+        }
+
+        public bool Hidden
+        {
+            get { CheckAttributes("Hidden"); return _Attributes.Hidden; }
+            set { _Attributes.Hidden = SetAttrribute(ref _Attributes.Hidden, value); }
+        }
+
+        public bool ManagerHidden
+        {
+            get { CheckAttributes("ManagerHidden"); return _Attributes.ManagerHidden; }
+            set { _Attributes.ManagerHidden = SetAttrribute(ref _Attributes.ManagerHidden, value); }
+        }
+
+        public bool IsRequired
+        {
+            get { CheckAttributes("IsRequired"); return _Attributes.IsRequired; }
+            set { _Attributes.IsRequired = SetAttrribute(ref _Attributes.IsRequired, value); }
+        }
+
+        public int Priority
+        {
+            get { CheckAttributes("Priority"); return _Attributes.Priority; }
+            set { _Attributes.Priority = SetAttrribute(ref _Attributes.Priority, value); }
+        }
+
+        /// <summary>
+        /// Hodnota neni v profilu nastavena (plati vychozi).
+        /// </summary>
+        public bool IsDefault
+        {
+            get { return TagValue == null; }
+        }
+
+        /// <summary>
+        /// Je hodnota mezi povolenymi (bez vyctu povolenych je povolena kazda)?
+        /// </summary>
+        public bool IsAllowedValue(object Value)
+        {
+            List<string> possible = PossibleValues;
+            return possible.Count == 0 || possible.Contains(LayoutValues.ToStored(Value) ?? string.Empty);
+        }
+
+        #region Values
+
+        /// <summary>
+        /// Hodnoty vlastnosti ve vsech profilech.
+        /// </summary>
+        public TagPropertiesValuesCollection Values
+        {
+            get
+            {
+                if (_Values == null)
+                    _Values = new TagPropertiesValuesCollection(_BusinessCore, "TagPropertiesValuesForProperty", this);
+                return _Values;
+            }
+        }
+
+        /// <summary>
+        /// Hodnota v aktivnim profilu, neni-li nastavena, null.
+        /// </summary>
+        public TagPropertiesValues TagValue
+        {
+            get { return Values.GetForProfile(LayoutValues.ActiveProfileID(_BusinessCore)); }
+        }
+
+        /// <summary>
+        /// Zalozi hodnotu vlastnosti v aktivnim profilu (prazdnou) a vrati ji.
+        /// </summary>
+        public TagPropertiesValues CreateTagPropertiesValue()
+        {
+            TagPropertiesValues value = new TagPropertiesValues(_BusinessCore);
+            value.TagProperty = this;
+            value.IDProfile = LayoutValues.ActiveProfileID(_BusinessCore);
+            Values.Add(value);
+            return value;
+        }
+
+        /// <summary>
+        /// Zrusi hodnotu v profilu (smaze se pri Save); vlastnost pak ma vychozi hodnotu.
+        /// </summary>
+        public void RemoveValueForProfile(int IDProfile)
+        {
+            Values.RemoveForProfile(IDProfile);
+        }
+
+        /// <summary>
+        /// Hodnota v aktivnim profilu, jinak vychozi hodnota (pro sadu sablon aktivniho vzhledu,
+        /// je-li nastaven).
+        /// </summary>
+        public object GetTagPropertyValue()
+        {
+            TagPropertiesValues value = TagValue;
+            if (value != null)
+                return value.Value;
+            Skin skin = _BusinessCore.ActiveSkin as Skin;
+            return GetDefaultValue(skin != null ? (skin.TemplateSet ?? skin.DefaultTemplateSet) : null);
+        }
+
+        /// <summary>
+        /// Nastavi hodnotu v aktivnim profilu (zalozi ji, neni-li).
+        /// </summary>
+        public void SetValue(object Value)
+        {
+            (TagValue ?? CreateTagPropertiesValue()).Value = Value;
+        }
+
+        /// <summary>
+        /// Jazykove hodnoty vlastnosti (pro profil a jazyk).
+        /// </summary>
+        public TagPropertyLangValueCollection TagPropertyLangValues
+        {
+            get
+            {
+                if (_TagPropertyLangValues == null)
+                    _TagPropertyLangValues = new TagPropertyLangValueCollection(_BusinessCore, "TagPropertyLangValuesForProperty", this);
+                return _TagPropertyLangValues;
+            }
+        }
+
+        /// <summary>
+        /// Zajisti jazykovou hodnotu vychoziho jazyka v aktivnim profilu (z hodnoty profilu).
+        /// </summary>
+        public void EnsureDefaultLanguage()
+        {
+            int idProfile = LayoutValues.ActiveProfileID(_BusinessCore);
+            int idLanguage = _BusinessCore.GetDefaultLanguageID();
+            if (idLanguage != int.MinValue && TagPropertyLangValues.GetValue(idProfile, idLanguage) == null)
+            {
+                TagPropertiesValues value = TagValue;
+                TagPropertyLangValue langValue = TagPropertyLangValues.SetTagPropertyLangValue(IDTagProperties, idLanguage, idProfile,
+                    value != null ? value.strValue : LayoutValues.ToStored(DefaultValue), Type);
+                langValue.IsDefault = true;
+            }
+        }
+
+        /// <summary>
+        /// Vychozi hodnoty pro jednotlive sady sablon.
+        /// </summary>
+        public TagPropertiesDefValueForTemplateCollection DefaultValuesForTemplates
+        {
+            get
+            {
+                if (_DefaultValuesForTemplates == null)
+                    _DefaultValuesForTemplates = new TagPropertiesDefValueForTemplateCollection(_BusinessCore, "TagPropertiesDefValuesForProperty", this);
+                return _DefaultValuesForTemplates;
+            }
+        }
+
+        /// <summary>
+        /// Vychozi hodnota pro sadu sablon, jinak null.
+        /// </summary>
+        public TagPropertiesDefValueForTemplate GetDefaultForTemplate(TemplateSet templateSet)
+        {
+            if (templateSet == null)
+                return null;
+            for (int i = 0; i < DefaultValuesForTemplates.Count; i++)
+                if (DefaultValuesForTemplates[i].IDTemplateSet == templateSet.IDTemplateSet)
+                    return DefaultValuesForTemplates[i];
+            return null;
+        }
+
+        /// <summary>
+        /// Vychozi hodnota pro sadu sablon, nema-li sada vlastni, DefaultValue.
+        /// </summary>
+        public object GetDefaultValue(TemplateSet templateSet)
+        {
+            TagPropertiesDefValueForTemplate forTemplate = GetDefaultForTemplate(templateSet);
+            return forTemplate != null ? forTemplate.Value : DefaultValue;
+        }
+
+        #endregion
+
+        private static List<string> SplitList(string value)
+        {
+            return string.IsNullOrEmpty(value) ? new List<string>() : new List<string>(value.Split(LayoutValues.ARRAY_SEPARATOR));
+        }
+
+        private static string JoinList(List<string> value)
+        {
+            return value == null ? string.Empty : string.Join(LayoutValues.ARRAY_SEPARATOR.ToString(), value.ToArray());
+        }
+
+        public TagProperties(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }
+
+        public TagProperties(BusinessCore inBusinessCore, ObjectData Data, string Property) : base(inBusinessCore, Data, Property) { }
+
+        public TagProperties(BusinessCore inBusinessCore) : base(inBusinessCore) { }
+
+        /// <summary>
+        /// Vlastnost se uklada pred svymi hodnotami (doplni jim svuj klic).
+        /// </summary>
+        protected override void SaveAttrs(bool CheckVersion)
+        {
+            bool wasNew = IsNew;
+            base.SaveAttrs(CheckVersion);
+            if (IsSignedAsDeleted)
+                return;
+            if (_Values != null)
+            {
+                for (int i = 0; i < _Values.Count; i++)
+                    if (_Values[i].IDTagProperties == int.MinValue)
+                        _Values[i].TagProperty = this;
+                _Values.SaveCollection(CheckVersion);
+            }
+            if (_TagPropertyLangValues != null)
+            {
+                for (int i = 0; i < _TagPropertyLangValues.Count; i++)
+                    if (_TagPropertyLangValues[i].IDTagProperties == int.MinValue)
+                        _TagPropertyLangValues[i].IDTagProperties = PrimaryKey;
+                _TagPropertyLangValues.SaveCollection(CheckVersion);
+            }
+            if (_DefaultValuesForTemplates != null)
+            {
+                for (int i = 0; i < _DefaultValuesForTemplates.Count; i++)
+                    if (_DefaultValuesForTemplates[i].IDTagProperties == int.MinValue)
+                        _DefaultValuesForTemplates[i].IDTagProperties = PrimaryKey;
+                _DefaultValuesForTemplates.SaveCollection(CheckVersion);
+            }
+            if (wasNew)
+            {
+                _Values = null;
+                _TagPropertyLangValues = null;
+                _DefaultValuesForTemplates = null;
+            }
+        }
+    }
+}

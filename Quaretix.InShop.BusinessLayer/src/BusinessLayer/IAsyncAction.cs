@@ -1,0 +1,10 @@
+namespace Quaretix.InShop.BusinessLayer
+{
+	/// <summary>
+	/// Akce spustena asynchronne (na pozadi pozadavku), kterou drzi jeji registrace
+	/// (AsyncActionRegistration.Action).
+	/// </summary>
+	public interface IAsyncAction
+	{
+	}
+}

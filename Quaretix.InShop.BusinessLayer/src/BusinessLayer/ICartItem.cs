@@ -1,0 +1,20 @@
+namespace Quaretix.InShop.BusinessLayer
+{
+	/// <summary>
+	/// Polozka nakupniho kosiku: produkt v mnozstvi Count (docasne rezervace skladu se vedou podle
+	/// IDCartItem).
+	/// </summary>
+	public interface ICartItem
+	{
+		int IDCartItem { get; }
+
+		Product Product { get; }
+
+		double Count { get; }
+
+		/// <summary>
+		/// Polozka ma vybrane komponenty (sestava produktu).
+		/// </summary>
+		bool HasComponents { get; }
+	}
+}
