@@ -9,6 +9,7 @@ using Quaretix.InShop.BusinessLayer.BusinessConfig;
 using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.Misc.Cache;
+using Quaretix.InShop.Modules;
 
 namespace Quaretix.InShop.BusinessLayer
 {
@@ -18,7 +19,7 @@ namespace Quaretix.InShop.BusinessLayer
 	/// {IDOWNER}. S PageSize &gt; 0 se cte po strankach (COUNT a PAGE dotaz), jinak vse najednou.
 	/// Vysledky dotazu se drzi v cache (087) do ulozeni objektu stejneho typu.
 	/// </summary>
-	public class BasicCollection : IEnumerable, IEnumerator, IInShopCollection
+	public class BasicCollection : InShopCollection, IEnumerable, IEnumerator, IInShopCollection
 	{
 		#region Variables
 
@@ -322,7 +323,7 @@ namespace Quaretix.InShop.BusinessLayer
 		/// <summary>
 		/// Pocet polozek; pri strankovani se zjisti dotazem COUNT, neni-li k dispozici, nacte se vse.
 		/// </summary>
-		public int Count
+		public override int Count
 		{
 			get
 			{
@@ -372,6 +373,14 @@ namespace Quaretix.InShop.BusinessLayer
 				}
 				return (BaseBusinessObject)entry;
 			}
+		}
+
+		/// <summary>
+		/// Polozka pro indexer InShopCollection.
+		/// </summary>
+		protected override object GetItem(int index)
+		{
+			return this[index];
 		}
 
 		/// <summary>
@@ -550,7 +559,7 @@ namespace Quaretix.InShop.BusinessLayer
 		/// <summary>
 		/// Pozice pro prochazeni kolekce (-1 pred prvni polozkou).
 		/// </summary>
-		public int RecNo
+		public override int RecNo
 		{
 			get { return _RecNo; }
 			set { _RecNo = value; }
