@@ -79,16 +79,16 @@ namespace Quaretix.InShop.Modules.Scheduler.Service {
             // arrives.
             if ((int)_formText.lastResult != Int32.MinValue && txLastRunStarted.Text != _formText.txLastRunStarted) {
                 switch (_formText.lastResult) {
-                    case TaskRunResultEnum.success:
+                    case TaskRunResultEnum.SUCCESS:
                         picLastResult.Image = Resources.success_36x36;
                         break;
-                    case TaskRunResultEnum.error:
+                    case TaskRunResultEnum.FAILED:
                         picLastResult.Image = Resources.criticalError_36x36;
                         break;
-                    case TaskRunResultEnum.preconditionFailed:
+                    case TaskRunResultEnum.MISCONFIGURED:
                         picLastResult.Image = Resources.exclamation;
                         break;
-                    case TaskRunResultEnum.stopped:
+                    case TaskRunResultEnum.CANCELLED:
                         picLastResult.Image = Resources.Stop_24x24;
                         break;
                     default:

@@ -7,6 +7,10 @@ namespace Quaretix.InShop.Designer.GUI.Components
 	{
 		Left,
 		Top,
-		Right
+		Right,
+		/// <summary>
+		/// Pole bez popisku (s prazdnym LabelText); prazdny popisek lezi jako u Left.
+		/// </summary>
+		ltNone
 	}
 }

@@ -182,12 +182,12 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
             // Strips a trailing bin folder so the Config folder is looked up beside it:
             // "C:\Shop\bin\" loses 5 characters to give "C:\Shop\", "C:\Shop\bin" loses 4 to give
             // "C:\Shop\".
-            if (AppDomain.CurrentDomain.BaseDirectory.EndsWith("\\Bin")
-                || AppDomain.CurrentDomain.BaseDirectory.EndsWith("\\bin"))
+            if (AppDomain.CurrentDomain.BaseDirectory.EndsWith(Path.DirectorySeparatorChar + "Bin")
+                || AppDomain.CurrentDomain.BaseDirectory.EndsWith(Path.DirectorySeparatorChar + "bin"))
                 RootPath = AppDomain.CurrentDomain.BaseDirectory.Substring(0, AppDomain.CurrentDomain.BaseDirectory.Length - 4);
 
-            if (AppDomain.CurrentDomain.BaseDirectory.EndsWith("\\Bin\\")
-                || AppDomain.CurrentDomain.BaseDirectory.EndsWith("\\bin\\"))
+            if (AppDomain.CurrentDomain.BaseDirectory.EndsWith(Path.DirectorySeparatorChar + "Bin" + Path.DirectorySeparatorChar)
+                || AppDomain.CurrentDomain.BaseDirectory.EndsWith(Path.DirectorySeparatorChar + "bin" + Path.DirectorySeparatorChar))
                 RootPath = AppDomain.CurrentDomain.BaseDirectory.Substring(0, AppDomain.CurrentDomain.BaseDirectory.Length - 5);
 
 
@@ -348,10 +348,10 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
             // "C:\Shop\bin\" becomes "C:\Shop\bin", then the bin strip gives "C:\Shop".
             paths.ApplicationRoot = Path.GetDirectoryName(CurrentPath);
 
-            if (paths.ApplicationRoot.EndsWith("\\bin") || paths.ApplicationRoot.EndsWith("\\Bin"))
+            if (paths.ApplicationRoot.EndsWith(Path.DirectorySeparatorChar + "bin") || paths.ApplicationRoot.EndsWith(Path.DirectorySeparatorChar + "Bin"))
                 paths.ApplicationRoot = paths.ApplicationRoot.Substring(0, paths.ApplicationRoot.Length - 4);
 
-            if (paths.ApplicationRoot.EndsWith("\\bin\\") || paths.ApplicationRoot.EndsWith("\\Bin\\"))
+            if (paths.ApplicationRoot.EndsWith(Path.DirectorySeparatorChar + "bin" + Path.DirectorySeparatorChar) || paths.ApplicationRoot.EndsWith(Path.DirectorySeparatorChar + "Bin" + Path.DirectorySeparatorChar))
                 paths.ApplicationRoot = paths.ApplicationRoot.Substring(0, paths.ApplicationRoot.Length - 5);
 
             // A root with no separator, such as a bare drive "C:", gets one so later Combine calls
@@ -373,10 +373,10 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
 
             // Uses the parent of the versioned app-data folder, so the settings path stays put
             // between versions.
-            paths.Appdata = tempPath.Substring(0, tempPath.LastIndexOf('\\'));
+            paths.Appdata = tempPath.Substring(0, tempPath.LastIndexOf(Path.DirectorySeparatorChar));
 
             tempPath = System.Windows.Forms.Application.LocalUserAppDataPath;
-            paths.LocalUser = tempPath.Substring(0, tempPath.LastIndexOf('\\'));
+            paths.LocalUser = tempPath.Substring(0, tempPath.LastIndexOf(Path.DirectorySeparatorChar));
 
             if (String.IsNullOrEmpty(paths.Config))
                 paths.Config = paths.ApplicationRoot;

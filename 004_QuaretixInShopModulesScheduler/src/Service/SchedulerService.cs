@@ -137,7 +137,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
 			{
 				SchedulerLog.LogMessage("... with params: " + string.Join(" ", args));
 			}
-            SecureCommunicationManager.Init(); // default values
+            SecureCommunicationManager.SetupSecurityProtocols(); // default values
 
 			// Get params
 			_selectedWarehouseID = getParam("wh", args);
@@ -296,7 +296,14 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
         /// </summary>
         protected override void OnStart(string[] args)
 		{
-			this.RequestAdditionalTime(60000); // 60s maximum for initiation of the service
+			try
+			{
+				this.RequestAdditionalTime(60000); // 60s maximum for initiation of the service
+			}
+			catch (NotImplementedException)
+			{
+				// mono-service, the service host under Mono, has no start timeout to extend
+			}
 			if (args != null && args.Length != 0)
 			{
 				SchedulerLog.LogMessage("... with params: " + string.Join(" ", args));

@@ -130,7 +130,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
                 _appDomainSchedulerThreadWorker._FormData.txLastRunName = string.Empty;
                 _appDomainSchedulerThreadWorker._FormData.txLastRunStarted = string.Empty;
                 _appDomainSchedulerThreadWorker._FormData.txResMsg = string.Empty;
-                _appDomainSchedulerThreadWorker._FormData.lastResult = TaskRunResultEnum.NotSet;
+                _appDomainSchedulerThreadWorker._FormData.lastResult = TaskRunResultEnum.NOT_SET;
             }
             if (raiseEvent)
                 RaiseFormUpdate();
@@ -211,12 +211,12 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
             _LanguageManager = taskInfrastructure.LanguageManager;
             _ScheduledTaskCollection = new ScheduledTaskCollection(_BusinessCore, "ScheduledTasks");
             setFormDefaultData();
-            logEvent(EventTypeEnum.Info, "Start service from " + Environment.MachineName);
+            logEvent(EventTypeEnum.ServiceInfo, "Start service from " + Environment.MachineName);
 
             // check for lock on me
             try
             {               
-                logEvent(EventTypeEnum.Info, "Checking for lock " + Environment.MachineName);
+                logEvent(EventTypeEnum.ServiceInfo, "Checking for lock " + Environment.MachineName);
                 _TaskLock = new TaskLock(_BusinessCore, 1);
                 // A lock owned by this machine at start-up cannot belong to a live run. Its task
                 // is marked Cancelled and the lock is removed, so scheduling is not blocked for an
@@ -224,19 +224,19 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
                 if (_TaskLock.RunOnPC == Environment.MachineName)
                 {
                     // lock is on me, unlock
-                    logEvent(EventTypeEnum.Info, "I have locked this warehouse, unlocking ");
-                    _TaskLock.ScheduledTask.setAsFinished("Nedokonceny ukol-prerusen z " + Environment.MachineName, TaskRunResultEnum.Cancelled, string.Empty);
+                    logEvent(EventTypeEnum.ServiceInfo, "I have locked this warehouse, unlocking ");
+                    _TaskLock.ScheduledTask.setAsFinished("Nedokonceny ukol-prerusen z " + Environment.MachineName, TaskRunResultEnum.CANCELLED, string.Empty);
                     UnlockForOtherServices();
-                    logEvent(EventTypeEnum.Info, "Warehouse unlocked by " + Environment.MachineName);
+                    logEvent(EventTypeEnum.ServiceInfo, "Warehouse unlocked by " + Environment.MachineName);
                 }
                 else
                 {
-                    logEvent(EventTypeEnum.Info, _TaskLock.RunOnPC + " has locked this warehouse ");
+                    logEvent(EventTypeEnum.ServiceInfo, _TaskLock.RunOnPC + " has locked this warehouse ");
                 }
             }
             catch
             {
-                logEvent(EventTypeEnum.Info, "This warehouse is not locked (" + Environment.MachineName + ")");
+                logEvent(EventTypeEnum.ServiceInfo, "This warehouse is not locked (" + Environment.MachineName + ")");
             }
 
             Thread listener = new Thread(() =>
@@ -657,7 +657,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
                                 try
                                 {
                                     showTrayIconTip(3000, string.Format(getText("TrayIcon.RunTask", "Spouštím úlohu {0} na  {1}"), _currentScheduledTask.Name, _TaskInfrastructure.Warehouse.ShopName), ToolTipIcon.Info);
-                                    TaskRunResultEnum result = TaskRunResultEnum.NotSet;
+                                    TaskRunResultEnum result = TaskRunResultEnum.NOT_SET;
 
                                     if (taskExecutor is ITaskExtension)
                                     {
@@ -672,7 +672,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
                                     
                                     ExitCode Res = getExitCodeByResult(result);
                                     
-                                    if ((result == TaskRunResultEnum.Failed) || (result == TaskRunResultEnum.FinishedWithErrors))
+                                    if ((result == TaskRunResultEnum.FAILED) || (result == TaskRunResultEnum.FINISHEDWITHERROR))
                                     {
                                         string error = string.Empty;
                                         error = getErrorMessage(taskExecutor, result);
@@ -707,7 +707,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
                                         // A log comment is stored only for a non-Ok result. It
                                         // prefers the inner exception message, then the exception
                                         // message, then the executor message.
-                                        if (result != TaskRunResultEnum.Ok)
+                                        if (result != TaskRunResultEnum.SUCCESS)
                                         {
                                             if (taskExecutor.LastException != null)
                                             {
@@ -755,10 +755,10 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
                                 try
                                 {
                                     errorMessage = exc.Message;
-                                    scheduledTask = setAsFinished(scheduledTask, errorMessage, TaskRunResultEnum.Failed, taskExecutor.ResultContext);
+                                    scheduledTask = setAsFinished(scheduledTask, errorMessage, TaskRunResultEnum.FAILED, taskExecutor.ResultContext);
                                     RaiseStateChanged(scheduledTask);
                                     errorMessage = string.Format("EXCEPTION executing task {0}: {1}", scheduledTask.TaskBase.TaskIdent, exc.Message);
-                                    logEvent(EventTypeEnum.Error, errorMessage);
+                                    logEvent(EventTypeEnum.TaskError, errorMessage);
                                 }
                                 catch (Exception exc2)
                                 {
@@ -805,14 +805,14 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
                     else
                     {
                         errorMessage = string.Format("CANNOT RUN TASK {0}, executor in module {1} not found", scheduledTask.TaskBase.TaskIdent, module.ModuleName);
-                        logEvent(EventTypeEnum.Error, errorMessage);
+                        logEvent(EventTypeEnum.TaskError, errorMessage);
                         return ExitCode.INVALIDTASK;
                     }
                 }
                 else
                 {
                     errorMessage = string.Format("CANNOT RUN TASK {0}, module not found", scheduledTask.TaskBase.TaskIdent);
-                    logEvent(EventTypeEnum.Error, errorMessage);
+                    logEvent(EventTypeEnum.TaskError, errorMessage);
                     return ExitCode.INVALIDTASK;
                 }
             }
@@ -861,7 +861,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
             string error = string.Empty;
             if (executor.LastException != null)
                 error = executor.LastException.Message;
-            if (result != TaskRunResultEnum.Ok)
+            if (result != TaskRunResultEnum.SUCCESS)
             {
                 if (executor.LastException != null)
                 {
@@ -1036,7 +1036,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
                         _currentTaskExecutor.LastPhase = phase;
                         ScheduledTaskLog taskLog = new ScheduledTaskLog(_BusinessCore);
                         taskLog.Created = DateTime.Now;
-                        taskLog.EventType = EventTypeEnum.Info;
+                        taskLog.EventType = EventTypeEnum.ServiceInfo;
                         taskLog.Message = "Starting Phase: " + phase;
                         taskLog.Save();
 
@@ -1132,19 +1132,18 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
         }
 
         /// <summary>
-        /// FinishedWithErrors and any unlisted result map to TASKFAILED, and FinishedWithWarnings
-        /// maps to FINISHEDWITHERRORS.
+        /// FINISHEDWITHERROR maps to FINISHEDWITHERRORS, and any unlisted result to TASKFAILED.
         /// </summary>
         private ExitCode getExitCodeByResult(TaskRunResultEnum result)
         {
             switch (result)
             {
-                case TaskRunResultEnum.Failed:
+                case TaskRunResultEnum.FAILED:
                     return ExitCode.TASKFAILED;
 
-                case TaskRunResultEnum.Cancelled: return ExitCode.CANCELLED;
-                case TaskRunResultEnum.FinishedWithWarnings: return ExitCode.FINISHEDWITHERRORS;
-                case TaskRunResultEnum.Ok: return ExitCode.SUCCESS;
+                case TaskRunResultEnum.CANCELLED: return ExitCode.CANCELLED;
+                case TaskRunResultEnum.FINISHEDWITHERROR: return ExitCode.FINISHEDWITHERRORS;
+                case TaskRunResultEnum.SUCCESS: return ExitCode.SUCCESS;
             }
 
             return ExitCode.TASKFAILED;
@@ -1242,7 +1241,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
                         try
                         {
                             _TaskLock.SignedAsDeleted(true);
-                            _TaskLock.ScheduledTask.setAsFinished("Zruseno z pocitace " + Environment.MachineName, TaskRunResultEnum.Cancelled, string.Empty);
+                            _TaskLock.ScheduledTask.setAsFinished("Zruseno z pocitace " + Environment.MachineName, TaskRunResultEnum.CANCELLED, string.Empty);
                             where = "saving TaskLock after deleting";
                             _TaskLock.Save();
                             where = "next TryLockForOtherService after deleting TaskLock";

@@ -1,0 +1,2 @@
+// Namespaces that the monitor only imports and that nothing declares.
+namespace Quaretix.InShop.Designer.DbMaker { }
