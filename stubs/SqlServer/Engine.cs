@@ -31,6 +31,12 @@ namespace Stubs.SqlServer
 
 		public bool Exists(string name) { return File.Exists(Path.Combine(DataDir, FileName(name))); }
 
+		/// <summary>Names of the databases in the data folder (as their files are named: lower case).</summary>
+		public IEnumerable<string> Names()
+		{
+			return Directory.GetFiles(DataDir, "*.sqlite").Select(f => Path.GetFileNameWithoutExtension(f));
+		}
+
 		/// <summary>The database of that name; a new one starts empty.</summary>
 		public Database Get(string name)
 		{
@@ -60,6 +66,12 @@ namespace Stubs.SqlServer
 		readonly Dictionary<string, Proc> procs = new Dictionary<string, Proc>(StringComparer.OrdinalIgnoreCase);
 
 		public Database(string name, string file) { Name = name; File = file; }
+
+		/// <summary>After RESTORE: the procedures are read again from the restored file.</summary>
+		public void Restored()
+		{
+			lock (procs) procs.Clear();
+		}
 
 		public SqliteConnection Open()
 		{
@@ -181,7 +193,7 @@ namespace Stubs.SqlServer
 	class ReturnSignal : Exception { public int Status; public ReturnSignal(int s) { Status = s; } }
 	class LoopSignal : Exception { public bool Break; public LoopSignal(bool b) { Break = b; } }
 
-	public class Executor : IRewriteContext
+	public partial class Executor : IRewriteContext
 	{
 		readonly Server server;
 		readonly int spid;
@@ -220,6 +232,8 @@ namespace Stubs.SqlServer
 
 		#region IRewriteContext
 		public SqlType VarType(string name) { Var v; return vars.TryGetValue(name, out v) ? v.Type : null; }
+		public string DatabaseFile { get { return server.Get(Database).File; } }
+		public IEnumerable<string> Databases { get { return server.Names(); } }
 
 		public object SystemValue(string name)
 		{
@@ -357,6 +371,8 @@ namespace Stubs.SqlServer
 					Generic(Lexer.Tokenize("DELETE FROM " + table));
 					Exec(Conn, "DELETE FROM sqlite_sequence WHERE name = '" + t[t.Count - 1].Name.Replace("'", "''") + "'");
 					return;
+				case "BACKUP": Backup(t); return;
+				case "RESTORE": Restore(t); return;
 				case "WAITFOR": case "DBCC": case "GRANT": case "DENY": case "REVOKE": return;
 				case "MERGE": case "OPEN": case "FETCH": case "CLOSE": case "DEALLOCATE":
 					throw new SqlError(40000, k + " is not supported by the SQL Server stand-in.");
@@ -819,6 +835,7 @@ namespace Stubs.SqlServer
 
 		void AlterTable(List<Tok> t)
 		{
+			if (t[1].Is("DATABASE")) return;   // SET options, single/multi user: nothing the stand-in keeps
 			if (!t[1].Is("TABLE")) throw new SqlError(40000, "ALTER " + t[1].Text + " is not supported by the SQL Server stand-in.");
 			List<Tok> head = Rewrite.Tokens(t.GetRange(0, 3), this);
 			int add = t.FindIndex(x => x.Is("ADD"));

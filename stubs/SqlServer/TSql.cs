@@ -156,7 +156,7 @@ namespace Stubs.SqlServer
 	{
 		static readonly HashSet<string> Starts = new HashSet<string> { "SELECT", "INSERT", "UPDATE", "DELETE", "MERGE", "SET", "DECLARE", "IF", "WHILE",
 			"BEGIN", "EXEC", "EXECUTE", "RETURN", "PRINT", "USE", "COMMIT", "ROLLBACK", "SAVE", "CREATE", "ALTER", "DROP", "TRUNCATE", "WITH",
-			"RAISERROR", "THROW", "BREAK", "CONTINUE", "WAITFOR", "OPEN", "FETCH", "CLOSE", "DEALLOCATE", "DBCC", "GRANT", "DENY", "REVOKE" };
+			"RAISERROR", "THROW", "BREAK", "CONTINUE", "WAITFOR", "OPEN", "FETCH", "CLOSE", "DEALLOCATE", "DBCC", "GRANT", "DENY", "REVOKE", "BACKUP", "RESTORE" };
 		static readonly HashSet<string> Joiners = new HashSet<string> { "ON", "UNION", "ALL", "EXCEPT", "INTERSECT", "FOR", "AFTER", "OF", "GRANT", "DENY", "REVOKE", "TO", "THEN", "ROWS", "ROW", "INTO" };
 
 		readonly List<Tok> t;
@@ -264,7 +264,8 @@ namespace Stubs.SqlServer
 			{
 				case "SELECT": return !((first == "INSERT" || first == "WITH") && !seenQuery);
 				case "INSERT": case "UPDATE": case "DELETE": case "MERGE": return !(first == "WITH" && !seenQuery);
-				case "SET": return !(first == "UPDATE" && !seenSet) && first != "MERGE";
+				case "SET": return !(first == "UPDATE" && !seenSet) && first != "MERGE" && first != "ALTER";
+				case "ROLLBACK": return first != "ALTER";   // ALTER DATABASE ... SET ... WITH ROLLBACK IMMEDIATE
 				case "EXEC": case "EXECUTE": return first != "INSERT";
 				case "WITH": return false;
 				case "DROP": case "ALTER": case "CREATE": return first != "ALTER";
@@ -282,6 +283,8 @@ namespace Stubs.SqlServer
 		object SystemValue(string name);   // @@ROWCOUNT and friends
 		string Database { get; }
 		string Login { get; }
+		string DatabaseFile { get; }                // the current database's file (sysfiles)
+		IEnumerable<string> Databases { get; }      // every database of the server (sysdatabases)
 	}
 
 	/// <summary>Rewrites one T-SQL statement into SQLite SQL.</summary>
@@ -308,6 +311,7 @@ namespace Stubs.SqlServer
 			OdbcEscapes(t);
 			Concatenation(t, ctx);
 			Prefixes(t);
+			SystemTables(t, ctx);
 			TableHints(t);
 			Top(t);
 			OffsetFetch(t);
@@ -367,6 +371,41 @@ namespace Stubs.SqlServer
 				if (t[i + 2].IsOp(".")) { t.RemoveRange(i, 3); i--; }
 				else if (t[i].Name.Equals("dbo", StringComparison.OrdinalIgnoreCase) && t[i + 2].Type == T.Word) { t.RemoveRange(i, 2); i--; }
 				else if (i + 4 < t.Count && t[i + 2].Name.Equals("dbo", StringComparison.OrdinalIgnoreCase) && t[i + 3].IsOp(".")) { t.RemoveRange(i, 4); i--; }
+			}
+		}
+
+		static readonly HashSet<string> AfterTable = new HashSet<string> { "AS", "WHERE", "ORDER", "GROUP", "HAVING", "INNER", "LEFT", "RIGHT", "FULL",
+			"CROSS", "OUTER", "JOIN", "ON", "UNION", "EXCEPT", "INTERSECT", "WITH", "OPTION", "SELECT", "INSERT", "UPDATE", "DELETE", "SET", "IF", "ELSE", "END" };
+
+		// SQL Server's catalog tables as far as the code reads them: sysobjects (tables U, views V, procedures P),
+		// sysdatabases (the server's databases) and sysfiles (the current database's one data file).
+		static void SystemTables(List<Tok> t, IRewriteContext ctx)
+		{
+			for (int i = 0; i < t.Count; i++)
+			{
+				if (t[i].Type != T.Word || (i > 0 && t[i - 1].IsOp(".")) || (i + 1 < t.Count && (t[i + 1].IsOp("(") || t[i + 1].IsOp(".")))) continue;
+				string table;
+				switch (t[i].Name.ToUpperInvariant())
+				{
+					case "SYSOBJECTS":
+						table = "SELECT name COLLATE NOCASE AS name, CASE type WHEN 'view' THEN 'V' ELSE 'U' END AS type, CASE type WHEN 'view' THEN 'V' ELSE 'U' END AS xtype"
+							+ " FROM sqlite_master WHERE type IN ('table', 'view') AND name NOT LIKE 'sqlite!_%' ESCAPE '!' AND name <> '__procedures'"
+							+ " UNION ALL SELECT name, 'P', 'P' FROM __procedures";
+						break;
+					case "SYSDATABASES":
+						table = string.Join(" UNION ALL ", ctx.Databases.Select(n => "SELECT " + Tok.S(n).Text + " COLLATE NOCASE AS name"));
+						if (table.Length == 0) table = "SELECT NULL AS name LIMIT 0";
+						break;
+					case "SYSFILES":
+						table = "SELECT 1 AS fileid, 2 AS status, " + Tok.S(ctx.DatabaseFile).Text + " AS filename, " + Tok.S(ctx.Database).Text + " AS name";
+						break;
+					default: continue;
+				}
+				bool alias = i + 1 >= t.Count || t[i + 1].Type != T.Word || (t[i + 1].U != null && AfterTable.Contains(t[i + 1].U));
+				List<Tok> sub = Lex("(" + table + ")" + (alias ? " " + t[i].Name : ""));
+				t.RemoveAt(i);
+				t.InsertRange(i, sub);
+				i += sub.Count - 1;
 			}
 		}
 
