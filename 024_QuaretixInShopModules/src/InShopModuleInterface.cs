@@ -1357,6 +1357,11 @@ namespace Quaretix.InShop.Modules
       {
       }
 
+    public Error(Exception lastException, string userMessage)
+      : this(lastException, userMessage, null)
+      {
+      }
+
     public Error(Exception lastException, string userMessage, ArrayList userArray)
       {
       this.lastException = lastException;

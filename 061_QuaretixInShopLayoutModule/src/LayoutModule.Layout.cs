@@ -161,6 +161,11 @@ namespace Quaretix.InShop.LayoutModule
         /// </summary>
         public Skin GetSkin(BaseBusinessObject Profile)
         {
+            return GetDefaultSkin(Profile);
+        }
+
+        public Skin GetDefaultSkin(BaseBusinessObject Profile)
+        {
             if (Profile == null)
                 return null;
             object id = Core.DBEngineMod.ExecuteScalar(CommandType.Text,

@@ -12,6 +12,10 @@ namespace Quaretix.InShop.LayoutModule
         private ProfileAttributes _Attributes = new ProfileAttributes();
         private ProfileLanguageCollection _ProfileLanguages = null;
         private SkinUsageConditionCollection _AllSkinUsageConditions = null;
+        private Level _DefaultLevel = null;
+        private PriceList _DefaultPriceList = null;
+        private PaymentMethod _DefaultPayment = null;
+        private DeliveryMethod _DefaultDelivery = null;
 
         protected override BaseAttributes Attributes { get { return _Attributes; } }
 
@@ -34,6 +38,77 @@ namespace Quaretix.InShop.LayoutModule
             get { CheckAttributes("IsDefault"); return _Attributes.IsDefault; }
             set { _Attributes.IsDefault = SetAttrribute(ref _Attributes.IsDefault, value); }
         }
+
+        public int IDISObject
+        {
+            get { CheckAttributes("IDISObject"); return _Attributes.IDISObject; }
+        }
+
+        /// <summary>
+        /// Uroven katalogu, kterou obchod v profilu zobrazi na zacatku; null = zadna.
+        /// </summary>
+        public Level DefaultLevel
+        {
+            get { return _DefaultLevel = (Level)GetPropertyValue("DefaultLevel", _DefaultLevel, _Attributes.IDDefaultLevel); }
+            set { _DefaultLevel = (Level)SetProperty(_DefaultLevel, value, ref _Attributes.IDDefaultLevel, value != null ? value.PrimaryKey : int.MinValue); }
+        }
+
+        /// <summary>
+        /// Cenik profilu; null = cenik obchodu.
+        /// </summary>
+        public PriceList DefaultPriceList
+        {
+            get { return _DefaultPriceList = (PriceList)GetPropertyValue("DefaultPriceList", _DefaultPriceList, _Attributes.IDDefaultPriceList); }
+            set { _DefaultPriceList = (PriceList)SetProperty(_DefaultPriceList, value, ref _Attributes.IDDefaultPriceList, value != null ? value.PrimaryKey : int.MinValue); }
+        }
+
+        /// <summary>
+        /// Predvybrany zpusob platby v profilu; null = zadny.
+        /// </summary>
+        public PaymentMethod DefaultPayment
+        {
+            get { return _DefaultPayment = (PaymentMethod)GetPropertyValue("DefaultPayment", _DefaultPayment, _Attributes.IDDefaultPayment); }
+            set { _DefaultPayment = (PaymentMethod)SetProperty(_DefaultPayment, value, ref _Attributes.IDDefaultPayment, value != null ? value.PrimaryKey : int.MinValue); }
+        }
+
+        /// <summary>
+        /// Predvybrany zpusob dopravy v profilu; null = zadny.
+        /// </summary>
+        public DeliveryMethod DefaultDelivery
+        {
+            get { return _DefaultDelivery = (DeliveryMethod)GetPropertyValue("DefaultDelivery", _DefaultDelivery, _Attributes.IDDefaultDelivery); }
+            set { _DefaultDelivery = (DeliveryMethod)SetProperty(_DefaultDelivery, value, ref _Attributes.IDDefaultDelivery, value != null ? value.PrimaryKey : int.MinValue); }
+        }
+
+        /// <summary>
+        /// Vychozi jazyk profilu (jazyk profilu s IsDefault, jinak prvni); bez jazyku null.
+        /// </summary>
+        public Language DefaultLanguage
+        {
+            get
+            {
+                for (int i = 0; i < ProfileLanguages.Count; i++)
+                    if (ProfileLanguages[i].IsDefault)
+                        return ProfileLanguages[i].Language;
+                return ProfileLanguages.Count > 0 ? ProfileLanguages[0].Language : null;
+            }
+        }
+
+        /// <summary>
+        /// Je jazyk mezi jazyky profilu?
+        /// </summary>
+        public bool IsLanguageEnabled(Language language)
+        {
+            for (int i = 0; i < ProfileLanguages.Count; i++)
+                if (language != null && ProfileLanguages[i].IDLanguage == language.IDLanguage)
+                    return true;
+            return false;
+        }
+
+        /// <summary>
+        /// Libovolny objekt, ktery si k profilu pripojuje Designer (neuklada se).
+        /// </summary>
+        public object Tag { get; set; }
 
         /// <summary>
         /// Jazyky profilu (kolekce ProfileLanguages vlastnena profilem).

@@ -9,6 +9,10 @@ namespace Quaretix.InShop.LayoutModule
         public int IDProfile = int.MinValue;
         public string Name = string.Empty;
         public bool IsDefault = false;
+        public int IDDefaultLevel = int.MinValue;
+        public int IDDefaultPriceList = int.MinValue;
+        public int IDDefaultPayment = int.MinValue;
+        public int IDDefaultDelivery = int.MinValue;
 
         public override int GetPrimaryKey() { return IDProfile; }
 

@@ -9,6 +9,8 @@ namespace Quaretix.InShop.LayoutModule
     {
         public SchemaCollection(BusinessCore core, string Name) : base(core, Name) { }
 
+        public SchemaCollection(BusinessCore core, string Name, BaseBusinessObject Owner) : base(core, Name, Owner) { }
+
         public SchemaCollection(BasicCollection ParentCollection) : base(ParentCollection) { }
 
         public new Schema this[int index]

@@ -80,6 +80,15 @@ namespace Quaretix.InShop.LayoutModule
             return TagProperties.FindByName(Property);
         }
 
+        /// <summary>
+        /// Vlastnost daneho jmena; bez IgnoreCase jen pri shode velikosti pismen. Jinak null.
+        /// </summary>
+        public TagProperties GetTagProperty(string Property, bool IgnoreCase)
+        {
+            TagProperties prop = TagProperties.FindByName(Property);
+            return prop != null && (IgnoreCase || prop.Name == Property) ? prop : null;
+        }
+
         #region Values
 
         /// <summary>

@@ -97,20 +97,20 @@ namespace Quaretix.InShop.LayoutModule
         }
 
         /// <summary>
-        /// Povolene hodnoty (prazdny seznam = libovolna hodnota).
+        /// Povolene hodnoty v typu vlastnosti (prazdny seznam = libovolna hodnota).
         /// </summary>
-        public List<string> PossibleValues
+        public List<object> PossibleValues
         {
-            get { CheckAttributes("PossibleValues"); return SplitList(_Attributes.PossibleValues); }
+            get { CheckAttributes("PossibleValues"); return SplitList(_Attributes.PossibleValues, Type); }
             set { _Attributes.PossibleValues = SetAttrribute(ref _Attributes.PossibleValues, JoinList(value)); }
         }
 
         /// <summary>
         /// Texty povolenych hodnot (ve stejnem poradi jako PossibleValues).
         /// </summary>
-        public List<string> PossibleTexts
+        public List<object> PossibleTexts
         {
-            get { CheckAttributes("PossibleTexts"); return SplitList(_Attributes.PossibleTexts); }
+            get { CheckAttributes("PossibleTexts"); return SplitList(_Attributes.PossibleTexts, typeof(string)); }
             set { _Attributes.PossibleTexts = SetAttrribute(ref _Attributes.PossibleTexts, JoinList(value)); }
         }
 
@@ -157,8 +157,9 @@ namespace Quaretix.InShop.LayoutModule
         /// </summary>
         public bool IsAllowedValue(object Value)
         {
-            List<string> possible = PossibleValues;
-            return possible.Count == 0 || possible.Contains(LayoutValues.ToStored(Value) ?? string.Empty);
+            List<object> possible = PossibleValues;
+            string stored = LayoutValues.ToStored(Value) ?? string.Empty;
+            return possible.Count == 0 || possible.Exists(p => LayoutValues.ToStored(p) == stored);
         }
 
         #region Values
@@ -291,14 +292,21 @@ namespace Quaretix.InShop.LayoutModule
 
         #endregion
 
-        private static List<string> SplitList(string value)
+        /// <summary>
+        /// Seznam ulozeny po radcich, polozky v danem typu.
+        /// </summary>
+        internal static List<object> SplitList(string value, Type type)
         {
-            return string.IsNullOrEmpty(value) ? new List<string>() : new List<string>(value.Split(LayoutValues.ARRAY_SEPARATOR));
+            List<object> result = new List<object>();
+            if (!string.IsNullOrEmpty(value))
+                foreach (string item in value.Split(LayoutValues.ARRAY_SEPARATOR))
+                    result.Add(LayoutValues.FromStored(item, type));
+            return result;
         }
 
-        private static string JoinList(List<string> value)
+        internal static string JoinList(List<object> value)
         {
-            return value == null ? string.Empty : string.Join(LayoutValues.ARRAY_SEPARATOR.ToString(), value.ToArray());
+            return value == null ? string.Empty : string.Join(LayoutValues.ARRAY_SEPARATOR.ToString(), value.ConvertAll(LayoutValues.ToStored).ToArray());
         }
 
         public TagProperties(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }

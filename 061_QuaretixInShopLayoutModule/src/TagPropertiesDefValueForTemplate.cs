@@ -46,6 +46,21 @@ namespace Quaretix.InShop.LayoutModule
         }
 
         /// <summary>
+        /// Povolene hodnoty pro sadu sablon (prazdny seznam = plati povolene hodnoty vlastnosti).
+        /// </summary>
+        public System.Collections.Generic.List<object> PossibleValues
+        {
+            get { CheckAttributes("PossibleValues"); return TagProperties.SplitList(_Attributes.PossibleValues, TagProperty != null ? TagProperty.Type : typeof(string)); }
+            set { _Attributes.PossibleValues = SetAttrribute(ref _Attributes.PossibleValues, TagProperties.JoinList(value)); }
+        }
+
+        public System.Collections.Generic.List<object> PossibleTexts
+        {
+            get { CheckAttributes("PossibleTexts"); return TagProperties.SplitList(_Attributes.PossibleTexts, typeof(string)); }
+            set { _Attributes.PossibleTexts = SetAttrribute(ref _Attributes.PossibleTexts, TagProperties.JoinList(value)); }
+        }
+
+        /// <summary>
         /// Vychozi hodnota v typu vlastnosti.
         /// </summary>
         public object Value

@@ -10,6 +10,8 @@ namespace Quaretix.InShop.LayoutModule
         public int IDTagProperties = int.MinValue;
         public int IDTemplateSet = int.MinValue;
         public string DefaultValue = string.Empty;
+        public string PossibleValues = string.Empty;
+        public string PossibleTexts = string.Empty;
 
         public override int GetPrimaryKey() { return IDTagPropertiesDefValueForTemplate; }
 

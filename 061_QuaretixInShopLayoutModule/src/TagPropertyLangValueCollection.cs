@@ -47,6 +47,15 @@ namespace Quaretix.InShop.LayoutModule
         }
 
         /// <summary>
+        /// Hodnota pro profil a jazyk v danem typu, neni-li zadna, null.
+        /// </summary>
+        public object GetValue(int IDProfile, int IDLanguage, Type ValueType)
+        {
+            TagPropertyLangValue value = GetValue(IDProfile, IDLanguage);
+            return value != null ? LayoutValues.FromStored(value.strValue, ValueType) : null;
+        }
+
+        /// <summary>
         /// Nastavi (zalozi) hodnotu pro profil a jazyk a vrati ji.
         /// </summary>
         public TagPropertyLangValue SetTagPropertyLangValue(int IDTagProperties, int IDLanguage, int IDProfile, string Value, Type ValueType)

@@ -44,10 +44,13 @@ namespace Quaretix.InShop.LayoutModule
             set { _Attributes.UserTextIdentifier = SetAttrribute(ref _Attributes.UserTextIdentifier, value); }
         }
 
-        public TextCategory Category
+        /// <summary>
+        /// Druh textu, cislo z TextCategory.
+        /// </summary>
+        public int Category
         {
-            get { CheckAttributes("Category"); return (TextCategory)_Attributes.Category; }
-            set { _Attributes.Category = SetAttrribute(ref _Attributes.Category, (int)value); }
+            get { CheckAttributes("Category"); return _Attributes.Category; }
+            set { _Attributes.Category = SetAttrribute(ref _Attributes.Category, value); }
         }
 
         /// <summary>

@@ -57,7 +57,9 @@ CREATE TABLE TagPropertiesDefValueForTemplate (
 	intIDTagPropertiesDefValueForTemplate int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	intIDTagProperties int NOT NULL,
 	intIDTemplateSet int NOT NULL,
-	strDefaultValue nvarchar(max) NULL
+	strDefaultValue nvarchar(max) NULL,
+	strPossibleValues nvarchar(max) NULL,
+	strPossibleTexts nvarchar(max) NULL
 )
 GO
 CREATE TABLE TextGroup (

@@ -5,7 +5,11 @@ CREATE TABLE LAY_Profile (
 	intIDProfile int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	intIDISObject int NULL,
 	strName nvarchar(100) NOT NULL,
-	bitIsDefault bit NOT NULL DEFAULT 0
+	bitIsDefault bit NOT NULL DEFAULT 0,
+	intIDDefaultLevel int NULL,
+	intIDDefaultPriceList int NULL,
+	intIDDefaultPaymentMethod int NULL,
+	intIDDefaultDeliveryMethod int NULL
 )
 GO
 CREATE TABLE LAY_ProfileLanguage (
