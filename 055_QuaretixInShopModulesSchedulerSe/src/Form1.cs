@@ -65,7 +65,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
 			try
 			{
 				ISchedulerServiceServer service = (ISchedulerServiceServer)Activator.GetObject(typeof(ISchedulerServiceServer), SERVICE_URL);
-				List<FormDataEventArgs> pages = service.DownloadAllPages();
+				showPages(service.DownloadAllPages());
 
 				_formUpdateWrapper = new EventWrapper();
 				_formUpdateWrapper.OnEvent += new EventHandler(service_FormUpdateGUI);
@@ -75,7 +75,6 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
 				service.FormTabsReset += new EventHandler(_tabsResetWrapper.RaiseEvent);
 
 				_service = service;
-				showPages(pages);
 			}
 			catch (Exception exc)
 			{
