@@ -1,4 +1,5 @@
 using System;
+using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.MicroCore;
 
 namespace Quaretix.InShop.BusinessLayer
@@ -17,6 +18,18 @@ namespace Quaretix.InShop.BusinessLayer
 		public int IDRole = (int)EnumRole.Customer;
 		public int IDAccessGroup = int.MinValue;
 		public int IDSubject = int.MinValue;
+		public int IDLanguage = int.MinValue;
+		public int IDCurrency = int.MinValue;
+		public int IDDeliveryMethod = int.MinValue;
+		public int IDPaymentMethod = int.MinValue;
+		public int IDPreSelectPriceList = int.MinValue;
+		public int IDRightsHolder = int.MinValue;
+		public string Note = string.Empty;
+		public bool SendNews = false;
+		public bool PublicDeliveryAddress = false;
+		public DateTime LastAccess = DBEngine.DATETIME_NULL_VALUE;
+		public int PointsAccountAccess = int.MinValue;
+		public int Version = int.MinValue;
 
 		public override int GetPrimaryKey() { return IDAccount; }
 

@@ -3,11 +3,22 @@ using Quaretix.InShop.MicroCore;
 namespace Quaretix.InShop.BusinessLayer
 {
 	/// <summary>
-	/// Skupina uctu (tabulka AccountGroup).
+	/// Skupina uctu (tabulka AccountGroup) s druhem skupiny (Type) a drzitelem prav a slev skupiny.
 	/// </summary>
-	public class AccountGroup : BaseBusinessObject
+	public class AccountGroup : ISObjectBase
 	{
+		/// <summary>
+		/// Druh skupiny uctu (AccountGroup.Type).
+		/// </summary>
+		public enum EnumAccountGroupType : short
+		{
+			agCustomer = 1,
+			Reminder = 2
+		}
+
 		private AccountGroupAttributes _Attributes = new AccountGroupAttributes();
+		private RightsHolder _RightsHolder = null;
+		private AccountInAccountGroupCollectionForAccountGroup _AccountInAccountGroups = null;
 
 		protected override BaseAttributes Attributes { get { return _Attributes; } }
 
@@ -23,6 +34,67 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			get { CheckAttributes("Name"); return _Attributes.Name; }
 			set { _Attributes.Name = SetAttrribute(ref _Attributes.Name, value); }
+		}
+
+		/// <summary>
+		/// Druh skupiny (EnumAccountGroupType); 0 = bezna skupina.
+		/// </summary>
+		public short Type
+		{
+			get { CheckAttributes("Type"); return _Attributes.Type; }
+			set { _Attributes.Type = SetAttrribute(ref _Attributes.Type, value); }
+		}
+
+		/// <summary>
+		/// Drzitel prav a slev skupiny; skupina bez nej dostane novy, ktery se ulozi se skupinou.
+		/// </summary>
+		public RightsHolder RightsHolder
+		{
+			get
+			{
+				CheckAttributes("IDRightsHolder");
+				_RightsHolder = (RightsHolder)GetPropertyValue("RightsHolder", _RightsHolder, _Attributes.IDRightsHolder);
+				if (_RightsHolder == null)
+				{
+					RightsHolder holder = new RightsHolder(_BusinessCore);
+					holder.RightsHolderType = 2;
+					_RightsHolder = (RightsHolder)SetProperty(_RightsHolder, holder, ref _Attributes.IDRightsHolder, int.MinValue);
+				}
+				return _RightsHolder;
+			}
+		}
+
+		/// <summary>
+		/// Clenove skupiny.
+		/// </summary>
+		public AccountInAccountGroupCollectionForAccountGroup AccountInAccountGroups
+		{
+			get
+			{
+				if (_AccountInAccountGroups == null)
+					_AccountInAccountGroups = new AccountInAccountGroupCollectionForAccountGroup(_BusinessCore, "AccountInAccountGroupsForAccountGroup", this);
+				return _AccountInAccountGroups;
+			}
+		}
+
+		/// <summary>
+		/// Libovolny udaj, ktery si ke skupine ulozi volajici (neuklada se).
+		/// </summary>
+		public object Tag { get; set; }
+
+		/// <summary>
+		/// Novy drzitel prav se ulozi pred skupinou.
+		/// </summary>
+		protected override void SaveAttrs(bool CheckVersion)
+		{
+			if (_RightsHolder != null && !IsSignedAsDeleted)
+				_RightsHolder.Save(CheckVersion);
+			base.SaveAttrs(CheckVersion);
+		}
+
+		public override string ToString()
+		{
+			return Name;
 		}
 
 		public AccountGroup(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }

@@ -35,6 +35,7 @@ namespace Quaretix.InShop.BusinessLayer
 		private bool _IsLoaded = true;
 		private bool _IsChanged = false;
 		private bool _SignedAsDeleted = false;
+		private bool _ForceDelete = false;
 		private HashSet<string> _MissingProperties;
 
 		private static readonly Dictionary<string, FieldInfo> _FieldCache = new Dictionary<string, FieldInfo>();
@@ -152,17 +153,30 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
-		/// Oznaci objekt ke smazani; smaze se pri nejblizsim Save. SignedAsDeleted(false) oznaceni
-		/// rusi.
+		/// Oznaci objekt ke smazani; smaze se pri nejblizsim Save. Vestaveny objekt se smaze jen
+		/// s ForceDelete (SignedAsDeleted(true)), jinak Save vyvola EDeleteBuiltInObject.
 		/// </summary>
 		public void SignedAsDeleted()
 		{
-			SignedAsDeleted(true);
+			SignedAsDeleted(false);
 		}
 
-		public void SignedAsDeleted(bool Value)
+		/// <summary>
+		/// Oznaci objekt ke smazani; vraci, zda byl oznacen.
+		/// </summary>
+		public virtual bool SignedAsDeleted(bool ForceDelete)
 		{
-			_SignedAsDeleted = Value;
+			_SignedAsDeleted = true;
+			_ForceDelete = ForceDelete;
+			return true;
+		}
+
+		/// <summary>
+		/// Objekt oznaceny ke smazani s ForceDelete (smaze se i vestaveny).
+		/// </summary>
+		protected bool IsForceDelete
+		{
+			get { return _ForceDelete; }
 		}
 
 		protected bool IsSignedAsDeleted
@@ -225,7 +239,7 @@ namespace Quaretix.InShop.BusinessLayer
 				}
 			}
 			if (PrimaryKey == int.MinValue)
-				throw new EdbItmNotExists("Data hold no key of " + ObjectConfig.Name);
+				throw new EPrimaryKeyIsNull("Data hold no key of " + ObjectConfig.Name);
 			_IsNew = false;
 			_IsChanged = false;
 			_IsLoaded = _MissingProperties == null;
@@ -460,8 +474,9 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
-		/// Ulozi objekt, je-li ve stavu pro ulozeni. CheckVersion se predava do SaveAttrs; zadny
-		/// konfigurovany objekt zatim verzi radku nenese.
+		/// Ulozi objekt, je-li ve stavu pro ulozeni. S CheckVersion se objekt, jehoz konfigurace mapuje
+		/// verzi radku (vlastnost Version), zapise jen nad verzi, ze ktere byl nacten; jinak
+		/// EObjectOldVersion.
 		/// </summary>
 		public void Save(bool CheckVersion)
 		{
@@ -482,38 +497,45 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			BusinessObjectConfig cfg = ObjectConfig;
 			EnumSaveState action = EnumSaveState.ReadyForSave;
-			if (_SignedAsDeleted)
+			try
 			{
-				if (!_IsNew)
+				if (_SignedAsDeleted)
 				{
-					_BusinessCore.DBEngineMod.ExecuteNonQuery(CommandType.Text,
-						"DELETE FROM [" + cfg.SqlTable + "] WHERE [" + PrimaryKeyColumn.Name + "] = @PrimaryKey",
-						new SqlParameter("@PrimaryKey", PrimaryKey));
-					action = EnumSaveState.Deleted;
-				}
-				_IsNew = true;
-			}
-			else
-			{
-				foreach (MappedColumn col in cfg.MappedColumns)
-				{
-					BaseBusinessObject assigned = GetAssignedObject(col.AssocPropertyByForeignKey);
-					if (assigned != null && !assigned._IsNew && !Equals(GetAttributeValue(col), assigned.PrimaryKey))
+					if (!_IsNew)
 					{
-						GetField(col).SetValue(Attributes, assigned.PrimaryKey);
-						_IsChanged = true;
+						_BusinessCore.DBEngineMod.ExecuteNonQuery(CommandType.Text,
+							"DELETE FROM [" + cfg.SqlTable + "] WHERE [" + PrimaryKeyColumn.Name + "] = @PrimaryKey",
+							new SqlParameter("@PrimaryKey", PrimaryKey));
+						action = EnumSaveState.Deleted;
+					}
+					_IsNew = true;
+				}
+				else
+				{
+					foreach (MappedColumn col in cfg.MappedColumns)
+					{
+						BaseBusinessObject assigned = GetAssignedObject(col.AssocPropertyByForeignKey);
+						if (assigned != null && !assigned._IsNew && !Equals(GetAttributeValue(col), assigned.PrimaryKey))
+						{
+							GetField(col).SetValue(Attributes, assigned.PrimaryKey);
+							_IsChanged = true;
+						}
+					}
+					if (_IsNew)
+					{
+						Insert(cfg);
+						action = EnumSaveState.Added;
+					}
+					else if (_IsChanged)
+					{
+						Update(cfg, CheckVersion);
+						action = EnumSaveState.Changed;
 					}
 				}
-				if (_IsNew)
-				{
-					Insert(cfg);
-					action = EnumSaveState.Added;
-				}
-				else if (_IsChanged)
-				{
-					Update(cfg);
-					action = EnumSaveState.Changed;
-				}
+			}
+			catch (SqlException ex)
+			{
+				throw new ESQLError(ex.Message, ex);
 			}
 			_IsChanged = false;
 			_BusinessCore.InvalidateCollections(cfg.Name);
@@ -523,6 +545,9 @@ namespace Quaretix.InShop.BusinessLayer
 
 		private void Insert(BusinessObjectConfig cfg)
 		{
+			MappedColumn version = VersionColumn;
+			if (version != null)
+				SetAttributeValue(version, 1);
 			List<SqlParameter> parameters = new List<SqlParameter>();
 			StringBuilder cols = new StringBuilder();
 			StringBuilder values = new StringBuilder();
@@ -549,13 +574,26 @@ namespace Quaretix.InShop.BusinessLayer
 			_IsLoaded = true;
 		}
 
-		private void Update(BusinessObjectConfig cfg)
+		/// <summary>
+		/// Sloupec verze radku (vlastnost Version), jinak null.
+		/// </summary>
+		private MappedColumn VersionColumn
+		{
+			get { return ObjectConfig.FindLowercaseColumn("version"); }
+		}
+
+		/// <summary>
+		/// UPDATE zmenenych sloupcu. Ma-li objekt verzi radku, zvysi ji o jedna; s CheckVersion se
+		/// zapise jen radek s verzi, ze ktere byl objekt nacten, jinak EObjectOldVersion.
+		/// </summary>
+		private void Update(BusinessObjectConfig cfg, bool CheckVersion)
 		{
 			List<SqlParameter> parameters = new List<SqlParameter>();
 			StringBuilder set = new StringBuilder();
+			MappedColumn version = VersionColumn;
 			foreach (MappedColumn col in cfg.MappedColumns)
 			{
-				if (!col.UpdateEnabled || col.IsPrimaryKey)
+				if (!col.UpdateEnabled || col.IsPrimaryKey || col == version)
 					continue;
 				string p = "@p" + parameters.Count;
 				if (set.Length > 0) set.Append(", ");
@@ -565,8 +603,29 @@ namespace Quaretix.InShop.BusinessLayer
 			if (set.Length == 0)
 				return;
 			parameters.Add(new SqlParameter("@PrimaryKey", PrimaryKey));
-			_BusinessCore.DBEngineMod.ExecuteNonQuery(CommandType.Text,
-				"UPDATE [" + cfg.SqlTable + "] SET " + set + " WHERE [" + PrimaryKeyColumn.Name + "] = @PrimaryKey", parameters.ToArray());
+			string where = "[" + PrimaryKeyColumn.Name + "] = @PrimaryKey";
+			int loaded = 0;
+			if (version != null)
+			{
+				loaded = (int)GetAttributeValue(version);
+				if (loaded == int.MinValue)
+					loaded = 0;
+				set.Append(", [" + version.Name + "] = @NewVersion");
+				parameters.Add(new SqlParameter("@NewVersion", loaded + 1));
+				if (CheckVersion)
+				{
+					where += " AND ISNULL([" + version.Name + "], 0) = @Version";
+					parameters.Add(new SqlParameter("@Version", loaded));
+				}
+			}
+			int rows = _BusinessCore.DBEngineMod.ExecuteNonQuery(CommandType.Text,
+				"UPDATE [" + cfg.SqlTable + "] SET " + set + " WHERE " + where, parameters.ToArray());
+			if (version != null)
+			{
+				if (rows == 0 && CheckVersion)
+					throw new EObjectOldVersion(string.Format("{0} with key {1} was changed since it was read", cfg.Name, PrimaryKey));
+				SetAttributeValue(version, loaded + 1);
+			}
 		}
 
 		#endregion

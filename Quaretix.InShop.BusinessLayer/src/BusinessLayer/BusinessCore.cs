@@ -631,9 +631,9 @@ namespace Quaretix.InShop.BusinessLayer
 		/// <summary>
 		/// Zpusoby dopravy; onlyActive jen ty, ktere se nabizeji (Enabled).
 		/// </summary>
-		public BasicCollection GetDeliveryMethods(bool onlyActive)
+		public DeliveryMethodCollection GetDeliveryMethods(bool onlyActive)
 		{
-			BasicCollection collection = new BasicCollection(this, "DeliveryMethods");
+			DeliveryMethodCollection collection = new DeliveryMethodCollection(this, "DeliveryMethods");
 			if (onlyActive)
 				collection.setFilterCondition("DeliveryMethodEnabled", true);
 			return collection;
@@ -642,17 +642,17 @@ namespace Quaretix.InShop.BusinessLayer
 		/// <summary>
 		/// Zpusoby platby; onlyActive jen ty, ktere se nabizeji (Enabled).
 		/// </summary>
-		public BasicCollection GetPayments(bool onlyActive)
+		public PaymentMethodCollection GetPayments(bool onlyActive)
 		{
-			BasicCollection collection = new BasicCollection(this, "PaymentMethods");
+			PaymentMethodCollection collection = new PaymentMethodCollection(this, "PaymentMethods");
 			if (onlyActive)
 				collection.setFilterCondition("PaymentMethodEnabled", true);
 			return collection;
 		}
 
-		public BasicCollection GetCountries()
+		public CountryCollection GetCountries()
 		{
-			return new BasicCollection(this, "Countries");
+			return new CountryCollection(this, "Countries");
 		}
 
 		public BasicCollection GetVatRates()
@@ -665,19 +665,195 @@ namespace Quaretix.InShop.BusinessLayer
 			return new BasicCollection(this, "Storerooms");
 		}
 
-		public BasicCollection GetPriceLists()
+		public PriceListCollection GetPriceLists()
 		{
-			return new BasicCollection(this, "PriceLists");
+			return new PriceListCollection(this, "PriceLists");
 		}
 
-		public BasicCollection GetAccountGroups()
+		public AccountGroupCollection GetAccountGroups()
 		{
-			return new BasicCollection(this, "AccountGroups");
+			return new AccountGroupCollection(this, "AccountGroups");
 		}
 
 		public BasicCollection GetManufacturers()
 		{
 			return new BasicCollection(this, "Manufacturers");
+		}
+
+		/// <summary>
+		/// Zpusob dopravy podle UniqueID, jinak null.
+		/// </summary>
+		public DeliveryMethod GetDeliveryMethod(string UniqueID)
+		{
+			int id = FindIDByISObject("DeliveryMethod", "UniqueID", UniqueID);
+			return id == int.MinValue ? null : new DeliveryMethod(this, id);
+		}
+
+		/// <summary>
+		/// Zpusob platby podle UniqueID, jinak null.
+		/// </summary>
+		public PaymentMethod GetPaymentMethod(string UniqueID)
+		{
+			int id = FindIDByISObject("PaymentMethod", "UniqueID", UniqueID);
+			return id == int.MinValue ? null : new PaymentMethod(this, id);
+		}
+
+		/// <summary>
+		/// Zeme podle UniqueID, jinak null.
+		/// </summary>
+		public Country GetCountry(string UniqueID)
+		{
+			int id = FindIDByISObject("Country", "UniqueID", UniqueID);
+			return id == int.MinValue ? null : new Country(this, id);
+		}
+
+		/// <summary>
+		/// Cenik podle externiho identifikatoru, jinak null.
+		/// </summary>
+		public PriceList GetPriceListByExternalID(string ExternalID)
+		{
+			int id = FindIDByISObject("PriceList", "ExternalID", ExternalID);
+			return id == int.MinValue ? null : new PriceList(this, id);
+		}
+
+		/// <summary>
+		/// Skupina uctu podle UniqueID, jinak null.
+		/// </summary>
+		public AccountGroup GetAccountGroup(string UniqueID)
+		{
+			int id = FindIDByISObject("AccountGroup", "UniqueID", UniqueID);
+			return id == int.MinValue ? null : new AccountGroup(this, id);
+		}
+
+		#endregion
+
+		#region Customers and orders
+
+		public AccountCollection GetAccountCollection()
+		{
+			return new AccountCollection(this, "Accounts");
+		}
+
+		/// <summary>
+		/// Ucty dane role.
+		/// </summary>
+		public AccountCollection GetAccountCollection(EnumRole Role)
+		{
+			AccountCollection collection = GetAccountCollection();
+			collection.IDRole = Role;
+			return collection;
+		}
+
+		/// <summary>
+		/// Role podle EnumRole.
+		/// </summary>
+		public Role GetRole(EnumRole Role)
+		{
+			return new Role(this, (int)Role);
+		}
+
+		public OrderCollection GetOrders()
+		{
+			return new OrderCollection(this, "Orders");
+		}
+
+		public Order GetOrder(int IDOrder)
+		{
+			return new Order(this, IDOrder);
+		}
+
+		/// <summary>
+		/// Nova (neulozena) sleva.
+		/// </summary>
+		public Discount CreateDiscount()
+		{
+			return new Discount(this);
+		}
+
+		/// <summary>
+		/// Nova (neulozena) objemova sleva.
+		/// </summary>
+		public Discount CreateVolumeDiscount()
+		{
+			Discount discount = CreateDiscount();
+			discount.DiscountType = (short)EnumDiscountType.Volume;
+			return discount;
+		}
+
+		/// <summary>
+		/// Slevy a priplatky (vsech druhu; DiscountCollection.DiscountType omezi druh).
+		/// </summary>
+		public DiscountCollection GetDiscounts()
+		{
+			return new DiscountCollection(this, "Discounts");
+		}
+
+		/// <summary>
+		/// Objemove slevy serazene podle minimalni ceny.
+		/// </summary>
+		public DiscountCollection GetVolumeDiscounts()
+		{
+			DiscountCollection collection = new DiscountCollection(this, "VolumeDiscounts");
+			collection.DiscountType = EnumDiscountType.Volume;
+			return collection;
+		}
+
+		public DiscountTypeCollection GetDiscountTypes()
+		{
+			return new DiscountTypeCollection(this, "DiscountTypes");
+		}
+
+		/// <summary>
+		/// Prazdna kolekce daneho typu (nad nejz se zadny dotaz neprovede).
+		/// </summary>
+		public BasicCollection GetEmptyCollection(Type CollectionType)
+		{
+			string name;
+			if (CollectionType == typeof(AccountCollection)) name = "Accounts";
+			else if (CollectionType == typeof(DiscountCollection)) name = "Discounts";
+			else if (CollectionType == typeof(OrderCollection)) name = "Orders";
+			else throw new ArgumentException("No collection of type " + CollectionType.FullName);
+			BasicCollection collection = (BasicCollection)Activator.CreateInstance(CollectionType, this, name);
+			collection.Clear();
+			return collection;
+		}
+
+		/// <summary>
+		/// Sekce globalniho nastaveni podle kodu, jinak null.
+		/// </summary>
+		public GlobalSettSection GetGlobalSettSection(string SectionCode)
+		{
+			int id = GlobalSettSection.FindID(this, SectionCode);
+			return id == int.MinValue ? null : new GlobalSettSection(this, id);
+		}
+
+		/// <summary>
+		/// Nova (neulozena) sekce globalniho nastaveni.
+		/// </summary>
+		public GlobalSettSection CreateGlobalSettSection()
+		{
+			return new GlobalSettSection(this);
+		}
+
+		private OrderStateMappings _OrderStateMappings = null;
+
+		/// <summary>
+		/// Vlastni stavy objednavek (nactou se jednou, ResetOrderStateMappings je nacte znovu).
+		/// </summary>
+		public OrderStateMappings GetOrderStateMappings()
+		{
+			if (_OrderStateMappings == null)
+			{
+				OrderStateMappings mappings = new OrderStateMappings(this);
+				mappings.Load(true);
+				_OrderStateMappings = mappings;
+			}
+			return _OrderStateMappings;
+		}
+
+		public void ResetOrderStateMappings()
+		{
+			_OrderStateMappings = null;
 		}
 
 		#endregion

@@ -8,6 +8,9 @@ namespace Quaretix.InShop.BusinessLayer
 	{
 		public int IDCountry = int.MinValue;
 		public string Name = string.Empty;
+		public string TextCode = string.Empty;
+		public int IDCurrency = int.MinValue;
+		public int IDDefaultLanguage = int.MinValue;
 
 		public override int GetPrimaryKey() { return IDCountry; }
 

@@ -1,27 +1,21 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
-using System.Globalization;
 using Quaretix.InShop.MicroCore;
 
 namespace Quaretix.InShop.BusinessLayer
 {
 	/// <summary>
-	/// Podsekce globalniho nastaveni (tabulka GlobalSettSubSection) s hodnotami v tabulce
-	/// GlobalSettValue (klic strKeyName, text strValue, pri NULL plati strDefaultValue). Hodnoty se
-	/// ctou pri prvnim pristupu, SettGlobalValue je meni jen v pameti a do databaze se zapisou pri
-	/// ulozeni podsekce.
+	/// Podsekce globalniho nastaveni (tabulka GlobalSettSubSection) s hodnotami v tabulce GlobalSettValue
+	/// (klic strKeyName, text strValue, pri NULL plati strDefaultValue, typ hodnoty strValueType). Hodnoty se
+	/// ctou pri prvnim pristupu, SettGlobalValue je meni jen v pameti a do databaze se zapisou pri ulozeni
+	/// podsekce (nebo jeji sekce).
 	/// </summary>
 	public class GlobalSettSubSection : BaseBusinessObject
 	{
-		private const string VALUES_READ = "SELECT strKeyName, strValue, strDefaultValue FROM GlobalSettValue WHERE intIDGlobalSettSubSection = @intIDGlobalSettSubSection";
-		private const string VALUE_UPDATE = "UPDATE GlobalSettValue SET strValue = @strValue WHERE intIDGlobalSettSubSection = @intIDGlobalSettSubSection AND strKeyName = @strKeyName";
-		private const string VALUE_INSERT = "INSERT INTO GlobalSettValue (intIDGlobalSettSubSection, strKeyName, strValue) VALUES (@intIDGlobalSettSubSection, @strKeyName, @strValue)";
-
 		private GlobalSettSubSectionAttributes _Attributes = new GlobalSettSubSectionAttributes();
-		private Dictionary<string, string> _Values = null;
-		private HashSet<string> _ChangedKeys = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+		private GlobalSettSection _GlobalSettSection = null;
+		private GlobalSettValueCollection _Values = null;
 
 		protected override BaseAttributes Attributes { get { return _Attributes; } }
 
@@ -33,24 +27,34 @@ namespace Quaretix.InShop.BusinessLayer
 			set { _Attributes.SubSectionCode = SetAttrribute(ref _Attributes.SubSectionCode, value); }
 		}
 
-		private Dictionary<string, string> Values
+		/// <summary>
+		/// Sekce, do ktere podsekce patri.
+		/// </summary>
+		public GlobalSettSection GlobalSettSection
+		{
+			get { CheckAttributes("IDGlobalSettSection"); return _GlobalSettSection = (GlobalSettSection)GetPropertyValue("GlobalSettSection", _GlobalSettSection, _Attributes.IDGlobalSettSection); }
+			set { _GlobalSettSection = (GlobalSettSection)SetProperty(_GlobalSettSection, value, ref _Attributes.IDGlobalSettSection, value != null ? value.IDGlobalSettSection : int.MinValue); }
+		}
+
+		/// <summary>
+		/// Hodnoty podsekce.
+		/// </summary>
+		public GlobalSettValueCollection Values
 		{
 			get
 			{
 				if (_Values == null)
 				{
-					_Values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-					if (!IsNew)
-						using (SqlDataReader reader = _BusinessCore.DBEngineMod.ExecuteReader(CommandType.Text, VALUES_READ, new SqlParameter("@intIDGlobalSettSubSection", PrimaryKey)))
-							while (reader.Read())
-								_Values[reader.GetString(0)] = !reader.IsDBNull(1) ? reader.GetString(1) : (!reader.IsDBNull(2) ? reader.GetString(2) : null);
+					_Values = new GlobalSettValueCollection(_BusinessCore, "GlobalSettValues", this);
+					if (IsNew)
+						_Values.Clear();
 				}
 				return _Values;
 			}
 		}
 
 		/// <summary>
-		/// Text hodnoty klice, null kdyz klic neexistuje nebo nema hodnotu.
+		/// Hodnota klice podle jejiho typu, null kdyz klic neexistuje nebo nema hodnotu.
 		/// </summary>
 		public object GetSettValue(string KeyName)
 		{
@@ -59,20 +63,55 @@ namespace Quaretix.InShop.BusinessLayer
 
 		public object GetSettValue(string KeyName, object DefaultValue)
 		{
-			string value;
-			return Values.TryGetValue(KeyName, out value) && value != null ? value : DefaultValue;
+			GlobalSettValue value = Values.Find(KeyName);
+			object result = value != null ? value.TypedValue : null;
+			return result ?? DefaultValue;
 		}
 
 		/// <summary>
-		/// Nastavi hodnotu klice (text v invariantni kulture); chybejici klic se zalozi jen s
-		/// CreateIfNotExists.
+		/// Nastavi hodnotu klice (text v invariantni kulture, typ podle hodnoty); chybejici klic se
+		/// zalozi jen s CreateIfNotExists.
 		/// </summary>
 		public void SettGlobalValue(string KeyName, object Value, bool CreateIfNotExists)
 		{
-			if (!Values.ContainsKey(KeyName) && !CreateIfNotExists)
-				return;
-			Values[KeyName] = Value != null ? Convert.ToString(Value, CultureInfo.InvariantCulture) : null;
-			_ChangedKeys.Add(KeyName);
+			GlobalSettValue value = Values.Find(KeyName);
+			if (value == null)
+			{
+				if (!CreateIfNotExists)
+					return;
+				value = new GlobalSettValue(_BusinessCore);
+				value.KeyName = KeyName;
+				Values.Add(value);
+			}
+			value.TypedValue = Value;
+		}
+
+		/// <summary>
+		/// Nastavi hodnotu klice, chybejici klic zalozi.
+		/// </summary>
+		public void SettGlobalValue(string KeyName, object Value)
+		{
+			SettGlobalValue(KeyName, Value, true);
+		}
+
+		/// <summary>
+		/// Zrusi nastavenou hodnotu klice; plati jeho vychozi hodnota.
+		/// </summary>
+		public void ResetGlobalValue(string KeyName)
+		{
+			GlobalSettValue value = Values.Find(KeyName);
+			if (value != null)
+				value.Value = null;
+		}
+
+		/// <summary>
+		/// Hodnotam bez nastaveni da jejich vychozi hodnotu.
+		/// </summary>
+		public void PrefillValues()
+		{
+			for (int i = 0; i < Values.Count; i++)
+				if (string.IsNullOrEmpty(Values[i].Value) && !string.IsNullOrEmpty(Values[i].DefaultValue))
+					Values[i].Value = Values[i].DefaultValue;
 		}
 
 		/// <summary>
@@ -89,21 +128,12 @@ namespace Quaretix.InShop.BusinessLayer
 					new SqlParameter("@intIDGlobalSettSubSection", key));
 				return;
 			}
-			foreach (string keyName in _ChangedKeys)
+			if (_Values != null && !IsSignedAsDeleted)
 			{
-				string value = Values[keyName];
-				if (_BusinessCore.DBEngineMod.ExecuteNonQuery(CommandType.Text, VALUE_UPDATE, ValueParameters(keyName, value)) == 0)
-					_BusinessCore.DBEngineMod.ExecuteNonQuery(CommandType.Text, VALUE_INSERT, ValueParameters(keyName, value));
+				for (int i = 0; i < _Values.Count; i++)
+					_Values[i].IDGlobalSettSubSection = PrimaryKey;
+				_Values.SaveCollection(CheckVersion);
 			}
-			_ChangedKeys.Clear();
-		}
-
-		private SqlParameter[] ValueParameters(string KeyName, string Value)
-		{
-			return new SqlParameter[] {
-				new SqlParameter("@intIDGlobalSettSubSection", PrimaryKey),
-				new SqlParameter("@strKeyName", KeyName),
-				new SqlParameter("@strValue", SqlDbType.NVarChar) { Value = Value != null ? (object)Value : DBNull.Value } };
 		}
 
 		public GlobalSettSubSection(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }

@@ -44,6 +44,15 @@ namespace Quaretix.InShop.BusinessLayer
 			set { _Attributes.UniqueID = SetAttrribute(ref _Attributes.UniqueID, value); }
 		}
 
+		/// <summary>
+		/// Vestaveny objekt obchodu (napr. ucet hosta); smaze se jen s ForceDelete.
+		/// </summary>
+		public bool BuiltIn
+		{
+			get { CheckAttributes("BuiltIn"); return _Attributes.BuiltIn; }
+			set { _Attributes.BuiltIn = SetAttrribute(ref _Attributes.BuiltIn, value); }
+		}
+
 		public ISObject(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }
 
 		public ISObject(BusinessCore inBusinessCore, ObjectData Data, string Property) : base(inBusinessCore, Data, Property) { }

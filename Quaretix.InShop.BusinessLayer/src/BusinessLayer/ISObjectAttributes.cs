@@ -4,7 +4,8 @@ using Quaretix.InShop.MicroCore;
 namespace Quaretix.InShop.BusinessLayer
 {
 	/// <summary>
-	/// Spolecny zaznam ISObject: typ objektu, textovy a externi identifikator a UniqueID.
+	/// Spolecny zaznam ISObject: typ objektu, textovy a externi identifikator, UniqueID a priznak
+	/// vestaveneho objektu.
 	/// </summary>
 	[Serializable]
 	public class ISObjectAttributes : BaseAttributes
@@ -14,6 +15,7 @@ namespace Quaretix.InShop.BusinessLayer
 		public string TextID = string.Empty;
 		public string ExternalID = string.Empty;
 		public string UniqueID = string.Empty;
+		public bool BuiltIn = false;
 
 		public override int GetPrimaryKey() { return IDISObject; }
 

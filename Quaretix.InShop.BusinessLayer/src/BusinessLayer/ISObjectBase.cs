@@ -1,5 +1,6 @@
 using System;
 using Quaretix.InShop.MicroCore;
+using Quaretix.InShop.Misc.Exceptions;
 
 namespace Quaretix.InShop.BusinessLayer
 {
@@ -60,6 +61,15 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
+		/// Textovy identifikator objektu (ISObject.TextID).
+		/// </summary>
+		public string TextID
+		{
+			get { return ISObject.TextID; }
+			set { ISObject.TextID = value; }
+		}
+
+		/// <summary>
 		/// Identifikator objektu v cestach souboru (~/files/ReferID).
 		/// </summary>
 		public string ReferID
@@ -82,9 +92,12 @@ namespace Quaretix.InShop.BusinessLayer
 
 		/// <summary>
 		/// ISObject se uklada pred objektem, aby byl jeho klic znam; jazykove zavisle udaje po nem.
+		/// Vestaveny objekt (ISObject.BuiltIn) se bez ForceDelete nesmaze (EDeleteBuiltInObject).
 		/// </summary>
 		protected override void SaveAttrs(bool CheckVersion)
 		{
+			if (IsSignedAsDeleted && !IsNew && !IsForceDelete && ISAttributes.IDISObject > 0 && ISObject.BuiltIn)
+				throw new EDeleteBuiltInObject(GetType().Name + " " + PrimaryKey + " is built in");
 			if (!IsSignedAsDeleted)
 			{
 				ISObject isObject = ISObject;

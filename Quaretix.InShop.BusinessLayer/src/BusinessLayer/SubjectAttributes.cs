@@ -8,6 +8,9 @@ namespace Quaretix.InShop.BusinessLayer
 	{
 		public int IDSubject = int.MinValue;
 		public int IDContactAddress = int.MinValue;
+		public int IDDeliveryAddress = int.MinValue;
+		public int IDInvoiceAddress = int.MinValue;
+		public int IDFirm = int.MinValue;
 
 		public override int GetPrimaryKey() { return IDSubject; }
 

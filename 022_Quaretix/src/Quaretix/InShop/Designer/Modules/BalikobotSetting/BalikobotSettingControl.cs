@@ -162,7 +162,7 @@ namespace Quaretix.InShop.Designer.Modules.BalikobotSetting
                 {
                     DeliveryMethod deliveryMethod = deliveryMethods[i];
                     clDeliveries.Items.Add(deliveryMethod);
-                    bool b = deliveryMethod.UsageEnabled;
+                    bool b = deliveryMethod.Enabled;
                     // The index matches the list position because the list was cleared and items
                     // are added in the same order. Methods whose usage is disabled are still
                     // listed, only highlighted.

@@ -1,0 +1,73 @@
+using System;
+using Quaretix.InShop.BusinessLayer.DynSql;
+
+namespace Quaretix.InShop.BusinessLayer
+{
+	/// <summary>
+	/// Seznam uctu (kolekce Accounts) s podminkami na roli (IDRole), clenstvi ve skupine (InAccountGroup)
+	/// a vestavene ucty (AccountBuiltIn); Level.GetAccountsWithSpecialDiscount a jine dotazy davaji tutez kolekci.
+	/// </summary>
+	public class AccountCollection : BasicCollection
+	{
+		public AccountCollection(BusinessCore core, string Name) : base(core, Name) { }
+
+		public AccountCollection(BasicCollection ParentCollection) : base(ParentCollection) { }
+
+		public new Account this[int index]
+		{
+			get { return (Account)base[index]; }
+		}
+
+		/// <summary>
+		/// Nahradi podminku omezeni (constraint) novou hodnotou (null = podminku zrusi).
+		/// </summary>
+		private WhereFilterValue SetCondition(WhereFilterValue Current, string ConstraintName, EnumCompareOperator CompareOperator, object Value)
+		{
+			if (Current != null)
+				DynamicSql.FilterRoot.RemoveFilterValue(Current);
+			WhereFilterValue filter = null;
+			if (Value != null)
+			{
+				filter = DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint(ConstraintName));
+				filter.CompareOperator = CompareOperator;
+				filter.Value = Value;
+			}
+			Refresh();
+			return filter;
+		}
+
+		private WhereFilterValue _RoleFilter = null;
+		private WhereFilterValue _GroupFilter = null;
+		private WhereFilterValue _BuiltInFilter = null;
+		private EnumRole _IDRole;
+		private AccountGroup _InAccountGroup = null;
+		private bool _AccountBuiltIn = false;
+
+		/// <summary>
+		/// Jen ucty dane role.
+		/// </summary>
+		public EnumRole IDRole
+		{
+			get { return _IDRole; }
+			set { _IDRole = value; _RoleFilter = SetCondition(_RoleFilter, "AccountRole", EnumCompareOperator.ISEQUAL, (int)value); }
+		}
+
+		/// <summary>
+		/// Jen clenove skupiny; null = vsechny ucty.
+		/// </summary>
+		public AccountGroup InAccountGroup
+		{
+			get { return _InAccountGroup; }
+			set { _InAccountGroup = value; _GroupFilter = SetCondition(_GroupFilter, "AccountInGroup", EnumCompareOperator.ISEQUAL, value != null ? (object)value.IDAccountGroup : null); }
+		}
+
+		/// <summary>
+		/// true = jen vestavene ucty, false = jen ostatni.
+		/// </summary>
+		public bool AccountBuiltIn
+		{
+			get { return _AccountBuiltIn; }
+			set { _AccountBuiltIn = value; _BuiltInFilter = SetCondition(_BuiltInFilter, "AccountBuiltIn", EnumCompareOperator.ISEQUAL, value); }
+		}
+	}
+}

@@ -1,0 +1,27 @@
+using System;
+
+namespace Quaretix.InShop.BusinessLayer
+{
+	/// <summary>
+	/// Seznam zemi (kolekce Countries).
+	/// </summary>
+	public class CountryCollection : BasicCollection
+	{
+		public CountryCollection(BusinessCore core, string Name) : base(core, Name) { }
+
+		public CountryCollection(BasicCollection ParentCollection) : base(ParentCollection) { }
+
+		public new Country this[int index]
+		{
+			get { return (Country)base[index]; }
+		}
+
+		/// <summary>
+		/// Polozka s danym UniqueID, jinak null.
+		/// </summary>
+		public new Country FindByUniqueID(string UniqueID)
+		{
+			return (Country)base.FindByUniqueID(UniqueID);
+		}
+	}
+}

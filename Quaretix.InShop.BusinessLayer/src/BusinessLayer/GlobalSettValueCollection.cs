@@ -1,0 +1,59 @@
+using System;
+
+namespace Quaretix.InShop.BusinessLayer
+{
+	/// <summary>
+	/// Hodnoty podsekce globalniho nastaveni (kolekce GlobalSettValues, vlastnik podsekce).
+	/// </summary>
+	public class GlobalSettValueCollection : BasicCollection
+	{
+		public GlobalSettValueCollection(BusinessCore core, string Name) : base(core, Name) { }
+
+		public GlobalSettValueCollection(BusinessCore core, string Name, BaseBusinessObject Owner) : base(core, Name, Owner) { }
+
+		public GlobalSettValueCollection(BasicCollection ParentCollection) : base(ParentCollection) { }
+
+		public new GlobalSettValue this[int index]
+		{
+			get { return (GlobalSettValue)base[index]; }
+		}
+
+		private System.Collections.Generic.List<GlobalSettValue> _Removed = new System.Collections.Generic.List<GlobalSettValue>();
+
+		/// <summary>
+		/// Hodnota s danym klicem (bez ohledu na velikost pismen), jinak null.
+		/// </summary>
+		public GlobalSettValue Find(string KeyName)
+		{
+			for (int i = 0; i < Count; i++)
+				if (string.Compare(this[i].KeyName, KeyName, true) == 0)
+					return this[i];
+			return null;
+		}
+
+		/// <summary>
+		/// Odebere vsechny hodnoty; z databaze se smazou pri SaveCollection.
+		/// </summary>
+		public void ClearItems()
+		{
+			for (int i = 0; i < Count; i++)
+				if (!this[i].IsNew)
+				{
+					this[i].SignedAsDeleted();
+					_Removed.Add(this[i]);
+				}
+			Clear();
+		}
+
+		/// <summary>
+		/// Ulozi zmenene a pridane hodnoty a smaze odebrane.
+		/// </summary>
+		public new void SaveCollection(bool CheckVersion)
+		{
+			foreach (GlobalSettValue item in _Removed)
+				item.Save(CheckVersion);
+			_Removed.Clear();
+			base.SaveCollection(CheckVersion);
+		}
+	}
+}
