@@ -117,16 +117,16 @@ namespace Quaretix.InShop.Designer.Modules.SMSSenderModule
                 // strings, and eosExecuting uses the "MailSendChangeState_" prefix.
                 switch (estate)
                 {
-                    case EnumOrderState.eosRefused:
+                    case EnumOrderState.Dropped:
                         res = "MailChangeState_Refused";
                         break;
-                    case EnumOrderState.eosCanceled:
+                    case EnumOrderState.Canceled:
                         res = "MailChangeState_Canceled";
                         break;
-                    case EnumOrderState.eosExecuting:
+                    case EnumOrderState.Executing:
                         res = "MailSendChangeState_Executing";
                         break;
-                    case EnumOrderState.eosPartlyExecuted:
+                    case EnumOrderState.PartialyExecuted:
                         res = "MailChangeState_PartlyExecuted";
                         break;
                     default:

@@ -350,7 +350,7 @@ namespace Quaretix.InShop.ShopManager {
 				if (requiredField.ToLower() == "checkvalidity") continue;
 				// Company fields are skipped for COMPANY accounts, which is the reverse of the
 				// "person" rule in the address checks.
-				if (userType == EnumAccountType.COMPANY && IsFirmField(requiredField)) continue;
+				if (userType == EnumAccountType.Firm && IsFirmField(requiredField)) continue;
 				string fieldname = requiredField;
 				if (fieldname.ToLower().StartsWith("account.")) fieldname = fieldname.Substring(8);
 				if (fieldname.ToLower() == ("password")) continue;

@@ -1,14 +1,14 @@
 -- Orders, customers, prices, discounts and settings of the business layer (Quaretix.InShop.BusinessLayer): the
--- columns these add to the core tables (built-in objects, account preferences, rights holders, address details,
+-- columns these add to the core tables (built-in objects, names of currencies, account preferences, rights holders, address details,
 -- firms, countries, global-setting sections), account groups and memberships, rights holders with their discounts, roles, orders with
 -- ordered products, components of sets and chosen properties, custom order states, discount kinds and the VAT
--- rates of countries. The business objects reach these tables through businessobject_cfg.xml.
+-- rates of countries, invoices, parcel services. The business objects reach these tables through businessobject_cfg.xml.
 ALTER TABLE ISObject ADD bitBuiltIn bit NOT NULL DEFAULT 0
 GO
 ALTER TABLE Account ADD intIDLanguage int NULL, intIDCurrency int NULL, intIDDeliveryMethod int NULL,
 	intIDPaymentMethod int NULL, intIDPreSelectPriceList int NULL, intIDRightsHolder int NULL, strNote nvarchar(max) NULL,
 	bitSendNews bit NOT NULL DEFAULT 0, bitPublicDeliveryAddress bit NOT NULL DEFAULT 0, datLastAccess datetime NULL,
-	intPointsAccountAccess int NULL, intVersion int NULL
+	intPointsAccountAccess int NULL, bitIsDealer bit NOT NULL DEFAULT 0, datPasswordValidTo datetime NULL, intVersion int NULL
 GO
 ALTER TABLE AccountGroup ADD intIDISObject int NULL, intType smallint NOT NULL DEFAULT 0, intIDRightsHolder int NULL
 GO
@@ -22,6 +22,8 @@ ALTER TABLE Address ADD strPreAcademic nvarchar(50) NULL, strPostAcademic nvarch
 GO
 ALTER TABLE GlobalSettSection ADD intIDISObject int NULL, datChangedOn datetime NULL, bitChangedAndNotSend bit NOT NULL DEFAULT 0,
 	intVersion int NULL
+GO
+ALTER TABLE Currency ADD strName nvarchar(100) NULL
 GO
 ALTER TABLE Country ADD strTextCode nvarchar(10) NULL, intIDCurrency int NULL, intIDDefaultLanguage int NULL
 GO
@@ -171,5 +173,70 @@ CREATE TABLE CountryVATRate (
 	intIDCountry int NOT NULL,
 	intIDVATRate int NOT NULL,
 	numValue float NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE Invoice (
+	intIDInvoice int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDISObject int NULL,
+	strInvoiceNumber nvarchar(50) NULL,
+	intIDOrder int NULL,
+	intIDAccount int NULL,
+	datIssuedOn datetime NULL,
+	datDueDate datetime NULL,
+	numTotalPrice float NOT NULL DEFAULT 0,
+	numTotalPriceWithVat float NOT NULL DEFAULT 0,
+	intIDCurrency int NULL,
+	bitPaid bit NOT NULL DEFAULT 0
+)
+GO
+-- Parcel services (e.g. BALIKOBOT): merchant attributes, carriers, the delivery methods a service is used for, parcel
+-- sets (collections ordered from a carrier; a negative status is a failed request) and parcels of orders.
+CREATE TABLE ParcelService (
+	intIDParcelService int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	strCode nvarchar(50) NOT NULL,
+	bitActive bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE ParcelServiceAttr (
+	intIDParcelServiceAttr int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDParcelService int NOT NULL,
+	strName nvarchar(200) NOT NULL,
+	strValue nvarchar(max) NULL
+)
+GO
+CREATE TABLE ParcelServiceCarrier (
+	intIDCarrier int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDParcelService int NOT NULL,
+	strCode nvarchar(50) NOT NULL,
+	strName nvarchar(200) NULL
+)
+GO
+CREATE TABLE ParcelServiceForDeliveryMethod (
+	intIDParcelServiceForDeliveryMethod int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDParcelService int NOT NULL,
+	intIDDeliveryMethod int NOT NULL,
+	intIDCarrier int NULL,
+	strServiceType nvarchar(100) NULL
+)
+GO
+CREATE TABLE DeliveringParcelSet (
+	intIDDeliveringParcelSet int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDCarrier int NULL,
+	intStatus smallint NOT NULL DEFAULT 0,
+	strErrors nvarchar(max) NULL,
+	datCreated datetime NULL,
+	datLastRequestOn datetime NULL,
+	bitIsClosed bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE DeliveringParcel (
+	intIDDeliveringParcel int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDOrder int NULL,
+	intIDCarrier int NULL,
+	intIDDeliveringParcelSet int NULL,
+	intStatus smallint NOT NULL DEFAULT 0,
+	bitRegistered bit NOT NULL DEFAULT 0,
+	datCreated datetime NULL,
+	datLastRequestOn datetime NULL
 )
 GO

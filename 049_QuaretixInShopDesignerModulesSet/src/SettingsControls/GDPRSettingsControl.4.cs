@@ -154,7 +154,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                 DefaultExpiration.Load(reasonKind);
                 IsDefault = IsDefault && reasonKind.IsDefault;
                 if (reasonKind.ChangedOn > DateChanged) DateChanged = reasonKind.ChangedOn;
-                ProcessingReasonRule rule = reasonKind.FindEndingRule(EnumOrderState.FINISHED);
+                ProcessingReasonRule rule = reasonKind.FindEndingRule(EnumOrderState.CompletelyExecuted);
                 if (rule == null) throw new ArgumentNullException(@"Rule for order state FINISHED not found!");
                 // The guaranty mode is not stored on its own. It is read back from the border of
                 // the FINISHED rule.
@@ -164,11 +164,11 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                 AfterGuarantyExpiration.Load(rule);
                 AfterExecutionExpiration.Load(rule);
 
-                rule = reasonKind.FindEndingRule(EnumOrderState.SUCCESSFULLY_DELIVERED);
+                rule = reasonKind.FindEndingRule(EnumOrderState.SuccessfullyDelivered);
                 if (rule == null) throw new ArgumentNullException(@"Rule for order state SUCCESSFULLY_DELIVERED not found!");
                 OnDeliveryExpiration.Load(rule);
 
-                rule = reasonKind.FindEndingRule(EnumOrderState.CANCELLED);
+                rule = reasonKind.FindEndingRule(EnumOrderState.Canceled);
                 if (rule == null) throw new ArgumentNullException(@"Rule for order state CANCELLED not found!");
                 AfterCancelExpiration.Load(rule);
                 reasonKind = (ProcessingReasonKind)reasons.FindByUniqueID("REASONKIND_ORDERAUXDATA");
@@ -200,7 +200,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                 // The execution kind is always saved with its default expiration switched on.
                 reasonKind.SetDefaultExpiration = true;
 
-                ProcessingReasonRule rule = reasonKind.FindEndingRule(EnumOrderState.FINISHED);
+                ProcessingReasonRule rule = reasonKind.FindEndingRule(EnumOrderState.CompletelyExecuted);
                 if (rule == null) throw new ArgumentNullException(@"Rule for order state FINISHED not found!");
                 rule.ExpirationBorder = GuarantyOnExecution
                     ? EnumProcessingExpirationBorder.GUARANTY
@@ -210,7 +210,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                 if (GuarantyOnExecution) AfterGuarantyExpiration.Save(rule);
                 else AfterExecutionExpiration.Save(rule);
 
-                rule = reasonKind.FindEndingRule(EnumOrderState.SUCCESSFULLY_DELIVERED);
+                rule = reasonKind.FindEndingRule(EnumOrderState.SuccessfullyDelivered);
                 if (rule == null) throw new ArgumentNullException(@"Rule for order state SUCCESSFULLY_DELIVERED not found!");
                 if (rule != null)
                 {
@@ -229,7 +229,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                         OnDeliveryExpiration.Save(rule);
                     }
                 }
-                rule = reasonKind.FindEndingRule(EnumOrderState.CANCELLED);
+                rule = reasonKind.FindEndingRule(EnumOrderState.Canceled);
                 if (rule == null) throw new ArgumentNullException(@"Rule for order state CANCELLED not found!");
                 AfterCancelExpiration.Save(rule);
                 reasonKind = (ProcessingReasonKind)reasons.FindByUniqueID("REASONKIND_ORDERAUXDATA");

@@ -101,7 +101,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
       cbUsingBuyingPrice.Checked = ((o != null) && ((bool)o));
       // The margin comes from the role's discount for the current level, not from the settings
       // section. If there is no such discount, the text box keeps its previous text.
-      buyingPriceDiscount = role.RightsHolder.GetDiscountForLevel(level, Quaretix.InShop.BusinessLayer.EnumDiscountType.Buying);
+      buyingPriceDiscount = role.RightsHolder.GetDiscountForLevel(level, Quaretix.InShop.BusinessLayer.EnumDiscountType.BuyingPrice);
       if (buyingPriceDiscount != null)
         leBuingPriceMargin.Text = buyingPriceDiscount.Value.ToString();
       if (!cbUsingBuyingPrice.Checked)

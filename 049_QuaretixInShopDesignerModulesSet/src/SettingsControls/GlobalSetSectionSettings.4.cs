@@ -249,9 +249,9 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
         }
         private void showOrderStates()
         {
-            // Without an explicit state, OrderInProgress is the row selected after the grid is
+            // Without an explicit state, AcceptedByWarehouse (new order) is the row selected after the grid is
             // filled.
-            showOrderStates((short)EnumOrderState.OrderInProgress);
+            showOrderStates((short)EnumOrderState.AcceptedByWarehouse);
         }
 
         private void showOrderStates(short selectState)
@@ -371,19 +371,19 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
         {
             switch (enumOrderState)
             {
-                case EnumOrderState.OrderAccepted: return ColorElement.PendingOrders;
-                case EnumOrderState.OrderExecuted: return ColorElement.Completed;
-                case EnumOrderState.OrderCancelled: return ColorElement.OrderCanceled;
-                case EnumOrderState.OrderInProgress: return ColorElement.New;
-                case EnumOrderState.OrderProcessing: return ColorElement.Processing;
-                case EnumOrderState.OrderPartiallyExecuted: return ColorElement.PartiallyExecuted;
-                case EnumOrderState.OrderShipped: return ColorElement.Shipped;
-                case EnumOrderState.OrderNotExecutable: return ColorElement.PhoneCall;
-                case EnumOrderState.OrderReaction: return ColorElement.Unknown;
-                case EnumOrderState.OrderSuccessfullyDelivered: return ColorElement.Completed;
-                case EnumOrderState.OrderUndelivered: return ColorElement.Unknown;
-                case EnumOrderState.OrderReturnedInTrialPeriod: return ColorElement.Unknown;
-                case EnumOrderState.OrdeReturnedAsComplaint: return ColorElement.Unknown;
+                case EnumOrderState.AcceptedByDealer: return ColorElement.PendingOrders;
+                case EnumOrderState.CompletelyExecuted: return ColorElement.Completed;
+                case EnumOrderState.Canceled: return ColorElement.OrderCanceled;
+                case EnumOrderState.AcceptedByWarehouse: return ColorElement.New;
+                case EnumOrderState.Executing: return ColorElement.Processing;
+                case EnumOrderState.PartialyExecuted: return ColorElement.PartiallyExecuted;
+                case EnumOrderState.Shipped: return ColorElement.Shipped;
+                case EnumOrderState.Dropped: return ColorElement.PhoneCall;
+                case EnumOrderState.Reaction: return ColorElement.Unknown;
+                case EnumOrderState.SuccessfullyDelivered: return ColorElement.Completed;
+                case EnumOrderState.Undelivered: return ColorElement.Unknown;
+                case EnumOrderState.ReturnedInTrialPeriod: return ColorElement.Unknown;
+                case EnumOrderState.ReturnedAsComplaint: return ColorElement.Unknown;
             }
             return null;
         }
@@ -458,28 +458,28 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
         {
             switch (state)
             {
-                case EnumOrderState.OrderAccepted:
+                case EnumOrderState.AcceptedByDealer:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1317); //přijatá objednávka
-                case EnumOrderState.OrderCancelled:
+                case EnumOrderState.Canceled:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1318); //zrušená objednávka
-                case EnumOrderState.OrderExecuted:
+                case EnumOrderState.CompletelyExecuted:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1319); //vyřízená objednávka
-                case EnumOrderState.OrderInProgress:
+                case EnumOrderState.AcceptedByWarehouse:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1320); //nová objednávka
-                case EnumOrderState.OrderPartiallyExecuted:
+                case EnumOrderState.PartialyExecuted:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1321); //částečně vyřízená objednávka
-                case EnumOrderState.OrderProcessing:
+                case EnumOrderState.Executing:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1322); //objednávka je zpracovávána
-                case EnumOrderState.OrderShipped:
+                case EnumOrderState.Shipped:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1323); //objednávka je expedována
-                case EnumOrderState.OrderNotExecutable:
+                case EnumOrderState.Dropped:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1324); //objednávku nelze vyřídit
-                case EnumOrderState.OrderReaction:
+                case EnumOrderState.Reaction:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString(1958); //objednávka vyžaduje reakci
-                case EnumOrderState.OrderSuccessfullyDelivered:
-                case EnumOrderState.OrderUndelivered:
-                case EnumOrderState.OrderReturnedInTrialPeriod:
-                case EnumOrderState.OrdeReturnedAsComplaint:
+                case EnumOrderState.SuccessfullyDelivered:
+                case EnumOrderState.Undelivered:
+                case EnumOrderState.ReturnedInTrialPeriod:
+                case EnumOrderState.ReturnedAsComplaint:
                     return InstanceInfo.Infrastructure.LanguageManager.GetString("OrdersCodebook.OrderState." + state.ToString());
             }
             // States not listed above get the generic text with identifier 1364.
@@ -490,7 +490,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
         private bool getSendMailInfo(short state)
         {
             string mailOptName = getMailConfigName(state);
-            // An empty config name means the state has no mail option, as for OrderInProgress, and
+            // An empty config name means the state has no mail option, as for AcceptedByWarehouse, and
             // the result is false.
             if (!string.IsNullOrEmpty(mailOptName))
             {
@@ -553,31 +553,31 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                 //skutecne uvnitr mohou byt knowns
                 switch ((EnumOrderState)state)
                 {
-                    case EnumOrderState.OrderAccepted:
+                    case EnumOrderState.AcceptedByDealer:
                         return "SendMailToCustomer_AcceptedOrder";
-                    case EnumOrderState.OrderInProgress:
+                    case EnumOrderState.AcceptedByWarehouse:
                         return string.Empty;
-                    case EnumOrderState.OrderCancelled:
+                    case EnumOrderState.Canceled:
                         return "SendMailToCustomer_CancelOrder";
-                    case EnumOrderState.OrderProcessing:
+                    case EnumOrderState.Executing:
                         return "SendMailToCustomer_ProcessingOrder";
-                    case EnumOrderState.OrderPartiallyExecuted:
+                    case EnumOrderState.PartialyExecuted:
                         return "SendMailToCustomer_PartiallyExecutedOrder";
-                    case EnumOrderState.OrderExecuted:
+                    case EnumOrderState.CompletelyExecuted:
                         return "SendMailToCustomer_ExecutedOrder";
-                    case EnumOrderState.OrderReaction:
+                    case EnumOrderState.Reaction:
                         return "SendMailToCustomer_ReactionOrder";
-                    case EnumOrderState.OrderShipped:
+                    case EnumOrderState.Shipped:
                         return "SendMailToCustom_ShippedOrder";
-                    case EnumOrderState.OrderNotExecutable:
+                    case EnumOrderState.Dropped:
                         return "SendMailToCustomer_UnExecutebaleOrder";
-                    case EnumOrderState.OrderSuccessfullyDelivered:
+                    case EnumOrderState.SuccessfullyDelivered:
                         return "SendMailToCustom_SuccessfullyDeliveredOrder";
-                    case EnumOrderState.OrderUndelivered:
+                    case EnumOrderState.Undelivered:
                         return "SendMailToCustomer_UndeliveredOrder";
-                    case EnumOrderState.OrderReturnedInTrialPeriod:
+                    case EnumOrderState.ReturnedInTrialPeriod:
                         return "SendMailToCustomer_ReturnedInTrialPeriodOrder";
-                    case EnumOrderState.OrdeReturnedAsComplaint:
+                    case EnumOrderState.ReturnedAsComplaint:
                         return "SendMailToCustomer_ReturnedAsComplaintOrder";
                     default:
                         return string.Empty;

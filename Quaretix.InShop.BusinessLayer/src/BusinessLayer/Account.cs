@@ -2,6 +2,8 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Security.Cryptography;
+using Quaretix.InShop.BusinessLayer.Invoices;
+using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.Misc.Exceptions;
 
@@ -214,6 +216,55 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
+		/// Zakaznik je dealer (velkoobchodni odberatel).
+		/// </summary>
+		public bool IsDealer
+		{
+			get { CheckAttributes("IsDealer"); return _Attributes.IsDealer; }
+			set { _Attributes.IsDealer = SetAttrribute(ref _Attributes.IsDealer, value); }
+		}
+
+		/// <summary>
+		/// Do kdy plati heslo; nezadano = bez omezeni.
+		/// </summary>
+		public DateTime PasswordValidTo
+		{
+			get { CheckAttributes("PasswordValidTo"); return _Attributes.PasswordValidTo; }
+			set { _Attributes.PasswordValidTo = SetAttrribute(ref _Attributes.PasswordValidTo, value); }
+		}
+
+		/// <summary>
+		/// Platnost hesla skoncila; uzivatel si ho musi zmenit.
+		/// </summary>
+		public bool PasswordExpired
+		{
+			get { return PasswordValidTo != DBEngine.DATETIME_NULL_VALUE && PasswordValidTo <= DateTime.Now; }
+		}
+
+		/// <summary>
+		/// Jmeno kontaktni osoby (kontaktni adresa subjektu).
+		/// </summary>
+		public string ContactPersonFirstName
+		{
+			get { return Subject != null && Subject.ContactAddress != null ? Subject.ContactAddress.FirstName : string.Empty; }
+		}
+
+		public string ContactPersonSurname
+		{
+			get { return Subject != null && Subject.ContactAddress != null ? Subject.ContactAddress.Surname : string.Empty; }
+		}
+
+		/// <summary>
+		/// Pripravi ucet na zmeny (PrepareForUpdate); s Reload ho predtim znovu nacte z databaze.
+		/// </summary>
+		public void AssignForUpdate(bool Reload)
+		{
+			if (Reload && !IsNew)
+				Load(PrimaryKey);
+			PrepareForUpdate();
+		}
+
+		/// <summary>
 		/// Libovolny udaj, ktery si k uctu ulozi volajici (neuklada se).
 		/// </summary>
 		public object Tag { get; set; }
@@ -227,11 +278,11 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
-		/// Druh uctu: obchodnik, firma (subjekt s firmou) nebo zakaznik.
+		/// Druh uctu: dealer, firma (subjekt s firmou) nebo zakaznik.
 		/// </summary>
 		public EnumAccountType GetAccountType()
 		{
-			if (IsMerchant)
+			if (IsDealer)
 				return EnumAccountType.Dealer;
 			if (Subject != null && Subject.Firm != null)
 				return EnumAccountType.Firm;
@@ -295,6 +346,14 @@ namespace Quaretix.InShop.BusinessLayer
 					_Orders = new OrderCollection(_BusinessCore, "OrdersForAccount", this);
 				return _Orders;
 			}
+		}
+
+		/// <summary>
+		/// Faktury uctu.
+		/// </summary>
+		public InvoiceCollectionForAccount Invoices
+		{
+			get { return new InvoiceCollectionForAccount(_BusinessCore, "InvoicesForAccount", this); }
 		}
 
 		/// <summary>

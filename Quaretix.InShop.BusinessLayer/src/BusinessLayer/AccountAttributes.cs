@@ -29,6 +29,8 @@ namespace Quaretix.InShop.BusinessLayer
 		public bool PublicDeliveryAddress = false;
 		public DateTime LastAccess = DBEngine.DATETIME_NULL_VALUE;
 		public int PointsAccountAccess = int.MinValue;
+		public bool IsDealer = false;
+		public DateTime PasswordValidTo = DBEngine.DATETIME_NULL_VALUE;
 		public int Version = int.MinValue;
 
 		public override int GetPrimaryKey() { return IDAccount; }

@@ -174,6 +174,11 @@ namespace Quaretix.InShop.BusinessLayer
 		/// </summary>
 		public DateTime CacheExpirationTime { get; set; }
 
+		/// <summary>
+		/// false = vysledky dotazu se nectou z cache ani do ni neukladaji (vychozi true).
+		/// </summary>
+		public bool CacheEnabled { get; set; } = true;
+
 		public bool IsReadOnly
 		{
 			get { return false; }
@@ -218,7 +223,7 @@ namespace Quaretix.InShop.BusinessLayer
 			_Tables = proc.Tables;
 
 			CacheManager cache = _BusinessCore.Cache;
-			bool useCache = cache != null && cache.Enabled;
+			bool useCache = cache != null && cache.Enabled && CacheEnabled;
 			string key = proc.ToHash(_MaxCount) + "|" + procType + "|" + pageIndex + "|" + _PageSize;
 			if (useCache)
 			{

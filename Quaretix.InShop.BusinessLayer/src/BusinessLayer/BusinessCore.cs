@@ -708,6 +708,15 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
+		/// Sazba DPH podle UniqueID, jinak null.
+		/// </summary>
+		public VATRate GetVatRate(string UniqueID)
+		{
+			int id = FindIDByISObject("VATRate", "UniqueID", UniqueID);
+			return id == int.MinValue ? null : new VATRate(this, id);
+		}
+
+		/// <summary>
 		/// Cenik podle externiho identifikatoru, jinak null.
 		/// </summary>
 		public PriceList GetPriceListByExternalID(string ExternalID)

@@ -31,6 +31,20 @@ namespace Quaretix.InShop.BusinessLayer
 			set { _Attributes.Symbol = SetAttrribute(ref _Attributes.Symbol, value); }
 		}
 
+		public string Name
+		{
+			get { CheckAttributes("Name"); return _Attributes.Name; }
+			set { _Attributes.Name = SetAttrribute(ref _Attributes.Name, value); }
+		}
+
+		/// <summary>
+		/// Cena jako text se dvema desetinnymi misty a symbolem meny (napr. 1 234,50 Kc).
+		/// </summary>
+		public string FormatPrice(double Price)
+		{
+			return (Price.ToString("N2") + " " + Symbol).Trim();
+		}
+
 		public bool IsRoot
 		{
 			get { CheckAttributes("IsRoot"); return _Attributes.IsRoot; }

@@ -9,6 +9,7 @@ namespace Quaretix.InShop.BusinessLayer
 		public int IDCurrency = int.MinValue;
 		public string Code = string.Empty;
 		public string Symbol = string.Empty;
+		public string Name = string.Empty;
 		public bool IsRoot = false;
 
 		public override int GetPrimaryKey() { return IDCurrency; }

@@ -95,13 +95,13 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
-		/// Zrusi nastavenou hodnotu klice; plati jeho vychozi hodnota.
+		/// Odebere klic z podsekce (smaze se pri ulozeni).
 		/// </summary>
 		public void ResetGlobalValue(string KeyName)
 		{
 			GlobalSettValue value = Values.Find(KeyName);
 			if (value != null)
-				value.Value = null;
+				Values.Remove(value);
 		}
 
 		/// <summary>

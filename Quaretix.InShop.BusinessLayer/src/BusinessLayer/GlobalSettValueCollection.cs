@@ -32,6 +32,24 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
+		/// Odebere hodnotu; z databaze se smaze pri SaveCollection.
+		/// </summary>
+		public void Remove(GlobalSettValue item)
+		{
+			for (int i = 0; i < Count; i++)
+				if (ReferenceEquals(this[i], item))
+				{
+					RemoveAt(i);
+					break;
+				}
+			if (!item.IsNew)
+			{
+				item.SignedAsDeleted();
+				_Removed.Add(item);
+			}
+		}
+
+		/// <summary>
 		/// Odebere vsechny hodnoty; z databaze se smazou pri SaveCollection.
 		/// </summary>
 		public void ClearItems()

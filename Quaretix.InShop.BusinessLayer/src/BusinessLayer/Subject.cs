@@ -24,6 +24,12 @@ namespace Quaretix.InShop.BusinessLayer
 			set { _Attributes.IDSubject = SetAttrribute(ref _Attributes.IDSubject, value); }
 		}
 
+		public int IDContactAddress
+		{
+			get { CheckAttributes("IDContactAddress"); return _Attributes.IDContactAddress; }
+			set { _Attributes.IDContactAddress = SetAttrribute(ref _Attributes.IDContactAddress, value); }
+		}
+
 		/// <summary>
 		/// Kontaktni adresa (jmeno, prijmeni); null = zadna.
 		/// </summary>
@@ -31,6 +37,12 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			get { CheckAttributes("IDContactAddress"); return _ContactAddress = (Address)GetPropertyValue("ContactAddress", _ContactAddress, _Attributes.IDContactAddress); }
 			set { _ContactAddress = (Address)SetProperty(_ContactAddress, value, ref _Attributes.IDContactAddress, value != null ? value.IDAddress : int.MinValue); }
+		}
+
+		public int IDDeliveryAddress
+		{
+			get { CheckAttributes("IDDeliveryAddress"); return _Attributes.IDDeliveryAddress; }
+			set { _Attributes.IDDeliveryAddress = SetAttrribute(ref _Attributes.IDDeliveryAddress, value); }
 		}
 
 		/// <summary>
@@ -42,6 +54,12 @@ namespace Quaretix.InShop.BusinessLayer
 			set { _DeliveryAddress = (Address)SetProperty(_DeliveryAddress, value, ref _Attributes.IDDeliveryAddress, value != null ? value.IDAddress : int.MinValue); }
 		}
 
+		public int IDInvoiceAddress
+		{
+			get { CheckAttributes("IDInvoiceAddress"); return _Attributes.IDInvoiceAddress; }
+			set { _Attributes.IDInvoiceAddress = SetAttrribute(ref _Attributes.IDInvoiceAddress, value); }
+		}
+
 		/// <summary>
 		/// Fakturacni adresa; null = stejna jako kontaktni.
 		/// </summary>
@@ -49,6 +67,12 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			get { CheckAttributes("IDInvoiceAddress"); return _InvoiceAddress = (Address)GetPropertyValue("InvoiceAddress", _InvoiceAddress, _Attributes.IDInvoiceAddress); }
 			set { _InvoiceAddress = (Address)SetProperty(_InvoiceAddress, value, ref _Attributes.IDInvoiceAddress, value != null ? value.IDAddress : int.MinValue); }
+		}
+
+		public int IDFirm
+		{
+			get { CheckAttributes("IDFirm"); return _Attributes.IDFirm; }
+			set { _Attributes.IDFirm = SetAttrribute(ref _Attributes.IDFirm, value); }
 		}
 
 		/// <summary>
