@@ -18,7 +18,8 @@ ALTER TABLE Address ADD strPreAcademic nvarchar(50) NULL, strPostAcademic nvarch
 	strStreet nvarchar(200) NULL, strStreetNo nvarchar(20) NULL, strStreetNo2 nvarchar(20) NULL, strCity nvarchar(100) NULL,
 	strZipCode nvarchar(20) NULL, strState nvarchar(100) NULL, intIDCountry int NULL, strEmail nvarchar(200) NULL,
 	strPhone nvarchar(50) NULL, strCellPhone nvarchar(50) NULL, strFax nvarchar(50) NULL, strTaxID nvarchar(50) NULL,
-	strVerifiedTaxID nvarchar(50) NULL, intTaxPayerVerification smallint NOT NULL DEFAULT 0, datTaxPayerVerifiedOn datetime NULL
+	strVerifiedTaxID nvarchar(50) NULL, intTaxPayerVerification smallint NOT NULL DEFAULT 0, datTaxPayerVerifiedOn datetime NULL,
+	intTaxIDVerificationState int NOT NULL DEFAULT 0
 GO
 ALTER TABLE GlobalSettSection ADD intIDISObject int NULL, datChangedOn datetime NULL, bitChangedAndNotSend bit NOT NULL DEFAULT 0,
 	intVersion int NULL
@@ -36,6 +37,7 @@ CREATE TABLE Firm (
 	strVerifiedTaxID nvarchar(50) NULL,
 	intTaxPayerVerification smallint NOT NULL DEFAULT 0,
 	datTaxPayerVerifiedOn datetime NULL,
+	intTaxIDVerificationState int NOT NULL DEFAULT 0,
 	intIDFirmAddress int NULL
 )
 GO

@@ -97,7 +97,7 @@ namespace Quaretix.InShop.BusinessLayer.Tests
 		}
 
 		[Fact]
-		public void AccountWithAddressAndGroupIsSavedAndFoundByGroup()
+		public void AccountWithAddressGroupAndVerifiedTaxIDIsSavedAndFoundByGroup()
 		{
 			BusinessCore core = _Db.CreateCore();
 			Country cz = new Country(core);
@@ -116,6 +116,14 @@ namespace Quaretix.InShop.BusinessLayer.Tests
 			address.ZipCode = "110 00";
 			address.City = "Praha";
 			address.Country = cz;
+			address.TaxID = "CZ12345678";
+			address.TaxIDVerificationState = EnumTaxIDVerificationState.Rejected;
+			Firm firm = account.Subject.CreateNewFirm();
+			firm.CompanyName = "Novák s.r.o.";
+			firm.TaxID = "CZ12345678";
+			firm.VerifiedTaxID = "CZ12345678";
+			firm.TaxPayerVerification = (short)EnumTaxPayerVerificationLevel.AUTO_FULL;
+			firm.TaxIDVerificationState = EnumTaxIDVerificationState.Verified;
 			account.AddAccountGroup(wholesale);
 			account.Save();
 			NewCustomer(core, "not-member").Save();
@@ -125,6 +133,9 @@ namespace Quaretix.InShop.BusinessLayer.Tests
 			Address loadedAddress = loaded.Subject.ContactAddress;
 			Assert.Equal("Dlouhá 12/3", loadedAddress.GetFormatAddress(Address.FormatAddressType.StreetWithNumber));
 			Assert.Equal("CZ", loadedAddress.CountryTextCode);
+			Assert.Equal(EnumTaxIDVerificationState.Rejected, loadedAddress.TaxIDVerificationState);
+			Assert.Equal(EnumTaxIDVerificationState.Verified, loaded.Subject.Firm.TaxIDVerificationState);
+			Assert.Equal(EnumAccountType.Firm, loaded.GetAccountType());
 			Assert.Equal("Velkoobchod", loaded.AccountInAccountGroups[0].AccountGroup.Name);
 			Assert.Equal(new[] { "Velkoobchod" }, loaded.AccountGroupCollection.GetNamesList());
 

@@ -168,6 +168,15 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
+		/// Vysledek overeni DIC.
+		/// </summary>
+		public EnumTaxIDVerificationState TaxIDVerificationState
+		{
+			get { CheckAttributes("TaxIDVerificationState"); return (EnumTaxIDVerificationState)_Attributes.TaxIDVerificationState; }
+			set { _Attributes.TaxIDVerificationState = SetAttrribute(ref _Attributes.TaxIDVerificationState, (int)value); }
+		}
+
+		/// <summary>
 		/// Textovy kod zeme adresy (napr. CZ); bez zeme prazdny.
 		/// </summary>
 		public string CountryTextCode

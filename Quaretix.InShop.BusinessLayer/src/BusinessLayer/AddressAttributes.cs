@@ -28,6 +28,7 @@ namespace Quaretix.InShop.BusinessLayer
 		public string VerifiedTaxID = string.Empty;
 		public short TaxPayerVerification = 0;
 		public DateTime TaxPayerVerifiedOn = DBEngine.DATETIME_NULL_VALUE;
+		public int TaxIDVerificationState = 0;
 
 		public override int GetPrimaryKey() { return IDAddress; }
 

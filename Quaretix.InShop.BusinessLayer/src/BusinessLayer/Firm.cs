@@ -64,6 +64,15 @@ namespace Quaretix.InShop.BusinessLayer
 			set { _Attributes.TaxPayerVerifiedOn = SetAttrribute(ref _Attributes.TaxPayerVerifiedOn, value); }
 		}
 
+		/// <summary>
+		/// Vysledek overeni DIC.
+		/// </summary>
+		public EnumTaxIDVerificationState TaxIDVerificationState
+		{
+			get { CheckAttributes("TaxIDVerificationState"); return (EnumTaxIDVerificationState)_Attributes.TaxIDVerificationState; }
+			set { _Attributes.TaxIDVerificationState = SetAttrribute(ref _Attributes.TaxIDVerificationState, (int)value); }
+		}
+
 		public int IDFirmAddress
 		{
 			get { CheckAttributes("IDFirmAddress"); return _Attributes.IDFirmAddress; }
