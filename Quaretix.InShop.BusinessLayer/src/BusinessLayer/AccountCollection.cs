@@ -18,24 +18,6 @@ namespace Quaretix.InShop.BusinessLayer
 			get { return (Account)base[index]; }
 		}
 
-		/// <summary>
-		/// Nahradi podminku omezeni (constraint) novou hodnotou (null = podminku zrusi).
-		/// </summary>
-		private WhereFilterValue SetCondition(WhereFilterValue Current, string ConstraintName, EnumCompareOperator CompareOperator, object Value)
-		{
-			if (Current != null)
-				DynamicSql.FilterRoot.RemoveFilterValue(Current);
-			WhereFilterValue filter = null;
-			if (Value != null)
-			{
-				filter = DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint(ConstraintName));
-				filter.CompareOperator = CompareOperator;
-				filter.Value = Value;
-			}
-			Refresh();
-			return filter;
-		}
-
 		private WhereFilterValue _RoleFilter = null;
 		private WhereFilterValue _GroupFilter = null;
 		private WhereFilterValue _BuiltInFilter = null;

@@ -42,6 +42,8 @@ namespace Quaretix.InShop.BusinessLayer
 		private int _TotalCount = -1;
 		private Dictionary<int, object[][]> _Pages = new Dictionary<int, object[][]>();
 		private Dictionary<int, BaseBusinessObject> _PagedItems = new Dictionary<int, BaseBusinessObject>();
+		// odebrane polozky, ktere SaveCollection smaze
+		private List<BaseBusinessObject> _Deleted = new List<BaseBusinessObject>();
 
 		#endregion
 
@@ -518,6 +520,38 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
+		/// Odebere polozku z kolekce; ulozena polozka se oznaci ke smazani a smaze pri SaveCollection.
+		/// </summary>
+		protected void RemoveAndDelete(int index)
+		{
+			BaseBusinessObject item = this[index];
+			RemoveAt(index);
+			if (!item.IsNew)
+			{
+				item.SignedAsDeleted();
+				_Deleted.Add(item);
+			}
+		}
+
+		/// <summary>
+		/// Nahradi podminku omezeni (constraint) novou hodnotou (null podminku zrusi) a vrati ji.
+		/// </summary>
+		protected WhereFilterValue SetCondition(WhereFilterValue Current, string ConstraintName, EnumCompareOperator CompareOperator, object Value)
+		{
+			if (Current != null)
+				_DynamicSql.FilterRoot.RemoveFilterValue(Current);
+			WhereFilterValue filter = null;
+			if (Value != null)
+			{
+				filter = _DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint(ConstraintName));
+				filter.CompareOperator = CompareOperator;
+				filter.Value = Value;
+			}
+			Refresh();
+			return filter;
+		}
+
+		/// <summary>
 		/// Vyprazdni nactenou kolekci; pridane a neulozene objekty se zahodi.
 		/// </summary>
 		public void Clear()
@@ -534,10 +568,13 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
-		/// Ulozi vsechny vytvorene polozky (zmenene, pridane i oznacene ke smazani).
+		/// Ulozi vsechny vytvorene polozky (zmenene, pridane i oznacene ke smazani) a smaze odebrane.
 		/// </summary>
 		public void SaveCollection(bool CheckVersion)
 		{
+			foreach (BaseBusinessObject item in _Deleted)
+				item.Save(CheckVersion);
+			_Deleted.Clear();
 			if (_Entries != null)
 			{
 				foreach (object entry in _Entries)

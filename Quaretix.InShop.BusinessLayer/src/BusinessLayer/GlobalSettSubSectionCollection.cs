@@ -18,20 +18,12 @@ namespace Quaretix.InShop.BusinessLayer
 			get { return (GlobalSettSubSection)base[index]; }
 		}
 
-		private System.Collections.Generic.List<GlobalSettSubSection> _Removed = new System.Collections.Generic.List<GlobalSettSubSection>();
-
 		/// <summary>
 		/// Odebere podsekci (s jejimi hodnotami); z databaze se smaze pri SaveCollection.
 		/// </summary>
 		public void Remove(int index)
 		{
-			GlobalSettSubSection item = this[index];
-			RemoveAt(index);
-			if (!item.IsNew)
-			{
-				item.SignedAsDeleted();
-				_Removed.Add(item);
-			}
+			RemoveAndDelete(index);
 		}
 
 		public void Remove(GlobalSettSubSection item)
@@ -42,17 +34,6 @@ namespace Quaretix.InShop.BusinessLayer
 					Remove(i);
 					return;
 				}
-		}
-
-		/// <summary>
-		/// Ulozi zmenene a pridane podsekce a smaze odebrane.
-		/// </summary>
-		public new void SaveCollection(bool CheckVersion)
-		{
-			foreach (GlobalSettSubSection item in _Removed)
-				item.Save(CheckVersion);
-			_Removed.Clear();
-			base.SaveCollection(CheckVersion);
 		}
 	}
 }

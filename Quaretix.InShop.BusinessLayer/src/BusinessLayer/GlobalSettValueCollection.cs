@@ -18,8 +18,6 @@ namespace Quaretix.InShop.BusinessLayer
 			get { return (GlobalSettValue)base[index]; }
 		}
 
-		private System.Collections.Generic.List<GlobalSettValue> _Removed = new System.Collections.Generic.List<GlobalSettValue>();
-
 		/// <summary>
 		/// Hodnota s danym klicem (bez ohledu na velikost pismen), jinak null.
 		/// </summary>
@@ -39,14 +37,9 @@ namespace Quaretix.InShop.BusinessLayer
 			for (int i = 0; i < Count; i++)
 				if (ReferenceEquals(this[i], item))
 				{
-					RemoveAt(i);
-					break;
+					RemoveAndDelete(i);
+					return;
 				}
-			if (!item.IsNew)
-			{
-				item.SignedAsDeleted();
-				_Removed.Add(item);
-			}
 		}
 
 		/// <summary>
@@ -54,24 +47,8 @@ namespace Quaretix.InShop.BusinessLayer
 		/// </summary>
 		public void ClearItems()
 		{
-			for (int i = 0; i < Count; i++)
-				if (!this[i].IsNew)
-				{
-					this[i].SignedAsDeleted();
-					_Removed.Add(this[i]);
-				}
-			Clear();
-		}
-
-		/// <summary>
-		/// Ulozi zmenene a pridane hodnoty a smaze odebrane.
-		/// </summary>
-		public new void SaveCollection(bool CheckVersion)
-		{
-			foreach (GlobalSettValue item in _Removed)
-				item.Save(CheckVersion);
-			_Removed.Clear();
-			base.SaveCollection(CheckVersion);
+			while (Count > 0)
+				RemoveAndDelete(Count - 1);
 		}
 	}
 }

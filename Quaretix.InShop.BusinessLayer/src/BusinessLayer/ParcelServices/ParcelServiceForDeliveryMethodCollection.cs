@@ -19,8 +19,6 @@ namespace Quaretix.InShop.BusinessLayer.ParcelServices
 			get { return (ParcelServiceForDeliveryMethod)base[index]; }
 		}
 
-		private System.Collections.Generic.List<ParcelServiceForDeliveryMethod> _Removed = new System.Collections.Generic.List<ParcelServiceForDeliveryMethod>();
-
 		/// <summary>
 		/// Pozice pouziti pro zpusob dopravy, jinak -1.
 		/// </summary>
@@ -46,21 +44,7 @@ namespace Quaretix.InShop.BusinessLayer.ParcelServices
 		/// </summary>
 		public new void RemoveAt(int index)
 		{
-			ParcelServiceForDeliveryMethod item = this[index];
-			base.RemoveAt(index);
-			if (!item.IsNew)
-			{
-				item.SignedAsDeleted();
-				_Removed.Add(item);
-			}
-		}
-
-		public new void SaveCollection(bool CheckVersion)
-		{
-			foreach (ParcelServiceForDeliveryMethod item in _Removed)
-				item.Save(CheckVersion);
-			_Removed.Clear();
-			base.SaveCollection(CheckVersion);
+			RemoveAndDelete(index);
 		}
 	}
 }
