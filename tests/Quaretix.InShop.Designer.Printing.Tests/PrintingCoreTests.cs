@@ -36,7 +36,7 @@ namespace Quaretix.InShop.Designer.Printing.Tests
 			string templates = Path.Combine(Path.GetTempPath(), "DesignerPrintingTest_" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(templates);
 			File.WriteAllText(Path.Combine(templates, "DeliveryList.dat"),
-				"<h1><getvalue _name=\"Title\" /></h1><p><rowscount /> <decline _value=\"3\" _texts=\"zpusob;zpusoby;zpusobu\" /></p>" +
+				"<h1><getvalue _name=\"Title\" /></h1><p>Celkem <rowscount />: <decline _value=\"3\" _texts=\"zpusob;zpusoby;zpusobu\" /></p>" +
 				"<table><listcollection _template=\"DeliveryRow\" /></table>");
 			File.WriteAllText(Path.Combine(templates, "DeliveryRow.dat"),
 				"<tr><td><getobject _name=\"@@row\" _offset=\"1\" />.</td><td><getobject _name=\"Name\" /></td>" +
@@ -52,10 +52,10 @@ namespace Quaretix.InShop.Designer.Printing.Tests
 			printing.Collections.Add(methods);
 			string html = printing.Parse("<setvalue _name=\"Title\" _value=\"Doprava\" /><include _template=\"DeliveryList\" />");
 
-			Assert.Contains("<h1>Doprava</h1><p>3 zpusoby</p>", html);
+			Assert.Contains("<h1>Doprava</h1><p>Celkem 3: zpusoby</p>", html);
 			Assert.Contains("<td>1.</td><td>Courier</td><td>ano</td><td>offered</td>", html);
-			Assert.Contains("<td>2.</td><td>Post</td><td>ne</td><td></td>", html);
-			Assert.Contains("<td>3.</td><td>Pickup</td><td>ano</td>", html);
+			Assert.Contains("<td>2.</td><td>Pickup</td><td>ano</td><td>offered</td>", html);
+			Assert.Contains("<td>3.</td><td>Post</td><td>ne</td><td></td>", html);
 		}
 	}
 }
