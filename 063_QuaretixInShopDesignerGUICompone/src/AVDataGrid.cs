@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
+using Quaretix.InShop.Designer.Codebooks;
 
 namespace Quaretix.InShop.Designer.GUI.Components
 {
@@ -14,10 +15,18 @@ namespace Quaretix.InShop.Designer.GUI.Components
 	/// nebo metoda GetValue(jmeno). Kliknuti na hlavicku (EnableSorting) radi podle sloupce;
 	/// kolekce typu IList se radi na miste, takze index radku zustava indexem v kolekci.
 	/// Nova kolekce rozvrzeni sloupcu (poradi, sirky) ani razeni nemeni. Bez radku mrizka
-	/// ukazuje EmptyText.
+	/// ukazuje EmptyText. Obsluha OnPaintCellBitmap muze pred nakreslenim bunky zmenit jeji styl
+	/// a pridat do ni obrazek.
 	/// </summary>
 	public class AVDataGrid : DataGridView
 	{
+		public delegate void PaintCellBitmap(object sender, PaintCellBitmapEventArgs e);
+
+		/// <summary>
+		/// Kresleni bunky s daty: styl, obrazek a oblast textu bunky.
+		/// </summary>
+		public event PaintCellBitmap OnPaintCellBitmap;
+
 		private const string CheckColumnName = "colAVDataGridCheck";
 
 		private IEnumerable collection;
@@ -187,6 +196,23 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		}
 
 		/// <summary>
+		/// Vytvori sloupce podle GridDefinition; bez definice podle vlastnosti prvni polozky kolekce.
+		/// </summary>
+		public void LoadStructureFromGridDefinition(IEnumerable collection)
+		{
+			if (gridDefinition.Columns.Count == 0 && collection != null)
+			{
+				IEnumerator enumerator = collection.GetEnumerator();
+				if (enumerator.MoveNext() && enumerator.Current != null)
+				{
+					createColumns(propertyNames(enumerator.Current));
+					return;
+				}
+			}
+			LoadStructureFromGridDefinition();
+		}
+
+		/// <summary>
 		/// Vytvori sloupce podle GridDefinition (viditelnost, poradi, sirka).
 		/// </summary>
 		public void LoadStructureFromGridDefinition()
@@ -336,6 +362,35 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		}
 
 		#endregion
+
+		protected override void OnCellPainting(DataGridViewCellPaintingEventArgs e)
+		{
+			base.OnCellPainting(e);
+			if (e.Handled || e.RowIndex < 0 || e.ColumnIndex < 0 || OnPaintCellBitmap == null) return;
+
+			PaintCellBitmapEventArgs args = new PaintCellBitmapEventArgs(e);
+			OnPaintCellBitmap(this, args);
+			bool hasImage = args.ImageList != null && args.ImageIndex >= 0 && args.ImageIndex < args.ImageList.Images.Count;
+			if (!hasImage && args.ContentBounds.IsEmpty) return;
+
+			if (args.ContentBounds.IsEmpty)
+				e.Paint(e.ClipBounds, DataGridViewPaintParts.All);
+			else
+			{
+				e.Paint(e.ClipBounds, DataGridViewPaintParts.All & ~DataGridViewPaintParts.ContentForeground);
+				bool selected = (e.State & DataGridViewElementStates.Selected) != 0;
+				Color color = selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor;
+				TextRenderer.DrawText(e.Graphics, Convert.ToString(e.FormattedValue), e.CellStyle.Font, args.ContentBounds, color,
+					TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix);
+			}
+			if (hasImage)
+			{
+				Image image = args.ImageList.Images[args.ImageIndex];
+				int y = args.ImageYPos >= 0 ? args.ImageYPos : Math.Max(0, (e.CellBounds.Height - image.Height) / 2);
+				e.Graphics.DrawImage(image, e.CellBounds.X + args.ImageXPos, e.CellBounds.Y + y, image.Width, image.Height);
+			}
+			e.Handled = true;
+		}
 
 		protected override void OnPaint(PaintEventArgs e)
 		{

@@ -25,6 +25,17 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		/// </summary>
 		public string Name { get; set; }
 
+		private string propertyFullName;
+
+		/// <summary>
+		/// Cesta k zobrazovane hodnote polozky ("Currency.Code"); neni-li zadana, je to Name.
+		/// </summary>
+		public string PropertyFullName
+		{
+			get { return string.IsNullOrEmpty(propertyFullName) ? Name : propertyFullName; }
+			set { propertyFullName = value; }
+		}
+
 		/// <summary>
 		/// Cislo textu hlavicky v LanguageManager; 0 = neni.
 		/// </summary>

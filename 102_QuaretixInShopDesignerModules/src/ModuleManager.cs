@@ -2055,6 +2055,7 @@ namespace Quaretix.InShop.Designer.Modules {
             }
             set {
                 designerInfrastructure = value;
+                Quaretix.InShop.Designer.Codebooks.CategorySelectorHelper.Infrastructure = value;
             }
         }
 

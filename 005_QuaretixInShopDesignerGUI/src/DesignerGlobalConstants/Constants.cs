@@ -13,5 +13,14 @@ namespace Quaretix.InShop.Designer.DesignerGlobalConstants
 			ePixels = 0,
 			ePercent = 1
 		}
+
+		/// <summary>
+		/// Cast zaznamu, ktera se otevre k editaci (EditItemProperties ciselniku).
+		/// </summary>
+		public enum EnumEditItemProperty
+		{
+			EditGeneralProperties = 0,
+			EditPictureProperties = 1
+		}
 	}
 }

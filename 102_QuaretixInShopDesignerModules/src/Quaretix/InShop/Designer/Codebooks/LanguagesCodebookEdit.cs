@@ -1,0 +1,114 @@
+using System.Drawing;
+using System.Windows.Forms;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.Designer.GUI.Components;
+using Quaretix.InShop.Designer.Modules;
+
+namespace Quaretix.InShop.Designer.Codebooks {
+
+	#region LanguagesCodebookEdit
+
+	/// <summary>
+	/// Editor jazyka: nazev, kod (ISObject.TextID), vychozi jazyk a mena jazyka. Nazev i kod jsou
+	/// povinne.
+	/// </summary>
+	public class LanguagesCodebookEdit : BaseCodebookEdit {
+
+		private readonly AVLabeledEdit edtName = new AVLabeledEdit();
+		private readonly AVLabeledEdit edtCode = new AVLabeledEdit();
+		private readonly CheckBox chkIsDefault = new CheckBox();
+		private readonly Label lblCurrency = new Label();
+		private readonly ComboBox cbCurrency = new ComboBox();
+
+		public LanguagesCodebookEdit() {
+			Size = new Size(380, 150);
+			edtName.Name = "edtName";
+			edtName.LabelText = "Název";
+			edtName.Location = new Point(110, 16);
+			edtName.Width = 240;
+			edtName.MaxLength = 255;
+			edtCode.Name = "edtCode";
+			edtCode.LabelText = "Kód";
+			edtCode.Location = new Point(110, 46);
+			edtCode.Width = 80;
+			edtCode.MaxLength = 10;
+			chkIsDefault.Name = "chkIsDefault";
+			chkIsDefault.Text = "Výchozí jazyk";
+			chkIsDefault.Location = new Point(110, 74);
+			chkIsDefault.AutoSize = true;
+			lblCurrency.Text = "Měna";
+			lblCurrency.AutoSize = true;
+			lblCurrency.Location = new Point(70, 107);
+			cbCurrency.Name = "cbCurrency";
+			cbCurrency.DropDownStyle = ComboBoxStyle.DropDownList;
+			cbCurrency.Location = new Point(110, 104);
+			cbCurrency.Width = 120;
+			cbCurrency.Format += (sender, e) => { Currency currency = e.ListItem as Currency; if (currency != null) e.Value = currency.Code; };
+			Controls.AddRange(new Control[] { edtName, edtCode, chkIsDefault, lblCurrency, cbCurrency });
+
+			edtName.TextChanged += (sender, e) => DataChanged();
+			edtCode.TextChanged += (sender, e) => DataChanged();
+			chkIsDefault.CheckedChanged += (sender, e) => DataChanged();
+			cbCurrency.SelectedIndexChanged += (sender, e) => DataChanged();
+		}
+
+		private Language language {
+			get { return (Language)ActualItem; }
+		}
+
+		public override string CurrentWindowText {
+			get {
+				if (EditorMode == EditorModes.Add || ActualItem == null)
+					return text("NewLanguage", "Nový jazyk");
+				return string.Format(text("EditLanguage", "Jazyk {0}"), language.Name);
+			}
+		}
+
+		public override void UpdateGUI() {
+			edtName.LabelText = text("lblName", edtName.LabelText);
+			edtCode.LabelText = text("lblCode", edtCode.LabelText);
+			chkIsDefault.Text = text("chkIsDefault", chkIsDefault.Text);
+			lblCurrency.Text = text("lblCurrency", lblCurrency.Text);
+			if (MasterEditForm != null)
+				MasterEditForm.HeaderText = text("HeaderText", "Jazyk");
+		}
+
+		protected override void ShowItem() {
+			edtName.Text = language.Name;
+			edtCode.Text = language.Code;
+			chkIsDefault.Checked = language.IsDefault;
+			cbCurrency.Items.Clear();
+			cbCurrency.Items.Add(string.Empty);
+			CurrencyCollection currencies = Infrastructure.BusinessCore.GetCurrencies();
+			for (int i = 0; i < currencies.Count; i++) {
+				cbCurrency.Items.Add(currencies[i]);
+				if (currencies[i].IDCurrency == language.IDCurrency)
+					cbCurrency.SelectedIndex = cbCurrency.Items.Count - 1;
+			}
+			if (cbCurrency.SelectedIndex < 0)
+				cbCurrency.SelectedIndex = 0;
+		}
+
+		protected override bool WriteItem(bool showMessage) {
+			if (edtName.Text.Trim().Length == 0)
+				return invalid(showMessage, edtName, "errNameRequired", "Vyplňte název jazyka.");
+			if (edtCode.Text.Trim().Length == 0)
+				return invalid(showMessage, edtCode, "errCodeRequired", "Vyplňte kód jazyka.");
+			language.Name = edtName.Text.Trim();
+			language.Code = edtCode.Text.Trim();
+			language.IsDefault = chkIsDefault.Checked;
+			language.Currency = cbCurrency.SelectedItem as Currency;
+			return true;
+		}
+
+		public override BaseBusinessObject CreateNewItem() {
+			return new Language(Infrastructure.BusinessCore);
+		}
+
+		public override void FocusDefaultControl() {
+			edtName.Focus();
+		}
+	}
+
+	#endregion
+}
