@@ -5,94 +5,79 @@ using System.Windows.Forms;
 namespace Quaretix.InShop.Designer.GUI.Components
 {
 	/// <summary>
-	/// Obrazek se ctyrmi znackami v rozich: Image (ci Image1) vpravo dole, Image2 vlevo dole,
-	/// Image3 vlevo nahore, Image4 vpravo nahore, nad pozadim BackgroundImage. Znacky lze nacist i
-	/// ze souboru (ImageLocation1 az 4).
+	/// Obrazek slozeny z vrstev: pozadi BackgroundImage a nad nim Image a Image1 az Image4, kazdy
+	/// na sve pozici (ImageLocation, ImageLocation1 az 4) v pixelech od leveho horniho rohu.
 	/// </summary>
 	public class MultiPictureBox : PictureBox
 	{
-		private Image image2;
-		private Image image3;
-		private Image image4;
-		private string imageLocation2;
-		private string imageLocation3;
-		private string imageLocation4;
+		private readonly Image[] images = new Image[5];
+		private readonly Point[] locations = new Point[5];
+
+		public new Image Image
+		{
+			get { return images[0]; }
+			set { images[0] = value; Invalidate(); }
+		}
 
 		public Image Image1
 		{
-			get { return Image; }
-			set { Image = value; }
-		}
-
-		public string ImageLocation1
-		{
-			get { return ImageLocation; }
-			set { ImageLocation = value; }
+			get { return images[1]; }
+			set { images[1] = value; Invalidate(); }
 		}
 
 		public Image Image2
 		{
-			get { return image2; }
-			set { image2 = value; Invalidate(); }
+			get { return images[2]; }
+			set { images[2] = value; Invalidate(); }
 		}
 
 		public Image Image3
 		{
-			get { return image3; }
-			set { image3 = value; Invalidate(); }
+			get { return images[3]; }
+			set { images[3] = value; Invalidate(); }
 		}
 
 		public Image Image4
 		{
-			get { return image4; }
-			set { image4 = value; Invalidate(); }
+			get { return images[4]; }
+			set { images[4] = value; Invalidate(); }
 		}
 
-		public string ImageLocation2
+		public new Point ImageLocation
 		{
-			get { return imageLocation2; }
-			set { imageLocation2 = value; Image2 = load(value); }
+			get { return locations[0]; }
+			set { locations[0] = value; Invalidate(); }
 		}
 
-		public string ImageLocation3
+		public Point ImageLocation1
 		{
-			get { return imageLocation3; }
-			set { imageLocation3 = value; Image3 = load(value); }
+			get { return locations[1]; }
+			set { locations[1] = value; Invalidate(); }
 		}
 
-		public string ImageLocation4
+		public Point ImageLocation2
 		{
-			get { return imageLocation4; }
-			set { imageLocation4 = value; Image4 = load(value); }
+			get { return locations[2]; }
+			set { locations[2] = value; Invalidate(); }
 		}
 
-		private static Image load(string file)
+		public Point ImageLocation3
 		{
-			return string.IsNullOrEmpty(file) || !System.IO.File.Exists(file) ? null : Image.FromFile(file);
+			get { return locations[3]; }
+			set { locations[3] = value; Invalidate(); }
 		}
 
-		protected override void OnPaint(PaintEventArgs pe)
+		public Point ImageLocation4
 		{
-			if (BackgroundImage != null)
-				pe.Graphics.DrawImage(BackgroundImage, 0, 0, BackgroundImage.Width, BackgroundImage.Height);
-			Image main = Image;
-			if (main != null) drawCorner(pe.Graphics, main, false, false);
-			if (image2 != null) drawCorner(pe.Graphics, image2, true, false);
-			if (image3 != null) drawCorner(pe.Graphics, image3, true, true);
-			if (image4 != null) drawCorner(pe.Graphics, image4, false, true);
+			get { return locations[4]; }
+			set { locations[4] = value; Invalidate(); }
 		}
 
-		protected override void OnPaintBackground(PaintEventArgs pevent)
+		protected override void OnPaint(PaintEventArgs e)
 		{
-			using (SolidBrush brush = new SolidBrush(BackColor))
-				if (BackColor != Color.Transparent) pevent.Graphics.FillRectangle(brush, ClientRectangle);
-		}
-
-		private void drawCorner(Graphics graphics, Image image, bool left, bool top)
-		{
-			int x = left ? 0 : ClientSize.Width - image.Width;
-			int y = top ? 0 : ClientSize.Height - image.Height;
-			graphics.DrawImage(image, x, y, image.Width, image.Height);
+			for (int i = 0; i < images.Length; i++)
+				if (images[i] != null)
+					e.Graphics.DrawImage(images[i], locations[i].X, locations[i].Y, images[i].Width, images[i].Height);
 		}
 	}
 }

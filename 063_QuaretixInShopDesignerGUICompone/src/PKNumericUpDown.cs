@@ -9,6 +9,16 @@ namespace Quaretix.InShop.Designer.GUI.Components
 	/// </summary>
 	public class PKNumericUpDown : NumericUpDown
 	{
+		public PKNumericUpDown()
+		{
+		}
+
+		public PKNumericUpDown(System.ComponentModel.IContainer container)
+			: this()
+		{
+			if (container != null) container.Add(this);
+		}
+
 		public bool SelectAllOnFocus { get; set; }
 
 		protected override void OnEnter(EventArgs e)

@@ -211,15 +211,27 @@ namespace Quaretix.InShop.Designer.GUI.Components
 
 		#region Rezimy
 
-		public void SwitchMode()
+		/// <summary>
+		/// Prepne do navrhoveho (designMode) nebo textoveho rezimu.
+		/// </summary>
+		public void SwitchMode(bool designMode)
 		{
-			switchMode(false);
+			setMode(designMode, false);
 		}
 
 		private void switchMode(bool invokedByUser)
 		{
-			if (wysiwygModeDisabled) return;
-			designMode = !designMode;
+			setMode(!designMode, invokedByUser);
+		}
+
+		private void setMode(bool design, bool invokedByUser)
+		{
+			if (wysiwygModeDisabled || designMode == design)
+			{
+				applyMode();
+				return;
+			}
+			designMode = design;
 			applyMode();
 			if (OnSwitchMode != null) OnSwitchMode(this, new UIChangedEventArgs(invokedByUser));
 		}

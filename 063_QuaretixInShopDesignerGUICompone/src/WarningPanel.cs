@@ -44,6 +44,8 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		private Color backgroundColorEnd = Color.FromArgb(255, 251, 220);
 		private Color frameColor = Color.FromArgb(230, 200, 120);
 		private FontStyle textStyle = FontStyle.Regular;
+		private bool timerSuspended;
+		private int updating;
 
 		public WarningPanel()
 		{
@@ -112,6 +114,11 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		/// Dvojklik na ikonu zpravy.
 		/// </summary>
 		public event EventHandler OnIconDoubleClick;
+
+		/// <summary>
+		/// Zavreni zpravy uzivatelem (klic a zprava).
+		/// </summary>
+		public event EventHandler<WarningButtonEventArgs> OnItemClosed;
 
 		#endregion
 
@@ -367,6 +374,38 @@ namespace Quaretix.InShop.Designer.GUI.Components
 			addTemp(WarningPanelStyle.StrongWarning, text, buttonText, key, category, duration);
 		}
 
+		/// <summary>
+		/// Tip k praci s programem.
+		/// </summary>
+		public void AddTip(string text, string buttonText, string key, string category)
+		{
+			add(new WarningItem(WarningPanelStyle.Tip, text, buttonText, key, category));
+		}
+
+		/// <summary>
+		/// Oznameni (rozesilka).
+		/// </summary>
+		public void AddMailing(string text, string buttonText, string key, string category)
+		{
+			add(new WarningItem(WarningPanelStyle.Announcement, text, buttonText, key, category));
+		}
+
+		/// <summary>
+		/// Nabidka.
+		/// </summary>
+		public void AddOffer(string text, string buttonText, string key, string category)
+		{
+			add(new WarningItem(WarningPanelStyle.Offer, text, buttonText, key, category));
+		}
+
+		/// <summary>
+		/// Oblibena zprava.
+		/// </summary>
+		public void AddFavorite(string text, string buttonText, string key, string category)
+		{
+			add(new WarningItem(WarningPanelStyle.Favorite, text, buttonText, key, category));
+		}
+
 		private void addTemp(WarningPanelStyle itemStyle, string text, string buttonText, string key, string category, TimeSpan duration)
 		{
 			WarningItem item = new WarningItem(itemStyle, text, buttonText, key, category);
@@ -377,6 +416,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		private void add(WarningItem item)
 		{
 			items.Add(item);
+			if (updating > 0) return;
 			selectedIndex = items.Count - 1;
 			updateView();
 			playSound(item.Style);
@@ -423,8 +463,46 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		/// </summary>
 		public void CloseSelected()
 		{
-			if (SelectedItem == null || (items.Count == 1 && !CloseLastEnabled)) return;
+			WarningItem item = SelectedItem;
+			if (item == null || (items.Count == 1 && !CloseLastEnabled)) return;
 			items.RemoveAt(selectedIndex);
+			if (OnItemClosed != null) OnItemClosed(this, new WarningButtonEventArgs(item.Key, item));
+		}
+
+		/// <summary>
+		/// Zobrazi dalsi zpravu (jako AutoChange).
+		/// </summary>
+		public void Rotate()
+		{
+			ShowNext();
+		}
+
+		/// <summary>
+		/// Pozastavi a obnovi stridani zprav (AutoChange), napr. kdyz je nad panelem mys.
+		/// </summary>
+		public void SuspendTimer()
+		{
+			timerSuspended = true;
+			updateTimers();
+		}
+
+		public void ResumeTimer()
+		{
+			timerSuspended = false;
+			updateTimers();
+		}
+
+		/// <summary>
+		/// Hromadne zmeny zprav: panel se prekresli az po EndUpdate.
+		/// </summary>
+		public void BeginUpdate()
+		{
+			updating++;
+		}
+
+		public void EndUpdate()
+		{
+			if (updating > 0 && --updating == 0) itemsChanged();
 		}
 
 		private void removeExpired()
@@ -437,6 +515,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
 
 		private void itemsChanged()
 		{
+			if (updating > 0) return;
 			if (selectedIndex >= items.Count) selectedIndex = items.Count - 1;
 			if (selectedIndex < 0 && items.Count > 0) selectedIndex = 0;
 			updateView();
@@ -450,7 +529,15 @@ namespace Quaretix.InShop.Designer.GUI.Components
 				case WarningPanelStyle.Info:
 				case WarningPanelStyle.Help:
 				case WarningPanelStyle.OK:
+				case WarningPanelStyle.Tip:
+				case WarningPanelStyle.Favorite:
 					if (SoundForInfoEnabled) SystemSounds.Asterisk.Play();
+					break;
+				case WarningPanelStyle.Announcement:
+					if (SoundForAnnouncementEnabled) SystemSounds.Asterisk.Play();
+					break;
+				case WarningPanelStyle.Offer:
+					if (SoundForOfferEnabled) SystemSounds.Asterisk.Play();
 					break;
 				case WarningPanelStyle.LightWarning:
 				case WarningPanelStyle.Light:
@@ -479,7 +566,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		private void updateTimers()
 		{
 			changeTimer.Interval = period * 10;
-			changeTimer.Enabled = autoChange && items.Count > 1 && !DesignMode;
+			changeTimer.Enabled = autoChange && !timerSuspended && items.Count > 1 && !DesignMode;
 			bool temporary = false;
 			foreach (WarningItem item in items)
 				temporary |= item.Expires != DateTime.MaxValue;
@@ -624,6 +711,10 @@ namespace Quaretix.InShop.Designer.GUI.Components
 				case WarningPanelStyle.Info:
 				case WarningPanelStyle.Help:
 				case WarningPanelStyle.OK:
+				case WarningPanelStyle.Tip:
+				case WarningPanelStyle.Announcement:
+				case WarningPanelStyle.Offer:
+				case WarningPanelStyle.Favorite:
 					return SystemIcons.Information;
 				case WarningPanelStyle.Red:
 					return SystemIcons.Error;

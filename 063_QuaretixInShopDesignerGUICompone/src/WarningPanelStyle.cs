@@ -2,7 +2,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
 {
 	/// <summary>
 	/// Vzhled panelu WarningPanel a zaroven druh jeho polozky (WarningItem): informace, lehke
-	/// varovani, varovani, silne varovani, chyba, potvrzeni. Jmena Default, Normal, Auto a
+	/// varovani, varovani, silne varovani, chyba, potvrzeni, tip, oznameni, nabidka a oblibena zprava. Jmena Default, Normal, Auto a
 	/// Traditional jsou zakladni vzhled (Standard).
 	/// </summary>
 	public enum WarningPanelStyle
@@ -17,6 +17,10 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		StrongWarning,
 		Red,
 		OK,
+		Tip,
+		Announcement,
+		Offer,
+		Favorite,
 
 		// jmena, kterymi vzhled oznacuji formulare
 		Default = Standard, Normal = Standard, Auto = Standard, Traditional = Standard

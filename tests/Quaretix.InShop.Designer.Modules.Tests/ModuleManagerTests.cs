@@ -24,7 +24,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 	{
 		private static readonly string Bin = Path.GetDirectoryName(typeof(ModuleManagerTests).Assembly.Location);
 
-		private static BusinessCore CreateShop()
+		internal static BusinessCore CreateShop()
 		{
 			DBEngine db = new DBEngine(ShopTestDatabase.Create("DesignerModulesTest_"));
 			Hashtable settings = new Hashtable();
@@ -32,7 +32,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			return new BusinessCore(db, new LogObject(), new CacheManager("CacheEmpty", "CacheEmpty"), settings);
 		}
 
-		private static Account NewAccount(BusinessCore core, string username, EnumRole role, AccountGroup group)
+		internal static Account NewAccount(BusinessCore core, string username, EnumRole role, AccountGroup group)
 		{
 			Account account = core.CreateAccount();
 			account.Username = username;
@@ -43,7 +43,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			return account;
 		}
 
-		private static void Grant(BusinessCore core, string column, int id, string function)
+		internal static void Grant(BusinessCore core, string column, int id, string function)
 		{
 			core.DBEngineMod.ExecuteNonQuery(CommandType.Text, "INSERT INTO AccountRight (" + column + ", strFunctionClass) VALUES (@id, @function)",
 				new SqlParameter("@id", id), new SqlParameter("@function", function));
