@@ -1,5 +1,7 @@
+using System.Drawing;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Modules;
 
 namespace Quaretix.InShop.Designer.Codebooks {
@@ -102,6 +104,35 @@ namespace Quaretix.InShop.Designer.Codebooks {
 				masterEditForm.ShowError(text(key, defaultText), null, null, "check");
 			control.Focus();
 			return false;
+		}
+
+		/// <summary>
+		/// Prida pole s popiskem na radek top; jeho zmena oznaci data jako zmenena.
+		/// </summary>
+		protected AVLabeledEdit addEdit(string name, string label, int top, int width, int maxLength) {
+			AVLabeledEdit edit = new AVLabeledEdit();
+			edit.Name = name;
+			edit.LabelText = label;
+			edit.Location = new Point(110, top);
+			edit.Width = width;
+			edit.MaxLength = maxLength;
+			edit.TextChanged += (sender, e) => DataChanged();
+			Controls.Add(edit);
+			return edit;
+		}
+
+		/// <summary>
+		/// Prida zaskrtavatko na radek top; jeho zmena oznaci data jako zmenena.
+		/// </summary>
+		protected CheckBox addCheck(string name, string text, int top) {
+			CheckBox check = new CheckBox();
+			check.Name = name;
+			check.Text = text;
+			check.Location = new Point(110, top);
+			check.AutoSize = true;
+			check.CheckedChanged += (sender, e) => DataChanged();
+			Controls.Add(check);
+			return check;
 		}
 
 		public virtual void FocusDefaultControl() {

@@ -13,31 +13,15 @@ namespace Quaretix.InShop.Designer.Codebooks {
 	/// </summary>
 	public class CurrenciesCodebookEdit : BaseCodebookEdit {
 
-		private readonly AVLabeledEdit edtCode = new AVLabeledEdit();
-		private readonly AVLabeledEdit edtSymbol = new AVLabeledEdit();
-		private readonly CheckBox chkIsRoot = new CheckBox();
+		private readonly AVLabeledEdit edtCode;
+		private readonly AVLabeledEdit edtSymbol;
+		private readonly CheckBox chkIsRoot;
 
 		public CurrenciesCodebookEdit() {
 			Size = new Size(320, 110);
-			edtCode.Name = "edtCode";
-			edtCode.LabelText = "Kód";
-			edtCode.Location = new Point(110, 16);
-			edtCode.Width = 80;
-			edtCode.MaxLength = 10;
-			edtSymbol.Name = "edtSymbol";
-			edtSymbol.LabelText = "Symbol";
-			edtSymbol.Location = new Point(110, 46);
-			edtSymbol.Width = 80;
-			edtSymbol.MaxLength = 10;
-			chkIsRoot.Name = "chkIsRoot";
-			chkIsRoot.Text = "Základní měna";
-			chkIsRoot.Location = new Point(110, 74);
-			chkIsRoot.AutoSize = true;
-			Controls.AddRange(new Control[] { edtCode, edtSymbol, chkIsRoot });
-
-			edtCode.TextChanged += (sender, e) => DataChanged();
-			edtSymbol.TextChanged += (sender, e) => DataChanged();
-			chkIsRoot.CheckedChanged += (sender, e) => DataChanged();
+			edtCode = addEdit("edtCode", "Kód", 16, 80, 10);
+			edtSymbol = addEdit("edtSymbol", "Symbol", 46, 80, 10);
+			chkIsRoot = addCheck("chkIsRoot", "Základní měna", 74);
 		}
 
 		private Currency currency {

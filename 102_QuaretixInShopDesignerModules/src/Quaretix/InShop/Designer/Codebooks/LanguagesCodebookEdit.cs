@@ -14,28 +14,17 @@ namespace Quaretix.InShop.Designer.Codebooks {
 	/// </summary>
 	public class LanguagesCodebookEdit : BaseCodebookEdit {
 
-		private readonly AVLabeledEdit edtName = new AVLabeledEdit();
-		private readonly AVLabeledEdit edtCode = new AVLabeledEdit();
-		private readonly CheckBox chkIsDefault = new CheckBox();
+		private readonly AVLabeledEdit edtName;
+		private readonly AVLabeledEdit edtCode;
+		private readonly CheckBox chkIsDefault;
 		private readonly Label lblCurrency = new Label();
 		private readonly ComboBox cbCurrency = new ComboBox();
 
 		public LanguagesCodebookEdit() {
 			Size = new Size(380, 150);
-			edtName.Name = "edtName";
-			edtName.LabelText = "Název";
-			edtName.Location = new Point(110, 16);
-			edtName.Width = 240;
-			edtName.MaxLength = 255;
-			edtCode.Name = "edtCode";
-			edtCode.LabelText = "Kód";
-			edtCode.Location = new Point(110, 46);
-			edtCode.Width = 80;
-			edtCode.MaxLength = 10;
-			chkIsDefault.Name = "chkIsDefault";
-			chkIsDefault.Text = "Výchozí jazyk";
-			chkIsDefault.Location = new Point(110, 74);
-			chkIsDefault.AutoSize = true;
+			edtName = addEdit("edtName", "Název", 16, 240, 255);
+			edtCode = addEdit("edtCode", "Kód", 46, 80, 10);
+			chkIsDefault = addCheck("chkIsDefault", "Výchozí jazyk", 74);
 			lblCurrency.Text = "Měna";
 			lblCurrency.AutoSize = true;
 			lblCurrency.Location = new Point(70, 107);
@@ -44,12 +33,8 @@ namespace Quaretix.InShop.Designer.Codebooks {
 			cbCurrency.Location = new Point(110, 104);
 			cbCurrency.Width = 120;
 			cbCurrency.Format += (sender, e) => { Currency currency = e.ListItem as Currency; if (currency != null) e.Value = currency.Code; };
-			Controls.AddRange(new Control[] { edtName, edtCode, chkIsDefault, lblCurrency, cbCurrency });
-
-			edtName.TextChanged += (sender, e) => DataChanged();
-			edtCode.TextChanged += (sender, e) => DataChanged();
-			chkIsDefault.CheckedChanged += (sender, e) => DataChanged();
 			cbCurrency.SelectedIndexChanged += (sender, e) => DataChanged();
+			Controls.AddRange(new Control[] { lblCurrency, cbCurrency });
 		}
 
 		private Language language {
