@@ -2054,8 +2054,8 @@ namespace Quaretix.InShop.Designer.Modules {
                 return designerInfrastructure;
             }
             set {
-                designerInfrastructure = value;
                 Quaretix.InShop.Designer.Codebooks.CategorySelectorHelper.Infrastructure = value;
+                designerInfrastructure = value;
             }
         }
 

@@ -368,8 +368,9 @@ namespace Quaretix.InShop.Designer.Codebooks {
 			set {
 				showDetailClientArea = value;
 				splitter.Panel2Collapsed = !value;
-				if (value && splitter.Height > 0)
-					splitter.SplitterDistance = Math.Max(splitter.Panel1MinSize, splitter.Height * 3 / 5);
+				int free = splitter.Height - splitter.Panel2MinSize - splitter.SplitterWidth;
+				if (value && free > splitter.Panel1MinSize)
+					splitter.SplitterDistance = Math.Min(free, Math.Max(splitter.Panel1MinSize, splitter.Height * 3 / 5));
 			}
 		}
 
@@ -405,17 +406,15 @@ namespace Quaretix.InShop.Designer.Codebooks {
 			get { return infoPanelPosition; }
 			set {
 				infoPanelPosition = value;
+				// ukotvene prvky se rozmistuji od konce kolekce: spodni panel pred ostatnimi, horni
+				// tesne pred mrizkou (ta se rozmistuje posledni)
 				if (value == InfoPanelPositionEnum.Bottom) {
 					infoPanel.Dock = DockStyle.Bottom;
-					infoPanel.BringToFront();
+					Controls.SetChildIndex(infoPanel, Controls.Count - 1);
 				}
 				else {
 					infoPanel.Dock = DockStyle.Top;
-					infoPanel.SendToBack();
-					filterToolbarControl.SendToBack();
-					userToolStrip.SendToBack();
-					toolStrip.SendToBack();
-					headerPanel.SendToBack();
+					Controls.SetChildIndex(infoPanel, Controls.GetChildIndex(splitter) + 1);
 				}
 			}
 		}
