@@ -680,12 +680,9 @@ namespace Quaretix.InShop.Designer.Codebooks {
 
 			pagingActive = false;
 			if (SupportsPaging && PagingMode != EnumPagingMode.Never && PageSize > 0) {
-				if (PagingMode == EnumPagingMode.Always)
-					pagingActive = true;
-				else {
-					collection.PageSize = 0;
-					pagingActive = collection.FullCount > MaxCountForAutoPaging;
-				}
+				// se strankovanim zjisti pocet zaznamu dotaz COUNT, nenacitaji se vsechny
+				collection.PageSize = PageSize;
+				pagingActive = PagingMode == EnumPagingMode.Always || collection.FullCount > MaxCountForAutoPaging;
 			}
 			if (pagingActive) {
 				collection.SortingEnabled = false;
