@@ -2054,6 +2054,7 @@ namespace Quaretix.InShop.Designer.Modules {
                 return designerInfrastructure;
             }
             set {
+                Quaretix.InShop.Designer.Codebooks.CategorySelectorHelper.Infrastructure = value;
                 designerInfrastructure = value;
                 InstanceInfo.Infrastructure = value;
             }
