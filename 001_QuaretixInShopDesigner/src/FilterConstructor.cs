@@ -11,6 +11,7 @@ using Quaretix.InShop.UserFilters;
 using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.Designer.SettingControls;
 using Quaretix.InShop.Designer.GUI.Components;
+using Constraint = Quaretix.InShop.UserFilters.Constraint;
 
 namespace Quaretix.InShop.Designer
 {

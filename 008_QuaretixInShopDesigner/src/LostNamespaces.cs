@@ -1,3 +1,2 @@
-// Namespaces that 008's files import and that nothing declares.
+// A namespace that 008 imports and that nothing declares.
 namespace Quaretix.InShop.Designer.BusinessLayer { }
-namespace Quaretix.InShop.Designer.Images { }

@@ -6,7 +6,7 @@ using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using Quaretix.InShop.Designer.Images;
+using Quaretix.InShop.Designer.ImageSelector;
 using Quaretix.InShop.Designer.SQLFS;
 
 namespace Quaretix.InShop.Designer.GUI.Components
