@@ -19,7 +19,7 @@ namespace Quaretix.InShop.BusinessLayer
 	/// Nezadane hodnoty jsou int.MinValue, DateTime.MinValue a prazdny retezec; do databaze jdou
 	/// jako NULL.
 	/// </summary>
-	public abstract class BaseBusinessObject : IInShopItem
+	public abstract partial class BaseBusinessObject : IInShopItem
 	{
 		#region Variables
 

@@ -18,7 +18,7 @@ namespace Quaretix.InShop.BusinessLayer
 	/// {IDOWNER}. S PageSize &gt; 0 se cte po strankach (COUNT a PAGE dotaz), jinak vse najednou.
 	/// Vysledky dotazu se drzi v cache (087) do ulozeni objektu stejneho typu.
 	/// </summary>
-	public class BasicCollection : IEnumerable, IEnumerator
+	public partial class BasicCollection : IEnumerable, IEnumerator
 	{
 		#region Variables
 
@@ -42,6 +42,11 @@ namespace Quaretix.InShop.BusinessLayer
 		private int _TotalCount = -1;
 		private Dictionary<int, object[][]> _Pages = new Dictionary<int, object[][]>();
 		private Dictionary<int, BaseBusinessObject> _PagedItems = new Dictionary<int, BaseBusinessObject>();
+		// odebrane polozky (Remove, ClearItems), ktere SaveCollection smaze
+		private List<BaseBusinessObject> _Removed = new List<BaseBusinessObject>();
+		private bool _ManuallyFilled = false;
+		private bool _CacheEnabled = true;
+		private string _UsedQuery = null;
 
 		#endregion
 
@@ -218,7 +223,7 @@ namespace Quaretix.InShop.BusinessLayer
 			_Tables = proc.Tables;
 
 			CacheManager cache = _BusinessCore.Cache;
-			bool useCache = cache != null && cache.Enabled;
+			bool useCache = _CacheEnabled && cache != null && cache.Enabled;
 			string key = proc.ToHash(_MaxCount) + "|" + procType + "|" + pageIndex + "|" + _PageSize;
 			if (useCache)
 			{
@@ -231,6 +236,7 @@ namespace Quaretix.InShop.BusinessLayer
 			SqlParameter[] parameters;
 			EnumProcedureType realType;
 			string sql = proc.ToSql(procType, out commandType, out parameters, pageIndex, _PageSize, out realType, _MaxCount);
+			_UsedQuery = sql;
 			if (parameters == null)
 				parameters = new SqlParameter[0];
 
@@ -265,6 +271,11 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			if (_Entries != null)
 				return;
+			if (_ManuallyFilled)
+			{
+				_Entries = new List<object>();
+				return;
+			}
 			CollectionCacheData data = ReadData(EnumProcedureType.ALL, 0);
 			SetAll(data);
 		}
@@ -280,7 +291,7 @@ namespace Quaretix.InShop.BusinessLayer
 
 		private bool IsPaged
 		{
-			get { return _PageSize > 0 && _Entries == null; }
+			get { return _PageSize > 0 && _Entries == null && !_ManuallyFilled; }
 		}
 
 		private object[] GetPageRow(int index)
@@ -370,6 +381,12 @@ namespace Quaretix.InShop.BusinessLayer
 					entry = CreateItem((object[])entry);
 					_Entries[index] = entry;
 				}
+				else if (entry is int)
+				{
+					// polozka uvolnena z pameti (ClearItemFromMemory) se nacte znovu podle klice
+					entry = LoadItem((int)entry);
+					_Entries[index] = entry;
+				}
 				return (BaseBusinessObject)entry;
 			}
 		}
@@ -404,21 +421,27 @@ namespace Quaretix.InShop.BusinessLayer
 		/// </summary>
 		public void RefreshCollectionItem(int index)
 		{
-			BaseBusinessObject item = this[index];
-			BaseBusinessObject fresh;
+			BaseBusinessObject fresh = LoadItem(this[index].PrimaryKey);
+			if (_Entries != null)
+				_Entries[index] = fresh;
+			else
+				_PagedItems[index] = fresh;
+		}
+
+		/// <summary>
+		/// Polozka nactena z databaze podle primarniho klice.
+		/// </summary>
+		private BaseBusinessObject LoadItem(int PrimaryKey)
+		{
 			try
 			{
-				fresh = (BaseBusinessObject)Activator.CreateInstance(ItemType, _BusinessCore, item.PrimaryKey);
+				return (BaseBusinessObject)Activator.CreateInstance(ItemType, _BusinessCore, PrimaryKey);
 			}
 			catch (TargetInvocationException ex)
 			{
 				ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
 				throw;
 			}
-			if (_Entries != null)
-				_Entries[index] = fresh;
-			else
-				_PagedItems[index] = fresh;
 		}
 
 		/// <summary>
@@ -462,6 +485,7 @@ namespace Quaretix.InShop.BusinessLayer
 		public void Refresh()
 		{
 			_Entries = null;
+			_Removed.Clear();
 			_Pages.Clear();
 			_PagedItems.Clear();
 			_TotalCount = -1;
@@ -533,6 +557,9 @@ namespace Quaretix.InShop.BusinessLayer
 		/// </summary>
 		public void SaveCollection(bool CheckVersion)
 		{
+			foreach (BaseBusinessObject item in _Removed)
+				item.Save(CheckVersion);
+			_Removed.Clear();
 			if (_Entries != null)
 			{
 				foreach (object entry in _Entries)

@@ -19,7 +19,7 @@ namespace Quaretix.InShop.BusinessLayer
 	/// nactena z ConfigTable["ConfigPath"]), cache, log, prihlaseni uctu, jazyky, meny a serverove
 	/// hodnoty SVR_Garbage.
 	/// </summary>
-	public class BusinessCore
+	public partial class BusinessCore
 	{
 		#region Variables
 

@@ -11,6 +11,12 @@ namespace Quaretix.InShop.BusinessLayer
 		Invalid,
 		Added,
 		Changed,
-		Deleted
+		Deleted,
+
+		// stav objektu podle GetTotalSaveState: New = neni v databazi, standardData (unchanged)
+		// = odpovida databazi
+		New,
+		standardData,
+		unchanged = standardData
 	}
 }

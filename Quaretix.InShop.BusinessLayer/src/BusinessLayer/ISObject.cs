@@ -6,7 +6,7 @@ namespace Quaretix.InShop.BusinessLayer
 	/// <summary>
 	/// Zaznam ISObject sdileny vsemi ISObjectBase objekty (tabulka ISObject).
 	/// </summary>
-	public class ISObject : BaseBusinessObject
+	public partial class ISObject : BaseBusinessObject
 	{
 		private ISObjectAttributes _Attributes = new ISObjectAttributes();
 
@@ -57,7 +57,9 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			if (IsNew && string.IsNullOrEmpty(UniqueID))
 				UniqueID = Guid.NewGuid().ToString();
+			SetChangeTimes();
 			base.SaveAttrs(CheckVersion);
+			SaveUrlReferences(CheckVersion);
 		}
 	}
 }

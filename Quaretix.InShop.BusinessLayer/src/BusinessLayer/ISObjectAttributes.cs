@@ -1,4 +1,5 @@
 using System;
+using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.MicroCore;
 
 namespace Quaretix.InShop.BusinessLayer
@@ -14,6 +15,10 @@ namespace Quaretix.InShop.BusinessLayer
 		public string TextID = string.Empty;
 		public string ExternalID = string.Empty;
 		public string UniqueID = string.Empty;
+		public bool IsDraft = false;
+		public int IDRefObject = int.MinValue;
+		public DateTime CreatedOn = DBEngine.DATETIME_NULL_VALUE;
+		public DateTime ChangedOn = DBEngine.DATETIME_NULL_VALUE;
 
 		public override int GetPrimaryKey() { return IDISObject; }
 

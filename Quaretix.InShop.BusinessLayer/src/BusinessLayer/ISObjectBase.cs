@@ -7,7 +7,7 @@ namespace Quaretix.InShop.BusinessLayer
 	/// Business objekt se spolecnym zaznamem ISObject (klic IDISObject v atributech, 0 = zadny).
 	/// Novy objekt dostane novy ISObject, ktery se ulozi pred nim.
 	/// </summary>
-	public abstract class ISObjectBase : BaseBusinessObject
+	public abstract partial class ISObjectBase : BaseBusinessObject
 	{
 		/// <summary>
 		/// Oznameni o ulozenem objektu (BusinessCore.AfterChangeObject): klic, co se stalo
@@ -50,6 +50,7 @@ namespace Quaretix.InShop.BusinessLayer
 					_ISObject = new ISObject(_BusinessCore);
 					_ISObject.IDISObjectType = _ISObjectType;
 				}
+				_ISObject.Holder = this;
 				return _ISObject;
 			}
 		}
@@ -91,7 +92,10 @@ namespace Quaretix.InShop.BusinessLayer
 				isObject.Save(CheckVersion);
 				ISAttributes.IDISObject = SetAttrribute(ref ISAttributes.IDISObject, isObject.IDISObject);
 			}
+			bool deleting = IsSignedAsDeleted && !IsNew;
 			base.SaveAttrs(CheckVersion);
+			if (deleting)
+				RemoveFilesOfDeleted();
 			if (_LanguageDependant != null && !IsSignedAsDeleted)
 				_LanguageDependant.Save(ISObject.IDISObject, CheckVersion);
 		}

@@ -25,6 +25,30 @@ namespace Quaretix.InShop.BusinessLayer
 			set { _Attributes.Name = SetAttrribute(ref _Attributes.Name, value); }
 		}
 
+		/// <summary>
+		/// Typ vlastnosti (PropertyType, napr. vlastnost s textovymi hodnotami).
+		/// </summary>
+		public int Type
+		{
+			get { CheckAttributes("Type"); return _Attributes.Type; }
+			set { _Attributes.Type = SetAttrribute(ref _Attributes.Type, value); }
+		}
+
+		public string Description
+		{
+			get { CheckAttributes("Description"); return _Attributes.Description; }
+			set { _Attributes.Description = SetAttrribute(ref _Attributes.Description, value); }
+		}
+
+		/// <summary>
+		/// Textovy identifikator vlastnosti (jejiho ISObjectu).
+		/// </summary>
+		public string TextID
+		{
+			get { return ISObject.TextID; }
+			set { ISObject.TextID = value; }
+		}
+
 		public Property(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }
 
 		public Property(BusinessCore inBusinessCore, ObjectData Data, string Property) : base(inBusinessCore, Data, Property) { }

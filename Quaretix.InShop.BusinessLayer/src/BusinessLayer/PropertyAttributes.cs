@@ -8,6 +8,8 @@ namespace Quaretix.InShop.BusinessLayer
 	{
 		public int IDProperty = int.MinValue;
 		public string Name = string.Empty;
+		public int Type = int.MinValue;
+		public string Description = string.Empty;
 
 		public override int GetPrimaryKey() { return IDProperty; }
 

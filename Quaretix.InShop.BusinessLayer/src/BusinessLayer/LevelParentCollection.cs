@@ -1,0 +1,14 @@
+namespace Quaretix.InShop.BusinessLayer
+{
+	/// <summary>
+	/// Uroven a jeji nadrazene urovne (kolekce ParentLevels): na pozici 0 uroven sama, za ni rodic a tak dal az po koren.
+	/// </summary>
+	public class LevelParentCollection : LevelCollection
+	{
+		public LevelParentCollection(BusinessCore core, string Name) : base(core, Name) { }
+
+		public LevelParentCollection(BusinessCore core, string Name, BaseBusinessObject Owner) : base(core, Name, Owner) { }
+
+		public LevelParentCollection(BasicCollection ParentCollection) : base(ParentCollection) { }
+	}
+}
