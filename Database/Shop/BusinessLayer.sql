@@ -2,7 +2,8 @@
 -- (ISObjectLanguageAttrs), currencies, languages, account groups, accounts with their subjects and contact
 -- addresses, sessions and the server-garbage values (SVR_Garbage), the function rights of accounts and access groups
 -- (AccountRight), nests, and the shop objects the Designer lists (delivery and payment methods, countries, VAT
--- rates, storerooms, price lists, manufacturers, generic groups, properties, levels, global-setting subsections).
+-- rates, storerooms, price lists, manufacturers, generic groups, global-setting subsections); the catalogue (levels,
+-- products, properties, URL references) is in CAT_Catalogue.sql.
 -- The business objects reach these tables through businessobject_cfg.xml.
 CREATE TABLE ISObject (
 	intIDISObject int IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -162,19 +163,6 @@ CREATE TABLE [GenericGroup] (
 	intIDGenericGroup int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	intIDISObject int NULL,
 	intGenericGroupType smallint NULL,
-	strName nvarchar(200) NOT NULL
-)
-GO
-CREATE TABLE [Property] (
-	intIDProperty int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	intIDISObject int NULL,
-	strName nvarchar(200) NOT NULL
-)
-GO
-CREATE TABLE [Level] (
-	intIDLevel int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-	intIDISObject int NULL,
-	intLevelType int NULL,
 	strName nvarchar(200) NOT NULL
 )
 GO

@@ -4,7 +4,7 @@ namespace Quaretix.InShop.BusinessLayer
 {
 	/// <summary>
 	/// Skupina komponent vyrobku (tabulka ComponentGroupForProduct): pojmenovana skupina, ze ktere zakaznik
-	/// k vyrobku vybira komponenty (vyrobky skupiny jsou v ComponentProducts).
+	/// k vyrobku vybira komponenty.
 	/// </summary>
 	public class ComponentGroupForProduct : BaseBusinessObject
 	{
@@ -36,21 +36,6 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			get { CheckAttributes("Ordering"); return _Attributes.Ordering; }
 			set { _Attributes.Ordering = SetAttrribute(ref _Attributes.Ordering, value); }
-		}
-
-		private CoupledProductCollection _ComponentProducts = null;
-
-		/// <summary>
-		/// Vyrobky skupiny (kolekce ComponentProducts, vlastnik je skupina).
-		/// </summary>
-		public CoupledProductCollection ComponentProducts
-		{
-			get
-			{
-				if (_ComponentProducts == null)
-					_ComponentProducts = new CoupledProductCollection(_BusinessCore, "ComponentProducts", this);
-				return _ComponentProducts;
-			}
 		}
 
 		public ComponentGroupForProduct(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }

@@ -17,12 +17,12 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
-		/// Nacte vyrobky vsech skupin (ComponentProducts), aby byly k dispozici bez dalsich dotazu.
+		/// Vytvori objekty vsech skupin z nactenych dat (pred uvolnenim dat dotazu).
 		/// </summary>
 		public void LoadSubcollections()
 		{
 			for (int i = 0; i < Count; i++)
-				_ = this[i].ComponentProducts.Count;
+				_ = this[i];
 		}
 	}
 }
