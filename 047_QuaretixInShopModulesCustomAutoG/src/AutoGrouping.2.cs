@@ -12,10 +12,10 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
     /// one SQL filter and run for this product. Only when that finds no row does it walk the
     /// children, to report which leaf condition failed.
     /// </summary>
-    private Boolean getProductMatchesConditions(BusinessLayer.GroupingConditionTree conditions, BusinessLayer.GroupingRule rule, BusinessLayer.Product product, out BusinessLayer.GroupingCondition unmatchedCondition)
+    private Boolean getProductMatchesConditions(GroupingConditionTree conditions, GroupingRule rule, BusinessLayer.Product product, out GroupingCondition unmatchedCondition)
     {
       unmatchedCondition = null;
-      BusinessLayer.ProductTables productTables = new BusinessLayer.ProductTables("Product", "PB", "PLA", "DefPLA", "ISO");
+      ProductTables productTables = new ProductTables("Product", "PB", "PLA", "DefPLA", "ISO");
       String cmd = @"Select Product.intIDProduct from Product 
    INNER JOIN ProductBase as PB ON PB.intIDProductBase = Product.intIDProductBase
    INNER JOIN ISObject as ISO ON ISO.intIDISObject = Product.intIDISObject and ISO.bitIsDeleted=0
@@ -41,22 +41,22 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
           foreach (var item in conditions.ChildItems)
           {
             Boolean result = false;
-            if (item is BusinessLayer.GroupingConditionTree)
+            if (item is GroupingConditionTree)
             {
               // Subtrees recurse with the same out parameter, so a failing leaf found deep in the
               // tree is passed straight up unchanged.
-              result = getProductMatchesConditions(item as BusinessLayer.GroupingConditionTree, rule, product, out unmatchedCondition);
+              result = getProductMatchesConditions(item as GroupingConditionTree, rule, product, out unmatchedCondition);
               if (result == false)
                 return result;
             }
             else
             {
-              result = getProductMatchesCondition(item as BusinessLayer.GroupingCondition, rule, product);
+              result = getProductMatchesCondition(item as GroupingCondition, rule, product);
               if (result == false)
               {
                 // The node here is the leaf that failed. A nested tree sets its own leaf through
                 // the recursive call above.
-                unmatchedCondition = item as BusinessLayer.GroupingCondition;
+                unmatchedCondition = item as GroupingCondition;
                 return false;
               }
             }
@@ -73,9 +73,9 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
     /// Tests one leaf condition against one product with the same joins as the tree query. It
     /// counts as matched only when exactly one row comes back.
     /// </summary>
-    private Boolean getProductMatchesCondition(BusinessLayer.GroupingCondition condition, BusinessLayer.GroupingRule rule, BusinessLayer.Product product)
+    private Boolean getProductMatchesCondition(GroupingCondition condition, GroupingRule rule, BusinessLayer.Product product)
     {
-      BusinessLayer.ProductTables productTables = new BusinessLayer.ProductTables("Product", "PB", "PLA", "DefPLA", "ISO");
+      ProductTables productTables = new ProductTables("Product", "PB", "PLA", "DefPLA", "ISO");
       String cmd = @"Select Product.intIDProduct from Product 
    INNER JOIN ProductBase as PB ON PB.intIDProductBase = Product.intIDProductBase
    INNER JOIN ISObject as ISO ON ISO.intIDISObject = Product.intIDISObject and ISO.bitIsDeleted=0

@@ -3,13 +3,18 @@
 -- ProductBaseLangAttrs), products placed in levels (Inlevels), coupled products, prices, product properties and
 -- property text values, discounts and component groups of products, product categories of comparison services,
 -- suppliers, and the URL references of any ISObject with their language attributes. ISObject gains the draft link
--- (bitIsDraft, intIDRefObject), the deleted flag and the creation and change times that the catalogue's queries use.
+-- (bitIsDraft, intIDRefObject), the flags of automatically created objects, the deleted flag and the creation and
+-- change times that the catalogue's queries use.
 -- The business objects reach these tables through businessobject_cfg.xml.
 ALTER TABLE ISObject ADD bitIsDeleted bit NOT NULL DEFAULT 0
 GO
 ALTER TABLE ISObject ADD bitIsDraft bit NOT NULL DEFAULT 0
 GO
 ALTER TABLE ISObject ADD intIDRefObject int NULL
+GO
+ALTER TABLE ISObject ADD bitIsAutocreated bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE ISObject ADD bitHasUserModifications bit NOT NULL DEFAULT 0
 GO
 ALTER TABLE ISObject ADD datCreatedOn datetime NULL
 GO

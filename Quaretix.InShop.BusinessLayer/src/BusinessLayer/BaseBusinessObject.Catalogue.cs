@@ -13,6 +13,17 @@ namespace Quaretix.InShop.BusinessLayer
 	/// </summary>
 	public abstract partial class BaseBusinessObject
 	{
+		private bool _RemovingFromCacheDisabled = false;
+
+		/// <summary>
+		/// Ulozeni objektu nezneplatni data kolekci jeho typu v cache (hromadne upravy, po kterych
+		/// se cache zneplatni jednou, viz BasicCollection.DisableRemovingFromCache).
+		/// </summary>
+		public void DisableRemovingFromCache(bool Disable)
+		{
+			_RemovingFromCacheDisabled = Disable;
+		}
+
 		/// <summary>
 		/// Objekt byl od nacteni nebo ulozeni zmenen.
 		/// </summary>

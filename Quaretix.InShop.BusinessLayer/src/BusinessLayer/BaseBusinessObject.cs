@@ -516,7 +516,8 @@ namespace Quaretix.InShop.BusinessLayer
 				}
 			}
 			_IsChanged = false;
-			_BusinessCore.InvalidateCollections(cfg.Name);
+			if (!_RemovingFromCacheDisabled)
+				_BusinessCore.InvalidateCollections(cfg.Name);
 			if (action != EnumSaveState.ReadyForSave)
 				_BusinessCore.RaiseAfterChangeObject(PrimaryKey, action, GetType(), null);
 		}

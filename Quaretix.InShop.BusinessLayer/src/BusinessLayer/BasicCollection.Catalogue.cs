@@ -41,6 +41,44 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
+		/// Dotaz cte jen kratke sloupce (bez dlouhych textu); ostatni atributy polozek se nactou az
+		/// pri pristupu k nim.
+		/// </summary>
+		public bool OnlyShortDataRequired
+		{
+			get { return _OnlyShortData; }
+			set
+			{
+				if (_OnlyShortData != value)
+				{
+					_OnlyShortData = value;
+					Refresh();
+				}
+			}
+		}
+
+		/// <summary>
+		/// SaveCollection neuklada polozky se zneplatnenim cache po kazde z nich, ale zneplatni cache
+		/// typu polozek jednou po ulozeni cele kolekce.
+		/// </summary>
+		public void DisableRemovingFromCache()
+		{
+			_RemovingFromCacheDisabled = true;
+		}
+
+		/// <summary>
+		/// Jmeno typu polozek, pod kterym se v cache drzi vysledky kolekci.
+		/// </summary>
+		private string CacheObjectName
+		{
+			get
+			{
+				BusinessConfig.BusinessObjectConfig subCfg = _CollConfig.SubItemConfig;
+				return subCfg != null ? subCfg.Name : _CollConfig.SubItem;
+			}
+		}
+
+		/// <summary>
 		/// SQL posledniho provedeneho dotazu kolekce; pred prvnim ctenim SQL, ktery by se pouzil pro
 		/// nacteni vsech polozek.
 		/// </summary>

@@ -47,6 +47,8 @@ namespace Quaretix.InShop.BusinessLayer
 		private bool _ManuallyFilled = false;
 		private bool _CacheEnabled = true;
 		private string _UsedQuery = null;
+		private bool _OnlyShortData = false;
+		private bool _RemovingFromCacheDisabled = false;
 
 		#endregion
 
@@ -224,7 +226,7 @@ namespace Quaretix.InShop.BusinessLayer
 
 			CacheManager cache = _BusinessCore.Cache;
 			bool useCache = _CacheEnabled && cache != null && cache.Enabled;
-			string key = proc.ToHash(_MaxCount) + "|" + procType + "|" + pageIndex + "|" + _PageSize;
+			string key = proc.ToHash(_MaxCount) + "|" + procType + "|" + pageIndex + "|" + _PageSize + "|" + _OnlyShortData;
 			if (useCache)
 			{
 				CollectionCacheData cached = cache.Get(CacheObjectType, key, 0, 0, 0, 0, 0) as CollectionCacheData;
@@ -235,7 +237,7 @@ namespace Quaretix.InShop.BusinessLayer
 			CommandType commandType;
 			SqlParameter[] parameters;
 			EnumProcedureType realType;
-			string sql = proc.ToSql(procType, out commandType, out parameters, pageIndex, _PageSize, out realType, _MaxCount);
+			string sql = proc.ToSql(procType, _OnlyShortData, out commandType, out parameters, pageIndex, _PageSize, out realType, _MaxCount);
 			_UsedQuery = sql;
 			if (parameters == null)
 				parameters = new SqlParameter[0];
@@ -557,17 +559,24 @@ namespace Quaretix.InShop.BusinessLayer
 		/// </summary>
 		public void SaveCollection(bool CheckVersion)
 		{
-			foreach (BaseBusinessObject item in _Removed)
-				item.Save(CheckVersion);
+			List<BaseBusinessObject> items = new List<BaseBusinessObject>(_Removed);
 			_Removed.Clear();
 			if (_Entries != null)
 			{
 				foreach (object entry in _Entries)
 					if (entry is BaseBusinessObject)
-						((BaseBusinessObject)entry).Save(CheckVersion);
+						items.Add((BaseBusinessObject)entry);
 			}
-			foreach (BaseBusinessObject item in _PagedItems.Values)
+			items.AddRange(_PagedItems.Values);
+			foreach (BaseBusinessObject item in items)
+			{
+				if (_RemovingFromCacheDisabled)
+					item.DisableRemovingFromCache(true);
 				item.Save(CheckVersion);
+			}
+			// s DisableRemovingFromCache se cache typu polozek zneplatni jednou za celou kolekci
+			if (_RemovingFromCacheDisabled && items.Count > 0)
+				_BusinessCore.InvalidateCollections(CacheObjectName);
 		}
 
 		#endregion

@@ -28,6 +28,24 @@ namespace Quaretix.InShop.BusinessLayer
 			set { _Attributes.IsDraft = SetAttrribute(ref _Attributes.IsDraft, value); }
 		}
 
+		/// <summary>
+		/// Objekt zalozila automaticka operace (napr. automaticke seskupovani vyrobku), ne uzivatel.
+		/// </summary>
+		public bool IsAutocreated
+		{
+			get { CheckAttributes("IsAutocreated"); return _Attributes.IsAutocreated; }
+			set { _Attributes.IsAutocreated = SetAttrribute(ref _Attributes.IsAutocreated, value); }
+		}
+
+		/// <summary>
+		/// Automaticky zalozeny objekt uzivatel pozdeji upravil (automaticka operace ho nema prepsat).
+		/// </summary>
+		public bool HasUserModifications
+		{
+			get { CheckAttributes("HasUserModifications"); return _Attributes.HasUserModifications; }
+			set { _Attributes.HasUserModifications = SetAttrribute(ref _Attributes.HasUserModifications, value); }
+		}
+
 		public int IDRefObject
 		{
 			get { CheckAttributes("IDRefObject"); return _Attributes.IDRefObject; }

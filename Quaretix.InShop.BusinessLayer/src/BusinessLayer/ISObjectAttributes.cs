@@ -16,6 +16,8 @@ namespace Quaretix.InShop.BusinessLayer
 		public string ExternalID = string.Empty;
 		public string UniqueID = string.Empty;
 		public bool IsDraft = false;
+		public bool IsAutocreated = false;
+		public bool HasUserModifications = false;
 		public int IDRefObject = int.MinValue;
 		public DateTime CreatedOn = DBEngine.DATETIME_NULL_VALUE;
 		public DateTime ChangedOn = DBEngine.DATETIME_NULL_VALUE;

@@ -247,6 +247,14 @@ namespace Quaretix.InShop.BusinessLayer
 			}
 		}
 
+		/// <summary>
+		/// Nazev urovne pro zobrazeni (jako Name: v aktivnim, jinak ve vychozim jazyce).
+		/// </summary>
+		public string ReadName()
+		{
+			return Name;
+		}
+
 		public string Description
 		{
 			get { LevelLangAttrs attrs = ShownLevelLangAttrs; return attrs != null ? attrs.Description : string.Empty; }
