@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.BusinessLayer.CoupledProduct;
+using static Quaretix.InShop.BusinessLayer.CoupledProduct;
 using Quaretix.DynSql;
 
 namespace Quaretix.InShop.Modules.Custom.AutoGrouping

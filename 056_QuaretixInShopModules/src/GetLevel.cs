@@ -1,7 +1,7 @@
 using System;
 using Quaretix.InShop;
 using Quaretix.InShop.BusinessLayer.Restrictions;
-using Quaretix.InShop.BusinessLayer.Level;
+using static Quaretix.InShop.BusinessLayer.Level;
 using Quaretix.InShop.BusinessLayer.FreePage;
 using System.ComponentModel;
 using Quaretix.InShop.BusinessLayer;

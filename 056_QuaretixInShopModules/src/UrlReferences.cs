@@ -4,7 +4,7 @@ using System.Web.UI.WebControls;
 using Quaretix.InShop;
 using System.ComponentModel;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.BusinessLayer.URLReference;
+using static Quaretix.InShop.BusinessLayer.URLReference;
 
 namespace Quaretix.InShop.Modules
 {

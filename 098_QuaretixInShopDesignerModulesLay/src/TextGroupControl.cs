@@ -11,7 +11,7 @@ using Quaretix.InShop.Designer.GUI.Dialogs;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.DynSql;
-using Quaretix.InShop.BusinessLayer.URLReference;
+using static Quaretix.InShop.BusinessLayer.URLReference;
 using Quaretix.InShop.Modules;
 using Quaretix.InShop.Designer.UrlReferences;
 

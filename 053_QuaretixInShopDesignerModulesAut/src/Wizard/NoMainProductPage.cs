@@ -4,7 +4,7 @@ using System.Text;
 using System.Windows.Forms;
 
 using Quaretix.InShop.Designer.Modules.WizardModule;
-using Quaretix.InShop.BusinessLayer.CoupledProduct;
+using static Quaretix.InShop.BusinessLayer.CoupledProduct;
 
 namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings.Wizard
 {
