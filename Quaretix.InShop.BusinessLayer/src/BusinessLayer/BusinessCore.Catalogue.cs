@@ -72,7 +72,7 @@ namespace Quaretix.InShop.BusinessLayer
 			Level level;
 			if (UseCache && _SharedLevels.TryGetValue(IDLevel, out level))
 				return level;
-			if (!Exists("Level", IDLevel))
+			if (!CatalogueRowExists("Level", IDLevel))
 				return null;
 			level = new Level(this, IDLevel);
 			if (UseCache)
@@ -105,7 +105,7 @@ namespace Quaretix.InShop.BusinessLayer
 			lock (_SharedProducts)
 				if (UseCache && _SharedProducts.TryGetValue(IDProduct, out product))
 					return product;
-			if (!Exists("Product", IDProduct))
+			if (!CatalogueRowExists("Product", IDProduct))
 				return null;
 			product = new Product(this, IDProduct);
 			if (UseCache)
@@ -147,7 +147,7 @@ namespace Quaretix.InShop.BusinessLayer
 		/// </summary>
 		public Property GetProperty(int IDProperty)
 		{
-			return Exists("Property", IDProperty) ? new Property(this, IDProperty) : null;
+			return CatalogueRowExists("Property", IDProperty) ? new Property(this, IDProperty) : null;
 		}
 
 		/// <summary>
@@ -180,7 +180,7 @@ namespace Quaretix.InShop.BusinessLayer
 		/// <summary>
 		/// Existuje radek objektu (BUSINESSOBJECT) s danym primarnim klicem?
 		/// </summary>
-		private bool Exists(string objectName, int PrimaryKey)
+		private bool CatalogueRowExists(string objectName, int PrimaryKey)
 		{
 			BusinessObjectConfig cfg = (BusinessObjectConfig)_Config.BusinessObjects[objectName];
 			string sql = string.Format("SELECT COUNT(*) FROM [{0}] WHERE [{1}] = @PrimaryKey", cfg.SqlTable, cfg.GetPrimaryKeys()[0].Name);

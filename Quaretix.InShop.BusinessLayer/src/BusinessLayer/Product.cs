@@ -812,7 +812,7 @@ namespace Quaretix.InShop.BusinessLayer
 			{
 				if (!wasNew)
 				{
-					foreach (BasicCollection owned in new BasicCollection[] { Inlevels, CoupledProducts, ProductPropertyRefinements, ComponentGroupForProducts, ExternalCategories })
+					foreach (BasicCollection owned in new BasicCollection[] { Inlevels, CoupledProducts, GroupedWithProducts, ProductPropertyRefinements, ComponentGroupForProducts, ExternalCategories })
 					{
 						owned.ClearItems();
 						owned.SaveCollection(CheckVersion);
