@@ -95,6 +95,16 @@ namespace Quaretix.InShop.BusinessLayer.Tests
 			Assert.Equal(categorization.IDLevel, tree.GetSubItem(0).Dataobject.PrimaryKey);
 			Assert.Equal(category.IDLevel, tree.GetSubItem(0).GetSubItem(0).Dataobject.PrimaryKey);
 			Assert.Same(tree.GetSubItem(0), tree.GetSubItem(0).GetSubItem(0).ParentItem);
+
+			Account dealer = core.CreateAccount();
+			dealer.Username = "dealer";
+			dealer.IDRole = (int)EnumRole.Customer;
+			dealer.Save();
+			Discount special = dealer.RightsHolder.AddSpecialDiscountForLevel(category);
+			special.Value = 5;
+			special.Save();
+			Assert.Equal("dealer", loadedCategory.GetAccountsWithSpecialDiscount()[0].Username);
+			Assert.Equal(0, department.GetAccountsWithSpecialDiscount().Count);
 		}
 
 		[Fact]

@@ -33,19 +33,6 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
-		/// Stav objektu vcetne jeho podrizenych objektu: New (neni v databazi), Changed (ceka na
-		/// ulozeni zmena), Deleted (oznacen ke smazani), jinak standardData (odpovida databazi).
-		/// </summary>
-		public virtual EnumSaveState GetTotalSaveState()
-		{
-			if (_SignedAsDeleted)
-				return EnumSaveState.Deleted;
-			if (_IsNew)
-				return EnumSaveState.New;
-			return _IsChanged ? EnumSaveState.Changed : EnumSaveState.standardData;
-		}
-
-		/// <summary>
 		/// Nacte atributy znovu z databaze (neulozene zmeny se zahodi); novy objekt se nemeni.
 		/// </summary>
 		public virtual void Refresh()

@@ -32,15 +32,6 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
-		/// Vysledky dotazu se berou z cache a ukladaji do ni (vychozi); false cte vzdy z databaze.
-		/// </summary>
-		public bool CacheEnabled
-		{
-			get { return _CacheEnabled; }
-			set { _CacheEnabled = value; }
-		}
-
-		/// <summary>
 		/// Dotaz cte jen kratke sloupce (bez dlouhych textu); ostatni atributy polozek se nactou az
 		/// pri pristupu k nim.
 		/// </summary>
@@ -106,15 +97,6 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
-		/// Presune pozici prochazeni na prvni polozku; false pro prazdnou kolekci.
-		/// </summary>
-		public bool First()
-		{
-			_RecNo = Count > 0 ? 0 : -1;
-			return _RecNo == 0;
-		}
-
-		/// <summary>
 		/// Prvni polozka s danym primarnim klicem, jinak null.
 		/// </summary>
 		public BaseBusinessObject FindByPrimaryKey(int PrimaryKey)
@@ -134,10 +116,7 @@ namespace Quaretix.InShop.BusinessLayer
 		/// </summary>
 		public void Remove(int index)
 		{
-			BaseBusinessObject item = this[index];
-			RemoveAt(index);
-			item.SignedAsDeleted();
-			_Removed.Add(item);
+			RemoveAndDelete(index);
 		}
 
 		/// <summary>

@@ -18,7 +18,7 @@ namespace Quaretix.InShop.BusinessLayer
 	/// {IDOWNER}. S PageSize &gt; 0 se cte po strankach (COUNT a PAGE dotaz), jinak vse najednou.
 	/// Vysledky dotazu se drzi v cache (087) do ulozeni objektu stejneho typu.
 	/// </summary>
-	public partial class BasicCollection : IEnumerable, IEnumerator
+	public partial class BasicCollection : IEnumerable, IEnumerator, IInShopCollection
 	{
 		#region Variables
 
@@ -42,10 +42,9 @@ namespace Quaretix.InShop.BusinessLayer
 		private int _TotalCount = -1;
 		private Dictionary<int, object[][]> _Pages = new Dictionary<int, object[][]>();
 		private Dictionary<int, BaseBusinessObject> _PagedItems = new Dictionary<int, BaseBusinessObject>();
-		// odebrane polozky (Remove, ClearItems), ktere SaveCollection smaze
-		private List<BaseBusinessObject> _Removed = new List<BaseBusinessObject>();
+		// odebrane polozky, ktere SaveCollection smaze
+		private List<BaseBusinessObject> _Deleted = new List<BaseBusinessObject>();
 		private bool _ManuallyFilled = false;
-		private bool _CacheEnabled = true;
 		private string _UsedQuery = null;
 		private bool _OnlyShortData = false;
 		private bool _RemovingFromCacheDisabled = false;
@@ -181,6 +180,11 @@ namespace Quaretix.InShop.BusinessLayer
 		/// </summary>
 		public DateTime CacheExpirationTime { get; set; }
 
+		/// <summary>
+		/// false = vysledky dotazu se nectou z cache ani do ni neukladaji (vychozi true).
+		/// </summary>
+		public bool CacheEnabled { get; set; } = true;
+
 		public bool IsReadOnly
 		{
 			get { return false; }
@@ -225,7 +229,7 @@ namespace Quaretix.InShop.BusinessLayer
 			_Tables = proc.Tables;
 
 			CacheManager cache = _BusinessCore.Cache;
-			bool useCache = _CacheEnabled && cache != null && cache.Enabled;
+			bool useCache = cache != null && cache.Enabled && CacheEnabled;
 			string key = proc.ToHash(_MaxCount) + "|" + procType + "|" + pageIndex + "|" + _PageSize + "|" + _OnlyShortData;
 			if (useCache)
 			{
@@ -487,7 +491,6 @@ namespace Quaretix.InShop.BusinessLayer
 		public void Refresh()
 		{
 			_Entries = null;
-			_Removed.Clear();
 			_Pages.Clear();
 			_PagedItems.Clear();
 			_TotalCount = -1;
@@ -539,6 +542,38 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
+		/// Odebere polozku z kolekce; ulozena polozka se oznaci ke smazani a smaze pri SaveCollection.
+		/// </summary>
+		protected void RemoveAndDelete(int index)
+		{
+			BaseBusinessObject item = this[index];
+			RemoveAt(index);
+			if (!item.IsNew)
+			{
+				item.SignedAsDeleted();
+				_Deleted.Add(item);
+			}
+		}
+
+		/// <summary>
+		/// Nahradi podminku omezeni (constraint) novou hodnotou (null podminku zrusi) a vrati ji.
+		/// </summary>
+		protected WhereFilterValue SetCondition(WhereFilterValue Current, string ConstraintName, EnumCompareOperator CompareOperator, object Value)
+		{
+			if (Current != null)
+				_DynamicSql.FilterRoot.RemoveFilterValue(Current);
+			WhereFilterValue filter = null;
+			if (Value != null)
+			{
+				filter = _DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint(ConstraintName));
+				filter.CompareOperator = CompareOperator;
+				filter.Value = Value;
+			}
+			Refresh();
+			return filter;
+		}
+
+		/// <summary>
 		/// Vyprazdni nactenou kolekci; pridane a neulozene objekty se zahodi.
 		/// </summary>
 		public void Clear()
@@ -555,12 +590,12 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
-		/// Ulozi vsechny vytvorene polozky (zmenene, pridane i oznacene ke smazani).
+		/// Ulozi vsechny vytvorene polozky (zmenene, pridane i oznacene ke smazani) a smaze odebrane.
 		/// </summary>
 		public void SaveCollection(bool CheckVersion)
 		{
-			List<BaseBusinessObject> items = new List<BaseBusinessObject>(_Removed);
-			_Removed.Clear();
+			List<BaseBusinessObject> items = new List<BaseBusinessObject>(_Deleted);
+			_Deleted.Clear();
 			if (_Entries != null)
 			{
 				foreach (object entry in _Entries)
@@ -620,6 +655,30 @@ namespace Quaretix.InShop.BusinessLayer
 		public object Current
 		{
 			get { return this[_RecNo]; }
+		}
+
+		/// <summary>
+		/// Kurzor obchodu (IInShopCollection): First na prvni polozku, Next na dalsi, Eof za
+		/// posledni; CurrentItem mimo polozky vraci null.
+		/// </summary>
+		public void First()
+		{
+			_RecNo = 0;
+		}
+
+		public void Next()
+		{
+			_RecNo++;
+		}
+
+		public bool Eof()
+		{
+			return _RecNo >= Count;
+		}
+
+		public object CurrentItem()
+		{
+			return _RecNo >= 0 && _RecNo < Count ? this[_RecNo] : null;
 		}
 
 		#endregion

@@ -13,10 +13,10 @@ namespace Quaretix.InShop.BusinessLayer
 		Changed,
 		Deleted,
 
-		// stav objektu podle GetTotalSaveState: New = neni v databazi, standardData (unchanged)
-		// = odpovida databazi
-		New,
-		standardData,
-		unchanged = standardData
+		// jmena stavu podle GetTotalSaveState: New = neni v databazi (ulozi se jako Added),
+		// standardData a unchanged = odpovida databazi (ReadyForSave)
+		New = Added,
+		standardData = ReadyForSave,
+		unchanged = ReadyForSave
 	}
 }

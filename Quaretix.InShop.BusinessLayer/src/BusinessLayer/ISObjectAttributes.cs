@@ -5,7 +5,8 @@ using Quaretix.InShop.MicroCore;
 namespace Quaretix.InShop.BusinessLayer
 {
 	/// <summary>
-	/// Spolecny zaznam ISObject: typ objektu, textovy a externi identifikator a UniqueID.
+	/// Spolecny zaznam ISObject: typ objektu, textovy a externi identifikator, UniqueID a priznak
+	/// vestaveneho objektu.
 	/// </summary>
 	[Serializable]
 	public class ISObjectAttributes : BaseAttributes
@@ -21,6 +22,7 @@ namespace Quaretix.InShop.BusinessLayer
 		public int IDRefObject = int.MinValue;
 		public DateTime CreatedOn = DBEngine.DATETIME_NULL_VALUE;
 		public DateTime ChangedOn = DBEngine.DATETIME_NULL_VALUE;
+		public bool BuiltIn = false;
 
 		public override int GetPrimaryKey() { return IDISObject; }
 

@@ -486,6 +486,28 @@ namespace Quaretix.InShop.BusinessLayer
 
 		#endregion
 
+		#region Discounts
+
+		/// <summary>
+		/// Ucty, jejichz drzitel prav ma na tuto uroven specialni slevu (kolekce
+		/// AccountsWithSpecialDiscountForLevel).
+		/// </summary>
+		public AccountCollection GetAccountsWithSpecialDiscount()
+		{
+			return new AccountCollection(_BusinessCore, "AccountsWithSpecialDiscountForLevel", this);
+		}
+
+		/// <summary>
+		/// Skupiny uctu, jejichz drzitel prav ma na tuto uroven specialni slevu (kolekce
+		/// AccountGroupsWithSpecialDiscountForLevel).
+		/// </summary>
+		public AccountGroupCollection GetAccountGroupsWithSpecialDiscount()
+		{
+			return new AccountGroupCollection(_BusinessCore, "AccountGroupsWithSpecialDiscountForLevel", this);
+		}
+
+		#endregion
+
 		#region Pictures
 
 		/// <summary>

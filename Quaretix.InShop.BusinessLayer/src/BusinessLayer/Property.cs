@@ -40,15 +40,6 @@ namespace Quaretix.InShop.BusinessLayer
 			set { _Attributes.Description = SetAttrribute(ref _Attributes.Description, value); }
 		}
 
-		/// <summary>
-		/// Textovy identifikator vlastnosti (jejiho ISObjectu).
-		/// </summary>
-		public string TextID
-		{
-			get { return ISObject.TextID; }
-			set { ISObject.TextID = value; }
-		}
-
 		public Property(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }
 
 		public Property(BusinessCore inBusinessCore, ObjectData Data, string Property) : base(inBusinessCore, Data, Property) { }
