@@ -19,7 +19,7 @@ namespace Quaretix.InShop.BusinessLayer
 	/// Nezadane hodnoty jsou int.MinValue, DateTime.MinValue a prazdny retezec; do databaze jdou
 	/// jako NULL.
 	/// </summary>
-	public abstract class BaseBusinessObject : IInShopItem
+	public abstract partial class BaseBusinessObject : IInShopItem
 	{
 		#region Variables
 
@@ -551,7 +551,8 @@ namespace Quaretix.InShop.BusinessLayer
 				throw new ESQLError(ex.Message, ex);
 			}
 			_IsChanged = false;
-			_BusinessCore.InvalidateCollections(cfg.Name);
+			if (!_RemovingFromCacheDisabled)
+				_BusinessCore.InvalidateCollections(cfg.Name);
 			if (action != EnumSaveState.ReadyForSave)
 				_BusinessCore.RaiseAfterChangeObject(PrimaryKey, action, GetType(), null);
 		}
