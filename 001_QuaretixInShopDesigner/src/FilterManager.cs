@@ -931,7 +931,12 @@ namespace Quaretix.InShop.Designer
 			//pak nacteni podminek pro jednotlive levely
 			foreach (FilterLevel lev in levelList)
 			{
-				using (SqlDataReader rd = infrastructure.DbEngine.ExecuteReader("DSG_Filters_SelectConditionsInLevel", lev.ID))
+				// The database connection is shared and carries one open reader at a time, so the level's
+				// conditions are read whole before the reader of their additional conditions opens.
+				System.Data.DataTable levelConditions = new System.Data.DataTable();
+				using (SqlDataReader conditionsReader = infrastructure.DbEngine.ExecuteReader("DSG_Filters_SelectConditionsInLevel", lev.ID))
+					levelConditions.Load(conditionsReader);
+				using (System.Data.DataTableReader rd = levelConditions.CreateDataReader())
 				{
 					while (rd.Read())
 					{

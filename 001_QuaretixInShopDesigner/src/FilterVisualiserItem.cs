@@ -9,7 +9,7 @@ namespace Quaretix.InShop.Designer
     /// Odstranit v pravem hornim rohu a zahajeni tazeni mysi (BeginDrag, pak DoDragDrop s prvkem).
     /// Vlastni kresleni resi potomci v PaintContent.
     /// </summary>
-    public abstract class FilterVisualiserItem : Control
+    public abstract class FilterVisualiserItem : Panel
     {
         private ImageList imageList;
         private int imageIndex = -1;

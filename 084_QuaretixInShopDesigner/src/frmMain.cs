@@ -594,6 +594,8 @@ namespace Quaretix.InShop.Designer
 
 			Designer.ModuleManager.DesignerInfrastructure = Designer.Infrastructure;
 			Designer.Infrastructure.InterModuleMethodInvoker = Designer.ModuleManager.InterModuleMethodInvoker;
+			// spravce uzivatelskych filtru sdileny ciselniky modulu
+			Designer.Infrastructure.SetObjectToHashtable(DesignerInfrastructure.ObjectIdentifier.FilterManager, new FilterManager(Designer.Infrastructure));
 
 			#endregion
 
