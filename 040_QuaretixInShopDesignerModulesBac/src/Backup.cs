@@ -885,6 +885,7 @@ namespace Quaretix.InShop.Designer.Modules.BackupRestore
             {
                 log("ERROR in RestoreDatabaseInternal: " + ex.Message + "\n  LastCommand: " + strCommand);
                 log(ex);
+                throw;
             }
             finally
             {

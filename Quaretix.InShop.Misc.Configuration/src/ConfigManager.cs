@@ -189,6 +189,13 @@ namespace Quaretix.InShop.Misc.Configuration
           sectionElement.ParentNode.RemoveChild(sectionElement);
       }
     }
+    /// <summary>
+    /// Zasifruje hodnotu stejne jako hodnoty konfigurace zapsane s priznakem sifrovani (napr. heslo ulozene k zaloze).
+    /// </summary>
+    public static string EncryptValue(string value)
+    {
+      return encrypt(value ?? string.Empty);
+    }
     #endregion
 
     #region helpers

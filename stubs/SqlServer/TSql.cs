@@ -552,7 +552,9 @@ namespace Stubs.SqlServer
 				case "SUSER_SNAME": case "SUSER_NAME": case "USER_NAME": s = Tok.S(ctx.Login).Text; break;
 				case "HOST_NAME": s = "'localhost'"; break;
 				case "APP_NAME": s = "''"; break;
-				case "SERVERPROPERTY": s = "NULL"; break;
+				case "SERVERPROPERTY":   // the stand-in's machine is the server's (MachineName); other properties are unknown
+					s = raw.Count > 0 && raw[0].Count == 1 && string.Equals(raw[0][0].Name, "MachineName", StringComparison.OrdinalIgnoreCase) ? Tok.S(Environment.MachineName).Text : "NULL";
+					break;
 				case "ERROR_MESSAGE": case "ERROR_NUMBER":
 					object e = ctx.SystemValue(f);
 					s = e == null ? "NULL" : e is string ? Tok.S((string)e).Text : Convert.ToString(e, CultureInfo.InvariantCulture);
