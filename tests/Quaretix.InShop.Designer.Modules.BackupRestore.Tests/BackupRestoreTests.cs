@@ -55,7 +55,7 @@ namespace Quaretix.InShop.Designer.Modules.BackupRestore.Tests
 			// the info sector appended to the backup ends with the identifier
 			byte[] content = File.ReadAllBytes(file);
 			Assert.EndsWith("</settings>", Encoding.UTF8.GetString(content, 0, content.Length - Wizard.BACKUP_FILE_IDENTIFIER.Length - 8).TrimEnd());
-			Assert.EndsWith(Wizard.BACKUP_FILE_IDENTIFIER, Encoding.ASCII.GetString(content, content.Length - Wizard.BACKUP_FILE_IDENTIFIER.Length, Wizard.BACKUP_FILE_IDENTIFIER.Length));
+			Assert.Equal(Wizard.BACKUP_FILE_IDENTIFIER, Encoding.ASCII.GetString(content, content.Length - Wizard.BACKUP_FILE_IDENTIFIER.Length, Wizard.BACKUP_FILE_IDENTIFIER.Length));
 
 			designer.Infrastructure.DbEngine.ExecuteNonQuery(CommandType.Text, "UPDATE APP_Version SET intMinorVersion = intMinorVersion + 7 WHERE strKey = 'DB'");
 			Assert.Equal(before + 7, DbMinorVersion());
@@ -82,30 +82,47 @@ namespace Quaretix.InShop.Designer.Modules.BackupRestore.Tests
 		}
 
 		[Fact]
-		public void ModuleLoadsWithItsMenuItemThatOpensTheWizard()
+		public void ModuleLoadsWithItsMenuItemWhoseWizardMakesABackup()
 		{
 			Assert.True(designer.Manager.ModuleExists(BackupRestoreId));
 			MenuItemInfo item = designer.Manager.MenuItems.Items.Single(m => m.ModuleID == BackupRestoreId && m.MenuItemID == 30001);
 			Assert.True(item.ToolStripItem.Enabled);
+			string file = Path.Combine(Path.GetTempPath(), "BackupWizardTest_" + Guid.NewGuid().ToString("N") + ".bak");
 
+			// a timer drives the modal wizard: file name, Start, then Close once the backup has finished
 			Form shown = null;
-			bool restoreOffered = false;
+			bool restoreOffered = false, started = false;
+			string result = null;
 			Timer timer = new Timer { Interval = 50 };
-			DateTime deadline = DateTime.Now.AddSeconds(30);
+			DateTime deadline = DateTime.Now.AddSeconds(60);
 			timer.Tick += (sender, e) =>
 			{
-				shown = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
+				shown = shown ?? Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
 				if (shown == null && DateTime.Now < deadline) return;
+				if (shown != null && !started)
+				{
+					restoreOffered = shown.Controls["rbRestore"].Visible;
+					shown.Controls["txtFile"].Text = file;
+					((Button)shown.Controls["btnStart"]).PerformClick();
+					started = true;
+					return;
+				}
+				if (shown != null && !shown.Controls["btnStart"].Enabled && DateTime.Now < deadline) return;
 				timer.Dispose();
 				if (shown == null) return;
-				restoreOffered = shown.Controls["rbRestore"] != null && shown.Controls["rbRestore"].Visible;
+				result = shown.Controls["lblResult"].Text;
 				shown.Close();
 			};
 			timer.Start();
 			designer.Manager.InvokeModuleMethod(BackupRestoreId, "OnMenuItemClick", item);
+
 			// an administrator with the right to change settings gets backup and restore
 			Assert.IsType<Wizard>(shown);
 			Assert.True(restoreOffered);
+			Assert.Equal(designer.Infrastructure.LanguageManager.GetString(1870), result);
+			byte[] content = File.ReadAllBytes(file);
+			Assert.Equal(Wizard.BACKUP_FILE_IDENTIFIER, Encoding.ASCII.GetString(content, content.Length - Wizard.BACKUP_FILE_IDENTIFIER.Length, Wizard.BACKUP_FILE_IDENTIFIER.Length));
+			File.Delete(file);
 		}
 	}
 }
