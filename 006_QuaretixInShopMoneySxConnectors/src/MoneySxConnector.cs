@@ -12,6 +12,7 @@ using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.DataExchangeConfig;
 using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataConnectors.DataExchangeLayer;
+using Quaretix.InShop.DataConnectors.Provider;
 using Quaretix.InShop.DataConnectors.Configurations;
 using Quaretix.InShop.DataConnectors.DataTransformLayer;
 using Quaretix.InShop.DataConnectors.Log.File;
@@ -21,7 +22,6 @@ using Quaretix.InShop.DataConnectors.XmlDataAccessProvider;
 using Quaretix.InShop.MoneySxConnectors.Core.SQLDataAccess;
 using Quaretix.InShop.MoneySxConnectors.Core;
 using System.Data.SqlClient;
-using Quaretix.InShop.DataConnectors.DataExchange.UniConnector.Core.SQLDataAccessProvider;
 
 
 namespace Quaretix.InShop.MoneySxConnectors
@@ -137,16 +137,16 @@ namespace Quaretix.InShop.MoneySxConnectors
 			{
 				if (_reader.CurrentTransferEntity != null)
 				{
-					// The import mode decides deletion. With the "All" modes everything may go.
-					// With create/update modes an item may go only if the relation database
+					// The import mode decides deletion. With the mirror modes everything may go.
+					// With the other full modes an item may go only if the relation database
 					// already links its UniqueID. Any other mode protects the item.
 					switch (ImportProduct)
 					{
-						case DataConnectors.Mode.CreateOrUpdateAll:
-						case DataConnectors.Mode.DeleteOrUpdateAll:
+						case DataConnectors.Mode.AllMirror:
+						case DataConnectors.Mode.AllWithFilesMirror:
 							return true;
-						case DataConnectors.Mode.CreateAndUpdate:
-						case DataConnectors.Mode.UpdateItems:
+						case DataConnectors.Mode.All:
+						case DataConnectors.Mode.AllWithFiles:
 							// Maps the configuration name to the entity name used in the relation
 							// database. The outer condition guarantees a match, so the null check
 							// below is only a guard.
@@ -185,8 +185,8 @@ namespace Quaretix.InShop.MoneySxConnectors
 				{
 					switch (ImportProduct)
 					{
-						case DataConnectors.Mode.CreateOrUpdateAll:
-						case DataConnectors.Mode.DeleteOrUpdateAll:
+						case DataConnectors.Mode.AllMirror:
+						case DataConnectors.Mode.AllWithFilesMirror:
 							String uniqueLevelID = (item as ISObjectBase).UniqueID;
 							if (uniqueLevelID == "MAINCATEGORIZATION_LEVEL"
 								|| uniqueLevelID == "MAINDEPARTMENT_LEVEL"
@@ -392,13 +392,13 @@ namespace Quaretix.InShop.MoneySxConnectors
 		#region Metody
 
 		/// <summary>
-		/// Data is read directly through SQL, so select and update only report Ready. Completion
+		/// Data is read directly through SQL, so select and update only report Success. Completion
 		/// events still have to be raised so the base flow continues.
 		/// </summary>
 		public override void Select(DataConnectors.DataExchangeLayer.Channel channel)
 		{
 			//Po select se nic nestahuje a ani nenutí. Pouze se deklaruje že je připraveno
-			States state = States.Ready;
+			States state = States.Success;
 
 			OnSelectCompleted(new EventArgs<States>(state));
 		}
@@ -406,14 +406,14 @@ namespace Quaretix.InShop.MoneySxConnectors
 		public override void Update(DataConnectors.DataExchangeLayer.Channel channel)
 		{
 			//Zde se nic nenahrává, pouze se deklaruje připraveno
-			States state = States.Ready;
+			States state = States.Success;
 			OnUpdateCompleted(new EventArgs<States>(state));
 		}
 
 		protected override States AnalyzeSelectResult(DataConnectors.DataExchangeLayer.Channel channel)
 		{
 			//Zde nemůže dojít k chybě
-			return States.Ready;
+			return States.Success;
 		}
 
 		protected override States AnalyzeUpdateResult(DataConnectors.DataExchangeLayer.Channel channel)
@@ -422,7 +422,7 @@ namespace Quaretix.InShop.MoneySxConnectors
 
 			States state;
 
-			state = States.Ready;
+			state = States.Success;
 
 			return state;
 		}

@@ -242,18 +242,18 @@ namespace Quaretix.InShop.MoneySxConnectors
         }
 
         /// <summary>
-        /// The value is stored as IP-type metadata on the Export binding, not in a field, so it is
+        /// The value is stored as LogFile-type metadata on the Export binding, not in a field, so it is
         /// read and written straight from the configuration on each access.
         /// </summary>
         public string MoneyLogFile
         {
             get
             {
-                return ((BaseBinding)Configuration.Channels.Export.Binding).GetMetadata(MetadataTypes.IP).Value;
+                return ((BaseBinding)Configuration.Channels.Export.Binding).GetMetadata(MetadataTypes.LogFile).Value;
             }
             set
             {
-                ((BaseBinding)Configuration.Channels.Export.Binding).GetMetadata(MetadataTypes.IP).Value = value;
+                ((BaseBinding)Configuration.Channels.Export.Binding).GetMetadata(MetadataTypes.LogFile).Value = value;
             }
         }
         #endregion

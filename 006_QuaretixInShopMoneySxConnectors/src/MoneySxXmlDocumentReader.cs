@@ -2,7 +2,6 @@ using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataConnectors.Configurations;
 using Quaretix.InShop.DataConnectors.DataHolderEntity;
 using Quaretix.InShop.DataConnectors.SQLDataAccessProvider;
-using DbEngine.Database;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;

@@ -1191,7 +1191,7 @@ namespace Quaretix.InShop.MoneySxConnectors
                         {
                             if (!TestByteFileByNameInternalBytes(Data))
                             {
-                                LogManager.TransformMessage(MessageType.WARNING, string.Format("Selhalo načtení souboru zboží({0}): ", sFileName) + Data);
+                                LogManager.TransformMessage(MessageType.Warning, string.Format("Selhalo načtení souboru zboží({0}): ", sFileName) + Data);
                                 return string.Empty;
                             }
                             else
@@ -1199,7 +1199,7 @@ namespace Quaretix.InShop.MoneySxConnectors
                                 string GetByteFromDBFileTest = TestByteFileByNameInternalSize(Data, dataSize);
                                 if (GetByteFromDBFileTest != string.Empty)
                                 {
-                                    LogManager.TransformMessage(MessageType.WARNING, string.Format("Selhalo načtení souboru zboží({0}): {1}", sFileName, GetByteFromDBFileTest));
+                                    LogManager.TransformMessage(MessageType.Warning, string.Format("Selhalo načtení souboru zboží({0}): {1}", sFileName, GetByteFromDBFileTest));
                                     return string.Empty;
                                 }
 
@@ -1208,7 +1208,7 @@ namespace Quaretix.InShop.MoneySxConnectors
                                 // length already matched the attribute size.
                                 if (Size != dataSize)
                                 {
-                                    LogManager.TransformMessage(MessageType.WARNING, string.Format("Při načtení souboru zboží({0}) neodpovídá velikost v DB({1}) a velikost souboru({2})", sFileName, Size, dataSize));
+                                    LogManager.TransformMessage(MessageType.Warning, string.Format("Při načtení souboru zboží({0}) neodpovídá velikost v DB({1}) a velikost souboru({2})", sFileName, Size, dataSize));
                                 }
                             }
                         }
@@ -1220,7 +1220,7 @@ namespace Quaretix.InShop.MoneySxConnectors
                             }
                             catch (Exception e)
                             {
-                                LogManager.TransformMessage(MessageType.WARNING, string.Format("Selhalo načtení souborových dat zboží({0}): {1}", sFileName, e.ToString()));
+                                LogManager.TransformMessage(MessageType.Warning, string.Format("Selhalo načtení souborových dat zboží({0}): {1}", sFileName, e.ToString()));
                                 return string.Empty;
                             }
 
@@ -1228,7 +1228,7 @@ namespace Quaretix.InShop.MoneySxConnectors
                             // decoded bytes are still written.
                             if (saveData.Length != dataSize || Size != dataSize)
                             {
-                                LogManager.TransformMessage(MessageType.WARNING, string.Format("Při načtení souborových dat zboží({0}) neodpovídá velikost v DB({1}), velikost dat v xml({2}) a velikost dat({3})", sFileName, Size, dataSize, saveData.Length));
+                                LogManager.TransformMessage(MessageType.Warning, string.Format("Při načtení souborových dat zboží({0}) neodpovídá velikost v DB({1}), velikost dat v xml({2}) a velikost dat({3})", sFileName, Size, dataSize, saveData.Length));
                             }
                         }
                     }
@@ -2137,7 +2137,7 @@ namespace Quaretix.InShop.MoneySxConnectors
             }
             catch (Exception e)
             {
-                LogManager.TransformMessage(MessageType.WARNING, string.Format("Hodnotu \"{0}\" u výrobku {1} nelze převést na boolean({2}): ", expression, catNumber, e.ToString()));                
+                LogManager.TransformMessage(MessageType.Warning, string.Format("Hodnotu \"{0}\" u výrobku {1} nelze převést na boolean({2}): ", expression, catNumber, e.ToString()));                
             }
             return bRet;
         }
@@ -2161,7 +2161,7 @@ namespace Quaretix.InShop.MoneySxConnectors
                 }
                 catch (Exception e)
                 {
-                    LogManager.TransformMessage(MessageType.WARNING, string.Format("Hodnotu \"{0}\" u objektu {1} nelze převést na číslo({2}): ", number, catNumber, e.ToString()));                
+                    LogManager.TransformMessage(MessageType.Warning, string.Format("Hodnotu \"{0}\" u objektu {1} nelze převést na číslo({2}): ", number, catNumber, e.ToString()));                
                 }
             }
             return numberRet;
@@ -2180,7 +2180,7 @@ namespace Quaretix.InShop.MoneySxConnectors
             }
             catch (Exception e)
             {
-                LogManager.TransformMessage(MessageType.WARNING, string.Format("Hodnotu \"{0}\" u objektu {1} nelze převést na datum({2}): ", dateTime, catNumber, e.ToString()));                
+                LogManager.TransformMessage(MessageType.Warning, string.Format("Hodnotu \"{0}\" u objektu {1} nelze převést na datum({2}): ", dateTime, catNumber, e.ToString()));                
             }
             DateTime dateRetDate = dateRet.Date;
             return dateRetDate.ToString("yyyy-MM-dd");
@@ -2213,7 +2213,7 @@ namespace Quaretix.InShop.MoneySxConnectors
             }
             catch (Exception e)
             {
-                LogManager.TransformMessage(MessageType.WARNING, string.Format("Hodnotu \"{0}\" u výrobku {1} nelze převést na default rozmer v cm ({2}): ", numberRet, catNumber, e.ToString()));
+                LogManager.TransformMessage(MessageType.Warning, string.Format("Hodnotu \"{0}\" u výrobku {1} nelze převést na default rozmer v cm ({2}): ", numberRet, catNumber, e.ToString()));
             }
             return numberRet;
         }
@@ -2242,7 +2242,7 @@ namespace Quaretix.InShop.MoneySxConnectors
             }
             catch (Exception e)
             {
-                LogManager.TransformMessage(MessageType.WARNING, string.Format("Hodnotu \"{0}\" u výrobku {1} nelze převést na default váhu v kg ({2}): ", numberRet, catNumber, e.ToString()));
+                LogManager.TransformMessage(MessageType.Warning, string.Format("Hodnotu \"{0}\" u výrobku {1} nelze převést na default váhu v kg ({2}): ", numberRet, catNumber, e.ToString()));
             }
             return numberRet;
         }

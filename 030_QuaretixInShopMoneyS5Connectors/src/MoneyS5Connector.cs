@@ -97,18 +97,18 @@ namespace Quaretix.InShop.MoneyS5Connectors
 
                     switch (currentMode)
                     {
-                        // Add and Difference imports allow deletion without looking anything up.
-                        case Mode.Add:      // Pridat
-                        case Mode.Difference:
+                        // Mirror imports allow deletion without looking anything up.
+                        case Mode.AllMirror:
+                        case Mode.AllWithFilesMirror:
                             {
                                 return true;
                             }
 
-                        // Synchronize and Full imports allow deletion only when the product has a
+                        // Full imports (All, AllWithFiles) allow deletion only when the product has a
                         // relation record in "Products", so products never linked to Money S5 are
                         // kept.
-                        case Mode.Synchronize:
-                        case Mode.Full:
+                        case Mode.All:
+                        case Mode.AllWithFiles:
                             {
                                 string id = (item as ISObjectBase).UniqueID;
 

@@ -128,8 +128,8 @@ namespace Quaretix.InShop.MoneyS5Connectors
 
         public string MoneyLogFile
         {
-            get { return base.Configuration.Channels.Export.Binding.GetMetadata(MetadataTypes.Schema).Value; }
-            set { base.Configuration.Channels.Export.Binding.GetMetadata(MetadataTypes.Schema).Value = value; }
+            get { return base.Configuration.Channels.Export.Binding.GetMetadata(MetadataTypes.LogFile).Value; }
+            set { base.Configuration.Channels.Export.Binding.GetMetadata(MetadataTypes.LogFile).Value = value; }
         }
 
         /// <summary>

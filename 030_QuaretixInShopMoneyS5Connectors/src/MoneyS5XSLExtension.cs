@@ -425,7 +425,7 @@ namespace Quaretix.InShop.MoneyS5Connectors
         /// </summary>
         private string LookupMS5DeliveryPayment(string MS5DeliveryID, string MS5PaymentID)
         {
-            LookupTable lookupTable = getLookupTable(MS5LookupEnum.DeliveryPayment, LookupDirection.MoneyToInShop);
+            LookupTable lookupTable = getLookupTable(MS5LookupEnum.DeliveryPayment, LookupDirection.Forward);
 
             string key = MS5DeliveryID + ";" + MS5PaymentID;
             if (lookupTable.ContainsKey(key))
@@ -514,9 +514,9 @@ namespace Quaretix.InShop.MoneyS5Connectors
                     return null;
             }
 
-            // For the InShopToMoney direction, keys and values are swapped in place on the object
+            // For the Reverse (shop to Money) direction, keys and values are swapped in place on the object
             // returned from the binding parameters, so the configured parameter itself is altered.
-            if (lookupDirection == LookupDirection.InShopToMoney)
+            if (lookupDirection == LookupDirection.Reverse)
             {
                 List<Quaretix.InShop.DataConnectors.Configurations.Column> tempList = result.keys;
                 result.keys = result.values;

@@ -4,9 +4,7 @@ using Quaretix.InShop.DataConnectors.Configurations;
 using Quaretix.InShop.DataConnectors.Configurations.Links;
 using Quaretix.InShop.DataConnectors.Configurations.Designer;
 using Quaretix.InShop.DataConnectors.DocumentConnector;
-using Quaretix.InShop.DataConnectors.MoneyConnector.MoneyApp;
 using Quaretix.InShop.MoneyConnectors.Utils;
-using DataConnector.Configurations.Designer;
 namespace Quaretix.InShop.MoneyConnectors {
     /// <summary>
     /// None is the default value (zero) of this enum.

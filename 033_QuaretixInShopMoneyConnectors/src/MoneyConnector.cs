@@ -63,8 +63,8 @@ namespace Quaretix.InShop.MoneyConnectors
          Configuration.Channels.Import.Locations.SourceFileLocation.TryClear();
 
          // Zazálohuji zdrojový soubor
-         LogManager.BackupFile(BackupFolder.Source,
-            ((BaseBinding)Configuration.Channels.Import.Binding).GetMetadata(MetadataTypes.File).Value);
+         LogManager.BackupFile(BackupFolder.SourceFiles,
+            ((BaseBinding)Configuration.Channels.Import.Binding).GetMetadata(MetadataTypes.IniFile).Value);
       }
 
       /// <summary>
@@ -74,8 +74,8 @@ namespace Quaretix.InShop.MoneyConnectors
       protected override void BeforeExecuteExport(IEnumerable<ExchangeEntity> items)
       {
          // Zazálohuji zdrojový soubor
-         LogManager.BackupFile(BackupFolder.Source,
-            ((BaseBinding)Configuration.Channels.Export.Binding).GetMetadata(MetadataTypes.File).Value);
+         LogManager.BackupFile(BackupFolder.SourceFiles,
+            ((BaseBinding)Configuration.Channels.Export.Binding).GetMetadata(MetadataTypes.IniFile).Value);
       }
    }
 }

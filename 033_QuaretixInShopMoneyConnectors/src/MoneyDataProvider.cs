@@ -5,6 +5,7 @@ using System.Linq;
 using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataConnectors.Configurations;
 using Quaretix.InShop.DataConnectors.DataExchangeLayer;
+using Quaretix.InShop.DataConnectors.Provider;
 using Quaretix.InShop.DataConnectors.Exceptions;
 using Quaretix.InShop.DataConnectors.Log;
 using Quaretix.InShop.DataConnectors.Log.File;
@@ -27,7 +28,7 @@ namespace Quaretix.InShop.MoneyConnectors
          // The agenda info file may not exist, so it is backed up only when present.
          if (File.Exists(agendaInfoTxtPath))
          {
-            LogManager.BackupFile(BackupFolder.Source, agendaInfoTxtPath);
+            LogManager.BackupFile(BackupFolder.SourceFiles, agendaInfoTxtPath);
          }
       }
 
@@ -41,8 +42,8 @@ namespace Quaretix.InShop.MoneyConnectors
       }
       public override void Select(Channel channel)
       {
-         // Stays Processed when any step throws, because the catch only raises the failure event.
-         _States states = _States.Processed;
+         // Stays Uknow when any step throws, because the catch only raises the failure event.
+         _States states = _States.Uknow;
 
          try
          {
@@ -70,7 +71,7 @@ namespace Quaretix.InShop.MoneyConnectors
             }
 
             // Zkontroluji zda existují exportované soubory
-            if (!CheckFiles(DataProvider.CheckFilesMethod.Select, GetSourceDataFiles(channel, channel.Entites)))
+            if (!CheckFiles(DataProvider.CheckFilesMethod.Exists, GetSourceDataFiles(channel, channel.Entites)))
                throw new DataProviderException("Aplikace Money nevyexportovala požadované datové soubory.");
 
             // Reached only when all expected data files are present.
@@ -114,7 +115,7 @@ namespace Quaretix.InShop.MoneyConnectors
 
       public override void Update(Channel channel)
       {
-         _States states = _States.Processed;
+         _States states = _States.Uknow;
 
          try
          {
@@ -131,7 +132,7 @@ namespace Quaretix.InShop.MoneyConnectors
             states = AnalyzeUpdateResult(channel);
 
             // Zkontroluji zda jsou importovány všechny data
-            if (!CheckFiles(DataProvider.CheckFilesMethod.Update, GetTargetDataFiles(channel, channel.Entites)))
+            if (!CheckFiles(DataProvider.CheckFilesMethod.NotExists, GetTargetDataFiles(channel, channel.Entites)))
             {
                // Never observed, because the exception goes to the catch, which reports failure
                // without a completed state.
@@ -152,7 +153,7 @@ namespace Quaretix.InShop.MoneyConnectors
          //Zálohu agenda info
          BackUpAgendaInfo();
 
-         return _States.Completed;
+         return _States.Success;
       }
 
       /// <summary>
@@ -162,7 +163,7 @@ namespace Quaretix.InShop.MoneyConnectors
       protected override _States AnalyzeUpdateResult(Channel channel)
       {
          //Import do Money, maximální výsledek je zpracovaný.
-         _States status = _States.Processed;
+         _States status = _States.Uknow;
 
          List<String> lStoreIds = new List<string>();
 
@@ -178,21 +179,21 @@ namespace Quaretix.InShop.MoneyConnectors
          //nalezeni slozky s reporty importu do Money
          string MoneyReport = Path.Combine(channel.Locations.DataLocation, @"eShops", string.Format(@"Agenda.{0}", storeNumber), @"Documents\Report");
 
-         LogManager.LogMessage(MessageType.Information, MoneyReport);
+         LogManager.LogMessage(MessageType.Info, MoneyReport);
          var reportfolder = new DirectoryInfo(MoneyReport);
          // Throws DirectoryNotFoundException when the report folder is missing, which happens
          // before the Directory.Exists test below.
          var logFiles = reportfolder.GetFiles("MoneyLog*", SearchOption.TopDirectoryOnly);
          if (logFiles.Count() != 0)
          {
-            LogManager.LogMessage(MessageType.Information, "Pocet MoneyLog.txt ve report slozce: " + logFiles.Count().ToString());
+            LogManager.LogMessage(MessageType.Info, "Pocet MoneyLog.txt ve report slozce: " + logFiles.Count().ToString());
 
             //nejnovejsi log importu
             FileInfo lastLog = logFiles.OrderByDescending(x => x.CreationTime).First();
             fileName = lastLog.FullName;
             if (File.Exists(fileName))
             {
-               LogManager.BackupFile(BackupFolder.Source, fileName);
+               LogManager.BackupFile(BackupFolder.SourceFiles, fileName);
 
                using (StreamReader reader = new StreamReader(fileName))
                {
@@ -224,8 +225,8 @@ namespace Quaretix.InShop.MoneyConnectors
 
          if (Directory.Exists(MoneyReport))
          {
-            // Completed is the best case; a FatalError report or a failed read lowers it.
-            status = _States.Completed;
+            // Success is the best case; a FatalError report or a failed read lowers it.
+            status = _States.Success;
 
             String[] reports = Directory.GetFiles(MoneyReport, @"eShop_Report_*.xml");
 
@@ -236,22 +237,22 @@ namespace Quaretix.InShop.MoneyConnectors
                // subfolder.
                GetXmlFileFromBackUopZip(MoneyReport, MoneyReport, fi);
                reports = System.IO.Directory.GetFiles(MoneyReport, @"eShop_Report_*.xml");
-               LogManager.LogMessage(MessageType.Information, "Pocet xml eShop_Report: " + reports.Count().ToString());
+               LogManager.LogMessage(MessageType.Info, "Pocet xml eShop_Report: " + reports.Count().ToString());
             }
             //Backup reportu
             foreach (String report in reports)
             {
                //backup xml eShop_Report_*
-               LogManager.BackupFile(BackupFolder.Source, report);
+               LogManager.BackupFile(BackupFolder.SourceFiles, report);
 
                try
                {
                   XPathDocument xpd = new XPathDocument(report);
                   XPathNavigator xpn = xpd.CreateNavigator();
 
-                  // Once Error is set it is kept for the rest of the reports.
-                  if (status != _States.Error && xpn.SelectSingleNode(@"/MoneyReport/Status").Value == "FatalError")
-                     status = _States.Error;
+                  // Once Failed is set it is kept for the rest of the reports.
+                  if (status != _States.Failed && xpn.SelectSingleNode(@"/MoneyReport/Status").Value == "FatalError")
+                     status = _States.Failed;
 
                   // Volím zda aktualizuji objednávky nebo zákazníky.
                   var nav = xpn.SelectSingleNode(@"/MoneyReport/*[last()]");
@@ -263,7 +264,7 @@ namespace Quaretix.InShop.MoneyConnectors
                   // list is treated as customers.
                   String transferTable = nav.Name == "SeznamObjPrij" ? "Orders"
                      : "Customers";
-                  _States transferState = _States.Processed;
+                  _States transferState = _States.Uknow;
                   TransferRecord transRecord = null;
 
                   // Projdu jednotlivé záznamy v daném typu reportu.
@@ -275,7 +276,7 @@ namespace Quaretix.InShop.MoneyConnectors
                      XPathNavigator subnav = day.SelectSingleNode(@"Status");
                      if (subnav == null)
                         continue;
-                     transferState = subnav.Value.Contains(@"Error") ? _States.Failed : _States.Completed;
+                     transferState = subnav.Value.Contains(@"Error") ? _States.Failed : _States.Success;
                      transRecord = null;
 
                      // Identifikátor záznamu je na pozici druhého <ID> v Reference.
@@ -332,9 +333,9 @@ namespace Quaretix.InShop.MoneyConnectors
                }
                catch (Exception ex)
                {
-                  // A report that cannot be read resets the state to Processed, even after an
+                  // A report that cannot be read resets the state to Uknow, even after an
                   // earlier report set Error.
-                  status = _States.Processed;
+                  status = _States.Uknow;
                   LogManager.LogMessage(MessageType.Error, @"Analýza výsledku: " + ex.Message, ex);
                }
             }
@@ -399,9 +400,9 @@ namespace Quaretix.InShop.MoneyConnectors
                   //pokud neni nalezen zadny soubor, vratime vysledek podle metody
                   if (foundFiles.Length == 0)
                   {
-                     // No match fails a Select check but passes an Update check, since an import
+                     // No match fails an Exists check but passes a NotExists check, since an import
                      // may already have consumed its files.
-                     return method == CheckFilesMethod.Select ? false : true;
+                     return method == CheckFilesMethod.Exists ? false : true;
                   }
 
 

@@ -105,14 +105,14 @@ namespace Quaretix.InShop.MoneyConnectors
         {
             get
             {
-                // The Money log file path is kept in the CustomJson metadata of the export
+                // The Money log file path is kept in the LogFile metadata of the export
                 // binding, not in a field of its own, so reading and writing go straight to the
                 // configuration.
-                return this.Configuration.Channels.Export.Binding.GetMetadata(MetadataTypes.CustomJson).Value;
+                return this.Configuration.Channels.Export.Binding.GetMetadata(MetadataTypes.LogFile).Value;
             }
             set
             {
-                this.Configuration.Channels.Export.Binding.GetMetadata(MetadataTypes.CustomJson).Value = value;
+                this.Configuration.Channels.Export.Binding.GetMetadata(MetadataTypes.LogFile).Value = value;
             }
         }
         #endregion Properties
@@ -233,7 +233,7 @@ namespace Quaretix.InShop.MoneyConnectors
                     }
                 }
             }
-            this.Configuration.Channels.Export.Binding.GetMetadata(MetadataTypes.CustomJson).Value = this.MoneyLogFile;
+            this.Configuration.Channels.Export.Binding.GetMetadata(MetadataTypes.LogFile).Value = this.MoneyLogFile;
         }
 
         /// <summary>

@@ -4,6 +4,7 @@ using System.IO;
 using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataConnectors.Configurations;
 using Quaretix.InShop.DataConnectors.DataExchangeLayer;
+using Quaretix.InShop.DataConnectors.Provider;
 using Quaretix.InShop.DataConnectors.DataTransformLayer.Caches.Core;
 using Quaretix.InShop.DataConnectors.Exceptions;
 using Quaretix.InShop.DataConnectors.Relations;
@@ -49,7 +50,7 @@ namespace Quaretix.InShop.ExternalShopConnectors
                 var sourceFiles = GetSourceDataFiles(channel, channel.Entites);
                 // Any required file that is missing aborts the select, which is then reported as
                 // Failed.
-                if (!CheckFiles(CheckFilesMethod.Exist, sourceFiles))
+                if (!CheckFiles(CheckFilesMethod.Exists, sourceFiles))
                     throw new DataProviderException("ExternalShopConnector nemá k dispozici požadované datové soubory.");
 
                 // check files format
@@ -150,7 +151,7 @@ namespace Quaretix.InShop.ExternalShopConnectors
 
         protected override States AnalyzeSelectResult(Channel channel)
         {
-            return States.WellDone;
+            return States.Success;
         }
 
         protected override States AnalyzeUpdateResult(Channel channel)
@@ -175,7 +176,7 @@ namespace Quaretix.InShop.ExternalShopConnectors
                     // the remaining files.
                     if (fis.Length == 0)
                     {
-                        return method == CheckFilesMethod.Exist ? false : true;
+                        return method == CheckFilesMethod.Exists ? false : true;
                     }
                     else
                     {

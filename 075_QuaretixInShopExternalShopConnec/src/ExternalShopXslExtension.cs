@@ -11,6 +11,7 @@ using Quaretix.InShop.DataConnectors.Exceptions;
 using Quaretix.InShop.DataConnectors.Log;
 using Quaretix.InShop.DataConnectors.Relations;
 using Quaretix.InShop.Utils;
+using Quaretix.InShop.Misc.General;
 
 
 namespace Quaretix.InShop.ExternalShopConnectors

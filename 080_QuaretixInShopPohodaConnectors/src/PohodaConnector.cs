@@ -6,6 +6,7 @@ using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataConnectors.Configurations;
 using Quaretix.InShop.DataConnectors.Exceptions;
 using Quaretix.InShop.DataConnectors.DataExchangeLayer;
+using Quaretix.InShop.DataConnectors.DataTransformLayer;
 using Quaretix.InShop.DataConnectors.Relations;
 using Quaretix.InShop.DataConnectors.Log.File;
 
@@ -91,8 +92,8 @@ namespace Quaretix.InShop.PohodaConnectors
                 // lookups cannot succeed.
                 if (item.Name == "ImportProduct")
                 {
-                    item.GetTransferByID("Product").GetRouteByID("Levels").IsEnable = pService.UseStorageTreeAsLevels;
-                    item.GetTransferByID("Levels").IsEnable = !pService.UseStorageTreeAsLevels;
+                    ((Transform)item.GetTransferByID("Product")).GetRouteByID("Levels").IsEnable = pService.UseStorageTreeAsLevels;
+                    ((Transform)item.GetTransferByID("Levels")).IsEnable = !pService.UseStorageTreeAsLevels;
                 }
             }
         }

@@ -10,8 +10,10 @@ using System.Xml.Xsl;
 using Quaretix.InShop.Utils;
 using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataConnectors.DataExchangeLayer;
+using Quaretix.InShop.DataConnectors.Provider;
 using Quaretix.InShop.DataConnectors.Relations;
 using Quaretix.InShop.DataConnectors.Configurations;
+using Quaretix.InShop.DataConnectors.DataTransformLayer;
 using Quaretix.InShop.DataConnectors.Exceptions;
 using Quaretix.InShop.DataConnectors.Log;
 
@@ -83,11 +85,11 @@ namespace Quaretix.InShop.PohodaConnectors
                     AnalyzeLoginAndOtherErrors(Path.Combine(logDirectory, "xml_err.xml"));
                 
                 // pokud nebyly vystupni soubory nalezeny, je to chyba - CHECK_EXISTS
-                if (!CheckFiles(CheckFilesMethod.SourceFiles, GetSourceDataFilesWithCheckAttribute(channel,channel.Entites)))
+                if (!CheckFiles(CheckFilesMethod.Exists, GetSourceDataFilesWithCheckAttribute(channel,channel.Entites)))
                     throw new DataProviderException("Aplikace Pohoda nevygenerovala požadované datové soubory.");
 
                 // vyvolat ukonceni tohoto stavu
-                OnSelectCompleted(new EventArgs<States>(States.Ok));
+                OnSelectCompleted(new EventArgs<States>(States.Success));
             }
             catch (Exception ex)
             {
@@ -180,7 +182,7 @@ namespace Quaretix.InShop.PohodaConnectors
                 {
                     debugMessage($"starting Update");
 
-                    States updateResult = States.Ok;
+                    States updateResult = States.Success;
 
                     /// ZJISTIT, ZDA SOUBOR S LOGEM EXISTUJE
                     /// POKUD ANO, TAK NACIST, ZPRACOVAT A SMAZAT
@@ -191,7 +193,7 @@ namespace Quaretix.InShop.PohodaConnectors
                         new DirectoryInfo(logDirectory).Clear("xml_err.xml");
 
                     // When nothing was exported the program is not started and the update still
-                    // completes with Ok.
+                    // completes with Success.
                     if (channel.getAreDataExported())
                     {
                         debugMessage($"Update: data are exported");
@@ -206,9 +208,9 @@ namespace Quaretix.InShop.PohodaConnectors
 
                         // analyzovat vystupni soubory
                         updateResult = AnalyzeUpdateResult(channel);
-                        // A non-Ok result is logged but still reported through OnUpdateCompleted,
+                        // A non-Success result is logged but still reported through OnUpdateCompleted,
                         // not OnUpdateFailed.
-                        if (updateResult != States.Ok)
+                        if (updateResult != States.Success)
                         {
                             LogManager.DataProviderMessage(MessageType.Error,
                                 string.Format("PRI ANALYZE VYSTUPNICH DAT POHODY SE NEPODARILO OVERIT USPESNE ULOZENI VSECH EXPORTOVANZCH POLOZEK."));
@@ -217,7 +219,7 @@ namespace Quaretix.InShop.PohodaConnectors
                     else
                     {
                         debugMessage($"Update: data are NOT exported, Pohoda nebude spustena");
-                        LogManager.DataProviderMessage(MessageType.Information,
+                        LogManager.DataProviderMessage(MessageType.Info,
                                string.Format("NEBYLA VYEXPORTOVÁNA ŽÁDNÁ DATA, VYNECHÁVÁ SE SPUŠTĚNÍ POHODY."));
                     }
 
@@ -250,15 +252,15 @@ namespace Quaretix.InShop.PohodaConnectors
 
         /// <summary>
         /// Reads each route's response file, sets per-record state and external ID, and stores ID
-        /// links for records that came through Ok or Warning.
+        /// links for records that came through Success or SuccessWithWarnings.
         /// </summary>
         protected override States AnalyzeUpdateResult(Channel channel)
         {
-            States resultState = States.Ok;
+            States resultState = States.Success;
 
             foreach (var entity in channel.Entites)
             {
-                foreach (var transfer in entity.Transfers)
+                foreach (Transform transfer in entity.Transfers)
                 {
                     foreach (var route in transfer.Routes)
                     {
@@ -273,7 +275,7 @@ namespace Quaretix.InShop.PohodaConnectors
                         String resultFileName = Path.Combine(channel.Locations.RequestLocation, route.TargetDataFile);
 
                         // backup souboru s logem
-                        LogManager.BackupFile(BackupFolder.DataConnector, resultFileName);
+                        LogManager.BackupFile(BackupFolder.TargetFiles, resultFileName);
 
                         ResponsePack response = ResponseParser.Parse(resultFileName);
 
@@ -320,13 +322,13 @@ namespace Quaretix.InShop.PohodaConnectors
                                     switch (item.Response.State)
                                     {
                                         case ResponseResultState.Ok:
-                                            record.TransferState = States.Ok;
+                                            record.TransferState = States.Success;
                                             break;
                                         case ResponseResultState.Warning:
-                                            record.TransferState = States.Warning;
+                                            record.TransferState = States.SuccessWithWarnings;
                                             break;
                                         case ResponseResultState.Error:
-                                            record.TransferState = States.Error;
+                                            record.TransferState = States.Failed;
                                             // The external ID is cleared on error so no link is
                                             // stored for an item the program rejected.
                                             record.ExternalID = null;
@@ -335,14 +337,14 @@ namespace Quaretix.InShop.PohodaConnectors
                                 }
                                 else
                                 {
-                                    record.TransferState = States.Error;
+                                    record.TransferState = States.Failed;
                                     record.ExternalID = null;
                                     record.Message = item.Note;
                                     // export selhal pri importu. ExportDetaily neanalyzuji protoze neexistuj
                                 }
 
                                 // ulozit vazbu
-                                if ((record.TransferState == States.Ok || record.TransferState == States.Warning) && (!String.IsNullOrEmpty(record.InShopID) && !String.IsNullOrEmpty(record.ExternalID)) && !String.IsNullOrEmpty(record.Table))
+                                if ((record.TransferState == States.Success || record.TransferState == States.SuccessWithWarnings) && (!String.IsNullOrEmpty(record.InShopID) && !String.IsNullOrEmpty(record.ExternalID)) && !String.IsNullOrEmpty(record.Table))
                                 {
                                     RelationDatabase.Insert(record.InShopID, record.ExternalID, record.Table);
                                     RelationDatabase.UpdateLastTransferTime(record.InShopID, record.ExternalID, record.Table, DateTime.Now);
@@ -350,12 +352,12 @@ namespace Quaretix.InShop.PohodaConnectors
                             }
                         }
 
-                        // An invalid response downgrades the overall result to Warning; record
+                        // An invalid response downgrades the overall result to SuccessWithWarnings; record
                         // states already set stay as they are.
                         if (!response.IsValid())
                         { /// vzniklo tady chybejici pole s informaci,
                           /// ze se jedna o chybejici jeden eklektorovat soubor
-                            resultState = States.Warning;
+                            resultState = States.SuccessWithWarnings;
 
                             if (response.State != ResponseResultState.Ok)
                                 LogManager.DataProviderMessage(MessageType.Error, $"{entity.Name} : {Path.GetFileName(resultFileName)} {response.Note} ");
@@ -381,7 +383,7 @@ namespace Quaretix.InShop.PohodaConnectors
                 if (File.Exists(sLogFileName))
                 {
                     // backup souboru s logem
-                    LogManager.BackupFile(BackupFolder.DataConnector, sLogFileName);
+                    LogManager.BackupFile(BackupFolder.TargetFiles, sLogFileName);
 
                     vysledek = ResponseParser.Parse(sLogFileName);
 
@@ -450,8 +452,8 @@ namespace Quaretix.InShop.PohodaConnectors
                 ih.SaveAs(path, Encoding.GetEncoding("windows-1250"));
 
                 // zalohovat vygenerovany INI soubor
-                LogManager.DataProviderMessage(MessageType.Information, String.Format("Vygenerován INI soubor {0}.", path));
-                LogManager.BackupFile(BackupFolder.DataConnector, path);
+                LogManager.DataProviderMessage(MessageType.Info, String.Format("Vygenerován INI soubor {0}.", path));
+                LogManager.BackupFile(BackupFolder.TargetFiles, path);
 
                 debugMessage(String.Format("Vygenerován INI soubor {0}.",  path)); 
             }
@@ -512,10 +514,10 @@ namespace Quaretix.InShop.PohodaConnectors
                             }
 
                             // zalohovat vygenerovany soubor
-                            LogManager.BackupFile(BackupFolder.DataConnector, path);
+                            LogManager.BackupFile(BackupFolder.TargetFiles, path);
 
                             debugMessage($"Vygenerovan pozadavek jako soubor '{path}'");
-                            LogManager.DataProviderMessage(MessageType.Information, String.Format("Vygenerovan požadavek jako soubor {0}.", path));
+                            LogManager.DataProviderMessage(MessageType.Info, String.Format("Vygenerovan požadavek jako soubor {0}.", path));
                         }
                     }
                     catch (Exception ex)

@@ -13,6 +13,7 @@ using System.IO;
 using System.Text.RegularExpressions;
 
 using Quaretix.InShop.Utils;
+using Quaretix.InShop.Misc.General;
 using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataConnectors.Log;
 using Quaretix.InShop.DataConnectors.Configurations;
@@ -801,12 +802,11 @@ namespace Quaretix.InShop.PohodaConnectors
 
         public bool IsChangeExchangeMode()
         {
-            // True for the modes that suspend changes, including the deactivate and
-            // reset-first-send variants.
-            if (Mode == Mode.ImportSuspendChanges ||
-                Mode == Mode.ExportSuspendChanges ||
-                Mode == Mode.ImportSuspendChangesDeactivate ||
-                Mode == Mode.ImportResetFirstSendFlagSuspendChanges) return true;
+            // True for the modes that transfer only changes, with or without files and mirroring.
+            if (Mode == Mode.OnlyChange ||
+                Mode == Mode.OnlyChangeWithFiles ||
+                Mode == Mode.OnlyChangeMirror ||
+                Mode == Mode.OnlyChangeWithFilesMirror) return true;
             else return false;
         }
 

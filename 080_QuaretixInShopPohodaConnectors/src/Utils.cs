@@ -17,7 +17,9 @@ namespace Quaretix.InShop.PohodaConnectors {
     public enum ProductImportRequestTypes {
         ByInternetFlag = 0,
         ByStockName = 1,
-        ByUserFilter = 2
+        ByUserFilter = 2,
+        // only products without a source request; needs no request value
+        OnlyNotExistsSource = 3
     }
 
     public enum CustomerImportExportAddressFromTo {

@@ -352,6 +352,13 @@ namespace Quaretix.InShop.DataConnectors.Configurations
             else
                 return (defaultValue);
         }
+        /// <summary>
+        /// An unset or unreadable preference counts as false.
+        /// </summary>
+        protected bool GetAsBoolean(string preferenceName)
+        {
+            return GetAsBoolean(preferenceName, false);
+        }
         protected Int32 GetAsInteger(string preferenceName, Int32 defaultValue)
         {
             string item = GetSavePreference(preferenceName).Value;

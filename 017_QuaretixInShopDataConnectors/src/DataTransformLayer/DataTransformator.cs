@@ -240,7 +240,7 @@ namespace Quaretix.InShop.DataConnectors.DataTransformLayer
 		#region Progress
 
 		public event ProgressEventHandler TransformProgress;
-		public void ReportTransformProgress(object sender, int position, int count, object UserState)
+		public void ReportTransformProgress(object sender, int position, int count = 0, object UserState = null)
 		{
 			if(TransformProgress!=null)
 			{

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Data.OleDb;
 
-using Quaretix.InShop.DataConnectors.MoneyConnector.DataAcccessLayer;
 
 namespace Quaretix.InShop.MoneyConnectors.Utils {
     /// <summary>

@@ -10,7 +10,7 @@ namespace Quaretix.InShop.Utils
     {
         #region Directory
 
-        public static void Clear(string path)
+        public static void Clear(this string path)
         {
             Clear(new System.IO.DirectoryInfo(path));
         }
@@ -19,7 +19,7 @@ namespace Quaretix.InShop.Utils
         /// Deletes only the files directly in the folder; subfolders and their contents stay. Any
         /// failure is thrown to the caller.
         /// </summary>
-        public static void Clear(System.IO.DirectoryInfo directory)
+        public static void Clear(this System.IO.DirectoryInfo directory)
         {
             foreach (System.IO.FileInfo file in directory.GetFiles())
             {
@@ -32,7 +32,7 @@ namespace Quaretix.InShop.Utils
             }
         }
 
-        public static void Clear(System.IO.DirectoryInfo directory, string searchPattern)
+        public static void Clear(this System.IO.DirectoryInfo directory, string searchPattern)
         {
             foreach (System.IO.FileInfo file in directory.GetFiles(searchPattern))
             {
@@ -160,7 +160,7 @@ namespace Quaretix.InShop.Utils
         /// gives "a", "" and "b". Line breaks inside quoted fields are not handled, because only a
         /// single string is scanned.
         /// </summary>
-        public static List<string> SplitCSV(string value)
+        public static List<string> SplitCSV(this string value)
         {
             List<string> res = new List<string>();
 

@@ -1,0 +1,7 @@
+// Namespaces the connector imports but whose types are not part of these fragments (lost sub-namespaces of the
+// connector framework and of the suite); nothing of them is used, declaring them keeps those using lines valid.
+namespace Quaretix.InShop.Common { }
+namespace Quaretix.InShop.DataConnectors.XmlDataAccessProvider { }
+namespace Quaretix.InShop.DataConnectors.DataHolderEntity.AttributeHolderEntity { }
+namespace Quaretix.InShop.DataConnectors.DataHolderEntity.HolderEntity { }
+namespace Quaretix.InShop.MoneySxConnectors.Core.SQLDataAccess { }
