@@ -338,9 +338,9 @@ namespace Quaretix.InShop.MoneySxConnectors
 			string TempFolder = Path.GetDirectoryName(Configuration.LogService.Folder);
 			// Steps one directory above the log folder. For example, a log folder of
 			// C:\App\Logs\Connector\ gives C:\App\Logs\Connector from GetDirectoryName, then
-			// C:\App\Logs here, and C:\App\Logs\Temp after Combine. A path with no backslash makes
-			// Substring throw, because LastIndexOf returns -1.
-			TempFolder = TempFolder.Substring(0, TempFolder.LastIndexOf('\\'));
+			// C:\App\Logs here, and C:\App\Logs\Temp after Combine. A path with no directory separator
+			// makes Substring throw, because LastIndexOf returns -1.
+			TempFolder = TempFolder.Substring(0, TempFolder.LastIndexOf(Path.DirectorySeparatorChar));
 			TempFolder = Path.Combine(TempFolder, "Temp");
 
 			if (!Directory.Exists(TempFolder))

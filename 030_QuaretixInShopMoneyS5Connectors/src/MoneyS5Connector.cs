@@ -278,8 +278,9 @@ namespace Quaretix.InShop.MoneyS5Connectors
             // Temp folder is a sibling of the log folder's parent. Example: log folder
             // C:\App\Logs\Run gives C:\App\Logs, cut to C:\App, then C:\App\Temp.
             string TempPath = System.IO.Path.GetDirectoryName(this.Configuration.LogService.Folder);
-            // Throws if the directory path contains no backslash, because LastIndexOf returns -1.
-            TempPath = TempPath.Substring(0, TempPath.LastIndexOf('\\'));
+            // Throws if the directory path contains no directory separator, because LastIndexOf
+            // returns -1.
+            TempPath = TempPath.Substring(0, TempPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar));
             TempPath = System.IO.Path.Combine(TempPath, "Temp");
             if (!Directory.Exists(TempPath))
             {

@@ -307,6 +307,7 @@ namespace Stubs.SqlServer
 			List<Tok> t = new List<Tok>(input);
 			OdbcEscapes(t);
 			Concatenation(t, ctx);
+			CatalogViews(t);
 			Prefixes(t);
 			TableHints(t);
 			Top(t);
@@ -356,6 +357,18 @@ namespace Stubs.SqlServer
 				t.RemoveAt(close);
 				t.RemoveRange(i, 2);
 			}
+		}
+
+		// sys.views, sys.tables -> the views or tables of the SQLite file, each with its name
+		static void CatalogViews(List<Tok> t)
+		{
+			for (int i = 0; i + 2 < t.Count; i++)
+				if (t[i].Is("SYS") && t[i + 1].IsOp(".") && (t[i + 2].Is("VIEWS") || t[i + 2].Is("TABLES")))
+				{
+					string type = t[i + 2].Is("VIEWS") ? "view" : "table";
+					t.RemoveRange(i, 3);
+					t.InsertRange(i, Lexer.Tokenize("(SELECT name FROM sqlite_master WHERE type = '" + type + "')"));
+				}
 		}
 
 		// dbo.x, [dbo].[x], db.dbo.x, tempdb..#x

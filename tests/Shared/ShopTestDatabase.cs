@@ -16,6 +16,12 @@ namespace Quaretix.InShop.Tests
 		/// <summary>Creates the database under a catalog named catalogPrefix + 8 random hex digits; returns its connection string.</summary>
 		public static string Create(string catalogPrefix)
 		{
+			return Create(catalogPrefix, Path.Combine("Database", "Shop"));
+		}
+
+		/// <summary>The same from the scripts of another folder of the repository (e.g. a stand-in's database).</summary>
+		public static string Create(string catalogPrefix, string scriptFolder)
+		{
 			string server = Environment.GetEnvironmentVariable("SHOP_TEST_CONNECTION");
 			if (string.IsNullOrEmpty(server))
 				throw new InvalidOperationException("SHOP_TEST_CONNECTION is not set (stubs/start-for-tests.sh starts the SQL Server stand-in)");
@@ -23,9 +29,9 @@ namespace Quaretix.InShop.Tests
 			builder.InitialCatalog = catalogPrefix + Guid.NewGuid().ToString("N").Substring(0, 8);
 
 			DirectoryInfo dir = new DirectoryInfo(Path.GetDirectoryName(typeof(ShopTestDatabase).Assembly.Location));
-			while (!Directory.Exists(Path.Combine(dir.FullName, "Database", "Shop")))
+			while (!Directory.Exists(Path.Combine(dir.FullName, scriptFolder)))
 				dir = dir.Parent;
-			string[] scripts = Directory.GetFiles(Path.Combine(dir.FullName, "Database", "Shop"), "*.sql");
+			string[] scripts = Directory.GetFiles(Path.Combine(dir.FullName, scriptFolder), "*.sql");
 			Array.Sort(scripts, StringComparer.Ordinal);
 			using (DBEngine db = new DBEngine(builder.ConnectionString))
 				foreach (string script in scripts)

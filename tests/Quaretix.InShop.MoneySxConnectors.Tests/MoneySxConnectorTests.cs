@@ -1,0 +1,194 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using Quaretix.InShop.BusinessLayer.DataExchangeConfig;
+using Quaretix.InShop.DatabaseLayer;
+using Quaretix.InShop.DataConnectors;
+using Quaretix.InShop.DataConnectors.Configurations;
+using Quaretix.InShop.DataConnectors.DataExchangeLayer;
+using Quaretix.InShop.DataConnectors.DataTransformLayer;
+using Quaretix.InShop.Tests;
+using Xunit;
+
+// the framework's protocol (LogManager) is process-wide: one run at a time
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Quaretix.InShop.MoneySxConnectors.Tests
+{
+	/// <summary>
+	/// The Money S4/S5 connector against the stand-in of the accounting program's database (stubs/MoneySxDatabase), started
+	/// as the exchange starts a continuous connector: ExecuteImport/ExecuteExport, then its reader and writer.
+	/// </summary>
+	public class MoneySxConnectorTests
+	{
+		private const string EShop = "6f1d7e2a-3b4c-4d5e-8f90-a1b2c3d4e5f6";
+		private const string XslHead = "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\" xmlns:x=\"xslExtension\" exclude-result-prefixes=\"x\">";
+
+		private static string Col(string name)
+		{
+			return "Columns/Column[@Name='" + name + "']/@Value";
+		}
+
+		/// <summary>An import element: the list of the records' shop IDs, then each row turned into the shop's element.</summary>
+		private static TransformElement Read(string file, string view, string table, string columns, string item)
+		{
+			TransformElement element = new TransformElement { SourceDataFile = file, IsEnable = true };
+			element.RouteElements.Add(new RouteElement { IsEnable = true, Stylesheet = XslHead + "<xsl:template match=\"/Table\">" + item + "</xsl:template></xsl:stylesheet>" });
+			element.InputQuery = new TransformElementInput
+			{
+				Query = "SELECT {0} FROM " + view + " WHERE Parent_ID = @eShopGUID AND Deleted = 0 AND Modify_Date >= @LastTransfer ORDER BY ID",
+				ColumnHashTable = "ID",
+				Column = columns,
+				Route = new RouteElement { IsEnable = true, Stylesheet = XslHead + "<xsl:template match=\"/Table\"><LIST><xsl:for-each select=\"Columns/Column\"><ITEM UniqueID=\"{x:TranslateExternalID(@Value, '" + table + "', '')}\"/></xsl:for-each></LIST></xsl:template></xsl:stylesheet>" }
+			};
+			return element;
+		}
+
+		private static Configuration Config(string moneyConnection, string dir)
+		{
+			SqlConnectionStringBuilder money = new SqlConnectionStringBuilder(moneyConnection);
+			Configuration cfg = new Configuration();
+			cfg.LanguagesMapping = new List<Mapping>();
+			cfg.FlagsTypesMapping = new List<Mapping>();
+			cfg.OwnFieldsMapping = new List<Mapping>();
+			// a log folder as the Designer gives it (the connector keeps its temporary files beside it)
+			cfg.LogService.Folder = dir + "\\Log\\MoneySx\\";
+			cfg.LogService.IsEnable = true;
+			foreach (Channel channel in new[] { cfg.Channels.Import, cfg.Channels.Export })
+			{
+				channel.Binding.Parameters.Add(new Parameter("SQLServerName", money.DataSource));
+				channel.Binding.Parameters.Add(new Parameter("SQLInstanceName", ""));
+				channel.Binding.Parameters.Add(new Parameter("SQLLocalAtribute", "False"));
+				channel.Binding.Parameters.Add(new Parameter("SQLAuthorization", "True"));
+				channel.Binding.Parameters.Add(new Parameter("SQLID", money.UserID));
+				channel.Binding.Parameters.Add(new Parameter("SQLPassword", money.Password));
+				channel.Binding.Parameters.Add(new Parameter("SQLDB", money.InitialCatalog));
+				channel.Binding.Parameters.Add(new Parameter("eShopGUID", EShop));
+				channel.Binding.Parameters.Add(new Parameter("eShopName", "ESHOP"));
+				channel.Binding.Parameters.Add(new Parameter("ExportUserID", "9a9b9c9d-0000-0000-0000-000000000001"));
+				channel.Binding.Parameters.Add(new Parameter("ExportSchemaKodCustommer", "eshop_adr"));
+				channel.Binding.Parameters.Add(new Parameter("ExportSchemaKodOrder", "eshop_obj"));
+			}
+
+			// products: the catalogue number chosen by the connector's mapping, the shop ID kept in the relation table
+			ExchangeEntity catalogue = new ExchangeEntity { Name = "ImportCatalogue", TransferElements = new List<Transfer>() };
+			catalogue.TransferElements.Add(Read("PRODUCT", "CSW_EObchod_Artikl", "Products", "ID, Kod, Katalog, Carovykod, Nazev, Cena",
+				"<PRODUCT UniqueID=\"{x:TranslateExternalID(" + Col("ID") + ", 'Products', '')}\" CatalogueNumber=\"{x:MapCatalogueNumberFromDB(" + Col("Kod") + ", " + Col("Katalog") + ", " + Col("Carovykod") + ", '')}\" Name=\"{" + Col("Nazev") + "}\" Price=\"{" + Col("Cena") + "}\"/>"));
+			cfg.Channels.Import.Entites.Add(catalogue);
+			ExchangeEntity customers = new ExchangeEntity { Name = "ImportCustomer", TransferElements = new List<Transfer>() };
+			customers.TransferElements.Add(Read("CUSTOMER", "CSW_EObchod_Zakaznik", "Customers", "ID, Kod, Jmeno, Prijmeni, Email, Ulice",
+				"<CUSTOMER UniqueID=\"{x:TranslateExternalID(" + Col("ID") + ", 'Customers', '')}\" Name=\"{x:GetSafeName('', false(), " + Col("Jmeno") + ", true(), " + Col("Prijmeni") + ", true(), '', false())}\" Email=\"{" + Col("Email") + "}\"/>"));
+			cfg.Channels.Import.Entites.Add(customers);
+
+			// orders: one received order in Money, under the import schema and user of the settings
+			ExchangeEntity orders = new ExchangeEntity { Name = "ExportOrder", TransferElements = new List<Transfer>() };
+			TransformElement write = new TransformElement { SourceDataFile = "ORDER", IsEnable = true };
+			write.RouteElements.Add(new RouteElement { IsEnable = true, Stylesheet = XslHead + "<xsl:template match=\"ORDER\"><Table Name=\"ObjednavkaPrijata\">" +
+				"<Command>INSERT INTO ObjednavkaPrijata (ID, Cislo, Obchod_ID, Zakaznik_ID, SchemaKod, Uzivatel_ID, CelkemSDPH) VALUES (@ID, @Cislo, @Obchod, @Zakaznik, @Schema, @Uzivatel, @Celkem)</Command><Rows><Columns Name=\"r\">" +
+				"<Column Name=\"ID\" Value=\"{x:TranslateInShopIDAsNewID(@UniqueID, 'Orders')}\"/><Column Name=\"Cislo\" Value=\"{@Number}\"/><Column Name=\"Obchod\" Value=\"{x:GetGUIDeShop()}\"/>" +
+				"<Column Name=\"Zakaznik\" Value=\"{x:TranslateInShopID(@CustomerID, 'Customers', '')}\"/><Column Name=\"Schema\" Value=\"{x:GetExportSchemaKodOrder()}\"/>" +
+				"<Column Name=\"Uzivatel\" Value=\"{x:GetExportUserID()}\"/><Column Name=\"Celkem\" Value=\"{@TotalPriceWithVat}\"/></Columns></Rows></Table></xsl:template></xsl:stylesheet>" });
+			orders.TransferElements.Add(write);
+			cfg.Channels.Export.Entites.Add(orders);
+			return cfg;
+		}
+
+		private static string NewFolder()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "moneysx-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(dir);
+			return dir;
+		}
+
+		/// <summary>One file of the exchange: a reader of its own loads it and hands over its records.</summary>
+		private static List<XmlElement> ReadAll(MoneySxConnector connector, string file)
+		{
+			IXmlInshopDocumentReader reader = connector.GetXmlReader();
+			reader.Load("C:\\exchange\\" + file + ".xml");
+			List<XmlElement> nodes = new List<XmlElement>();
+			for (int i = 0; i < reader.RecordNodes.Count; i++)
+				nodes.Add((XmlElement)reader.getNode(i));
+			reader.Release();
+			return nodes;
+		}
+
+		[Fact]
+		public void ArticlesAndCustomerAreReadFromMoneyAndAnOrderIsWrittenBack()
+		{
+			string dir = NewFolder();
+			string moneyConnection = ShopTestDatabase.Create("MoneySx_", Path.Combine("stubs", "MoneySxDatabase"));
+			ShopRelationDatabase relations = new ShopRelationDatabase(new DBEngine(ShopTestDatabase.Create("MoneySxShop_")), "Products", "Customers", "Orders");
+			MoneySxConnector connector = new MoneySxConnector(Config(moneyConnection, dir), relations, null) { ImportProduct = Mode.All, ImportCustomer = Mode.All };
+			List<ExecutedFailEventArgs> failed = new List<ExecutedFailEventArgs>();
+			connector.ExecuteFailed += (s, e) => failed.Add(e);
+
+			// the import as the exchange runs it: the connector is started, then its readers hand over element by element
+			connector.ExecuteImport();
+			List<XmlElement> products = ReadAll(connector, "PRODUCT");
+			List<XmlElement> customers = ReadAll(connector, "CUSTOMER");
+			connector.WriteEntityTransferStarts();
+
+			Assert.Empty(failed.Select(f => f.Exception));
+			Assert.Equal(new[] { "Židle", "Stůl" }, products.Select(p => p.GetAttribute("Name")));
+			Assert.Equal(new[] { "ZID-01", "STL-01" }, products.Select(p => p.GetAttribute("CatalogueNumber")));
+			Assert.Equal("5490.00", products[1].GetAttribute("Price"));
+			XmlElement customer = Assert.Single(customers);
+			Assert.Equal("Jana Nováková", customer.GetAttribute("Name"));
+			// the shop IDs made for the Money records are kept in the relation tables
+			Assert.Equal("a0000000-0000-0000-0000-000000000002", relations.GetRecordByInShopID(products[1].GetAttribute("UniqueID"), "Products").ExternalID);
+			string customerID = customer.GetAttribute("UniqueID");
+			Assert.Equal("c0000000-0000-0000-0000-000000000001", relations.GetRecordByInShopID(customerID, "Customers").ExternalID);
+			// the start of the transfer is the next run's "last transfer", kept in the shop database
+			Assert.NotNull(relations.Shop.ExecuteScalar("", CommandType.Text, "SELECT strValue FROM SVR_Garbage WHERE strKey = 'LAST_TRANSFER_MoneySxConnector_ImportCustomer'", null));
+
+			// the export: one order of that customer, through the connector's writer into Money
+			connector.ExecuteExport();
+			File.WriteAllText(Path.Combine(dir, "exchange.xml"), "<EXCHANGE><ORDER Property=\"ORDER\"/></EXCHANGE>");
+			IXmlInshopDocumentWriter writer = connector.GetXmlWriter();
+			writer.StartWriteWithMode(false, false, false, "ORDER", new ExchConfig(Path.Combine(dir, "exchange.xml"), "ORDER"));
+			XmlElement order = writer.CreateElement("ORDER");
+			order.SetAttribute("UniqueID", "0123456789abcdef0123456789abcdef");
+			order.SetAttribute("Number", "2024000017");
+			order.SetAttribute("CustomerID", customerID);
+			order.SetAttribute("TotalPriceWithVat", "6780");
+			bool inserted = writer.InsertElement(order);
+			writer.Save();
+
+			Assert.Empty(failed.Select(f => f.Exception));
+			Assert.True(inserted);
+			DataRow row = Assert.Single(new DBEngine(moneyConnection).ExecuteDataset(CommandType.Text, "SELECT * FROM CSW_EObchod_Objednavka o JOIN ObjednavkaPrijata p ON p.ID = o.ID").Tables[0].Rows.Cast<DataRow>());
+			Assert.Equal("2024000017", row["Cislo"]);
+			Assert.Equal("c0000000-0000-0000-0000-000000000001", row["ObchAdresa_ID"]);
+			Assert.Equal(EShop.ToUpper(), row["Obchod_ID"]);
+			Assert.Equal("ESHOP_OBJ", row["SchemaKod"]);
+			Assert.Equal(6780m, row["CelkemSDPH"]);
+			// the new Money ID of the order is kept against the shop's order
+			Assert.Equal(row["ID"], relations.GetRecordByInShopID("0123456789abcdef0123456789abcdef", "Orders").ExternalID);
+			Directory.Delete(dir, true);
+		}
+
+		[Fact]
+		public void SetupRefusesADatabaseThatIsNotMoney()
+		{
+			string dir = NewFolder();
+			string moneyConnection = ShopTestDatabase.Create("MoneySx_", Path.Combine("stubs", "MoneySxDatabase"));
+			string shopConnection = ShopTestDatabase.Create("MoneySxShop_");
+			string path = Path.Combine(dir, string.Format(Configuration.NamePattern, "MoneySx"));
+			Configuration cfg = Config(moneyConnection, dir);
+			cfg.Channels.Import.Locations.SourceFileLocationFromDB = dir;
+
+			ConfigurationManager.Save(cfg, path);
+			Assert.DoesNotContain(new MoneySxSetuper(path).Valid(), m => m.StartsWith("Nelze se připojit"));
+
+			// the shop's own database given as the accounting database
+			cfg.Channels.Export.Binding.GetParameterByName("SQLDB").Value = new SqlConnectionStringBuilder(shopConnection).InitialCatalog;
+			ConfigurationManager.Save(cfg, path);
+			Assert.Contains(new MoneySxSetuper(path).Valid(), m => m.StartsWith("Nelze se připojit k DB MoneySx(SQLDB:MoneySxShop_"));
+			Directory.Delete(dir, true);
+		}
+	}
+}
