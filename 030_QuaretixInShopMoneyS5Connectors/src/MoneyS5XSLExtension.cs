@@ -504,7 +504,7 @@ namespace Quaretix.InShop.MoneyS5Connectors
             {
                 case MS5LookupEnum.DeliveryPayment:
                     if (string.IsNullOrEmpty(result.sql))
-                        result.sql = "select * from SJET_SCS5_ViewDopravaPlatba";
+                        result.sql = "select * from S5JET_SCS5_ViewDopravaPlatba";
                     if (result.keys == null || result.keys.Count == 0)
                         result.keys = new List<Column>() { new Column("ZpusobDopravy_ID"), new Column("ZpusobPlatby_ID") };
                     if (result.values == null || result.values.Count == 0)

@@ -54,6 +54,7 @@ CREATE TABLE ObjednavkaPrijata (
 	SchemaKod nvarchar(30) NULL,
 	Uzivatel_ID nvarchar(36) NULL,
 	Stav nvarchar(50) NULL,
+	DopravaPlatba_ID nvarchar(36) NULL,
 	CelkemSDPH numeric(18, 2) NOT NULL DEFAULT 0,
 	Create_Date datetime NOT NULL DEFAULT GETDATE(),
 	Modify_Date datetime NOT NULL DEFAULT GETDATE(),

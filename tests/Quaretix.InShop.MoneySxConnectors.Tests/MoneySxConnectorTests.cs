@@ -12,6 +12,7 @@ using Quaretix.InShop.DataConnectors.Configurations;
 using Quaretix.InShop.DataConnectors.DataExchangeLayer;
 using Quaretix.InShop.DataConnectors.DataTransformLayer;
 using Quaretix.InShop.Tests;
+using static Quaretix.InShop.Tests.SqlConnectorTestData;
 using Xunit;
 
 // the framework's protocol (LogManager) is process-wide: one run at a time
@@ -25,75 +26,32 @@ namespace Quaretix.InShop.MoneySxConnectors.Tests
 	/// </summary>
 	public class MoneySxConnectorTests
 	{
-		private const string EShop = "6f1d7e2a-3b4c-4d5e-8f90-a1b2c3d4e5f6";
-		private const string XslHead = "<xsl:stylesheet version=\"1.0\" xmlns:xsl=\"http://www.w3.org/1999/XSL/Transform\" xmlns:x=\"xslExtension\" exclude-result-prefixes=\"x\">";
-
-		private static string Col(string name)
-		{
-			return "Columns/Column[@Name='" + name + "']/@Value";
-		}
-
-		/// <summary>An import element: the list of the records' shop IDs, then each row turned into the shop's element.</summary>
-		private static TransformElement Read(string file, string view, string table, string columns, string item)
-		{
-			TransformElement element = new TransformElement { SourceDataFile = file, IsEnable = true };
-			element.RouteElements.Add(new RouteElement { IsEnable = true, Stylesheet = XslHead + "<xsl:template match=\"/Table\">" + item + "</xsl:template></xsl:stylesheet>" });
-			element.InputQuery = new TransformElementInput
-			{
-				Query = "SELECT {0} FROM " + view + " WHERE Parent_ID = @eShopGUID AND Deleted = 0 AND Modify_Date >= @LastTransfer ORDER BY ID",
-				ColumnHashTable = "ID",
-				Column = columns,
-				Route = new RouteElement { IsEnable = true, Stylesheet = XslHead + "<xsl:template match=\"/Table\"><LIST><xsl:for-each select=\"Columns/Column\"><ITEM UniqueID=\"{x:TranslateExternalID(@Value, '" + table + "', '')}\"/></xsl:for-each></LIST></xsl:template></xsl:stylesheet>" }
-			};
-			return element;
-		}
-
 		private static Configuration Config(string moneyConnection, string dir)
 		{
-			SqlConnectionStringBuilder money = new SqlConnectionStringBuilder(moneyConnection);
-			Configuration cfg = new Configuration();
+			Configuration cfg = SqlConnectorTestData.Config(moneyConnection);
 			cfg.LanguagesMapping = new List<Mapping>();
 			cfg.FlagsTypesMapping = new List<Mapping>();
 			cfg.OwnFieldsMapping = new List<Mapping>();
 			// a log folder as the Designer gives it (the connector keeps its temporary files beside it)
 			cfg.LogService.Folder = dir + "\\Log\\MoneySx\\";
 			cfg.LogService.IsEnable = true;
-			foreach (Channel channel in new[] { cfg.Channels.Import, cfg.Channels.Export })
-			{
-				channel.Binding.Parameters.Add(new Parameter("SQLServerName", money.DataSource));
-				channel.Binding.Parameters.Add(new Parameter("SQLInstanceName", ""));
-				channel.Binding.Parameters.Add(new Parameter("SQLLocalAtribute", "False"));
-				channel.Binding.Parameters.Add(new Parameter("SQLAuthorization", "True"));
-				channel.Binding.Parameters.Add(new Parameter("SQLID", money.UserID));
-				channel.Binding.Parameters.Add(new Parameter("SQLPassword", money.Password));
-				channel.Binding.Parameters.Add(new Parameter("SQLDB", money.InitialCatalog));
-				channel.Binding.Parameters.Add(new Parameter("eShopGUID", EShop));
-				channel.Binding.Parameters.Add(new Parameter("eShopName", "ESHOP"));
-				channel.Binding.Parameters.Add(new Parameter("ExportUserID", "9a9b9c9d-0000-0000-0000-000000000001"));
-				channel.Binding.Parameters.Add(new Parameter("ExportSchemaKodCustommer", "eshop_adr"));
-				channel.Binding.Parameters.Add(new Parameter("ExportSchemaKodOrder", "eshop_obj"));
-			}
+			cfg.Channels.Export.Binding.Parameters.Add(new Parameter("ExportUserID", "9a9b9c9d-0000-0000-0000-000000000001"));
+			cfg.Channels.Export.Binding.Parameters.Add(new Parameter("ExportSchemaKodCustommer", "eshop_adr"));
+			cfg.Channels.Export.Binding.Parameters.Add(new Parameter("ExportSchemaKodOrder", "eshop_obj"));
 
 			// products: the catalogue number chosen by the connector's mapping, the shop ID kept in the relation table
-			ExchangeEntity catalogue = new ExchangeEntity { Name = "ImportCatalogue", TransferElements = new List<Transfer>() };
-			catalogue.TransferElements.Add(Read("PRODUCT", "CSW_EObchod_Artikl", "Products", "ID, Kod, Katalog, Carovykod, Nazev, Cena",
-				"<PRODUCT UniqueID=\"{x:TranslateExternalID(" + Col("ID") + ", 'Products', '')}\" CatalogueNumber=\"{x:MapCatalogueNumberFromDB(" + Col("Kod") + ", " + Col("Katalog") + ", " + Col("Carovykod") + ", '')}\" Name=\"{" + Col("Nazev") + "}\" Price=\"{" + Col("Cena") + "}\"/>"));
-			cfg.Channels.Import.Entites.Add(catalogue);
-			ExchangeEntity customers = new ExchangeEntity { Name = "ImportCustomer", TransferElements = new List<Transfer>() };
-			customers.TransferElements.Add(Read("CUSTOMER", "CSW_EObchod_Zakaznik", "Customers", "ID, Kod, Jmeno, Prijmeni, Email, Ulice",
-				"<CUSTOMER UniqueID=\"{x:TranslateExternalID(" + Col("ID") + ", 'Customers', '')}\" Name=\"{x:GetSafeName('', false(), " + Col("Jmeno") + ", true(), " + Col("Prijmeni") + ", true(), '', false())}\" Email=\"{" + Col("Email") + "}\"/>"));
-			cfg.Channels.Import.Entites.Add(customers);
+			const string changed = " WHERE Parent_ID = @eShopGUID AND Deleted = 0 AND Modify_Date >= @LastTransfer ORDER BY ID";
+			cfg.Channels.Import.Entites.Add(Entity("ImportCatalogue", Read("PRODUCT", "SELECT {0} FROM CSW_EObchod_Artikl" + changed, "Products", "ID, Kod, Katalog, Carovykod, Nazev, Cena",
+				"<PRODUCT UniqueID=\"{x:TranslateExternalID(" + Col("ID") + ", 'Products', '')}\" CatalogueNumber=\"{x:MapCatalogueNumberFromDB(" + Col("Kod") + ", " + Col("Katalog") + ", " + Col("Carovykod") + ", '')}\" Name=\"{" + Col("Nazev") + "}\" Price=\"{" + Col("Cena") + "}\"/>")));
+			cfg.Channels.Import.Entites.Add(Entity("ImportCustomer", Read("CUSTOMER", "SELECT {0} FROM CSW_EObchod_Zakaznik" + changed, "Customers", "ID, Kod, Jmeno, Prijmeni, Email",
+				"<CUSTOMER UniqueID=\"{x:TranslateExternalID(" + Col("ID") + ", 'Customers', '')}\" Name=\"{x:GetSafeName('', false(), " + Col("Jmeno") + ", true(), " + Col("Prijmeni") + ", true(), '', false())}\" Email=\"{" + Col("Email") + "}\"/>")));
 
 			// orders: one received order in Money, under the import schema and user of the settings
-			ExchangeEntity orders = new ExchangeEntity { Name = "ExportOrder", TransferElements = new List<Transfer>() };
-			TransformElement write = new TransformElement { SourceDataFile = "ORDER", IsEnable = true };
-			write.RouteElements.Add(new RouteElement { IsEnable = true, Stylesheet = XslHead + "<xsl:template match=\"ORDER\"><Table Name=\"ObjednavkaPrijata\">" +
+			cfg.Channels.Export.Entites.Add(Entity("ExportOrder", Write("ORDER", "<xsl:template match=\"ORDER\"><Table Name=\"ObjednavkaPrijata\">" +
 				"<Command>INSERT INTO ObjednavkaPrijata (ID, Cislo, Obchod_ID, Zakaznik_ID, SchemaKod, Uzivatel_ID, CelkemSDPH) VALUES (@ID, @Cislo, @Obchod, @Zakaznik, @Schema, @Uzivatel, @Celkem)</Command><Rows><Columns Name=\"r\">" +
 				"<Column Name=\"ID\" Value=\"{x:TranslateInShopIDAsNewID(@UniqueID, 'Orders')}\"/><Column Name=\"Cislo\" Value=\"{@Number}\"/><Column Name=\"Obchod\" Value=\"{x:GetGUIDeShop()}\"/>" +
 				"<Column Name=\"Zakaznik\" Value=\"{x:TranslateInShopID(@CustomerID, 'Customers', '')}\"/><Column Name=\"Schema\" Value=\"{x:GetExportSchemaKodOrder()}\"/>" +
-				"<Column Name=\"Uzivatel\" Value=\"{x:GetExportUserID()}\"/><Column Name=\"Celkem\" Value=\"{@TotalPriceWithVat}\"/></Columns></Rows></Table></xsl:template></xsl:stylesheet>" });
-			orders.TransferElements.Add(write);
-			cfg.Channels.Export.Entites.Add(orders);
+				"<Column Name=\"Uzivatel\" Value=\"{x:GetExportUserID()}\"/><Column Name=\"Celkem\" Value=\"{@TotalPriceWithVat}\"/></Columns></Rows></Table></xsl:template>")));
 			return cfg;
 		}
 
@@ -102,18 +60,6 @@ namespace Quaretix.InShop.MoneySxConnectors.Tests
 			string dir = Path.Combine(Path.GetTempPath(), "moneysx-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
 			return dir;
-		}
-
-		/// <summary>One file of the exchange: a reader of its own loads it and hands over its records.</summary>
-		private static List<XmlElement> ReadAll(MoneySxConnector connector, string file)
-		{
-			IXmlInshopDocumentReader reader = connector.GetXmlReader();
-			reader.Load("C:\\exchange\\" + file + ".xml");
-			List<XmlElement> nodes = new List<XmlElement>();
-			for (int i = 0; i < reader.RecordNodes.Count; i++)
-				nodes.Add((XmlElement)reader.getNode(i));
-			reader.Release();
-			return nodes;
 		}
 
 		[Fact]
