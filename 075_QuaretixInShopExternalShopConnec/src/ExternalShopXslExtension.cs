@@ -125,7 +125,7 @@ namespace Quaretix.InShop.ExternalShopConnectors
         /// Keeps the tokens that are not whole integers, e.g. "Main 12, Town" gives "Main Town".
         /// "12a" counts as part of the name. A null address throws.
         /// </summary>
-        public String GetStreetName(string address)
+        public override String GetStreetName(string address)
         {
             StringBuilder sb = new StringBuilder();
             int num;
@@ -148,7 +148,7 @@ namespace Quaretix.InShop.ExternalShopConnectors
         /// Keeps only the tokens that are whole integers, e.g. "Main 12 3" gives "12 3"; "12/3" is
         /// not picked up.
         /// </summary>
-        public String GetStreetNumber(string address)
+        public override String GetStreetNumber(string address)
         {
             StringBuilder sb = new StringBuilder();
             int num;
@@ -306,12 +306,12 @@ namespace Quaretix.InShop.ExternalShopConnectors
         }
 
         /// <summary>
-        /// Derives the percentage from net and gross prices and truncates it, e.g. 100 and 121 give
-        /// 17 rather than 21. A gross price of 0 gives Infinity and an undefined cast.
+        /// Derives the percentage from net and gross prices, rounded to whole percent, e.g. 100 and
+        /// 121 give 21. A net price of 0 gives Infinity and an undefined cast.
         /// </summary>
         public string ComputeVatRate(double price, double priceWithVAT)
         {
-            return ((int)(100 - ((100 * price) / priceWithVAT))).ToString();
+            return ((int)Math.Round((100 * priceWithVAT) / price - 100)).ToString();
         }
 
         public string ComputeVatRateIfNotExists(string rate, double price, double priceWithVAT)

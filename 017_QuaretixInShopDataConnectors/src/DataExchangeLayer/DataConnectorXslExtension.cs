@@ -2071,7 +2071,7 @@ namespace Quaretix.InShop.DataConnectors.DataExchangeLayer
             return false;
         }
 
-        public string GetStreetName(string address)
+        public virtual string GetStreetName(string address)
         {
             StringBuilder sb = new StringBuilder();
 
@@ -2095,7 +2095,7 @@ namespace Quaretix.InShop.DataConnectors.DataExchangeLayer
             return sb.ToString();
         }
 
-        public string GetStreetNumber(string address)
+        public virtual string GetStreetNumber(string address)
         {
             StringBuilder sb = new StringBuilder();
 
