@@ -517,10 +517,10 @@ namespace Quaretix.InShop.MoneyConnectors
 		/// <returns></returns>
 		public string ComputeVatRate(double price, double priceWithVAT)
 		{
-			// The rate is derived from the share of the net price in the gross price and then
-			// truncated. For example, 100 and 121 give 17, because 17.35 is cut down. A gross
-			// price of 0 gives a non-finite double, and its cast to int is not a usable rate.
-			return ((int)(100 - (100 * price / priceWithVAT))).ToString();
+			// The rate is the gross price's excess over the net price, rounded to whole percent. For
+			// example, 100 and 121 give 21. A net price of 0 gives a non-finite double, and its
+			// cast to int is not a usable rate.
+			return ((int)Math.Round(100 * priceWithVAT / price - 100)).ToString();
 		}
 
 		/// <summary>
