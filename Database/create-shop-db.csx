@@ -16,7 +16,8 @@ if (string.IsNullOrEmpty(connection))
 	Console.Error.WriteLine("SHOP_CONNECTION must be set");
 	Environment.Exit(2);
 }
-string[] scripts = Directory.GetFiles("../../../Database/Shop", "*.sql");
+// SCRIPT_FOLDER names another folder of scripts (e.g. ../../../stubs/MoneySxDatabase, the Money S4/S5 stand-in)
+string[] scripts = Directory.GetFiles(Environment.GetEnvironmentVariable("SCRIPT_FOLDER") ?? "../../../Database/Shop", "*.sql");
 Array.Sort(scripts, StringComparer.Ordinal);
 using (DBEngine db = new DBEngine(connection))
 {

@@ -130,15 +130,12 @@ namespace Quaretix.InShop.PohodaConnectors.Tests
 		{
 			ShopRelationDatabase relations = new ShopRelationDatabase(new DBEngine(ShopTestDatabase.Create("PohodaShop_")), "Products", "Customers", "Orders");
 			PohodaConnector connector = new PohodaConnector(Config("pohoda"), relations, null) { ImportProduct = Mode.All, ImportCustomer = Mode.OnlyChange, ExportOrder = Mode.All };
-			List<ExecutedCompletedEventArgs> completed = new List<ExecutedCompletedEventArgs>();
-			List<ExecutedFailEventArgs> failed = new List<ExecutedFailEventArgs>();
-			connector.ExecuteCompleted += (s, e) => completed.Add(e);
-			connector.ExecuteFailed += (s, e) => failed.Add(e);
+			ConnectorRun run = new ConnectorRun(connector);
 
 			connector.ExecuteImport();
 
-			Assert.Empty(failed.Select(f => f.Exception));
-			Assert.Contains(completed, e => e.ActionIdentifier == ActionsIdentifier.Import && e.IsExecuteCompleted && e.State == States.Success);
+			Assert.Empty(run.Errors);
+			Assert.Equal(States.Success, run.Result(ActionsIdentifier.Import));
 			string target = connector.Configuration.Channels.Import.Locations.TargetDataLocation;
 			XmlDocument catalogue = new XmlDocument();
 			catalogue.Load(Path.Combine(target, "Catalogue.xml"));
@@ -153,11 +150,10 @@ namespace Quaretix.InShop.PohodaConnectors.Tests
 
 			File.WriteAllText(Path.Combine(connector.Configuration.Channels.Export.Locations.SourceDataLocation, "Orders.xml"),
 				"<ORDERS><ORDER UniqueID=\"0123456789abcdef0123456789abcdef\" Number=\"2024000017\"/></ORDERS>");
-			completed.Clear();
-			connector.ExecuteExport();
+						connector.ExecuteExport();
 
-			Assert.Empty(failed.Select(f => f.Exception));
-			Assert.Equal(States.Success, completed.Single(e => e.ActionIdentifier == ActionsIdentifier.Export).State);
+			Assert.Empty(run.Errors);
+			Assert.Equal(States.Success, run.Result(ActionsIdentifier.Export));
 			// Pohoda's ID of the received order is kept against the shop's order
 			Assert.Equal("1", relations.GetRecordByInShopID("0123456789abcdef0123456789abcdef", "Orders").ExternalID);
 			XmlDocument accounting = new XmlDocument();
@@ -169,11 +165,10 @@ namespace Quaretix.InShop.PohodaConnectors.Tests
 		public void AFailedLoginIsReportedFromThePohodaLog()
 		{
 			PohodaConnector connector = new PohodaConnector(Config("wrong"), new ShopRelationDatabase(null, "Products"), null) { ImportProduct = Mode.All };
-			List<ExecutedFailEventArgs> failed = new List<ExecutedFailEventArgs>();
-			connector.ExecuteFailed += (s, e) => failed.Add(e);
+			ConnectorRun run = new ConnectorRun(connector);
 			connector.ExecuteImport();
 
-			ExecutedFailEventArgs failure = Assert.Single(failed);
+			ExecutedFailEventArgs failure = Assert.Single(run.Failed);
 			Assert.Equal(ActionsIdentifier.DataProviderSelectData, failure.ActionIdentifier);
 			Assert.Equal("Nepodařilo se přihlásit do účetní jednotky StwPh_12345678_2024.xml.", failure.Exception.Message);
 		}

@@ -12,6 +12,7 @@ using Quaretix.InShop.DataConnectors.Configurations;
 using Quaretix.InShop.DataConnectors.DataExchangeLayer;
 using Quaretix.InShop.DataConnectors.DataTransformLayer;
 using Quaretix.InShop.DataConnectors.Relations;
+using Quaretix.InShop.Tests;
 using Xunit;
 
 // the framework's protocol (LogManager) is process-wide: one run at a time
@@ -94,15 +95,12 @@ namespace Quaretix.InShop.ExternalShopConnectors.Tests
 			string products = Serve("<shop><item code=\"ZID-01\" name=\"Židle\" price=\"1000\" priceVat=\"1210\"/><item code=\"KNI-01\" name=\"Kniha\" price=\"100\" priceVat=\"110\"/></shop>", out server);
 
 			ExternalShopConnector connector = new ExternalShopConnector(Config(dir, customers, products), new XmlRelationDatabase(), null) { ImportProduct = Mode.All, ImportCustomer = Mode.All };
-			List<ExecutedCompletedEventArgs> completed = new List<ExecutedCompletedEventArgs>();
-			List<ExecutedFailEventArgs> failed = new List<ExecutedFailEventArgs>();
-			connector.ExecuteCompleted += (s, e) => completed.Add(e);
-			connector.ExecuteFailed += (s, e) => failed.Add(e);
+			ConnectorRun run = new ConnectorRun(connector);
 			connector.ExecuteImport();
 			server.Join(10000);
 
-			Assert.Empty(failed.Select(f => f.Exception));
-			Assert.Contains(completed, e => e.ActionIdentifier == ActionsIdentifier.Import && e.IsExecuteCompleted && e.State == States.Success);
+			Assert.Empty(run.Errors);
+			Assert.Equal(States.Success, run.Result(ActionsIdentifier.Import));
 			XmlDocument catalogue = new XmlDocument();
 			catalogue.Load(Path.Combine(dir, "target", "Catalogue.xml"));
 			Assert.Equal(new[] { "21", "10" }, catalogue.SelectNodes("/CATALOGUE/PRODUCT/@VatRate").Cast<XmlNode>().Select(n => n.Value));
@@ -123,16 +121,13 @@ namespace Quaretix.InShop.ExternalShopConnectors.Tests
 			string dir = NewFolder();
 			string missing = Path.Combine(dir, "no-such-export.xml");
 			ExternalShopConnector connector = new ExternalShopConnector(Config(dir, missing, null), new XmlRelationDatabase(), null) { ImportCustomer = Mode.All };
-			List<ExecutedCompletedEventArgs> completed = new List<ExecutedCompletedEventArgs>();
-			List<ExecutedFailEventArgs> failed = new List<ExecutedFailEventArgs>();
-			connector.ExecuteCompleted += (s, e) => completed.Add(e);
-			connector.ExecuteFailed += (s, e) => failed.Add(e);
+			ConnectorRun run = new ConnectorRun(connector);
 			connector.ExecuteImport();
 
-			ExecutedFailEventArgs failure = failed.First();
+			ExecutedFailEventArgs failure = run.Failed.First();
 			Assert.Equal(ActionsIdentifier.DataProviderSelectData, failure.ActionIdentifier);
 			Assert.Equal("File 'http://" + missing.ToLower() + "' is unavailable!", failure.Exception.Message);
-			Assert.DoesNotContain(completed, e => e.ActionIdentifier == ActionsIdentifier.Import);
+			Assert.DoesNotContain(run.Completed, e => e.ActionIdentifier == ActionsIdentifier.Import);
 			Directory.Delete(dir, true);
 		}
 	}

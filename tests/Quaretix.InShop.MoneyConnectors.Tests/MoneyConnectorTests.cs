@@ -8,6 +8,7 @@ using Quaretix.InShop.DataConnectors.Configurations;
 using Quaretix.InShop.DataConnectors.DataExchangeLayer;
 using Quaretix.InShop.DataConnectors.DataTransformLayer;
 using Quaretix.InShop.DataConnectors.Relations;
+using Quaretix.InShop.Tests;
 using Xunit;
 using Record = Quaretix.InShop.DataConnectors.Relations.Record;
 
@@ -107,15 +108,12 @@ namespace Quaretix.InShop.MoneyConnectors.Tests
 			foreach (string table in new[] { "Products", "Customers", "Orders" })
 				relations.Tables.Add(new Table { Name = table, Records = new List<Record>() });
 			MoneyConnector connector = new MoneyConnector(Config("money"), relations, null) { ImportProduct = Mode.All, ImportCustomer = Mode.All, ExportOrder = Mode.All };
-			List<ExecutedCompletedEventArgs> completed = new List<ExecutedCompletedEventArgs>();
-			List<ExecutedFailEventArgs> failed = new List<ExecutedFailEventArgs>();
-			connector.ExecuteCompleted += (s, e) => completed.Add(e);
-			connector.ExecuteFailed += (s, e) => failed.Add(e);
+			ConnectorRun run = new ConnectorRun(connector);
 
 			connector.ExecuteImport();
 
-			Assert.Empty(failed.Select(f => f.Exception));
-			Assert.Contains(completed, e => e.ActionIdentifier == ActionsIdentifier.Import && e.IsExecuteCompleted && e.State == States.Success);
+			Assert.Empty(run.Errors);
+			Assert.Equal(States.Success, run.Result(ActionsIdentifier.Import));
 			XmlDocument catalogue = new XmlDocument();
 			catalogue.Load(Path.Combine(dir, "shop", "Catalogue.xml"));
 			Assert.Equal(new[] { "ZID-01", "STL-01" }, catalogue.SelectNodes("/CATALOGUE/PRODUCT/@CatalogueNumber").Cast<XmlNode>().Select(n => n.Value));
@@ -129,11 +127,10 @@ namespace Quaretix.InShop.MoneyConnectors.Tests
 
 			// the shop's order goes to Money, which reports it imported
 			File.WriteAllText(Path.Combine(dir, "shop", "Orders.xml"), "<ORDERS><ORDER UniqueID=\"0123456789abcdef0123456789abcdef\" Number=\"2024000017\" Customer=\"Jana Nováková\"/></ORDERS>");
-			completed.Clear();
-			connector.ExecuteExport();
+						connector.ExecuteExport();
 
-			Assert.Empty(failed.Select(f => f.Exception));
-			Assert.Equal(States.Success, completed.Single(e => e.ActionIdentifier == ActionsIdentifier.Export).State);
+			Assert.Empty(run.Errors);
+			Assert.Equal(States.Success, run.Result(ActionsIdentifier.Export));
 			TransferRecord record = connector.Configuration.Channels.Export.Entites[0].Transfers[0].GetTransferRecordByName("2024000017", "Orders");
 			Assert.Equal(States.Success, record.TransferState);
 			XmlDocument received = new XmlDocument();
@@ -147,11 +144,10 @@ namespace Quaretix.InShop.MoneyConnectors.Tests
 		public void AWrongPasswordLeavesTheImportWithoutData()
 		{
 			MoneyConnector connector = new MoneyConnector(Config("bad"), new XmlRelationDatabase(), null) { ImportProduct = Mode.All };
-			List<ExecutedFailEventArgs> failed = new List<ExecutedFailEventArgs>();
-			connector.ExecuteFailed += (s, e) => failed.Add(e);
+			ConnectorRun run = new ConnectorRun(connector);
 			connector.ExecuteImport();
 
-			ExecutedFailEventArgs failure = failed.First();
+			ExecutedFailEventArgs failure = run.Failed.First();
 			Assert.Equal(ActionsIdentifier.DataProviderSelectData, failure.ActionIdentifier);
 			Assert.Equal("Aplikace Money nevyexportovala požadované datové soubory.", failure.Exception.Message);
 		}

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Xml;
-using Quaretix.InShop.BusinessLayer.DataExchangeConfig;
 using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataConnectors.Configurations;
@@ -50,29 +49,21 @@ namespace Quaretix.InShop.MoneyS5Connectors.Tests
 			return cfg;
 		}
 
-		private static string NewFolder()
-		{
-			string dir = Path.Combine(Path.GetTempPath(), "moneys5-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(dir);
-			return dir;
-		}
-
 		[Fact]
 		public void ArticlesAndCustomerAreReadFromTheEShopViewsAndAnOrderIsWrittenBack()
 		{
-			string dir = NewFolder();
+			string dir = ConnectorRun.NewFolder("moneys5-");
 			string moneyConnection = ShopTestDatabase.Create("MoneyS5_", Path.Combine("stubs", "MoneySxDatabase"));
 			ShopRelationDatabase relations = new ShopRelationDatabase(new DBEngine(ShopTestDatabase.Create("MoneyS5Shop_")), "Products", "Customers", "Orders");
 			MoneyS5Connector connector = new MoneyS5Connector(Config(moneyConnection, dir), relations, null) { ImportProduct = Mode.All, ImportCustomer = Mode.All };
-			List<ExecutedFailEventArgs> failed = new List<ExecutedFailEventArgs>();
-			connector.ExecuteFailed += (s, e) => failed.Add(e);
+			ConnectorRun run = new ConnectorRun(connector);
 
 			connector.ExecuteImport();
 			List<XmlElement> products = ReadAll(connector, "PRODUCT");
 			List<XmlElement> customers = ReadAll(connector, "CUSTOMER");
 			connector.WriteEntityTransferStarts();
 
-			Assert.Empty(failed.Select(f => f.Exception));
+			Assert.Empty(run.Errors);
 			Assert.Equal(new[] { "ZID-01", "STL-01" }, products.Select(p => p.GetAttribute("CatalogueNumber")));
 			Assert.Equal(new[] { "Židle", "Stůl" }, products.Select(p => p.GetAttribute("Name")));
 			string customerID = Assert.Single(customers).GetAttribute("UniqueID");
@@ -80,21 +71,10 @@ namespace Quaretix.InShop.MoneyS5Connectors.Tests
 			Assert.NotNull(relations.Shop.ExecuteScalar("", CommandType.Text, "SELECT strValue FROM SVR_Garbage WHERE strKey = 'LAST_TRANSFER_MoneyS5Connector_ImportCatalogue'", null));
 
 			connector.ExecuteExport();
-			File.WriteAllText(Path.Combine(dir, "exchange.xml"), "<EXCHANGE><ORDER Property=\"ORDER\"/></EXCHANGE>");
-			IXmlInshopDocumentWriter writer = connector.GetXmlWriter();
-			writer.StartWriteWithMode(false, false, false, "ORDER", new ExchConfig(Path.Combine(dir, "exchange.xml"), "ORDER"));
-			XmlElement order = writer.CreateElement("ORDER");
-			order.SetAttribute("UniqueID", "0123456789abcdef0123456789abcdef");
-			order.SetAttribute("Number", "2024000018");
-			order.SetAttribute("CustomerID", customerID);
-			order.SetAttribute("DeliveryMethod", "1");
-			order.SetAttribute("PaymentMethod", "2");
-			order.SetAttribute("TotalPrice", "5603.31");
-			order.SetAttribute("TotalPriceWithVat", "6780");
-			bool inserted = writer.InsertElement(order);
-			writer.Save();
+			bool inserted = WriteOrder(connector, dir, "UniqueID", "0123456789abcdef0123456789abcdef", "Number", "2024000018", "CustomerID", customerID,
+				"DeliveryMethod", "1", "PaymentMethod", "2", "TotalPrice", "5603.31", "TotalPriceWithVat", "6780");
 
-			Assert.Empty(failed.Select(f => f.Exception));
+			Assert.Empty(run.Errors);
 			Assert.True(inserted);
 			DataRow row = Assert.Single(new DBEngine(moneyConnection).ExecuteDataset(CommandType.Text, "SELECT * FROM ObjednavkaPrijata").Tables[0].Rows.Cast<DataRow>());
 			Assert.Equal("2024000018", row["Cislo"]);
@@ -107,7 +87,7 @@ namespace Quaretix.InShop.MoneyS5Connectors.Tests
 		[Fact]
 		public void SetupRefusesADatabaseWithoutTheEShopViews()
 		{
-			string dir = NewFolder();
+			string dir = ConnectorRun.NewFolder("moneys5-");
 			string moneyConnection = ShopTestDatabase.Create("MoneyS5_", Path.Combine("stubs", "MoneySxDatabase"));
 			string path = Path.Combine(dir, string.Format(Configuration.NamePattern, "MoneyS5"));
 			Configuration cfg = Config(moneyConnection, dir);

@@ -5,12 +5,10 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Xml;
-using Quaretix.InShop.BusinessLayer.DataExchangeConfig;
 using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataConnectors.Configurations;
 using Quaretix.InShop.DataConnectors.DataExchangeLayer;
-using Quaretix.InShop.DataConnectors.DataTransformLayer;
 using Quaretix.InShop.Tests;
 using static Quaretix.InShop.Tests.SqlConnectorTestData;
 using Xunit;
@@ -55,22 +53,14 @@ namespace Quaretix.InShop.MoneySxConnectors.Tests
 			return cfg;
 		}
 
-		private static string NewFolder()
-		{
-			string dir = Path.Combine(Path.GetTempPath(), "moneysx-" + Guid.NewGuid().ToString("N"));
-			Directory.CreateDirectory(dir);
-			return dir;
-		}
-
 		[Fact]
 		public void ArticlesAndCustomerAreReadFromMoneyAndAnOrderIsWrittenBack()
 		{
-			string dir = NewFolder();
+			string dir = ConnectorRun.NewFolder("moneysx-");
 			string moneyConnection = ShopTestDatabase.Create("MoneySx_", Path.Combine("stubs", "MoneySxDatabase"));
 			ShopRelationDatabase relations = new ShopRelationDatabase(new DBEngine(ShopTestDatabase.Create("MoneySxShop_")), "Products", "Customers", "Orders");
 			MoneySxConnector connector = new MoneySxConnector(Config(moneyConnection, dir), relations, null) { ImportProduct = Mode.All, ImportCustomer = Mode.All };
-			List<ExecutedFailEventArgs> failed = new List<ExecutedFailEventArgs>();
-			connector.ExecuteFailed += (s, e) => failed.Add(e);
+			ConnectorRun run = new ConnectorRun(connector);
 
 			// the import as the exchange runs it: the connector is started, then its readers hand over element by element
 			connector.ExecuteImport();
@@ -78,7 +68,7 @@ namespace Quaretix.InShop.MoneySxConnectors.Tests
 			List<XmlElement> customers = ReadAll(connector, "CUSTOMER");
 			connector.WriteEntityTransferStarts();
 
-			Assert.Empty(failed.Select(f => f.Exception));
+			Assert.Empty(run.Errors);
 			Assert.Equal(new[] { "Židle", "Stůl" }, products.Select(p => p.GetAttribute("Name")));
 			Assert.Equal(new[] { "ZID-01", "STL-01" }, products.Select(p => p.GetAttribute("CatalogueNumber")));
 			Assert.Equal("5490.00", products[1].GetAttribute("Price"));
@@ -93,18 +83,9 @@ namespace Quaretix.InShop.MoneySxConnectors.Tests
 
 			// the export: one order of that customer, through the connector's writer into Money
 			connector.ExecuteExport();
-			File.WriteAllText(Path.Combine(dir, "exchange.xml"), "<EXCHANGE><ORDER Property=\"ORDER\"/></EXCHANGE>");
-			IXmlInshopDocumentWriter writer = connector.GetXmlWriter();
-			writer.StartWriteWithMode(false, false, false, "ORDER", new ExchConfig(Path.Combine(dir, "exchange.xml"), "ORDER"));
-			XmlElement order = writer.CreateElement("ORDER");
-			order.SetAttribute("UniqueID", "0123456789abcdef0123456789abcdef");
-			order.SetAttribute("Number", "2024000017");
-			order.SetAttribute("CustomerID", customerID);
-			order.SetAttribute("TotalPriceWithVat", "6780");
-			bool inserted = writer.InsertElement(order);
-			writer.Save();
+			bool inserted = WriteOrder(connector, dir, "UniqueID", "0123456789abcdef0123456789abcdef", "Number", "2024000017", "CustomerID", customerID, "TotalPriceWithVat", "6780");
 
-			Assert.Empty(failed.Select(f => f.Exception));
+			Assert.Empty(run.Errors);
 			Assert.True(inserted);
 			DataRow row = Assert.Single(new DBEngine(moneyConnection).ExecuteDataset(CommandType.Text, "SELECT * FROM CSW_EObchod_Objednavka o JOIN ObjednavkaPrijata p ON p.ID = o.ID").Tables[0].Rows.Cast<DataRow>());
 			Assert.Equal("2024000017", row["Cislo"]);
@@ -120,7 +101,7 @@ namespace Quaretix.InShop.MoneySxConnectors.Tests
 		[Fact]
 		public void SetupRefusesADatabaseThatIsNotMoney()
 		{
-			string dir = NewFolder();
+			string dir = ConnectorRun.NewFolder("moneysx-");
 			string moneyConnection = ShopTestDatabase.Create("MoneySx_", Path.Combine("stubs", "MoneySxDatabase"));
 			string shopConnection = ShopTestDatabase.Create("MoneySxShop_");
 			string path = Path.Combine(dir, string.Format(Configuration.NamePattern, "MoneySx"));

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.IO;
 using System.Xml;
+using Quaretix.InShop.BusinessLayer.DataExchangeConfig;
 using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataConnectors.Configurations;
 using Quaretix.InShop.DataConnectors.DataExchangeLayer;
@@ -71,6 +73,20 @@ namespace Quaretix.InShop.Tests
 			TransformElement element = new TransformElement { SourceDataFile = file, IsEnable = true };
 			element.RouteElements.Add(new RouteElement { IsEnable = true, Stylesheet = XslHead + template + "</xsl:stylesheet>" });
 			return element;
+		}
+
+		/// <summary>One order handed to the connector's writer as the exchange hands over the shop's exported orders.</summary>
+		public static bool WriteOrder(IContinuousDataAccessProvider connector, string dir, params string[] attributes)
+		{
+			File.WriteAllText(Path.Combine(dir, "exchange.xml"), "<EXCHANGE><ORDER Property=\"ORDER\"/></EXCHANGE>");
+			IXmlInshopDocumentWriter writer = connector.GetXmlWriter();
+			writer.StartWriteWithMode(false, false, false, "ORDER", new ExchConfig(Path.Combine(dir, "exchange.xml"), "ORDER"));
+			XmlElement order = writer.CreateElement("ORDER");
+			for (int i = 0; i < attributes.Length; i += 2)
+				order.SetAttribute(attributes[i], attributes[i + 1]);
+			bool inserted = writer.InsertElement(order);
+			writer.Save();
+			return inserted;
 		}
 
 		/// <summary>One file of the exchange: a reader of its own loads it and hands over its records.</summary>
