@@ -18,7 +18,7 @@ namespace Quaretix.InShop.BusinessLayer
 	/// {IDOWNER}. S PageSize &gt; 0 se cte po strankach (COUNT a PAGE dotaz), jinak vse najednou.
 	/// Vysledky dotazu se drzi v cache (087) do ulozeni objektu stejneho typu.
 	/// </summary>
-	public class BasicCollection : IEnumerable, IEnumerator
+	public partial class BasicCollection : IEnumerable, IEnumerator, IInShopCollection
 	{
 		#region Variables
 
@@ -42,6 +42,12 @@ namespace Quaretix.InShop.BusinessLayer
 		private int _TotalCount = -1;
 		private Dictionary<int, object[][]> _Pages = new Dictionary<int, object[][]>();
 		private Dictionary<int, BaseBusinessObject> _PagedItems = new Dictionary<int, BaseBusinessObject>();
+		// odebrane polozky, ktere SaveCollection smaze
+		private List<BaseBusinessObject> _Deleted = new List<BaseBusinessObject>();
+		private bool _ManuallyFilled = false;
+		private string _UsedQuery = null;
+		private bool _OnlyShortData = false;
+		private bool _RemovingFromCacheDisabled = false;
 
 		#endregion
 
@@ -174,6 +180,11 @@ namespace Quaretix.InShop.BusinessLayer
 		/// </summary>
 		public DateTime CacheExpirationTime { get; set; }
 
+		/// <summary>
+		/// false = vysledky dotazu se nectou z cache ani do ni neukladaji (vychozi true).
+		/// </summary>
+		public bool CacheEnabled { get; set; } = true;
+
 		public bool IsReadOnly
 		{
 			get { return false; }
@@ -218,8 +229,8 @@ namespace Quaretix.InShop.BusinessLayer
 			_Tables = proc.Tables;
 
 			CacheManager cache = _BusinessCore.Cache;
-			bool useCache = cache != null && cache.Enabled;
-			string key = proc.ToHash(_MaxCount) + "|" + procType + "|" + pageIndex + "|" + _PageSize;
+			bool useCache = cache != null && cache.Enabled && CacheEnabled;
+			string key = proc.ToHash(_MaxCount) + "|" + procType + "|" + pageIndex + "|" + _PageSize + "|" + _OnlyShortData;
 			if (useCache)
 			{
 				CollectionCacheData cached = cache.Get(CacheObjectType, key, 0, 0, 0, 0, 0) as CollectionCacheData;
@@ -230,7 +241,8 @@ namespace Quaretix.InShop.BusinessLayer
 			CommandType commandType;
 			SqlParameter[] parameters;
 			EnumProcedureType realType;
-			string sql = proc.ToSql(procType, out commandType, out parameters, pageIndex, _PageSize, out realType, _MaxCount);
+			string sql = proc.ToSql(procType, _OnlyShortData, out commandType, out parameters, pageIndex, _PageSize, out realType, _MaxCount);
+			_UsedQuery = sql;
 			if (parameters == null)
 				parameters = new SqlParameter[0];
 
@@ -265,6 +277,11 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			if (_Entries != null)
 				return;
+			if (_ManuallyFilled)
+			{
+				_Entries = new List<object>();
+				return;
+			}
 			CollectionCacheData data = ReadData(EnumProcedureType.ALL, 0);
 			SetAll(data);
 		}
@@ -280,7 +297,7 @@ namespace Quaretix.InShop.BusinessLayer
 
 		private bool IsPaged
 		{
-			get { return _PageSize > 0 && _Entries == null; }
+			get { return _PageSize > 0 && _Entries == null && !_ManuallyFilled; }
 		}
 
 		private object[] GetPageRow(int index)
@@ -370,6 +387,12 @@ namespace Quaretix.InShop.BusinessLayer
 					entry = CreateItem((object[])entry);
 					_Entries[index] = entry;
 				}
+				else if (entry is int)
+				{
+					// polozka uvolnena z pameti (ClearItemFromMemory) se nacte znovu podle klice
+					entry = LoadItem((int)entry);
+					_Entries[index] = entry;
+				}
 				return (BaseBusinessObject)entry;
 			}
 		}
@@ -404,21 +427,27 @@ namespace Quaretix.InShop.BusinessLayer
 		/// </summary>
 		public void RefreshCollectionItem(int index)
 		{
-			BaseBusinessObject item = this[index];
-			BaseBusinessObject fresh;
+			BaseBusinessObject fresh = LoadItem(this[index].PrimaryKey);
+			if (_Entries != null)
+				_Entries[index] = fresh;
+			else
+				_PagedItems[index] = fresh;
+		}
+
+		/// <summary>
+		/// Polozka nactena z databaze podle primarniho klice.
+		/// </summary>
+		private BaseBusinessObject LoadItem(int PrimaryKey)
+		{
 			try
 			{
-				fresh = (BaseBusinessObject)Activator.CreateInstance(ItemType, _BusinessCore, item.PrimaryKey);
+				return (BaseBusinessObject)Activator.CreateInstance(ItemType, _BusinessCore, PrimaryKey);
 			}
 			catch (TargetInvocationException ex)
 			{
 				ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
 				throw;
 			}
-			if (_Entries != null)
-				_Entries[index] = fresh;
-			else
-				_PagedItems[index] = fresh;
 		}
 
 		/// <summary>
@@ -513,6 +542,38 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
+		/// Odebere polozku z kolekce; ulozena polozka se oznaci ke smazani a smaze pri SaveCollection.
+		/// </summary>
+		protected void RemoveAndDelete(int index)
+		{
+			BaseBusinessObject item = this[index];
+			RemoveAt(index);
+			if (!item.IsNew)
+			{
+				item.SignedAsDeleted();
+				_Deleted.Add(item);
+			}
+		}
+
+		/// <summary>
+		/// Nahradi podminku omezeni (constraint) novou hodnotou (null podminku zrusi) a vrati ji.
+		/// </summary>
+		protected WhereFilterValue SetCondition(WhereFilterValue Current, string ConstraintName, EnumCompareOperator CompareOperator, object Value)
+		{
+			if (Current != null)
+				_DynamicSql.FilterRoot.RemoveFilterValue(Current);
+			WhereFilterValue filter = null;
+			if (Value != null)
+			{
+				filter = _DynamicSql.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint(ConstraintName));
+				filter.CompareOperator = CompareOperator;
+				filter.Value = Value;
+			}
+			Refresh();
+			return filter;
+		}
+
+		/// <summary>
 		/// Vyprazdni nactenou kolekci; pridane a neulozene objekty se zahodi.
 		/// </summary>
 		public void Clear()
@@ -529,18 +590,28 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
-		/// Ulozi vsechny vytvorene polozky (zmenene, pridane i oznacene ke smazani).
+		/// Ulozi vsechny vytvorene polozky (zmenene, pridane i oznacene ke smazani) a smaze odebrane.
 		/// </summary>
 		public void SaveCollection(bool CheckVersion)
 		{
+			List<BaseBusinessObject> items = new List<BaseBusinessObject>(_Deleted);
+			_Deleted.Clear();
 			if (_Entries != null)
 			{
 				foreach (object entry in _Entries)
 					if (entry is BaseBusinessObject)
-						((BaseBusinessObject)entry).Save(CheckVersion);
+						items.Add((BaseBusinessObject)entry);
 			}
-			foreach (BaseBusinessObject item in _PagedItems.Values)
+			items.AddRange(_PagedItems.Values);
+			foreach (BaseBusinessObject item in items)
+			{
+				if (_RemovingFromCacheDisabled)
+					item.DisableRemovingFromCache(true);
 				item.Save(CheckVersion);
+			}
+			// s DisableRemovingFromCache se cache typu polozek zneplatni jednou za celou kolekci
+			if (_RemovingFromCacheDisabled && items.Count > 0)
+				_BusinessCore.InvalidateCollections(CacheObjectName);
 		}
 
 		#endregion
@@ -584,6 +655,30 @@ namespace Quaretix.InShop.BusinessLayer
 		public object Current
 		{
 			get { return this[_RecNo]; }
+		}
+
+		/// <summary>
+		/// Kurzor obchodu (IInShopCollection): First na prvni polozku, Next na dalsi, Eof za
+		/// posledni; CurrentItem mimo polozky vraci null.
+		/// </summary>
+		public void First()
+		{
+			_RecNo = 0;
+		}
+
+		public void Next()
+		{
+			_RecNo++;
+		}
+
+		public bool Eof()
+		{
+			return _RecNo >= Count;
+		}
+
+		public object CurrentItem()
+		{
+			return _RecNo >= 0 && _RecNo < Count ? this[_RecNo] : null;
 		}
 
 		#endregion

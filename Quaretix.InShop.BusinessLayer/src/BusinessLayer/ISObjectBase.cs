@@ -1,5 +1,6 @@
 using System;
 using Quaretix.InShop.MicroCore;
+using Quaretix.InShop.Misc.Exceptions;
 
 namespace Quaretix.InShop.BusinessLayer
 {
@@ -7,7 +8,7 @@ namespace Quaretix.InShop.BusinessLayer
 	/// Business objekt se spolecnym zaznamem ISObject (klic IDISObject v atributech, 0 = zadny).
 	/// Novy objekt dostane novy ISObject, ktery se ulozi pred nim.
 	/// </summary>
-	public abstract class ISObjectBase : BaseBusinessObject
+	public abstract partial class ISObjectBase : BaseBusinessObject
 	{
 		/// <summary>
 		/// Oznameni o ulozenem objektu (BusinessCore.AfterChangeObject): klic, co se stalo
@@ -50,6 +51,7 @@ namespace Quaretix.InShop.BusinessLayer
 					_ISObject = new ISObject(_BusinessCore);
 					_ISObject.IDISObjectType = _ISObjectType;
 				}
+				_ISObject.Holder = this;
 				return _ISObject;
 			}
 		}
@@ -57,6 +59,15 @@ namespace Quaretix.InShop.BusinessLayer
 		public string UniqueID
 		{
 			get { return ISObject.UniqueID; }
+		}
+
+		/// <summary>
+		/// Textovy identifikator objektu (ISObject.TextID).
+		/// </summary>
+		public string TextID
+		{
+			get { return ISObject.TextID; }
+			set { ISObject.TextID = value; }
 		}
 
 		/// <summary>
@@ -82,16 +93,22 @@ namespace Quaretix.InShop.BusinessLayer
 
 		/// <summary>
 		/// ISObject se uklada pred objektem, aby byl jeho klic znam; jazykove zavisle udaje po nem.
+		/// Vestaveny objekt (ISObject.BuiltIn) se bez ForceDelete nesmaze (EDeleteBuiltInObject).
 		/// </summary>
 		protected override void SaveAttrs(bool CheckVersion)
 		{
+			if (IsSignedAsDeleted && !IsNew && !IsForceDelete && ISAttributes.IDISObject > 0 && ISObject.BuiltIn)
+				throw new EDeleteBuiltInObject(GetType().Name + " " + PrimaryKey + " is built in");
 			if (!IsSignedAsDeleted)
 			{
 				ISObject isObject = ISObject;
 				isObject.Save(CheckVersion);
 				ISAttributes.IDISObject = SetAttrribute(ref ISAttributes.IDISObject, isObject.IDISObject);
 			}
+			bool deleting = IsSignedAsDeleted && !IsNew;
 			base.SaveAttrs(CheckVersion);
+			if (deleting)
+				RemoveFilesOfDeleted();
 			if (_LanguageDependant != null && !IsSignedAsDeleted)
 				_LanguageDependant.Save(ISObject.IDISObject, CheckVersion);
 		}
