@@ -5,7 +5,7 @@ namespace Quaretix.InShop.DataExchange
 	/// <summary>
 	/// Ridici trida datove vymeny: spousti akce vymeny a ohlasuje jejich dokonceni (OnFinishAction).
 	/// </summary>
-	public class MainExchanger
+	public partial class MainExchanger
 	{
 		/// <summary>
 		/// Obsluha dokonceni akce vymeny.

@@ -1,0 +1,55 @@
+namespace Quaretix.InShop.DataExchange
+{
+	/// <summary>
+	/// Podakce vymeny (NextActionArgs.Action nese jeji jmeno); hodnota je poradi popisku v Texts.SubActionLabels.
+	/// </summary>
+	public enum EnumAction
+	{
+		None = 0,
+		ExportData = 1,
+		CompressData = 2,
+		SendData = 3,
+		UpdateData = 4,
+		WriteUpdateResults = 5,
+		FinishUpdate = 6,
+		DownloadData = 7,
+		UnpackData = 8,
+		FinishImport = 9,
+		ExportFiles = 10,
+		LoginUpdate = 11,
+		PrepareUpdate = 12,
+		UnpackUpdateData = 13,
+		FinishServerUpdate = 14,
+		DeleteTempFiles = 15,
+		DeleteServerTempFiles = 16,
+		CreateDataDir = 17,
+		CompressFiles = 18,
+		ReadNotUpdatedData = 19,
+		FinishExport = 20,
+		ImportFilesToDB = 21,
+		CheckFtpAccess = 22,
+		CheckDataAccess = 23,
+		WriteSentChanges = 24,
+		OptimizeLevels = 25,
+		OptimizePrices = 26,
+		ClearCache = 27,
+		PrecompileTemplates = 28,
+		SendOrderStateMails = 29,
+		GenerateFriendlyUrls = 30,
+		MailingPreview = 31,
+		SendMailing = 32,
+		FinishMailing = 33,
+		CopyDownloadedFiles = 34,
+		DeleteUnusedFiles = 35,
+		TransformData = 36,
+		ReadFromES = 37,
+		WriteToES = 38,
+		CheckDataConnector = 39,
+		PublishAuctions = 40,
+		DownloadAuctionOrders = 41,
+		CheckAuctionState = 42,
+		TestMailing = 43,
+		CheckDomain = 44,
+		CheckHttps = 45
+	}
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Quaretix.InShop.DataTransfer
+{
+	/// <summary>
+	/// Transformace metody DataTransformation v poradi, v jakem se provedou.
+	/// </summary>
+	public class XslTransformationList : List<XslTransformationData>
+	{
+	}
+}
