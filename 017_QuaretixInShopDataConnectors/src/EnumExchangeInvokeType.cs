@@ -10,5 +10,7 @@ namespace Quaretix.InShop.DataConnectors
         /// </summary>
         MANUAL,
         SCHEDULED,
+        /// <summary>naplanovane spusteni, jak ho oznacuje vymena dat (095)</summary>
+        INT_SCHED = SCHEDULED,
     }
 }

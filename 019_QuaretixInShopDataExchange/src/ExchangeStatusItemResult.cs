@@ -11,6 +11,13 @@ namespace Quaretix.InShop.DataExchange
         /// </summary>
         NOT_AFFECTED,
         SUCCESS,
-        ERROR
+        ERROR,
+        // Jmena, pod kterymi stavy pouziva vymena (045): E_ pro vysledek kroku, EX_ pro stav dat smeru.
+        E_NA = NOT_AFFECTED,
+        E_SUCCESSFUL = SUCCESS,
+        E_ERROR = ERROR,
+        EX_NO_CHANGES = NOT_AFFECTED,
+        EX_DATA_UPLOADED = SUCCESS,
+        EX_NO_DATA = ERROR
         }
     }

@@ -145,7 +145,7 @@ namespace Quaretix.InShop.DataExchange
         {
             get
             {
-                return ExchangeClientControl.ExchangeClientControl.GetProtocolDir();
+                return ExchangeClientControl.GetProtocolDir();
             }
         }
 

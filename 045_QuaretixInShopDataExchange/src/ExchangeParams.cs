@@ -107,6 +107,16 @@ namespace Quaretix.InShop.DataExchange
     /// </summary>
     public class ExchangeParams : ParamsList
     {
+        /// <summary>
+        /// Rozsah stahovani ze serveru (hodnota ExchangeMode vymeny): jen nova data, vse, nebo data od data.
+        /// </summary>
+        public enum DataExchangeMode
+        {
+            NEW = 0,
+            ALL = 1,
+            DATEFROM = 2
+        }
+
 
         string _AllParams = null;
 

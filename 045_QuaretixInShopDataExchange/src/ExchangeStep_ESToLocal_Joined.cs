@@ -217,7 +217,7 @@ namespace Quaretix.InShop.DataExchange
         /// Maps the file's delete flag: true gives Delete, false gives InsertOrUpdate, and no value
         /// gives InsertOrUpdateUnknow.
         /// </summary>
-        protected Quaretix.InShop.DataExchanger.Client.EnumImportMode GetMode(string FileName)
+        protected EnumImportMode GetMode(string FileName)
         {
             bool? isDelete = Functions.getIsDeleteRecord(FileName);
             if (isDelete.HasValue)

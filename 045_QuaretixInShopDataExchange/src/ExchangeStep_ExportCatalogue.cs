@@ -98,7 +98,7 @@ namespace Quaretix.InShop.DataExchange
         /// <summary>
         /// Always returns InsertOrUpdate. It is not called anywhere in this class.
         /// </summary>
-        protected Quaretix.InShop.DataExchanger.Client.EnumImportMode GetMode(string FileName)
+        protected EnumImportMode GetMode(string FileName)
         {
             return EnumImportMode.InsertOrUpdate;
         }

@@ -1,6 +1,5 @@
 using System;
 
-using Quaretix.InShop.DataExchange.ExchangeClientControl;
 using Quaretix.InShop.DataTransfer;
 
 namespace Quaretix.InShop.DataExchange

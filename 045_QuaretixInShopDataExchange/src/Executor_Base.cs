@@ -5,13 +5,10 @@ using System.Windows.Forms;
 using System.Xml.Schema;
 
 using Quaretix.Win32API;
-using Quaretix.InShop.DataExchange.ExchangeClientControl;
 using Quaretix.InShop.DataTransfer;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.ResourceManager;
-using LogMan = Quaretix.InShop.Logging.LogManager;
 
-using DataType2 = Quaretix.InShop.DataTransfer.ProcessingDataType;
 namespace Quaretix.InShop.DataExchange
 {
     /// <summary>

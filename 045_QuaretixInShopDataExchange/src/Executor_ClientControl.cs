@@ -3,11 +3,8 @@ using System.Windows.Forms;
 using System.Threading;
 
 using Quaretix.Win32API;
-using Quaretix.InShop.DataExchange.ExchangeClientControl;
 using Quaretix.InShop.DataTransfer;
 using Quaretix.InShop.DataTransfer.Product;
-using DM = Quaretix.InShop.BusinessLayer.DataManager;
-using Ver = Quaretix.InShop.BusinessLayer.Version;
 using Quaretix.Util;
 
 namespace Quaretix.InShop.DataExchange
@@ -21,7 +18,7 @@ namespace Quaretix.InShop.DataExchange
         /// <summary>
         /// ClientControl je spouštěn klient programu.
         /// </summary>
-        protected ExchangeClientControl.ExchangeClientControl _ClientControl;
+        protected ExchangeClientControl _ClientControl;
 
         /// <summary>
         /// Objekt, který obdrží vyhodnocení operace (ovládací prvek se provádí v jiném threadu).
@@ -54,7 +51,7 @@ namespace Quaretix.InShop.DataExchange
             // The control is created on the UI thread, so later Invoke calls on _Control marshal
             // to that thread.
             base.Create_Invoked(Sender, Args);
-            _ClientControl = new ExchangeClientControl.ExchangeClientControl();
+            _ClientControl = new ExchangeClientControl();
             _Control = _ClientControl;
         }
 
@@ -253,7 +250,7 @@ namespace Quaretix.InShop.DataExchange
                 #endregion
                 // The handler is attached on the UI thread just before the async run and detached
                 // after completion, so repeated runs do not stack handlers.
-                _ClientControl.OnCompletedAction += new ExchangeClientControl.ExchangeClientControl.CompletedAction(OnActionCompleted);
+                _ClientControl.OnCompletedAction += new ExchangeClientControl.CompletedAction(OnActionCompleted);
                 _ClientControl.RunActionAsync();
             }
             ));
@@ -292,7 +289,7 @@ namespace Quaretix.InShop.DataExchange
 
             _Control.Invoke(new MethodInvoker(() =>
             {
-                _ClientControl.OnCompletedAction -= new ExchangeClientControl.ExchangeClientControl.CompletedAction(OnActionCompleted);
+                _ClientControl.OnCompletedAction -= new ExchangeClientControl.CompletedAction(OnActionCompleted);
 
                 // The download path is read only after completion, when the exchanger has finished
                 // with it.

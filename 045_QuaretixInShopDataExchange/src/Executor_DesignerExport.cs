@@ -4,15 +4,11 @@ using System.Windows.Forms;
 using System.IO;
 
 using Quaretix.Win32API;
-using Quaretix.InShop.DataExchange.ExchangeClientControl;
 using Quaretix.InShop.DataTransfer;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.ResourceManager;
-using LogMan = Quaretix.InShop.Logging.LogManager;
 using Quaretix.InShop.DataTransfer.Product;
 using Quaretix.InShop.CommonDataTypes;
-using DM = Quaretix.InShop.BusinessLayer.DataManager;
-using Ver = Quaretix.InShop.BusinessLayer.Version;
 
 namespace Quaretix.InShop.DataExchange
 {
@@ -147,7 +143,7 @@ namespace Quaretix.InShop.DataExchange
                         #endregion
                         Result = EntityProcessingResult.SUCCESS;
                         break;
-                    case InShop3Designer.RunResultEnum.CANCELLED_BY_USER:
+                    case InShop3Designer.RunResultEnum.CANCELLED:
                         Result = EntityProcessingResult.CANCELED;
                         break;
                     default:

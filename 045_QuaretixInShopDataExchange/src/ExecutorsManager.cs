@@ -6,12 +6,9 @@ using System.Xml;
 using System.IO;
 
 using Quaretix.Win32API;
-using Quaretix.InShop.DataExchange.ExchangeClientControl;
 using Quaretix.InShop.DataTransfer;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.ResourceManager;
-using LogMan = Quaretix.InShop.Logging.LogManager;
-using DataType2 = Quaretix.InShop.DataTransfer.ProcessingDataType;
 
 namespace Quaretix.InShop.DataExchange
 {

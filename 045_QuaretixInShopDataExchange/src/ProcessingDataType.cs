@@ -13,6 +13,16 @@ namespace Quaretix.InShop.DataExchange
         public ExchMode? DownloadMode;
         public ExchMode? UploadMode;
 
+        public ProcessingDataType(bool Catalogue, bool Customers, bool Orders)
+            : this(Catalogue, Customers, Orders, false, null, null)
+        {
+        }
+
+        public ProcessingDataType(bool Catalogue, bool Customers, bool Orders, bool NotKnown)
+            : this(Catalogue, Customers, Orders, NotKnown, null, null)
+        {
+        }
+
         public ProcessingDataType(bool Catalogue,bool Customers,bool Orders,bool NotKnown, ExchMode? DownloadMode, ExchMode? UploadMode)
 	    {
             this.Catalogue = Catalogue;

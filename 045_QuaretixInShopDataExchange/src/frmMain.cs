@@ -493,7 +493,7 @@ namespace Quaretix.InShop.DataExchange
 
 		protected bool _CleanupNecessary = false;
 
-		private void clientControl_ActionCompleted(Quaretix.InShop.Exchange.Client.ResultData target)
+		private void clientControl_ActionCompleted(ResultData target)
 		{
 		}
 

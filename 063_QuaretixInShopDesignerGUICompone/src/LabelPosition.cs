@@ -7,6 +7,8 @@ namespace Quaretix.InShop.Designer.GUI.Components
 	{
 		Left,
 		Top,
-		Right
+		Right,
+		/// <summary>nad polem (jmeno pouzivane vymenou dat, 095)</summary>
+		Up = Top
 	}
 }

@@ -714,7 +714,7 @@ namespace Quaretix.InShop.DataExchange
         if (value)
         {
           // generuji náhodné heslo
-          string password = AesEncryption.GeneratePassword(20);
+          string password = AesEncryption.GenerateRNGPassword(20);
           _Exchanger.UserData.ExchangeEncryptionKey = AesEncryption.GenerateKey(password);
         }
 

@@ -109,7 +109,7 @@ namespace Quaretix.InShop.DataExchange
             {
                 // INFO: For a system administrator user this should not occur.
                 // Recommend closing the application and running it in "Run as Administrator".
-                if (Quaretix.InShop.Designer.Warehouses.OSSecurity.IsAdmin())
+                if (Quaretix.InShop.Designer.OSSecurity.IsAdmin())
                 {
                     // no yes-no question, no elevating possible
                     MessageBox.Show(e.Message, "Nelze uložit protokol.",
@@ -127,7 +127,7 @@ namespace Quaretix.InShop.DataExchange
                     if (dialResult == System.Windows.Forms.DialogResult.Yes)
                     {
                         //try to elevate and restart Manager as admin
-                        if(Quaretix.InShop.Designer.Warehouses.OSSecurity.RestartElevated(""))
+                        if(Quaretix.InShop.Designer.OSSecurity.RestartElevated(""))
                         {
                             // Ends this UI thread's message loop. It is reached only when
                             // RestartElevated reports success, so a failed restart leaves the

@@ -10,7 +10,7 @@ namespace Quaretix.InShop.DataExchange
 	/// Jeden typ objektu konfigurace vymeny (prvek pod korenem EXPORT/IMPORT, napr. PRODUCT, ORDER)
 	/// spojeny s business objektem (atribut ISobjectType, jinak jmeno prvku) z businessobject_cfg.xml:
 	/// tabulka, sloupce a jejich vlastnosti. Soubor se jmenuje podle IMPORTFile (jinak jmeno prvku);
-	/// klic zaznamu jsou vlastnosti v Keys (jinak UniqueID, je-li mapovana, jinak primarni klic);
+	/// klic zaznamu jsou vlastnosti v Keys (jinak UniqueID, ma-li objekt zaznam ISObject, jinak primarni klic);
 	/// podrizene prvky omezuji vymenu na jmenovane vlastnosti, jejich atribut Lookup="OBJEKT.Vlastnost"
 	/// s Source="atribut" dohleda cizi klic podle hodnoty jineho objektu.
 	/// </summary>
@@ -20,8 +20,8 @@ namespace Quaretix.InShop.DataExchange
 		public string FileName;
 		public ExchConfig Config;
 		public BusinessObjectConfig BusinessObject;
-		public List<MappedColumn> Columns = new List<MappedColumn>();
-		public List<MappedColumn> Keys = new List<MappedColumn>();
+		public List<ExchangeProperty> Columns = new List<ExchangeProperty>();
+		public List<ExchangeProperty> Keys = new List<ExchangeProperty>();
 		public Dictionary<string, ExchangeLookup> Lookups = new Dictionary<string, ExchangeLookup>(StringComparer.OrdinalIgnoreCase);
 		public string RemoteImportMode;
 
@@ -40,6 +40,30 @@ namespace Quaretix.InShop.DataExchange
 		public string Table
 		{
 			get { return BusinessObject.SqlTable; }
+		}
+
+		/// <summary>
+		/// Sloupec odkazu na zaznam ISObject (vlastnost IDISObject); null, nema-li ho objekt.
+		/// </summary>
+		public MappedColumn ISObjectColumn
+		{
+			get { return BusinessObject.MappedColumns.Find(c => string.Equals(c.Property, "IDISObject", StringComparison.OrdinalIgnoreCase)); }
+		}
+
+		/// <summary>
+		/// Zdroj dat dotazu: tabulka objektu (t) s jeho zaznamem ISObject (o) a nazvem v prvnim jazyce (la).
+		/// </summary>
+		public string SqlFrom
+		{
+			get
+			{
+				string from = "[" + Table + "] t";
+				MappedColumn isObject = ISObjectColumn;
+				if (isObject != null)
+					from += " LEFT JOIN ISObject o ON o.intIDISObject = t.[" + isObject.Name + "]"
+						+ " LEFT JOIN ISObjectLanguageAttrs la ON la.intIDLanguageAttrs = (SELECT MIN(l2.intIDLanguageAttrs) FROM ISObjectLanguageAttrs l2 WHERE l2.intIDISObject = t.[" + isObject.Name + "])";
+				return from;
+			}
 		}
 
 		public MappedColumn Identity
@@ -88,7 +112,7 @@ namespace Quaretix.InShop.DataExchange
 			{
 				if (child.NodeType != XmlNodeType.Element)
 					continue;
-				MappedColumn column = FindColumn(BusinessObject, child.Name);
+				ExchangeProperty property = FindProperty(child.Name);
 				string lookup = ((XmlElement)child).GetAttribute("Lookup");
 				if (!string.IsNullOrEmpty(lookup))
 				{
@@ -96,25 +120,48 @@ namespace Quaretix.InShop.DataExchange
 					BusinessObjectConfig target = businessConfig.BusinessObjects[parts[0]] as BusinessObjectConfig;
 					if (target == null || parts.Length != 2 || FindColumn(target, parts[1]) == null)
 						throw new UserMessageException(string.Format("Neplatny odkaz {0} u vlastnosti {1}.{2}.", lookup, Name, child.Name));
-					Lookups[column.Property] = new ExchangeLookup() { Column = column, Object = target, Property = FindColumn(target, parts[1]), Source = ((XmlElement)child).GetAttribute("Source") };
+					Lookups[property.Property] = new ExchangeLookup() { Column = property.Column, Object = target, Property = FindColumn(target, parts[1]), Source = ((XmlElement)child).GetAttribute("Source") };
 				}
-				Columns.Add(column);
+				Columns.Add(property);
 			}
 			if (Columns.Count == 0)
-				Columns.AddRange(BusinessObject.MappedColumns);
+			{
+				BusinessObject.MappedColumns.ForEach(c => Columns.Add(new ExchangeProperty(c)));
+				if (ISObjectColumn != null)
+					foreach (string name in new string[] { "UniqueID", "TextID", "ExternalID", "Name" })
+						Columns.Add(FindProperty(name));
+			}
 
 			string keys = config.RootItem.Keys;
 			if (string.IsNullOrEmpty(keys))
 			{
-				MappedColumn unique = BusinessObject.MappedColumns.Find(c => string.Equals(c.Property, "UniqueID", StringComparison.OrdinalIgnoreCase));
-				if (unique != null)
-					Keys.Add(unique);
+				if (ISObjectColumn != null || BusinessObject.MappedColumns.Exists(c => string.Equals(c.Property, "UniqueID", StringComparison.OrdinalIgnoreCase)))
+					Keys.Add(FindProperty("UniqueID"));
 				else if (Identity != null)
-					Keys.Add(Identity);
+					Keys.Add(new ExchangeProperty(Identity));
 			}
 			else
 				foreach (string key in keys.Split(new char[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries))
-					Keys.Add(FindColumn(BusinessObject, key.Trim()));
+					Keys.Add(FindProperty(key.Trim()));
+		}
+
+		/// <summary>
+		/// Vlastnost podle jmena: sloupec objektu, jinak udaj jeho zaznamu ISObject.
+		/// </summary>
+		private ExchangeProperty FindProperty(string property)
+		{
+			MappedColumn column = BusinessObject.MappedColumns.Find(c => string.Equals(c.Property, property, StringComparison.OrdinalIgnoreCase));
+			if (column != null)
+				return new ExchangeProperty(column);
+			if (ISObjectColumn != null)
+				switch (property.ToLowerInvariant())
+				{
+					case "uniqueid": return new ExchangeProperty("UniqueID", ExchangeProperty.EnumSource.ISObject, "strUniqueID");
+					case "textid": return new ExchangeProperty("TextID", ExchangeProperty.EnumSource.ISObject, "strTextID");
+					case "externalid": return new ExchangeProperty("ExternalID", ExchangeProperty.EnumSource.ISObject, "strExternalID");
+					case "name": return new ExchangeProperty("Name", ExchangeProperty.EnumSource.LanguageName, null);
+				}
+			return new ExchangeProperty(FindColumn(BusinessObject, property));
 		}
 
 		private MappedColumn FindColumn(BusinessObjectConfig businessObject, string property)

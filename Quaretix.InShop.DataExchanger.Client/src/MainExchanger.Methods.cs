@@ -351,6 +351,9 @@ namespace Quaretix.InShop.DataExchange
 			int errors = _Result.Errors.Count;
 			ExchangeLogin server = null;
 			SubAction(main, EnumAction.LoginUpdate, null, () => server = ServerLogin(true));
+			string testRecipients = null;
+			if (action == EnumAction.SendMailing && _UserData.WithPreview)
+				SubAction(main, EnumAction.MailingPreview, null, () => testRecipients = ShowMailingPreview());
 			StringBuilder parameters = new StringBuilder();
 			using (XmlWriter writer = XmlWriter.Create(parameters, new XmlWriterSettings() { OmitXmlDeclaration = true }))
 			{
@@ -361,10 +364,45 @@ namespace Quaretix.InShop.DataExchange
 					writer.WriteElementString("UniqueID", uid);
 				foreach (string group in _UserData.AccountGroups ?? new List<string>())
 					writer.WriteElementString("AccountGroup", group);
+				if (testRecipients != null)
+					writer.WriteElementString("TestRecipients", testRecipients);
 				writer.WriteEndElement();
 			}
 			SubAction(main, action, null, () => CheckResult(server.RunCommand(command, parameters.ToString()), command));
 			EndMainAction(errors);
+		}
+		/// <summary>
+		/// Nahled mailingu (implementace IMailingPreviewForm z programu) ve vlakne volajiciho; vraci adresy
+		/// zkusebniho odeslani, null pro odeslani vsem; zruseni nahledu prerusi vymenu.
+		/// </summary>
+		private string ShowMailingPreview()
+		{
+			Type formType = null;
+			foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type[] types;
+				try { types = assembly.GetTypes(); }
+				catch (System.Reflection.ReflectionTypeLoadException e) { types = e.Types; }
+				formType = Array.Find(types, t => t != null && !t.IsAbstract && typeof(IMailingPreviewForm).IsAssignableFrom(t));
+				if (formType != null)
+					break;
+			}
+			if (formType == null)
+				throw new UserMessageException("Nahled mailingu neni k dispozici.");
+			System.Windows.Forms.DialogResult result = System.Windows.Forms.DialogResult.Cancel;
+			string recipients = null;
+			Raise(() =>
+			{
+				IMailingPreviewForm form = (IMailingPreviewForm)Activator.CreateInstance(formType);
+				form.ShopUrl = ConnectionValue("WWWAddress");
+				result = form.ShowDialog();
+				if (form.OnlyTest)
+					recipients = form.TestRecipients ?? string.Empty;
+				((IDisposable)form).Dispose();
+			});
+			if (result != System.Windows.Forms.DialogResult.OK)
+				throw new OperationCanceledException();
+			return recipients;
 		}
 		#endregion
 

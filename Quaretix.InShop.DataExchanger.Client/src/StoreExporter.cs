@@ -47,8 +47,8 @@ namespace Quaretix.InShop.DataExchange
 		{
 			StringBuilder sql = new StringBuilder("SELECT ");
 			for (int i = 0; i < obj.Columns.Count; i++)
-				sql.Append(i == 0 ? "" : ", ").Append('[').Append(obj.Columns[i].Name).Append(']');
-			sql.Append(" FROM [").Append(obj.Table).Append(']');
+				sql.Append(i == 0 ? "" : ", ").Append(obj.Columns[i].SqlExpression);
+			sql.Append(" FROM ").Append(obj.SqlFrom);
 			List<SqlParameter> parameters = new List<SqlParameter>();
 			List<string> where = new List<string>();
 			MappedColumn changed = ChangeColumn(obj);
@@ -64,7 +64,7 @@ namespace Quaretix.InShop.DataExchange
 				}
 				if (since > DateTime.MinValue)
 				{
-					where.Add("[" + changed.Name + "] >= @since");
+					where.Add("t.[" + changed.Name + "] >= @since");
 					parameters.Add(new SqlParameter("@since", since));
 				}
 			}
@@ -76,12 +76,12 @@ namespace Quaretix.InShop.DataExchange
 					names.Add("@uid" + i);
 					parameters.Add(new SqlParameter("@uid" + i, selectedUIDs[i]));
 				}
-				where.Add("[" + obj.Keys[0].Name + "] IN (" + string.Join(", ", names.ToArray()) + ")");
+				where.Add(obj.Keys[0].SqlExpression + " IN (" + string.Join(", ", names.ToArray()) + ")");
 			}
 			if (where.Count > 0)
 				sql.Append(" WHERE ").Append(string.Join(" AND ", where.ToArray()));
 			if (obj.Identity != null)
-				sql.Append(" ORDER BY [").Append(obj.Identity.Name).Append(']');
+				sql.Append(" ORDER BY t.[").Append(obj.Identity.Name).Append(']');
 			return _DB.ExecuteDataset(CommandType.Text, sql.ToString(), parameters.ToArray()).Tables[0];
 		}
 
@@ -168,7 +168,7 @@ namespace Quaretix.InShop.DataExchange
 				if (txt.ColumnLabelsEnabled)
 				{
 					List<string> labels = new List<string>();
-					foreach (MappedColumn column in obj.Columns)
+					foreach (ExchangeProperty column in obj.Columns)
 						labels.Add(Quote(column.Property, txt));
 					writer.WriteLine(string.Join(txt.ColumnSeparator, labels.ToArray()));
 				}

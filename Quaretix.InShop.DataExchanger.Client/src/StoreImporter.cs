@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Globalization;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using System.Text;
@@ -139,13 +140,13 @@ namespace Quaretix.InShop.DataExchange
 		#region Zapis do databaze
 		private readonly Dictionary<string, DataColumnCollection> _ColumnTypes = new Dictionary<string, DataColumnCollection>(StringComparer.OrdinalIgnoreCase);
 
-		private DataColumnCollection ColumnTypes(ExchangeObject obj)
+		private DataColumnCollection ColumnTypes(string table)
 		{
 			DataColumnCollection columns;
-			if (!_ColumnTypes.TryGetValue(obj.Table, out columns))
+			if (!_ColumnTypes.TryGetValue(table, out columns))
 			{
-				columns = _DB.ExecuteDataset(CommandType.Text, "SELECT * FROM [" + obj.Table + "] WHERE 1 = 0").Tables[0].Columns;
-				_ColumnTypes[obj.Table] = columns;
+				columns = _DB.ExecuteDataset(CommandType.Text, "SELECT * FROM [" + table + "] WHERE 1 = 0").Tables[0].Columns;
+				_ColumnTypes[table] = columns;
 			}
 			return columns;
 		}
@@ -153,12 +154,12 @@ namespace Quaretix.InShop.DataExchange
 		/// <summary>
 		/// Textova hodnota ze souboru prevedena na typ sloupce tabulky.
 		/// </summary>
-		private object ToColumnValue(ExchangeObject obj, MappedColumn column, string value)
+		private object ToColumnValue(string table, string column, string value)
 		{
 			if (value == null)
 				return DBNull.Value;
-			DataColumnCollection columns = ColumnTypes(obj);
-			Type type = columns.Contains(column.Name) ? columns[column.Name].DataType : typeof(string);
+			DataColumnCollection columns = ColumnTypes(table);
+			Type type = columns.Contains(column) ? columns[column].DataType : typeof(string);
 			if (type == typeof(string))
 				return value;
 			if (value.Trim().Length == 0)
@@ -177,6 +178,16 @@ namespace Quaretix.InShop.DataExchange
 			return System.Convert.ChangeType(value.Trim(), type, CultureInfo.InvariantCulture);
 		}
 
+		private object PropertyValue(ExchangeObject obj, ExchangeProperty property, string value)
+		{
+			switch (property.Source)
+			{
+				case ExchangeProperty.EnumSource.ISObject: return ToColumnValue("ISObject", property.ISObjectColumn, value);
+				case ExchangeProperty.EnumSource.LanguageName: return value == null ? (object)DBNull.Value : value;
+				default: return ToColumnValue(obj.Table, property.Column.Name, value);
+			}
+		}
+
 		private object LookupValue(ExchangeObject.ExchangeLookup lookup, string value)
 		{
 			MappedColumn identity = lookup.Object.GetIdentity();
@@ -187,48 +198,51 @@ namespace Quaretix.InShop.DataExchange
 		}
 
 		/// <summary>
-		/// Hodnoty sloupcu zaznamu (jen vlastnosti, ktere zaznam ma).
+		/// Hodnoty vlastnosti zaznamu (jen vlastnosti, ktere zaznam ma).
 		/// </summary>
-		private Dictionary<MappedColumn, object> Values(ExchangeObject obj, ImportRecord record)
+		private Dictionary<ExchangeProperty, object> Values(ExchangeObject obj, ImportRecord record)
 		{
-			Dictionary<MappedColumn, object> values = new Dictionary<MappedColumn, object>();
-			foreach (MappedColumn column in obj.Columns)
+			Dictionary<ExchangeProperty, object> values = new Dictionary<ExchangeProperty, object>();
+			foreach (ExchangeProperty property in obj.Columns)
 			{
 				ExchangeObject.ExchangeLookup lookup;
 				string value;
-				if (obj.Lookups.TryGetValue(column.Property, out lookup))
+				if (obj.Lookups.TryGetValue(property.Property, out lookup))
 				{
 					if (record.TryGetValue(lookup.Source, out value) && !string.IsNullOrEmpty(value))
-						values[column] = LookupValue(lookup, value);
+						values[property] = LookupValue(lookup, value);
 				}
-				else if (record.TryGetValue(column.Property, out value))
-					values[column] = ToColumnValue(obj, column, value);
+				else if (record.TryGetValue(property.Property, out value))
+					values[property] = PropertyValue(obj, property, value);
 			}
 			return values;
 		}
 
-		private string KeyWhere(ExchangeObject obj, Dictionary<MappedColumn, object> values, List<SqlParameter> parameters)
+		private static string KeyWhere(ExchangeObject obj, Dictionary<ExchangeProperty, object> values, List<SqlParameter> parameters)
 		{
 			List<string> where = new List<string>();
-			foreach (MappedColumn key in obj.Keys)
+			foreach (ExchangeProperty key in obj.Keys)
 			{
-				object value;
-				if (!values.TryGetValue(key, out value) || value is DBNull)
+				object value = null;
+				foreach (KeyValuePair<ExchangeProperty, object> v in values)
+					if (string.Equals(v.Key.Property, key.Property, StringComparison.OrdinalIgnoreCase))
+						value = v.Value;
+				if (value == null || value is DBNull)
 					throw new UserMessageException(string.Format("Zaznam {0} nema klic {1}.", obj.Name, key.Property));
-				where.Add("[" + key.Name + "] = @k" + where.Count);
+				where.Add(key.SqlExpression + " = @k" + where.Count);
 				parameters.Add(new SqlParameter("@k" + (where.Count - 1), value));
 			}
 			return string.Join(" AND ", where.ToArray());
 		}
 
 		/// <summary>
-		/// Importuje zaznamy objektu; mode None = podle priznaku zaznamu (vlozit/opravit/smazat).
+		/// Importuje zaznamy objektu; mode InsertOrUpdateUnknow = podle priznaku zaznamu (vlozit/opravit/smazat).
 		/// </summary>
 		public ImportResult Import(ExchangeObject obj, List<ImportRecord> records, EnumImportMode mode, Action<int> progress, Func<bool> cancelled)
 		{
 			ImportResult result = new ImportResult();
 			MappedColumn identity = obj.Identity;
-			List<object> seen = new List<object>();
+			List<string> seen = new List<string>();
 			foreach (ImportRecord record in records)
 			{
 				if (cancelled())
@@ -236,30 +250,33 @@ namespace Quaretix.InShop.DataExchange
 				result.Count++;
 				try
 				{
-					Dictionary<MappedColumn, object> values = Values(obj, record);
+					Dictionary<ExchangeProperty, object> values = Values(obj, record);
 					List<SqlParameter> keyParameters = new List<SqlParameter>();
 					string where = KeyWhere(obj, values, keyParameters);
-					object id = identity == null ? null : _DB.ExecuteScalar("", CommandType.Text, "SELECT [" + identity.Name + "] FROM [" + obj.Table + "] WHERE " + where, keyParameters.ToArray());
-					bool exists = identity == null ? System.Convert.ToInt32(_DB.ExecuteScalar("", CommandType.Text, "SELECT COUNT(*) FROM [" + obj.Table + "] WHERE " + where, Clone(keyParameters))) > 0 : id != null && !(id is DBNull);
+					object id = _DB.ExecuteScalar("", CommandType.Text, "SELECT " + (identity == null ? "COUNT(*)" : "t.[" + identity.Name + "]") + " FROM " + obj.SqlFrom + " WHERE " + where, Clone(keyParameters));
+					bool exists = identity == null ? System.Convert.ToInt32(id) > 0 : id != null && !(id is DBNull);
 					if (mode == EnumImportMode.Delete || (mode != EnumImportMode.Replace && record.Deleted))
 					{
 						if (exists)
 						{
-							_DB.ExecuteNonQuery(CommandType.Text, "DELETE FROM [" + obj.Table + "] WHERE " + where, Clone(keyParameters));
+							if (identity != null)
+								_DB.ExecuteNonQuery(CommandType.Text, "DELETE FROM [" + obj.Table + "] WHERE [" + identity.Name + "] = @id", new SqlParameter("@id", id));
+							else
+								_DB.ExecuteNonQuery(CommandType.Text, "DELETE FROM [" + obj.Table + "] WHERE " + where.Replace("t.[", "["), Clone(keyParameters));
 							result.Deleted++;
 						}
 					}
 					else if (exists)
 					{
 						result.CountForUpdate++;
-						Update(obj, values, where, keyParameters);
+						Update(obj, values, id, where, keyParameters);
 						result.SuccessUpdated++;
-						seen.Add(id);
+						seen.Add(System.Convert.ToString(id, CultureInfo.InvariantCulture));
 					}
 					else if (!InsertDisabled)
 					{
 						result.CountForInsert++;
-						seen.Add(Insert(obj, values));
+						seen.Add(System.Convert.ToString(Insert(obj, values), CultureInfo.InvariantCulture));
 						result.SuccessInserted++;
 					}
 				}
@@ -278,7 +295,7 @@ namespace Quaretix.InShop.DataExchange
 			{
 				DataTable all = _DB.ExecuteDataset(CommandType.Text, "SELECT [" + identity.Name + "] FROM [" + obj.Table + "]").Tables[0];
 				foreach (DataRow row in all.Rows)
-					if (!seen.Exists(s => s != null && System.Convert.ToString(s, CultureInfo.InvariantCulture) == System.Convert.ToString(row[0], CultureInfo.InvariantCulture)))
+					if (!seen.Contains(System.Convert.ToString(row[0], CultureInfo.InvariantCulture)))
 					{
 						_DB.ExecuteNonQuery(CommandType.Text, "DELETE FROM [" + obj.Table + "] WHERE [" + identity.Name + "] = @id", new SqlParameter("@id", row[0]));
 						result.Deleted++;
@@ -295,39 +312,95 @@ namespace Quaretix.InShop.DataExchange
 			return copy.ToArray();
 		}
 
-		private void Update(ExchangeObject obj, Dictionary<MappedColumn, object> values, string where, List<SqlParameter> keyParameters)
+		private void Update(ExchangeObject obj, Dictionary<ExchangeProperty, object> values, object id, string where, List<SqlParameter> keyParameters)
 		{
 			List<string> set = new List<string>();
-			List<SqlParameter> parameters = new List<SqlParameter>(Clone(keyParameters));
-			foreach (KeyValuePair<MappedColumn, object> value in values)
+			List<SqlParameter> parameters = new List<SqlParameter>();
+			foreach (KeyValuePair<ExchangeProperty, object> value in values)
 			{
-				if (!value.Key.UpdateEnabled || value.Key.IsIdentity || obj.Keys.Contains(value.Key))
+				if (value.Key.Source != ExchangeProperty.EnumSource.Table || !value.Key.UpdateEnabled || obj.Keys.Exists(k => k.Property == value.Key.Property))
 					continue;
-				set.Add("[" + value.Key.Name + "] = @v" + set.Count);
+				set.Add("[" + value.Key.Column.Name + "] = @v" + set.Count);
 				parameters.Add(new SqlParameter("@v" + (set.Count - 1), value.Value));
 			}
 			if (set.Count > 0)
-				_DB.ExecuteNonQuery(CommandType.Text, "UPDATE [" + obj.Table + "] SET " + string.Join(", ", set.ToArray()) + " WHERE " + where, parameters.ToArray());
+			{
+				if (obj.Identity != null)
+				{
+					parameters.Add(new SqlParameter("@id", id));
+					_DB.ExecuteNonQuery(CommandType.Text, "UPDATE [" + obj.Table + "] SET " + string.Join(", ", set.ToArray()) + " WHERE [" + obj.Identity.Name + "] = @id", parameters.ToArray());
+				}
+				else
+				{
+					parameters.AddRange(Clone(keyParameters));
+					_DB.ExecuteNonQuery(CommandType.Text, "UPDATE [" + obj.Table + "] SET " + string.Join(", ", set.ToArray()) + " WHERE " + where.Replace("t.[", "["), parameters.ToArray());
+				}
+			}
+			if (obj.ISObjectColumn != null && obj.Identity != null)
+			{
+				object isObject = _DB.ExecuteScalar("", CommandType.Text, "SELECT [" + obj.ISObjectColumn.Name + "] FROM [" + obj.Table + "] WHERE [" + obj.Identity.Name + "] = @id", new SqlParameter("@id", id));
+				if (isObject != null && !(isObject is DBNull))
+					WriteISObject(obj, values, isObject);
+			}
 		}
 
-		private object Insert(ExchangeObject obj, Dictionary<MappedColumn, object> values)
+		/// <summary>
+		/// Udaje zaznamu ISObject (UniqueID, TextID, ExternalID) a nazev v prvnim jazyce objektu.
+		/// </summary>
+		private void WriteISObject(ExchangeObject obj, Dictionary<ExchangeProperty, object> values, object isObject)
+		{
+			List<string> set = new List<string>();
+			List<SqlParameter> parameters = new List<SqlParameter>() { new SqlParameter("@io", isObject) };
+			foreach (KeyValuePair<ExchangeProperty, object> value in values)
+			{
+				if (value.Key.Source == ExchangeProperty.EnumSource.ISObject)
+				{
+					set.Add("[" + value.Key.ISObjectColumn + "] = @v" + set.Count);
+					parameters.Add(new SqlParameter("@v" + (set.Count - 1), value.Value));
+				}
+				else if (value.Key.Source == ExchangeProperty.EnumSource.LanguageName)
+				{
+					object attrs = _DB.ExecuteScalar("", CommandType.Text, "SELECT MIN(intIDLanguageAttrs) FROM ISObjectLanguageAttrs WHERE intIDISObject = @io", new SqlParameter("@io", isObject));
+					if (attrs == null || attrs is DBNull)
+						_DB.ExecuteNonQuery(CommandType.Text, "INSERT INTO ISObjectLanguageAttrs (intIDISObject, intIDLanguage, strName) VALUES (@io, (SELECT MIN(intIDLanguage) FROM [Language]), @name)", new SqlParameter("@io", isObject), new SqlParameter("@name", value.Value));
+					else
+						_DB.ExecuteNonQuery(CommandType.Text, "UPDATE ISObjectLanguageAttrs SET strName = @name WHERE intIDLanguageAttrs = @id", new SqlParameter("@name", value.Value), new SqlParameter("@id", attrs));
+				}
+			}
+			if (set.Count > 0)
+				_DB.ExecuteNonQuery(CommandType.Text, "UPDATE ISObject SET " + string.Join(", ", set.ToArray()) + " WHERE intIDISObject = @io", parameters.ToArray());
+		}
+
+		private object Insert(ExchangeObject obj, Dictionary<ExchangeProperty, object> values)
 		{
 			List<string> columns = new List<string>();
 			List<string> names = new List<string>();
 			List<SqlParameter> parameters = new List<SqlParameter>();
-			foreach (KeyValuePair<MappedColumn, object> value in values)
+			object isObject = null;
+			if (obj.ISObjectColumn != null && !values.Keys.Any(k => k.Column == obj.ISObjectColumn))
 			{
-				if (value.Key.IsIdentity || !value.Key.InsertEnabled)
+				isObject = _DB.ExecuteScalar("", CommandType.Text, "INSERT INTO ISObject (intIDISObjectType) VALUES (NULL); SELECT SCOPE_IDENTITY()");
+				columns.Add("[" + obj.ISObjectColumn.Name + "]");
+				names.Add("@io");
+				parameters.Add(new SqlParameter("@io", isObject));
+			}
+			foreach (KeyValuePair<ExchangeProperty, object> value in values)
+			{
+				if (value.Key.Source != ExchangeProperty.EnumSource.Table || value.Key.Column.IsIdentity || !value.Key.Column.InsertEnabled)
 					continue;
-				columns.Add("[" + value.Key.Name + "]");
+				columns.Add("[" + value.Key.Column.Name + "]");
 				names.Add("@v" + names.Count);
 				parameters.Add(new SqlParameter(names[names.Count - 1], value.Value));
 			}
 			string sql = "INSERT INTO [" + obj.Table + "] (" + string.Join(", ", columns.ToArray()) + ") VALUES (" + string.Join(", ", names.ToArray()) + ")";
+			object id = null;
 			if (obj.Identity != null && obj.Identity.IsIdentity)
-				return _DB.ExecuteScalar("", CommandType.Text, sql + "; SELECT SCOPE_IDENTITY()", parameters.ToArray());
-			_DB.ExecuteNonQuery(CommandType.Text, sql, parameters.ToArray());
-			return null;
+				id = _DB.ExecuteScalar("", CommandType.Text, sql + "; SELECT SCOPE_IDENTITY()", parameters.ToArray());
+			else
+				_DB.ExecuteNonQuery(CommandType.Text, sql, parameters.ToArray());
+			if (isObject != null)
+				WriteISObject(obj, values, isObject);
+			return id;
 		}
 		#endregion
 	}

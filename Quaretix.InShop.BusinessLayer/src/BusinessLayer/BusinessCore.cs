@@ -21,6 +21,16 @@ namespace Quaretix.InShop.BusinessLayer
 	/// </summary>
 	public class BusinessCore
 	{
+		/// <summary>
+		/// Rezim skladu pri vymene dat (MasterMode vymeny): samostatny sklad, nebo hlavni sklad, ze ktereho
+		/// data prebiraji dalsi sklady.
+		/// </summary>
+		public enum EnumMasterMode : short
+		{
+			Standalone = 0,
+			Master = 1
+		}
+
 		#region Variables
 
 		private DBEngine _DBEngine;

@@ -41,6 +41,15 @@ namespace Quaretix.InShop.BusinessLayer.Encryption
 			return new string(password);
 		}
 
+		/// <summary>
+		/// Klic AES (256 bitu) odvozeny z hesla (sifrovani dat vymeny).
+		/// </summary>
+		public static byte[] GenerateKey(string password)
+		{
+			using (Rfc2898DeriveBytes derive = new Rfc2898DeriveBytes(password, System.Text.Encoding.UTF8.GetBytes("Quaretix.InShop.Exchange"), 10000))
+				return derive.GetBytes(32);
+		}
+
 		private static int next(RandomNumberGenerator rng, int max)
 		{
 			byte[] b = new byte[4];

@@ -29,6 +29,10 @@ namespace Quaretix.InShop.Misc.FileLog
 		Warning = WARNING,
 		LogWarning = WARNING,
 		LogError = ERROR,
+		// Names of the data exchange program (045): no minimum, information, exceptions.
+		None = ALL,
+		Information = INFORMATION,
+		VeryHigh = Highest,
 		Enforced = Int32.MaxValue - 1,
 		NONE = Int32.MaxValue
 	}

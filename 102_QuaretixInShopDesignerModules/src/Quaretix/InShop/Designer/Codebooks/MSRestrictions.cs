@@ -45,6 +45,30 @@ namespace Quaretix.InShop.Designer.Codebooks {
 				return false;
 			}
 		}
+
+		/// <summary>
+		/// Prihlaseni, se kterym vymena dat (095) overuje licenci obchodu na serveru.
+		/// </summary>
+		public string ServerUser { get; set; }
+
+		public string ServerPassword { get; set; }
+
+		public string ConfigPath { get; set; }
+
+		public string StoreRoom { get; set; }
+
+		/// <summary>
+		/// Omezeni licence jsou nactena (TryLoadData).
+		/// </summary>
+		public bool Loaded { get; private set; }
+
+		/// <summary>
+		/// Nacte omezeni licence skladu. Vydava je licencni server vyrobce, ktery k dispozici neni, takze
+		/// omezeni zustanou nenactena (Loaded false) a kontroly, ktere je vyzaduji, neprojdou.
+		/// </summary>
+		public void TryLoadData(Quaretix.InShop.DatabaseLayer.DBEngine dbEngine, Quaretix.InShop.Misc.Configuration.ConfigManager configManager) {
+			Loaded = false;
+		}
 	}
 
 	#endregion

@@ -13,7 +13,7 @@ namespace Quaretix.InShop.Designer.Codebooks {
 	/// infrastruktury (DesignerDebug.log v adresari logu), bez infrastruktury do Protocol.log v docasnem adresari.
 	/// Zapis nikdy nevyhodi vyjimku, aby nezastavil obsluhu chyby, ktera jej vola.
 	/// </summary>
-	public class ProtocolSender {
+	public class ProtocolSender : Quaretix.InShop.Misc.Logging.ILogger {
 
 		private static readonly ProtocolSender instance = new ProtocolSender();
 		private readonly DebugLogger fallbackLogger = new DebugLogger(Path.Combine(Path.Combine(Path.GetTempPath(), "InShopDesigner"), "Protocol.log"));
@@ -47,6 +47,24 @@ namespace Quaretix.InShop.Designer.Codebooks {
 		public void LogEvent(string message) {
 			LogEvent(message, null);
 		}
+
+		#region ILogger (zapis chyb komponent, ktere dostanou protokol jako ILogger, napr. vymena dat)
+		public void Write(string text) {
+			LogEvent(text, null);
+		}
+
+		public void Write(string functionName, Exception ex) {
+			LogException(ex, null, functionName);
+		}
+
+		public void Write(Exception ex) {
+			LogException(ex, null, null);
+		}
+
+		public void LogException(Exception ex, string note) {
+			LogException(ex, null, note);
+		}
+		#endregion
 
 		public void LogEvent(string message, DesignerInfrastructure infrastructure) {
 			write("EVENT " + message, infrastructure);

@@ -1,0 +1,31 @@
+// Stand-in for the shop's web services (the shop server's exchange.asmx and the other services of
+// /inshop/webservices/ are not among the parts): one HTTP listener on 127.0.0.1 answering the SOAP calls of the suite's
+// own clients, keeping what it is sent in its data folder and answering from that. Services: ExchangeService
+// (exchange.asmx). A later part adds the methods it calls to a service (Operations["Name"] = handler) or a new
+// SoapService to Main.
+// Start: mono ShopWebServicesStub.exe <port> <data folder> <exchange user>:<password>
+using System;
+using System.Threading;
+
+namespace Stubs.ShopWebServices
+{
+	public static class ShopWebServicesStub
+	{
+		public static void Main(string[] args)
+		{
+			if (args.Length < 3 || !args[2].Contains(":"))
+			{
+				Console.Error.WriteLine("usage: ShopWebServicesStub.exe <port> <data folder> <exchange user>:<password>");
+				Environment.Exit(2);
+			}
+			string[] login = args[2].Split(new char[] { ':' }, 2);
+			using (SoapListener listener = new SoapListener(int.Parse(args[0])))
+			{
+				listener.Add(new ExchangeService(args[1], login[0], login[1]));
+				listener.Start();
+				Console.WriteLine("ShopWebServices stand-in listening on http://127.0.0.1:" + args[0] + ExchangeService.ServicePath);
+				Thread.Sleep(Timeout.Infinite);
+			}
+		}
+	}
+}
