@@ -538,7 +538,8 @@ namespace Quaretix.InShop.DataExchange
             {
                 try
                 {
-                    ret = Path.Combine(Path1, Path2);
+                    // The relative names are written with Windows separators ("Data\Out").
+                    ret = Path.Combine(Path1, Path2.Replace('\\', Path.DirectorySeparatorChar));
                 }
                 catch
                 {

@@ -66,7 +66,7 @@ namespace Quaretix.InShop.DataExchange
 				_LanguageManager = new Designer.Languages.LanguageManager();
 				// Languages are read from a folder next to the executable's folder, not from the
 				// working directory.
-				_LanguageManager.LanguageDirectory = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "..\\languages");
+				_LanguageManager.LanguageDirectory = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), Path.Combine("..", "languages"));
 				_LanguageManager.LoadLanguages();
 				_LanguageManager.SelectLanguage("cs-CZ");
 
@@ -543,6 +543,15 @@ namespace Quaretix.InShop.DataExchange
 			btnClose.Enabled = true;
 		}
 
+		/// <summary>
+		/// Asks the running exchange to stop; the actions end as cancelled.
+		/// </summary>
+		private void btnCancel_Click(object sender, EventArgs e)
+		{
+			if (Exchanger != null && Exchanger.Running)
+				Exchanger.Cancel();
+		}
+
 		private void btnClose_Click(object sender, EventArgs e)
 		{
 			Close();
@@ -787,6 +796,7 @@ namespace Quaretix.InShop.DataExchange
 			this.btnCancel.TabIndex = 23;
 			this.btnCancel.Text = "Zrušit";
 			this.btnCancel.UseVisualStyleBackColor = true;
+			this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
 			// 
 			// tbManualParams
 			// 

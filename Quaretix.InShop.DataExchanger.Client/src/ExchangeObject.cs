@@ -12,7 +12,8 @@ namespace Quaretix.InShop.DataExchange
 	/// tabulka, sloupce a jejich vlastnosti. Soubor se jmenuje podle IMPORTFile (jinak jmeno prvku);
 	/// klic zaznamu jsou vlastnosti v Keys (jinak UniqueID, ma-li objekt zaznam ISObject, jinak primarni klic);
 	/// podrizene prvky omezuji vymenu na jmenovane vlastnosti, jejich atribut Lookup="OBJEKT.Vlastnost"
-	/// s Source="atribut" dohleda cizi klic podle hodnoty jineho objektu.
+	/// s Source="atribut" dohleda cizi klic podle hodnoty jineho objektu, DefaultValue doplni hodnotu, kterou
+	/// zaznam importu nema.
 	/// </summary>
 	public class ExchangeObject
 	{
@@ -23,6 +24,8 @@ namespace Quaretix.InShop.DataExchange
 		public List<ExchangeProperty> Columns = new List<ExchangeProperty>();
 		public List<ExchangeProperty> Keys = new List<ExchangeProperty>();
 		public Dictionary<string, ExchangeLookup> Lookups = new Dictionary<string, ExchangeLookup>(StringComparer.OrdinalIgnoreCase);
+		/// <summary>hodnoty vlastnosti (DefaultValue podrizeneho prvku) pro zaznamy importu, ktere je nemaji</summary>
+		public Dictionary<string, string> Defaults = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 		public string RemoteImportMode;
 
 		/// <summary>
@@ -122,6 +125,8 @@ namespace Quaretix.InShop.DataExchange
 						throw new UserMessageException(string.Format("Neplatny odkaz {0} u vlastnosti {1}.{2}.", lookup, Name, child.Name));
 					Lookups[property.Property] = new ExchangeLookup() { Column = property.Column, Object = target, Property = FindColumn(target, parts[1]), Source = ((XmlElement)child).GetAttribute("Source") };
 				}
+				if (((XmlElement)child).HasAttribute("DefaultValue"))
+					Defaults[property.Property] = ((XmlElement)child).GetAttribute("DefaultValue");
 				Columns.Add(property);
 			}
 			if (Columns.Count == 0)
@@ -129,7 +134,8 @@ namespace Quaretix.InShop.DataExchange
 				BusinessObject.MappedColumns.ForEach(c => Columns.Add(new ExchangeProperty(c)));
 				if (ISObjectColumn != null)
 					foreach (string name in new string[] { "UniqueID", "TextID", "ExternalID", "Name" })
-						Columns.Add(FindProperty(name));
+						if (!Columns.Exists(c => string.Equals(c.Property, name, StringComparison.OrdinalIgnoreCase)))
+							Columns.Add(FindProperty(name));
 			}
 
 			string keys = config.RootItem.Keys;

@@ -212,7 +212,7 @@ namespace Quaretix.InShop.DataExchange
 					if (record.TryGetValue(lookup.Source, out value) && !string.IsNullOrEmpty(value))
 						values[property] = LookupValue(lookup, value);
 				}
-				else if (record.TryGetValue(property.Property, out value))
+				else if (record.TryGetValue(property.Property, out value) || obj.Defaults.TryGetValue(property.Property, out value))
 					values[property] = PropertyValue(obj, property, value);
 			}
 			return values;

@@ -14,7 +14,7 @@ namespace Quaretix.InShop.DataExchange
 		{
 			XslCompiledTransform xslt = new XslCompiledTransform();
 			xslt.Load(templateFile, new XsltSettings(true, false), new System.Xml.XmlUrlResolver());
-			Encoding encoding = xslt.OutputSettings != null && xslt.OutputSettings.Encoding != null ? xslt.OutputSettings.Encoding : new UTF8Encoding(false);
+			Encoding encoding = xslt.OutputSettings != null && xslt.OutputSettings.Encoding != null && xslt.OutputSettings.Encoding.CodePage != Encoding.UTF8.CodePage ? xslt.OutputSettings.Encoding : new UTF8Encoding(false);
 			string dir = Path.GetDirectoryName(Path.GetFullPath(outputFile));
 			if (!Directory.Exists(dir))
 				Directory.CreateDirectory(dir);
