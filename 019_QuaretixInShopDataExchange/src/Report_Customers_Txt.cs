@@ -13,7 +13,7 @@ namespace Quaretix.InShop.DataExchange
         const string ZAZNAMY = "ZAZNAMY";
         public Report_Customers_Txt(string DesignerPath)
             {
-            ReportCustomersTxt = new INIFile(Path.Combine(DesignerPath, FileName));
+            ReportCustomersTxt = new INIFile(Path.Combine(DesignerPath, FileName.Replace('\\', Path.DirectorySeparatorChar)));
             }
         public bool Save()
             {
@@ -24,7 +24,7 @@ namespace Quaretix.InShop.DataExchange
         /// </summary>
         public static void Delete(string ApplicationPath)
             {
-            string Path1 = Path.Combine(ApplicationPath, FileName);
+            string Path1 = Path.Combine(ApplicationPath, FileName.Replace('\\', Path.DirectorySeparatorChar));
                 if (File.Exists(Path1))
                     {
                     File.Delete(Path1);

@@ -179,15 +179,12 @@ namespace Quaretix.InShop.DataExchange
             }
         }
 
+        /// <summary>
+        /// Postup priprav podakce: pozice a popis (maxCount uz je v popisu).
+        /// </summary>
         public void ProgressPreloadSubAction(Guid guid, long position, long maxCount, string details)
         {
-            ProgressAction action = GetSubAction(guid);
-            if (action != null)
-            {
-                action.Progress = position;
-                action.Details = details;
-                UpdateRow(action);
-            }
+            ProgressSubAction(guid, position, details);
         }
 
         /// <summary>

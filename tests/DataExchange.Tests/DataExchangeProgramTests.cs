@@ -1,0 +1,110 @@
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+// each test runs the program against its own database and shop; the runs are long, so one at a time
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Quaretix.InShop.DataExchange.Tests
+{
+	public class DataExchangeProgramTests
+	{
+		private static void AddProduct(ExchangeProgram program, string uniqueID, string catalogueNumber, string name)
+		{
+			program.Db.ExecuteNonQuery(CommandType.Text, "INSERT INTO ProductBase (strCatalogueNumber) VALUES (@number)", new SqlParameter("@number", catalogueNumber));
+			object productBase = program.Db.ExecuteScalar("", CommandType.Text, "SELECT MAX(intIDProductBase) FROM ProductBase");
+			program.Db.ExecuteNonQuery(CommandType.Text, "INSERT INTO ProductBaseLangAttrs (intIDProductBase, intIDLanguage, strName) VALUES (@base, 1, @name)", new SqlParameter("@base", productBase), new SqlParameter("@name", name));
+			program.Db.ExecuteNonQuery(CommandType.Text, "INSERT INTO ISObject (strUniqueID, strTextID) VALUES (@uid, @uid)", new SqlParameter("@uid", uniqueID));
+			object isObject = program.Db.ExecuteScalar("", CommandType.Text, "SELECT MAX(intIDISObject) FROM ISObject");
+			program.Db.ExecuteNonQuery(CommandType.Text, "INSERT INTO Product (intIDISObject, intIDProductBase, dblAmountInStore) VALUES (@io, @base, 5)", new SqlParameter("@io", isObject), new SqlParameter("@base", productBase));
+		}
+
+		[Fact]
+		public void CatalogueBatchExportsTheProductsToXmlAndCsv()
+		{
+			using (ExchangeProgram program = new ExchangeProgram())
+			{
+				AddProduct(program, "P-100", "KAT-100", "Rohlik");
+				AddProduct(program, "P-200", "KAT-200", "Chleba");
+
+				// exportstore.osf: the whole catalogue from the shop database to files, no server
+				Assert.Equal(0, program.Run("exportstore.osf", "username=admin", "password=" + ExchangeProgram.AdminPassword, "storeroom=0"));
+
+				string dir = Path.Combine(program.ProgramDir, "Data", "Out");
+				string xml = File.ReadAllText(Path.Combine(dir, "PRODUCT.xml"));
+				Assert.Contains("UniqueID=\"P-100\"", xml);
+				Assert.Contains("UniqueID=\"P-200\"", xml);
+				string[] csv = File.ReadAllLines(Path.Combine(dir, "products.csv"));
+				Assert.Contains(csv, l => l.StartsWith("P-100;KAT-100;\"Rohlik\""));
+				Assert.Contains(csv, l => l.StartsWith("P-200;KAT-200;\"Chleba\""));
+			}
+		}
+
+		[Fact]
+		public void StoreUploadArrivesAtTheShop()
+		{
+			using (ExchangeProgram program = new ExchangeProgram())
+			{
+				AddProduct(program, "P-300", "KAT-300", "Mleko");
+				string batch = program.WriteBatch("upload.osf", "Upload =3;Odeslani katalogu;1;http://shop/update_store.asp");
+
+				Assert.Equal(0, program.Run(batch, "username=admin", "password=" + ExchangeProgram.AdminPassword, "storeroom=0", "local_to_server_uploadstore=1"));
+
+				Assert.Single(Directory.GetFiles(Path.Combine(program.ShopData, "uploads"), "*.zip"));
+				Assert.Contains("UniqueID=\"P-300\"", File.ReadAllText(Path.Combine(program.ShopData, "store", "PRODUCT.xml")));
+			}
+		}
+
+		[Fact]
+		public void DownloadOfTwoOrdersLandsInTheDatabase()
+		{
+			using (ExchangeProgram program = new ExchangeProgram())
+			{
+				Directory.CreateDirectory(Path.Combine(program.ShopData, "store"));
+				File.WriteAllText(Path.Combine(program.ShopData, "store", "CUSTOMER.xml"),
+					"<CUSTOMER Mode=\"changes\"><CUSTOMER Username=\"novak@example.cz\" Disabled=\"0\" /></CUSTOMER>");
+				File.WriteAllText(Path.Combine(program.ShopData, "store", "ORDER.xml"),
+					"<ORDER Mode=\"changes\">" +
+					"<ORDER UniqueID=\"O-1\" OrderNumber=\"2024001\" Customer=\"novak@example.cz\" State=\"1\" CreatedOn=\"2024-05-20T10:00:00\" Note=\"rychle\" />" +
+					"<ORDER UniqueID=\"O-2\" OrderNumber=\"2024002\" Customer=\"novak@example.cz\" State=\"1\" CreatedOn=\"2024-05-21T11:30:00\" />" +
+					"</ORDER>");
+				string batch = program.WriteBatch("download.osf",
+					"Customers =3;Stazeni zakazniku;1;http://shop/customers/select.asp",
+					"Orders =3;Stazeni objednavek;1;http://shop/orders/select.asp");
+
+				Assert.Equal(0, program.Run(batch, "username=admin", "password=" + ExchangeProgram.AdminPassword, "storeroom=0"));
+
+				DataTable orders = program.Query("SELECT o.strOrderNumber, a.strUsername FROM [Order] o JOIN Account a ON a.intIDAccount = o.intIDAccount ORDER BY o.strOrderNumber");
+				Assert.Equal(new[] { "2024001", "2024002" }, orders.Rows.Cast<DataRow>().Select(r => (string)r[0]));
+				Assert.All(orders.Rows.Cast<DataRow>(), r => Assert.Equal("novak@example.cz", r[1]));
+				// confirmed downloads are not offered again
+				Assert.True(File.Exists(Path.Combine(program.ShopData, "store", "confirmed", "ORDER.xml")));
+				// and the economic system gets them as text (the CSV export after the download)
+				Assert.Contains("2024002", File.ReadAllText(Path.Combine(program.ProgramDir, "Data", "In", "orders.txt")));
+			}
+		}
+
+		[Fact]
+		public void BatchWithNothingToDoEndsWithNoWork()
+		{
+			using (ExchangeProgram program = new ExchangeProgram())
+			{
+				string batch = program.WriteBatch("pause.osf", "Pause =4;Pauza;1;");
+				Assert.Equal(4, program.Run(batch, "username=admin", "password=" + ExchangeProgram.AdminPassword, "storeroom=0"));
+			}
+		}
+
+		[Fact]
+		public void WrongLoginEndsWithErrorAndTheLogNamesIt()
+		{
+			using (ExchangeProgram program = new ExchangeProgram())
+			{
+				Assert.Equal(2, program.Run("exportstore.osf", "username=admin", "password=spatne", "storename=obchod"));
+				Assert.Contains("Neplatné přihlašovací údaje", program.Log);
+				Assert.False(File.Exists(Path.Combine(program.ProgramDir, "Data", "Out", "PRODUCT.xml")));
+			}
+		}
+	}
+}
