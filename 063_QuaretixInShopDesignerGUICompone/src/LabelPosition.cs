@@ -8,6 +8,10 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		Left,
 		Top,
 		Right,
+		/// <summary>
+		/// Pole bez popisku (s prazdnym LabelText); prazdny popisek lezi jako u Left.
+		/// </summary>
+		ltNone,
 		/// <summary>nad polem (jmeno pouzivane vymenou dat, 095)</summary>
 		Up = Top
 	}
