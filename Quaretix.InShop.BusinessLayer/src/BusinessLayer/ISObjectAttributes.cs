@@ -1,10 +1,12 @@
 using System;
+using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.MicroCore;
 
 namespace Quaretix.InShop.BusinessLayer
 {
 	/// <summary>
-	/// Spolecny zaznam ISObject: typ objektu, textovy a externi identifikator a UniqueID.
+	/// Spolecny zaznam ISObject: typ objektu, textovy a externi identifikator, UniqueID a priznak
+	/// vestaveneho objektu.
 	/// </summary>
 	[Serializable]
 	public class ISObjectAttributes : BaseAttributes
@@ -14,6 +16,13 @@ namespace Quaretix.InShop.BusinessLayer
 		public string TextID = string.Empty;
 		public string ExternalID = string.Empty;
 		public string UniqueID = string.Empty;
+		public bool IsDraft = false;
+		public bool IsAutocreated = false;
+		public bool HasUserModifications = false;
+		public int IDRefObject = int.MinValue;
+		public DateTime CreatedOn = DBEngine.DATETIME_NULL_VALUE;
+		public DateTime ChangedOn = DBEngine.DATETIME_NULL_VALUE;
+		public bool BuiltIn = false;
 
 		public override int GetPrimaryKey() { return IDISObject; }
 
