@@ -157,6 +157,40 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
+		/// Typy ISObjectu podle cisla: katalog (ISObjectTypeEnum) a jazyk (11, jak ho hleda vymena dat).
+		/// </summary>
+		private static readonly ISObjectType[] _ISObjectTypes =
+		{
+			new ISObjectType((int)ISObjectTypeEnum.ISObjectTypeProduct, "Product"),
+			new ISObjectType((int)ISObjectTypeEnum.iotLevel, "Level"),
+			new ISObjectType((int)ISObjectTypeEnum.iotProperty, "Property"),
+			new ISObjectType((int)ISObjectTypeEnum.iotManufacturer, "Manufacturer"),
+			new ISObjectType(11, "Language")
+		};
+
+		/// <summary>
+		/// Typ ISObjectu podle cisla; null pro nezname cislo.
+		/// </summary>
+		public ISObjectType GetISObjectType(int IDISObjectType)
+		{
+			return Array.Find(_ISObjectTypes, t => t.ID == IDISObjectType);
+		}
+
+		/// <summary>
+		/// Objekt daneho typu, jehoz ISObject ma externi ID (ExternalID); null, neni-li.
+		/// </summary>
+		public BaseBusinessObject GetISObjectByExternalID(ISObjectType ObjectType, string ExternalID)
+		{
+			BusinessObjectConfig config = _Config.BusinessObjects[ObjectType.ConfigName] as BusinessObjectConfig;
+			MappedColumn isObject = config.MappedColumns.Find(c => string.Equals(c.Property, "IDISObject", StringComparison.OrdinalIgnoreCase));
+			object id = _DBEngine.ExecuteScalar("", CommandType.Text, "SELECT t.[" + config.GetIdentityName() + "] FROM [" + config.SqlTable + "] t JOIN ISObject o ON o.intIDISObject = t.[" + isObject.Name + "] WHERE o.strExternalID = @strExternalID",
+				new SqlParameter("@strExternalID", ExternalID));
+			if (id == null || id is DBNull)
+				return null;
+			return (BaseBusinessObject)Activator.CreateInstance(GetTypeByConfig(config.ItemType, config.Assembly), this, Convert.ToInt32(id));
+		}
+
+		/// <summary>
 		/// Typ polozek cache s vysledky kolekci objektu daneho jmena.
 		/// </summary>
 		public static string GetCollectionCacheType(string objectName)
