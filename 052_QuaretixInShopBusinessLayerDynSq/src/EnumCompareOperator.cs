@@ -26,7 +26,13 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         BITWISEANDEQUAL,
         NOTDEFINEDWITHVALUE,
         INRANGE,
-        NOTLIKE
+        NOTLIKE,
+
+        // names the shop modules (enquiry, auctions) use for the same operators
+        Equal = ISEQUAL,
+        EcoEqual = ISEQUAL,
+        Is = ISEQUAL,
+        IsNotNull = ISNOTNULL
     }
 
     /// <summary>
@@ -40,7 +46,10 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         NOT = 2,
         XOR = 3,
         XAND = 4,
-        CONTAINSOPERATOR = 5
+        CONTAINSOPERATOR = 5,
+
+        // name the auctions module uses
+        EboOr = OR
     }
 
     public enum EnumProcedureType

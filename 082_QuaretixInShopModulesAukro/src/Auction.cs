@@ -908,7 +908,7 @@ namespace Quaretix.InShop.Modules.Aukro
 								this.StartAmmount = (int)Product.AmountInStore;
 						  else
 								this.StartAmmount = 1;
-						  this.Picture1 = Product.AuctionPicture;
+						  this.Picture1 = string.IsNullOrEmpty(Product.AuctionPicture) ? null : System.Drawing.Image.FromFile(Product.AuctionPicture);
 					 }
 					 if (Provider != null)
 					 {

@@ -204,12 +204,21 @@ namespace Quaretix.InShop.BusinessLayer
 		/// </summary>
 		protected void Load(int PrimaryKey)
 		{
+			LoadWhere("[" + PrimaryKeyColumn.Name + "] = @PrimaryKey", new SqlParameter[] { new SqlParameter("@PrimaryKey", PrimaryKey) }, "key " + PrimaryKey);
+		}
+
+		/// <summary>
+		/// Nacte vsechny mapovane sloupce prvniho radku splnujiciho podminku do atributu; zadny radek
+		/// vyvola EdbItmNotExists.
+		/// </summary>
+		private void LoadWhere(string Where, SqlParameter[] Parameters, string Description)
+		{
 			BusinessObjectConfig cfg = ObjectConfig;
-			string sql = "SELECT " + ColumnList(cfg) + " FROM [" + cfg.SqlTable + "] WHERE [" + PrimaryKeyColumn.Name + "] = @PrimaryKey";
-			using (SqlDataReader reader = _BusinessCore.DBEngineMod.ExecuteReader(CommandType.Text, sql, new SqlParameter("@PrimaryKey", PrimaryKey)))
+			string sql = "SELECT " + ColumnList(cfg) + " FROM [" + cfg.SqlTable + "] WHERE " + Where;
+			using (SqlDataReader reader = _BusinessCore.DBEngineMod.ExecuteReader(CommandType.Text, sql, Parameters))
 			{
 				if (!reader.Read())
-					throw new EdbItmNotExists(string.Format("{0} with key {1} does not exist", cfg.Name, PrimaryKey));
+					throw new EdbItmNotExists(string.Format("{0} with {1} does not exist", cfg.Name, Description));
 				for (int i = 0; i < cfg.MappedColumns.Count; i++)
 					SetAttributeValue(cfg.MappedColumns[i], reader.IsDBNull(i) ? null : reader.GetValue(i));
 			}

@@ -17,6 +17,11 @@ namespace Quaretix.InShop.BusinessLayer
 		// standardData a unchanged = odpovida databazi (ReadyForSave)
 		New = Added,
 		standardData = ReadyForSave,
-		unchanged = ReadyForSave
+		unchanged = ReadyForSave,
+		// moduly obchodu (ankety, aukce): NOTCHANGED = odpovida databazi, CHANGED a UPDATING =
+		// zmeneny (ulozi se jako Changed)
+		NOTCHANGED = ReadyForSave,
+		CHANGED = Changed,
+		UPDATING = Changed
 	}
 }

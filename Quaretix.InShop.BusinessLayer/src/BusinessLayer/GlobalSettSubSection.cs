@@ -95,6 +95,15 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
+		/// Nastavi hodnotu klice s danym typem hodnoty (jmeno typu .NET), chybejici klic zalozi.
+		/// </summary>
+		public void SettGlobalValue(string KeyName, object Value, string ValueType)
+		{
+			SettGlobalValue(KeyName, Value, true);
+			Values.Find(KeyName).ValueType = ValueType;
+		}
+
+		/// <summary>
 		/// Odebere klic z podsekce (smaze se pri ulozeni).
 		/// </summary>
 		public void ResetGlobalValue(string KeyName)

@@ -66,6 +66,8 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			if (IsNew && string.IsNullOrEmpty(UniqueID))
 				UniqueID = Guid.NewGuid().ToString();
+			if (IsNew && _Attributes.IDNest == int.MinValue && _BusinessCore.UserSession != null && _BusinessCore.UserSession.UserNest != null)
+				IDNest = _BusinessCore.UserSession.UserNest.IDNest;
 			SetChangeTimes();
 			base.SaveAttrs(CheckVersion);
 			SaveUrlReferences(CheckVersion);

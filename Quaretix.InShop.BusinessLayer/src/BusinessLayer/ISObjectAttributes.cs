@@ -23,6 +23,7 @@ namespace Quaretix.InShop.BusinessLayer
 		public DateTime CreatedOn = DBEngine.DATETIME_NULL_VALUE;
 		public DateTime ChangedOn = DBEngine.DATETIME_NULL_VALUE;
 		public bool BuiltIn = false;
+		public int IDNest = int.MinValue;
 
 		public override int GetPrimaryKey() { return IDISObject; }
 

@@ -58,5 +58,13 @@ namespace Quaretix.InShop.BusinessLayer
 		public Language(BusinessCore inBusinessCore, ObjectData Data, string Property) : base(inBusinessCore, Data, Property) { }
 
 		public Language(BusinessCore inBusinessCore) : base(inBusinessCore) { }
+
+		/// <summary>
+		/// Jde o tentyz jazyk (stejny klic).
+		/// </summary>
+		public bool Compare(Language Other)
+		{
+			return Other != null && Other.IDLanguage == IDLanguage;
+		}
 	}
 }

@@ -1,0 +1,58 @@
+using System;
+using Quaretix.InShop.MicroCore;
+using Quaretix.InShop.Misc.Exceptions;
+using Quaretix.InShop.Misc.Logging;
+
+namespace Quaretix.InShop.BusinessLayer
+{
+	/// <summary>
+	/// Cteni objektu modulu obchodu (ankety, aukce) ulozenymi procedurami pres MicroCore, prevod
+	/// vysledku cteni na vyjimku a ladici zapisy do logu.
+	/// </summary>
+	public partial class BusinessCore
+	{
+		/// <summary>
+		/// Priorita ladicich zapisu (zapisou se jen pri MinimalMessagePriority logu aspon 8).
+		/// </summary>
+		private const int DEBUG_PRIORITY = 8;
+
+		private MicroCoreModule _MicroCore = null;
+
+		/// <summary>
+		/// Jadro MicroCore nad databazi business vrstvy (cteni objektu ulozenymi procedurami).
+		/// </summary>
+		public MicroCoreModule MicroCore
+		{
+			get
+			{
+				if (_MicroCore == null)
+					_MicroCore = new MicroCoreModule(_DBEngine);
+				return _MicroCore;
+			}
+		}
+
+		/// <summary>
+		/// Vyjimka pro neuspesne cteni MicroCore: NOTFOUND = zaznam neexistuje, jinak chyba SQL.
+		/// </summary>
+		public Exception GetExceptionByResult(RESULT_STATE Result)
+		{
+			return GetExceptionByResult(Result, null);
+		}
+
+		public Exception GetExceptionByResult(RESULT_STATE Result, Exception InnerException)
+		{
+			if (Result == RESULT_STATE.NOTFOUND)
+				return new EdbItmNotExists("The requested object does not exist");
+			return new ESQLError("Reading of the object failed" + (InnerException != null ? ": " + InnerException.Message : string.Empty), InnerException);
+		}
+
+		/// <summary>
+		/// Ladici zapis do logu (jen pri zapnutem ladeni, tj. MinimalMessagePriority logu aspon 8).
+		/// </summary>
+		public void DebugToDB(string Description)
+		{
+			if (_LogObject != null && _LogObject.MinimalMessagePriority >= DEBUG_PRIORITY)
+				WriteMessage(Description, DEBUG_PRIORITY, LogRequestType.Async);
+		}
+	}
+}
