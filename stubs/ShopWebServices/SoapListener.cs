@@ -1,8 +1,8 @@
 // Part of the stand-in for the shop's web services (stubs/ShopWebServices, README "Stand-ins"): a plain HTTP listener
 // on 127.0.0.1 that answers SOAP 1.1 document/literal calls the way an ASMX service does. Each service path has its
 // own operations (name -> handler taking the request's parameters and returning the result); a handler returns a
-// value (string, bool, int, byte[], string[], DateTime) or a SoapResult with named child values. Cookies carry the
-// session a login sets. Adding a method = registering one more handler on the service.
+// value (string, bool, int, byte[], string[], DateTime), a SoapResult with named child values or a SoapArray of
+// values. Cookies carry the session a login sets. Adding a method = registering one more handler on the service.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -24,6 +24,19 @@ namespace Stubs.ShopWebServices
 		{
 			Add(new KeyValuePair<string, object>(name, value));
 			return this;
+		}
+	}
+
+	/// <summary>
+	/// An array result (e.g. CatInfoType[] or long[]): one child element named ItemName per item.
+	/// </summary>
+	public class SoapArray : List<object>
+	{
+		public readonly string ItemName;
+
+		public SoapArray(string itemName)
+		{
+			ItemName = itemName;
 		}
 	}
 
@@ -198,6 +211,9 @@ namespace Stubs.ShopWebServices
 			if (value is SoapResult)
 				foreach (KeyValuePair<string, object> child in (SoapResult)value)
 					element.Add(Value(ns, child.Key, child.Value));
+			else if (value is SoapArray)
+				foreach (object item in (SoapArray)value)
+					element.Add(Value(ns, ((SoapArray)value).ItemName, item));
 			else if (value is string[])
 				foreach (string item in (string[])value)
 					element.Add(new XElement(ns + "string", item));

@@ -7,7 +7,7 @@ using Quaretix.InShop.Misc.Exceptions;
 namespace Quaretix.InShop.BusinessLayer
 {
 	/// <summary>
-	/// Objekt podle externiho ID sveho ISObjectu v hnizde; objekt nacitany sam sebou (napr. aukce
+	/// Objekt podle externiho ID sveho ISObjectu v hnizde; objekt, ktery se nacita sam (napr. aukce
 	/// podle poskytovatele).
 	/// </summary>
 	public abstract partial class ISObjectBase
@@ -20,9 +20,9 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
-		/// Nacte objekt, jehoz ISObject ma externi ID inExternalID v hnizde NestID. Neexistuje-li,
-		/// vyvola s InvokeErrorOnMissing EdbItmNotExists, jinak vznikne novy objekt typu ISObjectType
-		/// s timto externim ID a hnizdem.
+		/// Nacte objekt, jehoz ISObject ma externi ID inExternalID v hnizde NestID (objekt bez hnizda
+		/// patri do kazdeho hnizda). Neexistuje-li, vyvola s InvokeErrorOnMissing EdbItmNotExists, jinak
+		/// vznikne novy objekt typu ISObjectType s timto externim ID a hnizdem.
 		/// </summary>
 		public ISObjectBase(int ISObjectType, BusinessCore inBusinessCore, string inExternalID, int NestID, bool InvokeErrorOnMissing)
 			: this(ISObjectType, inBusinessCore)
@@ -30,7 +30,7 @@ namespace Quaretix.InShop.BusinessLayer
 			BusinessObjectConfig config = ObjectConfig;
 			MappedColumn isObject = config.MappedColumns.Find(c => string.Equals(c.Property, "IDISObject", StringComparison.OrdinalIgnoreCase));
 			object id = _BusinessCore.DBEngineMod.ExecuteScalar(CommandType.Text,
-				"SELECT t.[" + config.GetIdentityName() + "] FROM [" + config.SqlTable + "] t JOIN ISObject o ON o.intIDISObject = t.[" + isObject.Name + "] WHERE o.strExternalID = @strExternalID AND o.intIDNest = @intIDNest",
+				"SELECT t.[" + config.GetIdentityName() + "] FROM [" + config.SqlTable + "] t JOIN ISObject o ON o.intIDISObject = t.[" + isObject.Name + "] WHERE o.strExternalID = @strExternalID AND (o.intIDNest = @intIDNest OR o.intIDNest IS NULL)",
 				new SqlParameter("@strExternalID", inExternalID), new SqlParameter("@intIDNest", NestID));
 			if (id != null && !(id is DBNull))
 				Load(Convert.ToInt32(id));

@@ -100,5 +100,7 @@ GO
 -- The provider of the auction portal aukro.cz and its predefined auction settings.
 INSERT INTO ISObject (intIDISObjectType, strExternalID, strUniqueID) VALUES (7001, 'AUKRO_CZ_PROVIDER', '5b1e2a3c-0d4f-4e6a-9c7b-aukro0000001'); INSERT INTO AUKRO_AuctionProvider (intIDISObject, intCountryCode, strName) VALUES (SCOPE_IDENTITY(), 56, 'Aukro.cz')
 GO
-INSERT INTO GlobalSettSection (strSectionCode) VALUES ('5b1e2a3c-0d4f-4e6a-9c7b-aukro0000001'); INSERT INTO GlobalSettSubSection (intIDGlobalSettSection, strSubSectionCode) VALUES (SCOPE_IDENTITY(), 'PREDEFINED')
+INSERT INTO ISObject (strTextID) VALUES ('AUKRO_CZ_PROVIDER_SETTINGS'); INSERT INTO GlobalSettSection (intIDISObject, strSectionCode) VALUES (SCOPE_IDENTITY(), '5b1e2a3c-0d4f-4e6a-9c7b-aukro0000001')
+GO
+INSERT INTO GlobalSettSubSection (intIDGlobalSettSection, strSubSectionCode) SELECT intIDGlobalSettSection, 'PREDEFINED' FROM GlobalSettSection WHERE strSectionCode = '5b1e2a3c-0d4f-4e6a-9c7b-aukro0000001'
 GO

@@ -1,0 +1,164 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.BusinessLayer.Tests;
+using Quaretix.InShop.Modules.Aukro;
+using Stubs.ShopWebServices;
+using Xunit;
+
+namespace Quaretix.InShop.Modules.Aukro.Tests
+{
+	/// <summary>
+	/// A seller in the Designer's nest works with the shipped provider AUKRO_CZ_PROVIDER through the relay stand-in.
+	/// </summary>
+	[Collection("ShopDatabase")]
+	public class AuctionTests : IDisposable
+	{
+		private readonly ShopDatabaseFixture _Db;
+		private readonly SoapListener _Relay;
+		private readonly int _Port;
+
+		public AuctionTests(ShopDatabaseFixture db)
+		{
+			_Db = db;
+			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+			free.Start();
+			_Port = ((IPEndPoint)free.LocalEndpoint).Port;
+			free.Stop();
+			_Relay = new SoapListener(_Port);
+			_Relay.Add(new AukroService(Path.Combine(Path.GetTempPath(), "aukro-relay-" + Guid.NewGuid().ToString("N"))));
+			_Relay.Start();
+		}
+
+		public void Dispose()
+		{
+			_Relay.Dispose();
+		}
+
+		/// <summary>A business core logged in as a new administrator whose session works in the nest DESIGNER.</summary>
+		private BusinessCore Seller(string username)
+		{
+			BusinessCore core = _Db.CreateCore();
+			Account account = core.CreateAccount();
+			account.Username = username;
+			account.Password = "S3cret-pass";
+			account.IDRole = (int)EnumRole.Admin;
+			account.Save();
+			core.Login(username, "S3cret-pass");
+			Nest nest = core.GetNest("DESIGNER");
+			if (nest == null)
+			{
+				nest = new Nest(core);
+				nest.TextID = "DESIGNER";
+				nest.Save();
+			}
+			core.UserSession.UserNest = nest;
+			core.UserSession.Save();
+			return core;
+		}
+
+		private AukroConnector Connect(BusinessCore core, AuctionProvider provider)
+		{
+			AukroConnector connector = new AukroConnector(core, provider);
+			connector.url = "127.0.0.1:" + _Port;
+			connector.waitSet += (name, max) => { };
+			connector.waitProgress += () => { };
+			connector.waitSetStep += step => { };
+			connector.waitEnd += () => { };
+			return connector;
+		}
+
+		/// <summary>The provider with its login, its preferred city, and the portal's codebooks synchronized.</summary>
+		private AuctionProvider Provider(BusinessCore core, string password)
+		{
+			AuctionProvider provider = new AukroBaseModule(core).GetAukroczProvider();
+			provider.UserName = "prodejce";
+			provider.UserPassword = password;
+			provider.WebAPIkey = "webapi-key";
+			provider.PreferredCity = "Praha";
+			provider.Save();
+			return provider;
+		}
+
+		private static AuctionCategory Category(AuctionProvider provider, int idOnPortal)
+		{
+			provider.Categories.Refresh();
+			for (int i = 0; i < provider.Categories.Count; i++)
+				if (provider.Categories[i].IDCategory_Aukro == idOnPortal)
+					return provider.Categories[i];
+			return null;
+		}
+
+		private static Product Notebook(BusinessCore core, string title)
+		{
+			Product product = new Product(core);
+			product.CatalogueNumber = "NB-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			product.AuctionTitle = title;
+			product.AuctionPrice = 15000;
+			product.AmountInStore = 3;
+			product.Save();
+			return product;
+		}
+
+		[Fact]
+		public void AuctionOfAProductIsListedAndReadBackFromThePortal()
+		{
+			BusinessCore core = Seller("aukro1");
+			AuctionProvider provider = Provider(core, "heslo");
+			AukroConnector connector = Connect(core, provider);
+			Assert.Equal("OK", connector.testLogin("OK"));
+			connector.aktualizujKategorie();
+			connector.aktualizujSeznamAtributu();
+
+			AuctionCategory notebooks = Category(provider, 2);
+			Auction auction = notebooks.CreateNewAuction(Notebook(core, "Notebook X1"));
+			auction.Save();
+			Assert.Equal("Počítače|Notebooky", auction.CategoryPath);
+			Assert.Equal("7 dní", auction.DurationTime);
+
+			string error;
+			Assert.True(connector.vystavAukci(auction, out error), error);
+			Auction listed = new Auction(core, provider.IDProvider, auction.IDProviderAuction);
+			Assert.Equal((int)EnumAuctionState.Published, listed.Status);
+			Assert.Equal("Notebook X1", listed.Title);
+
+			Assert.True(connector.updateOnLocalAndServer(listed));
+			Auction running = new Auction(core, listed.IDAuction);
+			Assert.Equal((int)EnumAuctionState.Running, running.Status);
+			Assert.Equal(3, running.QuantityAct);
+			Assert.Equal(15000, running.PriceBuyNow);
+			Assert.True(running.End > running.Begin.AddDays(6));
+			Assert.Equal(1, provider.Auctions.GetPublishedAuctions().Count);
+		}
+
+		[Fact]
+		public void PortalRefusesAnIncompleteAuctionARepeatedListingAndAWrongPassword()
+		{
+			BusinessCore core = Seller("aukro2");
+			AuctionProvider provider = Provider(core, "heslo2");
+			AukroConnector connector = Connect(core, provider);
+			connector.aktualizujKategorie();
+			connector.aktualizujSeznamAtributu();
+			AuctionCategory notebooks = Category(provider, 2);
+
+			float fee;
+			string error;
+			Auction untitled = notebooks.CreateNewAuction(Notebook(core, ""));
+			Assert.False(connector.verifikujAukci(untitled, out fee, out error));
+			Assert.Contains("fid: 1 (AUCTIONPARAM_TITLE)", error);
+
+			Auction auction = notebooks.CreateNewAuction(Notebook(core, "Notebook X2"));
+			Assert.True(connector.verifikujAukci(auction, out fee, out error), error);
+			Assert.Equal(150f, fee);
+			Assert.True(connector.vystavAukci(auction, out error), error);
+			Assert.False(connector.vystavAukci(auction, out error));
+			Assert.StartsWith("This auctions is publicated yet!", error);
+
+			provider.UserPassword = "jine";
+			Assert.False(connector.getLogin());
+			Assert.Contains("invalid user name or password", connector.LastError);
+		}
+	}
+}
