@@ -269,8 +269,9 @@ namespace Quaretix.InShop.Modules.Watermarking
         /// </summary>
         private bool loadBasicSetting(DBEngine dbEngine)
         {
-            SqlDataReader reader = readSubsection(dbEngine, "BASIC");
-            Dictionary<string, object> parameters = loadSettingParams(reader);
+            Dictionary<string, object> parameters;
+            using (SqlDataReader reader = readSubsection(dbEngine, "BASIC"))
+                parameters = loadSettingParams(reader);
             foreach (string name in parameters.Keys)
             {
                 object value = parameters[name];
@@ -307,10 +308,12 @@ namespace Quaretix.InShop.Modules.Watermarking
                             "ISObject.intIDISObject = GlobalSettSection.intIDISObject where " +
                             "ISObject.bitIsDeleted=0 and " +
                             "GlobalSettSection.strSectionCode= 'WATERMARKING'";
-                SqlDataReader reader = dbEngine.ExecuteReader(CommandType.Text, query);
-                if (reader.Read())
+                using (SqlDataReader reader = dbEngine.ExecuteReader(CommandType.Text, query))
                 {
-                    return reader.GetDateTime(0);
+                    if (reader.Read())
+                    {
+                        return reader.GetDateTime(0);
+                    }
                 }
             }
             catch
@@ -901,7 +904,7 @@ namespace Quaretix.InShop.Modules.Watermarking
             subsection.SettGlobalValue("LogoWidthRel", setting.LogoWidthRel, true);
             subsection.SettGlobalValue("Italic", setting.Italic, true);
             subsection.SettGlobalValue("Margin", setting.Margin, true);
-            subsection.SettGlobalValue("ShadowColor", setting.ShadowColor, true);
+            subsection.SettGlobalValue("ShadowColor", colorToString(setting.ShadowColor), true);
             subsection.SettGlobalValue("ShadowTransparency", setting.ShadowTransparency, true);
             subsection.SettGlobalValue("Text", setting.Text, true);
             subsection.SettGlobalValue("TextAutoSize", setting.TextAutoSize, true);

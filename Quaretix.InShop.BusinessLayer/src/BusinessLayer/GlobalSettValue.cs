@@ -60,6 +60,12 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
+		/// Text, kterym se v databazi uklada prazdny retezec (ctenari hodnot primo z databaze ho ctou
+		/// jako prazdnou hodnotu; prazdny Value znamena "nezadano").
+		/// </summary>
+		public const string EMPTY_STRING_VALUE = "String.Empty";
+
+		/// <summary>
 		/// Hodnota podle ValueType (text Value, neni-li zadan, DefaultValue); hodnota jineho typu nez text
 		/// bez zadaneho textu je null.
 		/// </summary>
@@ -68,6 +74,8 @@ namespace Quaretix.InShop.BusinessLayer
 			get
 			{
 				string text = string.IsNullOrEmpty(Value) ? DefaultValue : Value;
+				if (text == EMPTY_STRING_VALUE)
+					text = string.Empty;
 				Type type = string.IsNullOrEmpty(ValueType) ? null : Type.GetType(ValueType, false);
 				if (type == null || type == typeof(string))
 					return text;
@@ -88,6 +96,8 @@ namespace Quaretix.InShop.BusinessLayer
 				}
 				ValueType = value.GetType().FullName;
 				Value = value is DateTime ? ((DateTime)value).ToString("o", CultureInfo.InvariantCulture) : Convert.ToString(value, CultureInfo.InvariantCulture);
+				if (Value.Length == 0)
+					Value = EMPTY_STRING_VALUE;
 			}
 		}
 

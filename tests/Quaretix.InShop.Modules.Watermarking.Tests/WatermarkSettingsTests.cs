@@ -1,0 +1,82 @@
+using System;
+using System.Drawing;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.BusinessLayer.Tests;
+using Xunit;
+
+namespace Quaretix.InShop.Modules.Watermarking.Tests
+{
+	[Collection("ShopDatabase")]
+	public class WatermarkSettingsTests
+	{
+		private readonly ShopDatabaseFixture _Db;
+
+		public WatermarkSettingsTests(ShopDatabaseFixture db)
+		{
+			_Db = db;
+		}
+
+		/// <summary>Every attribute read back equals the saved one (a named colour comes back as its ARGB value).</summary>
+		private static void AssertSame(WatermarkSetting expected, WatermarkSetting actual)
+		{
+			foreach (string name in actual.getChangedAttributes(expected))
+			{
+				Assert.True(expected.GetAttribute(name) is Color, name + " differs: " + expected.GetAttribute(name) + " | " + actual.GetAttribute(name));
+				Assert.Equal(((Color)expected.GetAttribute(name)).ToArgb(), ((Color)actual.GetAttribute(name)).ToArgb());
+			}
+		}
+
+		[Fact]
+		public void SettingsOfEachSizeRoundTripThroughTheWatermarkingSection()
+		{
+			BusinessCore core = _Db.CreateCore();
+			AllWatermarkingSettings none = new AllWatermarkingSettings();
+			none.Load(core);
+			Assert.False(none.IsLoaded);
+			Assert.False(none.PictureSetting.Enabled);
+			Assert.Equal(150, none.SmallPictureWidth);
+
+			AllWatermarkingSettings settings = new AllWatermarkingSettings();
+			settings.PictureSetting.Enabled = true;
+			settings.PictureSetting.UseText = true;
+			settings.PictureSetting.Text = "obchod.cz";
+			settings.PictureSetting.TextColor = Color.FromArgb(128, 255, 0, 0);
+			settings.PictureSetting.TextPosition = PositionEnum.rightbottom;
+			settings.PictureSetting.ShadowColor = Color.FromArgb(255, 16, 32, 48);
+			settings.PictureSetting.DropShadowStrength = ShadowStrength.strong;
+			settings.ThumbSetting.Enabled = false;
+			settings.ThumbSetting.TextSize = 7.5f;
+			settings.ThumbSetting.Text = "náhled";
+			settings.SmallSetting.Enabled = true;
+			settings.SmallSetting.Text = "malý";
+			settings.SmallPictureWidth = 120;
+			settings.UseSmallSetting = false;
+			settings.Save(core, true);
+			Assert.True(settings.Enabled);
+
+			AllWatermarkingSettings stored = new AllWatermarkingSettings();
+			stored.Load(_Db.CreateCore());
+			AllWatermarkingSettings read = new AllWatermarkingSettings();
+			read.Load(core.DBEngineMod);
+			foreach (AllWatermarkingSettings loaded in new[] { stored, read })
+			{
+				Assert.True(loaded.IsLoaded);
+				Assert.True(loaded.Enabled);
+				Assert.Equal(120, loaded.SmallPictureWidth);
+				Assert.False(loaded.UseSmallSetting);
+				AssertSame(settings.PictureSetting, loaded.PictureSetting);
+				AssertSame(settings.ThumbSetting, loaded.ThumbSetting);
+				AssertSame(settings.SmallSetting, loaded.SmallSetting);
+			}
+			Assert.True(read.ChangedOn > DateTime.MinValue);
+
+			// a second save writes over the same section
+			stored.PictureSetting.Text = "jiny.cz";
+			stored.Save(core, false);
+			AllWatermarkingSettings again = new AllWatermarkingSettings();
+			again.Load(core.DBEngineMod);
+			Assert.Equal("jiny.cz", again.PictureSetting.Text);
+			Assert.Equal(1, Convert.ToInt32(core.DBEngineMod.ExecuteScalar(System.Data.CommandType.Text, "SELECT COUNT(*) FROM GlobalSettSection WHERE strSectionCode = 'WATERMARKING'")));
+		}
+	}
+}
