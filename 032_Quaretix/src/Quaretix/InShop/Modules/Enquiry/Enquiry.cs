@@ -96,6 +96,15 @@ namespace Quaretix.InShop.Modules.Enquiry
             get { return _Attributes;}
         }
 
+        /// <summary>
+        /// Function of BusinessObject - see description there.
+        /// </summary>
+        protected override void CreateAttributes()
+        {
+            if (_Attributes == null)
+                _Attributes = new EnquiryAttributes();
+        }
+
         #region P R O P E R T Y
         /// <summary>
         /// Directly corresponds to column IDEnquiry in table tbISObjectEnquiry (FK to ISObject table).

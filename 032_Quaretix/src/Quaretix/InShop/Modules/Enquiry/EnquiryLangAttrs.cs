@@ -69,6 +69,11 @@ namespace Quaretix.InShop.Modules.Enquiry
                 return this._Attributes;
             }
         } 
+        protected override void CreateAttributes()
+        {
+            if (_Attributes == null)
+                _Attributes = new EnquiryLangAttrsAttributes();
+        }
         /// <summary>
         /// Holds every field value; the Attributes override hands this same instance to the base
         /// class.

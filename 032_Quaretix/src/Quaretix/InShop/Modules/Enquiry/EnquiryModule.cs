@@ -380,7 +380,7 @@ namespace Quaretix.InShop.Modules.Enquiry
             {
                 _CurrentEnquiry = new Enquiry(this._Core, idenquiry);
 
-                if (_CurrentEnquiry.Enabled == false)
+                if (_CurrentEnquiry.Enabled != Enquiry.EnumEnquiryAvailability.ACTUAL)
                     _CurrentEnquiry = null;
             }
             catch
@@ -732,7 +732,7 @@ namespace Quaretix.InShop.Modules.Enquiry
                 catch
                 {
                 }
-                if (_Enquiry != null && _Enquiry.Enabled == false)
+                if (_Enquiry != null && _Enquiry.Enabled != Enquiry.EnumEnquiryAvailability.ACTUAL)
                     _Enquiry = null;
             }
             else
