@@ -102,7 +102,7 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
             {
                 groupControl = new Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties.TagGroupControl();
                 groupControl.ReadOnly = this.ReadOnly;
-                groupControl.Infrastructure = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure;
+                groupControl.Infrastructure = InstanceInfo.Infrastructure;
                 groupControl.TagGroupID = "ExtraPay";
                 groupControl.Dock = DockStyle.Fill;
 
@@ -114,7 +114,7 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
             {
                 tagText = new TagText();
                 tagText.ReadOnly = this.ReadOnly;
-                tagText.Infrastructure = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure;
+                tagText.Infrastructure = InstanceInfo.Infrastructure;
                 tagText.DataChanged += new EventHandler(tagText_DataChanged);
                 tagText.UpdateGui();
                 pTexts.Controls.Add(tagText);
@@ -123,33 +123,33 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
 
             // Captions are replaced with localized strings, overriding the texts set in
             // InitializeComponent.
-            tabShowExtraPay.Text = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(2485);
-            tpSetting.Text = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(2484);
+            tabShowExtraPay.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(2485);
+            tpSetting.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(2484);
        
-            pGeneral.Text = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(2486);
-            pInclude.Text = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(2487);
-            pDiscount.Text = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(2488);
-            pDelivery.Text = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(2489);
+            pGeneral.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(2486);
+            pInclude.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(2487);
+            pDiscount.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(2488);
+            pDelivery.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(2489);
 
-            chbExtrapayInPrice.Text = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(2490);
-            chbIncludeComponents.Text = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(2491);
+            chbExtrapayInPrice.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(2490);
+            chbIncludeComponents.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(2491);
 
-            chbIncludeDelivery.Text = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(2499);
-            chbIncludePayment.Text = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(2500);
+            chbIncludeDelivery.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(2499);
+            chbIncludePayment.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(2500);
         
 
-            rbAllDiscounts.Text = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(2498);
-            rbIncludeCataloguePrice.Text = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(2516);
-            rbincludeAllproduct.Text = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(2493);
-            rbIncludeEndProductPrice.Text = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(2492);
-            rbincludeOrderPrice.Text = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(2494);
-            rbOnlyProductDiscount.Text = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(2496);
-            rbOnlyVolumeDiscount.Text = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(2497);
-            rbWithoutDiscount.Text = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(2495);
-            button1.Text = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(164); 
-            button2.Text = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(10);
-            avThinPanel2.Text = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(2505);
-            avThinPanel1.Text = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(2506);
+            rbAllDiscounts.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(2498);
+            rbIncludeCataloguePrice.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(2516);
+            rbincludeAllproduct.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(2493);
+            rbIncludeEndProductPrice.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(2492);
+            rbincludeOrderPrice.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(2494);
+            rbOnlyProductDiscount.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(2496);
+            rbOnlyVolumeDiscount.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(2497);
+            rbWithoutDiscount.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(2495);
+            button1.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(164); 
+            button2.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(10);
+            avThinPanel2.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(2505);
+            avThinPanel1.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(2506);
             // This tells UpdateGuiData that the editors already exist.
             GuiUpdated = true;
         }
@@ -230,10 +230,10 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
                 UpdateGui();
             
             // The window title is the localized format applied to the type's description.
-            this.Text = String.Format(Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(2502), 
+            this.Text = String.Format(InstanceInfo.Infrastructure.LanguageManager.GetString(2502), 
                 _DiscountType.Description);
 
-            Section = Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.BusinessCore.GetGlobalSettSection(GLOBALSECTION_CODE);
+            Section = InstanceInfo.Infrastructure.BusinessCore.GetGlobalSettSection(GLOBALSECTION_CODE);
             subSection = Section.FindSubSection(((Quaretix.InShop.BusinessLayer.EnumDiscountType)DiscountType.IDDiscountType).ToString());
            
             object val;
@@ -332,7 +332,7 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
                             break;
                     }
 
-                    tagText.UserText = new Quaretix.InShop.LayoutModule.UserText(Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.BusinessCore, prefix + "_Label");
+                    tagText.UserText = new Quaretix.InShop.LayoutModule.UserText(InstanceInfo.Infrastructure.BusinessCore, prefix + "_Label");
                 }
                 catch (Quaretix.InShop.Misc.Exceptions.EdbItmNotExists)
                 {
@@ -384,8 +384,8 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
                 if (this.DialogResult == DialogResult.Cancel)
                 {
                     switch (StandardHTMLDialog.Show(
-                        Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(2503),
-                      Quaretix.InShop.Designer.Modules.InstanceInfo.Infrastructure.LanguageManager.GetString(2504),
+                        InstanceInfo.Infrastructure.LanguageManager.GetString(2503),
+                      InstanceInfo.Infrastructure.LanguageManager.GetString(2504),
                       MessageBoxButtons.YesNoCancel,
                       MessageBoxIcon.Question))
                     {

@@ -478,15 +478,7 @@ namespace Quaretix.InShop.Designer.Modules.Gifts
                 return;
             if (_selectedRange != null)
             {
-                // The products module is found by its module id. Its assembly is loaded only the
-                // first time and kept in AssemblyInstance for later calls.
-                ModuleInfo productsInfo = InstanceInfo.Infrastructure.ModuleManager.GetModuleInfo(new Guid("{1D518F87-CD77-405d-97EE-C0621487B75A}"));
-                if (productsInfo.AssemblyInstance == null)
-                {
-                    productsInfo.AssemblyInstance = System.Reflection.Assembly.LoadFrom(productsInfo.ModuleFileName);
-                }
-                Type productsCodebookForSelectionType = productsInfo.AssemblyInstance.GetType("Quaretix.InShop.Designer.Modules.ProductsCodebookForSelection");
-
+                // The product selection is the shared codebook of the Designer (Codebooks).
                 Level sourceLevel = InstanceInfo.Infrastructure.BusinessCore.GetLevelRoot();
                 // If the remembered category cannot be resolved, any exception is ignored and
                 // browsing starts at the root level.
@@ -500,7 +492,7 @@ namespace Quaretix.InShop.Designer.Modules.Gifts
                     {
                     }
                 }
-                ProductsCodebookForSelection frm = (ProductsCodebookForSelection)Activator.CreateInstance(productsCodebookForSelectionType);
+                ProductsCodebookForSelection frm = new ProductsCodebookForSelection();
 
                 List<BaseBusinessObject> products = CodebookHelper.ShowCodebookForSelection(true, frm, InstanceInfo.Infrastructure,
                     InstanceInfo.Infrastructure.InterModuleMethodInvoker, new CodebookParameter("SourceLevel", sourceLevel));

@@ -64,7 +64,7 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
             }
         }
 
-        private bool CheckParameters(BusinessLayer.DesignerInfrastructure Infrastructure)
+        private bool CheckParameters(DesignerInfrastructure Infrastructure)
         {
             if (Infrastructure == null)  return false;
 

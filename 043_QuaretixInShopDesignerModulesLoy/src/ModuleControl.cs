@@ -8,7 +8,7 @@ using Quaretix.InShop.Designer.Languages;
 using Quaretix.InShop.Designer.Modules.Loyalty.Properties;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.Loyalty;
-using Quaretix.InShop.Modules.PriceModule.CalcPrice;
+using EnumRoundType = Quaretix.InShop.Modules.PriceModule.CalcPrice.EnumRoundType;
 using Quaretix.InShop.Designer.Modules.LayoutModule;
 using Quaretix.InShop.Designer.Codebooks;
 

@@ -17,13 +17,18 @@ namespace Quaretix.InShop.LayoutModule
         /// </summary>
         private int FindID(string table, string keyColumn, string where, string value)
         {
+            return FindID(Core, table, keyColumn, where, value);
+        }
+
+        internal static int FindID(BusinessCore Core, string table, string keyColumn, string where, string value)
+        {
             object id = Core.DBEngineMod.ExecuteScalar(CommandType.Text,
                 "SELECT MIN(T." + keyColumn + ") FROM [" + table + "] T LEFT JOIN ISObject O ON O.intIDISObject = T.intIDISObject WHERE " + where,
                 new SqlParameter("@value", (value ?? string.Empty).ToUpper()));
             return id == null || id is DBNull ? int.MinValue : Convert.ToInt32(id);
         }
 
-        private const string BY_UID_OR_EXTERNALID = "UPPER(O.strUniqueID) = @value OR UPPER(O.strExternalID) = @value";
+        internal const string BY_UID_OR_EXTERNALID = "UPPER(O.strUniqueID) = @value OR UPPER(O.strExternalID) = @value";
 
         #region Tags
 

@@ -90,6 +90,28 @@ namespace Quaretix.InShop.LayoutModule
         public TagGroups(BusinessCore inBusinessCore) : base(inBusinessCore) { }
 
         /// <summary>
+        /// Skupina se jmenem, UniqueID nebo ExternalID Name, se kterou se pracuje z hnizda IDNest (Designer, obchod, vymena
+        /// dat). Neexistuje-li, je s CreateIfNotExists novou skupinou tohoto jmena (zapise se prvnim Save), jinak
+        /// EdbItmNotExists.
+        /// </summary>
+        public TagGroups(BusinessCore inBusinessCore, string Name, int IDNest, bool CreateIfNotExists) : base(inBusinessCore)
+        {
+            this.IDNest = IDNest;
+            int id = LayoutModule.FindID(inBusinessCore, "TagGroups", "intIDTagGroups", "UPPER(T.strName) = @value OR " + LayoutModule.BY_UID_OR_EXTERNALID, Name);
+            if (id != int.MinValue)
+                Load(id);
+            else if (CreateIfNotExists)
+                this.Name = Name;
+            else
+                throw new Quaretix.InShop.Misc.Exceptions.EdbItmNotExists(string.Format("TagGroups '{0}' does not exist", Name));
+        }
+
+        /// <summary>
+        /// Hnizdo, ze ktereho se se skupinou pracuje (int.MinValue = neurceno).
+        /// </summary>
+        public int IDNest { get; private set; } = int.MinValue;
+
+        /// <summary>
         /// Skupina se uklada pred svymi tagy (doplni jim klic skupiny); nove ulozena skupina nacte
         /// tagy pri dalsim cteni pod svym novym klicem.
         /// </summary>

@@ -156,6 +156,28 @@ namespace Quaretix.InShop.LayoutModule
         public TextGroup(BusinessCore inBusinessCore) : base(inBusinessCore) { }
 
         /// <summary>
+        /// Skupina se jmenem, UniqueID nebo ExternalID Name, se kterou se pracuje z hnizda IDNest (Designer, obchod, vymena
+        /// dat). Neexistuje-li, je s CreateIfNotExists novou skupinou tohoto jmena (zapise se prvnim Save), jinak
+        /// EdbItmNotExists.
+        /// </summary>
+        public TextGroup(BusinessCore inBusinessCore, string Name, int IDNest, bool CreateIfNotExists) : base(inBusinessCore)
+        {
+            this.IDNest = IDNest;
+            int id = LayoutModule.FindID(inBusinessCore, "TextGroup", "intIDTextGroup", "UPPER(T.strName) = @value OR " + LayoutModule.BY_UID_OR_EXTERNALID, Name);
+            if (id != int.MinValue)
+                Load(id);
+            else if (CreateIfNotExists)
+                this.Name = Name;
+            else
+                throw new Quaretix.InShop.Misc.Exceptions.EdbItmNotExists(string.Format("TextGroup '{0}' does not exist", Name));
+        }
+
+        /// <summary>
+        /// Hnizdo, ze ktereho se se skupinou pracuje (int.MinValue = neurceno).
+        /// </summary>
+        public int IDNest { get; private set; } = int.MinValue;
+
+        /// <summary>
         /// Skupina se uklada pred zarazenim textu; neulozene zarazene texty se ulozi pred nim.
         /// </summary>
         protected override void SaveAttrs(bool CheckVersion)

@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -154,6 +155,10 @@ namespace Quaretix.InShop.Designer.GUI.Components
 				case ImageAlign.Top: return new Rectangle((r.Width - size.Width) / 2, 0, size.Width, size.Height);
 				case ImageAlign.Left: return new Rectangle(0, (r.Height - size.Height) / 2, size.Width, size.Height);
 				case ImageAlign.BottomRight: return new Rectangle(r.Width - size.Width, r.Height - size.Height, size.Width, size.Height);
+				case ImageAlign.Cover:
+					float scale = Math.Max((float)r.Width / Math.Max(1, size.Width), (float)r.Height / Math.Max(1, size.Height));
+					Size covered = new Size((int)Math.Ceiling(size.Width * scale), (int)Math.Ceiling(size.Height * scale));
+					return new Rectangle((r.Width - covered.Width) / 2, (r.Height - covered.Height) / 2, covered.Width, covered.Height);
 				default: return new Rectangle(Point.Empty, size);
 			}
 		}

@@ -11,6 +11,8 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		Top,
 		Center,
 		Stretch,
-		BottomRight
+		BottomRight,
+		/// <summary>Obrazek vyplni cely panel se zachovanim pomeru stran (presah se orizne).</summary>
+		Cover
 	}
 }

@@ -2962,6 +2962,8 @@ namespace Quaretix.InShop.Designer.Languages
             "Require the customer filling out this parameter",
             "this object",
             "Flag for the selection of language",
+            "Sales",
+            "The licence limits <b>{0}</b>: {1} are set and your licence {3} allows at most {2}. The licence {4} allows more.",
         };
     }
 }

@@ -116,6 +116,15 @@ namespace Quaretix.InShop.Misc.Configuration
     }
 
     /// <summary>
+    /// Domena webove adresy obchodu skladu warehouseIndex (WWWAddress sekce "Shop.Connection.&lt;index&gt;", viz
+    /// ShopInfo.getDomain); bez adresy prazdny retezec.
+    /// </summary>
+    public string GetShopDomain(int warehouseIndex)
+    {
+      return ShopInfo.getDomain(ReadValue("Shop.Connection." + warehouseIndex, "WWWAddress"));
+    }
+
+    /// <summary>
     /// Vsechny hodnoty sekce (klic -> hodnota); chybejici sekce da prazdnou tabulku.
     /// </summary>
     public Hashtable ReadValues(string section)

@@ -685,9 +685,9 @@ namespace Quaretix.InShop.BusinessLayer
 			return new AccountGroupCollection(this, "AccountGroups");
 		}
 
-		public BasicCollection GetManufacturers()
+		public ManufacturerCollection GetManufacturers()
 		{
-			return new BasicCollection(this, "Manufacturers");
+			return new ManufacturerCollection(this, "Manufacturers");
 		}
 
 		/// <summary>

@@ -45,6 +45,14 @@ namespace Quaretix.InShop.BusinessLayer
 			return (Price.ToString("N2") + " " + Symbol).Trim();
 		}
 
+		/// <summary>
+		/// Formatovaci retezec ceny s menou: {0} cena, {1} symbol meny (jako FormatPrice).
+		/// </summary>
+		public string PriceWithCurrencyFormat
+		{
+			get { return "{0} {1}"; }
+		}
+
 		public bool IsRoot
 		{
 			get { CheckAttributes("IsRoot"); return _Attributes.IsRoot; }

@@ -125,6 +125,19 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
+		/// Hodnota klice podsekce prevedena na typ T (vycet i z cisla), chybi-li, DefaultValue.
+		/// </summary>
+		public T FindValue<T>(string SubSectionCode, string KeyName, T DefaultValue)
+		{
+			object value = FindValue(SubSectionCode, KeyName);
+			if (value == null || (value is string && ((string)value).Length == 0 && typeof(T) != typeof(string)))
+				return DefaultValue;
+			if (typeof(T).IsEnum)
+				return (T)Enum.ToObject(typeof(T), Convert.ToInt32(value, System.Globalization.CultureInfo.InvariantCulture));
+			return (T)Convert.ChangeType(value, typeof(T), System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
 		/// Nastavi hodnotu klice podsekce; chybejici podsekci a klic zalozi. Ulozi se se sekci.
 		/// </summary>
 		public GlobalSettValue SetValue(string SubSectionCode, string KeyName, object Value)

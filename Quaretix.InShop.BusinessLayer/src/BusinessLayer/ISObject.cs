@@ -53,6 +53,15 @@ namespace Quaretix.InShop.BusinessLayer
 			set { _Attributes.BuiltIn = SetAttrribute(ref _Attributes.BuiltIn, value); }
 		}
 
+		/// <summary>
+		/// Cas posledniho odeslani objektu na server obchodu (vymena dat); DateTime.MinValue = jeste nebyl odeslan.
+		/// </summary>
+		public DateTime ServerUpdating
+		{
+			get { CheckAttributes("ServerUpdating"); return _Attributes.ServerUpdating; }
+			set { _Attributes.ServerUpdating = SetAttrribute(ref _Attributes.ServerUpdating, value); }
+		}
+
 		public ISObject(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }
 
 		public ISObject(BusinessCore inBusinessCore, ObjectData Data, string Property) : base(inBusinessCore, Data, Property) { }

@@ -22,6 +22,7 @@ namespace Quaretix.InShop.BusinessLayer
 		public int IDRefObject = int.MinValue;
 		public DateTime CreatedOn = DBEngine.DATETIME_NULL_VALUE;
 		public DateTime ChangedOn = DBEngine.DATETIME_NULL_VALUE;
+		public DateTime ServerUpdating = DBEngine.DATETIME_NULL_VALUE;
 		public bool BuiltIn = false;
 
 		public override int GetPrimaryKey() { return IDISObject; }

@@ -139,7 +139,7 @@ namespace Quaretix.InShop.BusinessLayer
 			set { _Attributes.PriceInPoints = SetAttrribute(ref _Attributes.PriceInPoints, ToNullable(value)); }
 		}
 
-		public int PointsGain
+		public double PointsGain
 		{
 			get { CheckAttributes("PointsGain"); return _Attributes.PointsGain; }
 			set { _Attributes.PointsGain = SetAttrribute(ref _Attributes.PointsGain, value); }
@@ -865,6 +865,48 @@ namespace Quaretix.InShop.BusinessLayer
 				if (!Equals(collection[i].GetValue("IDProduct"), IDProduct))
 					collection[i].SetValue("IDProduct", IDProduct);
 			collection.SaveCollection(CheckVersion);
+		}
+
+		#endregion
+
+		#region Prices
+
+		/// <summary>
+		/// Katalogova cena vyrobku bez DPH (cena mimo ceniky, pred akcni slevou), jinak int.MinValue.
+		/// </summary>
+		public double EndPriceValue
+		{
+			get
+			{
+				for (int i = 0; i < AllPrices.Count; i++)
+					if (AllPrices[i].IDPriceList == int.MinValue)
+						return AllPrices[i].Value;
+				return int.MinValue;
+			}
+		}
+
+		/// <summary>
+		/// Katalogova cena s DPH podle sazby zeme DPH cenoveho modulu, jinak int.MinValue.
+		/// </summary>
+		public double EndPriceValueWithVat
+		{
+			get
+			{
+				Country country = _BusinessCore.PriceModule.ActiveVatCountry;
+				CountryVATRate vatRate = country != null ? country.CountryVATRates.FindValueByVATRate(IDVATRate) : null;
+				Quaretix.InShop.Modules.PriceModule.CalcPrice price = new Quaretix.InShop.Modules.PriceModule.CalcPrice(_BusinessCore, Currency, vatRate);
+				price.Value = EndPriceValue;
+				price.CalculatePricesForVat(vatRate);
+				return price.ValueWithVat;
+			}
+		}
+
+		/// <summary>
+		/// Cena s DPH, jak ji ukazuje Designer (katalogova cena s DPH).
+		/// </summary>
+		public double ManagerEndPriceWithVat
+		{
+			get { return EndPriceValueWithVat; }
 		}
 
 		#endregion

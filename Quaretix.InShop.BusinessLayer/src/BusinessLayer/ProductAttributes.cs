@@ -22,7 +22,7 @@ namespace Quaretix.InShop.BusinessLayer
 		public int AGIDTemplateProduct = int.MinValue;
 		public short CanBuyForPoints = 0;
 		public double PriceInPoints = double.NaN;
-		public int PointsGain = int.MinValue;
+		public double PointsGain = int.MinValue;
 		public double ActionDiscountValue = double.NaN;
 		public string AuctionTitle = string.Empty;
 		public string AuctionDescription = string.Empty;

@@ -1891,6 +1891,13 @@ namespace Quaretix.InShop.Misc.General
                 return IsExceptionOfType(E.InnerException, type);
         }
 
+        //Proveri, jestli se string StringToSearchFor vyskytuje v plnem jmenu typu nebo ve zprave exception E ci nektere
+        //z jejich vnitrnich exception, bez ohledu na velikost pismen.
+        public static bool ExceptionDeepSearch(Exception E, string StringToSearchFor)
+        {
+            return ExceptionDeepSearch(E, StringToSearchFor, true, true, false, false, false, true, null);
+        }
+
         //Proveri, jestli se string StringToSearchFor vyskytuje v parametru E, podle parametru Include* - jestli prohledavat full name, message, source, stack nebo data. 
         //Pokud v E.InnerExcetion existuje dalsi exception, jde se do ni prohledavat. Pokio MaxDepth pro exceptiony je nula, tak se to zastavi.
         //Priznak IgnoreCase rika, jestli je case sensitive nebo nes

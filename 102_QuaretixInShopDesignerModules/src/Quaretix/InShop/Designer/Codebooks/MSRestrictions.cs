@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Quaretix.InShop.Designer.Modules;
 
 namespace Quaretix.InShop.Designer.Codebooks {
@@ -44,6 +45,35 @@ namespace Quaretix.InShop.Designer.Codebooks {
 			get {
 				return false;
 			}
+		}
+
+		/// <summary>
+		/// Udaje licence jsou nactene (TryLoadData).
+		/// </summary>
+		public bool Loaded { get; private set; }
+
+		/// <summary>
+		/// Omezeni funkci podle licence (klic, nejvyssi povolena hodnota, licence, ktera ji povoluje); bez
+		/// nactene licence null.
+		/// </summary>
+		public List<MSRestrictionProxy> RestrictionProxyList { get; private set; }
+
+		/// <summary>
+		/// Nazev licence obchodu; bez nactene licence prazdny.
+		/// </summary>
+		public string Licence {
+			get {
+				return string.Empty;
+			}
+		}
+
+		/// <summary>
+		/// Pokusi se nacist udaje licence. Vydava je jen licencni server vyrobce, ktery zde neni: licence
+		/// zustane nenactena.
+		/// </summary>
+		public void TryLoadData() {
+			Loaded = false;
+			RestrictionProxyList = null;
 		}
 	}
 

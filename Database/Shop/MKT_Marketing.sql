@@ -1,0 +1,28 @@
+-- Marketing of the business layer (Quaretix.InShop.BusinessLayer.OrderGifts, ...Loyalty): the price ranges of order gifts
+-- with the products given in them, and the time an object was last sent to the shop server (ISObject.ServerUpdating).
+-- The settings of gifts (ORDERGIFTS), of the loyalty programme (LOYALTY), of surcharges (EXTRAPAY) and of volume discounts
+-- (VOLUMEDISCOUNT) are global-setting sections (ORD_Orders.sql).
+ALTER TABLE ISObject ADD datServerUpdating datetime NULL
+GO
+CREATE TABLE OrderGiftRange (
+	intIDOrderGiftRange int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	bitEnabled bit NOT NULL DEFAULT 1,
+	numMinOrderPriceWithVat float NOT NULL DEFAULT 0,
+	intSelectionType int NOT NULL DEFAULT 0,
+	intIDLevel int NULL,
+	bitIncludeForbidden bit NOT NULL DEFAULT 0,
+	bitIncludeHidden bit NOT NULL DEFAULT 0,
+	numMinProductPriceWithVat float NULL,
+	numMaxProductPriceWithVat float NULL,
+	intMaxCount int NULL,
+	bitRandom bit NOT NULL DEFAULT 0,
+	strOrdering nvarchar(50) NULL,
+	bitIsDesc bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE OrderGiftProduct (
+	intIDOrderGiftProduct int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	intIDOrderGiftRange int NOT NULL,
+	intIDProduct int NOT NULL
+)
+GO
