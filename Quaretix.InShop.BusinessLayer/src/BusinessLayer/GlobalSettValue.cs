@@ -87,7 +87,12 @@ namespace Quaretix.InShop.BusinessLayer
 					return;
 				}
 				ValueType = value.GetType().FullName;
-				Value = value is DateTime ? ((DateTime)value).ToString("o", CultureInfo.InvariantCulture) : Convert.ToString(value, CultureInfo.InvariantCulture);
+				if (value is DateTime)
+					Value = ((DateTime)value).ToString("o", CultureInfo.InvariantCulture);
+				else if (value is double)
+					Value = ((double)value).ToString("R", CultureInfo.InvariantCulture);
+				else
+					Value = Convert.ToString(value, CultureInfo.InvariantCulture);
 			}
 		}
 

@@ -1,0 +1,104 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.Designer.Modules.Menu;
+using Xunit;
+
+namespace Quaretix.InShop.Designer.Modules.Tests
+{
+	/// <summary>
+	/// The Designer after login (DesignerFixture) as frmMain completes it: the shop's root currency as the default
+	/// currency (frmMain.SetDefaultCurrency) and the client area in which the modules of the agenda tree are shown.
+	/// </summary>
+	public class MarketingDesigner : DesignerFixture
+	{
+		public readonly Form MainForm = new Form { Width = 1000, Height = 700 };
+		public readonly Panel ClientArea = new Panel { Dock = DockStyle.Fill };
+
+		public MarketingDesigner()
+		{
+			Currency currency = Infrastructure.BusinessCore.CreateCurrency();
+			currency.Code = "CZK";
+			currency.Symbol = "Kč";
+			currency.IsRoot = true;
+			currency.Save();
+			Infrastructure.DefaultCurrency = currency;
+
+			MainForm.Controls.Add(ClientArea);
+			MainForm.Show();
+			Manager.OnClientAreaNeeded += (object sender, DesignerModuleLayoutType layout, ref ScrollableControl area) => area = ClientArea;
+		}
+
+		/// <summary>
+		/// Selects the module's tree item as the agenda tree does (ModuleManager.ShowModule) and returns its view.
+		/// </summary>
+		public UserControl Open(Guid moduleId)
+		{
+			TreeItemInfo item = Manager.TreeItems.Items.Cast<TreeItemInfo>().First(t => t.ModuleID == moduleId);
+			Manager.ShowModule(moduleId, item);
+			UserControl view = Manager.GetModuleInfo(moduleId).ModuleInstance.ClientInstance;
+			if (view.Parent == null)
+				ClientArea.Controls.Add(view);
+			Application.DoEvents();
+			return view;
+		}
+
+		/// <summary>
+		/// Closes the module's view as the Designer does when it leaves it (DisposingInstance).
+		/// </summary>
+		public void Close(Guid moduleId)
+		{
+			Manager.DisposeModuleInstance(moduleId);
+		}
+
+		/// <summary>
+		/// Logs in as a new account of role with only the given rights (AccountRight); the returned action logs the
+		/// administrator back in.
+		/// </summary>
+		public Action LoginWithRights(params string[] functions)
+		{
+			BusinessCore core = Infrastructure.BusinessCore;
+			Account user = core.CreateAccount();
+			user.Username = "operator" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			user.Password = "Op3rator-pass";
+			user.IDRole = (int)EnumRole.Customer;
+			user.Save();
+			foreach (string function in functions)
+				core.DBEngineMod.ExecuteNonQuery(System.Data.CommandType.Text, "INSERT INTO AccountRight (intIDAccount, strFunctionClass) VALUES (@id, @f)",
+					new System.Data.SqlClient.SqlParameter("@id", user.IDAccount), new System.Data.SqlClient.SqlParameter("@f", function));
+			Session admin = Infrastructure.Session;
+			Infrastructure.Session = core.Login(user.Username, "Op3rator-pass");
+			return () => Infrastructure.Session = core.Login("admin", "S3cret-pass");
+		}
+
+		public static T Find<T>(Control parent, string name) where T : Control
+		{
+			return (T)parent.Controls.Find(name, true).Single();
+		}
+
+		public static ToolStripItem FindItem(Control parent, string name)
+		{
+			foreach (ToolStrip strip in Descendants(parent).OfType<ToolStrip>())
+				foreach (ToolStripItem item in strip.Items)
+					if (item.Name == name)
+						return item;
+			throw new InvalidOperationException("No tool strip item " + name);
+		}
+
+		public static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
+		{
+			foreach (Control c in parent.Controls)
+			{
+				yield return c;
+				foreach (Control d in Descendants(c))
+					yield return d;
+			}
+		}
+	}
+
+	[CollectionDefinition("Marketing")]
+	public class MarketingCollection : ICollectionFixture<MarketingDesigner>
+	{
+	}
+}
