@@ -48,7 +48,18 @@ namespace Quaretix.InShop.Designer.Codebooks {
 		}
 
 		/// <summary>
-		/// Udaje licence jsou nactene (TryLoadData).
+		/// Prihlaseni, se kterym vymena dat (095) overuje licenci obchodu na serveru.
+		/// </summary>
+		public string ServerUser { get; set; }
+
+		public string ServerPassword { get; set; }
+
+		public string ConfigPath { get; set; }
+
+		public string StoreRoom { get; set; }
+
+		/// <summary>
+		/// Omezeni licence jsou nactena (TryLoadData).
 		/// </summary>
 		public bool Loaded { get; private set; }
 
@@ -68,12 +79,19 @@ namespace Quaretix.InShop.Designer.Codebooks {
 		}
 
 		/// <summary>
-		/// Pokusi se nacist udaje licence. Vydava je jen licencni server vyrobce, ktery zde neni: licence
-		/// zustane nenactena.
+		/// Nacte omezeni licence skladu. Vydava je licencni server vyrobce, ktery k dispozici neni, takze
+		/// omezeni zustanou nenactena (Loaded false) a kontroly, ktere je vyzaduji, neprojdou.
 		/// </summary>
-		public void TryLoadData() {
+		public void TryLoadData(Quaretix.InShop.DatabaseLayer.DBEngine dbEngine, Quaretix.InShop.Misc.Configuration.ConfigManager configManager) {
 			Loaded = false;
 			RestrictionProxyList = null;
+		}
+
+		/// <summary>
+		/// Nacte omezeni licence nad databazi a konfiguraci Designeru (viz TryLoadData(DBEngine, ConfigManager)).
+		/// </summary>
+		public void TryLoadData() {
+			TryLoadData(infrastructure != null ? infrastructure.DbEngine : null, infrastructure != null ? infrastructure.ConfigManager : null);
 		}
 	}
 
