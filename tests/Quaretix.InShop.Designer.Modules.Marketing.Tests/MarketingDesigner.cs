@@ -8,8 +8,9 @@ using Xunit;
 namespace Quaretix.InShop.Designer.Modules.Tests
 {
 	/// <summary>
-	/// The Designer after login (DesignerFixture) as frmMain completes it: the shop's root currency as the default
-	/// currency (frmMain.SetDefaultCurrency) and the client area in which the modules of the agenda tree are shown.
+	/// The Designer after login (DesignerFixture) as frmMain completes it: the shop's default language as the default and
+	/// active language, its root currency as the default currency (frmMain.SetDefaultCurrency) and the client area in
+	/// which the modules of the agenda tree are shown.
 	/// </summary>
 	public class MarketingDesigner : DesignerFixture
 	{
@@ -18,6 +19,14 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 
 		public MarketingDesigner()
 		{
+			Language czech = new Language(Infrastructure.BusinessCore);
+			czech.Name = "Čeština";
+			czech.Code = "CS";
+			czech.IsDefault = true;
+			czech.Save();
+			Infrastructure.DefaultLanguage = czech;
+			Infrastructure.ActiveLanguage = czech;
+
 			Currency currency = Infrastructure.BusinessCore.CreateCurrency();
 			currency.Code = "CZK";
 			currency.Symbol = "Kč";
