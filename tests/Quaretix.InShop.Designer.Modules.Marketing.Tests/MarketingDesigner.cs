@@ -86,11 +86,14 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			return (T)parent.Controls.Find(name, true).Single();
 		}
 
+		/// <summary>
+		/// The tool strip item with the given name (or, for an item without a name, text).
+		/// </summary>
 		public static ToolStripItem FindItem(Control parent, string name)
 		{
 			foreach (ToolStrip strip in Descendants(parent).OfType<ToolStrip>())
 				foreach (ToolStripItem item in strip.Items)
-					if (item.Name == name)
+					if (item.Name == name || (string.IsNullOrEmpty(item.Name) && item.Text == name))
 						return item;
 			throw new InvalidOperationException("No tool strip item " + name);
 		}

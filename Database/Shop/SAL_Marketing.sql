@@ -1,7 +1,7 @@
 -- Marketing of the business layer (Quaretix.InShop.BusinessLayer.OrderGifts, ...Loyalty): the price ranges of order gifts
 -- with the products given in them, and the time an object was last sent to the shop server (ISObject.ServerUpdating).
--- The settings of gifts (ORDERGIFTS), of the loyalty programme (LOYALTY), of surcharges (EXTRAPAY) and of volume discounts
--- (VOLUMEDISCOUNT) are global-setting sections (ORD_Orders.sql).
+-- The settings of gifts (ORDERGIFTS), of the loyalty programme (LOYALTY), of surcharges (EXTRAPAY, its group
+-- subsections shipped below) and of volume discounts (VOLUMEDISCOUNT) are global-setting sections.
 ALTER TABLE ISObject ADD datServerUpdating datetime NULL
 GO
 CREATE TABLE OrderGiftRange (
@@ -25,4 +25,13 @@ CREATE TABLE OrderGiftProduct (
 	intIDOrderGiftRange int NOT NULL,
 	intIDProduct int NOT NULL
 )
+GO
+-- The settings of the surcharge groups (EnumDiscountType above 100): one subsection of EXTRAPAY per group, named after
+-- the group, which the surcharges' settings dialog reads and writes.
+INSERT INTO ISObject (strTextID) VALUES ('EXTRAPAY'); INSERT INTO GlobalSettSection (strSectionCode, intIDISObject) VALUES ('EXTRAPAY', SCOPE_IDENTITY())
+GO
+INSERT INTO GlobalSettSubSection (intIDGlobalSettSection, strSubSectionCode)
+	SELECT S.intIDGlobalSettSection, G.strCode FROM GlobalSettSection S,
+		(SELECT 'Paid' AS strCode UNION ALL SELECT 'Kid' UNION ALL SELECT 'User' UNION ALL SELECT 'User2' UNION ALL SELECT 'User3') G
+	WHERE S.strSectionCode = 'EXTRAPAY'
 GO
