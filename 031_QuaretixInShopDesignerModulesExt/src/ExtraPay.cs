@@ -36,7 +36,7 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
 
     public DesignerModuleLayoutType LayoutType
     {
-      get { return DesignerModuleLayoutType.Content; } 
+      get { return DesignerModuleLayoutType.ClientArea; } 
     }
 
     public UserControl ClientInstance

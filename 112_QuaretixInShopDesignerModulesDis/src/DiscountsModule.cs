@@ -31,7 +31,7 @@ namespace Quaretix.InShop.Designer.Modules.Discounts
 
 		public DesignerModuleLayoutType LayoutType
 		{
-			get { return DesignerModuleLayoutType.Content; }
+			get { return DesignerModuleLayoutType.ClientArea; }
 		}
 
 		public UserControl ClientInstance

@@ -95,6 +95,9 @@ CREATE TABLE Nest (
 	strTextID nvarchar(100) NOT NULL
 )
 GO
+-- The nest the Designer works from (its login takes the session's nest "Server").
+INSERT INTO Nest (strTextID) VALUES ('Server')
+GO
 CREATE TABLE GlobalSettSection (
 	intIDGlobalSettSection int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	strSectionCode nvarchar(100) NOT NULL

@@ -83,6 +83,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			Manager.DesignerInfrastructure = Infrastructure;
 			Infrastructure.InterModuleMethodInvoker = Manager.InterModuleMethodInvoker;
 			Infrastructure.Session = core.Login("admin", "S3cret-pass");
+			Infrastructure.Session.UserNest = core.GetNest("Server");
 			sqlConfig.AccountID = Infrastructure.Session.IDAccount;
 			sqlConfig.LoadConfig();
 

@@ -9,8 +9,8 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 {
 	/// <summary>
 	/// The Designer after login (DesignerFixture) as frmMain completes it: the shop's default language as the default and
-	/// active language, its root currency as the default currency (frmMain.SetDefaultCurrency) and the client area in
-	/// which the modules of the agenda tree are shown.
+	/// active language, its root currency as the default currency (frmMain.SetDefaultCurrency), the tool strip container
+	/// and the client area in which the modules of the agenda tree are shown.
 	/// </summary>
 	public class MarketingDesigner : DesignerFixture
 	{
@@ -34,30 +34,43 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			currency.Save();
 			Infrastructure.DefaultCurrency = currency;
 
-			MainForm.Controls.Add(ClientArea);
+			ToolStripContainer toolStripContainer = new ToolStripContainer { Dock = DockStyle.Fill };
+			toolStripContainer.ContentPanel.Controls.Add(ClientArea);
+			MainForm.Controls.Add(toolStripContainer);
+			Manager.ToolStripContainer = toolStripContainer;
 			MainForm.Show();
 			Manager.OnClientAreaNeeded += (object sender, DesignerModuleLayoutType layout, ref ScrollableControl area) => area = ClientArea;
 		}
 
 		/// <summary>
-		/// Selects the module's tree item as the agenda tree does (ModuleManager.ShowModule) and returns its view.
+		/// The agenda the tests leave a module for (the ModuleManager tests' settings module).
+		/// </summary>
+		private static readonly Guid OtherAgenda = new Guid("6a1d4a52-6c2e-4a8e-9a41-0f3b9d2c7e02");
+
+		/// <summary>
+		/// Selects the module's tree item as the agenda tree does (ModuleManager.ShowModule) and returns its view once
+		/// the Designer has placed it in the client area.
 		/// </summary>
 		public UserControl Open(Guid moduleId)
 		{
 			TreeItemInfo item = Manager.TreeItems.Items.Cast<TreeItemInfo>().First(t => t.ModuleID == moduleId);
 			Manager.ShowModule(moduleId, item);
 			UserControl view = Manager.GetModuleInfo(moduleId).ModuleInstance.ClientInstance;
-			if (view.Parent == null)
-				ClientArea.Controls.Add(view);
-			Application.DoEvents();
+			DateTime deadline = DateTime.Now.AddSeconds(10);
+			while (view.Parent != ClientArea && DateTime.Now < deadline)
+				Application.DoEvents();
+			Assert.Same(ClientArea, view.Parent);
 			return view;
 		}
 
 		/// <summary>
-		/// Closes the module's view as the Designer does when it leaves it (DisposingInstance).
+		/// Leaves the module for another agenda and frees its instance, as the Designer frees the instances of agendas
+		/// left behind (ModuleManager.CheckAndDisposeModulesCount).
 		/// </summary>
 		public void Close(Guid moduleId)
 		{
+			Manager.ShowModule(OtherAgenda);
+			Application.DoEvents();
 			Manager.DisposeModuleInstance(moduleId);
 		}
 
@@ -76,9 +89,13 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			foreach (string function in functions)
 				core.DBEngineMod.ExecuteNonQuery(System.Data.CommandType.Text, "INSERT INTO AccountRight (intIDAccount, strFunctionClass) VALUES (@id, @f)",
 					new System.Data.SqlClient.SqlParameter("@id", user.IDAccount), new System.Data.SqlClient.SqlParameter("@f", function));
-			Session admin = Infrastructure.Session;
 			Infrastructure.Session = core.Login(user.Username, "Op3rator-pass");
-			return () => Infrastructure.Session = core.Login("admin", "S3cret-pass");
+			Infrastructure.Session.UserNest = core.GetNest("Server");
+			return () =>
+			{
+				Infrastructure.Session = core.Login("admin", "S3cret-pass");
+				Infrastructure.Session.UserNest = core.GetNest("Server");
+			};
 		}
 
 		public static T Find<T>(Control parent, string name) where T : Control
