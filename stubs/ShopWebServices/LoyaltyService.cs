@@ -49,12 +49,15 @@ namespace Stubs.ShopWebServices
 			Operations["cancelPointsToOrder"] = r => OrderChange(r, "CANCELLED");
 		}
 
+		/// <summary>
+		/// A wrong user or password is refused with a fault (the client counts any answer as logged in).
+		/// </summary>
 		private object Login(SoapRequest request)
 		{
-			bool ok = request.Text("user") == _user && request.Text("password") == _password;
-			if (ok)
-				request.SessionState["user"] = _user;
-			return Result(ok ? null : "Wrong user or password.");
+			if (request.Text("user") != _user || request.Text("password") != _password)
+				throw new SoapFaultException("EInvalidPassword: wrong user or password.");
+			request.SessionState["user"] = _user;
+			return Result(null);
 		}
 
 		private static void LoggedIn(SoapRequest request)
