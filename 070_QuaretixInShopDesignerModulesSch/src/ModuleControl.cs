@@ -288,9 +288,9 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
         ScheduledTaskRun run = runs[i];
         // The first run in the collection's order that has an error result is returned. ERROR,
         // EXCEPTION and PARTIAL_ERROR count as errors; CANCEL does not.
-        if(run.TaskResult == TaskRunResultEnum.ERROR
-          || run.TaskResult == TaskRunResultEnum.EXCEPTION
-          || run.TaskResult == TaskRunResultEnum.PARTIAL_ERROR)
+        if(run.TaskResult == TaskRunResultEnum.FAILED
+          || run.TaskResult == TaskRunResultEnum.FAILED
+          || run.TaskResult == TaskRunResultEnum.FINISHEDWITHERROR)
         {
           return run;
         }
@@ -319,12 +319,12 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
       for (int i = 0; i < runs.Count; i++)
       {
         ScheduledTaskRun run = runs[i];
-        if (run.TaskResult == TaskRunResultEnum.CANCEL
-          || run.TaskResult == TaskRunResultEnum.ERROR
-          || run.TaskResult == TaskRunResultEnum.EXCEPTION
-          || run.TaskResult == TaskRunResultEnum.PARTIAL_ERROR
+        if (run.TaskResult == TaskRunResultEnum.CANCELLED
+          || run.TaskResult == TaskRunResultEnum.FAILED
+          || run.TaskResult == TaskRunResultEnum.FAILED
+          || run.TaskResult == TaskRunResultEnum.FINISHEDWITHERROR
           ||
-          run.TaskResult == TaskRunResultEnum.IN_PROGRESS)
+          run.TaskResult == TaskRunResultEnum.NOT_SET)
         {
           return run;
         }
@@ -356,7 +356,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
       FilterBindOperator andBind = runs.ViewFilter.FilterRoot.AddFilterOperator(EnumBindOperator.AND);
       WhereFilterValue runBeginConditionFromValue = andBind.AddFilterValue(bc.Config.GetConstraint("TaskRunStart"));
       runBeginConditionFromValue.Value = from;
-      runBeginConditionFromValue.CompareOperator = EnumCompareOperator.GreaterEqualThan;
+      runBeginConditionFromValue.CompareOperator = EnumCompareOperator.HIGHEREQUAL;
 
       // With a null taskBase, runs of every task inside the time window are returned.
       if (taskBase == null)
@@ -365,7 +365,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
       {
         WhereFilterValue taskIdentWFV = andBind.AddFilterValue(bc.Config.GetConstraint("TaskIdent"));
         taskIdentWFV.Value = taskBase.TaskIdent;
-        taskIdentWFV.CompareOperator = EnumCompareOperator.Equal;
+        taskIdentWFV.CompareOperator = EnumCompareOperator.ISEQUAL;
 
         // int.MinValue marks a numeric key as unset and a null string marks a string key as unset.
         // An unset key adds no condition, so it matches any value.
@@ -373,42 +373,42 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
         {
           WhereFilterValue num1WFV = andBind.AddFilterValue(bc.Config.GetConstraint("TaskNum1"));
           num1WFV.Value = taskBase.Num1;
-          num1WFV.CompareOperator = EnumCompareOperator.Equal;
+          num1WFV.CompareOperator = EnumCompareOperator.ISEQUAL;
         }
 
         if (taskBase.Num2 != int.MinValue)
         {
           WhereFilterValue num2WFV = andBind.AddFilterValue(bc.Config.GetConstraint("TaskNum2"));
           num2WFV.Value = taskBase.Num2;
-          num2WFV.CompareOperator = EnumCompareOperator.Equal;
+          num2WFV.CompareOperator = EnumCompareOperator.ISEQUAL;
         }
 
         if (taskBase.Num3 != int.MinValue)
         {
           WhereFilterValue num3WFV = andBind.AddFilterValue(bc.Config.GetConstraint("TaskNum3"));
           num3WFV.Value = taskBase.Num3;
-          num3WFV.CompareOperator = EnumCompareOperator.Equal;
+          num3WFV.CompareOperator = EnumCompareOperator.ISEQUAL;
         }
 
         if (taskBase.Str1 != null)
         {
           WhereFilterValue num1WFV = andBind.AddFilterValue(bc.Config.GetConstraint("TaskStr1"));
           num1WFV.Value = taskBase.Str1;
-          num1WFV.CompareOperator = EnumCompareOperator.Equal;
+          num1WFV.CompareOperator = EnumCompareOperator.ISEQUAL;
         }
 
         if (taskBase.Str2 != null)
         {
           WhereFilterValue num2WFV = andBind.AddFilterValue(bc.Config.GetConstraint("TaskStr2"));
           num2WFV.Value = taskBase.Str2;
-          num2WFV.CompareOperator = EnumCompareOperator.Equal;
+          num2WFV.CompareOperator = EnumCompareOperator.ISEQUAL;
         }
 
         if (taskBase.Str3 != null)
         {
           WhereFilterValue num3WFV = andBind.AddFilterValue(bc.Config.GetConstraint("TaskStr3"));
           num3WFV.Value = taskBase.Str3;
-          num3WFV.CompareOperator = EnumCompareOperator.Equal;
+          num3WFV.CompareOperator = EnumCompareOperator.ISEQUAL;
         }
 
  
@@ -432,7 +432,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
       WhereFilterValue isActiveConditionValue = andBind.AddFilterValue(bc.Config.GetConstraint("IsEnabled"));
       // 1 is the enabled flag value, so disabled tasks never count as planned or last run.
       isActiveConditionValue.Value = 1;
-      isActiveConditionValue.CompareOperator = EnumCompareOperator.Equal;
+      isActiveConditionValue.CompareOperator = EnumCompareOperator.ISEQUAL;
 
       // With a null taskBase, every enabled task is returned.
       if (taskBase == null)
@@ -441,48 +441,48 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
       {
         WhereFilterValue taskIdentWFV = andBind.AddFilterValue(bc.Config.GetConstraint("TaskIdent"));
         taskIdentWFV.Value = taskBase.TaskIdent;
-        taskIdentWFV.CompareOperator = EnumCompareOperator.Equal;
+        taskIdentWFV.CompareOperator = EnumCompareOperator.ISEQUAL;
 
         if (taskBase.Num1 != int.MinValue)
         {
           WhereFilterValue num1WFV = andBind.AddFilterValue(bc.Config.GetConstraint("TaskNum1"));
           num1WFV.Value = taskBase.Num1;
-          num1WFV.CompareOperator = EnumCompareOperator.Equal;
+          num1WFV.CompareOperator = EnumCompareOperator.ISEQUAL;
         }
 
         if (taskBase.Num2 != int.MinValue)
         {
           WhereFilterValue num2WFV = andBind.AddFilterValue(bc.Config.GetConstraint("TaskNum2"));
           num2WFV.Value = taskBase.Num2;
-          num2WFV.CompareOperator = EnumCompareOperator.Equal;
+          num2WFV.CompareOperator = EnumCompareOperator.ISEQUAL;
         }
 
         if (taskBase.Num3 != int.MinValue)
         {
           WhereFilterValue num3WFV = andBind.AddFilterValue(bc.Config.GetConstraint("TaskNum3"));
           num3WFV.Value = taskBase.Num3;
-          num3WFV.CompareOperator = EnumCompareOperator.Equal;
+          num3WFV.CompareOperator = EnumCompareOperator.ISEQUAL;
         }
 
         if (taskBase.Str1 != null)
         {
           WhereFilterValue num1WFV = andBind.AddFilterValue(bc.Config.GetConstraint("TaskStr1"));
           num1WFV.Value = taskBase.Str1;
-          num1WFV.CompareOperator = EnumCompareOperator.Equal;
+          num1WFV.CompareOperator = EnumCompareOperator.ISEQUAL;
         }
 
         if (taskBase.Str2 != null)
         {
           WhereFilterValue num2WFV = andBind.AddFilterValue(bc.Config.GetConstraint("TaskStr2"));
           num2WFV.Value = taskBase.Str2;
-          num2WFV.CompareOperator = EnumCompareOperator.Equal;
+          num2WFV.CompareOperator = EnumCompareOperator.ISEQUAL;
         }
 
         if (taskBase.Str3 != null)
         {
           WhereFilterValue num3WFV = andBind.AddFilterValue(bc.Config.GetConstraint("TaskStr3"));
           num3WFV.Value = taskBase.Str3;
-          num3WFV.CompareOperator = EnumCompareOperator.Equal;
+          num3WFV.CompareOperator = EnumCompareOperator.ISEQUAL;
         }
 
         return tasks.GetView() as ScheduledTaskCollection;

@@ -106,7 +106,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
         {
             switch (task.TaskState)
             {
-                case TaskStateEnum.Running:
+                case TaskStateEnum.EXECUTING:
                     return 2;
                 default:
                     // Every state other than Running maps to the waiting icon, unless the task has
@@ -400,10 +400,10 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
             // calling.
             switch (timing.TimingType)
             {
-                case TimingTypeEnum.Unlimited:
+                case TimingTypeEnum.OnceOnly:
                     return getText("ScheduledWithoutRepeating");
 
-                case TimingTypeEnum.Weekly:
+                case TimingTypeEnum.OnceInDays:
                     string wret = string.Empty;
 
                     // A period of 0 or 1 is treated as every week, with no number shown.
@@ -434,37 +434,37 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
                     }
                     return wret;
 
-                case TimingTypeEnum.Daily:
+                case TimingTypeEnum.Repeat:
                     // interval v minutach, hodinach nebo dnech
 
                     string dret = string.Empty;
                     // Day, month and week units return at once and never get the excluded-time
                     // suffix; only hour and minute units can carry it.
-                    if (timing.PeriodUnit == PeriodUnitEnum.day)
+                    if (timing.PeriodUnit == PeriodUnitEnum.Day)
                     {
                         if (timing.Period <= 1) return getText("repeatType.EveryDay");
                         return string.Format(getText("repeatType.EveryXDay"), timing.Period);
                     }
-                    if (timing.PeriodUnit == PeriodUnitEnum.month)
+                    if (timing.PeriodUnit == PeriodUnitEnum.Month)
                     {
                         if (timing.Period <= 1) return getText("repeatType.EveryMonth");
                         return string.Format(getText("repeatType.EveryXMonth"), timing.Period);
                     }
 
-                    if (timing.PeriodUnit == PeriodUnitEnum.week)
+                    if (timing.PeriodUnit == PeriodUnitEnum.Week)
                     {
                         if (timing.Period <= 1) return getText("repeatType.EveryWeek");
                         return string.Format(getText("repeatType.EveryXWeek"), timing.Period);
                     }
 
-                    if (timing.PeriodUnit == PeriodUnitEnum.hour)
+                    if (timing.PeriodUnit == PeriodUnitEnum.Hour)
                     {
                         if (timing.Period <= 1)
                             dret = getText("repeatType.EveryHour");
                         else
                             dret = string.Format(getText("repeatType.EveryXHour"), timing.Period);
                     }
-                    else if (timing.PeriodUnit == PeriodUnitEnum.minute)
+                    else if (timing.PeriodUnit == PeriodUnitEnum.Minute)
                     {
                         if (timing.Period <= 1)
                             dret = getText("repeatType.EveryMinute");
@@ -517,7 +517,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
             // A Running task counts as running only if it last ran within the past three hours; an
             // older Running task with disabled or missing timing is shown as inactive, since &&
             // binds tighter than ||.
-            if (task.TaskState == TaskStateEnum.Running && task.LastRunTime > DateTime.Now.AddHours(-3) ||
+            if (task.TaskState == TaskStateEnum.EXECUTING && task.LastRunTime > DateTime.Now.AddHours(-3) ||
               task.TaskTiming != null && task.TaskTiming.Enabled)
             {
                 // The text key is built from the enum name, so renaming an enum member needs a

@@ -9,6 +9,7 @@ using System.Globalization;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Modules.Scheduler;
 using Quaretix.InShop.Designer.Modules.Scheduler.Controls;
+using Quaretix.InShop.Designer.GUI.Components;
 
 namespace Quaretix.InShop.Designer.Modules.Scheduler
 {
@@ -37,8 +38,8 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
       progressBar1.Anchor = (System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right);
 
 
-      if ((Quaretix.InShop.Designer.Infrastructure.InstanceInfo.Infrastructure != null) && (Designer.Infrastructure.InstanceInfo.Infrastructure.LanguageManager != null))
-        Quaretix.InShop.Designer.Infrastructure.InstanceInfo.Infrastructure.LanguageManager.LocalizeControl("ScheduledTasks", this);
+      if ((InstanceInfo.Infrastructure != null) && (InstanceInfo.Infrastructure.LanguageManager != null))
+        InstanceInfo.Infrastructure.LanguageManager.LocalizeControl("ScheduledTasks", this);
     }
     #endregion Contructors, initialize and clean up
 
@@ -92,10 +93,10 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
       this.pnRepeatDetail.Visible = false;
       // The detail row shows excluded times only for Ticks, and weekdays only for WeeklyEachDay.
       // Every other timing type keeps it hidden.
-      if ((scheduledTask.TaskTiming.TimingType == TimingTypeEnum.Ticks)
-        || (scheduledTask.TaskTiming.TimingType == TimingTypeEnum.WeeklyEachDay))
+      if ((scheduledTask.TaskTiming.TimingType == TimingTypeEnum.Repeat)
+        || (scheduledTask.TaskTiming.TimingType == TimingTypeEnum.OnceInDays))
       {
-        if (scheduledTask.TaskTiming.TimingType != TimingTypeEnum.WeeklyEachDay)
+        if (scheduledTask.TaskTiming.TimingType != TimingTypeEnum.OnceInDays)
         {
           if ((scheduledTask.TaskTiming.RestrictedTime != null) && scheduledTask.TaskTiming.RestrictedTime.IsSet)
           {
@@ -178,8 +179,8 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
       if (tm != null)
       {
         if (tm.Infrastructure == null)
-          tm.Infrastructure = new TaskInfrastructure(Designer.Infrastructure.InstanceInfo.Infrastructure);
-        var info = tm.getTaskInfo(taskBase.TaskIdent, Designer.Infrastructure.InstanceInfo.Infrastructure.LanguageManager.SelectedLanguage.LanguageCode);
+          tm.Infrastructure = new TaskInfrastructure(InstanceInfo.Infrastructure);
+        var info = tm.getTaskInfo(taskBase.TaskIdent, InstanceInfo.Infrastructure.LanguageManager.SelectedLanguage.LanguageCode);
 
 				Type type = null;
 				type= info.EditControlType;
@@ -194,7 +195,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
 
 				if (itbe != null)
         {
-          itbe.Init(Quaretix.InShop.Designer.Infrastructure.InstanceInfo.Infrastructure);
+          itbe.Init(InstanceInfo.Infrastructure);
           itbe.EditorMode = EditorModes.ReadOnly;
           itbe.ReadOnly = true;
           itbe.TaskInfo = info;
@@ -212,13 +213,13 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
 
     private static string getText(string key, string def)
     {
-      if ((Quaretix.InShop.Designer.Infrastructure.InstanceInfo.Infrastructure != null) && (Designer.Infrastructure.InstanceInfo.Infrastructure.LanguageManager != null))
+      if ((InstanceInfo.Infrastructure != null) && (InstanceInfo.Infrastructure.LanguageManager != null))
       {
         // Tries the "MainCodebook."-prefixed key first, then the bare key, and finally falls back
         // to def.
-        string res = Quaretix.InShop.Designer.Infrastructure.InstanceInfo.Infrastructure.LanguageManager.GetString("ScheduledTasks", "MainCodebook." + key);
+        string res = InstanceInfo.Infrastructure.LanguageManager.GetString("ScheduledTasks", "MainCodebook." + key);
         if (String.IsNullOrEmpty(res))
-          res = Quaretix.InShop.Designer.Infrastructure.InstanceInfo.Infrastructure.LanguageManager.GetString("ScheduledTasks", key??"");
+          res = InstanceInfo.Infrastructure.LanguageManager.GetString("ScheduledTasks", key??"");
         if (string.IsNullOrEmpty(res))
           return def;
         else
@@ -272,8 +273,8 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
       if (tm != null)
       {
         if (tm.Infrastructure == null)
-          tm.Infrastructure = new TaskInfrastructure(Designer.Infrastructure.InstanceInfo.Infrastructure);
-        var info = tm.getTaskInfo(scheduledTask.TaskIdent, Designer.Infrastructure.InstanceInfo.Infrastructure.LanguageManager.SelectedLanguage.LanguageCode);
+          tm.Infrastructure = new TaskInfrastructure(InstanceInfo.Infrastructure);
+        var info = tm.getTaskInfo(scheduledTask.TaskIdent, InstanceInfo.Infrastructure.LanguageManager.SelectedLanguage.LanguageCode);
         if (info != null) {
           return info.Label;
         }
@@ -288,8 +289,8 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
       if (tm != null)
       {
         if (tm.Infrastructure == null)
-          tm.Infrastructure = new TaskInfrastructure(Designer.Infrastructure.InstanceInfo.Infrastructure);
-        var info = tm.getTaskInfo(scheduledTask.TaskIdent, Designer.Infrastructure.InstanceInfo.Infrastructure.LanguageManager.SelectedLanguage.LanguageCode);
+          tm.Infrastructure = new TaskInfrastructure(InstanceInfo.Infrastructure);
+        var info = tm.getTaskInfo(scheduledTask.TaskIdent, InstanceInfo.Infrastructure.LanguageManager.SelectedLanguage.LanguageCode);
         if (info != null)
         {
           return info.Description;
@@ -304,14 +305,14 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
       if (tm != null)
       {
         if (tm.Infrastructure == null)
-          tm.Infrastructure = new TaskInfrastructure(Designer.Infrastructure.InstanceInfo.Infrastructure);
+          tm.Infrastructure = new TaskInfrastructure(InstanceInfo.Infrastructure);
 
         var res = tm.getTaskDescription(scheduledTask.TaskBase);
         // Falls back to the info label when the module's description is empty or just repeats the
         // ident.
         if (string.IsNullOrEmpty(res) || (res == scheduledTask.TaskIdent))
         {
-          var info = tm.getTaskInfo(scheduledTask.TaskIdent, Designer.Infrastructure.InstanceInfo.Infrastructure.LanguageManager.SelectedLanguage.LanguageCode);
+          var info = tm.getTaskInfo(scheduledTask.TaskIdent, InstanceInfo.Infrastructure.LanguageManager.SelectedLanguage.LanguageCode);
           if (info != null)
             res = info.Label;
         }
@@ -327,7 +328,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
       if (tm != null)
       {
         if (tm.Infrastructure == null)
-          tm.Infrastructure = new TaskInfrastructure(Designer.Infrastructure.InstanceInfo.Infrastructure);
+          tm.Infrastructure = new TaskInfrastructure(InstanceInfo.Infrastructure);
 
         var res = tm.translateTaskAction(scheduledTask.TaskBase,action);
         return res;
@@ -365,7 +366,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
     internal void UpdateTaskProgress(TaskProgressChangedEventArgs e)
     {
       // Ignores progress from other warehouses and from tasks other than the one currently shown.
-      if (e.Warehouse.Equals(Designer.Infrastructure.InstanceInfo.Infrastructure.WarehouseInfo))
+      if (e.Warehouse.Equals(InstanceInfo.Infrastructure.WarehouseInfo))
       {
         if ((_scheduledTask != null) && (e.IDScheduledTask == _scheduledTask.IDScheduledTask))
         {
@@ -444,7 +445,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
         {
           TaskChangedEventArgs e = new TaskChangedEventArgs();
           e.IDScheduledTask = _scheduledTask.IDScheduledTask;
-          e.Warehouse = Designer.Infrastructure.InstanceInfo.Infrastructure.WarehouseInfo;
+          e.Warehouse = InstanceInfo.Infrastructure.WarehouseInfo;
           TaskCancelRequested(this, e);
         }
         catch

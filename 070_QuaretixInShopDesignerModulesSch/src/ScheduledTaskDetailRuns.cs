@@ -231,28 +231,28 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
             // White. The row header icon in dgrRuns_CellPainting follows the same split.
             switch (run.TaskResult)
             {
-                case TaskRunResultEnum.Marked:
+                case TaskRunResultEnum.MISCONFIGURED:
                     {
                         return Color.LightPink;
                     }
-                case TaskRunResultEnum.Partial:
+                case TaskRunResultEnum.FINISHEDWITHERROR:
                     {
                         return Color.LightGoldenrodYellow;
                     }
-                case TaskRunResultEnum.Fail:
+                case TaskRunResultEnum.FAILED:
                     {
                         //barva červená
                         return Color.Salmon;
                     }
-                case TaskRunResultEnum.Stopped:
+                case TaskRunResultEnum.CANCELLED:
                     {
                         return Color.LightSalmon;
                     }
-                case TaskRunResultEnum.Success:
+                case TaskRunResultEnum.SUCCESS:
                     {
                         return dgrRuns.DefaultCellStyle.BackColor;
                     }
-                case TaskRunResultEnum.NotSet:
+                case TaskRunResultEnum.NOT_SET:
                     {
                         if (isCurrentlyRunning(run))
                             return Color.LightSkyBlue;
@@ -276,7 +276,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
         {
             // A run counts as running only if it is the task's last run (LastRunID) and the task
             // is in the Running state.
-            if (run.ScheduledTask.TaskState != TaskStateEnum.Running || 
+            if (run.ScheduledTask.TaskState != TaskStateEnum.EXECUTING || 
                             run.IDScheduledTaskRun != _LastScheduledTask.LastRunID)
             {
                 return false;
@@ -392,22 +392,22 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
 
                 switch (run.TaskResult)
                 {
-                    case TaskRunResultEnum.Success:
+                    case TaskRunResultEnum.SUCCESS:
                         icon = Properties.Resources.success_24x24_green.ToBitmap();
                         break;
-                    case TaskRunResultEnum.Fail:
+                    case TaskRunResultEnum.FAILED:
                         icon = Properties.Resources.criticalError_24x24.ToBitmap();
                         break;
-                    case TaskRunResultEnum.Stopped:
+                    case TaskRunResultEnum.CANCELLED:
                         icon = Properties.Resources.success_24x24_red.ToBitmap();
                         break;
-                    case TaskRunResultEnum.Marked:
+                    case TaskRunResultEnum.MISCONFIGURED:
                         icon = Properties.Resources.misconfigured_24x24.ToBitmap();
                         break;
-                    case TaskRunResultEnum.Partial:
+                    case TaskRunResultEnum.FINISHEDWITHERROR:
                         icon = Properties.Resources.hand_24x24.ToBitmap();
                         break;
-                    case TaskRunResultEnum.NotSet:
+                    case TaskRunResultEnum.NOT_SET:
                         // Same running test as the back colour, so icon and colour agree.
                         if (isCurrentlyRunning(run))
                             icon = Properties.Resources.InProgress_24x24_blue.ToBitmap();

@@ -162,8 +162,8 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
           dtBaseTime.Value = withoutSeconds(DateTime.Now);
 
         // Units below Minutes are read as Days.
-        if (_timing.PeriodUnit < PeriodUnitEnum.Minutes)
-          _timing.PeriodUnit = PeriodUnitEnum.Days;
+        if (_timing.PeriodUnit < PeriodUnitEnum.Minute)
+          _timing.PeriodUnit = PeriodUnitEnum.Day;
 
         checkTimerEnabled.Checked = _timing.Enabled;
 
@@ -172,7 +172,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
         comboRepeatType.SelectedIndex = getComboRepeatTypeIndex(_timing);
 
         checkRepeat.Checked = comboRepeatType.Enabled = 
-          _timing.TimingType != TimingTypeEnum.Once;
+          _timing.TimingType != TimingTypeEnum.OnceOnly;
       }
       finally
       {
@@ -204,33 +204,33 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
       panelInDays.Visible = false;
 
       // The repeat combo is usable only when the task is enabled and repeats.
-      comboRepeatType.Enabled = _timing.TimingType != TimingTypeEnum.Once && checkTimerEnabled.Checked;
+      comboRepeatType.Enabled = _timing.TimingType != TimingTypeEnum.OnceOnly && checkTimerEnabled.Checked;
       if (comboRepeatType.Enabled)
         comboRepeatType.SelectedIndex = getComboRepeatTypeIndex(_timing);
 
       switch (_timing.TimingType)
       {
-        case TimingTypeEnum.Once:
+        case TimingTypeEnum.OnceOnly:
           checkRepeat.Checked = false;
           break;
-        case TimingTypeEnum.CertainWeekDays:
+        case TimingTypeEnum.OnceInDays:
           checkRepeat.Checked = true;
           showInDays();
           break;
-        case TimingTypeEnum.Period:
+        case TimingTypeEnum.Repeat:
           switch (_timing.PeriodUnit)
           {
-            case PeriodUnitEnum.Hours:
-            case PeriodUnitEnum.Minutes:
+            case PeriodUnitEnum.Hour:
+            case PeriodUnitEnum.Minute:
               showMinutesHours();
               break;
-            case PeriodUnitEnum.Days:
+            case PeriodUnitEnum.Day:
               showDays();
               break;
-            case PeriodUnitEnum.Weeks:
+            case PeriodUnitEnum.Week:
               showWeek();
               break;
-            case PeriodUnitEnum.Months:
+            case PeriodUnitEnum.Month:
               showMonth();
               break;
             default:
@@ -244,20 +244,20 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
     //---------------------------------------------------------------------------
     private int getComboRepeatTypeIndex(TaskTiming timing)
     {
-      if (timing.TimingType == TimingTypeEnum.CertainWeekDays)
+      if (timing.TimingType == TimingTypeEnum.OnceInDays)
         return 4;
-      if (timing.TimingType == TimingTypeEnum.Period)
+      if (timing.TimingType == TimingTypeEnum.Repeat)
       {
-        if (timing.PeriodUnit == PeriodUnitEnum.Days)
+        if (timing.PeriodUnit == PeriodUnitEnum.Day)
           return 0;
         else
-          if (timing.PeriodUnit == PeriodUnitEnum.Months)
+          if (timing.PeriodUnit == PeriodUnitEnum.Month)
             return 2;
           else
-            if (timing.PeriodUnit == PeriodUnitEnum.Weeks)
+            if (timing.PeriodUnit == PeriodUnitEnum.Week)
               return 1;
             else
-              if ((timing.PeriodUnit == PeriodUnitEnum.Minutes) || (timing.PeriodUnit == PeriodUnitEnum.Hours))
+              if ((timing.PeriodUnit == PeriodUnitEnum.Minute) || (timing.PeriodUnit == PeriodUnitEnum.Hour))
                 return 3;
       }
       // Once, and Period with any other unit, fall back to the Daily index.
@@ -280,7 +280,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
       // With repeat off, only the type changes. Period, unit and days keep their last values.
       if (!checkRepeat.Checked)
       {
-        _timing.TimingType = TimingTypeEnum.Once;
+        _timing.TimingType = TimingTypeEnum.OnceOnly;
       }
       else
       {
@@ -288,23 +288,23 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
         switch (comboRepeatType.SelectedIndex)
         {
           case 0:
-            _timing.TimingType = TimingTypeEnum.Period;
+            _timing.TimingType = TimingTypeEnum.Repeat;
             acceptDays();
             break;
           case 1:
-            _timing.TimingType = TimingTypeEnum.Period;
+            _timing.TimingType = TimingTypeEnum.Repeat;
             acceptWeek();
             break;
           case 2:
-            _timing.TimingType = TimingTypeEnum.Period;
+            _timing.TimingType = TimingTypeEnum.Repeat;
             acceptMonth();
             break;
           case 3:
-            _timing.TimingType = TimingTypeEnum.Period;
+            _timing.TimingType = TimingTypeEnum.Repeat;
             acceptMinutesHours();
             break;
           case 4:
-            _timing.TimingType = TimingTypeEnum.CertainWeekDays;
+            _timing.TimingType = TimingTypeEnum.OnceInDays;
             acceptInDays();
             break;
         }
@@ -340,8 +340,8 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
       {
         _timing.Period = (int)numUpDownWeek.Value;
       }
-      _timing.PeriodUnit = PeriodUnitEnum.Weeks;
-      _timing.TimingType = TimingTypeEnum.Period;
+      _timing.PeriodUnit = PeriodUnitEnum.Week;
+      _timing.TimingType = TimingTypeEnum.Repeat;
     }
     #endregion
 
@@ -371,7 +371,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
     {
       panelMinutesHours.Visible = true;
 
-      if (_timing.PeriodUnit == PeriodUnitEnum.Minutes)
+      if (_timing.PeriodUnit == PeriodUnitEnum.Minute)
         comboPeriodUnit1.SelectedIndex = 0;
       else
         comboPeriodUnit1.SelectedIndex = 1;
@@ -394,9 +394,9 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
     private void acceptMinutesHours()
     {
       if (comboPeriodUnit1.SelectedIndex == 0)
-        _timing.PeriodUnit = PeriodUnitEnum.Minutes;
+        _timing.PeriodUnit = PeriodUnitEnum.Minute;
       else
-        _timing.PeriodUnit = PeriodUnitEnum.Hours;
+        _timing.PeriodUnit = PeriodUnitEnum.Hour;
 
       _timing.Period = (int)numMinutesHoursCount.Value;
 
@@ -441,7 +441,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
       else
         _timing.Period = (int)numUpDownDay.Value;
 
-      _timing.PeriodUnit = PeriodUnitEnum.Days;
+      _timing.PeriodUnit = PeriodUnitEnum.Day;
     }
 
     #endregion
@@ -477,7 +477,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
       {
         _timing.Period = (int)numUpDownMonth.Value;
       }
-      _timing.PeriodUnit = PeriodUnitEnum.Months;
+      _timing.PeriodUnit = PeriodUnitEnum.Month;
     }
 
     #endregion
@@ -504,11 +504,11 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
         case 1:
         case 2:
         case 3:
-          return TimingTypeEnum.Period;
+          return TimingTypeEnum.Repeat;
         case 4:
-          return TimingTypeEnum.CertainWeekDays;
+          return TimingTypeEnum.OnceInDays;
         default:
-          return TimingTypeEnum.Once;
+          return TimingTypeEnum.OnceOnly;
       }
     }
     //---------------------------------------------------------------------------
@@ -517,16 +517,16 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
       switch (comboIndex)
       {
         case 0:
-          return PeriodUnitEnum.Days;
+          return PeriodUnitEnum.Day;
         case 1:
-          return PeriodUnitEnum.Weeks;
+          return PeriodUnitEnum.Week;
         case 2:
-          return PeriodUnitEnum.Months;
+          return PeriodUnitEnum.Month;
         case 3:
           // The minutes/hours choice keeps Hours if it is already set. Otherwise it uses Minutes.
-          return _timing.PeriodUnit == PeriodUnitEnum.Hours ? PeriodUnitEnum.Hours : PeriodUnitEnum.Minutes;
+          return _timing.PeriodUnit == PeriodUnitEnum.Hour ? PeriodUnitEnum.Hour : PeriodUnitEnum.Minute;
         default:
-          return PeriodUnitEnum.Days;
+          return PeriodUnitEnum.Day;
       }
     }
 
@@ -535,7 +535,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
     {
       // Repeat settings can be changed only while the task is enabled.
       checkRepeat.Enabled = checkTimerEnabled.Checked;
-      checkRepeat.Checked = (_timing.TimingType != TimingTypeEnum.Once);
+      checkRepeat.Checked = (_timing.TimingType != TimingTypeEnum.OnceOnly);
       TimingPeriodChanged();
     }
 
@@ -543,7 +543,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
     private void comboRepeatType_SelectedIndexChanged(object sender, EventArgs e)
     {
       _timing.TimingType = acceptTimingType(comboRepeatType.SelectedIndex);
-      if (_timing.TimingType == TimingTypeEnum.Period)
+      if (_timing.TimingType == TimingTypeEnum.Repeat)
       {
         _timing.PeriodUnit = getDayMonthPeriodUnit(comboRepeatType.SelectedIndex);
       }
@@ -555,11 +555,11 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
       // Turning repeat on from Once chooses Period and keeps the current unit.
       if (checkRepeat.Checked)
       {
-        if (_timing.TimingType == TimingTypeEnum.Once)
-          _timing.TimingType = TimingTypeEnum.Period;
+        if (_timing.TimingType == TimingTypeEnum.OnceOnly)
+          _timing.TimingType = TimingTypeEnum.Repeat;
       }
       else
-        _timing.TimingType = TimingTypeEnum.Once;
+        _timing.TimingType = TimingTypeEnum.OnceOnly;
       TimingPeriodChanged();
     }
     //---------------------------------------------------------------------------

@@ -2,14 +2,14 @@ using System;
 using System.Windows.Forms;
 
 using Quaretix.InShop.Modules.Scheduler;
+using Quaretix.InShop.Designer.Modules.Scheduler;
 
 namespace Quaretix.InShop.Designer.Modules.BackupRestore.Tasks
 {
     /// <summary>
-    /// Editor ulohy "BackupTask" v modulu planovace (jeho editor ulohy: Init, Task, ShowTask, UpdateTask,
-    /// DataChanged...): adresar, do ktereho uloha zalohuje (Str1).
+    /// Editor ulohy "BackupTask" v modulu planovace (ITaskBaseEdit): adresar, do ktereho uloha zalohuje (Str1).
     /// </summary>
-    public class BackupTaskEdit : UserControl
+    public class BackupTaskEdit : UserControl, ITaskBaseEdit
     {
         private TaskBase _task;
         private TaskInfo _taskInfo;

@@ -153,6 +153,11 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
+		/// Poradi objektu v kolekci, jejimz indexerem byl naposledy vydan (radek gridu kodebooku); -1 mimo kolekci.
+		/// </summary>
+		public int CollectionIndex { get; internal set; } = -1;
+
+		/// <summary>
 		/// Oznaci objekt ke smazani; smaze se pri nejblizsim Save. Vestaveny objekt se smaze jen
 		/// s ForceDelete (SignedAsDeleted(true)), jinak Save vyvola EDeleteBuiltInObject.
 		/// </summary>

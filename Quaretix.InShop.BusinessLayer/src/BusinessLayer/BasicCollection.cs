@@ -376,6 +376,7 @@ namespace Quaretix.InShop.BusinessLayer
 					if (row != null)
 					{
 						item = CreateItem(row);
+						item.CollectionIndex = index;
 						_PagedItems[index] = item;
 						return item;
 					}
@@ -393,6 +394,7 @@ namespace Quaretix.InShop.BusinessLayer
 					entry = LoadItem((int)entry);
 					_Entries[index] = entry;
 				}
+				((BaseBusinessObject)entry).CollectionIndex = index;
 				return (BaseBusinessObject)entry;
 			}
 		}
