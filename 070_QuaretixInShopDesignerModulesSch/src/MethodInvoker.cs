@@ -58,6 +58,15 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
 
         public void RefreshCategoryTree() { }
 
+        /// <summary>
+        /// Stav ulohy se ve sluzbe zmenil (TaskServiceController): obnovi seznam uloh.
+        /// </summary>
+        public void Refresh()
+        {
+            if (InstanceInfo.Instance != null)
+                InstanceInfo.Instance.RefreshGrid();
+        }
+
         #endregion
 
         #region Check service status

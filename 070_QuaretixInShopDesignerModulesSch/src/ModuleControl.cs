@@ -173,6 +173,17 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
 
 
     /// <summary>
+    /// Obnoví seznam úloh (změna stavu úlohy ve službě); z jiného vlákna přes BeginInvoke.
+    /// </summary>
+    public void RefreshGrid()
+    {
+      if (InvokeRequired)
+        BeginInvoke(new RefreshGridDelegate(codebook.RefreshGrid));
+      else
+        codebook.RefreshGrid();
+    }
+
+    /// <summary>
     /// Vrací referenci na kodebook
     /// </summary>
     public ScheduledTaskCodeBook CodeBook
@@ -412,7 +423,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
         }
 
  
-        return runs.GetView() as ScheduledTaskRunCollectionForTask;
+        return runs.GetView() as ScheduledTaskRunCollection;
       }
     }
 

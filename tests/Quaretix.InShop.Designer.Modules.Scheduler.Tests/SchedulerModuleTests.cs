@@ -1,0 +1,153 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Quaretix.InShop.Designer.Codebooks;
+using Quaretix.InShop.Designer.Modules.Menu;
+using Quaretix.InShop.Designer.Modules.Tests;
+using Quaretix.InShop.Modules.Scheduler;
+using Xunit;
+
+namespace Quaretix.InShop.Designer.Modules.Scheduler.Tests
+{
+	/// <summary>
+	/// The scheduler module (070) as ModuleManager loads it from Modules/: its agenda item, its codebook of the
+	/// scheduled tasks (007) and the task editor in MasterEditForm.
+	/// </summary>
+	[Collection("Designer")]
+	public class SchedulerModuleTests
+	{
+		private static readonly Guid SchedulerId = new Guid("{1D518A66-CD77-405d-97EE-C0621487B444}");
+		private static TaskServiceController controller;
+		private readonly DesignerFixture designer;
+
+		public SchedulerModuleTests(DesignerFixture designer)
+		{
+			this.designer = designer;
+			// frmMain hands the Designer's client of the scheduler service (016) to the infrastructure
+			if (controller == null)
+			{
+				controller = new TaskServiceController();
+				controller.Init(designer.Infrastructure);
+				designer.Infrastructure.TaskServiceController = controller;
+			}
+		}
+
+		private ScheduledTask NewTask(string name)
+		{
+			ScheduledTask task = new ScheduledTask(designer.Infrastructure.BusinessCore);
+			task.Name = name;
+			task.TaskIdent = "Test";
+			TaskTiming timing = new TaskTiming(designer.Infrastructure.BusinessCore);
+			timing.TimingType = TimingTypeEnum.Repeat;
+			timing.PeriodUnit = PeriodUnitEnum.Hour;
+			timing.Period = 2;
+			timing.BaseDateTime = DateTime.Now.AddDays(1);
+			task.TaskTiming = timing;
+			task.Save();
+			return task;
+		}
+
+		/// <summary>The module's control (ModuleControl) as the Designer shows it, in a form.</summary>
+		private ModuleControl ShownModule()
+		{
+			ModuleInfo info = designer.Manager.GetModuleInfo(SchedulerId);
+			if (info.ModuleInstance == null || info.ModuleInstance.ClientInstance == null)
+				designer.Manager.CreateModuleInstance(SchedulerId, true);
+			ModuleControl control = (ModuleControl)info.ModuleInstance.ClientInstance;
+			if (control.FindForm() == null)
+			{
+				Form form = new Form();
+				form.Controls.Add(control);
+				control.Dock = DockStyle.Fill;
+				form.Show();
+			}
+			Application.DoEvents();
+			return control;
+		}
+
+		[Fact]
+		public void ModuleLoadsAndItsCodebookListsTheSavedTasks()
+		{
+			ScheduledTask task = NewTask("Nightly export");
+			Assert.True(designer.Manager.ModuleExists(SchedulerId));
+			Assert.Contains(designer.Manager.TreeItems.Items, t => t.ModuleID == SchedulerId && t.ItemID == 151005);
+
+			ModuleControl control = ShownModule();
+			control.CodeBook.RefreshGrid();
+			Assert.True(control.CodeBook.SelectItem(task.IDScheduledTask));
+			ScheduledTask listed = (ScheduledTask)control.CodeBook.GetSelectedObject();
+			Assert.Equal("Nightly export", listed.Name);
+			Assert.Equal("Test", listed.TaskIdent);
+		}
+
+		private static T Find<T>(Control parent, string name) where T : Control
+		{
+			return (T)parent.Controls.Find(name, true).Single();
+		}
+
+		/// <summary>The editor of a new task, opened by the codebook's "New".</summary>
+		private MasterEditForm NewTaskEditor(ModuleControl control)
+		{
+			control.CodeBook.AddItem();
+			MasterEditForm editor = Application.OpenForms.OfType<MasterEditForm>().Last(f => f.Visible && f.ActualItem != null && f.ActualItem.IsNew);
+			Application.DoEvents();
+			return editor;
+		}
+
+		private int TaskCount()
+		{
+			return Convert.ToInt32(designer.Infrastructure.DbEngine.ExecuteScalar(System.Data.CommandType.Text, "SELECT COUNT(*) FROM SCHED_ScheduledTask"));
+		}
+
+		[Fact]
+		public void EditorSavesANewTaskWithItsTiming()
+		{
+			ModuleControl control = ShownModule();
+			MasterEditForm editor = NewTaskEditor(control);
+			Find<TextBox>(editor, "tbTaskName").Text = "Every three hours";
+			ComboBox taskType = Find<ComboBox>(editor, "comboTaskType");
+			taskType.SelectedItem = taskType.Items.Cast<TaskInfo>().Single(i => i.TaskIdent == "ClearExchangeData");
+			// the timing page: enabled, repeated in minutes/hours (4th kind), every 3 hours, from tomorrow 06:30
+			Find<CheckBox>(editor, "checkTimerEnabled").Checked = true;
+			Find<CheckBox>(editor, "checkRepeat").Checked = true;
+			Find<ComboBox>(editor, "comboRepeatType").SelectedIndex = 3;
+			Find<ComboBox>(editor, "comboPeriodUnit1").SelectedIndex = 1;
+			Find<NumericUpDown>(editor, "numMinutesHoursCount").Value = 3;
+			DateTime start = DateTime.Today.AddDays(1).AddHours(6.5);
+			Find<DateTimePicker>(editor, "dtBaseTime").Value = start;
+			editor.Save();
+			Assert.Empty(editor.WarningPanel.Items);
+
+			ScheduledTask saved = (ScheduledTask)editor.ActualItem;
+			Assert.False(saved.IsNew);
+			designer.Infrastructure.BusinessCore.Cache.ClearCache(true);
+			ScheduledTask task = new ScheduledTask(designer.Infrastructure.BusinessCore, saved.IDScheduledTask);
+			Assert.Equal("Every three hours", task.Name);
+			Assert.Equal("ClearExchangeData", task.TaskBase.TaskIdent);
+			Assert.True(task.TaskTiming.Enabled);
+			Assert.Equal(TimingTypeEnum.Repeat, task.TaskTiming.TimingType);
+			Assert.Equal(PeriodUnitEnum.Hour, task.TaskTiming.PeriodUnit);
+			Assert.Equal(3, task.TaskTiming.Period);
+			Assert.Equal(start, task.TaskTiming.BaseDateTime);
+			Assert.Equal(start, task.NextPlannedTime);
+			// the list shows the new task
+			Assert.True(control.CodeBook.SelectItem(task.IDScheduledTask));
+			editor.ForceClose();
+		}
+
+		[Fact]
+		public void EditorRefusesATaskWithoutName()
+		{
+			ModuleControl control = ShownModule();
+			int before = TaskCount();
+			MasterEditForm editor = NewTaskEditor(control);
+			Find<TextBox>(editor, "tbTaskName").Text = string.Empty;
+			editor.Save();
+
+			Assert.Contains(editor.WarningPanel.Items, i => i.Text.Contains("Name"));
+			Assert.True(editor.ActualItem.IsNew);
+			Assert.Equal(before, TaskCount());
+			editor.ForceClose();
+		}
+	}
+}
