@@ -22,48 +22,24 @@ namespace Quaretix.InShop.Modules.Scheduler.Service.Tests
 {
 	/// <summary>
 	/// A shop database with the scheduler's account and two "Test" tasks due now (the second one waits until it is
-	/// stopped), the shop in the config of the tests' application root, and the service started on it under
-	/// mono-service; stopped again (SIGTERM, as mono-service is told to stop) at the end.
+	/// stopped), and the service started on it (SchedulerServiceHost).
 	/// </summary>
-	public class RunningService : IDisposable
+	public class RunningService : SchedulerServiceHost
 	{
-		// the account and password the service signs in to every shop with (Infrastructures.isTaskSupportInWarehouse)
-		public const string ServiceUser = "shopadmin", ServicePassword = "<ZSS_PASSWORD>";
-		public readonly string Root = Path.Combine(Path.GetDirectoryName(typeof(RunningService).Assembly.Location), "Scheduler");
 		public readonly BusinessCore Core;
-		public readonly ConfigManager Config = new ConfigManager();
-		public readonly int ServiceAccountID, RunTaskID, WaitTaskID;
-		private readonly Process service;
+		public readonly int RunTaskID, WaitTaskID;
 
 		public RunningService()
 		{
-			SqlConnectionStringBuilder connection = new SqlConnectionStringBuilder(ShopTestDatabase.Create("scheduler_"));
+			string connection = ShopTestDatabase.Create("scheduler_");
 			Hashtable settings = new Hashtable();
 			settings.Add("ConfigPath", Path.Combine(Root, "bin", "BusinessConfig"));
-			Core = new BusinessCore(new DBEngine(connection.ConnectionString), new LogObject(), new CacheManager("CacheEmpty", "CacheEmpty"), settings);
-			Account account = Core.CreateAccount();
-			account.Username = ServiceUser;
-			account.Password = ServicePassword;
-			account.IDRole = (int)EnumRole.Admin;
-			account.Save();
-			ServiceAccountID = account.IDAccount;
+			Core = new BusinessCore(new DBEngine(connection), new LogObject(), new CacheManager("CacheEmpty", "CacheEmpty"), settings);
+			CreateServiceAccount(Core);
 			Core.Login(ServiceUser, ServicePassword);
 			RunTaskID = NewTask("run now", string.Empty);
 			WaitTaskID = NewTask("wait until cancelled", "wait");
-
-			Directory.CreateDirectory(Path.Combine(Root, "Config"));
-			File.WriteAllText(Path.Combine(Root, "Config", "config.xml"), string.Format(ConfigTemplate, connection.DataSource, connection.InitialCatalog, connection.UserID, connection.Password));
-			Config.LoadConfig(Path.Combine(Root, "Config", "config.xml"));
-			File.Delete(Path.Combine(Root, "service.lock"));
-
-			ProcessStartInfo info = new ProcessStartInfo("mono-service", string.Format("--no-daemon -l:{0}/service.lock -d:{0}/bin {0}/bin/InshopSchedulerService.exe", Root))
-			{
-				UseShellExecute = false,
-				RedirectStandardOutput = true,
-				RedirectStandardError = true,
-			};
-			info.EnvironmentVariables["MONO_IOMAP"] = "all";
-			service = Process.Start(info);
+			Start(connection);
 		}
 
 		private int NewTask(string name, string str1)
@@ -85,78 +61,8 @@ namespace Quaretix.InShop.Modules.Scheduler.Service.Tests
 		/// <summary>The task as saved, once its last run has reached the given state; fails after two minutes.</summary>
 		public ScheduledTask WaitFor(int idScheduledTask, TaskStateEnum state)
 		{
-			DateTime end = DateTime.Now.AddMinutes(2);
-			while (true)
-			{
-				Core.Cache.ClearCache(true);
-				ScheduledTask task = new ScheduledTask(Core, idScheduledTask);
-				if (task.LastRun != null && task.TaskState == state)
-					return task;
-				if (DateTime.Now > end || service.HasExited)
-					throw new Exception("task " + idScheduledTask + " not " + state + "; service log:\n" + ServiceLog());
-				Thread.Sleep(500);
-			}
+			return WaitFor(Core, idScheduledTask, state);
 		}
-
-		public string ServiceLog()
-		{
-			string log = Path.Combine(Root, "bin", "InshopSchedulerService.log");
-			return File.Exists(log) ? File.ReadAllText(log) : "(none)";
-		}
-
-		public void Dispose()
-		{
-			if (!service.HasExited)
-			{
-				Process.Start("kill", "-TERM " + service.Id).WaitForExit();
-				if (!service.WaitForExit(30000))
-					service.Kill();
-			}
-		}
-
-		private const string ConfigTemplate = @"<?xml version=""1.0"" encoding=""utf-8""?>
-<Config>
-  <Section Name=""Shop.Directories"">
-    <Value Key=""Bin"">bin</Value>
-    <Value Key=""Modules"">Modules</Value>
-    <Value Key=""Languages"">Languages</Value>
-    <Value Key=""Log"">Log</Value>
-    <Value Key=""Temp"">InShopSchedulerTests</Value>
-    <Value Key=""Cache"">InShopSchedulerTests/Cache</Value>
-  </Section>
-  <Section Name=""Shop.Directories.BusinessCore"">
-    <Value Key=""Config"">bin/BusinessConfig</Value>
-  </Section>
-  <Section Name=""Shop.Files"">
-    <Value Key=""GlobalApplicationSettings"">GlobalSettings.xml</Value>
-  </Section>
-  <Section Name=""Shop.Cache"">
-    <Value Key=""DiskImplementationName"">CacheInFileBlocks</Value>
-    <Value Key=""MemoryImplementationName"">CacheInMemoryBase</Value>
-    <Value Key=""MemoryCacheCapacity"">5000</Value>
-    <Value Key=""DiskCacheCapacity"">15000</Value>
-    <Value Key=""MemoryCacheRemoveFactor"">10</Value>
-    <Value Key=""DiskCacheRemoveFactor"">10</Value>
-    <Value Key=""CachePriorityWeight"">1</Value>
-    <Value Key=""CacheUsageWeight"">1</Value>
-    <Value Key=""UseMemoryTableTypes"">1</Value>
-    <Value Key=""UseDiskTableTypes"">1</Value>
-  </Section>
-  <Section Name=""SchedulerService"">
-    <Value Key=""CheckingInterval"">1</Value>
-  </Section>
-  <Section Name=""Shop.DatabaseLayer.Config"">
-    <Value Key=""CSCount"">1</Value>
-  </Section>
-  <Section Name=""Shop.DatabaseLayer.ConnectionString.0"">
-    <Value Key=""CS"">Data Source=%SQLSERVER%;Initial Catalog=%DATABASENAME%;User ID=%UID%;Password=%PWD%</Value>
-    <Value Key=""SQLSERVER"">{0}</Value>
-    <Value Key=""DATABASENAME"">{1}</Value>
-    <Value Key=""UID"">{2}</Value>
-    <Value Key=""PWD"">{3}</Value>
-    <Value Key=""ShopName"">Scheduler test shop</Value>
-  </Section>
-</Config>";
 	}
 
 	public class SchedulerServiceTests : IClassFixture<RunningService>

@@ -16,20 +16,26 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.Tests
 	[Collection("Designer")]
 	public class SchedulerModuleTests
 	{
-		private static readonly Guid SchedulerId = new Guid("{1D518A66-CD77-405d-97EE-C0621487B444}");
+		internal static readonly Guid SchedulerId = new Guid("{1D518A66-CD77-405d-97EE-C0621487B444}");
 		private static TaskServiceController controller;
 		private readonly DesignerFixture designer;
 
 		public SchedulerModuleTests(DesignerFixture designer)
 		{
 			this.designer = designer;
-			// frmMain hands the Designer's client of the scheduler service (016) to the infrastructure
+			Controller(designer);
+		}
+
+		/// <summary>The Designer's client of the scheduler service (016), handed to the infrastructure as frmMain does.</summary>
+		internal static TaskServiceController Controller(DesignerFixture designer)
+		{
 			if (controller == null)
 			{
 				controller = new TaskServiceController();
 				controller.Init(designer.Infrastructure);
 				designer.Infrastructure.TaskServiceController = controller;
 			}
+			return controller;
 		}
 
 		private ScheduledTask NewTask(string name)
@@ -48,7 +54,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.Tests
 		}
 
 		/// <summary>The module's control (ModuleControl) as the Designer shows it, in a form.</summary>
-		private ModuleControl ShownModule()
+		internal static ModuleControl ShownModule(DesignerFixture designer)
 		{
 			ModuleInfo info = designer.Manager.GetModuleInfo(SchedulerId);
 			if (info.ModuleInstance == null || info.ModuleInstance.ClientInstance == null)
@@ -72,7 +78,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.Tests
 			Assert.True(designer.Manager.ModuleExists(SchedulerId));
 			Assert.Contains(designer.Manager.TreeItems.Items, t => t.ModuleID == SchedulerId && t.ItemID == 151005);
 
-			ModuleControl control = ShownModule();
+			ModuleControl control = ShownModule(designer);
 			control.CodeBook.RefreshGrid();
 			Assert.True(control.CodeBook.SelectItem(task.IDScheduledTask));
 			ScheduledTask listed = (ScheduledTask)control.CodeBook.GetSelectedObject();
@@ -80,7 +86,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.Tests
 			Assert.Equal("Test", listed.TaskIdent);
 		}
 
-		private static T Find<T>(Control parent, string name) where T : Control
+		internal static T Find<T>(Control parent, string name) where T : Control
 		{
 			return (T)parent.Controls.Find(name, true).Single();
 		}
@@ -102,7 +108,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.Tests
 		[Fact]
 		public void EditorSavesANewTaskWithItsTiming()
 		{
-			ModuleControl control = ShownModule();
+			ModuleControl control = ShownModule(designer);
 			MasterEditForm editor = NewTaskEditor(control);
 			Find<TextBox>(editor, "tbTaskName").Text = "Every three hours";
 			ComboBox taskType = Find<ComboBox>(editor, "comboTaskType");
@@ -138,7 +144,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.Tests
 		[Fact]
 		public void EditorRefusesATaskWithoutName()
 		{
-			ModuleControl control = ShownModule();
+			ModuleControl control = ShownModule(designer);
 			int before = TaskCount();
 			MasterEditForm editor = NewTaskEditor(control);
 			Find<TextBox>(editor, "tbTaskName").Text = string.Empty;

@@ -7,7 +7,8 @@ namespace Quaretix.InShop.Tests.SchedulerTasks
 {
 	/// <summary>
 	/// The "Test" task: reports one phase, then either ends at once with a result context naming the warehouse and
-	/// the account the scheduler logged it in with, or (Str1 "wait") waits until it is stopped and ends cancelled.
+	/// the account the scheduler logged it in with, or (Str1 "wait") waits until it is stopped, reporting its phase,
+	/// and ends cancelled.
 	/// </summary>
 	public class TestTask : ITask
 	{
@@ -38,8 +39,14 @@ namespace Quaretix.InShop.Tests.SchedulerTasks
 				OnProgress(this, new ProgressChangedEventArgs(50, LastPhase));
 			if (task.Str1 == "wait")
 			{
-				Message = stopped.WaitOne(TimeSpan.FromMinutes(2)) ? "stopped" : "not stopped";
-				return Message == "stopped" ? TaskRunResultEnum.CANCELLED : TaskRunResultEnum.FAILED;
+				// reports its phase every half second while it waits, as a long task does
+				DateTime end = DateTime.Now.AddMinutes(2);
+				bool isStopped;
+				while (!(isStopped = stopped.WaitOne(500)) && DateTime.Now < end)
+					if (OnProgress != null)
+						OnProgress(this, new ProgressChangedEventArgs(50, LastPhase));
+				Message = isStopped ? "stopped" : "not stopped";
+				return isStopped ? TaskRunResultEnum.CANCELLED : TaskRunResultEnum.FAILED;
 			}
 			ResultContext = "warehouse " + infrastructure.WarehouseId + ", account " + infrastructure.Session.IDAccount;
 			return TaskRunResultEnum.SUCCESS;
