@@ -1319,7 +1319,7 @@ namespace Quaretix.InShop.Misc.General
         /// compute hashcodes with arbitrary result or the application compiled to 32 bits would not give 
         /// the same hashcodes as the same version of the application compiled to 64 bits.
         /// </remarks>
-        public static int GetHashCodeInvariant(string value)
+        public static int GetHashCodeInvariant(this string value)
         {
             var numByteForString = value.Length * sizeof(Char);
             // strings in .NET are unicode. Chars are 16bits.
