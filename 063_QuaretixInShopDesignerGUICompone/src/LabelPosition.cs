@@ -7,6 +7,8 @@ namespace Quaretix.InShop.Designer.GUI.Components
 	{
 		Left,
 		Top,
-		Right
+		Right,
+		// jmeno, ktere pouzivaji navrhare formularu (042, 078, 108)
+		Above = Top
 	}
 }

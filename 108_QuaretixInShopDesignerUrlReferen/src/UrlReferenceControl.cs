@@ -6,6 +6,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.CSSParser;
+using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.GUI.Controls;
 using Quaretix.InShop.Designer.GUI.Dialogs;
 using Quaretix.InShop.Designer.Modules;
