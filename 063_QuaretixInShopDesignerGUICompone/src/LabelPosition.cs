@@ -8,6 +8,10 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		Left,
 		Top,
 		Right,
+		/// <summary>
+		/// Pole bez popisku (s prazdnym LabelText); prazdny popisek lezi jako u Left.
+		/// </summary>
+		ltNone,
 		// jmeno, ktere pouzivaji navrhare formularu (042, 078, 108)
 		Above = Top
 	}
