@@ -11,6 +11,8 @@ namespace Quaretix.InShop.BusinessLayer
 	{
 		public AccountCollection(BusinessCore core, string Name) : base(core, Name) { }
 
+		public AccountCollection(BusinessCore core, string Name, BaseBusinessObject Owner) : base(core, Name, Owner) { }
+
 		public AccountCollection(BasicCollection ParentCollection) : base(ParentCollection) { }
 
 		public new Account this[int index]

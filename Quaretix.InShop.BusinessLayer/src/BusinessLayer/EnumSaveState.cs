@@ -11,6 +11,12 @@ namespace Quaretix.InShop.BusinessLayer
 		Invalid,
 		Added,
 		Changed,
-		Deleted
+		Deleted,
+
+		// jmena stavu podle GetTotalSaveState: New = neni v databazi (ulozi se jako Added),
+		// standardData a unchanged = odpovida databazi (ReadyForSave)
+		New = Added,
+		standardData = ReadyForSave,
+		unchanged = ReadyForSave
 	}
 }
