@@ -221,9 +221,9 @@ namespace Quaretix.InShop.Designer.UrlReferences
 			// failure can leave the dialog partly filled.
 			try
 			{
-				// Only type 8 loads as a remote URL. Every other type goes into the local-file
-				// box.
-				if (reference.ReferenceType == 8)
+				// Only a web link (OuterWWW, as OtherUrlReferences stores it) loads as a remote URL.
+				// Every other type goes into the local-file box.
+				if (reference.ReferenceType == (short)BusinessLayer.URLReferenceTypes.OuterWWW)
 				{
 					rbRemote.Checked = true;
 					txRemoteUrl.Text = reference.URLAddress;

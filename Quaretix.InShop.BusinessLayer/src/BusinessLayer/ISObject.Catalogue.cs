@@ -166,6 +166,14 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
+		/// Novy soubor popisu (typ Description, volajici ho nastavi); ulozi se s objektem.
+		/// </summary>
+		public URLReference AddNewDescriptionFile()
+		{
+			return AddNewDescriptionFile(URLReference.EnumUrlReferenceType.Description);
+		}
+
+		/// <summary>
 		/// Ulozi zmeny nactenych kolekci odkazu (novym odkazum doplni klic ISObjectu); nove zalozeny
 		/// ISObject kolekce pote nacte znovu uz se svym klicem.
 		/// </summary>
