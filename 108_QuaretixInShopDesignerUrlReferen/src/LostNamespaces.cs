@@ -3,4 +3,5 @@
 namespace Quaretix.InShop.DBEngine { }
 namespace Quaretix.InShop.Designer.BusinessConfig { }
 namespace Quaretix.InShop.Designer.Codebooks.Dialogs { }
+namespace Quaretix.InShop.Designer.Interfaces { }
 namespace Quaretix.InShop.Designer.GUI.Components.Tooltips { }

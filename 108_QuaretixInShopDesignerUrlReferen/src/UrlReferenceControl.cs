@@ -617,7 +617,11 @@ namespace Quaretix.InShop.Designer.UrlReferences
                 }
                 removePageReference();
                 if (sender == rbStandardPage)
+                {
+                    // the standard page of a subclass may be a reference of its own (LevelUrlControl: the catalogue)
                     SetStandardPageMode();
+                    _Reference = findPageReference();
+                }
                 else
                 {
                     _Reference = createPageReference();

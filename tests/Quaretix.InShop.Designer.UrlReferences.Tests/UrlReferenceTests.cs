@@ -6,6 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.Tests;
+using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Languages;
 using Quaretix.InShop.Designer.Modules;
