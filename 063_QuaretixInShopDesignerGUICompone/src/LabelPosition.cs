@@ -12,6 +12,8 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		/// Pole bez popisku (s prazdnym LabelText); prazdny popisek lezi jako u Left.
 		/// </summary>
 		ltNone,
+		/// <summary>nad polem (jmeno pouzivane vymenou dat, 095)</summary>
+		Up = Top,
 		// jmeno, ktere pouzivaji navrhare formularu (042, 078, 108)
 		Above = Top
 	}
