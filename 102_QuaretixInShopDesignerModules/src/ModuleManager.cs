@@ -2056,6 +2056,7 @@ namespace Quaretix.InShop.Designer.Modules {
             set {
                 Quaretix.InShop.Designer.Codebooks.CategorySelectorHelper.Infrastructure = value;
                 designerInfrastructure = value;
+                InstanceInfo.Infrastructure = value;
             }
         }
 
