@@ -9,6 +9,7 @@ using Quaretix.InShop.BusinessLayer.BusinessConfig;
 using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.Misc.Cache;
+using Quaretix.InShop.Modules;
 
 namespace Quaretix.InShop.BusinessLayer
 {
@@ -18,7 +19,7 @@ namespace Quaretix.InShop.BusinessLayer
 	/// {IDOWNER}. S PageSize &gt; 0 se cte po strankach (COUNT a PAGE dotaz), jinak vse najednou.
 	/// Vysledky dotazu se drzi v cache (087) do ulozeni objektu stejneho typu.
 	/// </summary>
-	public partial class BasicCollection : IEnumerable, IEnumerator, IInShopCollection
+	public partial class BasicCollection : InShopCollection, IEnumerable, IEnumerator, IInShopCollection
 	{
 		#region Variables
 
@@ -339,7 +340,7 @@ namespace Quaretix.InShop.BusinessLayer
 		/// <summary>
 		/// Pocet polozek; pri strankovani se zjisti dotazem COUNT, neni-li k dispozici, nacte se vse.
 		/// </summary>
-		public int Count
+		public override int Count
 		{
 			get
 			{
@@ -397,6 +398,14 @@ namespace Quaretix.InShop.BusinessLayer
 				((BaseBusinessObject)entry).CollectionIndex = index;
 				return (BaseBusinessObject)entry;
 			}
+		}
+
+		/// <summary>
+		/// Polozka pro indexer InShopCollection.
+		/// </summary>
+		protected override object GetItem(int index)
+		{
+			return this[index];
 		}
 
 		/// <summary>
@@ -623,7 +632,7 @@ namespace Quaretix.InShop.BusinessLayer
 		/// <summary>
 		/// Pozice pro prochazeni kolekce (-1 pred prvni polozkou).
 		/// </summary>
-		public int RecNo
+		public override int RecNo
 		{
 			get { return _RecNo; }
 			set { _RecNo = value; }
