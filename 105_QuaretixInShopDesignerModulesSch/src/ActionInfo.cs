@@ -1,4 +1,5 @@
-using Quaretix.InShop.DataExchange.MainExchanger;
+using Quaretix.InShop.DataExchange;
+using static Quaretix.InShop.DataExchange.MainExchanger;
 
 namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 {

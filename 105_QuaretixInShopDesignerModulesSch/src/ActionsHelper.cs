@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
-using Quaretix.InShop.DataExchange.MainExchanger;
+using Quaretix.InShop.DataExchange;
+using static Quaretix.InShop.DataExchange.MainExchanger;
 
 namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 {

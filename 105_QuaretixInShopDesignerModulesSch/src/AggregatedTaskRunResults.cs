@@ -9,7 +9,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
   /// Agregované informace o výsledcích běhů úkolu
   /// Objekt InShop
   /// </summary>
-  class TaskAggregatedResults: Quaretix.InShop.Modules.IInShopItem
+  class TaskAggregatedResults: Quaretix.InShop.BusinessLayer.IInShopItem
   {
     /// <summary>
     /// Pairs one scheduled task with its aggregated run results for a given period, so the item can

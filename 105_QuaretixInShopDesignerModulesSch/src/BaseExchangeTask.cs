@@ -7,7 +7,7 @@ using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataConnectors.Configurations.Designer;
 using Quaretix.InShop.DataConnectors.Exceptions;
 using Quaretix.InShop.DataExchange.DataConnectors;
-using Quaretix.InShop.DataExchange.MainExchanger;
+using static Quaretix.InShop.DataExchange.MainExchanger;
 using Quaretix.InShop.DataExchange.ExchangeClientControl;
 using Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary;
 using Quaretix.InShop.Designer.Modules.DesignerInfrastructure;

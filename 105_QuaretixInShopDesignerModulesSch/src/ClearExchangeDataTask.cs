@@ -135,9 +135,9 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
     /// </summary>
     public TaskRunResultEnum Run(string taskName, TaskBase task, int RunID, ScheduledTask scheduledTask)
     {
-      TaskRunResultEnum result1 = default(TaskRunResultEnum);
-      TaskRunResultEnum result2 = default(TaskRunResultEnum);
-      TaskRunResultEnum result = default(TaskRunResultEnum);
+      TaskRunResultEnum result1 = TaskRunResultEnum.SUCCESS;
+      TaskRunResultEnum result2 = TaskRunResultEnum.SUCCESS;
+      TaskRunResultEnum result = TaskRunResultEnum.SUCCESS;
       string exchangeFolder;
 
       _message = "";
@@ -199,10 +199,10 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
       // result2 holds the shared root's outcome, or the personal root's when the shared folder is
       // missing. It is raised to warning if the personal root or the sort warned. Only when it is
       // not already a warning is it raised to error if either of them failed.
-      if (result1 == TaskRunResultEnum.rrWarning || result == TaskRunResultEnum.rrWarning)
-        result2 = TaskRunResultEnum.rrWarning;
-      if (result2 != TaskRunResultEnum.rrWarning && (result1 == TaskRunResultEnum.rrError || result == TaskRunResultEnum.rrError))
-        result2 = TaskRunResultEnum.rrError;
+      if (result1 == TaskRunResultEnum.FAILED || result == TaskRunResultEnum.FAILED)
+        result2 = TaskRunResultEnum.FAILED;
+      if (result2 != TaskRunResultEnum.FAILED && (result1 == TaskRunResultEnum.FINISHEDWITHERROR || result == TaskRunResultEnum.FINISHEDWITHERROR))
+        result2 = TaskRunResultEnum.FINISHEDWITHERROR;
 
       // deleteDataInRoot has already appended a line per root when no connector was chosen.
       if(bMoveAll)
@@ -245,7 +245,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
       if (!string.IsNullOrEmpty(esName))
       {
         // Case-insensitive match of stored or spaced display names to folder names. Any other
-        // value is used as the folder name unchanged. A folder that is missing yields rrOk with
+        // value is used as the folder name unchanged. A folder that is missing yields SUCCESS with
         // zero counts.
         if (esName.ToLower() == "moneys5" || esName.ToLower() == "money s5")
           esName = "MoneyS5Connector";
@@ -259,7 +259,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
           esName = "UniversalXMLConnector";
 
         string exchangeRoot = System.IO.Path.Combine(RootDir, esName);
-        TaskRunResultEnum result = TaskRunResultEnum.rrOk;
+        TaskRunResultEnum result = TaskRunResultEnum.SUCCESS;
 
         result = RemoveData(exchangeRoot, minDaysOld, bDeleteAll, out clearedDirectories, out totalDeletedFiles, out checkedDirectories);
 
@@ -270,7 +270,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
         //delete logs for all connectors
         string[] connectors = "MoneyS5Connector;MoneySxConnector;MoneyConnector;PohodaConnector;UniversalXMLConnector".Split(';');
 
-        TaskRunResultEnum result = TaskRunResultEnum.rrOk;
+        TaskRunResultEnum result = TaskRunResultEnum.SUCCESS;
 
         int directories, deFiles, checkedDir;
         foreach (string sCon in connectors)
@@ -282,11 +282,11 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
           totalDeletedFiles = totalDeletedFiles + deFiles;
           checkedDirectories = checkedDirectories + checkedDir;
 
-          if (result != TaskRunResultEnum.rrOk)
+          if (result != TaskRunResultEnum.SUCCESS)
             break;
 
           if (isStopping())
-            return TaskRunResultEnum.rrStoped; //!!!
+            return TaskRunResultEnum.CANCELLED; //!!!
         }
 
         _message += String.Format("Deleted {0} files in {1} directories, checked {2} directories. ", totalDeletedFiles, clearedDirectories, checkedDirectories);
@@ -306,12 +306,12 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 
       if (!System.IO.Directory.Exists(logDir))
       {
-        return TaskRunResultEnum.rrOk;
+        return TaskRunResultEnum.SUCCESS;
       }
 
       string[] subLogDirs = System.IO.Directory.GetDirectories(logDir);
 
-      TaskRunResultEnum result = TaskRunResultEnum.rrOk;
+      TaskRunResultEnum result = TaskRunResultEnum.SUCCESS;
 
       // Progress position. It advances for month folders and for each run inside them.
       int i = 0;
@@ -323,7 +323,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
       {
         i++;
         if (isStopping())
-          return TaskRunResultEnum.rrStoped; //!!!
+          return TaskRunResultEnum.CANCELLED; //!!!
 
         string yearDirName = System.IO.Path.GetFileName(dir);
 
@@ -337,16 +337,16 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
           {
             i++;
             if (isStopping())
-              return TaskRunResultEnum.rrStoped; //!!!
+              return TaskRunResultEnum.CANCELLED; //!!!
 
             TaskRunResultEnum resultInner = RemoveDataInDirOrAllDir(currConnectorName, ldir, i, subLogDirs.Length, minDaysOld, bDeleteAll, ref clearedDirectories, ref totalDeletedFiles, ref checkedDirectories, ref wasSomeErrors);
 
-            // rrError is remembered and the walk goes on. Any other non-ok result, such as a stop,
+            // FINISHEDWITHERROR is remembered and the walk goes on. Any other non-ok result, such as a stop,
             // returns at once.
-            if (resultInner != TaskRunResultEnum.rrOk)
+            if (resultInner != TaskRunResultEnum.SUCCESS)
             {
               result = resultInner;
-              if (result != TaskRunResultEnum.rrError)
+              if (result != TaskRunResultEnum.FINISHEDWITHERROR)
                 return result; //!!!
             }
           }
@@ -368,17 +368,17 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
           //for this basic directory old style logs are saved
           TaskRunResultEnum resultInner = RemoveDataInDirOrAllDir(currConnectorName, dir, i, subLogDirs.Length, minDaysOld, bDeleteAll, ref clearedDirectories, ref totalDeletedFiles, ref checkedDirectories, ref wasSomeErrors);
 
-          if (resultInner != TaskRunResultEnum.rrOk)
+          if (resultInner != TaskRunResultEnum.SUCCESS)
           {
             result = resultInner;
-            if (result != TaskRunResultEnum.rrError)
+            if (result != TaskRunResultEnum.FINISHEDWITHERROR)
               return result; //!!!
           }
         }
       }
         //on the end solve also wasSomeErrors ...
-        if (result == TaskRunResultEnum.rrOk & wasSomeErrors)
-        return TaskRunResultEnum.rrError;
+        if (result == TaskRunResultEnum.SUCCESS & wasSomeErrors)
+        return TaskRunResultEnum.FINISHEDWITHERROR;
         else
         return result;
     }
@@ -389,7 +389,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
     /// </summary>
     private TaskRunResultEnum RemoveDataInDirOrAllDir(string connectorName, string dir, int index, int dirsCount, int minDaysOld, bool bDeleteAll, ref int clearedDirectories, ref int totalDeletedFiles, ref int checkedDirectories, ref bool wasError)
     {
-      TaskRunResultEnum result = TaskRunResultEnum.rrOk;;
+      TaskRunResultEnum result = TaskRunResultEnum.SUCCESS;;
       string logDir = System.IO.Path.GetFileName(dir);
 
       //check log creating date - it is saved in folder name string:
@@ -417,7 +417,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
         {
           try
           {
-            // Recursive delete. Only a successful delete is counted. A failure returns rrError,
+            // Recursive delete. Only a successful delete is counted. A failure returns FINISHEDWITHERROR,
             // which RemoveData records before continuing.
             System.IO.Directory.Delete(dir, true);
 
@@ -429,7 +429,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
             _message += String.Format("{0}, directory: {1}. ", e.Message, dir);
             _lastException = e;
             wasError = true;
-            return TaskRunResultEnum.rrError;
+            return TaskRunResultEnum.FINISHEDWITHERROR;
           }
         }
         else
@@ -443,12 +443,12 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
           {
             result = DeleteFiles(connectorName, logDir, tfDir, minDaysOld, out tfDeletedFiles);
             totalDeletedFiles = totalDeletedFiles + tfDeletedFiles;
-            // rrStoped and rrWarning are passed up and end the walk. rrError is carried only
+            // CANCELLED and FAILED are passed up and end the walk. FINISHEDWITHERROR is carried only
             // through wasError.
-            if (result != TaskRunResultEnum.rrOk && result != TaskRunResultEnum.rrError)
+            if (result != TaskRunResultEnum.SUCCESS && result != TaskRunResultEnum.FINISHEDWITHERROR)
               return result;
 
-            if (result == TaskRunResultEnum.rrError)
+            if (result == TaskRunResultEnum.FINISHEDWITHERROR)
               wasError = true;
           }
           string sfDir = System.IO.Path.Combine(dir, "SourceFiles");
@@ -458,10 +458,10 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
             result = DeleteFiles(connectorName, logDir, sfDir, minDaysOld, out sfDeletedFiles);
             totalDeletedFiles = totalDeletedFiles + sfDeletedFiles;
 
-            if (result != TaskRunResultEnum.rrOk && result != TaskRunResultEnum.rrError)
+            if (result != TaskRunResultEnum.SUCCESS && result != TaskRunResultEnum.FINISHEDWITHERROR)
               return result;
 
-            if (result == TaskRunResultEnum.rrError)
+            if (result == TaskRunResultEnum.FINISHEDWITHERROR)
               wasError = true;
           }
 
@@ -471,15 +471,15 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
         }
       }
 
-      result = TaskRunResultEnum.rrOk;
+      result = TaskRunResultEnum.SUCCESS;
 
       return result;
     }
 
     /// <summary>
     /// Deletes top-level files whose last write time is at least minDaysOld days ago. Subfolders
-    /// are not entered, and one failing file does not stop the rest. The result is rrOk with no
-    /// failures, rrError on failures with some deletions, and rrWarning on failures with none.
+    /// are not entered, and one failing file does not stop the rest. The result is SUCCESS with no
+    /// failures, FINISHEDWITHERROR on failures with some deletions, and FAILED on failures with none.
     /// </summary>
     private TaskRunResultEnum DeleteFiles(string connectorName, string logDir, string dir, int minDaysOld, out int deletedFiles)
     {
@@ -496,7 +496,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
       foreach (string file in files)
       {
         if (isStopping())
-          return TaskRunResultEnum.rrStoped; //!!!
+          return TaskRunResultEnum.CANCELLED; //!!!
 
         fileNum++;
 
@@ -524,12 +524,12 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
       deletedFiles = cnt;
 
       if (!wasSomeErrors)
-        return TaskRunResultEnum.rrOk;
+        return TaskRunResultEnum.SUCCESS;
       else
         if (cnt > 0)
-        return TaskRunResultEnum.rrError;
+        return TaskRunResultEnum.FINISHEDWITHERROR;
       else
-        return TaskRunResultEnum.rrWarning;
+        return TaskRunResultEnum.FAILED;
     }
 
     /// <summary>
@@ -561,7 +561,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
     }
 
     /// <summary>
-    /// Only requests a stop; loops return rrStoped at their next check. The flag is never cleared,
+    /// Only requests a stop; loops return CANCELLED at their next check. The flag is never cleared,
     /// so later runs of this instance stop at the first check.
     /// </summary>
     public void Stop()

@@ -88,7 +88,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 
         public bool WithFiles
         {
-            get { return Mode == Mode.AllObjects || Mode == Mode.AllFull || Mode == Mode.ChangedObjects || Mode == Mode.ChangedFull; }
+            get { return Mode == Mode.AllWithFiles || Mode == Mode.AllWithFilesMirror || Mode == Mode.OnlyChangeWithFiles || Mode == Mode.OnlyChangeWithFilesMirror; }
         }
 
         public bool Catalog
@@ -117,14 +117,14 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 
         public Mode Mode
         {
-            // int.MinValue means unset and reads as Mode.Changed.
-            get { return (Mode)(Num3 == int.MinValue ? (int)Mode.Changed : Num3); }
+            // int.MinValue means unset and reads as Mode.OnlyChange.
+            get { return (Mode)(Num3 == int.MinValue ? (int)Mode.OnlyChange : Num3); }
             set { Num3 = (int)value; }
         }
 
         public bool ModeIsAll
         {
-            get { return (Mode == Mode.All || Mode == Mode.AllData || Mode == Mode.AllObjects || Mode == Mode.AllFull); }
+            get { return (Mode == Mode.All || Mode == Mode.All || Mode == Mode.AllWithFiles || Mode == Mode.AllWithFilesMirror); }
         }
 
         /// <summary>
@@ -166,7 +166,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 
         public bool OnlyChange
         {
-            get { return (Mode == Mode.Changed || Mode == Mode.ChangedObjects || Mode == Mode.ChangedFull); }
+            get { return (Mode == Mode.OnlyChange || Mode == Mode.OnlyChangeWithFiles || Mode == Mode.OnlyChangeWithFilesMirror); }
         }
 
     }

@@ -59,7 +59,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
         }
         public TaskRunResultEnum Run(string taskName, TaskBase task, int RunID, ScheduledTask scheduledTask)
         {
-            TaskRunResultEnum ret = TaskRunResultEnum.tcrFailure;
+            TaskRunResultEnum ret = TaskRunResultEnum.FAILED;
 
             try
             {
@@ -71,11 +71,11 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                 // shop setting.
                 exLogin.Url = _infrastructure.ShopInfo.getWebServiceUrl("exchange.asmx");
                 inshopExchangeService.RequestResult result = exLogin.ForceGenerateAvailabilityFeed();
-                ret = result.Result ? TaskRunResultEnum.tcrSuccess : TaskRunResultEnum.tcrFailure;
+                ret = result.Result ? TaskRunResultEnum.SUCCESS : TaskRunResultEnum.FAILED;
                 // On a reported failure, the service's error type becomes Message and its error
                 // text becomes LastException. On success neither is cleared, so both keep values
                 // from any earlier run.
-                if (ret == TaskRunResultEnum.tcrFailure)
+                if (ret == TaskRunResultEnum.FAILED)
                 {
                     _lastMessage = result.ErrorType;
                     _lastError = new Exception(result.Error);
@@ -84,8 +84,8 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
             catch (Exception e)
             {
                 // Any exception, including a web service or network failure, is turned into
-                // tcrFailure instead of reaching the scheduler. Message is not set on this path.
-                ret = TaskRunResultEnum.tcrFailure;
+                // FAILED instead of reaching the scheduler. Message is not set on this path.
+                ret = TaskRunResultEnum.FAILED;
                 _lastError = e;
             }
             return ret;

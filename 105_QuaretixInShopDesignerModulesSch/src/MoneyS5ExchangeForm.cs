@@ -6,7 +6,7 @@ using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.DataExchange;
 using Quaretix.InShop.DataExchange.ExchangeClientControl;
-using Quaretix.InShop.DataExchange.MainExchanger;
+using static Quaretix.InShop.DataExchange.MainExchanger;
 using Quaretix.InShop.DataExchange.DataConnectors.MoneyS5;
 using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary;

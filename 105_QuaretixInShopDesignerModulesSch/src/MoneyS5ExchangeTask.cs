@@ -1,7 +1,7 @@
 using System;
 using Quaretix.InShop.Modules.Scheduler;
 using Quaretix.InShop.DataExchange;
-using Quaretix.InShop.DataExchange.MainExchanger;
+using static Quaretix.InShop.DataExchange.MainExchanger;
 using System.IO;
 using System.Threading;
 using System.ComponentModel;

@@ -13,7 +13,7 @@ using Quaretix.InShop.Designer.Modules.Exchange;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.Codebooks.Catalogue;
 using Quaretix.InShop.DataExchange;
-using Quaretix.InShop.DataExchange.MainExchanger;
+using static Quaretix.InShop.DataExchange.MainExchanger;
 using Quaretix.InShop.Modules.Scheduler;
 
 using Quaretix.InShop.DataExchange.ExchangeModules;

@@ -65,7 +65,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
         {
             // When both roots exist, the second root's result replaces the first, so the returned
             // code reflects the last root processed.
-            TaskRunResultEnum resultCode = TaskRunResultEnum.DataOk;
+            TaskRunResultEnum resultCode = TaskRunResultEnum.SUCCESS;
             string DCWorkingDirectory = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "InShop4\\Datové konektory");
             int movedDirs = 0;
             int dirs;
@@ -125,7 +125,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
         {
             string dataconnectorName = task.Str1;
             movedDirectories = 0;
-            TaskRunResultEnum resultCode = TaskRunResultEnum.DataOk;
+            TaskRunResultEnum resultCode = TaskRunResultEnum.SUCCESS;
             if (!string.IsNullOrEmpty(dataconnectorName))
             {
                 if (dataconnectorName.ToLower() == "moneys5" || dataconnectorName.ToLower() == "money s5")
@@ -157,17 +157,17 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 
         private TaskRunResultEnum MoveData(string RootDir, string connectorName, out int movedDirectories)
         {
-            TaskRunResultEnum resultCode = TaskRunResultEnum.DataOk;
+            TaskRunResultEnum resultCode = TaskRunResultEnum.SUCCESS;
             movedDirectories = 0;
 
             string LogsDir = Path.Combine(RootDir, connectorName, "Logovací služba");
             if (string.IsNullOrEmpty(LogsDir) || !Directory.Exists(LogsDir))
-                return TaskRunResultEnum.NoData;
+                return TaskRunResultEnum.SUCCESS;
             DirectoryInfo[] dirs = new DirectoryInfo(LogsDir).GetDirectories();
             List<DirectoryInfo> rootDirs = new List<DirectoryInfo>(dirs);
-            // A logging folder that is missing or has no subfolders gives NoData.
+            // A logging folder that is missing or has no subfolders gives SUCCESS (nothing to move).
             if (rootDirs.Count <= 0)
-                return TaskRunResultEnum.NoData;
+                return TaskRunResultEnum.SUCCESS;
             List<DirectoryInfo> realDirs = new List<DirectoryInfo>();
             foreach (DirectoryInfo dir in rootDirs)
             {
@@ -180,7 +180,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                     realDirs.Add(dir);
             }
             if (realDirs.Count <= 0)
-                return TaskRunResultEnum.NoData;
+                return TaskRunResultEnum.SUCCESS;
             foreach (DirectoryInfo dir in realDirs)
             {
                 string[] dirName = dir.Name.Split(new char[] { '-' });
@@ -198,13 +198,13 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                     // marked as partial.
                     if (Directory.Exists(targetDir))
                     {
-                        resultCode = TaskRunResultEnum.PartialyDataOk;
+                        resultCode = TaskRunResultEnum.FINISHEDWITHERROR;
                         _message += string.Format("Directory already exist! ({0}). ", targetDir);
                         continue;
                     }
                     Directory.Move(dir.FullName, targetDir);
                     movedDirectories++;
-                    resultCode = resultCode == TaskRunResultEnum.PartialyDataOk || resultCode == TaskRunResultEnum.Error ? resultCode : TaskRunResultEnum.NoData;
+                    resultCode = resultCode == TaskRunResultEnum.FINISHEDWITHERROR || resultCode == TaskRunResultEnum.FAILED ? resultCode : TaskRunResultEnum.SUCCESS;
                 }
                 catch (Exception ex)
                 {
@@ -212,7 +212,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                     // continues with the remaining folders.
                     _lastPhase = dir.Name;
                     _lastException = ex;
-                    resultCode = TaskRunResultEnum.Error;
+                    resultCode = TaskRunResultEnum.FAILED;
                 }
             }
             return resultCode;
