@@ -237,6 +237,8 @@ namespace Quaretix.InShop.Modules.Scheduler
                 _shopInfo = new ShopInfo(warehouseIndex, constWWWAddress, constFTPAddress, constUploadUser, constUploadPassword, constServerUser, constServerPassword);
                 _shopInfo.FTPSIsEnabled = constFTPSIsEnabled_bint;
                 _shopInfo.HTTPSIsEnabled = constHTTPSIsEnabled_bint;
+                // the web service addresses (getWebServiceUrl) are built from the domain of the WWW address
+                _shopInfo.Domain = ShopInfo.getDomain(constWWWAddress);
             }
             else
             {

@@ -5,7 +5,8 @@
 //   store/              the shop's data: ImportUploadedData unpacks a package here (object files, Files/...);
 //                       DownloadData packs the object files the configuration names (mode "new": not yet confirmed)
 //   store/confirmed/    object files confirmed by ConfirmDownload (still served in mode "all")
-//   commands.log        the server commands run (RunCommand)
+//   commands.log        the server commands run (RunCommand), the availability feed rebuilds asked for
+//                       (ForceGenerateAvailabilityFeed, which the scheduler's task calls without a login)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -40,6 +41,7 @@ namespace Stubs.ShopWebServices
 			Operations["DownloadData"] = DownloadData;
 			Operations["ConfirmDownload"] = ConfirmDownload;
 			Operations["RunCommand"] = RunCommand;
+			Operations["ForceGenerateAvailabilityFeed"] = ForceGenerateAvailabilityFeed;
 		}
 
 		private string Store
@@ -169,6 +171,12 @@ namespace Stubs.ShopWebServices
 		{
 			LoggedIn(request);
 			File.AppendAllText(Path.Combine(_dataDir, "commands.log"), DateTime.Now.ToString("s") + " " + request.Text("command") + " " + request.Text("parameters") + Environment.NewLine);
+			return Ok();
+		}
+
+		private object ForceGenerateAvailabilityFeed(SoapRequest request)
+		{
+			File.AppendAllText(Path.Combine(_dataDir, "commands.log"), DateTime.Now.ToString("s") + " ForceGenerateAvailabilityFeed" + Environment.NewLine);
 			return Ok();
 		}
 	}

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Remoting;
 using System.Threading;
@@ -16,18 +18,22 @@ using Quaretix.InShop.Misc.Configuration;
 using Quaretix.InShop.Misc.Logging;
 using Quaretix.InShop.Modules.Scheduler;
 using Quaretix.InShop.Tests;
+using Stubs.ShopWebServices;
 using Xunit;
 
 namespace Quaretix.InShop.Modules.Scheduler.Service.Tests
 {
 	/// <summary>
-	/// A shop database with the scheduler's account and two "Test" tasks due now (the second one waits until it is
-	/// stopped), and the service started on it (SchedulerServiceHost).
+	/// A shop database with the scheduler's account, the exchange task asking the shop to rebuild its availability feed
+	/// and two "TestTask" tasks due now (the second one waits until it is stopped), the shop web services stand-in as
+	/// the shop's server, and the service started on it (SchedulerServiceHost).
 	/// </summary>
 	public class RunningService : SchedulerServiceHost
 	{
 		public readonly BusinessCore Core;
-		public readonly int RunTaskID, WaitTaskID;
+		public readonly int FeedTaskID, RunTaskID, WaitTaskID;
+		public readonly string ShopData = Path.Combine(Path.GetTempPath(), "scheduler-shop-" + Guid.NewGuid().ToString("N"));
+		private readonly SoapListener shop;
 
 		public RunningService()
 		{
@@ -37,22 +43,33 @@ namespace Quaretix.InShop.Modules.Scheduler.Service.Tests
 			Core = new BusinessCore(new DBEngine(connection), new LogObject(), new CacheManager("CacheEmpty", "CacheEmpty"), settings);
 			CreateServiceAccount(Core);
 			Core.Login(ServiceUser, ServicePassword);
-			RunTaskID = NewTask("run now", string.Empty);
-			WaitTaskID = NewTask("wait until cancelled", "wait");
+			// the exchange task is due first, the test tasks after it
+			FeedTaskID = NewTask("availability feed", "GenerateAvailabilityFeed", string.Empty, -2);
+			RunTaskID = NewTask("run now", "TestTask", string.Empty, -1);
+			WaitTaskID = NewTask("wait until cancelled", "TestTask", "wait", -1);
+
+			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+			free.Start();
+			int port = ((IPEndPoint)free.LocalEndpoint).Port;
+			free.Stop();
+			shop = new SoapListener(port);
+			shop.Add(new ExchangeService(ShopData, "exchange", "exchange"));
+			shop.Start();
+			ShopAddress = "http://127.0.0.1:" + port;
 			Start(connection);
 		}
 
-		private int NewTask(string name, string str1)
+		private int NewTask(string name, string taskIdent, string str1, int minutes)
 		{
 			ScheduledTask task = new ScheduledTask(Core);
 			task.Name = name;
-			task.TaskIdent = "Test";
+			task.TaskIdent = taskIdent;
 			task.TaskBase.Str1 = str1;
 			TaskTiming timing = new TaskTiming(Core);
 			timing.TimingType = TimingTypeEnum.OnceOnly;
 			timing.PeriodUnit = PeriodUnitEnum.Minute;
 			timing.Period = 0;
-			timing.BaseDateTime = DateTime.Now.AddMinutes(-1);
+			timing.BaseDateTime = DateTime.Now.AddMinutes(minutes);
 			task.TaskTiming = timing;
 			task.Save();
 			return task.IDScheduledTask;
@@ -63,6 +80,12 @@ namespace Quaretix.InShop.Modules.Scheduler.Service.Tests
 		{
 			return WaitFor(Core, idScheduledTask, state);
 		}
+
+		public override void Dispose()
+		{
+			base.Dispose();
+			shop.Dispose();
+		}
 	}
 
 	public class SchedulerServiceTests : IClassFixture<RunningService>
@@ -72,6 +95,14 @@ namespace Quaretix.InShop.Modules.Scheduler.Service.Tests
 		public SchedulerServiceTests(RunningService service)
 		{
 			this.service = service;
+		}
+
+		[Fact]
+		public void DueExchangeTaskOfExchangeTasksAsksTheShopForItsAvailabilityFeedAndItsResultIsSaved()
+		{
+			ScheduledTaskRun run = service.WaitFor(service.FeedTaskID, TaskStateEnum.FINISHED).LastRun;
+			Assert.Equal(TaskRunResultEnum.SUCCESS, run.TaskResult);
+			Assert.Contains("ForceGenerateAvailabilityFeed", File.ReadAllText(Path.Combine(service.ShopData, "commands.log")));
 		}
 
 		[Fact]
@@ -98,7 +129,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service.Tests
 			List<FormDataEventArgs> pages = server.DownloadAllPages();
 			FormDataEventArgs page = Assert.Single(pages);
 			Assert.Equal("Scheduler test shop", page.Warehouse.ShopName);
-			Assert.Equal("Test", page.currentTaskIdent);
+			Assert.Equal("TestTask", page.currentTaskIdent);
 			Assert.Equal("wait until cancelled", page.txActualTaskName);
 
 			DesignerPaths paths = new DesignerPaths();

@@ -42,7 +42,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.Tests
 		{
 			ScheduledTask task = new ScheduledTask(designer.Infrastructure.BusinessCore);
 			task.Name = name;
-			task.TaskIdent = "Test";
+			task.TaskIdent = "TestTask";
 			TaskTiming timing = new TaskTiming(designer.Infrastructure.BusinessCore);
 			timing.TimingType = TimingTypeEnum.Repeat;
 			timing.PeriodUnit = PeriodUnitEnum.Hour;
@@ -83,7 +83,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.Tests
 			Assert.True(control.CodeBook.SelectItem(task.IDScheduledTask));
 			ScheduledTask listed = (ScheduledTask)control.CodeBook.GetSelectedObject();
 			Assert.Equal("Nightly export", listed.Name);
-			Assert.Equal("Test", listed.TaskIdent);
+			Assert.Equal("TestTask", listed.TaskIdent);
 		}
 
 		internal static T Find<T>(Control parent, string name) where T : Control

@@ -32,7 +32,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.Tests
 		{
 			ScheduledTask task = new ScheduledTask(designer.Infrastructure.BusinessCore);
 			task.Name = "wait until cancelled";
-			task.TaskIdent = "Test";
+			task.TaskIdent = "TestTask";
 			task.TaskBase.Str1 = "wait";
 			TaskTiming timing = new TaskTiming(designer.Infrastructure.BusinessCore);
 			timing.TimingType = TimingTypeEnum.OnceOnly;

@@ -21,6 +21,8 @@ namespace Quaretix.InShop.Tests
 		public const string ServiceUser = "shopadmin", ServicePassword = "<ZSS_PASSWORD>";
 		public readonly string Root = Path.Combine(Path.GetDirectoryName(typeof(SchedulerServiceHost).Assembly.Location), "Scheduler");
 		public readonly ConfigManager Config = new ConfigManager();
+		/// <summary>WWW address of the shop (its web services, e.g. the stand-in's http://127.0.0.1:port); empty: none.</summary>
+		public string ShopAddress = string.Empty;
 		public int ServiceAccountID { get; private set; }
 		private Process service;
 
@@ -40,7 +42,7 @@ namespace Quaretix.InShop.Tests
 		{
 			SqlConnectionStringBuilder connection = new SqlConnectionStringBuilder(connectionString);
 			Directory.CreateDirectory(Path.Combine(Root, "Config"));
-			File.WriteAllText(Path.Combine(Root, "Config", "config.xml"), string.Format(ConfigTemplate, connection.DataSource, connection.InitialCatalog, connection.UserID, connection.Password));
+			File.WriteAllText(Path.Combine(Root, "Config", "config.xml"), string.Format(ConfigTemplate, connection.DataSource, connection.InitialCatalog, connection.UserID, connection.Password, ShopAddress));
 			Config.LoadConfig(Path.Combine(Root, "Config", "config.xml"));
 			File.Delete(Path.Combine(Root, "service.lock"));
 
@@ -76,7 +78,7 @@ namespace Quaretix.InShop.Tests
 			return File.Exists(log) ? File.ReadAllText(log) : "(none)";
 		}
 
-		public void Dispose()
+		public virtual void Dispose()
 		{
 			if (service != null && !service.HasExited)
 			{
@@ -127,6 +129,9 @@ namespace Quaretix.InShop.Tests
     <Value Key=""UID"">{2}</Value>
     <Value Key=""PWD"">{3}</Value>
     <Value Key=""ShopName"">Scheduler test shop</Value>
+  </Section>
+  <Section Name=""Shop.Connection.0"">
+    <Value Key=""WWWAddress"">{4}</Value>
   </Section>
 </Config>";
 	}

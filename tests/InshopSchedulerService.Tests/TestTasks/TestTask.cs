@@ -6,7 +6,7 @@ using Quaretix.InShop.Modules.Scheduler;
 namespace Quaretix.InShop.Tests.SchedulerTasks
 {
 	/// <summary>
-	/// The "Test" task: reports one phase, then either ends at once with a result context naming the warehouse and
+	/// The "TestTask" task: reports one phase, then either ends at once with a result context naming the warehouse and
 	/// the account the scheduler logged it in with, or (Str1 "wait") waits until it is stopped, reporting its phase,
 	/// and ends cancelled.
 	/// </summary>
