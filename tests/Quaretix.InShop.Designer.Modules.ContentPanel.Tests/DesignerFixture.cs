@@ -74,10 +74,8 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			Manager.MenuStrip = new MenuStrip();
 
 			SQLConfig sqlConfig = new SQLConfig(db);
-			FormPlacementManager formPlacementManager = new FormPlacementManager();
-			formPlacementManager.DBEngine = db;
-			formPlacementManager.SQLConfig = sqlConfig;
-			Infrastructure = new DesignerInfrastructure(db, core.LogModule, core.Cache, config, core, languageManager, paths, null, formPlacementManager, sqlConfig, null, Manager);
+			FormPlacementManager placement = new FormPlacementManager { DBEngine = db, SQLConfig = sqlConfig };
+			Infrastructure = new DesignerInfrastructure(db, core.LogModule, core.Cache, config, core, languageManager, paths, null, placement, sqlConfig, null, Manager);
 			Infrastructure.WarehouseIndex = 0;
 			Infrastructure.HelpProvider = new HelpProvider();
 			Manager.DesignerInfrastructure = Infrastructure;
