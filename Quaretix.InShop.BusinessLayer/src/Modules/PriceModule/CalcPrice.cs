@@ -20,11 +20,11 @@ namespace Quaretix.InShop.Modules.PriceModule
 
 		private const double EMPTY = int.MinValue;
 
-		private readonly BusinessCore _BusinessCore;
-
+		/// <summary>
+		/// Cena obchodu inBusinessCore v mene Currency se sazbou VATRate, zatim prazdna.
+		/// </summary>
 		public CalcPrice(BusinessCore inBusinessCore, Currency Currency, CountryVATRate VATRate)
 		{
-			_BusinessCore = inBusinessCore;
 			this.Currency = Currency;
 			this.VATRate = VATRate;
 			Value = EMPTY;
