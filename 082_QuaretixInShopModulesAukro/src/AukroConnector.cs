@@ -349,6 +349,7 @@ namespace Quaretix.InShop.Modules.Aukro
         public void aktualizujKategorie()
         {
             AuctionCategoryCollection apCats = this._AuctionProvider.Categories;
+            apCats.Refresh();
             // The category sync runs in four passes against the fresh list from the service. First
             // new categories are added. Then categories whose parent was not known yet are
             // attached. Then existing categories are updated. Last, categories the service no
@@ -618,6 +619,7 @@ namespace Quaretix.InShop.Modules.Aukro
                 cats.Add((this._AuctionProvider.Categories[iaux] as AuctionCategory).IDCategory_Aukro, (this._AuctionProvider.Categories[iaux] as AuctionCategory).IDAuctionCategory);
 
             AttributeColumnCollection colAtribs = this._AuctionProvider.Aukro_Attributes;
+            colAtribs.Refresh();
             SellFormType[] fomStruct = this._WebApiCon.GetAttributes(_AuctionProvider.CountryCode, this._AuctionProvider.WebAPIkey);
 
             AttributeColumn aAtrib;

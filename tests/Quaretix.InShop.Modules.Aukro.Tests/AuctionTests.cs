@@ -11,30 +11,44 @@ using Xunit;
 namespace Quaretix.InShop.Modules.Aukro.Tests
 {
 	/// <summary>
-	/// A seller in the Designer's nest works with the shipped provider AUKRO_CZ_PROVIDER through the relay stand-in.
+	/// The relay stand-in (AukroService3.asmx of stubs/ShopWebServices) with its data in a temporary folder, one portal
+	/// for the tests of the class.
 	/// </summary>
-	[Collection("ShopDatabase")]
-	public class AuctionTests : IDisposable
+	public class RelayFixture : IDisposable
 	{
-		private readonly ShopDatabaseFixture _Db;
-		private readonly SoapListener _Relay;
-		private readonly int _Port;
+		public readonly SoapListener Relay;
+		public readonly int Port;
 
-		public AuctionTests(ShopDatabaseFixture db)
+		public RelayFixture()
 		{
-			_Db = db;
 			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
 			free.Start();
-			_Port = ((IPEndPoint)free.LocalEndpoint).Port;
+			Port = ((IPEndPoint)free.LocalEndpoint).Port;
 			free.Stop();
-			_Relay = new SoapListener(_Port);
-			_Relay.Add(new AukroService(Path.Combine(Path.GetTempPath(), "aukro-relay-" + Guid.NewGuid().ToString("N"))));
-			_Relay.Start();
+			Relay = new SoapListener(Port);
+			Relay.Add(new AukroService(Path.Combine(Path.GetTempPath(), "aukro-relay-" + Guid.NewGuid().ToString("N"))));
+			Relay.Start();
 		}
 
 		public void Dispose()
 		{
-			_Relay.Dispose();
+			Relay.Dispose();
+		}
+	}
+
+	/// <summary>
+	/// A seller in the Designer's nest works with the shipped provider AUKRO_CZ_PROVIDER through the relay stand-in.
+	/// </summary>
+	[Collection("ShopDatabase")]
+	public class AuctionTests : IClassFixture<RelayFixture>
+	{
+		private readonly ShopDatabaseFixture _Db;
+		private readonly int _Port;
+
+		public AuctionTests(ShopDatabaseFixture db, RelayFixture relay)
+		{
+			_Db = db;
+			_Port = relay.Port;
 		}
 
 		/// <summary>A business core logged in as a new administrator whose session works in the nest DESIGNER.</summary>
@@ -71,10 +85,10 @@ namespace Quaretix.InShop.Modules.Aukro.Tests
 		}
 
 		/// <summary>The provider with its login, its preferred city, and the portal's codebooks synchronized.</summary>
-		private AuctionProvider Provider(BusinessCore core, string password)
+		private AuctionProvider Provider(BusinessCore core, string user, string password)
 		{
 			AuctionProvider provider = new AukroBaseModule(core).GetAukroczProvider();
-			provider.UserName = "prodejce";
+			provider.UserName = user;
 			provider.UserPassword = password;
 			provider.WebAPIkey = "webapi-key";
 			provider.PreferredCity = "Praha";
@@ -106,11 +120,19 @@ namespace Quaretix.InShop.Modules.Aukro.Tests
 		public void AuctionOfAProductIsListedAndReadBackFromThePortal()
 		{
 			BusinessCore core = Seller("aukro1");
-			AuctionProvider provider = Provider(core, "heslo");
+			AuctionProvider provider = Provider(core, "prodejce1", "heslo");
 			AukroConnector connector = Connect(core, provider);
 			Assert.Equal("OK", connector.testLogin("OK"));
 			connector.aktualizujKategorie();
 			connector.aktualizujSeznamAtributu();
+			provider.Aukro_Attributes.Refresh();
+			int columns = provider.Aukro_Attributes.Count;
+			connector.aktualizujKategorie();
+			connector.aktualizujSeznamAtributu();
+			provider.Categories.Refresh();
+			provider.Aukro_Attributes.Refresh();
+			Assert.Equal(4, provider.Categories.Count);
+			Assert.Equal(columns, provider.Aukro_Attributes.Count);
 
 			AuctionCategory notebooks = Category(provider, 2);
 			Auction auction = notebooks.CreateNewAuction(Notebook(core, "Notebook X1"));
@@ -134,10 +156,10 @@ namespace Quaretix.InShop.Modules.Aukro.Tests
 		}
 
 		[Fact]
-		public void PortalRefusesAnIncompleteAuctionARepeatedListingAndAWrongPassword()
+		public void PortalRefusesAnIncompleteAuctionARepeatedListingOrCancellingAndAWrongPassword()
 		{
 			BusinessCore core = Seller("aukro2");
-			AuctionProvider provider = Provider(core, "heslo2");
+			AuctionProvider provider = Provider(core, "prodejce2", "heslo");
 			AukroConnector connector = Connect(core, provider);
 			connector.aktualizujKategorie();
 			connector.aktualizujSeznamAtributu();
@@ -155,6 +177,8 @@ namespace Quaretix.InShop.Modules.Aukro.Tests
 			Assert.True(connector.vystavAukci(auction, out error), error);
 			Assert.False(connector.vystavAukci(auction, out error));
 			Assert.StartsWith("This auctions is publicated yet!", error);
+			Assert.True(connector.cancelAuction(auction));
+			Assert.False(connector.cancelAuction(auction));
 
 			provider.UserPassword = "jine";
 			Assert.False(connector.getLogin());
