@@ -21,8 +21,6 @@ namespace Quaretix.InShop.ShopManager
     using Quaretix.InShop.Components;
     using Quaretix.InShop.Misc;
     using Quaretix.InShop.DatabaseLayer;
-    using Quaretix.InShop.BusinessCore;
-    using Quaretix.InShop.CacheManager;
     using Quaretix.InShop.Misc.General;
     using Quaretix.InShop.Misc.General.Logging;
 

@@ -33,8 +33,6 @@ namespace Quaretix.InShop.ShopManager
 	{
 		#region Property
 
-		public int DefaultTargetCountryID { get; set; }
-
 		public bool Precompilling { get; set; }
 
 		#endregion

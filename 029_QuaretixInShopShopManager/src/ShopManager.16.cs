@@ -463,7 +463,7 @@ namespace Quaretix.InShop.ShopManager {
 		private static TimeSpanCounter _Restart1HourCounter = new TimeSpanCounter(new TimeSpan(1, 0, 0), 12);
 
 
-		private static Quaretix.InShop.Misc.LockTypes.LockDateTime _lastAvailabilityCountersSave = new Quaretix.InShop.Misc.LockTypes.LockDateTime(0);
+		private static Quaretix.InShop.Misc.Cache.LockDateTime _lastAvailabilityCountersSave = new Quaretix.InShop.Misc.Cache.LockDateTime(0);
 		private static object _availCountersLocker = new object();
 		/// <summary>
 		/// Runs FirstLoadAvailabilityCounters during static initialization. It must stay declared

@@ -9,7 +9,6 @@ using Quaretix.InShop.Misc.Helpers;
 using System.Web.SessionState;
 using Quaretix.InShop.Misc.General;
 using Quaretix.InShop.Misc.Security;
-using Quaretix.InShop.ConfigManager;
 using Quaretix.InShop.Misc;
 using Quaretix.InShop.Web;
 

@@ -1423,7 +1423,6 @@ namespace Quaretix.InShop.ShopManager
             }
         }
 
-        private string _CountryByIPAddress;
         /// <summary>
         /// Gets the country according to the IP address of the client (uses statlog)
         /// </summary>

@@ -21,11 +21,9 @@ namespace Quaretix.InShop.ShopManager
     using Quaretix.InShop.Misc.Encoder;
     using Quaretix.InShop.Misc.Logging;
     using Quaretix.InShop.Misc.FileLog;
-    using Quaretix.InShop.Misc.LockTypes;
     using Quaretix.InShop.Modules;
     using Quaretix.InShop.LayoutModule;
     using Quaretix.InShop.Globals;
-    using Quaretix.InShop.DBEngine;
     using Quaretix.InShop.BusinessLayer;
     using System.Linq.Expressions;
     using Layout;

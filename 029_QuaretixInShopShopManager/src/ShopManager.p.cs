@@ -6,14 +6,11 @@ using Quaretix.InShop.Misc.General;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.Modules;
 using Quaretix.InShop.Misc;
-using ShopManager.Modules.EventsModule;
 using Quaretix.InShop.Misc.Handlers.EventModules;
 using System.Collections;
 using Quaretix.InShop.Logging;
-using ShopManager.Modules.CacheManager;
 using System.Collections.Generic;
 using System.Web.UI;
-using ShopManager.Modules.UrlRewrite;
 
 namespace Quaretix.InShop.ShopManager
 {

@@ -2,7 +2,7 @@ using System.Linq;
 using System.Runtime.Remoting.Messaging;
 using System.Web;
 using Quaretix.InShop.Misc.General;
-using Quaretix.InShop.Misc.LockTypes;
+using Quaretix.InShop.Misc.Cache;
 using System.Xml;
 using System;
 

@@ -21,6 +21,35 @@ namespace Quaretix.InShop.Global
 			public object EnabledValue { get; set; }
 
 			public object CurrentValue { get; set; }
+
+			/// <summary>
+			/// Stav omezeni (plati, prekroceno, nelze zjistit).
+			/// </summary>
+			public RestrictionState State { get; set; }
+
+			/// <summary>
+			/// Chyba zjistovani aktualni hodnoty, jinak null.
+			/// </summary>
+			public Exception Error { get; set; }
+
+			public int Rank { get; set; }
+
+			/// <summary>
+			/// Omezeni lze rozsirit dokoupenim licence.
+			/// </summary>
+			public bool BuyEnabled { get; set; }
+
+			/// <summary>
+			/// Typ hodnoty omezeni (string, int, bool).
+			/// </summary>
+			public Type ValueType { get; set; }
+		}
+
+		public enum RestrictionState
+		{
+			Valid,
+			Exceeded,
+			Unknown
 		}
 
 		public static RestrictionsInfo CheckRestrictions(BusinessCore core, DBEngine dbEngine)

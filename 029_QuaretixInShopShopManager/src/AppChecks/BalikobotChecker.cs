@@ -2,6 +2,7 @@
 
 using System;
 using System.Collections.Generic;
+using System.Threading.Tasks;
 using Quaretix.InShop.BusinessLayer;
 
 using Quaretix.InShop.BusinessLayer.Communication;
@@ -214,6 +215,11 @@ namespace Quaretix.InShop.ShopManager.AppChecks
             }
 
             return answer;
+        }
+
+        public Task<AppCheckResult> RunCheckAsync(ShopManager shopMan, AppCheckOptions options)
+        {
+            return Task.FromResult(RunCheck(shopMan, options));
         }
 
         private static String trimError(string value) {

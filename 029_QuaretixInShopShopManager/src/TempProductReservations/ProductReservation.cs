@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using Quaretix.InShop.Misc.LockTypes;
+using Quaretix.InShop.Misc.Cache;
 
 namespace Quaretix.InShop.ShopManager.TempProductReservations
 {
@@ -192,7 +192,7 @@ namespace Quaretix.InShop.ShopManager.TempProductReservations
 		/// <summary>
 		/// Pocitadlo pending rezervaci.
 		/// </summary>
-		Misc.LockTypes.LockDouble _AmountSum = new Misc.LockTypes.LockDouble(0);
+		Misc.Cache.LockDouble _AmountSum = new Misc.Cache.LockDouble(0);
 
 		/// <summary>
 		/// Metoda pro modifikaci pocitadla rezervaci.
@@ -307,7 +307,7 @@ namespace Quaretix.InShop.ShopManager.TempProductReservations
 		/// <summary>
 		/// Pocitadlo rezervaci.
 		/// </summary>
-		Misc.LockTypes.LockDouble _AmountSum = new Misc.LockTypes.LockDouble(0d);
+		Misc.Cache.LockDouble _AmountSum = new Misc.Cache.LockDouble(0d);
 
 		/// <summary>
 		/// Metoda pro modifikaci pocitadla rezervaci.

@@ -1,0 +1,13 @@
+using System;
+
+namespace Quaretix.InShop.Modules
+{
+  /// <summary>
+  /// Polozka cache parseru pro zpracovani tagu v textu (PET): podle jejiho typu parser sklada
+  /// klic skupiny cache, pod kterou uklada predzpracovana data tagu.
+  /// </summary>
+  [Serializable]
+  public class InShopPETProcessTagItem
+  {
+  }
+}
