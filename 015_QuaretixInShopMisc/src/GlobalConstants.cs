@@ -404,7 +404,30 @@ namespace Quaretix.InShop.Misc
             SELECTBAR,
             GROUPBAR,
             EMAIL,
-            API
+            API,
+            // 15 is TemplatePositionValues.MAINHEAD; positions of the later template sets follow it
+            /// <summary>template of a view (list or detail) inside the main bar</summary>
+            VIEWTEMPLATE = 16,
+            /// <summary>template called instead of the page when the answer is JSON</summary>
+            USECALLTEMPLATEFORJSON,
+            /// <summary>template named by the page itself (CallTemplate)</summary>
+            UserDefined,
+            /// <summary>template of the navigation path (pager, breadcrumbs)</summary>
+            Path,
+            /// <summary>shared template of the template set (image src-set)</summary>
+            Common,
+            /// <summary>template of a whole fragment (product picture)</summary>
+            Full,
+
+            // names of the same positions in the shop manager (029) and the shop modules
+            Layout = LAYOUT,
+            Header = HEADER,
+            LeftBar = LEFTBAR,
+            MainBar = MAINBAR,
+            RightBar = RIGHTBAR,
+            Footer = FOOTER,
+            BARPos5 = MAINBAR,
+            CONTENT = MAINBAR
         }
 
         /// <summary>

@@ -60,7 +60,11 @@ namespace Quaretix.InShop.Modules
 		/// <summary>
 		/// Check should be run once a week at time and day specified in Designer (configured in ConfigInShop under the code "SystemChecks") 
 		/// </summary>
-		WEEKLY		= 2			
+		WEEKLY		= 2,
+		/// <summary>
+		/// The stored frequency is none of the above
+		/// </summary>
+		HasNotDefinedFreqType = -1
 	}
 
 

@@ -24,7 +24,10 @@ namespace Quaretix.InShop.Modules
       Continue,
       StopAction,
       StopOtherEvents,
-      StopActionAndOtherEvents
+      StopActionAndOtherEvents,
+      // names of the shop manager (029): Reject stops the action, Abort the action and the other events
+      Reject = StopAction,
+      Abort = StopActionAndOtherEvents
       }
     private string _ModuleFullName;
     private bool _ActionFailed;

@@ -9,6 +9,34 @@ namespace Quaretix.InShop.Modules
   public class LayoutFilters
   {
     private ArrayList _Ordering = new ArrayList();
+    private InshopTreeContainer _Constraints = new InshopTreeContainer();
+    private InshopTreeContainer _ParamsConstraints = new InshopTreeContainer();
+
+    /// <summary>
+    /// Strom podminek nad objekty.
+    /// </summary>
+    public InshopTreeContainer Constraints
+    {
+      get { return _Constraints; }
+    }
+
+    /// <summary>
+    /// Podminky nad parametry produktu: dvojice uzlu (vlastnost, hodnota) za sebou.
+    /// </summary>
+    public InshopTreeContainer ParamsConstraints
+    {
+      get { return _ParamsConstraints; }
+    }
+
+    public bool HasConstraints
+    {
+      get { return _Constraints.Nodes.Count > 0; }
+    }
+
+    public bool HasParamsConstraints
+    {
+      get { return _ParamsConstraints.Nodes.Count > 0; }
+    }
 
     public InshopSearchTable SearchTable { get; set; }
 
@@ -29,13 +57,15 @@ namespace Quaretix.InShop.Modules
     }
 
     /// <summary>
-    /// Zrusi vsechny podminky i razeni.
+    /// Zrusi vsechny podminky (i stromy podminek) i razeni.
     /// </summary>
     public void Clear()
     {
       SearchTable = null;
       ParamSearchTable = null;
       _Ordering = new ArrayList();
+      _Constraints.Nodes.Clear();
+      _ParamsConstraints.Nodes.Clear();
     }
   }
 }

@@ -22,6 +22,26 @@ namespace Quaretix.InShop.Modules
 		ATLEASTWORDWITHSTART /**<Hledat nejake slovo ze vstupu (OR), oslovo zada uzivatel konci *, ktera se nehleda*/, 
 		ALLWORDSWITHSTART /**<Hledat vsechna slova zadana v search clausi (bez ohledu na poradi a vzdalenost (AND)), jedno slovo zada uzivatel konci *, ktera se nehleda*/, 
 		ATLEASTWORDFORCONTAINS /**<Hledat nejake slovo ze vstupu (OR) pomoci CONTAINS, spolu s (OR)*/, 
-		ALLWORDSFORCONTAINS /**<Hledat vsechna slova zadana v search clausi (bez ohledu na poradi a vzdalenost (AND)) pomoci CONTAINS, spolu s (AND)*/
+		ALLWORDSFORCONTAINS /**<Hledat vsechna slova zadana v search clausi (bez ohledu na poradi a vzdalenost (AND)) pomoci CONTAINS, spolu s (AND)*/,
+		PROXIMITYWORDS /**<Hledat slova v blizkosti (NEAR bez poradi)*/,
+		ESCAPEDPHRASE /**<Fraze s escapovanymi znaky regularniho vyrazu, bez dalsiho rozkladu*/,
+
+		// jmena techze druhu hledani v parseru obchodu (029)
+		FunctionsOnly = SEARCHPHRASE,
+		And = ALLWORDS,
+		ExactPhrase = EXACTPHRASE,
+		Or = ATLEASTWORD,
+		NotOperator = NOTWORDS,
+		Near = PROXIMITY,
+		Inflectional = GENERATION,
+		Accented = GENERATION_THESAURUS,
+		Like = LIKE,
+		Contains = SIMPLEPHRASE,
+		OrWilcards = ATLEASTWORDWITHSTART,
+		AND_Wilcars = ALLWORDSWITHSTART,
+		ContainsOR = ATLEASTWORDFORCONTAINS,
+		ContainsAND = ALLWORDSFORCONTAINS,
+		Proximity = PROXIMITYWORDS,
+		EnableEscBackSlashRegex = ESCAPEDPHRASE
 	}
 }

@@ -10,7 +10,7 @@ namespace Quaretix.InShop.ShopManager
         {
             public CheckMessage Add(AppCheckResult.EnumMessageType type, string message)
             {
-                CheckMessage cm = new ShopManager.AppCheckResult.CheckMessage()
+                CheckMessage cm = new AppCheckResult.CheckMessage()
                 {
                     Type = type,
                     Message = message,
@@ -25,7 +25,7 @@ namespace Quaretix.InShop.ShopManager
             /// </summary>
             public CheckMessage Add(string msg)
             {
-                CheckMessage cm = new ShopManager.AppCheckResult.CheckMessage()
+                CheckMessage cm = new AppCheckResult.CheckMessage()
                 {
                     Type = EnumMessageType.OTHER,
                     Message = msg,

@@ -938,7 +938,7 @@ namespace Quaretix.InShop.ShopManager
 
 				IInShopModuleTagProcessor processor = this.GetTagProcessorInstance(tInfo);					
 
-				if(tInfo.TagType!=(int)TagType.TagProcessing)
+				if(tInfo.TagType!=(int)InShopModuleTagType.Process)
 					throw new EInShopModuleIncorrectTagType();
 
 				// With a null table, parameter checks and defaults are skipped completely, and the
@@ -1056,7 +1056,7 @@ namespace Quaretix.InShop.ShopManager
 
 				IInShopModuleTagProcessor processor = this.GetTagProcessorInstance(tInfo);					
 
-				if(tInfo.TagType!=(int)TagType.TagProcessing)
+				if(tInfo.TagType!=(int)InShopModuleTagType.Process)
 					throw new EInShopModuleIncorrectTagType();
 
 				if(parameters!=null)
@@ -1750,7 +1750,7 @@ namespace Quaretix.InShop.ShopManager
 
                 IInShopModuleTagProcessor processor = this.GetTagProcessorInstance(tInfo);
 
-                if (tInfo.TagType != (int)TagType.CollectionProcessing)
+                if (tInfo.TagType != (int)InShopModuleTagType.Collection)
                     throw new EInShopModuleIncorrectTagType();
 
                 // Unlike ProcessTag, the parameters table is not null-checked here, so callers
@@ -1796,7 +1796,7 @@ namespace Quaretix.InShop.ShopManager
 
                 IInShopModuleTagProcessor processor = this.GetTagProcessorInstance(tInfo);
 
-                if (tInfo.TagType != (int)TagType.CollectionProcessing)
+                if (tInfo.TagType != (int)InShopModuleTagType.Collection)
                     throw new EInShopModuleIncorrectTagType();
 
                 foreach (InShopTagParameterInfo tpi in tInfo.TagParameters)

@@ -14,7 +14,6 @@ namespace Quaretix.BL.Api { }
 namespace Quaretix.Diagnostics.CounterGeneration { }
 namespace Quaretix.Framework.SystemExtensions { }
 namespace Quaretix.InShop.Base.Business { }
-namespace Quaretix.InShop.BusinessConfig { }
 namespace Quaretix.InShop.BusinessLayer.BL.Configuration { }
 namespace Quaretix.InShop.BusinessLayer.Communication { }
 namespace Quaretix.InShop.BusinessLayer.GlobalInterfaces { }
@@ -70,3 +69,7 @@ namespace Quaretix.WebToolkit.Core.DbToolsHelpers { }
 // ShopManager.9.cs imports the static members of a class of the statistics logger that no part declares; none of them
 // is used there, so the class stands empty.
 namespace Quaretix.InShop.Modules.StatLog { internal static class Deduplicator { } }
+// TempProductReservations/_cs (the file with the reservation action kinds, built under its own name) imports these.
+namespace Quaretix.InShop.BusinessLayer.BusinessEntities.Collections { }
+// ShopManager.6.cs names a data context of the dynamic SQL in a using alias for a documentation reference only.
+namespace Quaretix.InShop.BusinessLayer.DynSql { internal class DynamicDataContext { } }

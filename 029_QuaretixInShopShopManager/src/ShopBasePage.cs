@@ -23,6 +23,7 @@ namespace Quaretix.InShop.ShopManager
     using Quaretix.InShop.DatabaseLayer;
     using Quaretix.InShop.Misc.General;
     using Quaretix.InShop.Misc.General.Logging;
+    using static Quaretix.InShop.Misc.GlobalConstants;
 
     #region ShopBasePage : ShopManagedPage
     /// <summary>

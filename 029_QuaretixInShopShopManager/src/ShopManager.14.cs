@@ -9,7 +9,7 @@ using System.Diagnostics;
 using System.Data;
 using System.Data.SqlClient;
 using System.Reflection;
-using Quaretix.InShop.BusinessConfig;
+using Quaretix.InShop.BusinessLayer.BusinessConfig;
 using Quaretix.InShop.Misc;
 using Quaretix.InShop.Misc.Exceptions;
 
@@ -487,7 +487,7 @@ namespace Quaretix.InShop.ShopManager
                 {
                     // The product overload falls back when the product or ShopManager is null; the
                     // level overload calls SM.Infrastructure without a null check.
-                    if (urlManager.CreateFriendlyURLForObject(product.Product, true, parameters, null, SM.Infrastructure, true, ref result))
+                    if (urlManager.CreateFriendlyURLForObject(product.Product, true, parameters, null, SM.Infrastructure, true, out result))
                         return result;
                     else
                         result = null;
@@ -511,7 +511,7 @@ namespace Quaretix.InShop.ShopManager
             IFriendlyURLManager urlManager = FriendlyURLManagerAccessor.Current;
             if (urlManager != null)
             {
-                if (!urlManager.CreateFriendlyURLForObject(level, true, parameters, null, SM.Infrastructure, true, ref result))
+                if (!urlManager.CreateFriendlyURLForObject(level, true, parameters, null, SM.Infrastructure, true, out result))
                     result = null;
             }
 

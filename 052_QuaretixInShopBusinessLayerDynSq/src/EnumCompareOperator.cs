@@ -26,7 +26,22 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         BITWISEANDEQUAL,
         NOTDEFINEDWITHVALUE,
         INRANGE,
-        NOTLIKE
+        NOTLIKE,
+
+        // names the shop manager (029) and the shop modules use for the same operators
+        opLT = LESS,
+        opGE = HIGHEREQUAL,
+        opNE = NONEQUAL,
+        EqualOperator = ISEQUAL,
+        LesserOperator = LESS,
+        LesserEqualOperator = LESSEQUAL,
+        LikeOperator = LIKE,
+        GreaterOperator = HIGHER,
+        GreaterEqualOperator = HIGHEREQUAL,
+        GreaterThanOrEquals = HIGHEREQUAL,
+        NotEqualOperator = NONEQUAL,
+        EmptyOperator = ISNULL,
+        NotLikeOperator = NOTLIKE
     }
 
     /// <summary>
@@ -40,7 +55,13 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         NOT = 2,
         XOR = 3,
         XAND = 4,
-        CONTAINSOPERATOR = 5
+        CONTAINSOPERATOR = 5,
+        /// <summary>
+        /// Negated OR: true when none of the children holds, written as "(NOT (a OR b))".
+        /// </summary>
+        NotOR = 6,
+
+        AndOperator = AND
     }
 
     public enum EnumProcedureType
@@ -60,7 +81,13 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         Czech = 0,
         Slovak = 1,
         English = 2,
-        German = 3
+        German = 3,
+
+        // language codes the shop manager (029) maps the active language to
+        CS = Czech,
+        SK = Slovak,
+        EN = English,
+        DE = German
     }
 
 }

@@ -457,6 +457,21 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         public virtual string ToDynSql(List<AvailableWhereConstraint> availConstrs, bool useEncryption, bool withFullText)
         {
             StringBuilder sbText = new StringBuilder();
+            if (this.EnumOperator == EnumBindOperator.NotOR)
+            {
+                // NotOR negates the OR of its children: "(NOT (a OR b))".
+                foreach (IFilter cItm in ChildItems)
+                {
+                    string nestedChild = cItm.ToDynSql(availConstrs, useEncryption, withFullText);
+                    if (!String.IsNullOrEmpty(nestedChild))
+                    {
+                        if (sbText.Length > 0)
+                            sbText.Append(" OR ");
+                        sbText.Append(nestedChild);
+                    }
+                }
+                return sbText.Length > 0 ? "(NOT (" + sbText.ToString() + "))" : string.Empty;
+            }
             if (ChildItems.Count > 0)
             {
                 // Children that produce empty text are skipped, so an empty subtree adds neither

@@ -16,6 +16,15 @@ namespace Quaretix.InShop.Misc.Logging
         Async = 4,
 
         /// <summary>Ladicí zpráva zapsaná mimo vnoření akcí</summary>
-        DEBUG_NOT_NESTED = 5
+        DEBUG_NOT_NESTED = 5,
+
+        /// <summary>Ladicí zpráva obchodu</summary>
+        DebuggingLog = 6,
+
+        /// <summary>Upozornění pro správce obchodu</summary>
+        ShopNotification = 7,
+
+        /// <summary>Chyba aplikace (totéž co Error)</summary>
+        ApplicationError = Error
     }
 }

@@ -254,6 +254,25 @@ namespace Quaretix.InShop.BusinessLayer
 			get { return Subject != null && Subject.ContactAddress != null ? Subject.ContactAddress.Surname : string.Empty; }
 		}
 
+		public string ContactPersonEmail
+		{
+			get { return Subject != null && Subject.ContactAddress != null ? Subject.ContactAddress.Email : string.Empty; }
+		}
+
+		/// <summary>
+		/// Klic jazyka uctu (Language), bez jazyka int.MinValue.
+		/// </summary>
+		public int IDLanguage
+		{
+			get { CheckAttributes("IDLanguage"); return _Attributes.IDLanguage; }
+			set { _Attributes.IDLanguage = SetAttrribute(ref _Attributes.IDLanguage, value); }
+		}
+
+		/// <summary>
+		/// Ucet vidi jen koncove ceny; obchod priznak drzi po dobu session navstevnika, v databazi se nevede.
+		/// </summary>
+		public bool HasOnlyEndPrices { get; set; }
+
 		/// <summary>
 		/// Pripravi ucet na zmeny (PrepareForUpdate); s Reload ho predtim znovu nacte z databaze.
 		/// </summary>

@@ -18,6 +18,7 @@ namespace Quaretix.InShop.BusinessLayer
 
 		private AccountGroupAttributes _Attributes = new AccountGroupAttributes();
 		private RightsHolder _RightsHolder = null;
+		private FilterForRightsHolderCollection _ProductFilters = null;
 		private AccountInAccountGroupCollectionForAccountGroup _AccountInAccountGroups = null;
 
 		protected override BaseAttributes Attributes { get { return _Attributes; } }
@@ -61,6 +62,20 @@ namespace Quaretix.InShop.BusinessLayer
 					_RightsHolder = (RightsHolder)SetProperty(_RightsHolder, holder, ref _Attributes.IDRightsHolder, int.MinValue);
 				}
 				return _RightsHolder;
+			}
+		}
+
+		/// <summary>
+		/// Filtry produktu drzitele prav skupiny; null, kdyz skupina drzitele jeste nema.
+		/// </summary>
+		public FilterForRightsHolderCollection ProductFilters
+		{
+			get
+			{
+				CheckAttributes("IDRightsHolder");
+				if (_ProductFilters == null && _Attributes.IDRightsHolder != int.MinValue)
+					_ProductFilters = new FilterForRightsHolderCollection(_BusinessCore, "FiltersForRightsHolder", RightsHolder);
+				return _ProductFilters;
 			}
 		}
 

@@ -246,6 +246,7 @@ namespace Quaretix.InShop.BusinessLayer
 			if (parameters == null)
 				parameters = new SqlParameter[0];
 
+			DateTime openingStart = DateTime.Now;
 			CollectionCacheData data = new CollectionCacheData();
 			data.RealType = realType;
 			if (realType == EnumProcedureType.COUNT)
@@ -268,6 +269,7 @@ namespace Quaretix.InShop.BusinessLayer
 				data.Rows = rows.ToArray();
 				data.Count = data.Rows.Length;
 			}
+			OpeningTime += DateTime.Now - openingStart;
 			if (useCache)
 				cache.Add(CacheObjectType, key, data, 0, 0, 0, 0, 0, 5, 1);
 			return data;

@@ -67,6 +67,21 @@ namespace Quaretix.InShop.BusinessLayer
 			}
 		}
 
+		private CountryLanguageCollection _UsedLanguages = null;
+
+		/// <summary>
+		/// Jazyky zeme v poradi, v jakem se nabizeji navstevnikum ze zeme.
+		/// </summary>
+		public CountryLanguageCollection UsedLanguages
+		{
+			get
+			{
+				if (_UsedLanguages == null)
+					_UsedLanguages = new CountryLanguageCollection(_BusinessCore, "CountryLanguages", this);
+				return _UsedLanguages;
+			}
+		}
+
 		public Country(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }
 
 		public Country(BusinessCore inBusinessCore, ObjectData Data, string Property) : base(inBusinessCore, Data, Property) { }

@@ -17,6 +17,8 @@ namespace Quaretix.InShop.BusinessLayer
 		// standardData a unchanged = odpovida databazi (ReadyForSave)
 		New = Added,
 		standardData = ReadyForSave,
-		unchanged = ReadyForSave
+		unchanged = ReadyForSave,
+		// obchod (029): objekt zmeneny po nacteni (ulozi se jako Changed)
+		DirtyCustom = Changed
 	}
 }

@@ -16,5 +16,10 @@ namespace Quaretix.InShop.BusinessLayer
 		/// Polozka ma vybrane komponenty (sestava produktu).
 		/// </summary>
 		bool HasComponents { get; }
+
+		/// <summary>
+		/// Vybrane komponenty sestavy (u polozky bez komponent prazdne).
+		/// </summary>
+		IComponentCollection GetSelectedComponents();
 	}
 }

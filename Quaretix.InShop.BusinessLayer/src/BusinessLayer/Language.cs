@@ -53,6 +53,21 @@ namespace Quaretix.InShop.BusinessLayer
 			set { _Currency = (Currency)SetProperty(_Currency, value, ref _Attributes.IDCurrency, value != null ? value.IDCurrency : int.MinValue); }
 		}
 
+		private LanguageCurrencyCollection _EnabledCurrencies = null;
+
+		/// <summary>
+		/// Meny, ktere si navstevnik s timto jazykem muze zvolit.
+		/// </summary>
+		public LanguageCurrencyCollection EnabledCurrencies
+		{
+			get
+			{
+				if (_EnabledCurrencies == null)
+					_EnabledCurrencies = new LanguageCurrencyCollection(_BusinessCore, "LanguageCurrencies", this);
+				return _EnabledCurrencies;
+			}
+		}
+
 		public Language(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }
 
 		public Language(BusinessCore inBusinessCore, ObjectData Data, string Property) : base(inBusinessCore, Data, Property) { }

@@ -415,6 +415,11 @@ namespace Quaretix.InShop.BusinessLayer
 			get { return OwnedCollection(ref _GroupedWithProducts, "GroupedWithProducts"); }
 		}
 
+		/// <summary>
+		/// Ulozeni vyrobku nema znovu pouzit pravidla ukladani (vyrobek prave uklada jejich beh).
+		/// </summary>
+		public bool SaveRulesDisabled { get; set; }
+
 		public PriceCollection AllPrices
 		{
 			get

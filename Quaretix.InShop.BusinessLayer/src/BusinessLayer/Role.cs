@@ -11,6 +11,7 @@ namespace Quaretix.InShop.BusinessLayer
 	{
 		private RoleAttributes _Attributes = new RoleAttributes();
 		private RightsHolder _RightsHolder = null;
+		private FilterForRightsHolderCollection _ProductFilters = null;
 
 		protected override BaseAttributes Attributes { get { return _Attributes; } }
 
@@ -41,6 +42,19 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			get { CheckAttributes("IDRightsHolder"); return _RightsHolder = (RightsHolder)GetPropertyValue("RightsHolder", _RightsHolder, _Attributes.IDRightsHolder); }
 			set { _RightsHolder = (RightsHolder)SetProperty(_RightsHolder, value, ref _Attributes.IDRightsHolder, value != null ? value.IDRightsHolder : int.MinValue); }
+		}
+
+		/// <summary>
+		/// Filtry produktu drzitele prav role; null, kdyz role drzitele nema.
+		/// </summary>
+		public FilterForRightsHolderCollection ProductFilters
+		{
+			get
+			{
+				if (_ProductFilters == null && RightsHolder != null)
+					_ProductFilters = new FilterForRightsHolderCollection(_BusinessCore, "FiltersForRightsHolder", RightsHolder);
+				return _ProductFilters;
+			}
 		}
 
 		/// <summary>

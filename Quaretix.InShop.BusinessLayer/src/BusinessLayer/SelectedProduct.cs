@@ -33,6 +33,25 @@ namespace Quaretix.InShop.BusinessLayer
 		/// <summary>
 		/// Hodnoty se ctou z produktu.
 		/// </summary>
+		/// <summary>
+		/// Hlavni vyrobek skupiny automatickeho seskupovani, do ktere vyrobek patri (u hlavniho vyrobku on
+		/// sam); vyrobek mimo skupinu null.
+		/// </summary>
+		public Product MainGroupingProduct
+		{
+			get
+			{
+				Product product = Product;
+				if (product == null)
+					return null;
+				if (product.GroupedWithProducts.Count > 0)
+					return product.GroupedWithProducts[0].Product;
+				if (product.GroupedProducts.Count > 0)
+					return product;
+				return null;
+			}
+		}
+
 		public object GetValue(string Name)
 		{
 			return _Product.GetValue(Name);

@@ -24,7 +24,7 @@ namespace Quaretix.InShop.Misc.General
 
         static CultureInfo ENUSCulture = CultureInfo.GetCultureInfo("en-US");
 
-        public static string GetAttributeValue(XmlNode node, string name)
+        public static string GetAttributeValue(this XmlNode node, string name)
         {
             return StaticFunctions.GetAttributeValue(node, name, string.Empty);
         }
@@ -301,7 +301,7 @@ namespace Quaretix.InShop.Misc.General
         /// Reuses an existing attribute whose name differs only in case, so writing "Port" over
         /// "port" never creates a duplicate. A new attribute is created with the casing given here.
         /// </summary>
-        public static void SetAttributeValue(XmlNode node, string name, object Value)
+        public static void SetAttributeValue(this XmlNode node, string name, object Value)
         {
             XmlAttribute foundAttr = null;
             foreach (XmlAttribute attr in node.Attributes)
@@ -413,7 +413,7 @@ namespace Quaretix.InShop.Misc.General
                 return null;
         }
 
-        public static T ConvertTo<T>(object value)
+        public static T ConvertTo<T>(this object value)
         {
             return (T) ConvertToSystemType(value, typeof (T));
         }
@@ -689,7 +689,7 @@ namespace Quaretix.InShop.Misc.General
         /// A null result from the conversion (e.g. from DBNull-free but null-producing input) fails
         /// the unboxing and is caught, so defValue is returned.
         /// </summary>
-        public static int ConvertToInt(object value, int defValue)
+        public static int ConvertToInt(this object value, int defValue)
         {
             if (value == null || (value is string && value.ToString() == string.Empty))
                 return defValue;
@@ -704,7 +704,7 @@ namespace Quaretix.InShop.Misc.General
             }
         }
 
-        public static DateTime ConvertToDateTime(object value, DateTime defValue)
+        public static DateTime ConvertToDateTime(this object value, DateTime defValue)
         {
             if (value == null)
                 return defValue;
@@ -891,7 +891,7 @@ namespace Quaretix.InShop.Misc.General
         /// 2.5 s gives "0:02,5", and 0.5 s gives "500.00 ms" with the current culture's decimal
         /// sign. Thresholds are strict "greater than", so exactly 10 s uses the tenths format.
         /// </summary>
-        public static string FormatDuration(TimeSpan value)
+        public static string FormatDuration(this TimeSpan value)
         {
             string retVal = string.Empty;
             try

@@ -7,6 +7,7 @@ using Quaretix.InShop.Misc.Logging;
 using System.Data;
 using System.Data.SqlClient;
 using Quaretix.InShop.BusinessLayer.DynSql;
+using BusinessConfig = Quaretix.InShop.BusinessLayer.BusinessConfig;
 
 namespace Quaretix.InShop.Modules
 {

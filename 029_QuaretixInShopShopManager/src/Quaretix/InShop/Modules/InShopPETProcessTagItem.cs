@@ -6,7 +6,6 @@ namespace Quaretix.InShop.Modules
   /// Polozka cache parseru pro zpracovani tagu v textu (PET): podle jejiho typu parser sklada
   /// klic skupiny cache, pod kterou uklada predzpracovana data tagu.
   /// </summary>
-  [Serializable]
   public class InShopPETProcessTagItem
   {
   }

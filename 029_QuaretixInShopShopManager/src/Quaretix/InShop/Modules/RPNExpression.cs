@@ -7,7 +7,6 @@ namespace Quaretix.InShop.Modules
   /// Vyraz prevedeny parserem do postfixove (RPN) podoby: seznam operandu a operatoru a priznak,
   /// zda vyraz obsahuje tag obchodu. Uklada se do cache pod hashem textu vyrazu.
   /// </summary>
-  [Serializable]
   public class RPNExpression
   {
     private readonly ArrayList _List;

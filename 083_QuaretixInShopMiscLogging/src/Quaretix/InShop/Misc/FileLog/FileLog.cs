@@ -29,6 +29,8 @@ namespace Quaretix.InShop.Misc.FileLog
 		Warning = WARNING,
 		LogWarning = WARNING,
 		LogError = ERROR,
+		Low = LOW,
+		Priority0 = ALL,
 		Enforced = Int32.MaxValue - 1,
 		NONE = Int32.MaxValue
 	}

@@ -1,0 +1,19 @@
+using System;
+
+namespace Quaretix.InShop.BusinessLayer
+{
+	/// <summary>
+	/// Razeni filtru v poradi (vlastnik filtr Filter).
+	/// </summary>
+	public class OrderConditionForFilterCollection : BasicCollection
+	{
+		public OrderConditionForFilterCollection(BusinessCore core, string Name, BaseBusinessObject Owner) : base(core, Name, Owner) { }
+
+		public OrderConditionForFilterCollection(BasicCollection ParentCollection) : base(ParentCollection) { }
+
+		public new OrderCondition this[int index]
+		{
+			get { return (OrderCondition)base[index]; }
+		}
+	}
+}

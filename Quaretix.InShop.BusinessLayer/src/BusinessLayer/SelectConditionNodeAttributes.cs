@@ -1,0 +1,17 @@
+using System;
+using Quaretix.InShop.MicroCore;
+
+namespace Quaretix.InShop.BusinessLayer
+{
+	[Serializable]
+	public class SelectConditionNodeAttributes : BaseAttributes
+	{
+		public int IDSelectConditionNode = int.MinValue;
+		public int IDParentNode = int.MinValue;
+		public int Operator = 0;
+
+		public override int GetPrimaryKey() { return IDSelectConditionNode; }
+
+		public override void SetPrimaryKey(int Value) { IDSelectConditionNode = Value; }
+	}
+}

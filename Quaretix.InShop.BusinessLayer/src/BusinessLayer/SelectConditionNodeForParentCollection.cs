@@ -1,0 +1,19 @@
+using System;
+
+namespace Quaretix.InShop.BusinessLayer
+{
+	/// <summary>
+	/// Podrizene uzly uzlu filtru (vlastnik uzel SelectConditionNode).
+	/// </summary>
+	public class SelectConditionNodeForParentCollection : BasicCollection
+	{
+		public SelectConditionNodeForParentCollection(BusinessCore core, string Name, BaseBusinessObject Owner) : base(core, Name, Owner) { }
+
+		public SelectConditionNodeForParentCollection(BasicCollection ParentCollection) : base(ParentCollection) { }
+
+		public new SelectConditionNode this[int index]
+		{
+			get { return (SelectConditionNode)base[index]; }
+		}
+	}
+}
