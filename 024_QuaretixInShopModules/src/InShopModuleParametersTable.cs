@@ -95,11 +95,11 @@ namespace Quaretix.InShop.Modules
         /// Vraceni hodnoty pro klic ve tvaru boolean.
         /// </summary>
         /// <param name="key">Klic</param>
-        /// <param name="defValue">Defaultni hodnota, ktera se vraci v pripade, ze klic neexistuje.</param>
+        /// <param name="defaultValue">Defaultni hodnota, ktera se vraci v pripade, ze klic neexistuje.</param>
         /// <returns>Hodnota pro zadany klic.</returns>
-        public bool GetBool(string key, bool defValue)
+        public bool GetBool(string key, bool defaultValue)
         {
-            return (bool) GetValue(key, typeof(bool), defValue);
+            return (bool) GetValue(key, typeof(bool), defaultValue);
         }
         /// <summary>
         /// Metoda, ktera se pokusi danou hodnotu exportovat na danem typu a vratit.

@@ -15,7 +15,6 @@ namespace Quaretix.Diagnostics.CounterGeneration { }
 namespace Quaretix.Framework.SystemExtensions { }
 namespace Quaretix.InShop.Base.Business { }
 namespace Quaretix.InShop.BusinessLayer.BL.Configuration { }
-namespace Quaretix.InShop.BusinessLayer.Communication { }
 namespace Quaretix.InShop.BusinessLayer.GlobalInterfaces { }
 namespace Quaretix.InShop.BusinessLayer.Globalization { }
 namespace Quaretix.InShop.BusinessLayer.SQLServer { }
@@ -29,7 +28,6 @@ namespace Quaretix.InShop.Globals { }
 namespace Quaretix.InShop.Layout { }
 namespace Quaretix.InShop.LayoutModule.Entities { }
 namespace Quaretix.InShop.Localization { }
-namespace Quaretix.InShop.Logging { }
 namespace Quaretix.InShop.Misc.BusinessObjectBase.Bl.Exchanger { }
 namespace Quaretix.InShop.Misc.CacheManager { }
 namespace Quaretix.InShop.Misc.DataExports.BaseExchanger { }
@@ -73,3 +71,6 @@ namespace Quaretix.InShop.Modules.StatLog { internal static class Deduplicator {
 namespace Quaretix.InShop.BusinessLayer.BusinessEntities.Collections { }
 // ShopManager.6.cs names a data context of the dynamic SQL in a using alias for a documentation reference only.
 namespace Quaretix.InShop.BusinessLayer.DynSql { internal class DynamicDataContext { } }
+// ShopManager.15.cs logs the reservation table's database errors under this category; it is the severity the same
+// errors have elsewhere (LogErrorAsync(..., 7, "TempProductReservations", ...)).
+namespace Quaretix.InShop.Logging { internal enum Category { DATABASE = 7 } }

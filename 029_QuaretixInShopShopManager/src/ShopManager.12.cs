@@ -620,7 +620,7 @@ namespace Quaretix.InShop.ShopManager
 								string connectionString = dbEngine.ConnectionString;
 								// The short delay runs the reservation load on a pool thread, so
 								// the constructor does not wait for it.
-								Task.Delay(10).ContinueWith(uw => ShopManager.LoadProductsTempReservationsTableAsync(connectionString));
+								Task.Delay(10).ContinueWith(uw => startLoadProductReservationsTableAsync(connectionString));
 							} else
 							{
 								// With reservations disabled, the table is marked loaded straight

@@ -170,7 +170,7 @@ namespace Quaretix.InShop.ShopManager
 
         public void AssignPropsToParams(object obj, string objPrefix, InShopModuleParametersTable parameters, bool withChildObjects)
         {
-            Debug.Assert(parameters != null, "Parameters table is null!");
+            System.Diagnostics.Debug.Assert(parameters != null, "Parameters table is null!");
 
             PropertyInfo[] properties = obj.GetType().GetProperties();
 
@@ -224,7 +224,7 @@ namespace Quaretix.InShop.ShopManager
         }
         public void AssignPropsToParams(BaseBusinessObject obj, string objPrefix, InShopModuleParametersTable parameters, string[] properties)
         {
-            Debug.Assert(parameters != null, "Parameters table is null!");
+            System.Diagnostics.Debug.Assert(parameters != null, "Parameters table is null!");
 
             foreach (string property in properties)
             {

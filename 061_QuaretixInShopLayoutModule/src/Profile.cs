@@ -106,6 +106,40 @@ namespace Quaretix.InShop.LayoutModule
         }
 
         /// <summary>
+        /// Muze navstevnik profilu platit menou? Mena je povolena, je-li menou nektereho jazyka profilu
+        /// nebo mezi menami povolenymi k nekteremu jazyku profilu.
+        /// </summary>
+        public bool IsCurrencyEnabled(Currency currency)
+        {
+            if (currency == null)
+                return false;
+            for (int i = 0; i < ProfileLanguages.Count; i++)
+            {
+                Language language = ProfileLanguages[i].Language;
+                if (language == null)
+                    continue;
+                if (language.IDCurrency == currency.IDCurrency || language.EnabledCurrencies.FindByCurrency(currency) >= 0)
+                    return true;
+            }
+            return false;
+        }
+
+        private ProfileFilterCollection _Filters = null;
+
+        /// <summary>
+        /// Stale filtry vypisu profilu (kolekce ProfileFilters).
+        /// </summary>
+        public ProfileFilterCollection Filters
+        {
+            get
+            {
+                if (_Filters == null)
+                    _Filters = new ProfileFilterCollection(_BusinessCore, "ProfileFilters", this);
+                return _Filters;
+            }
+        }
+
+        /// <summary>
         /// Libovolny objekt, ktery si k profilu pripojuje Designer (neuklada se).
         /// </summary>
         public object Tag { get; set; }

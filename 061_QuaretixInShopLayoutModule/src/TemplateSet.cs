@@ -35,6 +35,24 @@ namespace Quaretix.InShop.LayoutModule
         }
 
         /// <summary>
+        /// Zvolena varianta sady (podadresar se sablonami, ktere maji prednost), prazdna = zadna.
+        /// </summary>
+        public string SelectedVariant
+        {
+            get { CheckAttributes("SelectedVariant"); return _Attributes.SelectedVariant; }
+            set { _Attributes.SelectedVariant = SetAttrribute(ref _Attributes.SelectedVariant, value); }
+        }
+
+        /// <summary>
+        /// Zvolena verze sady (podadresar verze), prazdna = posledni verze, "0" = bez verze.
+        /// </summary>
+        public string SelectedVersion
+        {
+            get { CheckAttributes("SelectedVersion"); return _Attributes.SelectedVersion; }
+            set { _Attributes.SelectedVersion = SetAttrribute(ref _Attributes.SelectedVersion, value); }
+        }
+
+        /// <summary>
         /// Schemata sady (kolekce SchemataForTemplateSet).
         /// </summary>
         public SchemaForTemplateSetCollection Schemata

@@ -9,6 +9,8 @@ namespace Quaretix.InShop.LayoutModule
         public int IDTemplateSet = int.MinValue;
         public string Name = string.Empty;
         public string Directory = string.Empty;
+        public string SelectedVariant = string.Empty;
+        public string SelectedVersion = string.Empty;
 
         public override int GetPrimaryKey() { return IDTemplateSet; }
 

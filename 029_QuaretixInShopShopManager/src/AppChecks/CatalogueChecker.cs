@@ -867,7 +867,7 @@ where intExchangeDirect=@direct
                 sql += string.Format(" AND intExchangeStatus={0}", (int) WithStatus.Value);
             // spolecny sort
             sql += " ORDER BY intIDRow desc";
-            int dir = (int)EnumExchangeDirection.eedIn;
+            int dir = (int)EnumExchangeDirect.eedIn;
             using (SqlDataReader r = shopMan.DBEngine.ExecuteReaderTypedParams("getLastCatalogUpload", CommandType.Text, sql,
                 new SqlParameter("@direct", dir),
                 new SqlParameter("@days", days)
@@ -884,7 +884,7 @@ where intExchangeDirect=@direct
         {
             // The direction and status values are enum integers formatted into the SQL; only the
             // day count is a parameter.
-            string sql = string.Format(@"SELECT count(*) from EXCH_Exchange where intExchangeDirect={0} AND strExchangeType like 'SETTINGS_CATALOGUE' and datDateTime > DateAdd(day, -@days, GetDate()) ", (int)EnumExchangeDirection.eedIn);
+            string sql = string.Format(@"SELECT count(*) from EXCH_Exchange where intExchangeDirect={0} AND strExchangeType like 'SETTINGS_CATALOGUE' and datDateTime > DateAdd(day, -@days, GetDate()) ", (int)EnumExchangeDirect.eedIn);
             sql += string.Format(" AND intExchangeStatus={0}", (int)EnumExchangeStatus.Error);
             object obj = shopMan.DBEngine.ExecuteScalar(CommandType.Text, sql,
                     new SqlParameter("@days", days));

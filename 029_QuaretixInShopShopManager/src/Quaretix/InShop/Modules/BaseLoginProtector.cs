@@ -305,7 +305,7 @@ namespace Quaretix.InShop.Modules
       else
         table.Add("Template", "AccountLockedWarningToCustomer");
 
-      string Sender = _shopManager.GetConfigValue("MailBasic", "RecipientAddress");
+      string Sender = _shopManager.GetConfigValue("MailBasic", "RecipientAddress") as string;
       if (!String.IsNullOrEmpty(_setting.AdminEmail))
         Sender = _setting.AdminEmail;
 
