@@ -18,11 +18,14 @@ namespace Quaretix.InShop.Misc.Logging
         /// <summary>Ladicí zpráva zapsaná mimo vnoření akcí</summary>
         DEBUG_NOT_NESTED = 5,
 
+        /// <summary>Zpráva o práci uživatelského rozhraní Designeru</summary>
+        GUI = 6,
+
         /// <summary>Ladicí zpráva obchodu</summary>
-        DebuggingLog = 6,
+        DebuggingLog = 7,
 
         /// <summary>Upozornění pro správce obchodu</summary>
-        ShopNotification = 7,
+        ShopNotification = 8,
 
         /// <summary>Chyba aplikace (totéž co Error)</summary>
         ApplicationError = Error

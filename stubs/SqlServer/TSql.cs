@@ -310,6 +310,7 @@ namespace Stubs.SqlServer
 			List<Tok> t = new List<Tok>(input);
 			OdbcEscapes(t);
 			Concatenation(t, ctx);
+			CatalogViews(t);
 			Prefixes(t);
 			SystemTables(t, ctx);
 			TableHints(t);
@@ -360,6 +361,18 @@ namespace Stubs.SqlServer
 				t.RemoveAt(close);
 				t.RemoveRange(i, 2);
 			}
+		}
+
+		// sys.views, sys.tables -> the views or tables of the SQLite file, each with its name
+		static void CatalogViews(List<Tok> t)
+		{
+			for (int i = 0; i + 2 < t.Count; i++)
+				if (t[i].Is("SYS") && t[i + 1].IsOp(".") && (t[i + 2].Is("VIEWS") || t[i + 2].Is("TABLES")))
+				{
+					string type = t[i + 2].Is("VIEWS") ? "view" : "table";
+					t.RemoveRange(i, 3);
+					t.InsertRange(i, Lexer.Tokenize("(SELECT name FROM sqlite_master WHERE type = '" + type + "')"));
+				}
 		}
 
 		// dbo.x, [dbo].[x], db.dbo.x, tempdb..#x
@@ -552,7 +565,9 @@ namespace Stubs.SqlServer
 				case "SUSER_SNAME": case "SUSER_NAME": case "USER_NAME": s = Tok.S(ctx.Login).Text; break;
 				case "HOST_NAME": s = "'localhost'"; break;
 				case "APP_NAME": s = "''"; break;
-				case "SERVERPROPERTY": s = "NULL"; break;
+				case "SERVERPROPERTY":   // the stand-in's machine is the server's (MachineName); other properties are unknown
+					s = raw.Count > 0 && raw[0].Count == 1 && string.Equals(raw[0][0].Name, "MachineName", StringComparison.OrdinalIgnoreCase) ? Tok.S(Environment.MachineName).Text : "NULL";
+					break;
 				case "ERROR_MESSAGE": case "ERROR_NUMBER":
 					object e = ctx.SystemValue(f);
 					s = e == null ? "NULL" : e is string ? Tok.S((string)e).Text : Convert.ToString(e, CultureInfo.InvariantCulture);

@@ -31,6 +31,10 @@ namespace Quaretix.InShop.Misc.FileLog
 		LogError = ERROR,
 		Low = LOW,
 		Priority0 = ALL,
+		// Names of the data exchange program (045): no minimum, information, exceptions.
+		None = ALL,
+		Information = INFORMATION,
+		VeryHigh = Highest,
 		Enforced = Int32.MaxValue - 1,
 		NONE = Int32.MaxValue
 	}
