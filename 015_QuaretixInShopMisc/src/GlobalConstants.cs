@@ -417,17 +417,7 @@ namespace Quaretix.InShop.Misc
             /// <summary>shared template of the template set (image src-set)</summary>
             Common,
             /// <summary>template of a whole fragment (product picture)</summary>
-            Full,
-
-            // names of the same positions in the shop manager (029) and the shop modules
-            Layout = LAYOUT,
-            Header = HEADER,
-            LeftBar = LEFTBAR,
-            MainBar = MAINBAR,
-            RightBar = RIGHTBAR,
-            Footer = FOOTER,
-            BARPos5 = MAINBAR,
-            CONTENT = MAINBAR
+            Full
         }
 
         /// <summary>

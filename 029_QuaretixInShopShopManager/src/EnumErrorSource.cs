@@ -11,5 +11,7 @@ namespace Quaretix.InShop.ShopManager
         public const int AdminWeb = 2;
         /// <summary>planovane a asynchronni ulohy obchodu</summary>
         public const int Scheduler = 3;
+        /// <summary>jinde</summary>
+        public const int Other = 9;
     }
 }

@@ -37,7 +37,7 @@ namespace Quaretix.InShop.ShopManager
             {
                 lock (_locker)
                 {
-                    _fileLog = new FileLog(Path.Combine(this._AppPath, "Logs", "ServerFileRemover.log"), 5000, LoggingPriority.Low, FileLog.DEF_MAX_LOG_SIZE);
+                    _fileLog = new FileLog(Path.Combine(this._AppPath, "Logs", "ServerFileRemover.log"), 5000, LoggingPriority.LOW, FileLog.DEF_MAX_LOG_SIZE);
                     _fileLog.MaxCachedLines = 20;
                 }
             }

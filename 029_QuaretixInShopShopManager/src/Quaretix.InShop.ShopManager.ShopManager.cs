@@ -280,7 +280,7 @@ namespace Quaretix.InShop.ShopManager
         {
           // An EnumSearchOperator entry is not a phrase. It changes the compare operator for the
           // phrases after it in this list.
-          if (arrSearchPhrase[i] is BusinessLayer.EnumSearchOperator)
+          if (arrSearchPhrase[i] is EnumSearchOperator)
           {
             searchOperator = (int)arrSearchPhrase[i];
           }
@@ -648,14 +648,14 @@ namespace Quaretix.InShop.ShopManager
       switch (currentLanguage)
       {
         case "CS":
-          return EnumLanguageTerm.CS;
+          return EnumLanguageTerm.Czech;
         case "SK":
-          return EnumLanguageTerm.SK;
+          return EnumLanguageTerm.Slovak;
         case "DE":
-          return EnumLanguageTerm.DE;
+          return EnumLanguageTerm.German;
         case "EN":
         default:
-          return EnumLanguageTerm.EN;
+          return EnumLanguageTerm.English;
       }
     }
 

@@ -653,7 +653,7 @@ namespace Quaretix.InShop.ShopManager
 					try
 					{
 						string statusFilePath = System.IO.Path.Combine(getPhysicalApplicationPath(), "Logs\\DBConnection.log");
-						using (FileLog fLog = new FileLog(statusFilePath, 5000, LoggingPriority.Priority0, FileLog.DEF_MAX_LOG_SIZE))
+						using (FileLog fLog = new FileLog(statusFilePath, 5000, LoggingPriority.ALL, FileLog.DEF_MAX_LOG_SIZE))
 						{
 							fLog.writeAlways(ex.Message);
 						}
@@ -808,7 +808,7 @@ namespace Quaretix.InShop.ShopManager
 			catch (Exception ex)
 			{
 				BusinessCore.WriteMessage("Exception initializing CryptoProvider: " + ex.Message, 
-					1, LogRequestType.ApplicationError);
+					1, LogRequestType.Error);
 				return null;
 			}
 		}

@@ -499,7 +499,7 @@ namespace Quaretix.InShop.ShopManager
 				else
 				{
 					if (actionResult.PageIdentifier == "staticpage" && (actionResult.TemplatesPath == null ||
-					actionResult.TemplatesPath["mainbar"] == null && actionResult.TemplatesPath["MAINBAR"] == null && actionResult.TemplatesPath[GlobalConstants.TemplatePosition.BARPos5] == null))
+					actionResult.TemplatesPath["mainbar"] == null && actionResult.TemplatesPath["MAINBAR"] == null && actionResult.TemplatesPath[GlobalConstants.TemplatePosition.MAINBAR] == null))
 					{
 						string sp = (string)FrontEndSession["ActualStaticPage"];
 						if (!string.IsNullOrEmpty(sp))

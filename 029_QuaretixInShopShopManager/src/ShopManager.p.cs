@@ -76,7 +76,7 @@ namespace Quaretix.InShop.ShopManager
                                 String tmpl = actionProcessorResult.TemplatesPath["MAINBAR_ORIG"] as String;
                                 if (tmpl == null) tmpl = actionProcessorResult.TemplatesPath["mainbar"] as String;
                                 if (tmpl == null) tmpl = actionProcessorResult.TemplatesPath["MAINBAR"] as String;
-                                if (tmpl == null) tmpl = actionProcessorResult.TemplatesPath[GlobalConstants.TemplatePosition.CONTENT] as String;
+                                if (tmpl == null) tmpl = actionProcessorResult.TemplatesPath[GlobalConstants.TemplatePosition.MAINBAR] as String;
 
                                 FrontEndSession["ActualStaticPage"] = tmpl;
                             }

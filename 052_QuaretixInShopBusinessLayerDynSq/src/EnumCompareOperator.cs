@@ -59,9 +59,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         /// <summary>
         /// Negated OR: true when none of the children holds, written as "(NOT (a OR b))".
         /// </summary>
-        NotOR = 6,
-
-        AndOperator = AND
+        NotOR = 6
     }
 
     public enum EnumProcedureType
@@ -81,13 +79,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         Czech = 0,
         Slovak = 1,
         English = 2,
-        German = 3,
-
-        // language codes the shop manager (029) maps the active language to
-        CS = Czech,
-        SK = Slovak,
-        EN = English,
-        DE = German
+        German = 3
     }
 
 }

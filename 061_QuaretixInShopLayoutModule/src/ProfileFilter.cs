@@ -33,12 +33,12 @@ namespace Quaretix.InShop.LayoutModule
             set { _Attributes.IDFilter = SetAttrribute(ref _Attributes.IDFilter, value); }
         }
 
-        private Filter _Filter = null;
+        private ListFilter _Filter = null;
 
-        public Filter Filter
+        public ListFilter Filter
         {
-            get { CheckAttributes("IDFilter"); return _Filter = (Filter)GetPropertyValue("Filter", _Filter, _Attributes.IDFilter); }
-            set { _Filter = (Filter)SetProperty(_Filter, value, ref _Attributes.IDFilter, value != null ? value.IDFilter : int.MinValue); }
+            get { CheckAttributes("IDFilter"); return _Filter = (ListFilter)GetPropertyValue("Filter", _Filter, _Attributes.IDFilter); }
+            set { _Filter = (ListFilter)SetProperty(_Filter, value, ref _Attributes.IDFilter, value != null ? value.IDFilter : int.MinValue); }
         }
 
         public ProfileFilter(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }

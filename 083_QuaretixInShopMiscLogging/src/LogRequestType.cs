@@ -25,9 +25,6 @@ namespace Quaretix.InShop.Misc.Logging
         DebuggingLog = 7,
 
         /// <summary>Upozornění pro správce obchodu</summary>
-        ShopNotification = 8,
-
-        /// <summary>Chyba aplikace (totéž co Error)</summary>
-        ApplicationError = Error
+        ShopNotification = 8
     }
 }

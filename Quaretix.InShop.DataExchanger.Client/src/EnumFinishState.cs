@@ -70,6 +70,12 @@ namespace Quaretix.InShop.DataExchange
 		Stopped = StoppedByUser,
 
 		efsUnknown = Unknown,
-		ErrorHTTPConnection = ErrorInNetwork
+		ErrorHTTPConnection = ErrorInNetwork,
+
+		// stavy exportu XML pro vyhledavace v obchode (029)
+		SUCCEEDED = OK,
+		FAILED = FINISHED_WITH_PROTOCOL,
+		OUTDATED = EXPIRED,
+		ABORTED = StoppedByUser
 	}
 }

@@ -557,6 +557,7 @@ namespace Stubs.SqlServer
 				case "CEILING": s = "ceil(" + a(0) + ")"; break;
 				case "ROUND": s = "round(" + a(0) + ", " + a(1) + ")"; break;
 				case "COUNT_BIG": s = "count(" + a(0) + ")"; break;
+				case "STRING_AGG": s = "group_concat(" + a(0) + ", " + a(1) + ")"; break;
 				case "SCOPE_IDENTITY": s = "last_insert_rowid()"; break;
 				case "IDENT_CURRENT": s = "(SELECT seq FROM sqlite_sequence WHERE name = T_OBJNAME(" + a(0) + ") COLLATE NOCASE)"; break;
 				case "OBJECT_ID": s = string.Format(Objects, a(0)); break;

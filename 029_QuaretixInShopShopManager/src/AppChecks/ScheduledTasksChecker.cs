@@ -59,7 +59,7 @@ namespace Quaretix.InShop.ShopManager.AppChecks
                                 ScheduledTaskRun run = runs[ix];
                                 TaskRunResultEnum status = run.TaskResult;
                                 // Cancelled runs are skipped and never count as failures.
-                                if (status != TaskRunResultEnum.Cancelled)
+                                if (status != TaskRunResultEnum.CANCELLED)
                                 {
                                     FailedTask ftask = new FailedTask { TaskName = run.ScheduledTask.Name, StartAt = run.Run, Error = run.LastErrorDesc };
                                     failures.Add(ftask);

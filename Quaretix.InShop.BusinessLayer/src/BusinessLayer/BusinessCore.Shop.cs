@@ -200,6 +200,16 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
+		/// Zeme podle klice, neexistujici null.
+		/// </summary>
+		public Country GetCountry(int IDCountry)
+		{
+			if (!CatalogueRowExists("Country", IDCountry))
+				return null;
+			return new Country(this, IDCountry);
+		}
+
+		/// <summary>
 		/// Vyrobek pro zobrazeni (SelectedProduct), neexistujici null.
 		/// </summary>
 		public SelectedProduct GetSelectedProduct(int IDProduct)

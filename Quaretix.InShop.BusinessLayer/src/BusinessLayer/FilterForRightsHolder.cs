@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Quaretix.InShop.MicroCore;
+using Quaretix.InShop.Modules;
 
 namespace Quaretix.InShop.BusinessLayer
 {

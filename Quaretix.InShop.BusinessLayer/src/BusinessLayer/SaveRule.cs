@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Threading.Tasks;
 using Quaretix.InShop.BusinessLayer.BusinessConfig;
 using Quaretix.InShop.Misc.Logging;
+using Quaretix.InShop.Modules;
 
 namespace Quaretix.InShop.BusinessLayer
 {

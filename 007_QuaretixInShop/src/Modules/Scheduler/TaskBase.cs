@@ -15,6 +15,6 @@ namespace Quaretix.InShop.Modules.Scheduler
 	/// <summary>
 	/// NOT_SET uses Int32.MinValue, the same marker the timing attributes use for unset integers.
 	/// </summary>
-	public enum TaskRunResultEnum { UNKNOWN = 0, SUCCESS, FAILED, FINISHEDWITHERROR, MISCONFIGURED, CANCELLED, NOT_SET = Int32.MinValue, Cancelled = CANCELLED }
+	public enum TaskRunResultEnum { UNKNOWN = 0, SUCCESS, FAILED, FINISHEDWITHERROR, MISCONFIGURED, CANCELLED, NOT_SET = Int32.MinValue }
 
 }

@@ -17,7 +17,7 @@ namespace Quaretix.InShop.Modules
 
     public static void ApplyRestrictions(BusinessCore core, BasicCollection dummy, string restrictions, string RestrictionType)
     {
-      EnumBindOperator BindOperator = EnumBindOperator.AndOperator;
+      EnumBindOperator BindOperator = EnumBindOperator.AND;
       if (!String.IsNullOrEmpty(RestrictionType))
       {
         RestrictionType = RestrictionType.ToUpper();
@@ -81,7 +81,7 @@ namespace Quaretix.InShop.Modules
 
     public static void ApplyRestrictions(BusinessCore core, SubQueryPageCollection dummy, string restrictions, string RestrictionType)
     {
-      EnumBindOperator BindOperator = EnumBindOperator.AndOperator;
+      EnumBindOperator BindOperator = EnumBindOperator.AND;
       if (!String.IsNullOrEmpty(RestrictionType))
       {
         RestrictionType = RestrictionType.ToUpper();

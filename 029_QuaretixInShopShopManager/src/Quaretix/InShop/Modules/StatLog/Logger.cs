@@ -84,6 +84,25 @@ namespace Quaretix.InShop.Modules.StatLog
     }
 
     /// <summary>
+    /// Cislo robota (od 1) podle agenta klienta aktualniho pozadavku: poradi prvniho jmena robota
+    /// z nastaveni StatLog.Robots (jmena oddelena |, porovnani bez ohledu na velikost pismen), ktere agent
+    /// obsahuje; klient, ktery neni robot, nebo pozadavek bez agenta 0.
+    /// </summary>
+    public static int getRobotIndex()
+    {
+      System.Web.HttpContext context = System.Web.HttpContext.Current;
+      string agent = context != null && context.Request != null ? context.Request.UserAgent : null;
+      string robots = System.Configuration.ConfigurationManager.AppSettings["StatLog.Robots"];
+      if (string.IsNullOrEmpty(agent) || string.IsNullOrEmpty(robots))
+        return 0;
+      string[] names = robots.Split('|');
+      for (int i = 0; i < names.Length; i++)
+        if (names[i].Length > 0 && agent.IndexOf(names[i], StringComparison.OrdinalIgnoreCase) >= 0)
+          return i + 1;
+      return 0;
+    }
+
+    /// <summary>
     /// Kod zeme rozsahu IPv4, do ktereho adresa patri; null pro neznamou nebo jinou nez IPv4 adresu.
     /// </summary>
     public string GetCountryCodeByIP(string ipAddress)

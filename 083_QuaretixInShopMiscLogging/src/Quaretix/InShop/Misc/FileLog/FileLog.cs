@@ -29,8 +29,6 @@ namespace Quaretix.InShop.Misc.FileLog
 		Warning = WARNING,
 		LogWarning = WARNING,
 		LogError = ERROR,
-		Low = LOW,
-		Priority0 = ALL,
 		// Names of the data exchange program (045): no minimum, information, exceptions.
 		None = ALL,
 		Information = INFORMATION,

@@ -1,21 +1,22 @@
 using System;
 using Quaretix.InShop.MicroCore;
+using Quaretix.InShop.Modules;
 
 namespace Quaretix.InShop.BusinessLayer
 {
 	/// <summary>
-	/// Pojmenovany filtr (tabulka Filter): korenovy uzel podminek a razeni. Profily obchodu ho pouzivaji
+	/// Pojmenovany filtr vypisu (tabulka ListFilter): korenovy uzel podminek a razeni. Profily obchodu ho pouzivaji
 	/// jako staly filtr vypisu (ProfileFilter).
 	/// </summary>
-	public class Filter : BaseBusinessObject
+	public class ListFilter : BaseBusinessObject
 	{
-		private FilterAttributes _Attributes = new FilterAttributes();
+		private ListFilterAttributes _Attributes = new ListFilterAttributes();
 		private SelectConditionNode _SelectConditionNode = null;
 		private OrderConditionForFilterCollection _OrderConditions = null;
 
 		protected override BaseAttributes Attributes { get { return _Attributes; } }
 
-		protected override void CreateAttributes() { if (_Attributes == null) _Attributes = new FilterAttributes(); }
+		protected override void CreateAttributes() { if (_Attributes == null) _Attributes = new ListFilterAttributes(); }
 
 		public int IDFilter
 		{
@@ -54,10 +55,10 @@ namespace Quaretix.InShop.BusinessLayer
 			}
 		}
 
-		public Filter(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }
+		public ListFilter(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }
 
-		public Filter(BusinessCore inBusinessCore, ObjectData Data, string Property) : base(inBusinessCore, Data, Property) { }
+		public ListFilter(BusinessCore inBusinessCore, ObjectData Data, string Property) : base(inBusinessCore, Data, Property) { }
 
-		public Filter(BusinessCore inBusinessCore) : base(inBusinessCore) { }
+		public ListFilter(BusinessCore inBusinessCore) : base(inBusinessCore) { }
 	}
 }

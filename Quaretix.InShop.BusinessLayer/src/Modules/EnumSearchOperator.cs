@@ -1,4 +1,4 @@
-namespace Quaretix.InShop.BusinessLayer
+namespace Quaretix.InShop.Modules
 {
 	/// <summary>
 	/// Operator podminky vyhledavani (SelectCondition.SearchOperator). Cisla odpovidaji operatorum

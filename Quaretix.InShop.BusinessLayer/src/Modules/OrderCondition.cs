@@ -1,7 +1,8 @@
 using System;
+using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.MicroCore;
 
-namespace Quaretix.InShop.BusinessLayer
+namespace Quaretix.InShop.Modules
 {
 	/// <summary>
 	/// Razeni filtru (tabulka OrderCondition): constraint, smer (OrderType: true sestupne, false

@@ -1,8 +1,9 @@
 using System;
+using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.MicroCore;
 
-namespace Quaretix.InShop.BusinessLayer
+namespace Quaretix.InShop.Modules
 {
 	/// <summary>
 	/// Uzel filtru (tabulka SelectConditionNode): operator (AND, OR, NOT...), kterym se spojuji jeho

@@ -1,6 +1,7 @@
 using System;
+using Quaretix.InShop.BusinessLayer;
 
-namespace Quaretix.InShop.BusinessLayer
+namespace Quaretix.InShop.Modules
 {
 	/// <summary>
 	/// Podminky uzlu filtru (vlastnik uzel SelectConditionNode).

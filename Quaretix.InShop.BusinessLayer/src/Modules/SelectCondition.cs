@@ -1,7 +1,8 @@
 using System;
+using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.MicroCore;
 
-namespace Quaretix.InShop.BusinessLayer
+namespace Quaretix.InShop.Modules
 {
 	/// <summary>
 	/// Podminka filtru (tabulka SelectCondition): constraint konfigurace, hledana hodnota a operator

@@ -1,6 +1,7 @@
 using System;
+using Quaretix.InShop.BusinessLayer;
 
-namespace Quaretix.InShop.BusinessLayer
+namespace Quaretix.InShop.Modules
 {
 	/// <summary>
 	/// Podrizene uzly uzlu filtru (vlastnik uzel SelectConditionNode).

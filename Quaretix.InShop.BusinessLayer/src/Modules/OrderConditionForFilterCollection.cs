@@ -1,9 +1,10 @@
 using System;
+using Quaretix.InShop.BusinessLayer;
 
-namespace Quaretix.InShop.BusinessLayer
+namespace Quaretix.InShop.Modules
 {
 	/// <summary>
-	/// Razeni filtru v poradi (vlastnik filtr Filter).
+	/// Razeni filtru v poradi (vlastnik filtr ListFilter).
 	/// </summary>
 	public class OrderConditionForFilterCollection : BasicCollection
 	{

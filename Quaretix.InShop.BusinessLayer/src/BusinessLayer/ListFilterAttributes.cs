@@ -4,7 +4,7 @@ using Quaretix.InShop.MicroCore;
 namespace Quaretix.InShop.BusinessLayer
 {
 	[Serializable]
-	public class FilterAttributes : BaseAttributes
+	public class ListFilterAttributes : BaseAttributes
 	{
 		public int IDFilter = int.MinValue;
 		public string Name = string.Empty;
