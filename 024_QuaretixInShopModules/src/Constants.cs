@@ -34,7 +34,11 @@ namespace Quaretix.InShop.Modules
         uservariable = 0,
         templateparameter = 1,
         currentstate = 2,
-        form = 3
+        form = 3,
+        /// <summary>
+        /// A parameter of the tag itself (CallTemplate's attributes).
+        /// </summary>
+        Self = 4
     }
 
 

@@ -5,6 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
+using System.ComponentModel;
 
 using Quaretix.InShop.InShopModule;
 using System.Xml.XPath;

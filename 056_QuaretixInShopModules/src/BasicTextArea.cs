@@ -1,10 +1,10 @@
 using System;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
-using ShopManager = Quaretix.InShop.ShopManager.ShopManager;
 
 namespace Quaretix.InShop.Modules
 {
+	using ShopManager = Quaretix.InShop.ShopManager.ShopManager;
 	/// <summary>
 	/// Textarea whose rendered name equals its ID.
 	/// </summary>

@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using System.ComponentModel;
 using Quaretix.InShop.ShopManager;
 using Quaretix.InShop.Misc.General;
-using Quaretix.InShop.Misc.GlobalConstants;
+using static Quaretix.InShop.Misc.GlobalConstants;
 using Quaretix.InShop.Modules;
 using System.Linq;
 

@@ -2,10 +2,10 @@ using System;
 using System.Linq;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
-using ShopManager = Quaretix.InShop.ShopManager.ShopManager;
 
 namespace Quaretix.InShop.Modules
 {
+	using ShopManager = Quaretix.InShop.ShopManager.ShopManager;
 	[ToolboxData("<{0}:CheckBox runat=server></{0}:CheckBox>")]
 	public class CheckBox : BasicCheckBox
 	{

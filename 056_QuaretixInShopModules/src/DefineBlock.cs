@@ -5,7 +5,7 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using Quaretix.InShop.ShopManager;
 using Quaretix.InShop.Misc.General;
-using Quaretix.InShop.Misc.GlobalConstants;
+using static Quaretix.InShop.Misc.GlobalConstants;
 
 
 
@@ -18,7 +18,7 @@ namespace Quaretix.InShop.Modules
     [PersistChildren(false)]
     [DefaultProperty("Block")]
     [ToolboxData("<{0}:DefineBlock runat=server></{0}:DefineBlock>")]
-    public class DefineBlock : Quaretix.InShop.ShopManager.InShopBaseTagProvider, INamingContainer
+    public class DefineBlock : InShopBaseTagProvider, INamingContainer
     {
         [NotParseable(true)]
         [Bindable(true)]

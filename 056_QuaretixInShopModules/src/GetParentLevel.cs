@@ -1,5 +1,6 @@
 using Quaretix.InShop;
 using System.ComponentModel;
+using System.Web.UI;
 using Quaretix.InShop.BusinessLayer;
 
 namespace Quaretix.InShop.Modules

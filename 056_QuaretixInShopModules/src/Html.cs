@@ -6,7 +6,7 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using Quaretix.InShop.ShopManager;
 using Quaretix.InShop.Misc.General;
-using Quaretix.InShop.Misc.GlobalConstants;
+using static Quaretix.InShop.Misc.GlobalConstants;
 using System.Text;
 using System.IO;
 
@@ -114,7 +114,7 @@ namespace Quaretix.InShop.Modules
         public override void AppendSubBuilder(ControlBuilder subBuilder)
         {
             if (subBuilder.ControlType == null ||
-                subBuilder.ControlType.IsSubclassOf(typeof(Quaretix.InShop.ShopManager.InShopBaseTagProvider)))
+                subBuilder.ControlType.IsSubclassOf(typeof(InShopBaseTagProvider)))
             {
                 base.AppendSubBuilder(subBuilder);
             }
@@ -138,7 +138,7 @@ namespace Quaretix.InShop.Modules
         public override void AppendSubBuilder(ControlBuilder subBuilder)
         {
             if (subBuilder.ControlType == null ||
-                subBuilder.ControlType.IsSubclassOf(typeof(Quaretix.InShop.ShopManager.InShopBaseTagProvider)))
+                subBuilder.ControlType.IsSubclassOf(typeof(InShopBaseTagProvider)))
             {
                 base.AppendSubBuilder(subBuilder);
             }

@@ -4,7 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Quaretix.InShop.ShopManager;
 using Quaretix.InShop.Misc.General;
-using Quaretix.InShop.Misc.GlobalConstants;
+using static Quaretix.InShop.Misc.GlobalConstants;
 
 namespace Quaretix.InShop.Modules
 {

@@ -4,7 +4,7 @@ using System.Web.UI.WebControls;
 using System.ComponentModel;
 using Quaretix.InShop.ShopManager;
 using Quaretix.InShop.Misc.General;
-using Quaretix.InShop.Misc.GlobalConstants;
+using static Quaretix.InShop.Misc.GlobalConstants;
 
 namespace Quaretix.InShop.Modules
 {
@@ -30,6 +30,6 @@ namespace Quaretix.InShop.Modules
         /// <summary>
         /// The default applies until markup sets TemplatePosition.
         /// </summary>
-        Quaretix.InShop.Misc.GlobalConstants.TemplatePosition _templatePosition = TemplatePosition.Footer;
+        Quaretix.InShop.Misc.GlobalConstants.TemplatePosition _templatePosition = TemplatePosition.FOOTER;
     }
 }

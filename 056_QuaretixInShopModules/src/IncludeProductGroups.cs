@@ -12,7 +12,7 @@ namespace Quaretix.InShop.Modules {
         [
             System.ComponentModel.Bindable(false),
             System.ComponentModel.Category("Data"),
-            System.ComponentModel.NotParseableAttribute(true)
+            NotParseableAttribute(true)
         ]
         public int ChoosingMethod {
             get { return _ChoosingMethod; }

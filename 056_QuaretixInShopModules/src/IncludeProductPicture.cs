@@ -11,7 +11,6 @@ using System.Web.UI.HtmlControls;
 using GlobalConstants = Quaretix.InShop.Misc.GlobalConstants;
 using Quaretix.InShop.ShopManager;
 using DBEngine;
-using ShopManagerHelper = Quaretix.InShop.ShopManager.ShopManagerHelper;
 using StaticFunctions = Quaretix.InShop.Misc.General.StaticFunctions;
 
 /// <summary>

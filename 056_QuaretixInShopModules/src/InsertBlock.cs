@@ -2,7 +2,7 @@ using System.ComponentModel.Design;
 using System.Web.UI;
 using System.ComponentModel;
 using Quaretix.InShop.ShopManager;
-using Quaretix.InShop.Misc.GlobalConstants;
+using static Quaretix.InShop.Misc.GlobalConstants;
 
 namespace Quaretix.InShop.Modules
 {
@@ -10,7 +10,7 @@ namespace Quaretix.InShop.Modules
     /// Refers to a defined block only by its name; the name is not parsed.
     /// </summary>
     [ToolboxData("<{0}:InsertBlock runat=server />")]
-    public class InsertBlock : Quaretix.InShop.ShopManager.InShopBaseTagProvider
+    public class InsertBlock : InShopBaseTagProvider
     {
 
         /// <summary>

@@ -18,7 +18,7 @@ namespace Quaretix.InShop.Modules {
     public class LevelBasicTree : squishyWARE.WebComponents.squishyTREE.TreeView, IInShopAdvancedTag {
 
         //SM instance
-        private ShopManager.ShopManager _SM = null;
+        private ShopManager _SM = null;
         private IFriendlyURLManager _FriendlyURLManager = null;
         int _selectedFirstLevelID = 0;
         int _currentFirstLevelID = 0;
@@ -53,7 +53,7 @@ namespace Quaretix.InShop.Modules {
         /// <summary>
         /// SM instance
         /// </summary>
-        public ShopManager.ShopManager SM {
+        public ShopManager SM {
             get {
                 if (_SM == null) {
                     _SM = ShopManager.ShopManager.GetShopManagerForControl(this);

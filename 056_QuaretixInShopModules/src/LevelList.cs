@@ -166,12 +166,12 @@ namespace Quaretix.InShop.Modules
 			}
 			else
 				if (CachingEnabled == "1" || CachingEnabled.ToLower() == "true")
-					return EnumTagCachingMode.Cache;
+					return EnumTagCachingMode.Manual;
 				else
 					if (CachingEnabled.ToLower() == "auto")
 						return EnumTagCachingMode.Automatic;
 					else
-						return EnumTagCachingMode.NoCaching;
+						return EnumTagCachingMode.Disabled;
 		}
 		static EnumTagCachingMode? _defaultTagCachingMode = null;
 

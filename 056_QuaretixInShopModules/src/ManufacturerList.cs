@@ -147,7 +147,7 @@ namespace Quaretix.InShop.Modules
             // "auto" is matched case-insensitively. Other names go through Enum.TryParse, which is
             // case-sensitive.
             if (mode.ToLower() == "auto")
-               return EnumTagCachingMode.Auto;
+               return EnumTagCachingMode.Automatic;
             EnumTagCachingMode parsedMode;
             // A numeric string parses too, even if it matches no named member.
             if (Enum.TryParse<EnumTagCachingMode>(mode, out parsedMode))
@@ -168,9 +168,9 @@ namespace Quaretix.InShop.Modules
          // "1" or "true" in any case enables caching. "auto" selects Auto, and anything else,
          // including "", disables it.
          if (CachingEnabled == "1" || CachingEnabled.ToLower() == "true")
-            return EnumTagCachingMode.Enabled;
+            return EnumTagCachingMode.Manual;
          if (CachingEnabled.ToLower() == "auto")
-            return EnumTagCachingMode.Auto;
+            return EnumTagCachingMode.Automatic;
          return EnumTagCachingMode.Disabled;
       }
 

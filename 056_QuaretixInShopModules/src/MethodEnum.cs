@@ -7,8 +7,6 @@ using System.Web.Caching;
 
 using Quaretix.InShop.ShopManager;
 
-using Global = Quaretix.InShop.GlobalConstants.Global;
-using ModuleAttr = Quaretix.InShop.GlobalConstants.ModuleAttributes;
 
 namespace Quaretix.InShop.Modules
 {

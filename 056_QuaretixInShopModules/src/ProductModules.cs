@@ -203,7 +203,7 @@ namespace Quaretix.InShop.Modules
 			if (!string.IsNullOrEmpty(str))
 			{
 				if (str.ToLower() == "auto")
-					return EnumTagCachingMode.Auto;
+					return EnumTagCachingMode.Automatic;
 				else
 				{
 					EnumTagCachingMode mode = EnumTagCachingMode.Disabled;
@@ -214,7 +214,7 @@ namespace Quaretix.InShop.Modules
 				}
 			}
 
-			return EnumTagCachingMode.Auto;
+			return EnumTagCachingMode.Automatic;
 		}
 
 		/// <summary>
@@ -242,7 +242,7 @@ namespace Quaretix.InShop.Modules
 			else if (this.CachingEnabled == "1" || this.CachingEnabled.ToLower() == "true")
 				return EnumTagCachingMode.Manual;
 			else if (this.CachingEnabled.ToLower() == "auto")
-				return EnumTagCachingMode.Auto;
+				return EnumTagCachingMode.Automatic;
 			else
 				return EnumTagCachingMode.Disabled;
 		}
@@ -1093,7 +1093,7 @@ namespace Quaretix.InShop.Modules
 			else if (this.CachingEnabled == "1" || this.CachingEnabled.ToLower() == "true")
 				return EnumTagCachingMode.Manual;
 			else if (this.CachingEnabled.ToLower() == "auto")
-				return EnumTagCachingMode.Auto;
+				return EnumTagCachingMode.Automatic;
 			else
 				return EnumTagCachingMode.Disabled;
 		}
@@ -1118,7 +1118,7 @@ namespace Quaretix.InShop.Modules
             if (!string.IsNullOrEmpty(str))
             {
                 if (str.ToLower() == "auto")
-                    return EnumTagCachingMode.Auto;
+                    return EnumTagCachingMode.Automatic;
                 else
                 {
                     EnumTagCachingMode mode = EnumTagCachingMode.Disabled;

@@ -323,7 +323,7 @@ namespace Quaretix.InShop.Modules
 					// Per-visitor lists are never cached by default; an explicit CachingEnabled
 					// overrides this.
 					if (tMode == "bookmarks" || tMode == "lastviewedproducts" || tMode == "comparelist" || tMode == "lastviewed")
-						return EnumTagCachingMode.NoCaching;
+						return EnumTagCachingMode.Disabled;
 				}
 				// The default is computed once and kept in a static field shared by all instances,
 				// so changes to appSettings are not seen until the application restarts.
@@ -333,12 +333,12 @@ namespace Quaretix.InShop.Modules
 			}
 			else
 				if (CachingEnabled == "1" || CachingEnabled.ToLower() == "true")
-					return EnumTagCachingMode.Cache;
+					return EnumTagCachingMode.Manual;
 				else
 					if (CachingEnabled.ToLower() == "auto")
 						return EnumTagCachingMode.Automatic;
 					else
-						return EnumTagCachingMode.NoCaching;
+						return EnumTagCachingMode.Disabled;
 		}
 		static EnumTagCachingMode? _defaultTagCachingMode = null;
 

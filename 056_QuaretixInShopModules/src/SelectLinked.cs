@@ -219,13 +219,13 @@ namespace Quaretix.InShop.Modules
 
         if (!string.IsNullOrEmpty(s))
         {
-            if (s.ToLower() == "auto") return EnumTagCachingMode.Auto;
+            if (s.ToLower() == "auto") return EnumTagCachingMode.Automatic;
 
             EnumTagCachingMode res = EnumTagCachingMode.Disabled;
             if (Enum.TryParse<EnumTagCachingMode>(s, out res)) { return res; }
         }
 
-        return EnumTagCachingMode.Auto; //default caching mode
+        return EnumTagCachingMode.Automatic; //default caching mode
       }
 
       protected override string getMainCacheHashCode(IInShopCollection data, EnumCachingByLevel forCurrentLevel)
@@ -252,10 +252,10 @@ namespace Quaretix.InShop.Modules
               return _defaultTagCachingMode.Value;
           }
           else if (CachingEnabled == "1" || CachingEnabled.ToLower() == "true")
-              return EnumTagCachingMode.Local;
+              return EnumTagCachingMode.Manual;
           else
               if (CachingEnabled.ToLower() == "auto")
-                  return EnumTagCachingMode.Auto;
+                  return EnumTagCachingMode.Automatic;
               else
                   return EnumTagCachingMode.Disabled;
       }

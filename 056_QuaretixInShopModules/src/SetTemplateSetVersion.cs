@@ -1,7 +1,7 @@
 using System.ComponentModel.Design;
 using System.Web.UI;
 using Quaretix.InShop.ShopManager;
-using Quaretix.InShop.Misc.GlobalConstants;
+using static Quaretix.InShop.Misc.GlobalConstants;
 
 namespace Quaretix.InShop.Modules
 {

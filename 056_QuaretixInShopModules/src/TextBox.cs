@@ -1,10 +1,10 @@
 using System;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
-using ShopManager = Quaretix.InShop.ShopManager.ShopManager;
 
 namespace Quaretix.InShop.Modules
 {
+	using ShopManager = Quaretix.InShop.ShopManager.ShopManager;
 	[ToolboxData("<{0}:TextBox runat=server></{0}:TextBox>")]
 	public class TextBox : BasicTextBox
 	{

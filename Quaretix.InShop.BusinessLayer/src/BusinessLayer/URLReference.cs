@@ -134,6 +134,15 @@ namespace Quaretix.InShop.BusinessLayer
 			WINDOW = NewWindow
 		}
 
+		/// <summary>
+		/// How a shop template writes a reference (GetUrlReference.LinkDisplayType): as the
+		/// reference shown now (display_type_actual).
+		/// </summary>
+		public enum EnumLinkDisplayType
+		{
+			display_type_actual = 0
+		}
+
 		private URLReferenceLangAttrsCollection _URLReferenceLangAttrs = null;
 		private ISObjectBase _Owner = null;
 
