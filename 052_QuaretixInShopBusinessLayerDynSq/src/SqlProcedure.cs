@@ -527,6 +527,14 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
 			return this.ToSql(procType, out comType, out Params, 0, 0, out realType,MaxCount);
 		}
 
+		/// <summary>
+		/// Without a limit of the number of rows.
+		/// </summary>
+		public string ToSql(EnumProcedureType procType, out CommandType comType, out SqlParameter[] Params, out EnumProcedureType realType)
+		{
+			return this.ToSql(procType, out comType, out Params, out realType, 0);
+		}
+
 
 		private EnumExportMode _ExportMode;
 

@@ -31,6 +31,12 @@ namespace Quaretix.InShop.Modules
             set { this._templatePath = value; }
         }
 
+        /// <summary>
+        /// Parameters handed to the called template, "name=value" pairs separated by '&amp;' or ';'.
+        /// </summary>
+        [Bindable(true), Category("Data")]
+        public string Params { get; set; }
+
 
 
         public override ControlCollection Controls

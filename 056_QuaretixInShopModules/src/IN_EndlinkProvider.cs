@@ -204,7 +204,7 @@ namespace Quaretix.InShop.Modules
             if (Href != null)
             {
                 if (Href.StartsWith("~") || Href.StartsWith("/"))
-                    Href = UrlPath.UrlPath.MakeVirtualPathAppAbsolute(Href);
+                    Href = UrlPath.MakeVirtualPathAppAbsolute(Href);
                 NavigateUrl = Href;
             }
             else

@@ -807,7 +807,7 @@ namespace Quaretix.InShop.Modules
           // sablona konfigurovatelne sestavy - ProductID identifikuje sestavu
           Hidden h = new Hidden();
           h.Name = "ProductID";
-          h.Value = ((SelectedProductPart)_SM.Infrastructure.BaseShopManager.ActualSelectedProduct).IDProduct.ToString();
+          h.Value = ((SelectedProduct)_SM.Infrastructure.BaseShopManager.ActualSelectedProduct).IDProduct.ToString();
           Controls.Add(h);
           h.RenderControl(htmlWriter);
         }

@@ -73,7 +73,7 @@ public class IncludeProductPicture : System.Web.UI.Control
 			// A missing Key falls back to the template file "ProductPicture_default.tmp".
 			if (string.IsNullOrEmpty(Key)) Key = "default";
 			
-			bool useWebP = SM.GetWebConfigValue<bool>("Catalogue.Pictures.WebP.Enabled", true);
+			bool useWebP = SM.GetWebConfigValue("Catalogue.Pictures.WebP.Enabled", true);
 			
 			string markup = loadPictureTemplate(Key);
 			// If the template cannot be loaded or WebP is switched off, the plain img built above

@@ -56,7 +56,7 @@ namespace Quaretix.InShop.Modules {
         public ShopManager SM {
             get {
                 if (_SM == null) {
-                    _SM = ShopManager.ShopManager.GetShopManagerForControl(this);
+                    _SM = ShopManager.GetShopManagerForControl(this);
                 }
                 return _SM;
             }

@@ -158,6 +158,26 @@ namespace Quaretix.InShop.Modules
 			get { return string.Empty; }
 		}
 
+		/// <summary>
+		/// Number of products on a page; a number given here wins over the configured page size.
+		/// </summary>
+		[Bindable(true), Category("Data")]
+		public string Size { get; set; } = string.Empty;
+
+		private bool _ShowFormBeforeHeader;
+		private bool _ShowFormBeforeHeaderIsSett;
+
+		/// <summary>
+		/// The cart form of the list starts before the list's header; false unless the template
+		/// sets it.
+		/// </summary>
+		[Bindable(true), Category("Data")]
+		public bool ShowFormBeforeHeader
+		{
+			get { return _ShowFormBeforeHeader; }
+			set { _ShowFormBeforeHeader = value; _ShowFormBeforeHeaderIsSett = true; }
+		}
+
 		[Bindable(true), Category("Data")]
 		public string PageIndex { get { return _PageIndex; } set { _PageIndex = value; } }
 
@@ -685,7 +705,7 @@ namespace Quaretix.InShop.Modules
             CommandType cType;
             SqlParameter[] sqlParams;
             BusinessLayer.DynSql.EnumProcedureType pType;
-            string sql = procedure.ToSql(Quaretix.InShop.BusinessLayer.DynSql.EnumProcedureType.Select, out cType, out sqlParams, out pType);
+            string sql = procedure.ToSql(Quaretix.InShop.BusinessLayer.DynSql.EnumProcedureType.ALL, out cType, out sqlParams, out pType);
             using (SqlDataReader reader = SM.DBEngine.ExecuteReader(cType, sql))
             {
                 if (reader.Read())
@@ -712,7 +732,7 @@ namespace Quaretix.InShop.Modules
             CommandType cType;
             SqlParameter[] sqlParams;
             BusinessLayer.DynSql.EnumProcedureType pType;
-            string sql = procedure.ToSql(Quaretix.InShop.BusinessLayer.DynSql.EnumProcedureType.Select, out cType, out sqlParams, out pType);
+            string sql = procedure.ToSql(Quaretix.InShop.BusinessLayer.DynSql.EnumProcedureType.ALL, out cType, out sqlParams, out pType);
             using (SqlDataReader reader = SM.DBEngine.ExecuteReader(cType, sql))
             {
                 if (reader.Read())
@@ -738,7 +758,7 @@ namespace Quaretix.InShop.Modules
             CommandType cType;
             SqlParameter[] sqlParams;
             BusinessLayer.DynSql.EnumProcedureType pType;
-            string sql = procedure.ToSql(Quaretix.InShop.BusinessLayer.DynSql.EnumProcedureType.Select, out cType, out sqlParams, out pType);
+            string sql = procedure.ToSql(Quaretix.InShop.BusinessLayer.DynSql.EnumProcedureType.ALL, out cType, out sqlParams, out pType);
             using (SqlDataReader reader = SM.DBEngine.ExecuteReader(cType, sql))
             {
                 if (reader.Read())

@@ -129,6 +129,35 @@ namespace Quaretix.InShop.Modules
         }
 
         /// <summary>
+        /// Absolute address of a path of the shop on the given domain (UrlPath2.GetAbsoluteUrl).
+        /// </summary>
+        public static string GetAbsoluteUrl(string url, string domain)
+        {
+            return new UrlPath2().GetAbsoluteUrl(url, domain);
+        }
+
+        /// <summary>
+        /// Name of the file a URL names ("a/b.png?x=1" gives "b.png").
+        /// </summary>
+        public static string GetFileName(string url)
+        {
+            string path = RemoveParameters(url);
+            if (string.IsNullOrEmpty(path))
+                return string.Empty;
+            return path.Substring(path.LastIndexOf('/') + 1);
+        }
+
+        /// <summary>
+        /// Name of the file a URL names without its extension ("a/b.png" gives "b").
+        /// </summary>
+        public static string GetFileNameWithoutExtension(string url)
+        {
+            string name = GetFileName(url);
+            string extension = GetExtension(name);
+            return name.Substring(0, name.Length - extension.Length);
+        }
+
+        /// <summary>
         /// Extension of the file a URL names, with the dot ("a/b.png?x=1" gives ".png"), else empty.
         /// </summary>
         public static string GetExtension(string url)

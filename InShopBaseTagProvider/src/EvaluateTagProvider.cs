@@ -50,12 +50,12 @@ namespace Quaretix.InShop.Modules
             // shop tags into the parameters and the property
             string expression = Expression;
             ReadConfig();
-            parameters = SM.GetTagParams(this);
+            Parameters = SM.GetTagParams(this);
             object result;
             Parser parser = new Parser(SM);
             if (!string.IsNullOrEmpty(expression))
             {
-                object evaluated = parameters["Expression"];
+                object evaluated = Parameters["Expression"];
                 if (evaluated is string && (string)evaluated == expression)
                     result = parser.Evaluate(expression);
                 else
@@ -63,8 +63,8 @@ namespace Quaretix.InShop.Modules
             }
             else
             {
-                object op = parameters["Operator"];
-                result = parser.Evaluate(parameters["Parameter1"] ?? string.Empty, parameters["Parameter2"] ?? string.Empty, op == null ? "=" : op);
+                object op = Parameters["Operator"];
+                result = parser.Evaluate(Parameters["Parameter1"] ?? string.Empty, Parameters["Parameter2"] ?? string.Empty, op == null ? "=" : op);
             }
             if (_boolResult)
                 result = ToBoolean(result);

@@ -23,7 +23,7 @@ namespace Quaretix.InShop.Modules
         /// <summary>
         /// Parameters of the last processing of the tag.
         /// </summary>
-        protected InShopModuleParametersTable parameters;
+        protected InShopModuleParametersTable Parameters { get; set; }
 
         private Quaretix.InShop.ShopManager.ShopManager _SM;
 
@@ -75,6 +75,16 @@ namespace Quaretix.InShop.Modules
         }
 
         /// <summary>
+        /// A value of the tag's configuration section Config.
+        /// </summary>
+        protected object GetConfigValue(string property, System.Type type, object defaultValue)
+        {
+            if (string.IsNullOrEmpty(Config))
+                return defaultValue;
+            return SM.GetConfigValue(Config, property, type, defaultValue);
+        }
+
+        /// <summary>
         /// Fills the tag's empty string properties from the configuration section Config.
         /// </summary>
         protected virtual void ReadConfig()
@@ -87,7 +97,7 @@ namespace Quaretix.InShop.Modules
                     continue;
                 if (!string.IsNullOrEmpty((string)pi.GetValue(this, null)))
                     continue;
-                object value = SM.GetConfigValue(Config, pi.Name, typeof(string), null);
+                object value = GetConfigValue(pi.Name, typeof(string), null);
                 if (value != null)
                     pi.SetValue(this, value.ToString(), null);
             }
@@ -115,8 +125,8 @@ namespace Quaretix.InShop.Modules
             if (SM == null)
                 return;
             ReadConfig();
-            parameters = SM.GetTagParams(this);
-            ProcessTagResult(DoProcessTag(Type, parameters));
+            Parameters = SM.GetTagParams(this);
+            ProcessTagResult(DoProcessTag(Type, Parameters));
         }
 
         /// <summary>

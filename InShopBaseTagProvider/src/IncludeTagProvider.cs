@@ -59,7 +59,7 @@ namespace Quaretix.InShop.Modules
                 return;
             ReadConfig();
             // values of the tag's parameters (shop tags in TemplatePath)
-            parameters = SM.GetTagParams(this);
+            Parameters = SM.GetTagParams(this);
             string path = ResolveTemplatePath();
             if (string.IsNullOrEmpty(path) || !File.Exists(Page.Server.MapPath(path)))
                 return;

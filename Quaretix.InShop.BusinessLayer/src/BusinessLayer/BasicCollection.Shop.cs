@@ -14,6 +14,26 @@ namespace Quaretix.InShop.BusinessLayer
 		private List<PatchCollection> _PatchCollections = new List<PatchCollection>();
 
 		/// <summary>
+		/// Kdo drzi vysledky v cache: kolekce sama (Default), nebo tag obchodu, ktery vypis
+		/// uklada cely (HandleInTag; kolekce pak cache nepouziva).
+		/// </summary>
+		public enum EnumCollectionCachingType
+		{
+			Default = 0,
+			HandleInTag = 1
+		}
+
+		public EnumCollectionCachingType CachingType { get; set; }
+
+		/// <summary>
+		/// Typ polozek, ktere kolekce vydava (CurrentItem).
+		/// </summary>
+		public virtual Type SubItemType
+		{
+			get { return ItemType; }
+		}
+
+		/// <summary>
 		/// Omezi kolekci na objekty, jejichz omezeni (constraint) je s hodnotou v danem vztahu. Podminka
 		/// tehoz omezeni s tymz operatorem se nahradi (mez se posune), s jinym operatorem se prida
 		/// (rozsah od-do).

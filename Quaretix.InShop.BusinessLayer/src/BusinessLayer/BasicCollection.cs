@@ -230,7 +230,7 @@ namespace Quaretix.InShop.BusinessLayer
 			_Tables = proc.Tables;
 
 			CacheManager cache = _BusinessCore.Cache;
-			bool useCache = cache != null && cache.Enabled && CacheEnabled;
+			bool useCache = cache != null && cache.Enabled && CacheEnabled && CachingType != EnumCollectionCachingType.HandleInTag;
 			string key = proc.ToHash(_MaxCount) + "|" + procType + "|" + pageIndex + "|" + _PageSize + "|" + _OnlyShortData;
 			if (useCache)
 			{

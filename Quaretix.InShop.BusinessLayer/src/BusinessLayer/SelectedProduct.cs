@@ -31,9 +31,6 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
-		/// Hodnoty se ctou z produktu.
-		/// </summary>
-		/// <summary>
 		/// Hlavni vyrobek skupiny automatickeho seskupovani, do ktere vyrobek patri (u hlavniho vyrobku on
 		/// sam); vyrobek mimo skupinu null.
 		/// </summary>
@@ -52,6 +49,9 @@ namespace Quaretix.InShop.BusinessLayer
 			}
 		}
 
+		/// <summary>
+		/// Hodnoty se ctou z produktu.
+		/// </summary>
 		public object GetValue(string Name)
 		{
 			return _Product.GetValue(Name);
