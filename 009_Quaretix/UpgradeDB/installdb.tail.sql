@@ -7,7 +7,7 @@ GO
 -- The first account, an administrator, when a login is given (a shop added in the shop selection gives its user
 -- login and the hash of its password).
 IF N'<USERLOGIN>' <> N''
-	INSERT INTO Account (strUsername, strHashPassword, bitDisabled, bitIsAnonymous, intIDRole) VALUES (N'<USERLOGIN>', N'<USERPASSWORD>', 0, 0, 1)
+	INSERT INTO Account (strUsername, strHashPassword, bitDisabled, bitIsAnonymous, intIDRole) VALUES (N'<USERLOGIN>', N'<USERPASSWORD>', 0, 0, 3)
 GO
 -- The default profile of a new shop (the layout module's LAY_Profile, the Designer's active profile) with Czech
 -- (TextID and ExternalID CS) as its default language.

@@ -63,11 +63,11 @@ GO
 INSERT INTO RightsHolder (intRightsHolderType) VALUES (3)
 INSERT INTO [Role] (intIDRole, strName, intIDRightsHolder) VALUES (0, 'ANONYMOUSROLE', SCOPE_IDENTITY())
 INSERT INTO RightsHolder (intRightsHolderType) VALUES (3)
-INSERT INTO [Role] (intIDRole, strName, intIDRightsHolder) VALUES (1, 'Admin', SCOPE_IDENTITY())
+INSERT INTO [Role] (intIDRole, strName, intIDRightsHolder) VALUES (1, 'Customer', SCOPE_IDENTITY())
 INSERT INTO RightsHolder (intRightsHolderType) VALUES (3)
-INSERT INTO [Role] (intIDRole, strName, intIDRightsHolder) VALUES (2, 'ErMerchant', SCOPE_IDENTITY())
+INSERT INTO [Role] (intIDRole, strName, intIDRightsHolder) VALUES (2, 'Reseller', SCOPE_IDENTITY())
 INSERT INTO RightsHolder (intRightsHolderType) VALUES (3)
-INSERT INTO [Role] (intIDRole, strName, intIDRightsHolder) VALUES (3, 'Customer', SCOPE_IDENTITY())
+INSERT INTO [Role] (intIDRole, strName, intIDRightsHolder) VALUES (3, 'Administrator', SCOPE_IDENTITY())
 GO
 -- Kinds of discounts (EnumDiscountType); those above 100 are the groups of order surcharges.
 CREATE TABLE DiscountType (
