@@ -632,28 +632,30 @@ namespace Quaretix.InShop.ShopManager
 						result.ActionName = Convert.ToString(rd["strActionName"]);
 						result.ActionProcessorID = Convert.ToInt32(rd["intActionProcessorID"]);
 						result.ActionParameters = new List<InShopActionParameterInfo>();
-						using(SqlDataReader rdp = dbEngine.ExecuteReader("SMA_InShopModuleActionParameter_GetActionParameters",result.ActionID))
-						{
-							while(rdp.Read())
-							{
-								InShopActionParameterInfo taip = new InShopActionParameterInfo();
-								taip.ParamID = Convert.ToInt32(rdp["intParamID"]);
-								taip.ParamName	= Convert.ToString(rdp["strParamName"]);
-								taip.Required = Convert.ToBoolean(rdp["bitRequired"]);
-								taip.ParamType = Type.GetType(Convert.ToString(rdp["strParamType"]));
-								// Action defaults are converted with the shop manager's converter,
-								// while tag defaults use Convert.ChangeType.
-								taip.DefaultValue = shopManager.ConvertToSystemType(rdp["strDefaultValue"],taip.ParamType);
-								result.ActionParameters.Add(taip);
-							}
-						}
-						// The cache entry expires after one day. SetActionState removes it
-						// earlier.
-						cacheManager.Add(CacheObjectTypes.ActionInfo, ownActionName, result, 0,0,0,0,0, (int)Priority.Normal, DateTime.Now.AddDays(1));
 					}
 					else
 						throw new EInShopModuleActionIsNotExists(actionName);
 				}
+				// the parameters are read after the action's row: the shop's connection holds one reader
+				// at a time
+				using(SqlDataReader rdp = dbEngine.ExecuteReader("SMA_InShopModuleActionParameter_GetActionParameters",result.ActionID))
+				{
+					while(rdp.Read())
+					{
+						InShopActionParameterInfo taip = new InShopActionParameterInfo();
+						taip.ParamID = Convert.ToInt32(rdp["intParamID"]);
+						taip.ParamName	= Convert.ToString(rdp["strParamName"]);
+						taip.Required = Convert.ToBoolean(rdp["bitRequired"]);
+						taip.ParamType = Type.GetType(Convert.ToString(rdp["strParamType"]));
+						// Action defaults are converted with the shop manager's converter,
+						// while tag defaults use Convert.ChangeType.
+						taip.DefaultValue = shopManager.ConvertToSystemType(rdp["strDefaultValue"],taip.ParamType);
+						result.ActionParameters.Add(taip);
+					}
+				}
+				// The cache entry expires after one day. SetActionState removes it
+				// earlier.
+				cacheManager.Add(CacheObjectTypes.ActionInfo, ownActionName, result, 0,0,0,0,0, (int)Priority.Normal, DateTime.Now.AddDays(1));
 			}
 			return result;
 		}
@@ -770,28 +772,30 @@ namespace Quaretix.InShop.ShopManager
                             result.TagType = Convert.ToInt32(rd["intTagType"]);
                             result.PreCompilableType = Convert.ToInt32(rd["intPrecompilableType"]);
                             result.TagParameters = new List<InShopTagParameterInfo>();
-                            using (SqlDataReader rdp = dbEngine.ExecuteReader("SMA_InShopModuleTagParameter_GetTagParameters", result.TagID))
-                            {
-                                while (rdp.Read())
-                                {
-                                    InShopTagParameterInfo taip = new InShopTagParameterInfo();
-                                    taip.ParamID = Convert.ToInt32(rdp["intParamID"]);
-                                    taip.ParamName = Convert.ToString(rdp["strParamName"]);
-                                    taip.Required = Convert.ToBoolean(rdp["bitRequired"]);
-                                    taip.ParamType = Type.GetType(Convert.ToString(rdp["strParamType"]));
-                                    // Defaults are converted with the stored type name. A type
-                                    // name that Type.GetType cannot resolve leaves ParamType null,
-                                    // and the conversion then fails.
-                                    taip.DefaultValue = Convert.ChangeType(rdp["strDefaultValue"], taip.ParamType);
-                                    result.TagParameters.Add(taip);
-                                }
-                            }
-                            // The cache entry expires after one day.
-                            cacheManager.Add(CacheObjectTypes.TagInfo, ownTagName, result, 0, 0, 0, 0, 0, (int)Priority.Normal, DateTime.Now.AddDays(1));
                         }
                         else
                             throw new EInShopModuleTagIsNotExists(tagName, (shopManager as ShopManager)?.CurrentTemplate);
                     }
+                    // the parameters are read after the tag's row: the shop's connection holds one
+                    // reader at a time
+                    using (SqlDataReader rdp = dbEngine.ExecuteReader("SMA_InShopModuleTagParameter_GetTagParameters", result.TagID))
+                    {
+                        while (rdp.Read())
+                        {
+                            InShopTagParameterInfo taip = new InShopTagParameterInfo();
+                            taip.ParamID = Convert.ToInt32(rdp["intParamID"]);
+                            taip.ParamName = Convert.ToString(rdp["strParamName"]);
+                            taip.Required = Convert.ToBoolean(rdp["bitRequired"]);
+                            taip.ParamType = Type.GetType(Convert.ToString(rdp["strParamType"]));
+                            // Defaults are converted with the stored type name. A type
+                            // name that Type.GetType cannot resolve leaves ParamType null,
+                            // and the conversion then fails.
+                            taip.DefaultValue = Convert.ChangeType(rdp["strDefaultValue"], taip.ParamType);
+                            result.TagParameters.Add(taip);
+                        }
+                    }
+                    // The cache entry expires after one day.
+                    cacheManager.Add(CacheObjectTypes.TagInfo, ownTagName, result, 0, 0, 0, 0, 0, (int)Priority.Normal, DateTime.Now.AddDays(1));
                 }
                 // TryAdd keeps the first entry when two requests load the same tag at once. Both
                 // still return a valid object.
@@ -859,24 +863,26 @@ namespace Quaretix.InShop.ShopManager
 							tInfo.TagType = Convert.ToInt32(rd["intTagType"]);
 							tInfo.PreCompilableType = Convert.ToInt32(rd["intPrecompilableType"]);
 							tInfo.TagParameters = new List<InShopTagParameterInfo>();
-							using(SqlDataReader rdp = dbEngine.ExecuteReader("SMA_InShopModuleTagParameter_GetTagParameters", tInfo.TagID))
-							{
-								while(rdp.Read())
-								{
-									InShopTagParameterInfo taip = new InShopTagParameterInfo();
-									taip.ParamID = Convert.ToInt32(rdp["intParamID"]);
-									taip.ParamName	= Convert.ToString(rdp["strParamName"]);
-									taip.Required = Convert.ToBoolean(rdp["bitRequired"]);
-									taip.ParamType = Type.GetType(Convert.ToString(rdp["strParamType"]));
-									taip.DefaultValue = Convert.ChangeType(rdp["strDefaultValue"],taip.ParamType);
-									tInfo.TagParameters.Add(taip);
-								}
-							}	
-							cacheManager.Add(CacheObjectTypes.TagInfo, ownTagName, tInfo, 0,0,0,0,0, (int)Priority.Normal, DateTime.Now.AddDays(1));
 						}
 						else
 							throw new EInShopModuleTagIsNotExists(tagName, (shopManager as ShopManager)?.CurrentTemplate);
 					}
+					// the parameters are read after the tag's row: the shop's connection holds one reader at
+					// a time
+					using(SqlDataReader rdp = dbEngine.ExecuteReader("SMA_InShopModuleTagParameter_GetTagParameters", tInfo.TagID))
+					{
+						while(rdp.Read())
+						{
+							InShopTagParameterInfo taip = new InShopTagParameterInfo();
+							taip.ParamID = Convert.ToInt32(rdp["intParamID"]);
+							taip.ParamName	= Convert.ToString(rdp["strParamName"]);
+							taip.Required = Convert.ToBoolean(rdp["bitRequired"]);
+							taip.ParamType = Type.GetType(Convert.ToString(rdp["strParamType"]));
+							taip.DefaultValue = Convert.ChangeType(rdp["strDefaultValue"],taip.ParamType);
+							tInfo.TagParameters.Add(taip);
+						}
+					}
+					cacheManager.Add(CacheObjectTypes.TagInfo, ownTagName, tInfo, 0,0,0,0,0, (int)Priority.Normal, DateTime.Now.AddDays(1));
 				}
 			}
 			catch

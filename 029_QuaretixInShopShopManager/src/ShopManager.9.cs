@@ -759,6 +759,7 @@ namespace Quaretix.InShop.ShopManager
 
 							// Add the container to page tree
 							tmpl.InstantiateIn(c);
+							InitializeUserControls(c, p);
 							p.Controls.Add(c);
 
 							// Render the container contents
@@ -774,7 +775,7 @@ namespace Quaretix.InShop.ShopManager
 						if (asTxt.HasValue)
 							p.IsTextTemplate = asTxt.Value;
 						if (string.IsNullOrEmpty(p.AppRelativeVirtualPath))
-							p.AppRelativeVirtualPath = "~/";
+							p.AppRelativeVirtualPath = "~/shop.aspx"; // a page of the root: Mono finds no directory of "~/" itself
 
 						//fake handler to prevent Page.ParseControl call failure
 						IHttpHandler oldHndlr = null;
@@ -798,6 +799,7 @@ namespace Quaretix.InShop.ShopManager
 						Modules.Container c = new Modules.Container(p);
 						p.Controls.Add(c);
 						tmpl.InstantiateIn(c);
+						InitializeUserControls(c, p);
 
 						// Render the container contents
 						c.RenderControl(hWriter);
@@ -835,6 +837,21 @@ namespace Quaretix.InShop.ShopManager
 				if (!string.IsNullOrEmpty(currTmpl))
 					CurrentTemplate = currTmpl;
 				TimeLogStop("RenderFromTemplate " + TemplatePath);
+			}
+		}
+
+		/// <summary>
+		/// Builds the controls of the templates (user controls) instantiated in container outside a
+		/// page's cycle: Mono's LoadTemplate leaves that to the page's Init (.NET does it on
+		/// instantiating; a second call does nothing).
+		/// </summary>
+		public static void InitializeUserControls(Control container, Page page)
+		{
+			foreach (Control control in container.Controls)
+			{
+				UserControl userControl = control as UserControl;
+				if (userControl != null)
+					userControl.InitializeAsUserControl(page);
 			}
 		}
 
@@ -900,7 +917,7 @@ namespace Quaretix.InShop.ShopManager
 					p.IsTextTemplate = true;
 					p.ShopManager = this;
 					if (string.IsNullOrEmpty(p.AppRelativeVirtualPath))
-						p.AppRelativeVirtualPath = "~/";
+						p.AppRelativeVirtualPath = "~/shop.aspx"; // a page of the root: Mono finds no directory of "~/" itself
 					//fake handler to prevent Page.ParseControl call failure
 #pragma warning disable CS0618 // I know this is deprecated
 					IHttpHandler oldHndlr = HttpContext.Current.Handler;

@@ -313,6 +313,7 @@ namespace Quaretix.InShop.Modules
         /// </summary>
         protected override void Render(HtmlTextWriter writer)
         {
+            EnsureChildControls();
             if (_cached == null)
             {
                 RenderContents(writer);

@@ -164,6 +164,9 @@ namespace Quaretix.InShop.Modules
         /// </summary>
         protected override void Render(HtmlTextWriter writer)
         {
+            // a tag rendered outside a page's cycle (ShopManager.RenderFromTemplate) gets its
+            // value now
+            EnsureChildControls();
             RenderContents(writer);
         }
     }

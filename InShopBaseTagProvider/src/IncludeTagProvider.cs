@@ -72,6 +72,7 @@ namespace Quaretix.InShop.Modules
                 Container container = new Container(Page);
                 container.TemplatePath = path;
                 template.InstantiateIn(container);
+                Quaretix.InShop.ShopManager.ShopManager.InitializeUserControls(container, Page);
                 Controls.Add(container);
             }
             finally
