@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Reflection;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -44,6 +45,13 @@ namespace Quaretix.InShop.Modules
                 return _SM;
             }
         }
+
+        /// <summary>
+        /// The value the tag writes: a property of its object or item (Name, Url...), the
+        /// parameter "Property" of its processor.
+        /// </summary>
+        [Bindable(true), Category("Data")]
+        public string Property { get; set; }
 
         /// <summary>
         /// Section of the shop configuration whose values fill the tag's properties that the

@@ -50,9 +50,10 @@ namespace Quaretix.InShop.ShopManager.Tests
 			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO ISObject (strTextID) VALUES ('DEFAULT')");
 			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO LAY_Profile (intIDISObject, strName, bitIsDefault) SELECT MAX(intIDISObject), N'Výchozí profil', 1 FROM ISObject");
 			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO LAY_ProfileLanguage (intIDProfile, intIDLanguage, bitIsDefault) SELECT MAX(P.intIDProfile), MAX(L.intIDLanguage), 1 FROM LAY_Profile P, [Language] L");
-			// its skin with the template set of the folder layout/templates/test, as the Designer's layout module makes it
+			// its skin with the template set and graphic scheme of the folders layout/templates/test and layout/schemata/test, as the Designer's layout module makes it
 			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO TemplateSet (strName, strDirectory) VALUES (N'Test', N'test')");
-			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO Skin (strName, intIDTemplateSet) SELECT N'Test', MAX(intIDTemplateSet) FROM TemplateSet");
+			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO [Schema] (strName, strDirectory) VALUES (N'Test', N'test')");
+			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO Skin (strName, intIDTemplateSet, intIDSchema) SELECT N'Test', MAX(T.intIDTemplateSet), MAX(S.intIDSchema) FROM TemplateSet T, [Schema] S");
 			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO SkinUsageCondition (intIDSkin, intIDProfile, bitIsDefault) SELECT MAX(S.intIDSkin), MAX(P.intIDProfile), 1 FROM Skin S, LAY_Profile P");
 			Account guest = core.CreateAccount();
 			guest.Username = "Guest";

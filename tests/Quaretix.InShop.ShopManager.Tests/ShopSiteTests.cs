@@ -24,7 +24,6 @@ namespace Quaretix.InShop.ShopManager.Tests
 		[Fact]
 		public void TemplateExpressionsGiveTheirBranch()
 		{
-			System.IO.File.WriteAllText("/tmp/shopsite-resp.html", _Site.Request("op=render&template=" + Uri.EscapeDataString("~/layout/templates/test/expression.ascx")));
 			Assert.Equal("True", _Site.Request("op=eval&expr=" + Uri.EscapeDataString("2 + 3 > 4")));
 			Assert.Equal("False", _Site.Request("op=eval&expr=" + Uri.EscapeDataString("2 + 3 > 6")));
 			string html = _Site.Request("op=render&template=" + Uri.EscapeDataString("~/layout/templates/test/expression.ascx"));
@@ -45,15 +44,18 @@ namespace Quaretix.InShop.ShopManager.Tests
 		public void PageTemplateWithShopTagsRendersTheCatalogue()
 		{
 			registerCatalogue();
-			string html = _Site.Request("op=render&level=" + _Site.IDKompakty + "&template=" + Uri.EscapeDataString("~/layout/templates/test/page.ascx"));
+			string html = _Site.Request("op=page&level=" + _Site.IDKompakty + "&template=" + Uri.EscapeDataString("~/layout/templates/test/page.ascx"));
 			Assert.DoesNotContain("ERROR", html);
 			Assert.Contains("<h1>Kompakty</h1>", html);
 			Assert.Contains("<p class=\"sum\">5</p>", html);
 			Assert.Contains("<ul class=\"levels\"><li>Foto</li><li>Knihy</li></ul>", html);
 			Assert.Contains("<ul class=\"products\"><li>CAM-1: Fotoaparát</li><li>CAM-2: Kompakt</li></ul>", html);
 			Assert.Contains(">Home</a>", html);
-			Assert.Contains("action=DoChangeLevel&amp;level=" + _Site.IDFoto, html);
-			Assert.Contains(">Kompakty</", html);
+			Assert.Contains("<ul class=\"sublevels\"><li>Foto(Kompakty)</li><li>Knihy</li></ul>", html);
+			// the category tree: the departments with the category under Foto, each a link of its level's page
+			Assert.Contains("level=" + _Site.IDFoto + "\">Foto</a><ul><li>", html);
+			Assert.Contains("level=" + _Site.IDKompakty + "\">Kompakty</a></li></ul></li>", html);
+			Assert.Contains("level=" + _Site.IDKnihy + "\">Knihy</a>", html);
 		}
 	}
 }

@@ -7,19 +7,50 @@ namespace Quaretix.InShop.ShopManager.Tests
 	/// <summary>
 	/// The test site's page (test.aspx): a request drives the shop manager as the shop's pages do and the page
 	/// writes what it gave: op=eval (a template expression), op=register (a module of the modules folder), op=action (an
-	/// action with the request's other values as its parameters), op=render (a template, after DoChangeLevel to level).
+	/// action with the request's other values as its parameters), op=render (a template rendered by the shop manager,
+	/// as for mails), op=page (a template as the page's content, as the shop's pages include their templates); both
+	/// after DoChangeLevel to level when given.
 	/// </summary>
-	public class ShopTestPage : Page
+	public class ShopTestPage : Page, IInShopBasePage
 	{
 		private string _Result = string.Empty;
+		private bool _Page;
+
+		public ShopManager ShopManager { get; set; }
+
+		protected override void OnInit(EventArgs e)
+		{
+			ShopManager = new ShopManager("ShopTestPage");
+			ShopManager.Page = this;
+			Context.Items["ShopManager"] = ShopManager;
+			changeLevel(ShopManager);
+			if (Request.QueryString["op"] == "page")
+			{
+				_Page = true;
+				ITemplate template = LoadTemplate(Request.QueryString["template"]);
+				Container container = new Container(this);
+				template.InstantiateIn(container);
+				Controls.Add(container);
+			}
+			base.OnInit(e);
+		}
+
+		private void changeLevel(ShopManager sm)
+		{
+			if (!string.IsNullOrEmpty(Request.QueryString["level"]))
+			{
+				InShopModuleParametersTable level = new InShopModuleParametersTable();
+				level.Add("level", Request.QueryString["level"]);
+				sm.ProcessAction("DoChangeLevel", level);
+			}
+		}
 
 		protected override void OnLoad(EventArgs e)
 		{
 			base.OnLoad(e);
 			try
 			{
-				ShopManager sm = new ShopManager("ShopTestPage");
-				Context.Items["ShopManager"] = sm;
+				ShopManager sm = ShopManager;
 				switch (Request.QueryString["op"])
 				{
 					case "eval":
@@ -38,18 +69,9 @@ namespace Quaretix.InShop.ShopManager.Tests
 						_Result = result.Result + "|" + result.PageIdentifier + "|"
 							+ (result.ActionError != null && result.ActionError.LastException != null ? result.ActionError.LastException.GetType().Name : string.Empty)
 							+ "|" + sm.ActualLevelID;
-						if (result.ActionError != null && result.ActionError.LastException != null)
-							System.IO.File.AppendAllText("/tmp/shopsite-dbg.txt", result.ActionError.LastException + "\n");
 						break;
 					case "render":
-						if (!string.IsNullOrEmpty(Request.QueryString["level"]))
-						{
-							InShopModuleParametersTable level = new InShopModuleParametersTable();
-							level.Add("level", Request.QueryString["level"]);
-							sm.ProcessAction("DoChangeLevel", level);
-						}
 						_Result = sm.RenderFromTemplate(Request.QueryString["template"]) + lastError(sm);
-						System.IO.File.AppendAllText("/tmp/shopsite-dbg.txt", "rendered [" + _Result + "]\n");
 						break;
 				}
 			}
@@ -67,7 +89,12 @@ namespace Quaretix.InShop.ShopManager.Tests
 
 		protected override void Render(HtmlTextWriter writer)
 		{
-			System.IO.File.AppendAllText("/tmp/shopsite-dbg.txt", "render page [" + _Result + "]\n");
+			if (_Page)
+			{
+				base.Render(writer);
+				writer.Write(lastError(ShopManager));
+				return;
+			}
 			writer.Write(_Result);
 		}
 	}
