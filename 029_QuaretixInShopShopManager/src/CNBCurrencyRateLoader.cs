@@ -289,7 +289,9 @@ namespace Quaretix.InShop.ShopManager
 
 		private string getUrl()
 		{
-			return MAINURL;
+			// the application's setting (web.config applicationSettings) gives the address; its default
+			// is this computer
+			return Quaretix.InShop.ShopManager.Properties.Settings.Default.CNBCurrencyRateLoaderUrl;
 		}
 
 		private bool isImmediateDownloadRequired(string fileName)

@@ -16,10 +16,36 @@ namespace Quaretix.InShop.ShopManager.Properties {
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
-        [global::System.Configuration.DefaultSettingValueAttribute("https://services.example/protocolsender/RestrictionLogger.asmx")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8098/protocolsender/RestrictionLogger.asmx")]
         public string ShopManager_WebServices_RestrictionLoggerService {
             get {
                 return ((string)(this["ShopManager_WebServices_RestrictionLoggerService"]));
+            }
+        }
+        
+        /// <summary>
+        /// Address the daily rates of the Czech National Bank are loaded from (the bank's address is
+        /// CNBCurrencyRateLoader.MAINURL).
+        /// </summary>
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8099/cnb/denni_kurz.txt")]
+        public string CNBCurrencyRateLoaderUrl {
+            get {
+                return ((string)(this["CNBCurrencyRateLoaderUrl"]));
+            }
+        }
+        
+        /// <summary>
+        /// Address the daily euro rates of the European Central Bank are loaded from (the bank's
+        /// address is ECBCurrencyRateLoader.MAINURL).
+        /// </summary>
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://127.0.0.1:8099/ecb/eurofxref-daily.xml")]
+        public string ECBCurrencyRateLoaderUrl {
+            get {
+                return ((string)(this["ECBCurrencyRateLoaderUrl"]));
             }
         }
     }

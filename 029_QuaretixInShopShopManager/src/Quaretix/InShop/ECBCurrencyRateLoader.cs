@@ -282,7 +282,9 @@ namespace Quaretix.InShop
 
         private string getUrl()
         {
-            return MAINURL;
+            // the application's setting (web.config applicationSettings) gives the address; its default
+            // is this computer
+            return Quaretix.InShop.ShopManager.Properties.Settings.Default.ECBCurrencyRateLoaderUrl;
         }
 
         private bool isImmediateDownloadRequired(string fileName)
