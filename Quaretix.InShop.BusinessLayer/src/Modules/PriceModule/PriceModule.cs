@@ -4,25 +4,39 @@ using Quaretix.InShop.BusinessLayer;
 namespace Quaretix.InShop.Modules.PriceModule
 {
 	/// <summary>
-	/// Ceny navstevnika obchodu (BusinessCore.PriceModule): mena, ve ktere se ceny zobrazuji, cilova zeme
-	/// (podle ni DPH), vychozi mena a zeme obchodu, uroven overeni platce DPH z nastaveni a cas posledni
-	/// zmeny nastaveni cen.
+	/// Cenovy modul obchodu nad BusinessCore (BusinessCore.PriceModule): druhy slev a priplatku,
+	/// vychozi mena obchodu, mena, ve ktere se prave pocita (zobrazuji ceny), cilova zeme, jejiz
+	/// sazby DPH se pouziji, uroven overeni platce DPH z nastaveni a cas posledni zmeny nastaveni cen.
 	/// </summary>
 	public class PriceModule
 	{
 		private readonly BusinessCore _BusinessCore;
-		private Currency _ActiveCurrency;
-		private Country _TargetCountry;
-		private Currency _DefaultCurrency;
-		private CurrencyCollection _Currencies;
+		private DiscountTypeCollection _DiscountTypes = null;
+		private CurrencyCollection _Currencies = null;
+		private Currency _DefaultCurrency = null;
+		private Currency _ActiveCurrency = null;
+		private Country _TargetCountry = null;
 
-		public PriceModule(BusinessCore core)
+		public PriceModule(BusinessCore inBusinessCore)
 		{
-			_BusinessCore = core;
+			_BusinessCore = inBusinessCore;
 		}
 
 		/// <summary>
-		/// Meny obchodu.
+		/// Druhy slev a priplatku (nactou se jednou).
+		/// </summary>
+		public DiscountTypeCollection DiscountTypes
+		{
+			get
+			{
+				if (_DiscountTypes == null)
+					_DiscountTypes = _BusinessCore.GetDiscountTypes();
+				return _DiscountTypes;
+			}
+		}
+
+		/// <summary>
+		/// Meny obchodu (nactou se jednou).
 		/// </summary>
 		public CurrencyCollection Currencies
 		{
@@ -35,7 +49,7 @@ namespace Quaretix.InShop.Modules.PriceModule
 		}
 
 		/// <summary>
-		/// Hlavni mena obchodu (Currency.IsRoot), jinak prvni mena.
+		/// Zakladni mena obchodu (IsRoot), neni-li oznacena, prvni mena; bez men null.
 		/// </summary>
 		public Currency DefaultCurrency
 		{
@@ -45,21 +59,29 @@ namespace Quaretix.InShop.Modules.PriceModule
 				{
 					CurrencyCollection currencies = Currencies;
 					for (int i = 0; i < currencies.Count && _DefaultCurrency == null; i++)
-						if (((Currency)currencies[i]).IsRoot)
-							_DefaultCurrency = (Currency)currencies[i];
+						if (currencies[i].IsRoot)
+							_DefaultCurrency = currencies[i];
 					if (_DefaultCurrency == null && currencies.Count > 0)
-						_DefaultCurrency = (Currency)currencies[0];
+						_DefaultCurrency = currencies[0];
 				}
 				return _DefaultCurrency;
 			}
+			set { _DefaultCurrency = value; }
 		}
 
 		/// <summary>
-		/// Mena, ve ktere navstevnik vidi ceny; nenastavena je hlavni mena.
+		/// Mena, ve ktere se pocita: nastavena, jinak mena aktivniho jazyka, jinak vychozi mena.
 		/// </summary>
 		public Currency ActiveCurrency
 		{
-			get { return _ActiveCurrency ?? DefaultCurrency; }
+			get
+			{
+				if (_ActiveCurrency != null)
+					return _ActiveCurrency;
+				if (_BusinessCore.ActiveLanguage != null && _BusinessCore.ActiveLanguage.Currency != null)
+					return _BusinessCore.ActiveLanguage.Currency;
+				return DefaultCurrency;
+			}
 			set { _ActiveCurrency = value; }
 		}
 
@@ -72,12 +94,21 @@ namespace Quaretix.InShop.Modules.PriceModule
 		}
 
 		/// <summary>
-		/// Zeme, do ktere se dodava (podle ni DPH); nenastavena je zeme obchodu.
+		/// Zeme, do ktere se dodava a jejiz sazby DPH se pouziji: nastavena, jinak zeme obchodu.
 		/// </summary>
 		public Country TargetCountry
 		{
-			get { return _TargetCountry ?? DefaultCountry; }
+			get { return _TargetCountry != null ? _TargetCountry : DefaultCountry; }
 			set { _TargetCountry = value; }
+		}
+
+		/// <summary>
+		/// Tataz zeme, jak ji jmenuji moduly cen (043).
+		/// </summary>
+		public Country ActiveVatCountry
+		{
+			get { return TargetCountry; }
+			set { TargetCountry = value; }
 		}
 
 		/// <summary>
