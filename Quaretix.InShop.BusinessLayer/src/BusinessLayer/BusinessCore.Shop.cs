@@ -20,22 +20,11 @@ namespace Quaretix.InShop.BusinessLayer
 	/// </summary>
 	public partial class BusinessCore
 	{
-		private Quaretix.InShop.Modules.PriceModule.PriceModule _PriceModule;
 		private TempProductReservationsSettings _TempProductReservationsSettings;
 		private static volatile bool _XmlExportCancelRequested = false;
 		private static volatile bool _XmlExportCancelled = true;
 
 		#region Stav behu obchodu
-
-		public Quaretix.InShop.Modules.PriceModule.PriceModule PriceModule
-		{
-			get
-			{
-				if (_PriceModule == null)
-					_PriceModule = new Quaretix.InShop.Modules.PriceModule.PriceModule(this);
-				return _PriceModule;
-			}
-		}
 
 		/// <summary>
 		/// Plne jmeno modulu obchodu, jehoz procesor udalosti prave bezi (jinak null).
