@@ -11,6 +11,10 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		Top,
 		Center,
 		Stretch,
-		BottomRight
+		BottomRight,
+		/// <summary>
+		/// Vlevo nahore (jmeno z navrhare panelu 096).
+		/// </summary>
+		ImageAlignLeftUp = TopLeft
 	}
 }

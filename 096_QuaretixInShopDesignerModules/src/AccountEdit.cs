@@ -8,7 +8,7 @@ using Quaretix.LanguageManager;
 
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.Modules.Frames;
-using Quaretix.InShop.BusinessLayer.Account;
+using static Quaretix.InShop.BusinessLayer.Account;
 using Quaretix.InShop.Designer.Modules.Invoices;
 using Quaretix.InShop.BusinessLayer.GDPR;
 using System.ComponentModel;

@@ -6,7 +6,7 @@ using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Codebooks;
 using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.Designer.Codebooks;
-using Quaretix.InShop.BusinessLayer.Account;
+using static Quaretix.InShop.BusinessLayer.Account;
 using System.Collections.Generic;
 using Quaretix.InShop.Designer.Modules.PrintPreview;
 using Quaretix.InShop.Modules;

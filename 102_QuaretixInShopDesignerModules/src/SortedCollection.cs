@@ -80,7 +80,7 @@ public class SortedCollection
 	/// <summary>
 	/// The index is relative to the current page. Reading an item can trigger a full sort first.
 	/// </summary>
-	public object this[int index]
+	public BaseBusinessObject this[int index]
 	{
 		get
 		{

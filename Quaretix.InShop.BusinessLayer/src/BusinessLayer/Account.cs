@@ -13,7 +13,7 @@ namespace Quaretix.InShop.BusinessLayer
 	/// Uzivatelsky ucet (tabulka Account). Heslo se uklada jen jako otisk PBKDF2 (SHA-256) s
 	/// nahodnou soli ve tvaru PBKDF2$iterace$sul$otisk.
 	/// </summary>
-	public class Account : ISObjectBase
+	public partial class Account : ISObjectBase
 	{
 		private const int HASH_ITERATIONS = 10000;
 		private const string HASH_PREFIX = "PBKDF2";
@@ -275,6 +275,7 @@ namespace Quaretix.InShop.BusinessLayer
 		public Role AccountRole
 		{
 			get { return new Role(_BusinessCore, IDRole); }
+			set { IDRole = value.IDRole; }
 		}
 
 		/// <summary>
@@ -413,6 +414,7 @@ namespace Quaretix.InShop.BusinessLayer
 				if (_Subject != null)
 					_Subject.Save(CheckVersion);
 				RightsHolder.Save(CheckVersion);
+				SavePersonalDataHolders(CheckVersion);
 			}
 			else if (!IsNew)
 			{

@@ -32,6 +32,8 @@ namespace Quaretix.InShop.BusinessLayer
 		public bool IsDealer = false;
 		public DateTime PasswordValidTo = DBEngine.DATETIME_NULL_VALUE;
 		public int Version = int.MinValue;
+		public int IDPersonalDataHolder = int.MinValue;
+		public int IDAuxPersonalDataHolder = int.MinValue;
 
 		public override int GetPrimaryKey() { return IDAccount; }
 

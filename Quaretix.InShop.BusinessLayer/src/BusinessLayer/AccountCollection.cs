@@ -25,7 +25,7 @@ namespace Quaretix.InShop.BusinessLayer
 		private WhereFilterValue _BuiltInFilter = null;
 		private EnumRole _IDRole;
 		private AccountGroup _InAccountGroup = null;
-		private bool _AccountBuiltIn = false;
+		private bool? _AccountBuiltIn = null;
 
 		/// <summary>
 		/// Jen ucty dane role.
@@ -46,9 +46,9 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
-		/// true = jen vestavene ucty, false = jen ostatni.
+		/// true = jen vestavene ucty, false = jen ostatni, null = vsechny.
 		/// </summary>
-		public bool AccountBuiltIn
+		public bool? AccountBuiltIn
 		{
 			get { return _AccountBuiltIn; }
 			set { _AccountBuiltIn = value; _BuiltInFilter = SetCondition(_BuiltInFilter, "AccountBuiltIn", EnumCompareOperator.ISEQUAL, value); }

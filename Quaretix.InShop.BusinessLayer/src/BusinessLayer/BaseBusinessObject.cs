@@ -469,6 +469,16 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
+		/// Oznaci objekt jako zmeneny, aby ho nejblizsi Save zapsal (a s nim cas zmeny jeho ISObjectu, podle
+		/// ktereho se zmeny posilaji do obchodu), i kdyz se zadny atribut nezmenil.
+		/// </summary>
+		public void MarkAsSend()
+		{
+			CheckAttributes();
+			_IsChanged = true;
+		}
+
+		/// <summary>
 		/// Co by udelal Save: Deleted pro objekt oznaceny ke smazani, Added pro novy, Changed pro
 		/// zmeneny, jinak ReadyForSave. Objekty s podobjekty zapocitavaji i jejich stav.
 		/// </summary>

@@ -8,6 +8,7 @@ namespace Quaretix.InShop.BusinessLayer
 	public class PriceList : ISObjectBase
 	{
 		private PriceListAttributes _Attributes = new PriceListAttributes();
+		private Supplier _Supplier = null;
 
 		protected override BaseAttributes Attributes { get { return _Attributes; } }
 
@@ -23,6 +24,15 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			get { CheckAttributes("Name"); return _Attributes.Name; }
 			set { _Attributes.Name = SetAttrribute(ref _Attributes.Name, value); }
+		}
+
+		/// <summary>
+		/// Dodavatel, jehoz je cenik; null = cenik obchodu.
+		/// </summary>
+		public Supplier Supplier
+		{
+			get { CheckAttributes("IDSupplier"); return _Supplier = (Supplier)GetPropertyValue("Supplier", _Supplier, _Attributes.IDSupplier); }
+			set { _Supplier = (Supplier)SetProperty(_Supplier, value, ref _Attributes.IDSupplier, value != null ? value.IDSupplier : int.MinValue); }
 		}
 
 		public PriceList(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }

@@ -8,6 +8,7 @@ namespace Quaretix.InShop.BusinessLayer
 	{
 		public int IDPriceList = int.MinValue;
 		public string Name = string.Empty;
+		public int IDSupplier = int.MinValue;
 
 		public override int GetPrimaryKey() { return IDPriceList; }
 

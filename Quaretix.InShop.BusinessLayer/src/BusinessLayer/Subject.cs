@@ -6,7 +6,7 @@ namespace Quaretix.InShop.BusinessLayer
 	/// <summary>
 	/// Subjekt uctu (tabulka Subject): osoba nebo firma (Firm) s kontaktni, dodaci a fakturacni adresou.
 	/// </summary>
-	public class Subject : BaseBusinessObject
+	public partial class Subject : BaseBusinessObject
 	{
 		private SubjectAttributes _Attributes = new SubjectAttributes();
 		private Address _ContactAddress = null;
@@ -114,6 +114,7 @@ namespace Quaretix.InShop.BusinessLayer
 					if (item != null)
 						item.Save(CheckVersion);
 			base.SaveAttrs(CheckVersion);
+			SaveOptionalFields(CheckVersion);
 		}
 
 		public Subject(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }

@@ -744,6 +744,20 @@ namespace Quaretix.InShop.Designer.Codebooks {
 		}
 
 		/// <summary>
+		/// Znovu nacte vsechna data ciselniku (napr. po zmenach v jinem modulu).
+		/// </summary>
+		public virtual void RefreshAllData() {
+			RefreshGrid();
+		}
+
+		/// <summary>
+		/// Zmenil se stav agend vuci obchodu (synchronizace): lista synchronizace ukaze novy stav.
+		/// </summary>
+		public virtual void AgendsStatusUpdated() {
+			dataExchangeStrip.UpdateGui();
+		}
+
+		/// <summary>
 		/// Zobrazi DataCollection v mrizce (pocet radku, sloupce, stranky, prazdny text).
 		/// </summary>
 		private void bindGrid(bool newData) {
