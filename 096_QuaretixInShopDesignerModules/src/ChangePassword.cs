@@ -44,10 +44,14 @@ namespace Quaretix.InShop.Designer.Modules
 			tbPassword.UseSystemPasswordChar = true;
 			cbRequestChange.Location = new Point(12, 112);
 			cbRequestChange.AutoSize = true;
+			tbPassword.Name = "tbPassword";
+			cbRequestChange.Name = "cbRequestChange";
+			btnOK.Name = "btnOK";
 			btnOK.Text = "OK";
 			btnOK.DialogResult = DialogResult.OK;
 			btnOK.Location = new Point(192, 138);
 			btnOK.Click += btnOK_Click;
+			btnCancel.Name = "btnCancel";
 			btnCancel.DialogResult = DialogResult.Cancel;
 			btnCancel.Location = new Point(273, 138);
 			Controls.AddRange(new Control[] { tbPassword, lblPassword, cbHidePassword, cbRequestChange, btnOK, btnCancel, tpHeader });

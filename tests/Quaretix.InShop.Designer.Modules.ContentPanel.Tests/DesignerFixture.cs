@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DatabaseLayer;
+using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Languages;
 using Quaretix.InShop.Misc.Cache;
 using Quaretix.InShop.Misc.Configuration;
@@ -73,7 +74,10 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			Manager.MenuStrip = new MenuStrip();
 
 			SQLConfig sqlConfig = new SQLConfig(db);
-			Infrastructure = new DesignerInfrastructure(db, core.LogModule, core.Cache, config, core, languageManager, paths, null, null, sqlConfig, null, Manager);
+			FormPlacementManager formPlacementManager = new FormPlacementManager();
+			formPlacementManager.DBEngine = db;
+			formPlacementManager.SQLConfig = sqlConfig;
+			Infrastructure = new DesignerInfrastructure(db, core.LogModule, core.Cache, config, core, languageManager, paths, null, formPlacementManager, sqlConfig, null, Manager);
 			Infrastructure.WarehouseIndex = 0;
 			Infrastructure.HelpProvider = new HelpProvider();
 			Manager.DesignerInfrastructure = Infrastructure;
