@@ -1,4 +1,5 @@
 using System;
+using Quaretix.InShop.BusinessLayer.DynSql;
 
 namespace Quaretix.InShop.BusinessLayer
 {
@@ -16,6 +17,18 @@ namespace Quaretix.InShop.BusinessLayer
 		public new Order this[int index]
 		{
 			get { return (Order)base[index]; }
+		}
+
+		private WhereFilterValue _CreatedFromFilter = null;
+		private WhereFilterValue _CreatedToFilter = null;
+
+		/// <summary>
+		/// Jen objednavky vytvorene v obdobi od from (vcetne) do to (bez nej); null = bez omezeni.
+		/// </summary>
+		public void SetCreatedIn(DateTime? from, DateTime? to)
+		{
+			_CreatedFromFilter = SetCondition(_CreatedFromFilter, "OrderCreatedOn", EnumCompareOperator.HIGHEREQUAL, from);
+			_CreatedToFilter = SetCondition(_CreatedToFilter, "OrderCreatedOn", EnumCompareOperator.LESS, to);
 		}
 	}
 }

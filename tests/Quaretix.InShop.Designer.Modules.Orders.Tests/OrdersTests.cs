@@ -1,0 +1,185 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.Designer.Codebooks;
+using Quaretix.InShop.Designer.Modules.Menu;
+using Quaretix.InShop.Designer.Modules.Tests;
+using Xunit;
+
+namespace Quaretix.InShop.Designer.Modules.Orders.Tests
+{
+	/// <summary>
+	/// The Orders module (086) as the Designer shows it: ModuleManager loads it from Modules/, its tree item shows the
+	/// order list with the action another module sends with it (the Accounts module's "last order": date filter of the
+	/// order's month, the order selected), and the order opens in its editor.
+	/// </summary>
+	[Collection("Designer")]
+	public class OrdersTests : IDisposable
+	{
+		private static readonly Guid OrdersId = new Guid("{BD1E444F-3E8F-4637-88DF-8ACCA26E8DE9}");
+		private static Form main;
+		private static Panel clientArea;
+		private static bool shown;
+		private readonly DesignerFixture designer;
+
+		public OrdersTests(DesignerFixture designer)
+		{
+			this.designer = designer;
+		}
+
+		/// <summary>
+		/// The order list as its tree item shows it in the client area of the main window, with the tree item's action.
+		/// </summary>
+		private OrdersCodebook ShownOrders(string action)
+		{
+			if (main == null)
+			{
+				main = new Form { Width = 1000, Height = 700 };
+				ToolStripContainer container = new ToolStripContainer { Dock = DockStyle.Fill };
+				clientArea = new Panel { Dock = DockStyle.Fill };
+				container.ContentPanel.Controls.Add(clientArea);
+				main.Controls.Add(container);
+				main.Show();
+				designer.Manager.ToolStripContainer = container;
+				designer.Manager.OnClientAreaNeeded += (object sender, DesignerModuleLayoutType layout, ref ScrollableControl parent) => parent = clientArea;
+			}
+			ModuleInfo module = designer.Manager.GetModuleInfo(OrdersId);
+			bool reopened = module.ModuleInstance == null && shown;
+			shown = true;
+			if (reopened)
+				// ModuleManager still takes the module (closed by the previous test) for the shown one
+				designer.Manager.CreateModuleInstance(OrdersId, true);
+			TreeItemInfo item = designer.Manager.TreeItems.Items.Single(i => i.ModuleID == OrdersId && i.ItemID == 700100);
+			item.TempAction = action;
+			designer.Manager.ShowModule(OrdersId, item);
+			if (reopened)
+			{
+				module.ModuleInstance.Show(clientArea);
+				designer.Manager.InvokeModuleMethod(OrdersId, "doaction", action);
+			}
+			Application.DoEvents();
+			return (OrdersCodebook)module.ModuleInstance.ClientInstance;
+		}
+
+		public void Dispose()
+		{
+			foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList())
+				form.Dispose();
+			designer.Manager.DisposeModuleInstance(OrdersId);
+			Application.DoEvents();
+		}
+
+		/// <summary>An order of a customer with a delivery address and two products, created a few days ago.</summary>
+		private Order NewOrder(string number)
+		{
+			BusinessCore core = designer.Infrastructure.BusinessCore;
+			Account customer = core.CreateAccount();
+			customer.Username = "kupec" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			customer.CreateNewSubject().ContactAddress.Surname = "Kupec";
+			customer.Save();
+			Order order = new Order(core);
+			order.OrderNumber = number;
+			order.Account = customer;
+			order.State = (short)EnumOrderState.AcceptedByDealer;
+			order.CreatedOn = DateTime.Now.AddDays(-2);
+			order.DeliveryAddress = new Address(core) { FirstName = "Eva", Surname = "Nová", Street = "Polní", City = "Olomouc", ZipCode = "77900" };
+			foreach (string name in new[] { "Stůl", "Židle" })
+			{
+				OrderedProduct item = new OrderedProduct(core);
+				item.ProductNameForMerch = name;
+				item.CatalogueNumber = name.ToUpper();
+				item.Pieces = 2;
+				item.PiecePrice = 100;
+				item.PiecePriceWithVAT = 121;
+				item.Order = order;
+				order.OrderedProducts.Add(item);
+			}
+			order.DeliveryAddress.Save();
+			order.Save();
+			return order;
+		}
+
+		private static MasterEditForm OpenedEditor(Action click)
+		{
+			click();
+			Application.DoEvents();
+			return Application.OpenForms.OfType<MasterEditForm>().Last(f => f.Visible);
+		}
+
+		private static T Find<T>(Control parent, string name) where T : Control
+		{
+			return parent.Controls.Find(name, true).OfType<T>().First();
+		}
+
+		[Fact]
+		public void OrderSelectedByTheActionOfAnotherModuleOpensInItsEditorAndIsSaved()
+		{
+			Order order = NewOrder("OBJ-" + Guid.NewGuid().ToString("N").Substring(0, 6));
+			// as the Accounts module asks for the customer's last order: the order's month, the order
+			string period = order.CreatedOn > DateTime.Today.AddDays(-DateTime.Today.Day + 1) ? "thismonth" : "lastmonth";
+			OrdersCodebook orders = ShownOrders("starttempfilters:date;settempdatefilter:" + period + ";selectitem:" + order.IDOrder);
+
+			// the list shows the order's period and the order is selected
+			Assert.True(orders.FilterToolbarControl.IsDateFilterActive);
+			Assert.Equal(order.IDOrder, ((Order)orders.GetItemFromCollection(orders.DataGrid.SelectedRows[0].Index)).IDOrder);
+
+			MasterEditForm editor = OpenedEditor(() => orders.EditItem());
+			OrdersCodebookEdit edit = (OrdersCodebookEdit)editor.ClientUserControl;
+			Assert.Equal(order.OrderNumber, Find<TextBox>(edit, "leOrderNumber").Text);
+			Assert.Equal((short)EnumOrderState.AcceptedByDealer, Find<ComboBox>(edit, "cbStatus").SelectedItem);
+			Assert.Equal("Polní", Find<TextBox>(Find<OrderAddressEditControl>(edit, "oaecDeliveryAddress"), "tbStreet").Text);
+			Assert.Equal("Kupec", Find<TextBox>(Find<OrderAddressEditControl>(edit, "oaecContactAddress"), "tbSurname").Text);
+			// the price of the two ordered products
+			Assert.Equal((484.0).ToString("N2"), Find<TextBox>(edit, "ceTotalPriceVAT").Text);
+
+			// the merchant ships it, notes it and corrects the street
+			Find<ComboBox>(edit, "cbStatus").SelectedItem = (short)EnumOrderState.Shipped;
+			Find<TextBox>(edit, "tbComment").Text = "Odesláno kurýrem";
+			Find<TextBox>(Find<OrderAddressEditControl>(edit, "oaecDeliveryAddress"), "tbStreet").Text = "Polní 5";
+			Find<Button>(editor, "btnOK").PerformClick();
+			Application.DoEvents();
+
+			Assert.True(editor.IsDisposed);
+			Order saved = new Order(designer.Infrastructure.BusinessCore, order.IDOrder);
+			Assert.Equal((short)EnumOrderState.Shipped, saved.State);
+			Assert.Equal("Odesláno kurýrem", saved.Note);
+			Assert.Equal("Polní 5", saved.DeliveryAddress.Street);
+		}
+
+		[Fact]
+		public void WithoutTheRightToChangeOrdersTheEditorDoesNotSave()
+		{
+			Order order = NewOrder("OBJ-" + Guid.NewGuid().ToString("N").Substring(0, 6));
+			BusinessCore core = designer.Infrastructure.BusinessCore;
+			Account reader = core.CreateAccount();
+			reader.Username = "skladnik" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			reader.Password = "Sklad-123";
+			reader.IDRole = (int)EnumRole.Customer;
+			reader.Save();
+			designer.Infrastructure.DbEngine.ExecuteNonQuery(CommandType.Text,
+				"INSERT INTO AccountRight (intIDAccount, strFunctionClass) VALUES (" + reader.IDAccount + ", 'MANAGER.ORDERS')");
+			core.Login(reader.Username, "Sklad-123");
+			try
+			{
+				OrdersCodebook orders = ShownOrders("selectitem:" + order.IDOrder);
+				Assert.True(orders.ReadOnly);
+				MasterEditForm editor = OpenedEditor(() => orders.EditItem());
+				OrdersCodebookEdit edit = (OrdersCodebookEdit)editor.ClientUserControl;
+				Find<ComboBox>(edit, "cbStatus").SelectedItem = (short)EnumOrderState.Canceled;
+
+				// OK is off and saving is refused with the missing right
+				Assert.False(Find<Button>(editor, "btnOK").Enabled);
+				editor.Save();
+				Assert.False(editor.IsDisposed);
+				Assert.Equal((short)EnumOrderState.AcceptedByDealer, new Order(core, order.IDOrder).State);
+			}
+			finally
+			{
+				core.Login("admin", "S3cret-pass");
+			}
+		}
+	}
+}
