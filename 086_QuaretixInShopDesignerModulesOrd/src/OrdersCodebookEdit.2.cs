@@ -261,7 +261,20 @@ namespace Quaretix.InShop.Designer.Modules.Orders
       dtpCreatedOn.LabelText = text(1305, dtpCreatedOn.LabelText);
       dtpAccepted.LabelText = text(1306, dtpAccepted.LabelText);
       dtpExecuted.LabelText = text(1307, dtpExecuted.LabelText);
-      lblStatus.Text = text(1308, lblStatus.Text);
+      lblStatus.Text = text(1331, lblStatus.Text);
+      tpOrder.Text = gbParams.Text = text(1327, tpOrder.Text);
+      tpProducts.Text = text(1347, tpProducts.Text);
+      tpComment.Text = gbRemark.Text = text(134, tpComment.Text);
+      gbInvoiceAddress.Text = text(1334, gbInvoiceAddress.Text);
+      gbDeliveryAddress.Text = text(1335, gbDeliveryAddress.Text);
+      gbContactAddress.Text = text(2564, gbContactAddress.Text);
+      gbPrices.Text = text(1336, gbPrices.Text);
+      leDeliveryMethod.LabelText = text(1341, leDeliveryMethod.LabelText);
+      lePayment.LabelText = text(1342, lePayment.LabelText);
+      cePrice.LabelText = text(1337, cePrice.LabelText);
+      cePriceVAT.LabelText = text(1338, cePriceVAT.LabelText);
+      ceTotalPrice.LabelText = text(1339, ceTotalPrice.LabelText);
+      ceTotalPriceVAT.LabelText = text(1340, ceTotalPriceVAT.LabelText);
       stateMappings = infrastructure.BusinessCore.GetOrderStateMappings();
       cbStatus.Items.Clear();
       foreach (short state in Enum.GetValues(typeof(EnumOrderState)))
