@@ -279,6 +279,12 @@ namespace Quaretix.InShop.Designer.Codebooks {
 				recordMenu.Infrastructure = value;
 				if (value != null && invoker == null)
 					invoker = value.InterModuleMethodInvoker;
+				if (value != null) {
+					// rozvrzeni sloupcu mrizky se uklada k prihlasenemu uctu
+					dataGrid.GridDefinition.DBEngine = value.DbEngine;
+					if (value.BusinessCore != null && value.BusinessCore.UserSession != null)
+						dataGrid.GridDefinition.AccountID = value.BusinessCore.UserSession.IDAccount;
+				}
 				applyHelpTopic();
 			}
 		}
@@ -461,7 +467,10 @@ namespace Quaretix.InShop.Designer.Codebooks {
 		/// <summary>
 		/// Cislo definice mrizky (sloupce ciselniku).
 		/// </summary>
-		public int GridID { get; set; }
+		public int GridID {
+			get { return dataGrid.GridDefinition.ID; }
+			set { dataGrid.GridDefinition.ID = value; }
+		}
 
 		public bool UseGridCache { get; set; }
 
