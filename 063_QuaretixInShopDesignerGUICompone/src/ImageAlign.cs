@@ -12,6 +12,8 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		Center,
 		Stretch,
 		BottomRight,
+		/// <summary>Obrazek vyplni cely panel se zachovanim pomeru stran (presah se orizne).</summary>
+		Cover,
 		/// <summary>
 		/// Vlevo nahore (jmeno z navrhare panelu 096).
 		/// </summary>

@@ -22,7 +22,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 {
 	/// <summary>
 	/// The Designer's infrastructure as frmMain builds it (fresh shop database on the SQL Server stand-in from
-	/// Database/Shop/*.sql, an administrator logged in, English texts, SQLConfig) and its ModuleManager after
+	/// Database/Shop/*.sql, an administrator logged in, English texts, SQLConfig, form placements) and its ModuleManager after
 	/// LoadModules over Modules/ next to the tests, which holds the ContentPanel and AboutBox DLLs. Calls to the core
 	/// module ("core") are recorded in CoreCalls.
 	/// </summary>
@@ -74,15 +74,14 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			Manager.MenuStrip = new MenuStrip();
 
 			SQLConfig sqlConfig = new SQLConfig(db);
-			FormPlacementManager formPlacementManager = new FormPlacementManager();
-			formPlacementManager.DBEngine = db;
-			formPlacementManager.SQLConfig = sqlConfig;
-			Infrastructure = new DesignerInfrastructure(db, core.LogModule, core.Cache, config, core, languageManager, paths, null, formPlacementManager, sqlConfig, null, Manager);
+			FormPlacementManager placement = new FormPlacementManager { DBEngine = db, SQLConfig = sqlConfig };
+			Infrastructure = new DesignerInfrastructure(db, core.LogModule, core.Cache, config, core, languageManager, paths, null, placement, sqlConfig, null, Manager);
 			Infrastructure.WarehouseIndex = 0;
 			Infrastructure.HelpProvider = new HelpProvider();
 			Manager.DesignerInfrastructure = Infrastructure;
 			Infrastructure.InterModuleMethodInvoker = Manager.InterModuleMethodInvoker;
 			Infrastructure.Session = core.Login("admin", "S3cret-pass");
+			Infrastructure.Session.UserNest = core.GetNest("Server");
 			sqlConfig.AccountID = Infrastructure.Session.IDAccount;
 			sqlConfig.LoadConfig();
 

@@ -278,7 +278,8 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			if (_Entries != null)
 				return;
-			if (_ManuallyFilled)
+			// polozky vlastnika, ktery jeste neni ulozen, v databazi nejsou
+			if (_ManuallyFilled || (_Owner != null && _Owner.IsNew))
 			{
 				_Entries = new List<object>();
 				return;
@@ -377,6 +378,7 @@ namespace Quaretix.InShop.BusinessLayer
 					if (row != null)
 					{
 						item = CreateItem(row);
+						item.CollectionIndex = index;
 						_PagedItems[index] = item;
 						return item;
 					}
@@ -394,6 +396,7 @@ namespace Quaretix.InShop.BusinessLayer
 					entry = LoadItem((int)entry);
 					_Entries[index] = entry;
 				}
+				((BaseBusinessObject)entry).CollectionIndex = index;
 				return (BaseBusinessObject)entry;
 			}
 		}
