@@ -272,8 +272,7 @@ namespace Quaretix.InShop.Designer.Modules.Accounts.Tests
 			{
 				shop.Add(new AresService(data));
 				shop.Start();
-				designer.Infrastructure.ConfigManager.WriteValue("Shop.Connection.0", "WWWAddress", "http://127.0.0.1:" + port);
-				designer.Infrastructure.ShopInfoChanged();
+				ConfigManagerValues(port);
 
 				AccountsModuleControl book = ShownAddressBook();
 				ToolStripDropDownButton add = (ToolStripDropDownButton)book.ToolStrip.Items["btnAddCombo"];
@@ -290,6 +289,60 @@ namespace Quaretix.InShop.Designer.Modules.Accounts.Tests
 				Assert.Single(seen);
 				Assert.Equal("Alza.cz a.s.", Find<TextBox>(editor, "tbName").Text);
 			}
+		}
+
+		[Fact]
+		public void LoyaltyAccountsOfSelectedCustomersAreResumedAndCreditedThroughTheShop()
+		{
+			BusinessCore core = designer.Infrastructure.BusinessCore;
+			Account customer = core.CreateAccount();
+			customer.Username = "verny" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			customer.CreateNewSubject().ContactAddress.Surname = "Věrný";
+			customer.Save();
+			// the shop's loyalty programme holds the customer's suspended points account
+			string data = Path.Combine(Path.GetTempPath(), "LoyaltyTest_" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(data);
+			File.WriteAllText(Path.Combine(data, "loyalty.xml"), "<loyalty><account uid=\"" + customer.UniqueID + "\" suspended=\"true\" /></loyalty>");
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			using (SoapListener shop = new SoapListener(port))
+			{
+				shop.Add(new LoyaltyService(data, "exchange", "vymena"));
+				shop.Start();
+				ConfigManagerValues(port);
+
+				AccountsModuleControl book = ShownAddressBook();
+				int row = Enumerable.Range(0, book.DataCollection.Count).Single(i => ((Account)book.DataCollection[i]).IDAccount == customer.IDAccount);
+				book.DataGrid.ClearSelection();
+				book.DataGrid.Rows[row].Selected = true;
+				// the grid menu's loyalty club: suspend, activate, deposit, set points, account state
+				ToolStripMenuItem loyalty = (ToolStripMenuItem)book.ContextMenuStrip.Items[2];
+				loyalty.DropDownItems[1].PerformClick();
+				WithModals(() => loyalty.DropDownItems[2].PerformClick(),
+					form =>
+					{
+						Find<NumericUpDown>(form, "numPoints").Value = 150;
+						Find<TextBox>(form, "tbRemark").Text = "Věrnostní bonus";
+						Click(form, "btnOK");
+					});
+
+				// activated and credited in the shop
+				string loyaltyFile = File.ReadAllText(Path.Combine(data, "loyalty.xml"));
+				Assert.Contains("suspended=\"false\"", loyaltyFile);
+				Assert.Contains("points=\"150\"", loyaltyFile);
+				Assert.Contains("Věrnostní bonus", loyaltyFile);
+			}
+		}
+
+		/// <summary>The shop of warehouse 0 at the web-services stand-in on the port, with the exchange account.</summary>
+		private void ConfigManagerValues(int port)
+		{
+			designer.Infrastructure.ConfigManager.WriteValue("Shop.Connection.0", "WWWAddress", "http://127.0.0.1:" + port);
+			designer.Infrastructure.ConfigManager.WriteValue("Shop.Connection.0", "ServerUser", "exchange");
+			designer.Infrastructure.ConfigManager.WriteValue("Shop.Connection.0", "ServerPassword", "vymena");
+			designer.Infrastructure.ShopInfoChanged();
 		}
 	}
 }
