@@ -15,6 +15,8 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		/// <summary>nad polem (jmeno pouzivane vymenou dat, 095)</summary>
 		Up = Top,
 		// jmeno, ktere pouzivaji navrhare formularu (042, 078, 108)
-		Above = Top
+		Above = Top,
+		// jmeno z navrhare 092
+		ABOVE = Top
 	}
 }

@@ -57,7 +57,7 @@ namespace Quaretix.InShop.Designer.Modules.Mailing
             syncStructure.DownloadChanges = false;
             syncStructure.SyncEnabled = false;
 
-            deStrip.Infrastructure = Designer.InstanceInfo.Infrastructure;
+            deStrip.Infrastructure = InstanceInfo.Infrastructure;
             deStrip.LoadStrips(syncStructure);
 
             gbBasicSetting.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(3230);           
@@ -158,7 +158,7 @@ namespace Quaretix.InShop.Designer.Modules.Mailing
                     {
                         // Values are kept as strings; PositionForm is later written with that
                         // string form.
-                        cbFormPosition.Items.Add(new FormPositionItem(posForms.PossibleTexts[i], posForms.PossibleValues[i].ToString()));
+                        cbFormPosition.Items.Add(new FormPositionItem((string)posForms.PossibleTexts[i], posForms.PossibleValues[i].ToString()));
                     }
                     string footer = (string)tag.GetTagValue("Footer");
                     // A missing or empty Footer is read as "footerandcols". Any value other than
@@ -603,7 +603,7 @@ namespace Quaretix.InShop.Designer.Modules.Mailing
             string username;
             string password;
             string url = GetWWW(out username, out password);
-            Mailing.NewsService.NewsService service = new NewsService.NewsService();
+            NewsService.NewsService service = new NewsService.NewsService();
             string serviceUrl = getWebServiceUrl("newsservice.asmx");
             service.Url = serviceUrl;
             return service.GetXml(username, password);
@@ -614,7 +614,7 @@ namespace Quaretix.InShop.Designer.Modules.Mailing
             string username;
             string password;
             string url = GetWWW(out username, out password);
-            Mailing.NewsService.NewsService service = new NewsService.NewsService();
+            NewsService.NewsService service = new NewsService.NewsService();
             string serviceUrl = getWebServiceUrl("newsservice.asmx");
             service.Url = serviceUrl;
             return service.DeleteEmail(username, password, email);

@@ -2,7 +2,7 @@
 // /inshop/webservices/ are not among the parts): one HTTP listener on 127.0.0.1 answering the SOAP calls of the suite's
 // own clients, keeping what it is sent in its data folder and answering from that. Services: ExchangeService
 // (exchange.asmx), LoyaltyService (LoyaltyService.asmx),
-// AresService (Ares.asmx, the company register). A later part adds the methods it calls to a service (Operations["Name"] = handler) or a new
+// AresService (Ares.asmx, the company register), NewsService (newsservice.asmx). A later part adds the methods it calls to a service (Operations["Name"] = handler) or a new
 // SoapService to Main.
 // Start: mono ShopWebServicesStub.exe <port> <data folder> <exchange user>:<password>
 using System;
@@ -25,6 +25,7 @@ namespace Stubs.ShopWebServices
 				listener.Add(new ExchangeService(args[1], login[0], login[1]));
 				listener.Add(new LoyaltyService(args[1], login[0], login[1]));
 				listener.Add(new AresService(args[1]));
+				listener.Add(new NewsService(args[1], login[0], login[1]));
 				listener.Start();
 				Console.WriteLine("ShopWebServices stand-in listening on http://127.0.0.1:" + args[0] + ExchangeService.ServicePath);
 				Thread.Sleep(Timeout.Infinite);
