@@ -13,6 +13,10 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		Stretch,
 		BottomRight,
 		/// <summary>Obrazek vyplni cely panel se zachovanim pomeru stran (presah se orizne).</summary>
-		Cover
+		Cover,
+		/// <summary>
+		/// Vlevo nahore (jmeno z navrhare panelu 096).
+		/// </summary>
+		ImageAlignLeftUp = TopLeft
 	}
 }

@@ -280,7 +280,8 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			if (_Entries != null)
 				return;
-			if (_ManuallyFilled)
+			// polozky vlastnika, ktery jeste neni ulozen, v databazi nejsou
+			if (_ManuallyFilled || (_Owner != null && _Owner.IsNew))
 			{
 				_Entries = new List<object>();
 				return;
