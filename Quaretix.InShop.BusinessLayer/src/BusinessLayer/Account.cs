@@ -13,7 +13,7 @@ namespace Quaretix.InShop.BusinessLayer
 	/// Uzivatelsky ucet (tabulka Account). Heslo se uklada jen jako otisk PBKDF2 (SHA-256) s
 	/// nahodnou soli ve tvaru PBKDF2$iterace$sul$otisk.
 	/// </summary>
-	public class Account : ISObjectBase
+	public partial class Account : ISObjectBase
 	{
 		private const int HASH_ITERATIONS = 10000;
 		private const string HASH_PREFIX = "PBKDF2";
@@ -254,6 +254,25 @@ namespace Quaretix.InShop.BusinessLayer
 			get { return Subject != null && Subject.ContactAddress != null ? Subject.ContactAddress.Surname : string.Empty; }
 		}
 
+		public string ContactPersonEmail
+		{
+			get { return Subject != null && Subject.ContactAddress != null ? Subject.ContactAddress.Email : string.Empty; }
+		}
+
+		/// <summary>
+		/// Klic jazyka uctu (Language), bez jazyka int.MinValue.
+		/// </summary>
+		public int IDLanguage
+		{
+			get { CheckAttributes("IDLanguage"); return _Attributes.IDLanguage; }
+			set { _Attributes.IDLanguage = SetAttrribute(ref _Attributes.IDLanguage, value); }
+		}
+
+		/// <summary>
+		/// Ucet vidi jen koncove ceny; obchod priznak drzi po dobu session navstevnika, v databazi se nevede.
+		/// </summary>
+		public bool HasOnlyEndPrices { get; set; }
+
 		/// <summary>
 		/// Pripravi ucet na zmeny (PrepareForUpdate); s Reload ho predtim znovu nacte z databaze.
 		/// </summary>
@@ -275,6 +294,7 @@ namespace Quaretix.InShop.BusinessLayer
 		public Role AccountRole
 		{
 			get { return new Role(_BusinessCore, IDRole); }
+			set { IDRole = value.IDRole; }
 		}
 
 		/// <summary>
@@ -413,6 +433,7 @@ namespace Quaretix.InShop.BusinessLayer
 				if (_Subject != null)
 					_Subject.Save(CheckVersion);
 				RightsHolder.Save(CheckVersion);
+				SavePersonalDataHolders(CheckVersion);
 			}
 			else if (!IsNew)
 			{

@@ -18,6 +18,8 @@ namespace Quaretix.InShop.BusinessLayer
 		New = Added,
 		standardData = ReadyForSave,
 		unchanged = ReadyForSave,
+		// obchod (029): objekt zmeneny po nacteni (ulozi se jako Changed)
+		DirtyCustom = Changed,
 		// moduly obchodu (ankety, aukce): NOTCHANGED = odpovida databazi, CHANGED a UPDATING =
 		// zmeneny (ulozi se jako Changed)
 		NOTCHANGED = ReadyForSave,

@@ -7,6 +7,7 @@ using Quaretix.InShop.Misc.Logging;
 using System.Data;
 using System.Data.SqlClient;
 using Quaretix.InShop.BusinessLayer.DynSql;
+using BusinessConfig = Quaretix.InShop.BusinessLayer.BusinessConfig;
 
 namespace Quaretix.InShop.Modules
 {
@@ -16,7 +17,7 @@ namespace Quaretix.InShop.Modules
 
     public static void ApplyRestrictions(BusinessCore core, BasicCollection dummy, string restrictions, string RestrictionType)
     {
-      EnumBindOperator BindOperator = EnumBindOperator.AndOperator;
+      EnumBindOperator BindOperator = EnumBindOperator.AND;
       if (!String.IsNullOrEmpty(RestrictionType))
       {
         RestrictionType = RestrictionType.ToUpper();
@@ -80,7 +81,7 @@ namespace Quaretix.InShop.Modules
 
     public static void ApplyRestrictions(BusinessCore core, SubQueryPageCollection dummy, string restrictions, string RestrictionType)
     {
-      EnumBindOperator BindOperator = EnumBindOperator.AndOperator;
+      EnumBindOperator BindOperator = EnumBindOperator.AND;
       if (!String.IsNullOrEmpty(RestrictionType))
       {
         RestrictionType = RestrictionType.ToUpper();
