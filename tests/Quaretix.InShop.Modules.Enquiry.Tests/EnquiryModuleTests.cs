@@ -114,24 +114,13 @@ namespace Quaretix.InShop.Modules.Enquiry.Tests
 		}
 
 		[Fact]
-		public void VoteCountsOnceAndTheSameVisitorIsRefusedTheSecondTime()
+		public void EnquiryTagsGiveTheVotesOfTheIncludedEnquiry()
 		{
 			BusinessCore core = Visitor();
 			int id = NewEnquiry(core, false);
 			EnquiryModule module = Module(core);
-
 			HttpContext.Current = Request("10.1.2.3", null);
 			Vote(module, "&answer=2&enquiryid=" + id + "&");
-			HttpCookie cookie = HttpContext.Current.Response.Cookies["EnquiryNextVote"];
-			Assert.Equal(id.ToString(), cookie.Value);
-			Assert.Equal(1, new Enquiry(core, id).Count2);
-			Assert.Equal(true, _PageCache["enquiryresult"]);
-
-			_PageCache.Clear();
-			HttpContext.Current = Request("10.1.2.3", cookie);
-			Vote(module, "&answer=2&enquiryid=" + id + "&");
-			Assert.Equal(1, new Enquiry(core, id).Count2);
-			Assert.Null(_PageCache["enquiryresult"]);
 
 			Assert.Equal(true, module.ProcessTag("IncludeEnquiry", new InShopModuleParametersTable("&enquiryid=" + id + "&")));
 			Assert.Equal(true, module.ProcessTag("GetEnquiry", new InShopModuleParametersTable("&Property=voted&")));

@@ -95,6 +95,14 @@ namespace Quaretix.InShop.ShopManager.Tests
 			Site = (SiteHost)ApplicationHost.CreateApplicationHost(typeof(SiteHost), "/", SiteFolder);
 		}
 
+		/// <summary>
+		/// A business core over the site's database with the business configuration beside the tests.
+		/// </summary>
+		public BusinessCore CreateCore()
+		{
+			return createCore(Path.Combine(Path.GetDirectoryName(typeof(ShopSiteFixture).Assembly.Location), "BusinessConfig"));
+		}
+
 		private BusinessCore createCore(string configPath)
 		{
 			DBEngine db = new DBEngine(ConnectionString);

@@ -19,6 +19,55 @@ namespace Quaretix.InShop.ShopManager.Tests
 			}
 		}
 
+		/// <summary>
+		/// A request of a visitor who brings his cookies ("name=value; ..."); cookies holds then those the page set.
+		/// </summary>
+		public string Get(string page, string query, ref string cookies)
+		{
+			using (StringWriter output = new StringWriter())
+			{
+				VisitorRequest request = new VisitorRequest(page, query, output, cookies);
+				HttpRuntime.ProcessRequest(request);
+				cookies = request.Cookies;
+				return output.ToString();
+			}
+		}
+
+		private class VisitorRequest : SimpleWorkerRequest
+		{
+			public string Cookies;
+
+			public VisitorRequest(string page, string query, TextWriter output, string cookies) : base(page, query, output)
+			{
+				Cookies = cookies;
+			}
+
+			public override string GetKnownRequestHeader(int index)
+			{
+				return index == HeaderCookie ? Cookies : base.GetKnownRequestHeader(index);
+			}
+
+			public override void SendKnownResponseHeader(int index, string value)
+			{
+				if (index == HeaderSetCookie)
+					SetCookie(value);
+				base.SendKnownResponseHeader(index, value);
+			}
+
+			public override void SendUnknownResponseHeader(string name, string value)
+			{
+				if (string.Equals(name, "Set-Cookie", StringComparison.OrdinalIgnoreCase))
+					SetCookie(value);
+				base.SendUnknownResponseHeader(name, value);
+			}
+
+			private void SetCookie(string header)
+			{
+				string cookie = header.Split(';')[0].Trim();
+				Cookies = string.IsNullOrEmpty(Cookies) ? cookie : Cookies + "; " + cookie;
+			}
+		}
+
 		public override object InitializeLifetimeService()
 		{
 			return null;
