@@ -47,7 +47,8 @@ namespace Quaretix.InShop.Modules.Enquiry.Tests
 			return core;
 		}
 
-		private int NewEnquiry(BusinessCore core, bool captcha)
+		/// <summary>A visible poll (voting period 7 days) with two answers.</summary>
+		internal static int NewEnquiry(BusinessCore core, bool captcha)
 		{
 			Enquiry enquiry = new Enquiry(core);
 			enquiry.Title = "Doprava";

@@ -21,15 +21,7 @@ namespace Quaretix.InShop.Modules.Enquiry.Tests
 				Path.Combine(SiteFolder, "bin", "Modules", EnquiryModule));
 			BusinessCore core = CreateCore();
 			core.ActiveLanguage = core.GetLanguage("CS");
-			Enquiry enquiry = new Enquiry(core);
-			enquiry.Title = "Doprava";
-			enquiry.Question = "Jak chcete zboží doručit?";
-			enquiry.Answer1 = "Kurýrem";
-			enquiry.Answer2 = "Poštou";
-			enquiry.Visibility = true;
-			enquiry.Captcha = false;
-			enquiry.Save();
-			IDEnquiry = enquiry.IDEnquiry;
+			IDEnquiry = EnquiryModuleTests.NewEnquiry(core, false);
 		}
 
 		public int Count2()
