@@ -9,7 +9,7 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary
     using System.Xml;
     using Quaretix.InShop.BusinessLayer.BusinessConfig.Schemes;
     using Quaretix.InShop.DataExchange.DataConnectors;
-    using Quaretix.InShop.DataExchange.DataConnectors.UIMappingHelper;
+    using static Quaretix.InShop.DataExchange.DataConnectors.UIMappingHelper;
     using Quaretix.InShop.Designer.GUI.Components;
     using Quaretix.InShop.Designer.Languages;
     using Quaretix.InShop.Logging;
@@ -98,7 +98,7 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary
             }
         }
 
-        private DropDownTreeViewPatternNode GetPatternNode( SchemaSetuperItem schemaSetuperItem, string pTag )
+        internal DropDownTreeViewPatternNode GetPatternNode( SchemaSetuperItem schemaSetuperItem, string pTag )
         {
             DropDownTreeViewPatternNode patternNode = new DropDownTreeViewPatternNode();
             patternNode.Tag = schemaSetuperItem;
@@ -130,7 +130,7 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary
             return patternNode;
         }
 
-        private void treeView_ValueChanged( object sender, ValueChangedEventArgs e )
+        internal void treeView_ValueChanged( object sender, ValueChangedEventArgs e )
         {
             if( e.NewValue != null )
             {

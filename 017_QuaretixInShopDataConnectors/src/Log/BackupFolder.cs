@@ -20,6 +20,21 @@ namespace Quaretix.InShop.DataConnectors.Log
 		/// </summary>
 		TargetFiles,
 
-		Miscellaneously
+		Miscellaneously,
+
+		/// <summary>
+		/// exchange configuration of the shop generated for the run (connector modules' ViewRunning)
+		/// </summary>
+		Data,
+
+		/// <summary>
+		/// exchange configuration of the shop generated for an export run (Money S5 module)
+		/// </summary>
+		Export,
+
+		/// <summary>
+		/// the exchange protocol of the run, packed with the log folder for the support (ActionResult)
+		/// </summary>
+		Zip
 	}
 }

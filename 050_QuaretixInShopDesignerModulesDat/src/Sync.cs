@@ -1,0 +1,16 @@
+namespace Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary
+{
+    /// <summary>
+    /// Agendy synchronizace se serverem obchodu (bity PreExchange.SyncAgend, jak je nastaveni vymeny dat uklada
+    /// v SynchAgends): katalog, zakaznici, vzhled, nastaveni, objednavky a obrazky produktu.
+    /// </summary>
+    public enum Sync
+    {
+        SyncProduct = 1,
+        SyncCustomer = 2,
+        SyncLayout = 4,
+        SyncSettings = 8,
+        SyncOrder = 16,
+        CopyImages = 32
+    }
+}
