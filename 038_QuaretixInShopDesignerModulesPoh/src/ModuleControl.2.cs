@@ -14,7 +14,7 @@ using Quaretix.InShop.DataExchange.DataConnectors;
 using Quaretix.InShop.DataExchange.DataConnectors.Customers;
 using Quaretix.InShop.DataExchange.DataConnectors.Orders;
 using Quaretix.InShop.DataExchange.DataConnectors.Products;
-using Quaretix.InShop.DataExchange.DataConnectors.UIMappingHelper;
+using static Quaretix.InShop.DataExchange.DataConnectors.UIMappingHelper;
 using Quaretix.InShop.DataExchange.Search;
 using Quaretix.InShop.DataExchange.Search.FilterOptions;
 using Quaretix.InShop.DataConnectors.Configurations;
@@ -24,7 +24,7 @@ using Quaretix.InShop.Designer.Dialogs;
 using Quaretix.InShop.Designer.Engines.DataTransfer;
 using Quaretix.InShop.Designer.GUI.Dialogs;
 using Quaretix.InShop.Designer.Languages;
-using Quaretix.InShop.Designer.Modules.PohodaConnectorModule.Resources;
+using PohodaConnectorModule.Properties;
 using Quaretix.InShop.PohodaConnectors;
 
 namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
@@ -321,18 +321,18 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
 
                 if (cmbAddress.Items.Count == 0)
                 {
-                    cmbAddress.Items.Add(new ItemObject(CustomerImportExportAddressFromTo.ShippingAddress, InstanceInfo.Infrastructure.LanguageManager.GetString(this, "ContactAddress")));
-                    cmbAddress.Items.Add(new ItemObject(CustomerImportExportAddressFromTo.BillingInfo, InstanceInfo.Infrastructure.LanguageManager.GetString(this, "InvoiceAddress")));
+                    cmbAddress.Items.Add(new ItemObject(CustomerImportExportAddressFromTo.ContactAddress, InstanceInfo.Infrastructure.LanguageManager.GetString(this, "ContactAddress")));
+                    cmbAddress.Items.Add(new ItemObject(CustomerImportExportAddressFromTo.InvoiceAddress, InstanceInfo.Infrastructure.LanguageManager.GetString(this, "InvoiceAddress")));
                     cmbAddress.DisplayMember = "Text";
                     cmbAddress.ValueMember = "Item";
                 }
 
                 switch (connectorManager.Settings.AddressFromTo)
                 {
-                    case CustomerImportExportAddressFromTo.ShippingAddress:
+                    case CustomerImportExportAddressFromTo.ContactAddress:
                         cmbAddress.SelectedIndex = 0;
                         break;
-                    case CustomerImportExportAddressFromTo.BillingInfo:
+                    case CustomerImportExportAddressFromTo.InvoiceAddress:
                         cmbAddress.SelectedIndex = 1;
                         break;
                     default:

@@ -22,12 +22,12 @@ using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Interfaces;
 using Quaretix.InShop.Designer.Languages;
 using Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary;
+using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Dialogs;
 using Quaretix.InShop.PohodaConnectors;
 
 namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
 {
-    [Localisation(ControlName = "PohodaModuleControl", TableName = "ESTextTable")]
     public partial class ModuleControl : UserControl
     {
         #region Pomocne metody
@@ -497,7 +497,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
             SaveEnable();
             // The request value box is shown only for request types other than None. SelectedItem
             // must be an ItemObject that wraps a ProductImportRequestTypes value.
-            txbProductImportRequestValue.Visible = (ProductImportRequestTypes)((UIMappingHelper.ItemObject)cmbProductImportRequestType.SelectedItem).Item != ProductImportRequestTypes.None;
+            txbProductImportRequestValue.Visible = (ProductImportRequestTypes)((UIMappingHelper.ItemObject)cmbProductImportRequestType.SelectedItem).Item != ProductImportRequestTypes.OnlyNotExistsSource;
         }
 
         private void txbProductImportRequestValue_TextChanged(object sender, EventArgs e)

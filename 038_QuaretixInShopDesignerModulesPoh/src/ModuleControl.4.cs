@@ -20,7 +20,6 @@ using System.Linq;
 
 namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
 {
-    [LocalisationAttribute(ControlName = "PohodaModuleControl", TableName = "ESTextTable")]
     public partial class ModuleControl : UserControl
     {
         #region Udalosti na vstupných prvkoch
@@ -278,7 +277,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
                     schemas.Add(schemaNames[2], stwOrders);
                     BackUpRestoreSetting backUpRestore = new BackUpRestoreSetting(InstanceInfo.Infrastructure.LanguageManager);
                     
-                    state = backUpRestore.LoadSchemas(schemas, openFileDialog1.FileName, ref missingTagName);
+                    state = backUpRestore.LoadSchemas(schemas, openFileDialog1.FileName, out missingTagName);
                     // The stylesheet archive sits next to the chosen XML, for example "Backup.xml"
                     // becomes "Backup_StyleSheets.zip". BackUpSettings builds the name the same
                     // way, and the two must match.

@@ -233,7 +233,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
                 InstanceInfo.Infrastructure.BusinessCore.GetVatRates(),
                     connectorManager.Settings.VatRateMapping,
                     null,
-                    new UIMappingHelper.GetString(x => ((VATRate)x).Description),
+                    new UIMappingHelper.GetString(x => ((VATRate)x).Name),
                     "Nastavte prosím mapování sazeb DPH!",
                     "Mapování sazeb DPH");
 
@@ -257,7 +257,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
                 InstanceInfo.Infrastructure.BusinessCore.GetPriceLists(),
                     connectorManager.Settings.PriceListMapping,
                     null,
-                    new UIMappingHelper.GetString(x => ((PriceList)x).Description),
+                    new UIMappingHelper.GetString(x => ((PriceList)x).Name),
                     "Nastavte prosím mapování ceníků!",
                     "Mapování ceníků");
             // Countries
@@ -278,7 +278,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
                     "Mapování plateb");
 
             UIMappingHelper.TryBuildDataGridViewRow(dgvMappingStorages,
-                InstanceInfo.Infrastructure.BusinessCore.GetSorerooms(),
+                InstanceInfo.Infrastructure.BusinessCore.GetStorerooms(),
                     connectorManager.Settings.StoreMapping,
                     null,
                     new UIMappingHelper.GetString(storeroom => ((Storeroom)storeroom).Name),

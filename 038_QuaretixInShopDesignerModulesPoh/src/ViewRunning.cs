@@ -8,7 +8,7 @@ using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataConnectors.Log;
 using Quaretix.InShop.ErrorLog;
 using Quaretix.InShop.Designer.Languages;
-using Quaretix.InShop.DataExchange.MainExchanger;
+using static Quaretix.InShop.DataExchange.MainExchanger;
 using Quaretix.InShop.Designer.Modules.WizardModule;
 using Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary;
 
@@ -158,34 +158,34 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
         {
             // prevest nastaveni na promenne
             if (ConnectorManager.Settings.ImportAccounts)
-                this.importAccounts = ConnectorManager.Settings.ImportAccountsChanges ? Mode.Changes : Mode.Full;
+                this.importAccounts = ConnectorManager.Settings.ImportAccountsChanges ? Mode.OnlyChange : Mode.All;
             if (ConnectorManager.Settings.ImportOrders)
-                this.importOrders = ConnectorManager.Settings.ImportOrdersChanges ? Mode.Changes : Mode.Full;
+                this.importOrders = ConnectorManager.Settings.ImportOrdersChanges ? Mode.OnlyChange : Mode.All;
             if (ConnectorManager.Settings.ImportProducts)
             {
                 // ImportStore sets only importStore, so importProducts is left untouched in that
                 // case.
                 if (ConnectorManager.Settings.ImportStore)
                 {
-                    this.importStore = Mode.Changes;
+                    this.importStore = Mode.OnlyChange;
                 }
                 else
                 {
-                    this.importProducts = ConnectorManager.Settings.ImportImages ? Mode.WithFiles : Mode.Full;
+                    this.importProducts = ConnectorManager.Settings.ImportImages ? Mode.AllWithFiles : Mode.All;
                     // The later checks override the earlier ones: Mirror wins over Changes, which
                     // wins over Full. ImportImages picks the WithFiles variant of each.
                     if (ConnectorManager.Settings.ImportProductsChanges)
-                        this.importProducts = ConnectorManager.Settings.ImportImages ? Mode.WithFilesChanges : Mode.Changes;
+                        this.importProducts = ConnectorManager.Settings.ImportImages ? Mode.OnlyChangeWithFiles : Mode.OnlyChange;
                     if (ConnectorManager.Settings.ImportProductsMirror)
-                        this.importProducts = ConnectorManager.Settings.ImportImages ? Mode.WithFilesMirror : Mode.Mirror;
+                        this.importProducts = ConnectorManager.Settings.ImportImages ? Mode.AllWithFilesMirror : Mode.AllMirror;
                 }
             }
             this.afterImportSendToServer = ConnectorManager.Settings.AfterImportSendToServer;
             this.beforeExportDownloadFromServer = ConnectorManager.Settings.SynchronizeBeforeExport;
             if (ConnectorManager.Settings.ExportAccounts)
-                this.exportAccounts = ConnectorManager.Settings.ExportAccountsChanges ? Mode.Changes : Mode.Full;
+                this.exportAccounts = ConnectorManager.Settings.ExportAccountsChanges ? Mode.OnlyChange : Mode.All;
             if (ConnectorManager.Settings.ExportOrders)
-                this.exportOrders = ConnectorManager.Settings.ExportOrdersChanges ? Mode.Changes : Mode.Full;
+                this.exportOrders = ConnectorManager.Settings.ExportOrdersChanges ? Mode.OnlyChange : Mode.All;
             //zobrazit vsechny objednavky misto jen tech, co jsou na tomhle obchode - u secondary obchodu by se neměly
             if (ConnectorManager.Settings.OrderFullConnection)
             {
@@ -197,12 +197,12 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
                 configurationModify.addModification(
                     new ConfigurationItemModifyAction(
                         new IConfigurationItemTypeParam[] {
-                            new IConfigurationItemTypeParam(ConfigurationItemType.Configuration),
-                            new IConfigurationItemTypeParam(ChannelsItemType.Channels),
-                            new IConfigurationItemTypeParam(ChannelItemType.ImportOrder, "ImportOrder"),
-                            new IConfigurationItemTypeParam(ExchangeEntityItemType.OrdersImport, "OrderT1"),
-                            new IConfigurationItemTypeParam(TransformItemType.Transform) },
-                        ConfigurationItemModifyActionType.Set,
+                            new IConfigurationItemTypeParam(ConfigurationItemType.Channels),
+                            new IConfigurationItemTypeParam(ChannelsItemType.Import),
+                            new IConfigurationItemTypeParam(ChannelItemType.EntitesByName, "ImportOrder"),
+                            new IConfigurationItemTypeParam(ExchangeEntityItemType.TransfersById, "OrderT1"),
+                            new IConfigurationItemTypeParam(TransformItemType.Routes) },
+                        ConfigurationItemModifyActionType.Add,
                         r
                     ));
 
@@ -213,12 +213,12 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
                 configurationModify.addModification(
                     new ConfigurationItemModifyAction(
                         new IConfigurationItemTypeParam[] {
-                            new IConfigurationItemTypeParam(ConfigurationItemType.Configuration),
-                            new IConfigurationItemTypeParam(ChannelsItemType.Channels),
-                            new IConfigurationItemTypeParam(ChannelItemType.ImportOrder, "ImportOrder"),
-                            new IConfigurationItemTypeParam(ExchangeEntityItemType.OrdersImport, "OrderT1"),
-                            new IConfigurationItemTypeParam(TransformItemType.Transform) },
-                        ConfigurationItemModifyActionType.Set,
+                            new IConfigurationItemTypeParam(ConfigurationItemType.Channels),
+                            new IConfigurationItemTypeParam(ChannelsItemType.Import),
+                            new IConfigurationItemTypeParam(ChannelItemType.EntitesByName, "ImportOrder"),
+                            new IConfigurationItemTypeParam(ExchangeEntityItemType.TransfersById, "OrderT1"),
+                            new IConfigurationItemTypeParam(TransformItemType.Routes) },
+                        ConfigurationItemModifyActionType.Add,
                         r2
                     ));
 
@@ -434,7 +434,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
         
         bool IsScheduled
         {
-            get { return _InvokeInfo != null && _InvokeInfo.InvokeType == EnumExchangeInvokeType.BySchedule; }
+            get { return _InvokeInfo != null && _InvokeInfo.InvokeType == EnumExchangeInvokeType.SCHEDULED; }
         }
 
         /// <summary>
@@ -483,7 +483,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
             preExchange.ExchangeMode = 1;
             // WithFiles is derived from the enum name. Any mode whose name contains "WithFiles"
             // (WithFiles, WithFilesChanges, WithFilesMirror) enables file transfer.
-            preExchange.WithFiles = importProducts.ToString().Contains(Mode.WithFiles.ToString());
+            preExchange.WithFiles = importProducts.ToString().Contains("WithFiles");
             preExchange.ExchangeDir = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), "..\\ExchangeClient");
             preExchange.PrepareExchange(getWarehouseSubdir());
             
@@ -622,8 +622,8 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
             clientControl.ForcedImportType = EnumImportMode.dataMode_NotDefined;
 
             clientControl.ExchangeMethod = import ? EnumExchangeMethod.ExchangeDataExternalImport : EnumExchangeMethod.ExchangeDataExternalExport;
-            clientControl.WithFiles = importProducts.ToString().Contains(Mode.WithFiles.ToString());
-            clientControl.CreateImportFileList = importProducts.ToString().Contains(Mode.WithFiles.ToString());
+            clientControl.WithFiles = importProducts.ToString().Contains("WithFiles");
+            clientControl.CreateImportFileList = importProducts.ToString().Contains("WithFiles");
 
             clientControl.ImportFileInfoPath = Path.Combine(Infrastructure.DesignerPaths.Temp, "importfileinfo.xml");
 
@@ -1040,7 +1040,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
         /// </summary>
         private void Debug(String msg)
         {
-            if (_InvokeInfo != null && _InvokeInfo.InvokeType == EnumExchangeInvokeType.BySchedule && _debugEnabled && OnProgressChanged != null)
+            if (_InvokeInfo != null && _InvokeInfo.InvokeType == EnumExchangeInvokeType.SCHEDULED && _debugEnabled && OnProgressChanged != null)
             {
                 ProgressChangedEventArgs args = new ProgressChangedEventArgs(0, "Debug: " + msg);
                 OnProgressChanged(this, args);
@@ -1087,7 +1087,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
                 clientControl.Silent = silentMode;
 
                 clientControl.OnProgressChanged += new EventHandler<ProgressChangedEventArgs>(clientControl_OnProgressChanged);
-                clientControl.OnDebug += new EventHandler<Quaretix.InShop.DataExchange.DebugEventArgs>(clientControl_OnDebug);
+                clientControl.OnDebug += new EventHandler<Quaretix.InShop.DataConnectors.DebugEventArgs>(clientControl_OnDebug);
 
                 clientControl.OnActionsCreated += new EventHandler<Quaretix.InShop.DataExchange.MainExchanger.ActionsCreatedEventArgs>(clientControl_OnActionsCreated);
                 clientControl.OnMaxActionValueSet += new EventHandler<Quaretix.InShop.DataExchange.MainExchanger.MaxActionValueSetEventArgs>(clientControl_OnMaxActionValueSet);
@@ -1158,7 +1158,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
             }
         }
 
-        private void clientControl_OnDebug(object sender, Quaretix.InShop.DataExchange.DebugEventArgs e)
+        private void clientControl_OnDebug(object sender, Quaretix.InShop.DataConnectors.DebugEventArgs e)
         {
             Debug(e.Message);
         }

@@ -176,6 +176,12 @@ namespace Quaretix.InShop.DataExchange.DataConnectors
             AddToContextMenu(dgv, values);
         }
 
+        /// <param name="suffixes">pripony kodu (meny ceniku), kterymi se nabidka doplni (AddToContextMenu)</param>
+        public static void CreateContextMenu(DataGridView dgv, List<DatabaseRow> values, string addText, bool clear, List<string> suffixes)
+        {
+            CreateContextMenu(dgv, values, addText, clear);
+        }
+
         public static void AddToContextMenu(DataGridView dgv, List<DatabaseRow> values)
         {
             if (values == null)
@@ -183,15 +189,40 @@ namespace Quaretix.InShop.DataExchange.DataConnectors
             if (dgv.ContextMenuStrip == null)
                 dgv.ContextMenuStrip = new ContextMenuStrip();
             foreach (DatabaseRow value in values)
+                dgv.ContextMenuStrip.Items.Add(CodeItem(dgv, value.ToString(), value.Code));
+        }
+
+        /// <summary>
+        /// Hodnoty s priponou (kod, oddelovac, pripona), pro kazdou priponu v podnabidce pojmenovane podle ni (nebo
+        /// podle caption, je-li zadan).
+        /// </summary>
+        public static void AddToContextMenu(DataGridView dgv, List<DatabaseRow> values, string caption, bool clear, List<string> suffixes)
+        {
+            if (values == null || suffixes == null)
+                return;
+            if (dgv.ContextMenuStrip == null || clear)
+                dgv.ContextMenuStrip = new ContextMenuStrip();
+            foreach (string suffix in suffixes)
             {
-                ToolStripMenuItem item = new ToolStripMenuItem(value.ToString()) { Tag = value };
-                item.Click += (sender, e) =>
-                {
-                    if (dgv.CurrentRow != null)
-                        dgv.CurrentRow.Cells[ColumnExternal].Value = ((DatabaseRow)((ToolStripMenuItem)sender).Tag).Code;
-                };
-                dgv.ContextMenuStrip.Items.Add(item);
+                ToolStripMenuItem submenu = new ToolStripMenuItem(string.IsNullOrEmpty(caption) ? suffix : caption + " " + suffix);
+                foreach (DatabaseRow value in values)
+                    submenu.DropDownItems.Add(CodeItem(dgv, value.ToString(), value.Code + SUFFIX_MAPPING_SEPARATOR + suffix));
+                dgv.ContextMenuStrip.Items.Add(submenu);
             }
+        }
+
+        /// <summary>
+        /// Polozka nabidky, ktera zapise kod do radku pod mysi.
+        /// </summary>
+        private static ToolStripMenuItem CodeItem(DataGridView dgv, string text, string code)
+        {
+            ToolStripMenuItem item = new ToolStripMenuItem(text) { Tag = code };
+            item.Click += (sender, e) =>
+            {
+                if (dgv.CurrentRow != null)
+                    dgv.CurrentRow.Cells[ColumnExternal].Value = (string)((ToolStripMenuItem)sender).Tag;
+            };
+            return item;
         }
 
         /// <summary>
