@@ -13,6 +13,14 @@ namespace Quaretix.InShop.DataConnectors
         Failed,
         Ignored,
         Cancelled,
-        UnReadable
+        UnReadable,
+        /// <summary>the exchange has not finished yet (Money S5 module)</summary>
+        Running,
+        /// <summary>the shop server or the network failed</summary>
+        NetworkError,
+        /// <summary>the database failed</summary>
+        DatabaseError,
+        /// <summary>records the exchange could not take</summary>
+        MalformedEntries
     }
 }

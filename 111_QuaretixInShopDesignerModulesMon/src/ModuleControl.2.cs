@@ -16,8 +16,8 @@ using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Languages;
 using Quaretix.InShop.Designer.Modules.BasicDesignerFunctionalities;
 using Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary;
-using Quaretix.InShop.Designer.Modules.ExchangeClientControl;
-using Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule.DataConvertorWizard;
+using Quaretix.InShop.DataExchange;
+using Quaretix.InShop.Designer.Modules.DataConvertorWizard;
 using Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule.Explorers;
 using Quaretix.InShop.MoneyS5Connectors.Utils;
 
@@ -71,12 +71,12 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
                         InstanceInfo.Infrastructure.BusinessCore.GetVatRates(),
                         connectorManager.Settings.VatRateMapping,
                         validVatRates,
-                        o => ((VATRate)o).Description);
+                        o => ((VATRate)o).Name);
                     UIMappingHelper.BuildDataGridViewRow(dgvPriceLists,
                         InstanceInfo.Infrastructure.BusinessCore.GetPriceLists(),
                         connectorManager.Settings.PriceListMapping,
                         validPrices,
-                        o => ((PriceList)o).Description);
+                        o => ((PriceList)o).Name);
 
                     // Countries and currencies get no list of valid codes. Their cells are neither
                     // offered a context menu nor checked against the accounting database.

@@ -334,7 +334,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
             // grbObjednavky
             // 
             this.grbObjednavky.BackColor = System.Drawing.Color.Transparent;
-            this.grbObjednavky.BackgroundImageAlign = Quaretix.InShop.Designer.GUI.Components.ImageAlign.LeftTop;
+            this.grbObjednavky.BackgroundImageAlign = Quaretix.InShop.Designer.GUI.Components.ImageAlign.TopLeft;
             this.grbObjednavky.BackgroundImageEnabled = false;
             this.grbObjednavky.ColorGradientEnd = System.Drawing.Color.Transparent;
             this.grbObjednavky.ColorGradientStart = System.Drawing.SystemColors.ControlLight;
@@ -583,7 +583,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
             // grbZbozi
             // 
             this.grbZbozi.BackColor = System.Drawing.Color.Transparent;
-            this.grbZbozi.BackgroundImageAlign = Quaretix.InShop.Designer.GUI.Components.ImageAlign.LeftTop;
+            this.grbZbozi.BackgroundImageAlign = Quaretix.InShop.Designer.GUI.Components.ImageAlign.TopLeft;
             this.grbZbozi.BackgroundImageEnabled = false;
             this.grbZbozi.ColorGradientEnd = System.Drawing.Color.Transparent;
             this.grbZbozi.ColorGradientStart = System.Drawing.SystemColors.ControlLight;
@@ -623,7 +623,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
             this.avleNewLevelParentLevel.ClearOnBack = false;
             this.avleNewLevelParentLevel.EmptyText = "";
             this.avleNewLevelParentLevel.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.avleNewLevelParentLevel.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.LeftOutside;
+            this.avleNewLevelParentLevel.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Left;
             this.avleNewLevelParentLevel.LabelSpacing = 8;
             this.avleNewLevelParentLevel.LabelText = "kategorie";
             this.avleNewLevelParentLevel.Location = new System.Drawing.Point(84, 40);
@@ -731,7 +731,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
             this.tbDatabase.ClearOnBack = false;
             this.tbDatabase.EmptyText = "";
             this.tbDatabase.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.tbDatabase.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.LeftOutside;
+            this.tbDatabase.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Left;
             this.tbDatabase.LabelSpacing = 8;
             this.tbDatabase.LabelText = "Databáze";
             this.tbDatabase.Location = new System.Drawing.Point(149, 267);
@@ -757,7 +757,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
             this.tbInstanceName.ClearOnBack = false;
             this.tbInstanceName.EmptyText = "";
             this.tbInstanceName.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.tbInstanceName.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.TopLeft;
+            this.tbInstanceName.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
             this.tbInstanceName.LabelSpacing = 8;
             this.tbInstanceName.LabelText = "Server (SQL)";
             this.tbInstanceName.Location = new System.Drawing.Point(257, 83);
@@ -774,7 +774,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
             this.tbServerName.ClearOnBack = false;
             this.tbServerName.EmptyText = "";
             this.tbServerName.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.tbServerName.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.TopLeft;
+            this.tbServerName.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Top;
             this.tbServerName.LabelSpacing = 8;
             this.tbServerName.LabelText = "Server (počítač)";
             this.tbServerName.Location = new System.Drawing.Point(54, 83);
@@ -854,7 +854,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
             this.tbUID.ClearOnBack = false;
             this.tbUID.EmptyText = "";
             this.tbUID.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.tbUID.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.LeftOutside;
+            this.tbUID.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Left;
             this.tbUID.LabelSpacing = 8;
             this.tbUID.LabelText = "Přihlašovací jméno";
             this.tbUID.Location = new System.Drawing.Point(149, 179);
@@ -871,7 +871,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
             this.tbPassword.ClearOnBack = false;
             this.tbPassword.EmptyText = "";
             this.tbPassword.LabelFont = new System.Drawing.Font("Microsoft Sans Serif", 8.25F);
-            this.tbPassword.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.LeftOutside;
+            this.tbPassword.LabelPosition = Quaretix.InShop.Designer.GUI.Components.LabelPosition.Left;
             this.tbPassword.LabelSpacing = 8;
             this.tbPassword.LabelText = "Heslo";
             this.tbPassword.Location = new System.Drawing.Point(149, 205);
@@ -911,7 +911,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
             // grCommunication
             // 
             this.grCommunication.BackColor = System.Drawing.Color.Transparent;
-            this.grCommunication.BackgroundImageAlign = Quaretix.InShop.Designer.GUI.Components.ImageAlign.LeftTop;
+            this.grCommunication.BackgroundImageAlign = Quaretix.InShop.Designer.GUI.Components.ImageAlign.TopLeft;
             this.grCommunication.BackgroundImageEnabled = false;
             this.grCommunication.ColorGradientEnd = System.Drawing.Color.Transparent;
             this.grCommunication.ColorGradientStart = System.Drawing.SystemColors.ControlLight;
@@ -961,7 +961,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
             // grbZakaznici
             // 
             this.grbZakaznici.BackColor = System.Drawing.Color.Transparent;
-            this.grbZakaznici.BackgroundImageAlign = Quaretix.InShop.Designer.GUI.Components.ImageAlign.LeftTop;
+            this.grbZakaznici.BackgroundImageAlign = Quaretix.InShop.Designer.GUI.Components.ImageAlign.TopLeft;
             this.grbZakaznici.BackgroundImageEnabled = false;
             this.grbZakaznici.ColorGradientEnd = System.Drawing.Color.Transparent;
             this.grbZakaznici.ColorGradientStart = System.Drawing.SystemColors.ControlLight;
@@ -1009,7 +1009,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
             // grbPokrocileVolby
             // 
             this.grbPokrocileVolby.BackColor = System.Drawing.Color.Transparent;
-            this.grbPokrocileVolby.BackgroundImageAlign = Quaretix.InShop.Designer.GUI.Components.ImageAlign.LeftTop;
+            this.grbPokrocileVolby.BackgroundImageAlign = Quaretix.InShop.Designer.GUI.Components.ImageAlign.TopLeft;
             this.grbPokrocileVolby.BackgroundImageEnabled = false;
             this.grbPokrocileVolby.ColorGradientEnd = System.Drawing.Color.Transparent;
             this.grbPokrocileVolby.ColorGradientStart = System.Drawing.SystemColors.ControlLight;
@@ -2272,7 +2272,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
             // tpHeadLine
             // 
             this.tpHeadLine.BackColor = System.Drawing.SystemColors.ControlDark;
-            this.tpHeadLine.BackgroundImageAlign = Quaretix.InShop.Designer.GUI.Components.ImageAlign.LeftTop;
+            this.tpHeadLine.BackgroundImageAlign = Quaretix.InShop.Designer.GUI.Components.ImageAlign.TopLeft;
             this.tpHeadLine.BackgroundImageEnabled = false;
             this.tpHeadLine.ColorGradientEnd = System.Drawing.SystemColors.ControlLight;
             this.tpHeadLine.ColorGradientStart = System.Drawing.SystemColors.ControlLightLight;

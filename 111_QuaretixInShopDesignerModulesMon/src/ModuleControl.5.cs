@@ -1,6 +1,6 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using Quaretix.InShop.DataExchange.DataConnectors.UIMappingHelper;
+using static Quaretix.InShop.DataExchange.DataConnectors.UIMappingHelper;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.Exchanges.Configuration;
 using Quaretix.InShop.Designer.GUI.Components;

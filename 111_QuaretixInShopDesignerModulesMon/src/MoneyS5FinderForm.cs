@@ -229,7 +229,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
         {
             base.OnLoad(e);
 
-            LanguageManager.LocalizeControl(this);
+            InstanceInfo.Infrastructure.LanguageManager.LocalizeControl(this);
         }
 
         private void btnOk_Click(object sender, EventArgs e)
@@ -433,13 +433,13 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
                 if (!isAdminError)
                     if (IsAdmin())
                     {
-                        MessageBox.Show(sqlex.Message, sqlex.Number.ToString() + " - " + LanguageManager.GetString(this, "NotReadFromSQL"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        MessageBox.Show(sqlex.Message, sqlex.Number.ToString() + " - " + InstanceInfo.Infrastructure.LanguageManager.GetString(this, "NotReadFromSQL"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                     else
                     {
                         // Non-administrators are offered a restart with elevation. This process
                         // exits only when the new one was actually started.
-                        DialogResult dlgRes = MessageBox.Show(LanguageManager.GetString(this, "Message1") + "\n" + sqlex.Number + "\n" + sqlex.Message, LanguageManager.GetString(this, "NotReadFromSQL"), MessageBoxButtons.YesNo, MessageBoxIcon.Error);
+                        DialogResult dlgRes = MessageBox.Show(InstanceInfo.Infrastructure.LanguageManager.GetString(this, "Message1") + "\n" + sqlex.Number + "\n" + sqlex.Message, InstanceInfo.Infrastructure.LanguageManager.GetString(this, "NotReadFromSQL"), MessageBoxButtons.YesNo, MessageBoxIcon.Error);
 
                         if (dlgRes == DialogResult.Yes)
                         {
@@ -454,7 +454,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
             catch (Exception ex)
             {
                 if (!isAdminError)
-                    MessageBox.Show(ex.Message, LanguageManager.GetString(this, "NotReadFromSQL"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(ex.Message, InstanceInfo.Infrastructure.LanguageManager.GetString(this, "NotReadFromSQL"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {
@@ -642,7 +642,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
             }
             else
             {
-                serverString += ("  (" + LanguageManager.GetString(this, "UnknownVersion") + ")");
+                serverString += ("  (" + InstanceInfo.Infrastructure.LanguageManager.GetString(this, "UnknownVersion") + ")");
             }
             #endregion
 

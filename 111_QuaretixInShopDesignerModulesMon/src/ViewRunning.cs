@@ -56,13 +56,13 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
         private string esConnectorTemplatePath;
 
         private bool import = false;
-        private Mode importAccounts = Mode.NoData;
-        private Mode importOrders = Mode.NoData;
-        private Mode importProducts = Mode.NoData;
-        private Mode importStore = Mode.NoData;
+        private Mode importAccounts = Mode.None;
+        private Mode importOrders = Mode.None;
+        private Mode importProducts = Mode.None;
+        private Mode importStore = Mode.None;
         private bool afterImportSendToServer = false;
-        private Mode exportAccounts = Mode.NoData;
-        private Mode exportOrders = Mode.NoData;
+        private Mode exportAccounts = Mode.None;
+        private Mode exportOrders = Mode.None;
         private bool beforeExportDownloadFromServer = false;
         private bool exchangeActive = false;
         private string _runningPhase = "initialization";
@@ -132,34 +132,34 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
         private void GetOptions()
         {
             if (ConnectorManager.Settings.ImportAccounts)
-                this.importAccounts = ConnectorManager.Settings.ImportAccountsChanges ? Mode.ChangesOnly : Mode.AllData;
+                this.importAccounts = ConnectorManager.Settings.ImportAccountsChanges ? Mode.OnlyChange : Mode.All;
             if (ConnectorManager.Settings.ImportOrders)
-                this.importOrders = ConnectorManager.Settings.ImportOrdersChanges ? Mode.ChangesOnly : Mode.AllData;
+                this.importOrders = ConnectorManager.Settings.ImportOrdersChanges ? Mode.OnlyChange : Mode.All;
             // Stock import takes precedence: when ImportStore is set, products stay NoData and
             // only stock is exchanged as changes.
             if (ConnectorManager.Settings.ImportProducts)
             {
                 if (ConnectorManager.Settings.ImportStore)
                 {
-                    this.importStore = Mode.ChangesOnly;
+                    this.importStore = Mode.OnlyChange;
                 }
                 else
                 {
-                    this.importProducts = ConnectorManager.Settings.ImportImages ? Mode.AllDataWithFiles : Mode.AllData;
+                    this.importProducts = ConnectorManager.Settings.ImportImages ? Mode.AllWithFiles : Mode.All;
                     // Later checks override earlier ones, so mirroring beats changes-only, which
                     // beats full data. The images flag picks the file variant in each case.
                     if (ConnectorManager.Settings.ImportProductsChanges)
-                        this.importProducts = ConnectorManager.Settings.ImportImages ? Mode.ChangesOnlyWithFiles : Mode.ChangesOnly;
+                        this.importProducts = ConnectorManager.Settings.ImportImages ? Mode.OnlyChangeWithFiles : Mode.OnlyChange;
                     if (ConnectorManager.Settings.ImportProductsMirror)
-                        this.importProducts = ConnectorManager.Settings.ImportImages ? Mode.Mirroring : Mode.MirrorNoFiles;
+                        this.importProducts = ConnectorManager.Settings.ImportImages ? Mode.AllWithFilesMirror : Mode.AllMirror;
                 }
             }
             this.afterImportSendToServer = ConnectorManager.Settings.AfterImportSendToServer;
             this.beforeExportDownloadFromServer = ConnectorManager.Settings.SynchronizeBeforeExport;
             if (ConnectorManager.Settings.ExportAccounts)
-                this.exportAccounts = ConnectorManager.Settings.ExportAccountsChanges ? Mode.ChangesOnly : Mode.AllData;
+                this.exportAccounts = ConnectorManager.Settings.ExportAccountsChanges ? Mode.OnlyChange : Mode.All;
             if (ConnectorManager.Settings.ExportOrders)
-                this.exportOrders = ConnectorManager.Settings.ExportOrdersChanges ? Mode.ChangesOnly : Mode.AllData;
+                this.exportOrders = ConnectorManager.Settings.ExportOrdersChanges ? Mode.OnlyChange : Mode.All;
 
         }
         #endregion
@@ -475,7 +475,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
         {
             get
             {
-                return (this._InvokeInfo != null && this._InvokeInfo.InvokeType == EnumExchangeInvokeType.Scheduler);
+                return (this._InvokeInfo != null && this._InvokeInfo.InvokeType == EnumExchangeInvokeType.SCHEDULED);
             }
         }
         /// <summary>
@@ -510,7 +510,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
         /// </summary>
         private void Debug(string msg)
         {
-            if (this._InvokeInfo != null && this._InvokeInfo.InvokeType == EnumExchangeInvokeType.Scheduler && _debugEnabled)
+            if (this._InvokeInfo != null && this._InvokeInfo.InvokeType == EnumExchangeInvokeType.SCHEDULED && _debugEnabled)
             {
                 ProgressChangedEventArgs e = new ProgressChangedEventArgs(0, "Debug: " + msg);
                 this.OnProgressChanged(this, e);
@@ -529,9 +529,9 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
             // Address is always synchronized. Orders and accounts are added only when their export
             // is enabled. The flag values are summed, which assumes each Synchronize value is a
             // distinct bit.
-            preEx.SyncAgend += (int)Synchronize.Address;
-            if (this.exportOrders != Mode.NoData) preEx.SyncAgend += (int)Synchronize.Orders;
-            if (this.exportAccounts != Mode.NoData) preEx.SyncAgend += (int)Synchronize.Account;
+            preEx.SyncAgend += (int)Sync.SyncSettings;
+            if (this.exportOrders != Mode.None) preEx.SyncAgend += (int)Sync.SyncOrder;
+            if (this.exportAccounts != Mode.None) preEx.SyncAgend += (int)Sync.SyncCustomer;
             preEx.ExchangeMode = (int)EnumExchangeMode.Complete;
 
             preEx.ExchangeDir = Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), @"..\ExchangeClient");
@@ -582,13 +582,13 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
                 preEx.ExchangeMethod = EnumExchangeMethod.FullUpload;
                 // This is assigned rather than added, so any previous flags on the new PreExchange
                 // are replaced.
-                preEx.SyncAgend = (int)Synchronize.Address;
-                if (this.importOrders != Mode.NoData) preEx.SyncAgend += (int)Synchronize.Orders;
-                if (this.importAccounts != Mode.NoData) preEx.SyncAgend += (int)Synchronize.Account;
-                if (this.importProducts != Mode.NoData) preEx.SyncAgend += (int)Synchronize.Products;
-                if (this.importStore != Mode.NoData)
+                preEx.SyncAgend = (int)Sync.SyncSettings;
+                if (this.importOrders != Mode.None) preEx.SyncAgend += (int)Sync.SyncOrder;
+                if (this.importAccounts != Mode.None) preEx.SyncAgend += (int)Sync.SyncCustomer;
+                if (this.importProducts != Mode.None) preEx.SyncAgend += (int)Sync.SyncProduct;
+                if (this.importStore != Mode.None)
                 {
-                    preEx.SyncAgend += (int)Synchronize.Stores;
+                    preEx.SyncAgend += (int)Sync.SyncStore;
                     // Stock import switches the upload to the stock method, overriding FullUpload.
                     preEx.ExchangeMethod = EnumExchangeMethod.StockUpload;
                 }
@@ -840,7 +840,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
         {
             switch (state)
             {
-                case States.Ok:
+                case States.Success:
                     return EnumFinishState.Success;
                 case States.DatabaseError:
                     return EnumFinishState.ErrorInDB;
@@ -848,7 +848,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
                     return EnumFinishState.ErrorInApp;
                 case States.NetworkError:
                     return EnumFinishState.ErrorInNetwork;
-                case States.Stopped:
+                case States.Cancelled:
                     return EnumFinishState.Stopped;
                 case States.Running:
                     return EnumFinishState.Error;
@@ -955,15 +955,15 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
                 case EnumFinishState.Error:
                     return States.Running;
                 case EnumFinishState.Success:
-                    return States.Ok;
+                    return States.Success;
                 case EnumFinishState.ErrorInApp:
                     return States.MalformedEntries;
                 case EnumFinishState.ErrorInNetwork:
                     return States.NetworkError;
                 case EnumFinishState.Stopped:
-                    return States.Error;
+                    return States.Failed;
                 default:
-                    return States.Error;
+                    return States.Failed;
             }
         }
 

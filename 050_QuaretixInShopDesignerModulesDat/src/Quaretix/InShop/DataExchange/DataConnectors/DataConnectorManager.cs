@@ -7,6 +7,7 @@ using Quaretix.inShop.DatabaseLayer.DBEngine;
 using Quaretix.InShop.BusinessLayer.BusinessConfig.Schemes;
 using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataConnectors.Configurations;
+using Quaretix.InShop.DataConnectors.Log.File;
 using Quaretix.InShop.DataConnectors.Configurations.Designer;
 using Quaretix.InShop.DataConnectors.DataExchangeLayer;
 using Quaretix.InShop.Designer.Modules;
@@ -159,6 +160,14 @@ namespace Quaretix.InShop.DataExchange.DataConnectors
 
         public string OrdersExportSchemaPath { get; set; }
 
+        /// <summary>
+        /// Sklad obchodu, se kterym konektor pracuje (server a databaze obchodu infrastruktury).
+        /// </summary>
+        public DataStoreInfo getDataStore()
+        {
+            return new DataStoreInfo(infrastructure.WarehouseInfo.DBServerName, infrastructure.WarehouseInfo.DBName, infrastructure.WarehouseInfo.ShopName);
+        }
+
         #endregion
 
         #region Konfigurace konektoru
@@ -216,6 +225,14 @@ namespace Quaretix.InShop.DataExchange.DataConnectors
             configuration.PreferenceSection.RemoveAll(p => p.Name == "ExternalHomeCurrency");
             configuration.PreferenceSection.Add(new Preference("ExternalHomeCurrency") { Value = settings.HomeCurrency ?? string.Empty });
 
+            // pravidla prenosu vlastnosti edituje modul (ExportSchemaSetuperUIHelper) v ulozene konfiguraci
+            if (File.Exists(ConfigPath))
+            {
+                TransferRulesSetting saved = ConfigurationManager.Load(ConfigPath).TransferRulesSetting;
+                if (saved != null && saved.Objects.Count > 0)
+                    configuration.TransferRulesSetting = saved;
+            }
+
             configuration.RateTypesMapping = new List<Mapping>(settings.VatRateMapping);
             configuration.CountryMapping = new List<Mapping>(settings.CountryMapping);
             configuration.CurrencyMapping = new List<Mapping>(settings.CurrencyMapping);
@@ -240,6 +257,16 @@ namespace Quaretix.InShop.DataExchange.DataConnectors
             if (result.IsValid)
                 setuper.Save();
             return result;
+        }
+
+        /// <summary>
+        /// Ulozi pravidla prenosu vlastnosti (TransferRulesSetting Setuperu) do konfigurace konektoru.
+        /// </summary>
+        public void SaveTransferRulesSetting()
+        {
+            Configuration configuration = ConfigurationManager.Load(ConfigPath);
+            configuration.TransferRulesSetting = BaseSetuper.TransferRulesSetting;
+            ConfigurationManager.Save(configuration, ConfigPath);
         }
 
         /// <summary>

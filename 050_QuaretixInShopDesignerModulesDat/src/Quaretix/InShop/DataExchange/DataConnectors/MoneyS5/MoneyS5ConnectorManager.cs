@@ -1,6 +1,7 @@
 using System;
 using Quaretix.InShop.DataConnectors.Configurations;
 using Quaretix.InShop.DataConnectors.Configurations.Designer;
+using Quaretix.InShop.DataConnectors.DataExchangeLayer;
 using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.MoneyS5Connectors;
 using static Quaretix.InShop.DataExchange.DataConnectors.SqlConnectorConfiguration;
@@ -86,6 +87,11 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.MoneyS5
             configuration.Channels.Import.Entites.Add(Entity("ImportCustomer", Read("Customers", "SELECT {0} FROM S5JET_SCS5_ViewZakaznici" + Changed, "GUIZakaznik, Nazev, Email",
                 "CustomerImportListTemplate.xslt", "CustomerImportDataTemplate.xslt")));
             configuration.Channels.Export.Entites.Add(Entity("ExportOrder", Write("ORDER", "OrderExportDataTemplate.xslt")));
+            // vlastnosti objednavek, jejichz prenos modul nastavuje (strom exportu objednavek)
+            ObjectOfTransferPropertyRules orders = new ObjectOfTransferPropertyRules { ObjectID = "Orders", Name = "Objednávky" };
+            foreach (string property in new[] { "OrderNumber", "IDDeliveryMethod", "IDPaymentMethod" })
+                orders.Properties.Add(new TransferPropertyRule { PropertyID = property, Name = property });
+            configuration.TransferRulesSetting.Objects.Add(orders);
             return configuration;
         }
     }
