@@ -282,6 +282,15 @@ namespace Quaretix.InShop.MoneyConnectors
             bool ret = agenda.MoneyEObchodConnectors.Exists(x => x.Shopid == iMoneyID);
             return ret;
         }
+        /// <summary>
+        /// Has the agenda any e-shop connector? iMoneyID gets the shop ID of the first one (0 when none).
+        /// </summary>
+        public static bool IsAgendaUseEshopConnector(MoneyAgenda agenda, out int iMoneyID)
+        {
+            iMoneyID = agenda.MoneyEObchodConnectors.Count > 0 ? agenda.MoneyEObchodConnectors[0].Shopid : 0;
+            return agenda.MoneyEObchodConnectors.Count > 0;
+        }
+
         public static List<MoneyAgenda> GetAgends(string appPath, string password, string dllPath, string dataPath)
         {
             MonS3ReaderExecutor mExc = new MonS3ReaderExecutor(password, dllPath, dataPath);

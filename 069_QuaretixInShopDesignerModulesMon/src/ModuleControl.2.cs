@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DataExchange;
 using Quaretix.InShop.DataConnectors.Configurations;
+using Quaretix.InShop.DataConnectors.Configurations.Designer;
 using Quaretix.InShop.DataConnectors.Customers;
 using Quaretix.InShop.DataConnectors.Orders;
 using Quaretix.InShop.Designer.App.Module;
@@ -75,7 +76,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
           int num = (int) MessageBox.Show("Nelze získat seznam skladů z Money Sx. \n\n" + ex.Message, "Chyba při komunkaci s DB Money Sx!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
         }
         UIMappingHelper.CreateContextMenu(dgvMappingStorages, validStorerooms);
-        UIMappingHelper.BuildDataGridViewRow(dgvPriceLists, (BasicCollection) InstanceInfo.Infrastructure.BusinessCore.GetPriceLists(), connectorManager.Settings.PriceListMapping, list, (UIMappingHelper.GetString) (o => ((PriceList) o).Description));
+        UIMappingHelper.BuildDataGridViewRow(dgvPriceLists, (BasicCollection) InstanceInfo.Infrastructure.BusinessCore.GetPriceLists(), connectorManager.Settings.PriceListMapping, list, (UIMappingHelper.GetString) (o => ((PriceList) o).Name));
         UIMappingHelper.BuildDataGridViewRow(dgvCountries, (BasicCollection) InstanceInfo.Infrastructure.BusinessCore.GetCountries(), connectorManager.Settings.CountryMapping, (List<DatabaseRow>) null, (UIMappingHelper.GetString) (o => ((Quaretix.InShop.BusinessLayer.Country) o).Name));
         UIMappingHelper.BuildDataGridViewRow(dgvCurrencies, (BasicCollection) InstanceInfo.Infrastructure.BusinessCore.GetCurrencies(), connectorManager.Settings.CurrencyMapping, (List<DatabaseRow>) null, (UIMappingHelper.GetString) (o => ((Currency) o).Code));
         UIMappingHelper.BuildDataGridViewRow(dgvMappingStorages, (BasicCollection) InstanceInfo.Infrastructure.BusinessCore.GetStorerooms(), connectorManager.Settings.StoreMapping, validStorerooms, (UIMappingHelper.GetString) (storeroom => ((Storeroom) storeroom).Name));
@@ -305,7 +306,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
     /// <summary>
     /// With nothing selected, the caller's default is returned.
     /// </summary>
-    private ExportOrderYear GetExportOrderYear(ExportOrderYear defaultValue)
+    private ExportOrderYear GetExportOrderYear(ExportOrderYear defaultValue = ExportOrderYear.None)
     {
       var value = cmbExportOrderYears.SelectedItem as UIMappingHelper.ItemObject;
       return value == null ? defaultValue : (ExportOrderYear)value.Item;

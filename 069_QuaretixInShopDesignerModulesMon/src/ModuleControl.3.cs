@@ -424,9 +424,9 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
         private void chbOrderStateIssued_CheckedChanged(object sender, EventArgs e)
         {
             if (chbOrderStateIssued.Checked)
-                AddToOrderStateExportDisable(EnumOrderState.Issued);
+                AddToOrderStateExportDisable(EnumOrderState.AcceptedByDealer);
             else
-                RemoveFromOrderStateExportDisable(EnumOrderState.Issued);
+                RemoveFromOrderStateExportDisable(EnumOrderState.AcceptedByDealer);
 
             SaveEnable();
         }
@@ -434,9 +434,9 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
         private void chbOrderStateAccepted_CheckedChanged(object sender, EventArgs e)
         {
             if (chbOrderStateAccepted.Checked)
-                AddToOrderStateExportDisable(EnumOrderState.Accepted);
+                AddToOrderStateExportDisable(EnumOrderState.AcceptedByWarehouse);
             else
-                RemoveFromOrderStateExportDisable(EnumOrderState.Accepted);
+                RemoveFromOrderStateExportDisable(EnumOrderState.AcceptedByWarehouse);
 
             SaveEnable();
         }
@@ -444,9 +444,9 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
         private void chbOrderStateUnexecutable_CheckedChanged(object sender, EventArgs e)
         {
             if (chbOrderStateUnexecutable.Checked)
-                AddToOrderStateExportDisable(EnumOrderState.Unexecutable);
+                AddToOrderStateExportDisable(EnumOrderState.Dropped);
             else
-                RemoveFromOrderStateExportDisable(EnumOrderState.Unexecutable);
+                RemoveFromOrderStateExportDisable(EnumOrderState.Dropped);
 
             SaveEnable();
         }
@@ -454,9 +454,9 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
         private void chbOrderStateCancelled_CheckedChanged(object sender, EventArgs e)
         {
             if (chbOrderStateCancelled.Checked)
-                AddToOrderStateExportDisable(EnumOrderState.Cancelled);
+                AddToOrderStateExportDisable(EnumOrderState.Canceled);
             else
-                RemoveFromOrderStateExportDisable(EnumOrderState.Cancelled);
+                RemoveFromOrderStateExportDisable(EnumOrderState.Canceled);
 
             SaveEnable();
         }
@@ -464,9 +464,9 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
         private void chbOrderStateProcessing_CheckedChanged(object sender, EventArgs e)
         {
             if (chbOrderStateProcessing.Checked)
-                AddToOrderStateExportDisable(EnumOrderState.Processing);
+                AddToOrderStateExportDisable(EnumOrderState.Executing);
             else
-                RemoveFromOrderStateExportDisable(EnumOrderState.Processing);
+                RemoveFromOrderStateExportDisable(EnumOrderState.Executing);
 
             SaveEnable();
         }
@@ -474,9 +474,9 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
         private void chbOrderStatePartiallyExecuted_CheckedChanged(object sender, EventArgs e)
         {
             if (chbOrderStatePartiallyExecuted.Checked)
-                AddToOrderStateExportDisable(EnumOrderState.PartiallyExecuted);
+                AddToOrderStateExportDisable(EnumOrderState.PartialyExecuted);
             else
-                RemoveFromOrderStateExportDisable(EnumOrderState.PartiallyExecuted);
+                RemoveFromOrderStateExportDisable(EnumOrderState.PartialyExecuted);
 
             SaveEnable();
         }
@@ -494,9 +494,9 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
         private void chbOrderStateExecuted_CheckedChanged(object sender, EventArgs e)
         {
             if (chbOrderStateExecuted.Checked)
-                AddToOrderStateExportDisable(EnumOrderState.Executed);
+                AddToOrderStateExportDisable(EnumOrderState.CompletelyExecuted);
             else
-                RemoveFromOrderStateExportDisable(EnumOrderState.Executed);
+                RemoveFromOrderStateExportDisable(EnumOrderState.CompletelyExecuted);
 
             SaveEnable();
         }
@@ -505,9 +505,9 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
         private void chbWaitForCustReaction_CheckedChanged(object sender, EventArgs e)
         {
             if (((CheckBox)sender).Checked)
-                AddToOrderStateExportDisable(EnumOrderState.WaitForCustReaction);
+                AddToOrderStateExportDisable(EnumOrderState.Reaction);
             else
-                RemoveFromOrderStateExportDisable(EnumOrderState.WaitForCustReaction);
+                RemoveFromOrderStateExportDisable(EnumOrderState.Reaction);
 
             SaveEnable();
         }
@@ -631,7 +631,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
                         DataConnectorModuleLibrary.BackUpRestoreSetting brs = new DataConnectorModuleLibrary.BackUpRestoreSetting(InstanceInfo.Infrastructure.LanguageManager);
                         // restoreResult is overwritten here, so the success branch below depends
                         // on the schema load, not on the settings restore.
-                        restoreResult = brs.LoadSchemas(availableOptions, dialog.FileName, ref schemaMappingWarnings);
+                        restoreResult = brs.LoadSchemas(availableOptions, dialog.FileName, out schemaMappingWarnings);
 
                         // Chceme načtenú šablonu vložit do etalonové složky šablon?
 

@@ -55,14 +55,14 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
           // The stored string must be parsed before the checkboxes below query
           // ExistInOrderStateExportDisable, or they would read stale state.
           OrderStateExportDisableFromString(connectorManager.Settings.OrderStateExportDisable);
-          chbOrderStateIssued.Checked = ExistInOrderStateExportDisable(EnumOrderState.Issued);
-          chbOrderStateAccepted.Checked = ExistInOrderStateExportDisable(EnumOrderState.Accepted);
-          chbOrderStateUnexecutable.Checked = ExistInOrderStateExportDisable(EnumOrderState.Unexecutable);
-          chbOrderStateCancelled.Checked = ExistInOrderStateExportDisable(EnumOrderState.Cancelled);
-          chbOrderStateProcessing.Checked = ExistInOrderStateExportDisable(EnumOrderState.Processing);
-          chbOrderStatePartiallyExecuted.Checked = ExistInOrderStateExportDisable(EnumOrderState.PartiallyExecuted);
+          chbOrderStateIssued.Checked = ExistInOrderStateExportDisable(EnumOrderState.AcceptedByDealer);
+          chbOrderStateAccepted.Checked = ExistInOrderStateExportDisable(EnumOrderState.AcceptedByWarehouse);
+          chbOrderStateUnexecutable.Checked = ExistInOrderStateExportDisable(EnumOrderState.Dropped);
+          chbOrderStateCancelled.Checked = ExistInOrderStateExportDisable(EnumOrderState.Canceled);
+          chbOrderStateProcessing.Checked = ExistInOrderStateExportDisable(EnumOrderState.Executing);
+          chbOrderStatePartiallyExecuted.Checked = ExistInOrderStateExportDisable(EnumOrderState.PartialyExecuted);
           chbOrderStateShipped.Checked = ExistInOrderStateExportDisable(EnumOrderState.Shipped);
-          chbOrderStateExecuted.Checked = ExistInOrderStateExportDisable(EnumOrderState.Executed);
+          chbOrderStateExecuted.Checked = ExistInOrderStateExportDisable(EnumOrderState.CompletelyExecuted);
 
           chbImportWithSelectedLanguague.Checked = connectorManager.Settings.ImportWithSelectedLanguague;
           cmbImportWithSelectedLanguague.Enabled = connectorManager.Settings.ImportWithSelectedLanguague;
@@ -213,15 +213,15 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
             // The list positions match the branches below: ABC is 0, Manual is 1 and Money is 2.
             cmbOrderingLevels.DisplayMember = "Text";
             cmbOrderingLevels.ValueMember = "Item";
-            cmbOrderingLevels.Items.Add(new UIMappingHelper.ItemObject(LevelOrdering.ABC, InstanceInfo.Infrastructure.LanguageManager.GetString(this, "OrderingLeves:0")));
-            cmbOrderingLevels.Items.Add(new UIMappingHelper.ItemObject(LevelOrdering.Manual, InstanceInfo.Infrastructure.LanguageManager.GetString(this, "OrderingLeves:1")));
-            cmbOrderingLevels.Items.Add(new UIMappingHelper.ItemObject(LevelOrdering.Money, InstanceInfo.Infrastructure.LanguageManager.GetString(this, "OrderingLeves:2")));
+            cmbOrderingLevels.Items.Add(new UIMappingHelper.ItemObject(LevelOrdering.ByName, InstanceInfo.Infrastructure.LanguageManager.GetString(this, "OrderingLeves:0")));
+            cmbOrderingLevels.Items.Add(new UIMappingHelper.ItemObject(LevelOrdering.ByDescript, InstanceInfo.Infrastructure.LanguageManager.GetString(this, "OrderingLeves:1")));
+            cmbOrderingLevels.Items.Add(new UIMappingHelper.ItemObject(LevelOrdering.None, InstanceInfo.Infrastructure.LanguageManager.GetString(this, "OrderingLeves:2")));
           }
 
           // Any ordering other than ABC or Manual selects Money.
-          if (connectorManager.Settings.LevelsOrdering == LevelOrdering.ABC)
+          if (connectorManager.Settings.LevelsOrdering == LevelOrdering.ByName)
             cmbOrderingLevels.SelectedIndex = 0;
-          else if (connectorManager.Settings.LevelsOrdering == LevelOrdering.Manual)
+          else if (connectorManager.Settings.LevelsOrdering == LevelOrdering.ByDescript)
             cmbOrderingLevels.SelectedIndex = 1;
           else
             cmbOrderingLevels.SelectedIndex = 2;
@@ -397,7 +397,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
         else
         {
           connectorManager.Settings.Level = string.Empty;
-          connectorManager.Settings.LevelType = (int)ELevelType.Details;
+          connectorManager.Settings.LevelType = Level.TYPE_CATEGORIZATION;
         }
       }
       else
@@ -420,7 +420,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
         else
         {
           connectorManager.Settings.Level = string.Empty;
-          connectorManager.Settings.LevelType = (int)ELevelType.Department;
+          connectorManager.Settings.LevelType = Level.TYPE_DEPARTMENT;
         }
       }
 
@@ -447,7 +447,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
       connectorManager.Settings.ExportVarSymbol = chbVarSymbolTransferAllowed.Checked;
       connectorManager.Settings.UseEuOss = cbxEuOss.Checked;
 
-      connectorManager.Settings.VatRateMapping = new List<string>();      
+      connectorManager.Settings.VatRateMapping = new List<Quaretix.InShop.DataConnectors.Configurations.Mapping>();      
 
       connectorManager.Settings.JoinDifferentStore = cbxJoinDifferentStore.Checked;
 

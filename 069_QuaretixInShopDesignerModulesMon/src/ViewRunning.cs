@@ -50,15 +50,15 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
 
         #region data
         private bool import = false;
-        private Mode importAccounts = Mode.Disabled;
-        private Mode importOrders = Mode.Disabled;
-        private Mode importProducts = Mode.Disabled;
-        private Mode importStore = Mode.Disabled;
+        private Mode importAccounts = Mode.None;
+        private Mode importOrders = Mode.None;
+        private Mode importProducts = Mode.None;
+        private Mode importStore = Mode.None;
 
         private bool afterImportSendToServer = false;
 
-        private Mode exportAccounts = Mode.Disabled;
-        private Mode exportOrders = Mode.Disabled;
+        private Mode exportAccounts = Mode.None;
+        private Mode exportOrders = Mode.None;
 
         private bool joinDifferentStore = false;
         private bool beforeExportDownloadFromServer = false;
@@ -123,11 +123,11 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
         {
             if (ConnectorManager.Settings.ImportAccounts)
                 importAccounts = ConnectorManager.Settings.ImportAccountsChanges
-                    ? Mode.OnlyChanges
+                    ? Mode.OnlyChange
                     : Mode.All;
             if (ConnectorManager.Settings.ImportOrders)
                 importOrders = ConnectorManager.Settings.ImportOrdersChanges
-                    ? Mode.OnlyChanges
+                    ? Mode.OnlyChange
                     : Mode.All;
             // When stock import is chosen, only importStore is set and importProducts stays
             // Disabled. The product mode checks below therefore apply only to a full product
@@ -136,7 +136,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
             {
                 if (ConnectorManager.Settings.ImportStore)
                 {
-                    importStore = Mode.OnlyChanges;
+                    importStore = Mode.OnlyChange;
                 }
                 else
                 {
@@ -147,12 +147,12 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
                     // over All. The ImportImages flag picks the with-files variant at each level.
                     if (ConnectorManager.Settings.ImportProductsChanges)
                         importProducts = ConnectorManager.Settings.ImportImages
-                             ? Mode.OnlyChangesWithFiles
-                             : Mode.OnlyChanges;
+                             ? Mode.OnlyChangeWithFiles
+                             : Mode.OnlyChange;
                     if (ConnectorManager.Settings.ImportProductsMirror)
                         importProducts = ConnectorManager.Settings.ImportImages
-                             ? Mode.Mirror_WithFiles
-                             : Mode.Mirror;
+                             ? Mode.AllWithFilesMirror
+                             : Mode.AllMirror;
                 }
             }
 
@@ -161,11 +161,11 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
 
             if (ConnectorManager.Settings.ExportAccounts)
                 exportAccounts = ConnectorManager.Settings.ExportAccountsChanges
-                    ? Mode.OnlyChanges
+                    ? Mode.OnlyChange
                     : Mode.All;
             if (ConnectorManager.Settings.ExportOrders)
                 exportOrders = ConnectorManager.Settings.ExportOrdersChanges
-                    ? Mode.OnlyChanges
+                    ? Mode.OnlyChange
                     : Mode.All;
             joinDifferentStore = ConnectorManager.Settings.JoinDifferentStore;
         }
@@ -271,7 +271,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
         {
             get
             {
-                return _InvokeInfo != null && _InvokeInfo.InvokeType == EnumExchangeInvokeType.Scheduled;
+                return _InvokeInfo != null && _InvokeInfo.InvokeType == EnumExchangeInvokeType.SCHEDULED;
             }
         }
 
@@ -283,9 +283,9 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
             // Touto volbou ridime, co stahovat, bude volano ServerExchangeManagerem
             pe.ExchangeMethod = EnumExchangeMethod.DownloadFromWWW;
             pe.SyncAgend += 8;
-            if (exportOrders != Mode.Disabled)
+            if (exportOrders != Mode.None)
                 pe.SyncAgend += 16;
-            if (exportAccounts != Mode.Disabled)
+            if (exportAccounts != Mode.None)
                 pe.SyncAgend += 2;
             pe.ExchangeMode = 1;
             pe.ExchangeDir = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), @"..\ExchangeClient");
@@ -364,15 +364,15 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
             // Assigned here, not added, so the value starts fresh at 8. For example, orders plus
             // products gives 8 + 16 + 1 = 25.
             pe.SyncAgend = 8;
-            if (importOrders != Mode.Disabled)
+            if (importOrders != Mode.None)
                 pe.SyncAgend += 16;
-            if (importAccounts != Mode.Disabled)
+            if (importAccounts != Mode.None)
                 pe.SyncAgend += 2;
-            if (importProducts != Mode.Disabled)
+            if (importProducts != Mode.None)
                 pe.SyncAgend += 1;
             // A stock-only import switches the upload to a separate exchange method as well as
             // adding its flag.
-            if (importStore != Mode.Disabled)
+            if (importStore != Mode.None)
             {
                 pe.SyncAgend += 32;
                 pe.ExchangeMethod = EnumExchangeMethod.SendMagazzinoToServerShop;
@@ -545,7 +545,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
                 }
                 // The template is generated before the run and its path is passed both to the
                 // client control and to the connector configuration, so both read the same file.
-                ConnectorManager.GenerateInShopImportSchema(esConnectorTemplatePath, importAccounts, importOrders, importProducts, Mode.Disabled);
+                ConnectorManager.GenerateInShopImportSchema(esConnectorTemplatePath, importAccounts, importOrders, importProducts, Mode.None);
                 clientControl.ImportXmlSchema = esConnectorTemplatePath;
                 dataConnector.Configuration.Channels.Import.Locations.ESConnectorTemplatePath = esConnectorTemplatePath;
             }
@@ -585,7 +585,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
         /// </summary>
         private void Debug(string msg)
         {
-            if (_InvokeInfo != null && _InvokeInfo.InvokeType == EnumExchangeInvokeType.Scheduled && _debugEnabled)
+            if (_InvokeInfo != null && _InvokeInfo.InvokeType == EnumExchangeInvokeType.SCHEDULED && _debugEnabled)
             {
                 ProgressChangedEventArgs e = new ProgressChangedEventArgs(0, "Debug: " + msg);
                 OnProgressChanged(this, e);

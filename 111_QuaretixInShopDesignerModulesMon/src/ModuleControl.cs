@@ -465,7 +465,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
                 else
                 {
                     connectorManager.Settings.Level = string.Empty;
-                    connectorManager.Settings.LevelType = (int)EnumLevelType.Categorization;
+                    connectorManager.Settings.LevelType = Level.TYPE_CATEGORIZATION;
                 }
             }
             else

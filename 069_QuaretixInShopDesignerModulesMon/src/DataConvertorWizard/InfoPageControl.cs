@@ -4,6 +4,7 @@ using System.Windows.Forms;
 
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.Modules.WizardModule;
+using Quaretix.InShop.Designer.Modules.DataConvertorWizard;
 using Quaretix.InShop.Designer.Languages;
 
 namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule.DataConvertorWizard

@@ -5,6 +5,7 @@ using System.IO;
 
 using Quaretix.InShop.DataExchange;
 using Quaretix.InShop.Designer.Modules.WizardModule;
+using Quaretix.InShop.Designer.Modules.DataConvertorWizard;
 using Quaretix.InShop.Designer.Languages;
 
 using Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary;

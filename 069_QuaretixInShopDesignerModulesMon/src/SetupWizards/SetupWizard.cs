@@ -6,7 +6,7 @@ using Quaretix.InShop.DataExchange.Exchanging.GUI;
 using Quaretix.InShop.DataExchange.DataConnectors.Interfaces;
 using Quaretix.InShop.DataExchange.Exchanging.GUI.Models;
 using Quaretix.InShop.DataExchange.DataConnectors.Money;
-using Quaretix.InShop.DataExchange.DataConnectors.DataConnectorManager;
+using static Quaretix.InShop.DataExchange.DataConnectors.DataConnectorManager;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Languages;
 using Quaretix.InShop.Designer.Modules.MoneyConnectorModule.Properties;

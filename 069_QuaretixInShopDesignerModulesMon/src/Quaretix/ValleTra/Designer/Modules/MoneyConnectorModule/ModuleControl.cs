@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace Quaretix.ValleTra.Designer.Modules.MoneyConnectorModule
+namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
 {
-    [Quaretix.ValleTra.Designer.Languages.Localisation(ControlName = "MoneyS3ModuleControl", TableName = "ESTextTable")]
+    [Quaretix.InShop.Designer.Languages.Localisation(ControlName = "MoneyS3ModuleControl", TableName = "ESTextTable")]
     public partial class ModuleControl : UserControl
     {
         #region Private fields
