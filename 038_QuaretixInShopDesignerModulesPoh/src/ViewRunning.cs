@@ -226,7 +226,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
                 {
                     // ulozit puvodni cestu pro obnoveni
                     _ordersImportSchemaPath = ConnectorManager.OrdersImportSchemaPath;
-                    ConnectorManager.OrdersImportSchemaPath = Path.Combine(Path.Combine(Infrastructure.DesignerPaths.ApplicationRoot, "exchangeclient"), "orders_pohoda_all.xml");
+                    ConnectorManager.OrdersImportSchemaPath = Path.Combine(Path.Combine(Infrastructure.DesignerPaths.ApplicationRoot, "ExchangeClient"), "orders_pohoda_all.xml");
                 }
             }
             this.joinDifferentStore = ConnectorManager.Settings.JoinDifferentStore;
@@ -389,11 +389,11 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
             if (exportAccounts != Mode.None) preExchange.SyncAgend += (int)Sync.SyncCustomer;
             
             preExchange.ExchangeMode = 1;
-            preExchange.ExchangeDir = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), "..\\ExchangeClient");
+            preExchange.ExchangeDir = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), Path.Combine("..", "ExchangeClient"));
             preExchange.PrepareExchange(getWarehouseSubdir());
 
             clientControl.InitCore(
-                Path.Combine(Infrastructure.DesignerPaths.Config, "Config\\config.xml"),
+                Path.Combine(Infrastructure.DesignerPaths.Config, Path.Combine("Config", "config.xml")),
                 Infrastructure.BusinessCore.UserSession.IDSession,
                 Infrastructure.WarehouseIndex.ToString(), "PohodaConnectorModule.ViewRunning.LoadDataToServer");
             
@@ -484,11 +484,11 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
             // WithFiles is derived from the enum name. Any mode whose name contains "WithFiles"
             // (WithFiles, WithFilesChanges, WithFilesMirror) enables file transfer.
             preExchange.WithFiles = importProducts.ToString().Contains("WithFiles");
-            preExchange.ExchangeDir = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), "..\\ExchangeClient");
+            preExchange.ExchangeDir = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), Path.Combine("..", "ExchangeClient"));
             preExchange.PrepareExchange(getWarehouseSubdir());
             
             clientControl.ConfigManager = Infrastructure.ConfigManager;
-            clientControl.InitCore(Path.Combine(Infrastructure.DesignerPaths.Config, "Config\\config.xml"),
+            clientControl.InitCore(Path.Combine(Infrastructure.DesignerPaths.Config, Path.Combine("Config", "config.xml")),
                 Infrastructure.BusinessCore.UserSession.IDSession,
                 Infrastructure.WarehouseIndex.ToString(), "PohodaConnectorModule.ViewRunning.UpdateDataToServer");
 
@@ -602,7 +602,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
             clientControl.DisabledConfirmCancel = true;
             clientControl.Dock = DockStyle.Fill;
 
-            clientControl.InitCore(Path.Combine(Infrastructure.DesignerPaths.Config, "Config\\config.xml"), Infrastructure.BusinessCore.UserSession.IDSession, Infrastructure.WarehouseIndex.ToString(), "PohodaConnectorModule.ViewRunning.LoadESExchange");
+            clientControl.InitCore(Path.Combine(Infrastructure.DesignerPaths.Config, Path.Combine("Config", "config.xml")), Infrastructure.BusinessCore.UserSession.IDSession, Infrastructure.WarehouseIndex.ToString(), "PohodaConnectorModule.ViewRunning.LoadESExchange");
 
             clientControl.ESConnector = connector;
             clientControl.InvokeInfo = getInvokeInfo();

@@ -288,10 +288,10 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
             if (exportAccounts != Mode.None)
                 pe.SyncAgend += 2;
             pe.ExchangeMode = 1;
-            pe.ExchangeDir = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), @"..\ExchangeClient");
+            pe.ExchangeDir = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), Path.Combine("..", "ExchangeClient"));
             pe.PrepareExchange(getWarehouseSubdir());
 
-            clientControl.InitCore(Path.Combine(Infrastructure.DesignerPaths.Config, @"Config\config.xml"), Infrastructure.BusinessCore.UserSession.IDSession, Infrastructure.WarehouseIndex.ToString(),
+            clientControl.InitCore(Path.Combine(Infrastructure.DesignerPaths.Config, Path.Combine("Config", "config.xml")), Infrastructure.BusinessCore.UserSession.IDSession, Infrastructure.WarehouseIndex.ToString(),
                 "MoneyConnectorModule.ViewRunning.LoadDataFromServer");
             clientControl.ImportXmlSchema = pe.ImportTemplate;
             clientControl.ExportXmlSchema = pe.ExportTemplate;
@@ -383,10 +383,10 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
             // matches.
             pe.WithFiles = importProducts.ToString().Contains("WithFiles");
 
-            pe.ExchangeDir = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), @"..\ExchangeClient");
+            pe.ExchangeDir = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), Path.Combine("..", "ExchangeClient"));
             pe.PrepareExchange(getWarehouseSubdir());
             clientControl.ConfigManager = Infrastructure.ConfigManager;
-            clientControl.InitCore(Path.Combine(Infrastructure.DesignerPaths.Config, @"Config\config.xml"), Infrastructure.BusinessCore.UserSession.IDSession, Infrastructure.WarehouseIndex.ToString(),
+            clientControl.InitCore(Path.Combine(Infrastructure.DesignerPaths.Config, Path.Combine("Config", "config.xml")), Infrastructure.BusinessCore.UserSession.IDSession, Infrastructure.WarehouseIndex.ToString(),
                 "MoneyConnectorModule.ViewRunning.UpdateDataToServer");
             clientControl.ImportXmlSchema = pe.ImportTemplate;
             clientControl.ExportXmlSchema = pe.ExportTemplate;
@@ -481,7 +481,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
             clientControl.VisibleCancelButton = false;
             clientControl.DisabledConfirmCancel = true;
             clientControl.Dock = DockStyle.Fill;
-            clientControl.InitCore(Path.Combine(Infrastructure.DesignerPaths.Config, @"Config\config.xml"), Infrastructure.BusinessCore.UserSession.IDSession, Infrastructure.WarehouseIndex.ToString(),
+            clientControl.InitCore(Path.Combine(Infrastructure.DesignerPaths.Config, Path.Combine("Config", "config.xml")), Infrastructure.BusinessCore.UserSession.IDSession, Infrastructure.WarehouseIndex.ToString(),
                 "MoneyConnectorModule.ViewRunning.LoadESExchange");
 
             clientControl.ESConnector = dataConnector;

@@ -534,10 +534,10 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
             if (this.exportAccounts != Mode.None) preEx.SyncAgend += (int)Sync.SyncCustomer;
             preEx.ExchangeMode = (int)EnumExchangeMode.Complete;
 
-            preEx.ExchangeDir = Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), @"..\ExchangeClient");
+            preEx.ExchangeDir = Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), Path.Combine("..", "ExchangeClient"));
             preEx.PrepareExchange(this.getWarehouseSubdir());
 
-            this.clientControl.InitCore(Path.Combine(this.Infrastructure.DesignerPaths.Config, @"Config\config.xml"),
+            this.clientControl.InitCore(Path.Combine(this.Infrastructure.DesignerPaths.Config, Path.Combine("Config", "config.xml")),
                 this.Infrastructure.BusinessCore.UserSession.IDSession,
                 this.Infrastructure.WarehouseIndex.ToString(),
                 "MoneyS5ConnectorModule.ViewRunning.LoadDataFromServer");
@@ -597,11 +597,11 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
                 // Renaming those enum members would silently turn file transfer off.
                 preEx.WithFiles = this.importProducts.ToString().Contains("WithFiles");
 
-                preEx.ExchangeDir = Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), @"..\ExchangeClient");
+                preEx.ExchangeDir = Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), Path.Combine("..", "ExchangeClient"));
                 preEx.PrepareExchange(this.getWarehouseSubdir());
 
                 clientControl.ConfigManager = this.Infrastructure.ConfigManager;
-                this.clientControl.InitCore(Path.Combine(this.Infrastructure.DesignerPaths.Config, @"Config\config.xml"), this.Infrastructure.BusinessCore.UserSession.IDSession, this.Infrastructure.WarehouseIndex.ToString(), "MoneyS5ConnectorModule.ViewRunning.UpdateDataToServer");
+                this.clientControl.InitCore(Path.Combine(this.Infrastructure.DesignerPaths.Config, Path.Combine("Config", "config.xml")), this.Infrastructure.BusinessCore.UserSession.IDSession, this.Infrastructure.WarehouseIndex.ToString(), "MoneyS5ConnectorModule.ViewRunning.UpdateDataToServer");
 
                 this.clientControl.ImportXmlSchema = preEx.ImportTemplate;
                 this.clientControl.ExportXmlSchema = preEx.ExportTemplate;
@@ -684,7 +684,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
                 this.clientControl.DisabledConfirmCancel = true;
                 this.clientControl.Dock = DockStyle.Fill;
 
-                this.clientControl.InitCore(Path.Combine(this.Infrastructure.DesignerPaths.Config, @"Config\config.xml"), this.Infrastructure.BusinessCore.UserSession.IDSession, this.Infrastructure.WarehouseIndex.ToString(), "MoneyS5ConnectorModule.ViewRunning.LoadESExchange");
+                this.clientControl.InitCore(Path.Combine(this.Infrastructure.DesignerPaths.Config, Path.Combine("Config", "config.xml")), this.Infrastructure.BusinessCore.UserSession.IDSession, this.Infrastructure.WarehouseIndex.ToString(), "MoneyS5ConnectorModule.ViewRunning.LoadESExchange");
                 this.clientControl.ESConnector = data;
                 this.clientControl.InvokeInfo = this.getInvokeInfo();
                 data.InvokeInfo = this.clientControl.InvokeInfo;

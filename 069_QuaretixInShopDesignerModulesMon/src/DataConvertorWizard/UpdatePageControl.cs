@@ -101,14 +101,14 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule.DataConvertorWiz
 
                 pe.ExchangeMode = 0;
                 // The exchange folder is a sibling of the executable's directory, not inside it.
-                pe.ExchangeDir = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), "..\\ExchangeClient");
+                pe.ExchangeDir = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), Path.Combine("..", "ExchangeClient"));
                 // Must run before its templates and type settings are copied into clientControl
                 // below.
                 pe.PrepareExchange();
 
                 // The last argument tags the caller; DeInitCore in the completion handler passes a
                 // matching tag.
-                clientControl.InitCore(Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.Config, "Config\\config.xml"), InstanceInfo.Infrastructure.BusinessCore.UserSession.IDSession, InstanceInfo.Infrastructure.WarehouseIndex.ToString(), "MoneyConnectorModule.DataConvertorWizard.UpdatePageControl");
+                clientControl.InitCore(Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.Config, Path.Combine("Config", "config.xml")), InstanceInfo.Infrastructure.BusinessCore.UserSession.IDSession, InstanceInfo.Infrastructure.WarehouseIndex.ToString(), "MoneyConnectorModule.DataConvertorWizard.UpdatePageControl");
 
                 clientControl.ImportXmlSchema = pe.ImportTemplate;
                 clientControl.ExportXmlSchema = pe.ExportTemplate;

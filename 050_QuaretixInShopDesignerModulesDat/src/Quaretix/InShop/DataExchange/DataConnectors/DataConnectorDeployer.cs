@@ -7,7 +7,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors
     /// <summary>
     /// Umisteni dat datovych konektoru: dokumenty konektoru (konfigurace, sablony, pozadavky, data a logy) ve
     /// spolecnych dokumentech (InShop\DataConnectors\&lt;konektor&gt;[\&lt;sklad&gt;]; kde system spolecne dokumenty nema,
-    /// ve spolecnych datech aplikaci), starsi logy v dokumentech uzivatele a vychozi sablony konektoru dodane
+    /// v lokalnich datech aplikaci uzivatele, pod Monem $XDG_DATA_HOME), starsi logy v dokumentech uzivatele a vychozi sablony konektoru dodane
     /// s aplikaci (DataConnectors\&lt;konektor&gt; v koreni aplikace), ktere se do dokumentu konektoru rozmisti.
     /// </summary>
     public static class DataConnectorDeployer
@@ -30,7 +30,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors
             {
                 string common = Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments);
                 if (string.IsNullOrEmpty(common))
-                    common = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+                    common = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
                 return Path.Combine(Path.Combine(common, "InShop"), DataConnectorsFolder);
             }
         }

@@ -1,0 +1,157 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using Quaretix.InShop.DataConnectors;
+using Quaretix.InShop.DataConnectors.Configurations.Designer;
+using Quaretix.InShop.DataExchange;
+using Quaretix.InShop.DataExchange.DataConnectors;
+using Quaretix.InShop.DataExchange.DataConnectors.Pohoda;
+using Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary;
+using Quaretix.InShop.Designer.Modules.Menu;
+using Quaretix.InShop.PohodaConnectors;
+using Quaretix.InShop.Tests;
+using Xunit;
+
+namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
+{
+	/// <summary>
+	/// The connector modules as the Designer loads them, and their ViewRunning pages run the way the scheduler's
+	/// exchange tasks (105) run them without a window: a connector manager of the warehouse, its settings, the
+	/// configuration generated from them, StartExchange(true) and the window messages pumped until ExchangeCompleted.
+	/// </summary>
+	[Collection("Designer")]
+	public class ConnectorModuleTests
+	{
+		private readonly ConnectorDesigner designer;
+
+		public ConnectorModuleTests(ConnectorDesigner designer)
+		{
+			this.designer = designer;
+		}
+
+		private string[] CatalogueNumbers()
+		{
+			return designer.Query("SELECT strCatalogueNumber FROM ProductBase ORDER BY strCatalogueNumber").Rows.Cast<DataRow>().Select(r => (string)r[0]).ToArray();
+		}
+
+		private string[] Usernames()
+		{
+			return designer.Query("SELECT strUsername FROM Account WHERE intIDRole = 3 ORDER BY strUsername").Rows.Cast<DataRow>().Select(r => (string)r[0]).ToArray();
+		}
+
+		[Fact]
+		public void TheThreeModulesLoadWithTheirAgendaTreeItems()
+		{
+			string[] names = designer.Manager.Modules.Select(m => m.ModuleName).ToArray();
+			Assert.Contains("PohodaConnectorModule", names);
+			Assert.Contains("MoneyConnectorModule", names);
+			Assert.Contains("MoneyS5ConnectorModule", names);
+			int[] items = designer.Manager.TreeItems.Items.Cast<TreeItemInfo>().Select(i => i.ItemID).ToArray();
+			Assert.Contains(100510, items);
+			Assert.Contains(100511, items);
+			Assert.Contains(100512, items);
+		}
+
+		[Fact]
+		public void PohodaViewRunningImportsTheStockOfAStorageAndTheAddressBook()
+		{
+			PohodaConnectorModule.ViewRunning page = new PohodaConnectorModule.ViewRunning();
+			page.Infrastructure = designer.Infrastructure;
+			ResultData result = ExchangeTask.Run(page, ExchangeTask.Pohoda(designer, "pohoda"), true);
+
+			Assert.True(result.Result == EnumFinishState.OK, result.Result + ": " + result.Error);
+			Assert.Contains("STL-01", CatalogueNumbers());
+			Assert.Contains("ZID-01", CatalogueNumbers());
+			Assert.DoesNotContain("SRB-01", CatalogueNumbers());
+			Assert.Contains("jana@example.cz", Usernames());
+		}
+
+		[Fact]
+		public void PohodaViewRunningReportsAFailedLoginIntoTheAccountingUnit()
+		{
+			PohodaConnectorModule.ViewRunning page = new PohodaConnectorModule.ViewRunning();
+			page.Infrastructure = designer.Infrastructure;
+			ResultData result = ExchangeTask.Run(page, ExchangeTask.Pohoda(designer, "wrong"), true);
+
+			// the program's log of the refused login, as the connector reads it, ends the connector's phase
+			Assert.Equal(EnumFinishState.FSTAT_ErrorLocal, result.Result);
+			Assert.Equal("ESExchange", result.Phase);
+			Assert.Equal("Datovy konektor: Nepodařilo se přihlásit do účetní jednotky StwPh_12345678_2024.xml.", result.Error.Message);
+		}
+	}
+
+	/// <summary>The scheduler's way of running a ViewRunning page and the accounting programs' stand-ins with the modules'
+	/// settings of them (kept out of the test class, whose signatures xunit reads before the modules' types resolve).</summary>
+	internal static class ExchangeTask
+	{
+		/// <summary>
+		/// Runs the page as BaseExchangeTask.Run of the scheduler does: configuration from the settings, the direction,
+		/// a scheduled invocation, StartExchange(true), then the messages pumped until the page reports the end.
+		/// </summary>
+		public static ResultData Run<TManager>(IESExecutorControl<TManager> page, TManager manager, bool import) where TManager : DataConnectorManager
+		{
+			page.ConnectorManager = manager;
+			page.Import = import;
+			page.Export = !import;
+			ValidResult valid = manager.GenerateConfig();
+			Assert.True(valid.IsValid, string.Join("; ", valid));
+			page.InvokeInfo = new ExchangeInvokeInfo(1, 1, "connector module test");
+			ResultData result = null;
+			page.ExchangeCompleted += r => result = r;
+			page.StartExchange(true);
+			Assert.True(ConnectorDesigner.WaitFor(() => result != null, 300), "the exchange did not end");
+			return result;
+		}
+
+		/// <summary>A folder of its own for one accounting program's copy.</summary>
+		public static string NewFolder(ConnectorDesigner designer, string prefix)
+		{
+			string dir = Path.Combine(designer.Root, prefix + Guid.NewGuid().ToString("N").Substring(0, 8));
+			Directory.CreateDirectory(dir);
+			return dir;
+		}
+
+		public static void CopyDirectory(string from, string to)
+		{
+			Directory.CreateDirectory(to);
+			foreach (string file in Directory.GetFiles(from))
+				File.Copy(file, Path.Combine(to, Path.GetFileName(file)), true);
+			foreach (string dir in Directory.GetDirectories(from))
+				CopyDirectory(dir, Path.Combine(to, Path.GetFileName(dir)));
+		}
+
+		/// <summary>
+		/// A copy of the Pohoda stand-in as the installed program with its accounting unit (PhDir.ini names its folders)
+		/// and the module's settings of the connection: program, accounting unit, user; what to import.
+		/// </summary>
+		public static PohodaConnectorManager Pohoda(ConnectorDesigner designer, string password)
+		{
+			string dir = NewFolder(designer, "pohoda-");
+			CopyDirectory(Path.Combine(ConnectorDesigner.Bin, "Pohoda"), Path.Combine(dir, "Pohoda"));
+			Directory.CreateDirectory(Path.Combine(dir, "Pohoda", "Log"));
+			File.WriteAllText(Path.Combine(dir, "Pohoda", "PhDir.ini"), "[Dirs]\nData=" + Path.Combine(dir, "Pohoda", "Data") + "\nLog=" + Path.Combine(dir, "Pohoda", "Log") + "\n");
+
+			PohodaConnectorManager manager = new PohodaConnectorManager(designer.Infrastructure, designer.Infrastructure.WarehouseIndex.ToString());
+			PohodaConnectorManagerSettings settings = manager.Settings;
+			settings.AppPath = Path.Combine(dir, "Pohoda", "Pohoda.exe");
+			settings.DataFile = "StwPh_12345678_2024.xml";
+			settings.Ico = "12345678";
+			settings.User = "Admin";
+			settings.Password = password;
+			settings.HomeCurrency = "CZK";
+			// the stock items of the storage "Sklad" (the unit's third item is in "Dilna")
+			settings.ProductImportRequestType = ProductImportRequestTypes.ByStockName;
+			settings.ProductImportRequestValue = "Sklad";
+			settings.ImportProducts = true;
+			settings.ImportProductsChanges = false;
+			settings.ImportAccounts = true;
+			settings.ImportAccountsChanges = false;
+			settings.ImportOrders = false;
+			settings.ImportStore = false;
+			settings.AfterImportSendToServer = false;
+			return manager;
+		}
+	}
+}
+
