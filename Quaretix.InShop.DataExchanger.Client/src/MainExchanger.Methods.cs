@@ -549,12 +549,13 @@ namespace Quaretix.InShop.DataExchange
 				if (connector != null)
 				{
 					connector.InvokeInfo = InvokeInfo;
-					if (continuous == null || !continuous.ImplementXmlReaderElementOperations)
-						SubAction(main, EnumAction.ReadFromES, null, () =>
-						{
-							RunConnector(connector, connector.ExecuteImport);
+					// a continuous connector only takes its import channel here (its reader needs it)
+					SubAction(main, EnumAction.ReadFromES, null, () =>
+					{
+						RunConnector(connector, connector.ExecuteImport);
+						if (continuous == null || !continuous.ImplementXmlReaderElementOperations)
 							dir = connector.Configuration.Channels.Import.Locations.TargetDataLocation;
-						});
+					});
 				}
 				EndMainAction(errors);
 				if (connector != null && continuous != null && continuous.ImplementXmlReaderElementOperations)
@@ -606,6 +607,8 @@ namespace Quaretix.InShop.DataExchange
 				IContinuousDataAccessProvider continuous = connector as IContinuousDataAccessProvider;
 				SubAction(main, EnumAction.WriteToES, null, () =>
 				{
+					// a continuous connector only takes its export channel (its writer needs it), then writes
+					RunConnector(connector, connector.ExecuteExport);
 					if (continuous != null && continuous.ImplementXmlWriterElementOperations)
 						foreach (ExchangeObject obj in objects)
 						{
@@ -626,8 +629,6 @@ namespace Quaretix.InShop.DataExchange
 							writer.CloseRootElement();
 							writer.Save();
 						}
-					else
-						RunConnector(connector, connector.ExecuteExport);
 				});
 				EndMainAction(errors);
 			});

@@ -43,6 +43,7 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 		public readonly DesignerInfrastructure Infrastructure;
 		public readonly ModuleManager Manager;
 		private readonly SoapListener _shop;
+		private readonly string _previousDirectory;
 
 		public ConnectorDesigner()
 		{
@@ -52,6 +53,10 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 			Directory.CreateDirectory(Path.Combine(Root, "Config"));
 			// the connectors' documents (the user's local application data under Mono)
 			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Root, "userdata"));
+			// the working folder, where Money S3's connector and its reader helper keep InShop4\AgendaInfo.txt (their
+			// common documents under Mono)
+			_previousDirectory = Environment.CurrentDirectory;
+			Environment.CurrentDirectory = Root;
 
 			ShopConnection = ShopTestDatabase.Create("ConnectorModules_");
 			SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder(ShopConnection);
@@ -164,6 +169,7 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 		public void Dispose()
 		{
 			_shop.Dispose();
+			Environment.CurrentDirectory = _previousDirectory;
 			try { Directory.Delete(Root, true); } catch (IOException) { }
 		}
 	}

@@ -1,11 +1,14 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataConnectors.Configurations.Designer;
 using Quaretix.InShop.DataExchange;
 using Quaretix.InShop.DataExchange.DataConnectors;
+using Quaretix.InShop.DataExchange.DataConnectors.Money;
+using Quaretix.InShop.DataExchange.DataConnectors.MoneyS5;
 using Quaretix.InShop.DataExchange.DataConnectors.Pohoda;
 using Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary;
 using Quaretix.InShop.Designer.Modules.Menu;
@@ -28,6 +31,15 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 		public ConnectorModuleTests(ConnectorDesigner designer)
 		{
 			this.designer = designer;
+		}
+
+		/// <summary>
+		/// The three programs' address books hold the same customer (her e-mail the account's unique user name): each
+		/// test imports into a shop without customers.
+		/// </summary>
+		private void RemoveCustomers()
+		{
+			designer.Infrastructure.DbEngine.ExecuteNonQuery(CommandType.Text, "DELETE FROM Account WHERE intIDRole = 3");
 		}
 
 		private string[] CatalogueNumbers()
@@ -58,9 +70,10 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 		{
 			PohodaConnectorModule.ViewRunning page = new PohodaConnectorModule.ViewRunning();
 			page.Infrastructure = designer.Infrastructure;
+			RemoveCustomers();
 			ResultData result = ExchangeTask.Run(page, ExchangeTask.Pohoda(designer, "pohoda"), true);
 
-			Assert.True(result.Result == EnumFinishState.OK, result.Result + ": " + result.Error);
+			Assert.True(result.Result == EnumFinishState.OK, result.Result + ": " + result.Error + string.Join(" | ", result.Errors.Select(e => e.Message)));
 			Assert.Contains("STL-01", CatalogueNumbers());
 			Assert.Contains("ZID-01", CatalogueNumbers());
 			Assert.DoesNotContain("SRB-01", CatalogueNumbers());
@@ -72,12 +85,55 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 		{
 			PohodaConnectorModule.ViewRunning page = new PohodaConnectorModule.ViewRunning();
 			page.Infrastructure = designer.Infrastructure;
+			RemoveCustomers();
 			ResultData result = ExchangeTask.Run(page, ExchangeTask.Pohoda(designer, "wrong"), true);
 
 			// the program's log of the refused login, as the connector reads it, ends the connector's phase
 			Assert.Equal(EnumFinishState.FSTAT_ErrorLocal, result.Result);
 			Assert.Equal("ESExchange", result.Phase);
 			Assert.Equal("Datovy konektor: Nepodařilo se přihlásit do účetní jednotky StwPh_12345678_2024.xml.", result.Error.Message);
+		}
+
+		[Fact]
+		public void MoneyS3ViewRunningImportsTheStockCardsAndTheAddressBookOfTheAgenda()
+		{
+			MoneyConnectorModule.ViewRunning page = new MoneyConnectorModule.ViewRunning();
+			page.Infrastructure = designer.Infrastructure;
+			RemoveCustomers();
+			ResultData result = ExchangeTask.Run(page, ExchangeTask.MoneyS3(designer, "Money.exe"), true);
+
+			Assert.True(result.Result == EnumFinishState.OK, result.Result + ": " + result.Error + string.Join(" | ", result.Errors.Select(e => e.Message)));
+			Assert.Contains("STL-01", CatalogueNumbers());
+			Assert.Contains("ZID-01", CatalogueNumbers());
+			Assert.Contains("jana@example.cz", Usernames());
+		}
+
+		[Fact]
+		public void MoneyS3ViewRunningReportsAWrongPathOfTheProgram()
+		{
+			MoneyConnectorModule.ViewRunning page = new MoneyConnectorModule.ViewRunning();
+			page.Infrastructure = designer.Infrastructure;
+			RemoveCustomers();
+			ResultData result = ExchangeTask.Run(page, ExchangeTask.MoneyS3(designer, "NoMoney.exe"), true);
+
+			// the connector's process provider cannot start the program
+			Assert.Equal(EnumFinishState.FSTAT_ErrorLocal, result.Result);
+			Assert.Equal("ESExchange", result.Phase);
+			Assert.Equal("Datovy konektor: Connection problem - test failed", result.Error.Message);
+		}
+
+		[Fact]
+		public void MoneyS5ViewRunningImportsTheArticlesAndCustomersOfTheEShopViews()
+		{
+			MoneyS5ConnectorModule.ViewRunning page = new MoneyS5ConnectorModule.ViewRunning();
+			page.Infrastructure = designer.Infrastructure;
+			RemoveCustomers();
+			ResultData result = ExchangeTask.Run(page, ExchangeTask.MoneyS5(designer, null), true);
+
+			Assert.True(result.Result == EnumFinishState.OK, result.Result + ": " + result.Error + string.Join(" | ", result.Errors.Select(e => e.Message)));
+			Assert.Contains("STL-01", CatalogueNumbers());
+			Assert.Contains("ZID-01", CatalogueNumbers());
+			Assert.Contains("jana@example.cz", Usernames());
 		}
 	}
 
@@ -143,6 +199,73 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 			// the stock items of the storage "Sklad" (the unit's third item is in "Dilna")
 			settings.ProductImportRequestType = ProductImportRequestTypes.ByStockName;
 			settings.ProductImportRequestValue = "Sklad";
+			settings.ImportProducts = true;
+			settings.ImportProductsChanges = false;
+			settings.ImportAccounts = true;
+			settings.ImportAccountsChanges = false;
+			settings.ImportOrders = false;
+			settings.ImportStore = false;
+			settings.AfterImportSendToServer = false;
+			return manager;
+		}
+
+		/// <summary>
+		/// A copy of the Money S3 stand-in as the installed program (money.ini beside it names its data folder) with
+		/// the reader library of its helper, and the module's settings: program, agenda 01 of 2024, e-shop 1 with its
+		/// folders, the home currency; what to import.
+		/// </summary>
+		public static MoneyConnectorManager MoneyS3(ConnectorDesigner designer, string programName)
+		{
+			string dir = NewFolder(designer, "moneys3-");
+			string data = Path.Combine(dir, "Money", "Data");
+			CopyDirectory(Path.Combine(ConnectorDesigner.Bin, "MoneyS3", "Data"), data);
+			File.Copy(Path.Combine(ConnectorDesigner.Bin, "MoneyS3", "Money.exe"), Path.Combine(dir, "Money", "Money.exe"));
+			File.WriteAllText(Path.Combine(dir, "Money", "money.ini"), "[Money]\nData=" + data + "\n");
+			Directory.CreateDirectory(Path.Combine(dir, "Solitea"));
+			File.WriteAllText(Path.Combine(dir, "Solitea", "MonS3Reader_32.dll"), "");
+
+			MoneyConnectorManager manager = new MoneyConnectorManager(designer.Infrastructure, designer.Infrastructure.WarehouseIndex.ToString());
+			MoneyConnectorManagerSettings settings = manager.Settings;
+			settings.MoneyAppPath = Path.Combine(dir, "Money", programName);
+			settings.DllPath = Path.Combine(dir, "Solitea");
+			settings.DataPath = data;
+			settings.MoneyAgend = "01";
+			settings.MoneyYear = "2024";
+			settings.Password = "money";
+			settings.MoneyIShopID = 1;
+			settings.SourceDataLocation = Path.Combine(data, "eShop", "Export");
+			settings.TargetDataLocation = Path.Combine(data, "eShop", "Import");
+			settings.HomeCurrency = "CZK";
+			settings.ImportProducts = true;
+			settings.ImportProductsChanges = false;
+			settings.ImportAccounts = true;
+			settings.ImportAccountsChanges = false;
+			settings.ImportOrders = false;
+			settings.ImportStore = false;
+			settings.AfterImportSendToServer = false;
+			return manager;
+		}
+
+		/// <summary>
+		/// A fresh Money S5 database (the stand-in's e-shop views, stubs/MoneySxDatabase) and the module's settings of
+		/// the connection to it and of its e-shop; what to import.
+		/// </summary>
+		public static MoneyS5ConnectorManager MoneyS5(ConnectorDesigner designer, string database)
+		{
+			SqlConnectionStringBuilder money = new SqlConnectionStringBuilder(ShopTestDatabase.Create("MoneyS5_", Path.Combine("stubs", "MoneySxDatabase")));
+			MoneyS5ConnectorManager manager = new MoneyS5ConnectorManager(designer.Infrastructure, designer.Infrastructure.WarehouseIndex.ToString());
+			MoneyS5ConnectorManagerSettings settings = manager.Settings;
+			settings.SQLServerName = money.DataSource;
+			settings.SQLInstanceName = "";
+			settings.SQLLocalAtribute = false;
+			settings.SQLAuthorization = true;
+			settings.SQLID = money.UserID;
+			settings.SQLPassword = money.Password;
+			settings.SQLDB = database ?? money.InitialCatalog;
+			settings.eShopGUID = "6f1d7e2a-3b4c-4d5e-8f90-a1b2c3d4e5f6";
+			settings.eShopName = "ESHOP";
+			settings.SourceFileLocationFromDB = NewFolder(designer, "moneys5-files-");
+			settings.HomeCurrency = "CZK";
 			settings.ImportProducts = true;
 			settings.ImportProductsChanges = false;
 			settings.ImportAccounts = true;

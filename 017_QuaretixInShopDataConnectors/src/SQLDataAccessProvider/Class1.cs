@@ -88,10 +88,10 @@ namespace Quaretix.InShop.DataConnectors.SQLDataAccessProvider
         public event ProgressEventHandler OnProgress;
         public void Load(string file)
         {
-            // The file name is taken between the last backslash and the last dot. For example,
-            // "C:\in\ORDER.xml" gives index 6 and ext 12, so the name is "ORDER". A path with no
-            // dot makes the length negative, and Substring then throws.
-            int index = file.LastIndexOf('\\') + 1;
+            // The file name is taken between the last backslash (or slash, under Mono) and the last
+            // dot. For example, "C:\in\ORDER.xml" gives index 6 and ext 12, so the name is "ORDER".
+            // A path with no dot makes the length negative, and Substring then throws.
+            int index = Math.Max(file.LastIndexOf('\\'), file.LastIndexOf('/')) + 1;
             int ext = file.LastIndexOf('.');
             _filename = file.Substring(index, ext - index);
             _outerStateIsChange = false;

@@ -1,12 +1,15 @@
+using System.Net;
 using System.ServiceModel;
-using System.ServiceModel.Channels;
+using System.Web.Services;
+using System.Web.Services.Description;
+using System.Web.Services.Protocols;
 
 namespace Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary.MailServices
 {
     /// <summary>
     /// Vysledek volani sluzby obchodu.
     /// </summary>
-    [System.Xml.Serialization.XmlType(Namespace = "http://www.inshop.cz/")]
+    [System.Xml.Serialization.XmlType(Namespace = MailServiceSoapClient.ServiceNamespace)]
     public class RequestResult
     {
         public bool Result { get; set; }
@@ -16,27 +19,26 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary.MailServic
         public string Message { get; set; }
     }
 
-    [XmlSerializerFormat]
-    [ServiceContract(Namespace = "http://www.inshop.cz/", ConfigurationName = "MailServiceSoap")]
-    public interface MailServiceSoap
-    {
-        [OperationContract(Action = "http://www.inshop.cz/SendMail")]
-        RequestResult SendMail(string user, string password, string sender, string recipient, string subject, string body, bool isHtml);
-    }
-
     /// <summary>
-    /// Klient sluzby odesilani posty obchodu (MailService.asmx).
+    /// Klient sluzby odesilani posty obchodu (MailService.asmx, SOAP document/literal). Vznika jako klient sluzby WCF
+    /// z vazby a adresy (HTTPS podle adresy; relace v cookies); vola ji klient webovych sluzeb ASMX, ktery odpovedi
+    /// sluzeb obchodu cte i pod Monem.
     /// </summary>
-    public class MailServiceSoapClient : ClientBase<MailServiceSoap>, MailServiceSoap
+    [WebServiceBinding(Name = "MailServiceSoap", Namespace = ServiceNamespace)]
+    public class MailServiceSoapClient : SoapHttpClientProtocol
     {
-        public MailServiceSoapClient(Binding binding, EndpointAddress remoteAddress)
-            : base(binding, remoteAddress)
+        public const string ServiceNamespace = "http://www.inshop.cz/";
+
+        public MailServiceSoapClient(System.ServiceModel.Channels.Binding binding, EndpointAddress remoteAddress)
         {
+            Url = remoteAddress.Uri.ToString();
+            CookieContainer = new CookieContainer();
         }
 
+        [SoapDocumentMethod(ServiceNamespace + "SendMail", RequestNamespace = ServiceNamespace, ResponseNamespace = ServiceNamespace, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
         public RequestResult SendMail(string user, string password, string sender, string recipient, string subject, string body, bool isHtml)
         {
-            return Channel.SendMail(user, password, sender, recipient, subject, body, isHtml);
+            return (RequestResult)Invoke("SendMail", new object[] { user, password, sender, recipient, subject, body, isHtml })[0];
         }
     }
 }

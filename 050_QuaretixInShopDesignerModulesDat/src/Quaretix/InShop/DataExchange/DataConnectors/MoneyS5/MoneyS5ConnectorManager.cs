@@ -10,7 +10,9 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.MoneyS5
 {
     /// <summary>
     /// Spravce konektoru Money S5 (030): cte pohledy e-shopu v databazi Money S5 (S5JET_SCS5_*) prubezne po zaznamech
-    /// (artikly jako katalog, zakaznici) a objednavky obchodu zapisuje do jejich tabulky.
+    /// (artikly jako katalog, zakaznici) a objednavky obchodu zapisuje do jejich tabulky. Jmena entit a souboru jsou
+    /// ta, podle kterych je hleda ctecka a zapisovac konektoru (ImportCatalogue/PRODUCT, ImportCustomer/CUSTOMER,
+    /// ExportOrder/ORDER).
     /// </summary>
     public class MoneyS5ConnectorManager : DataConnectorManager
     {
@@ -82,9 +84,11 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.MoneyS5
                 SQLAuthorization = Settings.SQLAuthorization, SQLID = Settings.SQLID, SQLPassword = Settings.SQLPassword, SQLDB = Settings.SQLDB,
                 eShopGUID = Settings.eShopGUID, eShopName = Settings.eShopName
             });
-            configuration.Channels.Import.Entites.Add(Entity("ImportProduct", Read("Catalogue", "SELECT {0} FROM S5JET_SCS5_ViewArtikly" + Changed, "GUIArtikl, Kod, Nazev, Cena",
+            // docasny adresar souboru (obrazku) nactenych z databaze Money S5
+            configuration.Channels.Import.Locations.SourceFileLocationFromDB = Settings.SourceFileLocationFromDB;
+            configuration.Channels.Import.Entites.Add(Entity("ImportCatalogue", Read("PRODUCT", "SELECT {0} FROM S5JET_SCS5_ViewArtikly" + Changed, "GUIArtikl, Kod, Nazev, Cena",
                 "ProductImportListTemplate.xslt", "ProductImportDataTemplate.xslt")));
-            configuration.Channels.Import.Entites.Add(Entity("ImportCustomer", Read("Customers", "SELECT {0} FROM S5JET_SCS5_ViewZakaznici" + Changed, "GUIZakaznik, Nazev, Email",
+            configuration.Channels.Import.Entites.Add(Entity("ImportCustomer", Read("CUSTOMER", "SELECT {0} FROM S5JET_SCS5_ViewZakaznici" + Changed, "GUIZakaznik, Nazev, Email",
                 "CustomerImportListTemplate.xslt", "CustomerImportDataTemplate.xslt")));
             configuration.Channels.Export.Entites.Add(Entity("ExportOrder", Write("ORDER", "OrderExportDataTemplate.xslt")));
             // vlastnosti objednavek, jejichz prenos modul nastavuje (strom exportu objednavek)
