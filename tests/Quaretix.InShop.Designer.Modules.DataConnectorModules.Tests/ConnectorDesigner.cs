@@ -69,11 +69,14 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 			admin.Password = "S3cret-pass";
 			admin.IDRole = (int)EnumRole.Admin;
 			admin.Save();
-			// the shop's language Czech with its currency CZK
+			// the shop's language Czech with its currency CZK, the default profile in it
 			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO ISObject (strExternalID, strUniqueID) VALUES ('CZK', 'CZK'); " +
 				"INSERT INTO Currency (intIDISObject, strCode, strSymbol, bitIsRoot) VALUES (SCOPE_IDENTITY(), 'CZK', 'Kč', 1); " +
 				"INSERT INTO ISObject (strExternalID, strUniqueID) VALUES ('CS', 'CS'); " +
-				"INSERT INTO [Language] (intIDISObject, strName, intIDCurrency, bitIsDefault) VALUES (SCOPE_IDENTITY(), 'Čeština', (SELECT MAX(intIDCurrency) FROM Currency), 1)");
+				"INSERT INTO [Language] (intIDISObject, strName, intIDCurrency, bitIsDefault) VALUES (SCOPE_IDENTITY(), 'Čeština', (SELECT MAX(intIDCurrency) FROM Currency), 1); " +
+				"INSERT INTO ISObject (strExternalID, strUniqueID) VALUES ('Obchod', 'Obchod'); " +
+				"INSERT INTO LAY_Profile (intIDISObject, strName, bitIsDefault) VALUES (SCOPE_IDENTITY(), 'Obchod', 1); " +
+				"INSERT INTO LAY_ProfileLanguage (intIDProfile, intIDLanguage, bitIsDefault) VALUES ((SELECT MAX(intIDProfile) FROM LAY_Profile), (SELECT MAX(intIDLanguage) FROM [Language]), 1)");
 
 			int port = FreePort();
 			_shop = new SoapListener(port);
@@ -118,9 +121,16 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 			Manager.CoreModuleName = "core";
 			Manager.CoreModuleUniqueID = new Guid("D40896FB-AA00-49a7-8EC1-ECAE60CABE7B");
 			Manager.MenuStrip = new MenuStrip();
+			Manager.ToolStripContainer = new ToolStripContainer();
+			Manager.LeftToolStrip = new ToolStrip();
+			Manager.BottomToolStrip = new ToolStrip();
+			Manager.RightToolStrip = new ToolStrip();
 
 			SQLConfig sqlConfig = new SQLConfig(db);
-			Infrastructure = new DesignerInfrastructure(db, core.LogModule, core.Cache, config, core, languageManager, paths, null, null, sqlConfig, null, Manager);
+			Quaretix.InShop.Designer.GUI.Components.FormPlacementManager placements = new Quaretix.InShop.Designer.GUI.Components.FormPlacementManager();
+			placements.DBEngine = db;
+			placements.SQLConfig = sqlConfig;
+			Infrastructure = new DesignerInfrastructure(db, core.LogModule, core.Cache, config, core, languageManager, paths, new ConfigManager(true), placements, sqlConfig, null, Manager);
 			Infrastructure.WarehouseIndex = 0;
 			Infrastructure.HelpProvider = new HelpProvider();
 			Manager.DesignerInfrastructure = Infrastructure;
@@ -128,6 +138,10 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 			Infrastructure.Session = core.Login("admin", "S3cret-pass");
 			sqlConfig.AccountID = Infrastructure.Session.IDAccount;
 			sqlConfig.LoadConfig();
+			// the active profile and language as frmMain sets them: the default profile, the default language
+			foreach (Quaretix.InShop.LayoutModule.Profile profile in new Quaretix.InShop.LayoutModule.LayoutModule(db, core.LogModule, core.Cache, core).GetProfiles())
+				if (profile.IsDefault)
+					core.ActiveProfile = profile;
 			Infrastructure.DefaultLanguage = core.GetDefaultLanguage();
 			Infrastructure.ActiveLanguage = Infrastructure.DefaultLanguage;
 			// the connector settings live in SQLConfig (as the Designer's start and the scheduler's tasks set it)

@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataConnectors.Configurations.Designer;
 using Quaretix.InShop.DataExchange;
@@ -135,6 +136,40 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 			Assert.Contains("ZID-01", CatalogueNumbers());
 			Assert.Contains("jana@example.cz", Usernames());
 		}
+
+		/// <summary>
+		/// Each module's settings page as the Designer shows it from the agenda tree (ModuleManager.ShowModule into the
+		/// client area), its connection set up before so that no finder opens; closing it saves the settings.
+		/// </summary>
+		[Theory]
+		[InlineData("PohodaConnectorModule")]
+		[InlineData("MoneyConnectorModule")]
+		[InlineData("MoneyS5ConnectorModule")]
+		public void TheModuleWindowOpensInTheClientArea(string module)
+		{
+			ExchangeTask.SaveConnection(designer, module);
+			ModuleInfo info = designer.Manager.GetModuleInfo(module);
+			using (Form form = new Form { Width = 1100, Height = 800 })
+			{
+				Panel area = new Panel { Dock = DockStyle.Fill };
+				form.Controls.Add(area);
+				form.Show();
+				ModuleManager.ClientAreaNeeded clientArea = (object sender, DesignerModuleLayoutType layout, ref ScrollableControl parent) => parent = area;
+				designer.Manager.OnClientAreaNeeded += clientArea;
+				try
+				{
+					designer.Manager.ShowModule(info.ModuleUniqueID);
+					// the manager puts the page into the client area on its timer's tick
+					Assert.True(ConnectorDesigner.WaitFor(() => info.ModuleInstance.ClientInstance.Parent == area, 10));
+					Assert.True(info.ModuleInstance.ClientInstance.Visible);
+				}
+				finally
+				{
+					designer.Manager.OnClientAreaNeeded -= clientArea;
+					designer.Manager.DisposeModuleInstance(info.ModuleUniqueID);
+				}
+			}
+		}
 	}
 
 	/// <summary>The scheduler's way of running a ViewRunning page and the accounting programs' stand-ins with the modules'
@@ -158,6 +193,15 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 			page.StartExchange(true);
 			Assert.True(ConnectorDesigner.WaitFor(() => result != null, 300), "the exchange did not end");
 			return result;
+		}
+
+		/// <summary>The connection settings of the module's connector saved (as its settings page would).</summary>
+		public static void SaveConnection(ConnectorDesigner designer, string module)
+		{
+			DataConnectorManager manager = module == "PohodaConnectorModule" ? (DataConnectorManager)Pohoda(designer, "pohoda")
+				: module == "MoneyConnectorModule" ? (DataConnectorManager)MoneyS3(designer, "Money.exe") : MoneyS5(designer, null);
+			manager.GenerateConfig();
+			manager.ConnectorSettings.Save();
 		}
 
 		/// <summary>A folder of its own for one accounting program's copy.</summary>
