@@ -13,6 +13,8 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		/// </summary>
 		ltNone,
 		/// <summary>nad polem (jmeno pouzivane vymenou dat, 095)</summary>
-		Up = Top
+		Up = Top,
+		// jmeno, ktere pouzivaji navrhare formularu (042, 078, 108)
+		Above = Top
 	}
 }

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.Remoting;
 using System.Threading;
@@ -16,67 +18,58 @@ using Quaretix.InShop.Misc.Configuration;
 using Quaretix.InShop.Misc.Logging;
 using Quaretix.InShop.Modules.Scheduler;
 using Quaretix.InShop.Tests;
+using Stubs.ShopWebServices;
 using Xunit;
 
 namespace Quaretix.InShop.Modules.Scheduler.Service.Tests
 {
 	/// <summary>
-	/// A shop database with the scheduler's account and two "Test" tasks due now (the second one waits until it is
-	/// stopped), the shop in the config of the tests' application root, and the service started on it under
-	/// mono-service; stopped again (SIGTERM, as mono-service is told to stop) at the end.
+	/// A shop database with the scheduler's account, the exchange task asking the shop to rebuild its availability feed
+	/// and two "TestTask" tasks due now (the second one waits until it is stopped), the shop web services stand-in as
+	/// the shop's server, and the service started on it (SchedulerServiceHost).
 	/// </summary>
-	public class RunningService : IDisposable
+	public class RunningService : SchedulerServiceHost
 	{
-		// the account and password the service signs in to every shop with (Infrastructures.isTaskSupportInWarehouse)
-		public const string ServiceUser = "shopadmin", ServicePassword = "<ZSS_PASSWORD>";
-		public readonly string Root = Path.Combine(Path.GetDirectoryName(typeof(RunningService).Assembly.Location), "Scheduler");
 		public readonly BusinessCore Core;
-		public readonly ConfigManager Config = new ConfigManager();
-		public readonly int ServiceAccountID, RunTaskID, WaitTaskID;
-		private readonly Process service;
+		public readonly int FeedTaskID, RunTaskID, WaitTaskID;
+		public readonly string ShopData = Path.Combine(Path.GetTempPath(), "scheduler-shop-" + Guid.NewGuid().ToString("N"));
+		private readonly SoapListener shop;
 
 		public RunningService()
 		{
-			SqlConnectionStringBuilder connection = new SqlConnectionStringBuilder(ShopTestDatabase.Create("scheduler_"));
+			string connection = ShopTestDatabase.Create("scheduler_");
 			Hashtable settings = new Hashtable();
 			settings.Add("ConfigPath", Path.Combine(Root, "bin", "BusinessConfig"));
-			Core = new BusinessCore(new DBEngine(connection.ConnectionString), new LogObject(), new CacheManager("CacheEmpty", "CacheEmpty"), settings);
-			Account account = Core.CreateAccount();
-			account.Username = ServiceUser;
-			account.Password = ServicePassword;
-			account.IDRole = (int)EnumRole.Admin;
-			account.Save();
-			ServiceAccountID = account.IDAccount;
+			Core = new BusinessCore(new DBEngine(connection), new LogObject(), new CacheManager("CacheEmpty", "CacheEmpty"), settings);
+			CreateServiceAccount(Core);
 			Core.Login(ServiceUser, ServicePassword);
-			RunTaskID = NewTask("run now", string.Empty);
-			WaitTaskID = NewTask("wait until cancelled", "wait");
+			// the exchange task is due first, the test tasks after it
+			FeedTaskID = NewTask("availability feed", "GenerateAvailabilityFeed", string.Empty, -2);
+			RunTaskID = NewTask("run now", "TestTask", string.Empty, -1);
+			WaitTaskID = NewTask("wait until cancelled", "TestTask", "wait", -1);
 
-			Directory.CreateDirectory(Path.Combine(Root, "Config"));
-			File.WriteAllText(Path.Combine(Root, "Config", "config.xml"), string.Format(ConfigTemplate, connection.DataSource, connection.InitialCatalog, connection.UserID, connection.Password));
-			Config.LoadConfig(Path.Combine(Root, "Config", "config.xml"));
-			File.Delete(Path.Combine(Root, "service.lock"));
-
-			ProcessStartInfo info = new ProcessStartInfo("mono-service", string.Format("--no-daemon -l:{0}/service.lock -d:{0}/bin {0}/bin/InshopSchedulerService.exe", Root))
-			{
-				UseShellExecute = false,
-				RedirectStandardOutput = true,
-				RedirectStandardError = true,
-			};
-			info.EnvironmentVariables["MONO_IOMAP"] = "all";
-			service = Process.Start(info);
+			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+			free.Start();
+			int port = ((IPEndPoint)free.LocalEndpoint).Port;
+			free.Stop();
+			shop = new SoapListener(port);
+			shop.Add(new ExchangeService(ShopData, "exchange", "exchange"));
+			shop.Start();
+			ShopAddress = "http://127.0.0.1:" + port;
+			Start(connection);
 		}
 
-		private int NewTask(string name, string str1)
+		private int NewTask(string name, string taskIdent, string str1, int minutes)
 		{
 			ScheduledTask task = new ScheduledTask(Core);
 			task.Name = name;
-			task.TaskIdent = "Test";
+			task.TaskIdent = taskIdent;
 			task.TaskBase.Str1 = str1;
 			TaskTiming timing = new TaskTiming(Core);
 			timing.TimingType = TimingTypeEnum.OnceOnly;
 			timing.PeriodUnit = PeriodUnitEnum.Minute;
 			timing.Period = 0;
-			timing.BaseDateTime = DateTime.Now.AddMinutes(-1);
+			timing.BaseDateTime = DateTime.Now.AddMinutes(minutes);
 			task.TaskTiming = timing;
 			task.Save();
 			return task.IDScheduledTask;
@@ -85,78 +78,14 @@ namespace Quaretix.InShop.Modules.Scheduler.Service.Tests
 		/// <summary>The task as saved, once its last run has reached the given state; fails after two minutes.</summary>
 		public ScheduledTask WaitFor(int idScheduledTask, TaskStateEnum state)
 		{
-			DateTime end = DateTime.Now.AddMinutes(2);
-			while (true)
-			{
-				Core.Cache.ClearCache(true);
-				ScheduledTask task = new ScheduledTask(Core, idScheduledTask);
-				if (task.LastRun != null && task.TaskState == state)
-					return task;
-				if (DateTime.Now > end || service.HasExited)
-					throw new Exception("task " + idScheduledTask + " not " + state + "; service log:\n" + ServiceLog());
-				Thread.Sleep(500);
-			}
+			return WaitFor(Core, idScheduledTask, state);
 		}
 
-		public string ServiceLog()
+		public override void Dispose()
 		{
-			string log = Path.Combine(Root, "bin", "InshopSchedulerService.log");
-			return File.Exists(log) ? File.ReadAllText(log) : "(none)";
+			base.Dispose();
+			shop.Dispose();
 		}
-
-		public void Dispose()
-		{
-			if (!service.HasExited)
-			{
-				Process.Start("kill", "-TERM " + service.Id).WaitForExit();
-				if (!service.WaitForExit(30000))
-					service.Kill();
-			}
-		}
-
-		private const string ConfigTemplate = @"<?xml version=""1.0"" encoding=""utf-8""?>
-<Config>
-  <Section Name=""Shop.Directories"">
-    <Value Key=""Bin"">bin</Value>
-    <Value Key=""Modules"">Modules</Value>
-    <Value Key=""Languages"">Languages</Value>
-    <Value Key=""Log"">Log</Value>
-    <Value Key=""Temp"">InShopSchedulerTests</Value>
-    <Value Key=""Cache"">InShopSchedulerTests/Cache</Value>
-  </Section>
-  <Section Name=""Shop.Directories.BusinessCore"">
-    <Value Key=""Config"">bin/BusinessConfig</Value>
-  </Section>
-  <Section Name=""Shop.Files"">
-    <Value Key=""GlobalApplicationSettings"">GlobalSettings.xml</Value>
-  </Section>
-  <Section Name=""Shop.Cache"">
-    <Value Key=""DiskImplementationName"">CacheInFileBlocks</Value>
-    <Value Key=""MemoryImplementationName"">CacheInMemoryBase</Value>
-    <Value Key=""MemoryCacheCapacity"">5000</Value>
-    <Value Key=""DiskCacheCapacity"">15000</Value>
-    <Value Key=""MemoryCacheRemoveFactor"">10</Value>
-    <Value Key=""DiskCacheRemoveFactor"">10</Value>
-    <Value Key=""CachePriorityWeight"">1</Value>
-    <Value Key=""CacheUsageWeight"">1</Value>
-    <Value Key=""UseMemoryTableTypes"">1</Value>
-    <Value Key=""UseDiskTableTypes"">1</Value>
-  </Section>
-  <Section Name=""SchedulerService"">
-    <Value Key=""CheckingInterval"">1</Value>
-  </Section>
-  <Section Name=""Shop.DatabaseLayer.Config"">
-    <Value Key=""CSCount"">1</Value>
-  </Section>
-  <Section Name=""Shop.DatabaseLayer.ConnectionString.0"">
-    <Value Key=""CS"">Data Source=%SQLSERVER%;Initial Catalog=%DATABASENAME%;User ID=%UID%;Password=%PWD%</Value>
-    <Value Key=""SQLSERVER"">{0}</Value>
-    <Value Key=""DATABASENAME"">{1}</Value>
-    <Value Key=""UID"">{2}</Value>
-    <Value Key=""PWD"">{3}</Value>
-    <Value Key=""ShopName"">Scheduler test shop</Value>
-  </Section>
-</Config>";
 	}
 
 	public class SchedulerServiceTests : IClassFixture<RunningService>
@@ -166,6 +95,14 @@ namespace Quaretix.InShop.Modules.Scheduler.Service.Tests
 		public SchedulerServiceTests(RunningService service)
 		{
 			this.service = service;
+		}
+
+		[Fact]
+		public void DueExchangeTaskOfExchangeTasksAsksTheShopForItsAvailabilityFeedAndItsResultIsSaved()
+		{
+			ScheduledTaskRun run = service.WaitFor(service.FeedTaskID, TaskStateEnum.FINISHED).LastRun;
+			Assert.Equal(TaskRunResultEnum.SUCCESS, run.TaskResult);
+			Assert.Contains("ForceGenerateAvailabilityFeed", File.ReadAllText(Path.Combine(service.ShopData, "commands.log")));
 		}
 
 		[Fact]
@@ -192,7 +129,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service.Tests
 			List<FormDataEventArgs> pages = server.DownloadAllPages();
 			FormDataEventArgs page = Assert.Single(pages);
 			Assert.Equal("Scheduler test shop", page.Warehouse.ShopName);
-			Assert.Equal("Test", page.currentTaskIdent);
+			Assert.Equal("TestTask", page.currentTaskIdent);
 			Assert.Equal("wait until cancelled", page.txActualTaskName);
 
 			DesignerPaths paths = new DesignerPaths();
