@@ -66,75 +66,59 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 			Assert.Contains(100512, items);
 		}
 
-		[Fact]
-		public void PohodaViewRunningImportsTheStockOfAStorageAndTheAddressBook()
+		/// <summary>The import ended well and brought the two goods and the customer of the stand-in.</summary>
+		private void AssertImported(ResultData result)
 		{
-			PohodaConnectorModule.ViewRunning page = new PohodaConnectorModule.ViewRunning();
-			page.Infrastructure = designer.Infrastructure;
-			RemoveCustomers();
-			ResultData result = ExchangeTask.Run(page, ExchangeTask.Pohoda(designer, "pohoda"), true);
-
 			Assert.True(result.Result == EnumFinishState.OK, result.Result + ": " + result.Error + string.Join(" | ", result.Errors.Select(e => e.Message)));
 			Assert.Contains("STL-01", CatalogueNumbers());
 			Assert.Contains("ZID-01", CatalogueNumbers());
-			Assert.DoesNotContain("SRB-01", CatalogueNumbers());
 			Assert.Contains("jana@example.cz", Usernames());
+		}
+
+		/// <summary>The connector's phase ended in the error the connector reported.</summary>
+		private static void AssertConnectorError(ResultData result, string message)
+		{
+			Assert.Equal(EnumFinishState.FSTAT_ErrorLocal, result.Result);
+			Assert.Equal("ESExchange", result.Phase);
+			Assert.Equal("Datovy konektor: " + message, result.Error.Message);
+		}
+
+		[Fact]
+		public void PohodaViewRunningImportsTheStockOfAStorageAndTheAddressBook()
+		{
+			RemoveCustomers();
+			AssertImported(ExchangeTask.Run(new PohodaConnectorModule.ViewRunning { Infrastructure = designer.Infrastructure }, ExchangeTask.Pohoda(designer, "pohoda"), true));
+			Assert.DoesNotContain("SRB-01", CatalogueNumbers());
 		}
 
 		[Fact]
 		public void PohodaViewRunningReportsAFailedLoginIntoTheAccountingUnit()
 		{
-			PohodaConnectorModule.ViewRunning page = new PohodaConnectorModule.ViewRunning();
-			page.Infrastructure = designer.Infrastructure;
-			RemoveCustomers();
-			ResultData result = ExchangeTask.Run(page, ExchangeTask.Pohoda(designer, "wrong"), true);
-
-			// the program's log of the refused login, as the connector reads it, ends the connector's phase
-			Assert.Equal(EnumFinishState.FSTAT_ErrorLocal, result.Result);
-			Assert.Equal("ESExchange", result.Phase);
-			Assert.Equal("Datovy konektor: Nepodařilo se přihlásit do účetní jednotky StwPh_12345678_2024.xml.", result.Error.Message);
+			// the program's log of the refused login, as the connector reads it
+			AssertConnectorError(ExchangeTask.Run(new PohodaConnectorModule.ViewRunning { Infrastructure = designer.Infrastructure }, ExchangeTask.Pohoda(designer, "wrong"), true),
+				"Nepodařilo se přihlásit do účetní jednotky StwPh_12345678_2024.xml.");
 		}
 
 		[Fact]
 		public void MoneyS3ViewRunningImportsTheStockCardsAndTheAddressBookOfTheAgenda()
 		{
-			MoneyConnectorModule.ViewRunning page = new MoneyConnectorModule.ViewRunning();
-			page.Infrastructure = designer.Infrastructure;
 			RemoveCustomers();
-			ResultData result = ExchangeTask.Run(page, ExchangeTask.MoneyS3(designer, "Money.exe"), true);
-
-			Assert.True(result.Result == EnumFinishState.OK, result.Result + ": " + result.Error + string.Join(" | ", result.Errors.Select(e => e.Message)));
-			Assert.Contains("STL-01", CatalogueNumbers());
-			Assert.Contains("ZID-01", CatalogueNumbers());
-			Assert.Contains("jana@example.cz", Usernames());
+			AssertImported(ExchangeTask.Run(new MoneyConnectorModule.ViewRunning { Infrastructure = designer.Infrastructure }, ExchangeTask.MoneyS3(designer, "Money.exe"), true));
 		}
 
 		[Fact]
 		public void MoneyS3ViewRunningReportsAWrongPathOfTheProgram()
 		{
-			MoneyConnectorModule.ViewRunning page = new MoneyConnectorModule.ViewRunning();
-			page.Infrastructure = designer.Infrastructure;
-			RemoveCustomers();
-			ResultData result = ExchangeTask.Run(page, ExchangeTask.MoneyS3(designer, "NoMoney.exe"), true);
-
 			// the connector's process provider cannot start the program
-			Assert.Equal(EnumFinishState.FSTAT_ErrorLocal, result.Result);
-			Assert.Equal("ESExchange", result.Phase);
-			Assert.Equal("Datovy konektor: Connection problem - test failed", result.Error.Message);
+			AssertConnectorError(ExchangeTask.Run(new MoneyConnectorModule.ViewRunning { Infrastructure = designer.Infrastructure }, ExchangeTask.MoneyS3(designer, "NoMoney.exe"), true),
+				"Connection problem - test failed");
 		}
 
 		[Fact]
 		public void MoneyS5ViewRunningImportsTheArticlesAndCustomersOfTheEShopViews()
 		{
-			MoneyS5ConnectorModule.ViewRunning page = new MoneyS5ConnectorModule.ViewRunning();
-			page.Infrastructure = designer.Infrastructure;
 			RemoveCustomers();
-			ResultData result = ExchangeTask.Run(page, ExchangeTask.MoneyS5(designer, null), true);
-
-			Assert.True(result.Result == EnumFinishState.OK, result.Result + ": " + result.Error + string.Join(" | ", result.Errors.Select(e => e.Message)));
-			Assert.Contains("STL-01", CatalogueNumbers());
-			Assert.Contains("ZID-01", CatalogueNumbers());
-			Assert.Contains("jana@example.cz", Usernames());
+			AssertImported(ExchangeTask.Run(new MoneyS5ConnectorModule.ViewRunning { Infrastructure = designer.Infrastructure }, ExchangeTask.MoneyS5(designer, null), true));
 		}
 
 		/// <summary>
@@ -195,6 +179,20 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 			return result;
 		}
 
+		/// <summary>What the tests import: all goods and customers (no orders, no upload to the shop), CZK the program's
+		/// home currency.</summary>
+		private static void ImportCatalogueAndCustomers(DataConnectorSettings settings)
+		{
+			settings.HomeCurrency = "CZK";
+			settings.ImportProducts = true;
+			settings.ImportProductsChanges = false;
+			settings.ImportAccounts = true;
+			settings.ImportAccountsChanges = false;
+			settings.ImportOrders = false;
+			settings.ImportStore = false;
+			settings.AfterImportSendToServer = false;
+		}
+
 		/// <summary>The connection settings of the module's connector saved (as its settings page would).</summary>
 		public static void SaveConnection(ConnectorDesigner designer, string module)
 		{
@@ -239,17 +237,10 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 			settings.Ico = "12345678";
 			settings.User = "Admin";
 			settings.Password = password;
-			settings.HomeCurrency = "CZK";
 			// the stock items of the storage "Sklad" (the unit's third item is in "Dilna")
 			settings.ProductImportRequestType = ProductImportRequestTypes.ByStockName;
 			settings.ProductImportRequestValue = "Sklad";
-			settings.ImportProducts = true;
-			settings.ImportProductsChanges = false;
-			settings.ImportAccounts = true;
-			settings.ImportAccountsChanges = false;
-			settings.ImportOrders = false;
-			settings.ImportStore = false;
-			settings.AfterImportSendToServer = false;
+			ImportCatalogueAndCustomers(settings);
 			return manager;
 		}
 
@@ -279,14 +270,7 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 			settings.MoneyIShopID = 1;
 			settings.SourceDataLocation = Path.Combine(data, "eShop", "Export");
 			settings.TargetDataLocation = Path.Combine(data, "eShop", "Import");
-			settings.HomeCurrency = "CZK";
-			settings.ImportProducts = true;
-			settings.ImportProductsChanges = false;
-			settings.ImportAccounts = true;
-			settings.ImportAccountsChanges = false;
-			settings.ImportOrders = false;
-			settings.ImportStore = false;
-			settings.AfterImportSendToServer = false;
+			ImportCatalogueAndCustomers(settings);
 			return manager;
 		}
 
@@ -309,14 +293,7 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 			settings.eShopGUID = "6f1d7e2a-3b4c-4d5e-8f90-a1b2c3d4e5f6";
 			settings.eShopName = "ESHOP";
 			settings.SourceFileLocationFromDB = NewFolder(designer, "moneys5-files-");
-			settings.HomeCurrency = "CZK";
-			settings.ImportProducts = true;
-			settings.ImportProductsChanges = false;
-			settings.ImportAccounts = true;
-			settings.ImportAccountsChanges = false;
-			settings.ImportOrders = false;
-			settings.ImportStore = false;
-			settings.AfterImportSendToServer = false;
+			ImportCatalogueAndCustomers(settings);
 			return manager;
 		}
 	}
