@@ -620,7 +620,7 @@ namespace Quaretix.InShop.ShopManager
 								string connectionString = dbEngine.ConnectionString;
 								// The short delay runs the reservation load on a pool thread, so
 								// the constructor does not wait for it.
-								Task.Delay(10).ContinueWith(uw => ShopManager.LoadProductsTempReservationsTableAsync(connectionString));
+								Task.Delay(10).ContinueWith(uw => startLoadProductReservationsTableAsync(connectionString));
 							} else
 							{
 								// With reservations disabled, the table is marked loaded straight
@@ -653,7 +653,7 @@ namespace Quaretix.InShop.ShopManager
 					try
 					{
 						string statusFilePath = System.IO.Path.Combine(getPhysicalApplicationPath(), "Logs\\DBConnection.log");
-						using (FileLog fLog = new FileLog(statusFilePath, 5000, LoggingPriority.Priority0, FileLog.DEF_MAX_LOG_SIZE))
+						using (FileLog fLog = new FileLog(statusFilePath, 5000, LoggingPriority.ALL, FileLog.DEF_MAX_LOG_SIZE))
 						{
 							fLog.writeAlways(ex.Message);
 						}
@@ -808,7 +808,7 @@ namespace Quaretix.InShop.ShopManager
 			catch (Exception ex)
 			{
 				BusinessCore.WriteMessage("Exception initializing CryptoProvider: " + ex.Message, 
-					1, LogRequestType.ApplicationError);
+					1, LogRequestType.Error);
 				return null;
 			}
 		}

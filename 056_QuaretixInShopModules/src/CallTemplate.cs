@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 using System.ComponentModel;
 using Quaretix.InShop.ShopManager;
 using Quaretix.InShop.Misc.General;
-using Quaretix.InShop.Misc.GlobalConstants;
+using static Quaretix.InShop.Misc.GlobalConstants;
 using Quaretix.InShop.Modules;
 using System.Linq;
 
@@ -30,6 +30,12 @@ namespace Quaretix.InShop.Modules
             get { return _templatePath.ToLower(); }
             set { this._templatePath = value; }
         }
+
+        /// <summary>
+        /// Parameters handed to the called template, "name=value" pairs separated by '&amp;' or ';'.
+        /// </summary>
+        [Bindable(true), Category("Data")]
+        public string Params { get; set; }
 
 
 

@@ -19,6 +19,12 @@ namespace Quaretix.InShop.Misc.Logging
         DEBUG_NOT_NESTED = 5,
 
         /// <summary>Zpráva o práci uživatelského rozhraní Designeru</summary>
-        GUI = 6
+        GUI = 6,
+
+        /// <summary>Ladicí zpráva obchodu</summary>
+        DebuggingLog = 7,
+
+        /// <summary>Upozornění pro správce obchodu</summary>
+        ShopNotification = 8
     }
 }

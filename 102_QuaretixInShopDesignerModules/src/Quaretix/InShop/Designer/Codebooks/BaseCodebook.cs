@@ -279,6 +279,12 @@ namespace Quaretix.InShop.Designer.Codebooks {
 				recordMenu.Infrastructure = value;
 				if (value != null && invoker == null)
 					invoker = value.InterModuleMethodInvoker;
+				if (value != null) {
+					// rozvrzeni sloupcu mrizky se uklada k prihlasenemu uctu
+					dataGrid.GridDefinition.DBEngine = value.DbEngine;
+					if (value.BusinessCore != null && value.BusinessCore.UserSession != null)
+						dataGrid.GridDefinition.AccountID = value.BusinessCore.UserSession.IDAccount;
+				}
 				applyHelpTopic();
 			}
 		}
@@ -461,7 +467,10 @@ namespace Quaretix.InShop.Designer.Codebooks {
 		/// <summary>
 		/// Cislo definice mrizky (sloupce ciselniku).
 		/// </summary>
-		public int GridID { get; set; }
+		public int GridID {
+			get { return dataGrid.GridDefinition.ID; }
+			set { dataGrid.GridDefinition.ID = value; }
+		}
 
 		public bool UseGridCache { get; set; }
 
@@ -741,6 +750,20 @@ namespace Quaretix.InShop.Designer.Codebooks {
 			bindGrid(false);
 			if (selected.HasValue)
 				SelectItem(selected.Value);
+		}
+
+		/// <summary>
+		/// Znovu nacte vsechna data ciselniku (napr. po zmenach v jinem modulu).
+		/// </summary>
+		public virtual void RefreshAllData() {
+			RefreshGrid();
+		}
+
+		/// <summary>
+		/// Zmenil se stav agend vuci obchodu (synchronizace): lista synchronizace ukaze novy stav.
+		/// </summary>
+		public virtual void AgendsStatusUpdated() {
+			dataExchangeStrip.UpdateGui();
 		}
 
 		/// <summary>
