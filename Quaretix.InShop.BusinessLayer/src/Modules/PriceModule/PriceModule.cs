@@ -127,13 +127,5 @@ namespace Quaretix.InShop.Modules.PriceModule
 		{
 			get { return _BusinessCore.readSVRGarbageDate("PriceSetting.LastModification", DateTime.MinValue); }
 		}
-
-		/// <summary>
-		/// Zeme obchodu (BusinessCore.DefaultCountry).
-		/// </summary>
-		public Country DefaultCountry
-		{
-			get { return _BusinessCore.DefaultCountry; }
-		}
 	}
 }
