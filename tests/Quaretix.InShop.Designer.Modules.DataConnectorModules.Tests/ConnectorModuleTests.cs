@@ -4,6 +4,7 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DataConnectors;
 using Quaretix.InShop.DataConnectors.Configurations.Designer;
 using Quaretix.InShop.DataExchange;
@@ -40,7 +41,7 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 		/// </summary>
 		private void RemoveCustomers()
 		{
-			designer.Infrastructure.DbEngine.ExecuteNonQuery(CommandType.Text, "DELETE FROM Account WHERE intIDRole = 3");
+			designer.Infrastructure.DbEngine.ExecuteNonQuery(CommandType.Text, "DELETE FROM Account WHERE intIDRole = " + (int)EnumRole.Customer);
 		}
 
 		private string[] CatalogueNumbers()
@@ -50,7 +51,7 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 
 		private string[] Usernames()
 		{
-			return designer.Query("SELECT strUsername FROM Account WHERE intIDRole = 3 ORDER BY strUsername").Rows.Cast<DataRow>().Select(r => (string)r[0]).ToArray();
+			return designer.Query("SELECT strUsername FROM Account WHERE intIDRole = " + (int)EnumRole.Customer + " ORDER BY strUsername").Rows.Cast<DataRow>().Select(r => (string)r[0]).ToArray();
 		}
 
 		[Fact]
