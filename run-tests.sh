@@ -27,12 +27,18 @@ passed=0; failed=0
 cleanup() { for f in .test-data/*.pid; do [ -e "$f" ] && kill "$(cat "$f")" 2>/dev/null; done; }
 trap cleanup EXIT
 mkdir -p .test-data
+# one X server for the WinForms tests; Xvfb picks a free display itself (-displayfd), so runs side by side don't clash
+rm -f .test-data/xvfb.display
+Xvfb -displayfd 3 -screen 0 1280x1024x24 -nolisten tcp 3>.test-data/xvfb.display >/dev/null 2>&1 &
+echo $! >.test-data/xvfb.pid
+for _ in $(seq 1 50); do [ -s .test-data/xvfb.display ] && break; sleep 0.1; done
+export DISPLAY=":$(cat .test-data/xvfb.display)"
 [ -x stubs/start-for-tests.sh ] && . stubs/start-for-tests.sh
 
 for proj in $(grep -oE '"tests[\\/][^"]+\.Tests\.csproj"' Shop.sln | tr -d '"' | tr '\\' /); do
 	dll="$(dirname "$proj")/bin/Debug/$(basename "$proj" .csproj).dll"
 	echo "== $dll"
-	out="$(xvfb-run -a mono "$runner" "$dll" -noshadow -nologo -noappdomain 2>&1)"; rc=$?
+	out="$(mono "$runner" "$dll" -noshadow -nologo -noappdomain 2>&1)"; rc=$?
 	echo "$out" | grep -E '\[FAIL\]|Total:|Error|Exception' | head -40
 	line="$(echo "$out" | grep -E '^\s*[^ ]+\s+Total: [0-9]+' | tail -1)"
 	if [ -z "$line" ]; then
