@@ -12,6 +12,16 @@ using Quaretix.InShop.Misc.Logging;
 
 namespace Quaretix.InShop.Designer.ImageSelector {
     public static class ImageProcessor {
+        /// <summary>
+        /// Results of CreateThumbnailFromURL under the names the category editor (078) compares them with: 1 the
+        /// address did not answer (the link may still be kept), 2 the answer is no usable picture.
+        /// </summary>
+        public enum ImageProcessorErrorCodes {
+            NoError = 0,
+            BadUrlResponse = 1,
+            BadUrl = 2
+        }
+
         private const Int32 THUMBNAIL_WIDTH = 200;
         private const Int32 THUMBNAIL_HEIGHT = 150;
         private const Int64 THUMBNAIL_JPEG_QUALITY = 40;

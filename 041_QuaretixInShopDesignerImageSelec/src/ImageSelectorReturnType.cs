@@ -7,6 +7,8 @@ namespace Quaretix.InShop.Designer.ImageSelector
   {
     FileName = 0,
     URL = 1,
-    SkinImage = 2
+    SkinImage = 2,
+    // name the category editor (078) uses for a local file
+    LocalImage = FileName
   }
 }

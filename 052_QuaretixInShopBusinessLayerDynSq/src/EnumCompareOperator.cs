@@ -26,7 +26,9 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         BITWISEANDEQUAL,
         NOTDEFINEDWITHVALUE,
         INRANGE,
-        NOTLIKE
+        NOTLIKE,
+        // name the category tree (078) uses
+        LessOrEqual = LESSEQUAL
     }
 
     /// <summary>

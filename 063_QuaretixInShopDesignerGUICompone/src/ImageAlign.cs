@@ -13,6 +13,8 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		Stretch,
 		BottomRight,
 		/// <summary>Obrazek vyplni cely panel se zachovanim pomeru stran (presah se orizne).</summary>
-		Cover
+		Cover,
+		// name the category detail (078) uses
+		TOPLEFT = TopLeft
 	}
 }

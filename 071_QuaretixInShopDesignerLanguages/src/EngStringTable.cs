@@ -2964,6 +2964,17 @@ namespace Quaretix.InShop.Designer.Languages
             "Flag for the selection of language",
             "Sales",
             "The licence limits <b>{0}</b>: {1} are set and your licence {3} allows at most {2}. The licence {4} allows more.",
+            "Warning",
+            "The operation cannot be performed now, another user is changing the catalogue. Please try again later.",
+            "Delete all empty subcategories",
+            "Deletes the subcategories of the selected level that hold no products and no subcategories",
+            "Do you really wish to delete all empty subcategories of <B>{0}</B>?",
+            "No empty subcategories were found (deleted: {0}).",
+            "Deleting empty subcategories of {0}...",
+            "Deleted items: {0}",
+            "Do you wish to create auctions for all products of <B>{0}</B> and its subcategories?",
+            "Preparing products for auctions...",
+            "Create auctions for the products of {0}",
         };
     }
 }

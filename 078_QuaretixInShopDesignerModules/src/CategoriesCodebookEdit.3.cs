@@ -34,7 +34,7 @@ namespace Quaretix.InShop.Designer.Modules
             lbKeyWords.SelectedItems.Clear();
             if (Designer.GUI.Dialogs.InputQuery.Show(infrastructure.LanguageManager.GetString(498), null,
                             string.Format(infrastructure.LanguageManager.GetString(499), InstanceInfo.GetLevelLabel4st(ActualItemObject)),
-                            infrastructure.LanguageManager.GetString(500), string.Empty, infrastructure, ref txtToInsert))
+                            infrastructure.LanguageManager.GetString(500), string.Empty, infrastructure, out txtToInsert))
             {
                 bool itemAlreadyInList = false;
                 // The dialog may return several keywords separated by commas. Empty pieces are
@@ -86,7 +86,7 @@ namespace Quaretix.InShop.Designer.Modules
             string txtToInsert = (string)lbKeyWords.SelectedItem;
 
             if (Designer.GUI.Dialogs.InputQuery.Show(infrastructure.LanguageManager.GetString(501), null, infrastructure.LanguageManager.GetString(502), 
-                infrastructure.LanguageManager.GetString(500), txtToInsert, infrastructure, ref txtToInsert))
+                infrastructure.LanguageManager.GetString(500), txtToInsert, infrastructure, out txtToInsert))
             {
                 int selectedIndex = lbKeyWords.SelectedIndex;
                 // The edited entry is removed first. If the replacement text is unchanged or
@@ -211,7 +211,7 @@ namespace Quaretix.InShop.Designer.Modules
                 }
                 string defaultValue = newFile;
 
-                using (Designer.GUI.Components.InputQueryForm iqf = new Designer.GUI.Components.InputQueryForm())
+                using (Designer.GUI.Dialogs.InputQueryForm iqf = new Designer.GUI.Dialogs.InputQueryForm())
                 {
                     iqf.Text = infrastructure.LanguageManager.GetString(1721);
                     iqf.ThinPanel.Text = " " + infrastructure.LanguageManager.GetString(1722);
@@ -315,21 +315,21 @@ namespace Quaretix.InShop.Designer.Modules
                 if (!result) return;
 
                 //pokud uz neco existuje, smazat 
-                if (actualItem.IDThumbnail != string.Empty)
+                if (ActualItemObject.IDThumbnail != string.Empty)
                 {
-                    Designer.SQLFS.SQLFile tmpFile = sqlFileSystem.GetFileByID(actualItem.IDThumbnail);
+                    Designer.SQLFS.SQLFile tmpFile = sqlFileSystem.GetFileByID(ActualItemObject.IDThumbnail);
                     if (tmpFile != null)
                     {
                         sqlFileSystem.DeleteFile(tmpFile.ID.ToString());
-                        actualItem.Thumbnail = string.Empty;
-                        actualItem.IDThumbnail = string.Empty;
+                        ActualItemObject.Thumbnail = string.Empty;
+                        ActualItemObject.IDThumbnail = string.Empty;
                     }
                 }
 
                 if (returnType == Designer.ImageSelector.ImageSelectorReturnType.FileName)
                 {
 
-                    Designer.SQLFS.SQLFile sqlFile = sqlFileSystem.CreateFile(SQLFS.SQLLevels.Category, actualItem.IDLevel, actualItem.PrimaryKey);
+                    Designer.SQLFS.SQLFile sqlFile = sqlFileSystem.CreateFile(SQLFS.SQLLevels.Category, ActualItemObject.IDLevel, ActualItemObject.PrimaryKey);
 
                     using (System.IO.MemoryStream memoryStream = new System.IO.MemoryStream())
                     {
@@ -341,8 +341,8 @@ namespace Quaretix.InShop.Designer.Modules
                             sqlFile.AssignThumbnailFromStream(memoryStream);
                         }
                     
-                        actualItem.IDThumbnail = sqlFile.ID.ToString();
-                        actualItem.Thumbnail = originalName;
+                        ActualItemObject.IDThumbnail = sqlFile.ID.ToString();
+                        ActualItemObject.Thumbnail = originalName;
 
                         // The stored name comes from the resolved, possibly renamed name. The
                         // extension and folder come from the source file.
@@ -362,7 +362,7 @@ namespace Quaretix.InShop.Designer.Modules
                     using (System.IO.MemoryStream memoryStream = new System.IO.MemoryStream())
                     {
                         int width = 0, height = 0, size = 0;
-                        int idLevel = actualItem.IDLevel;
+                        int idLevel = ActualItemObject.IDLevel;
                         bool isUrlAdded=false;
 
                         // A link is first fetched to build a preview. When that succeeds, the file
@@ -384,8 +384,8 @@ namespace Quaretix.InShop.Designer.Modules
                                 sqlFile.ImageType = 1;
                                 sqlFile.AssignThumbnailFromStream(memoryStream);
 
-                                actualItem.Thumbnail = sqlFile.OriginalFileName.ToString();
-                                actualItem.IDThumbnail = sqlFile.ID.ToString();
+                                ActualItemObject.Thumbnail = sqlFile.OriginalFileName.ToString();
+                                ActualItemObject.IDThumbnail = sqlFile.ID.ToString();
                             }
                             else
                             {
@@ -420,8 +420,8 @@ namespace Quaretix.InShop.Designer.Modules
                             sqlFile.DataAssigned = true;
                             sqlFileSystem.SetFileDescription(sqlFile, sqlFile.OriginalExtension);
                             sqlFile.ImageType = 1;
-                            actualItem.Thumbnail = sqlFile.OriginalFileName.ToString();
-                            actualItem.IDThumbnail = sqlFile.ID.ToString();
+                            ActualItemObject.Thumbnail = sqlFile.OriginalFileName.ToString();
+                            ActualItemObject.IDThumbnail = sqlFile.ID.ToString();
                         }
                     }
                 }
@@ -452,20 +452,20 @@ namespace Quaretix.InShop.Designer.Modules
                 if (!result) return;
                 
                 //pokud uz neco existuje, smazat 
-                if (actualItem.IDPicture != string.Empty)
+                if (ActualItemObject.IDPicture != string.Empty)
                 {
-                    Designer.SQLFS.SQLFile tmpFile = sqlFileSystem.GetFileByID(actualItem.IDPicture);
+                    Designer.SQLFS.SQLFile tmpFile = sqlFileSystem.GetFileByID(ActualItemObject.IDPicture);
                     if (tmpFile != null)
                     {
                         sqlFileSystem.DeleteFile(tmpFile.ID.ToString());
-                        actualItem.Picture = string.Empty;
-                        actualItem.IDPicture = string.Empty;
+                        ActualItemObject.Picture = string.Empty;
+                        ActualItemObject.IDPicture = string.Empty;
                     }
                 }
 
                 if (returnType == Designer.ImageSelector.ImageSelectorReturnType.FileName)
                 {
-                    Designer.SQLFS.SQLFile sqlFile = sqlFileSystem.CreateFile(SQLFS.SQLLevels.Category, actualItem.IDLevel, actualItem.PrimaryKey);
+                    Designer.SQLFS.SQLFile sqlFile = sqlFileSystem.CreateFile(SQLFS.SQLLevels.Category, ActualItemObject.IDLevel, ActualItemObject.PrimaryKey);
 
                     using (System.IO.MemoryStream memoryStream = new System.IO.MemoryStream())
                     {
@@ -475,8 +475,8 @@ namespace Quaretix.InShop.Designer.Modules
                             sqlFile.AssignThumbnailFromStream(memoryStream);
                         }
                     
-                        actualItem.IDPicture = sqlFile.ID.ToString();
-                        actualItem.Picture = originalName;
+                        ActualItemObject.IDPicture = sqlFile.ID.ToString();
+                        ActualItemObject.Picture = originalName;
 
                         sqlFile.OriginalFileName = System.IO.Path.GetFileNameWithoutExtension(originalName);
                         sqlFile.OriginalExtension = System.IO.Path.GetExtension(fileName);
@@ -500,7 +500,7 @@ namespace Quaretix.InShop.Designer.Modules
                             int errorCode = Designer.ImageSelector.ImageProcessor.CreateThumbnailFromURL(fileName, memoryStream, infrastructure, out width, out height, out size);
                             if (errorCode == (int)ImageSelector.ImageProcessor.ImageProcessorErrorCodes.NoError)
                             {
-                                Designer.SQLFS.SQLFile sqlFile = sqlFileSystem.CreateFile(SQLFS.SQLLevels.Category, actualItem.IDLevel, actualItem.PrimaryKey);
+                                Designer.SQLFS.SQLFile sqlFile = sqlFileSystem.CreateFile(SQLFS.SQLLevels.Category, ActualItemObject.IDLevel, ActualItemObject.PrimaryKey);
                                 
                                 sqlFile.OriginalFileName = fileName;
                                 sqlFile.OriginalExtension = ".url";
@@ -512,8 +512,8 @@ namespace Quaretix.InShop.Designer.Modules
                                 sqlFile.ImageType = 1;
                                 sqlFile.AssignThumbnailFromStream(memoryStream);
 
-                                actualItem.Picture = sqlFile.OriginalFileName.ToString();
-                                actualItem.IDPicture = sqlFile.ID.ToString();
+                                ActualItemObject.Picture = sqlFile.OriginalFileName.ToString();
+                                ActualItemObject.IDPicture = sqlFile.ID.ToString();
                             }
                             else
                             {
@@ -535,7 +535,7 @@ namespace Quaretix.InShop.Designer.Modules
 
                         if (isUrlAdded)
                         {
-                            Designer.SQLFS.SQLFile sqlFile = sqlFileSystem.CreateFile(SQLFS.SQLLevels.Category, actualItem.IDLevel, actualItem.PrimaryKey);
+                            Designer.SQLFS.SQLFile sqlFile = sqlFileSystem.CreateFile(SQLFS.SQLLevels.Category, ActualItemObject.IDLevel, ActualItemObject.PrimaryKey);
 
                             sqlFile.OriginalFileName = fileName;
                             sqlFile.OriginalExtension = ".url";
@@ -543,8 +543,8 @@ namespace Quaretix.InShop.Designer.Modules
                             sqlFileSystem.SetFileDescription(sqlFile, sqlFile.OriginalExtension);
                             sqlFile.ImageType = 1;
 
-                            actualItem.Picture = sqlFile.OriginalFileName.ToString();
-                            actualItem.IDPicture = sqlFile.ID.ToString();
+                            ActualItemObject.Picture = sqlFile.OriginalFileName.ToString();
+                            ActualItemObject.IDPicture = sqlFile.ID.ToString();
                         }
                     }
                 }
@@ -562,12 +562,12 @@ namespace Quaretix.InShop.Designer.Modules
             {
                 // Nothing changes, and no change is reported, when the thumbnail ID no longer
                 // matches a stored file.
-                Designer.SQLFS.SQLFile tmpFile = sqlFileSystem.GetFileByID(actualItem.IDThumbnail);
+                Designer.SQLFS.SQLFile tmpFile = sqlFileSystem.GetFileByID(ActualItemObject.IDThumbnail);
                 if (tmpFile != null)
                 {
                     sqlFileSystem.DeleteFile(tmpFile.ID.ToString());
-                    actualItem.Thumbnail = string.Empty;
-                    actualItem.IDThumbnail = string.Empty;
+                    ActualItemObject.Thumbnail = string.Empty;
+                    ActualItemObject.IDThumbnail = string.Empty;
                     ShowImagesInListBox();
                     dataChanged = true;
                     if(!disableEvents) masterEditForm.DataChanged();
@@ -579,12 +579,12 @@ namespace Quaretix.InShop.Designer.Modules
         {
             if (Designer.GUI.Dialogs.StandardHTMLDialog.Show(infrastructure.LanguageManager.GetString(512), infrastructure.LanguageManager.GetString(514), System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
             {
-                Designer.SQLFS.SQLFile tmpFile = sqlFileSystem.GetFileByID(actualItem.IDPicture);
+                Designer.SQLFS.SQLFile tmpFile = sqlFileSystem.GetFileByID(ActualItemObject.IDPicture);
                 if (tmpFile != null)
                 {
                     sqlFileSystem.DeleteFile(tmpFile.ID.ToString());
-                    actualItem.Picture = string.Empty;
-                    actualItem.IDPicture = string.Empty;
+                    ActualItemObject.Picture = string.Empty;
+                    ActualItemObject.IDPicture = string.Empty;
                     ShowImagesInListBox();
                     dataChanged = true;
                     if(!disableEvents) masterEditForm.DataChanged();
@@ -614,7 +614,7 @@ namespace Quaretix.InShop.Designer.Modules
             // categories get no entry.
             if (customerRoleDiscount == null)
             {
-                customerRoleDiscount = customerRole.RightsHolder.AddSpecialDiscountForLevel(actualItem);
+                customerRoleDiscount = customerRole.RightsHolder.AddSpecialDiscountForLevel(ActualItemObject);
             }        
             // The stored value is kept within 0–100 percent. Entering 120 stores 100, and -5
             // stores 0.
@@ -654,7 +654,7 @@ namespace Quaretix.InShop.Designer.Modules
                 {
                     // The account's discount for this category is looked up once and cached in Tag
                     // for later repaints.
-                    if (accountDiscounts[e.RowIndex].Tag == null) accountDiscounts[e.RowIndex].Tag = accountDiscounts[e.RowIndex].RightsHolder.GetSpecialDiscountForLevel(actualItem);
+                    if (accountDiscounts[e.RowIndex].Tag == null) accountDiscounts[e.RowIndex].Tag = accountDiscounts[e.RowIndex].RightsHolder.GetSpecialDiscountForLevel(ActualItemObject);
 
                     Discount tmpDiscount = (Discount)accountDiscounts[e.RowIndex].Tag;
                     // An account without a discount record for this category is shown as "0%".
@@ -695,7 +695,7 @@ namespace Quaretix.InShop.Designer.Modules
                     form.Account.PrepareForUpdate();
                     if (!inList)
                     {
-                        Discount tmpDiscount = form.Account.RightsHolder.AddSpecialDiscountForLevel(actualItem);
+                        Discount tmpDiscount = form.Account.RightsHolder.AddSpecialDiscountForLevel(ActualItemObject);
                         tmpDiscount.Value = form.Discount;
                         accountDiscounts.Add(form.Account);
                     }
@@ -703,7 +703,7 @@ namespace Quaretix.InShop.Designer.Modules
                     {
                         // For an account already in the list, the value is set on the discount
                         // returned by AddSpecialDiscountForLevel for that list entry.
-                        Discount tmpDiscount = accountDiscounts[idForEdit].RightsHolder.AddSpecialDiscountForLevel(actualItem);
+                        Discount tmpDiscount = accountDiscounts[idForEdit].RightsHolder.AddSpecialDiscountForLevel(ActualItemObject);
                         tmpDiscount.Value = form.Discount;
                     }
                     RefreshDataInGridAccountDiscounts();
@@ -746,7 +746,7 @@ namespace Quaretix.InShop.Designer.Modules
                 }
                 else
                 {
-                    if (accountGroupDiscounts[e.RowIndex].Tag == null) accountGroupDiscounts[e.RowIndex].Tag = accountGroupDiscounts[e.RowIndex].RightsHolder.GetSpecialDiscountForLevel(actualItem);
+                    if (accountGroupDiscounts[e.RowIndex].Tag == null) accountGroupDiscounts[e.RowIndex].Tag = accountGroupDiscounts[e.RowIndex].RightsHolder.GetSpecialDiscountForLevel(ActualItemObject);
 
                     Discount tmpDiscount = (Discount)accountGroupDiscounts[e.RowIndex].Tag;
                     if (tmpDiscount != null) e.Value = tmpDiscount.Value.ToString() + "%";
@@ -789,13 +789,13 @@ namespace Quaretix.InShop.Designer.Modules
                     form.AccountGroup.PrepareForUpdate();
                     if (!inList)
                     {
-                        Discount tmpDiscount = form.AccountGroup.RightsHolder.AddSpecialDiscountForLevel(actualItem);
+                        Discount tmpDiscount = form.AccountGroup.RightsHolder.AddSpecialDiscountForLevel(ActualItemObject);
                         tmpDiscount.Value = form.Discount;
                         accountGroupDiscounts.Add(form.AccountGroup);
                     }
                     else
                     {
-                        Discount tmpDiscount = accountGroupDiscounts[idForEdit].RightsHolder.AddSpecialDiscountForLevel(actualItem);
+                        Discount tmpDiscount = accountGroupDiscounts[idForEdit].RightsHolder.AddSpecialDiscountForLevel(ActualItemObject);
                         tmpDiscount.Value = form.Discount;
                     }
                     RefreshDataInGridAccountGroupDiscounts();

@@ -12,7 +12,6 @@ using Quaretix.Shared.ImageViewer;
 using Quaretix.InShop.Designer.Interfaces;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.GUI.Forms;
-using Quaretix.InShop.Designer.BusinessLayer;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.DynSqlLib;
 using Quaretix.InShop.Designer.Languages;

@@ -1096,9 +1096,9 @@ namespace Quaretix.InShop.Designer.Modules
                         InstanceInfo.Infrastructure.LanguageManager.GetString((int)LanguageManager.LanguageString.LS_CANNOT_DELETE),
                         InstanceInfo.Infrastructure.LanguageManager.GetString((int)LanguageManager.LanguageString.LS_CANNOT_DELETE_PROFILE_LEVEL),
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    else if (Misc.General.StaticFunctions.ExceptionDeepSearch(eSql, "EACTIVESAVERULEINCATEGORY"))
+                    else if (Quaretix.InShop.Misc.General.StaticFunctions.ExceptionDeepSearch(eSql, "EACTIVESAVERULEINCATEGORY"))
                       StandardHTMLDialog.Show(getText("captionErrorDeletingCategory"), getText("EACTIVESAVERULEINCATEGORY"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    else if (Misc.General.StaticFunctions.ExceptionDeepSearch(eSql, "EACTIVESAVERULEINSUBCATEGORY"))
+                    else if (Quaretix.InShop.Misc.General.StaticFunctions.ExceptionDeepSearch(eSql, "EACTIVESAVERULEINSUBCATEGORY"))
                       StandardHTMLDialog.Show(getText("captionErrorDeletingCategory"), getText("EACTIVESAVERULEINSUBCATEGORY"), MessageBoxButtons.OK, MessageBoxIcon.Error);
                     else
                       throw eSql;

@@ -344,6 +344,14 @@ namespace Quaretix.InShop.Designer.SQLFS
             return this.CreateFile(level, subLevelID, null, null);
         }
 
+        /// <summary>
+        /// A file of an owner (e.g. a category's picture) whose ISObject type is not recorded.
+        /// </summary>
+        public SQLFile CreateFile(SQLLevels level, int subLevelID, int? idOwner)
+        {
+            return this.CreateFile(level, subLevelID, idOwner, null);
+        }
+
         public SQLFile CreateFile(SQLLevels level, int subLevelID, int? idOwner, int? idISObjectType)
         {
             SQLFile file = new SQLFile();

@@ -34,6 +34,8 @@ namespace Quaretix.InShop.Misc.FileLog
 		Information = INFORMATION,
 		VeryHigh = Highest,
 		Enforced = Int32.MaxValue - 1,
+		// Name of the categories editor (078): everything is logged.
+		Lowest = ALL,
 		NONE = Int32.MaxValue
 	}
 
