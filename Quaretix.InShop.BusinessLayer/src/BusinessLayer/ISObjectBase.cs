@@ -19,6 +19,7 @@ namespace Quaretix.InShop.BusinessLayer
 		private ISObject _ISObject = null;
 		private int _ISObjectType = int.MinValue;
 		private LanguageDependantAttrs _LanguageDependant = null;
+		private ISObjectOwnFields _OwnFields = null;
 
 		public ISObjectBase(BusinessCore inBusinessCore) : base(inBusinessCore) { }
 
@@ -92,7 +93,21 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
-		/// ISObject se uklada pred objektem, aby byl jeho klic znam; jazykove zavisle udaje po nem.
+		/// Vlastni pole objektu (ulozi se s nim).
+		/// </summary>
+		public ISObjectOwnFields OwnFields
+		{
+			get
+			{
+				CheckAttributes("IDISObject");
+				if (_OwnFields == null)
+					_OwnFields = new ISObjectOwnFields(_BusinessCore, ISAttributes.IDISObject);
+				return _OwnFields;
+			}
+		}
+
+		/// <summary>
+		/// ISObject se uklada pred objektem, aby byl jeho klic znam; jazykove zavisle udaje a vlastni pole po nem.
 		/// Vestaveny objekt (ISObject.BuiltIn) se bez ForceDelete nesmaze (EDeleteBuiltInObject).
 		/// </summary>
 		protected override void SaveAttrs(bool CheckVersion)
@@ -108,9 +123,15 @@ namespace Quaretix.InShop.BusinessLayer
 			bool deleting = IsSignedAsDeleted && !IsNew;
 			base.SaveAttrs(CheckVersion);
 			if (deleting)
+			{
 				RemoveFilesOfDeleted();
+				if (ISAttributes.IDISObject > 0)
+					ISObjectOwnFields.Delete(_BusinessCore, ISAttributes.IDISObject);
+			}
 			if (_LanguageDependant != null && !IsSignedAsDeleted)
 				_LanguageDependant.Save(ISObject.IDISObject, CheckVersion);
+			if (_OwnFields != null && !IsSignedAsDeleted)
+				_OwnFields.Save(ISObject.IDISObject);
 		}
 	}
 }

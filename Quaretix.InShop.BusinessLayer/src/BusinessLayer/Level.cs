@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using Quaretix.InShop.BusinessLayer.FileRemoving;
 using Quaretix.InShop.MicroCore;
+using Quaretix.InShop.Misc.Exceptions;
 
 namespace Quaretix.InShop.BusinessLayer
 {
@@ -25,6 +26,7 @@ namespace Quaretix.InShop.BusinessLayer
 		private LevelLangAttrsCollection _LevelLangAttrs = null;
 		private InlevelsCollection _Inlevels = null;
 		private ProductCollection _ProductsInLevel = null;
+		private ProductSaveRuleCollection _ProductSaveRules = null;
 		private string _SavedThumbnail = null;
 		private string _SavedPicture = null;
 
@@ -221,6 +223,16 @@ namespace Quaretix.InShop.BusinessLayer
 				attrs.IDLevel = IDLevel;
 			LevelLangAttrs.Add(attrs);
 			return attrs;
+		}
+
+		protected override BasicCollection LangTexts
+		{
+			get { return LevelLangAttrs; }
+		}
+
+		protected override BaseBusinessObject AddLangTexts(Language language)
+		{
+			return AddNewLanguageAttrs(language);
 		}
 
 		/// <summary>
@@ -486,6 +498,37 @@ namespace Quaretix.InShop.BusinessLayer
 
 		#endregion
 
+		#region Product save rules
+
+		/// <summary>
+		/// Pravidla pro vyrobky urovne (kolekce LevelProductSaveRules); pridana se ulozi s urovni.
+		/// </summary>
+		public ProductSaveRuleCollection ProductSaveRules
+		{
+			get
+			{
+				if (_ProductSaveRules == null)
+				{
+					_ProductSaveRules = new ProductSaveRuleCollection(_BusinessCore, "LevelProductSaveRules", this);
+					_ProductSaveRules.ManuallyFilled = IsNew;
+				}
+				return _ProductSaveRules;
+			}
+		}
+
+		/// <summary>
+		/// Nektera podurovne (do libovolne hloubky) ma aktivni pravidlo pro vyrobky.
+		/// </summary>
+		private bool HasActiveRuleBelow()
+		{
+			for (int i = 0; i < ChildLevels.Count; i++)
+				if (ChildLevels[i].ProductSaveRules.IsAnyActive() || ChildLevels[i].HasActiveRuleBelow())
+					return true;
+			return false;
+		}
+
+		#endregion
+
 		#region Discounts
 
 		/// <summary>
@@ -576,17 +619,41 @@ namespace Quaretix.InShop.BusinessLayer
 			_LevelLangAttrs = null;
 			_Inlevels = null;
 			_ProductsInLevel = null;
+			_ProductSaveRules = null;
 		}
 
 		/// <summary>
-		/// Jazykove udaje se ukladaji po urovni (potrebuji jeji klic); smazana uroven smaze i je a
-		/// zarazeni vyrobku. Nahrazeny obrazek nebo nahled preda mazaci souboru (ILevelPictureRemover).
+		/// Smazani odmitne jako databaze (ESQLError s kodem chyby): posledni oddeleni obchodu, posledni kategorizaci
+		/// oddeleni a uroven, ktera nebo jejiz podurovne maji aktivni pravidlo pro vyrobky.
+		/// </summary>
+		private void CheckDeleting()
+		{
+			if (Type == TYPE_DEPARTMENT || Type == TYPE_CATEGORIZATION)
+			{
+				object count = _BusinessCore.DBEngineMod.ExecuteScalar(CommandType.Text,
+					"SELECT COUNT(*) FROM [Level] WHERE [intIDParentLevel] = @IDParentLevel AND [intType] = @Type",
+					new SqlParameter("@IDParentLevel", IDParentLevel), new SqlParameter("@Type", Type));
+				if (System.Convert.ToInt32(count) <= 1)
+					throw new ESQLError(Type == TYPE_DEPARTMENT ? "EDELETELASTDEPARTMENT" : "EDELETELASTCATEGORIZATION");
+			}
+			if (ProductSaveRules.IsAnyActive())
+				throw new ESQLError("EACTIVESAVERULEINCATEGORY");
+			if (HasActiveRuleBelow())
+				throw new ESQLError("EACTIVESAVERULEINSUBCATEGORY");
+		}
+
+		/// <summary>
+		/// Jazykove udaje a pravidla pro vyrobky se ukladaji po urovni (potrebuji jeji klic); smazana uroven
+		/// smaze i je a zarazeni vyrobku. Nahrazeny obrazek nebo nahled preda mazaci souboru (ILevelPictureRemover).
 		/// </summary>
 		protected override void SaveAttrs(bool CheckVersion)
 		{
 			bool wasNew = IsNew;
 			if (IsSignedAsDeleted && !wasNew)
 			{
+				CheckDeleting();
+				ProductSaveRules.ClearItems();
+				ProductSaveRules.SaveCollection(CheckVersion);
 				LevelLangAttrs.ClearItems();
 				LevelLangAttrs.SaveCollection(CheckVersion);
 				Inlevels.ClearItems();
@@ -602,6 +669,13 @@ namespace Quaretix.InShop.BusinessLayer
 						_LevelLangAttrs[i].IDLevel = IDLevel;
 				_LevelLangAttrs.SaveCollection(CheckVersion);
 			}
+			if (_ProductSaveRules != null)
+			{
+				for (int i = 0; i < _ProductSaveRules.Count; i++)
+					if (_ProductSaveRules[i].IDLevel != IDLevel)
+						_ProductSaveRules[i].IDLevel = IDLevel;
+				_ProductSaveRules.SaveCollection(CheckVersion);
+			}
 			RemoveReplacedPicture(_SavedThumbnail, Thumbnail, BusinessCore.EnumProductPicture.Thumbnail);
 			RemoveReplacedPicture(_SavedPicture, Picture, BusinessCore.EnumProductPicture.Picture);
 			_SavedThumbnail = Thumbnail;
@@ -614,6 +688,7 @@ namespace Quaretix.InShop.BusinessLayer
 				_ParentLevels = null;
 				_Inlevels = null;
 				_ProductsInLevel = null;
+				_ProductSaveRules = null;
 			}
 		}
 
