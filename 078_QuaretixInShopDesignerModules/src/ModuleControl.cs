@@ -23,11 +23,25 @@ namespace Quaretix.InShop.Designer.Modules
 			splitContainer.Name = "splitContainer";
 			splitContainer.Dock = DockStyle.Fill;
 			splitContainer.FixedPanel = FixedPanel.Panel1;
-			splitContainer.SplitterDistance = 340;
+			// strom dostane svou sirku, az je okno dost siroke (pri vytvoreni ma vychozi velikost)
+			splitContainer.SizeChanged += splitContainer_SizeChanged;
 			Controls.Add(splitContainer);
 			Name = "ModuleControl";
 			Size = new System.Drawing.Size(900, 600);
 		}
+
+		private void splitContainer_SizeChanged(object sender, EventArgs e)
+		{
+			if (splitContainer.Width <= TreeWidth + splitContainer.Panel2MinSize + splitContainer.SplitterWidth)
+				return;
+			splitContainer.SizeChanged -= splitContainer_SizeChanged;
+			splitContainer.SplitterDistance = TreeWidth;
+		}
+
+		/// <summary>
+		/// Sirka stromu katalogu.
+		/// </summary>
+		private const int TreeWidth = 340;
 
 		public CategoryTreeViewControl CategoryTreeViewControl
 		{
@@ -63,8 +77,9 @@ namespace Quaretix.InShop.Designer.Modules
 			categoriesCodebook.ModuleID = InstanceInfo.ModuleInstance.ModuleUniqueID;
 			categoriesCodebook.DataGrid.VisibleColumns = new string[] { "name" };
 			categoriesCodebook.DataGrid.ColumnHeaders = new string[] { infrastructure.LanguageManager.GetString(473) };
-			CodebookHelper.InstantiateCodebook(splitContainer.Panel2, true, categoriesCodebook, false, infrastructure, InstanceInfo.Invoker,
-				new CodebookParameter("CategoryTreeView", categoryTreeViewControl.CategoryTreeView));
+			// strom musi mit seznam drive nez infrastrukturu: s ni muze seznam hned nacitat data
+			categoriesCodebook.CategoryTreeView = categoryTreeViewControl.CategoryTreeView;
+			CodebookHelper.InstantiateCodebook(splitContainer.Panel2, true, categoriesCodebook, false, infrastructure, InstanceInfo.Invoker);
 			showChildrenOfSelectedLevel();
 			categoryTreeViewControl.CategoryTreeView.AfterSelect += categoryTreeView_AfterSelect;
 		}
