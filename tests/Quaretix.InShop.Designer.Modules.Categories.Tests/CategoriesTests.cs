@@ -1,0 +1,193 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.Designer.Codebooks;
+using Quaretix.InShop.Designer.GUI.Components;
+using Xunit;
+
+namespace Quaretix.InShop.Designer.Modules.Tests
+{
+	/// <summary>
+	/// The categories module (078) opened from its agenda tree item: departments, categorizations and categories
+	/// of the catalogue in its tree, the list of a level's children and the level editor; the level selection it gives
+	/// other modules.
+	/// </summary>
+	[Collection("Marketing")]
+	public class CategoriesTests
+	{
+		private static readonly Guid CategoriesId = new Guid("{2691A3A4-0AF7-462b-9BC8-71919F7EB9AF}");
+		private readonly MarketingDesigner designer;
+		private readonly Language english;
+
+		public CategoriesTests(MarketingDesigner designer)
+		{
+			this.designer = designer;
+			BusinessCore core = designer.Infrastructure.BusinessCore;
+			english = core.GetLanguages().Cast<Language>().FirstOrDefault(l => l.Code == "EN");
+			if (english == null)
+			{
+				english = new Language(core);
+				english.Name = "English";
+				english.Code = "EN";
+				english.Save();
+			}
+		}
+
+		/// <summary>
+		/// Runs action while a timer answers the modal windows opening meanwhile, one answer each in turn; returns
+		/// the texts of the answered windows.
+		/// </summary>
+		private static List<string> AnswerModals(Action action, params Action<Form>[] answers)
+		{
+			List<string> texts = new List<string>();
+			Queue<Action<Form>> queue = new Queue<Action<Form>>(answers);
+			List<Form> answered = new List<Form>();
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += (sender, e) =>
+			{
+				Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && !answered.Contains(f));
+				if (form == null || queue.Count == 0)
+					return;
+				answered.Add(form);
+				texts.Add(string.Join("\n", MarketingDesigner.Descendants(form).Select(c => c.Text)));
+				queue.Dequeue()(form);
+			};
+			timer.Start();
+			try
+			{
+				action();
+			}
+			finally
+			{
+				timer.Dispose();
+			}
+			Assert.Empty(queue);
+			return texts;
+		}
+
+		private static Action<Form> Press(string button)
+		{
+			return form => MarketingDesigner.Find<Button>(form, button).PerformClick();
+		}
+
+		private static TreeView Tree(UserControl view)
+		{
+			return MarketingDesigner.Descendants(view).OfType<TreeView>().Single(t => t.GetType().Name == "AVCategoryTreeView");
+		}
+
+		private static BaseCodebook Codebook(UserControl view)
+		{
+			return MarketingDesigner.Descendants(view).OfType<BaseCodebook>().Single();
+		}
+
+		/// <summary>
+		/// Types a name into the editor's name box and leaves it, as the user does before the next step.
+		/// </summary>
+		private static void TypeName(Form form, string name)
+		{
+			AVLabeledEdit edit = MarketingDesigner.Find<AVLabeledEdit>(form, "leCategoryName");
+			form.Activate();
+			edit.Focus();
+			Application.DoEvents();
+			edit.Text = name;
+			MarketingDesigner.Find<Button>(form, "btnCancel").Focus();
+			Application.DoEvents();
+		}
+
+		private static MasterEditForm OpenedEditor()
+		{
+			return Application.OpenForms.OfType<MasterEditForm>().Single(f => f.Visible);
+		}
+
+		private static TreeNode Node(TreeView tree, string text)
+		{
+			return MarketingDesigner.Descendants(tree).Count() >= 0 ? find(tree.Nodes, text) : null;
+		}
+
+		private static TreeNode find(TreeNodeCollection nodes, string text)
+		{
+			foreach (TreeNode node in nodes)
+			{
+				if (node.Text.Trim() == text)
+					return node;
+				TreeNode found = find(node.Nodes, text);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		[Fact]
+		public void DepartmentNamedPerLanguageAndItsOrderedCategoriesAreSavedAndShownInTheTree()
+		{
+			UserControl view = designer.Open(CategoriesId);
+			try
+			{
+				((ToolStripDropDownButton)MarketingDesigner.FindItem(view, "tsbView")).DropDownItems["tsbiComplete"].PerformClick();
+				TreeView tree = Tree(view);
+				BaseCodebook codebook = Codebook(view);
+				tree.SelectedNode = tree.Nodes[0];
+
+				// a department under the root, named in Czech and in English
+				MarketingDesigner.FindItem(codebook, "btnAdd").PerformClick();
+				MasterEditForm editor = OpenedEditor();
+				TypeName(editor, "Potraviny");
+				AnswerModals(() => MarketingDesigner.FindItem(editor, "tsbAddLangAttr").PerformClick(), form =>
+				{
+					AVDataGrid grid = MarketingDesigner.Descendants(form).OfType<AVDataGrid>().Single();
+					grid.ClearSelection();
+					for (int row = 0; row < grid.RowCount; row++)
+						grid.Rows[row].Selected = Convert.ToString(grid.Rows[row].Cells[0].Value) == "English";
+					MarketingDesigner.Find<Button>(form, "btnOK").PerformClick();
+				});
+				TypeName(editor, "Groceries");
+				AnswerModals(() => MarketingDesigner.Find<Button>(editor, "btnOK").PerformClick(), Press("yesButton"));
+				Assert.True(editor.IsDisposed);
+				TreeNode department = Node(tree, "Potraviny");
+				Assert.Same(tree.Nodes[0], department.Parent);
+
+				// two categories in the department's categorization (created with it), the second moved first
+				tree.SelectedNode = department.Nodes.Cast<TreeNode>().Single();
+				foreach (string name in new[] { "Pečivo", "Mléko" })
+				{
+					MarketingDesigner.FindItem(codebook, "btnAdd").PerformClick();
+					editor = OpenedEditor();
+					TypeName(editor, name);
+					AnswerModals(() => MarketingDesigner.Find<Button>(editor, "btnOK").PerformClick(), Press("yesButton"));
+				}
+				TreeNode categorization = Node(tree, "Main categorization");
+				Assert.Equal(new[] { "Pečivo", "Mléko" }, categorization.Nodes.Cast<TreeNode>().Select(n => n.Text.Trim()));
+				Assert.Equal(2, codebook.DataGrid.RowCount);
+				tree.SelectedNode = Node(tree, "Mléko");
+				MarketingDesigner.FindItem(view, "tsbUp").PerformClick();
+				Assert.Equal(new[] { "Mléko", "Pečivo" }, Node(tree, "Main categorization").Nodes.Cast<TreeNode>().Select(n => n.Text.Trim()));
+			}
+			finally
+			{
+				designer.Close(CategoriesId);
+			}
+
+			// saved: the department's names per language, the categories under the categorization in their order
+			BusinessCore core = designer.Infrastructure.BusinessCore;
+			core.ReleaseLevelRoot();
+			Level saved = core.GetLevelRoot().ChildLevels.Cast<Level>().Single(l => l.Type == Level.TYPE_DEPARTMENT && l.GetLevelLangAttrs(english.IDLanguage) != null);
+			Assert.Equal("Potraviny", saved.GetLevelLangAttrs(designer.Infrastructure.DefaultLanguage).Name);
+			Assert.Equal("Groceries", saved.GetLevelLangAttrs(english).Name);
+			Level savedCategorization = saved.ChildLevels.Cast<Level>().Single();
+			Assert.Equal(Level.TYPE_CATEGORIZATION, savedCategorization.Type);
+			List<Level> categories = savedCategorization.ChildLevels.Cast<Level>().OrderBy(l => l.Ordering).ToList();
+			Assert.Equal(new[] { "Mléko", "Pečivo" }, categories.Select(l => l.Name));
+			Assert.All(categories, l => Assert.Equal(Level.TYPE_LEVEL, l.Type));
+		}
+
+		private static string Describe(TreeNodeCollection nodes, string indent)
+		{
+			string s = "";
+			foreach (TreeNode n in nodes)
+				s += indent + n.Text + "\n" + Describe(n.Nodes, indent + "  ");
+			return s;
+		}
+	}
+}
