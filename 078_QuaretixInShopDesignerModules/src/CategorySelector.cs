@@ -59,6 +59,7 @@ namespace Quaretix.InShop.Designer.Modules
 			private readonly Button btnOK = new Button();
 			private readonly Button btnCancel = new Button();
 			private readonly List<EnumLevelType> forbiddenLevels;
+			private Level selectedLevel;
 
 			public CategorySelectForm(DesignerInfrastructure infrastructure, Level initialLevel, List<EnumLevelType> forbiddenLevels)
 			{
@@ -114,16 +115,16 @@ namespace Quaretix.InShop.Designer.Modules
 			}
 
 			/// <summary>
-			/// Vybrana uroven, koren stromu je koren katalogu.
+			/// Uroven vybrana ve stromu (i po zavreni dialogu), koren stromu je koren katalogu.
 			/// </summary>
 			public Level SelectedLevel
 			{
-				get { return treeView.GetSelectedLevel(); }
+				get { return selectedLevel; }
 			}
 
 			private void updateButtons()
 			{
-				Level level = treeView.GetSelectedLevel();
+				Level level = selectedLevel = treeView.GetSelectedLevel();
 				EnumLevelType? type = level != null ? GetLevelType(level) : null;
 				btnOK.Enabled = level != null && !(type.HasValue && forbiddenLevels.Contains(type.Value));
 			}

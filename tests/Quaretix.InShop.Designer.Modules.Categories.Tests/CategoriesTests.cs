@@ -119,13 +119,41 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			return null;
 		}
 
+		/// <summary>
+		/// A department with one categorization holding the given categories, made through the business layer.
+		/// </summary>
+		private Level Department(string name, params string[] categories)
+		{
+			BusinessCore core = designer.Infrastructure.BusinessCore;
+			core.ReleaseLevelRoot();
+			Level department = core.GetLevelRoot().CreateSubLevel();
+			department.Name = name;
+			department.Save();
+			Level categorization = department.CreateSubLevel();
+			categorization.Name = name + " - members";
+			categorization.Save();
+			foreach (string category in categories)
+			{
+				Level level = categorization.CreateSubLevel();
+				level.Name = category;
+				level.Save();
+			}
+			core.ReleaseLevelRoot();
+			return department;
+		}
+
+		private static void FullView(UserControl view)
+		{
+			((ToolStripDropDownButton)MarketingDesigner.FindItem(view, "tsbView")).DropDownItems["tsbiComplete"].PerformClick();
+		}
+
 		[Fact]
 		public void DepartmentNamedPerLanguageAndItsOrderedCategoriesAreSavedAndShownInTheTree()
 		{
 			UserControl view = designer.Open(CategoriesId);
 			try
 			{
-				((ToolStripDropDownButton)MarketingDesigner.FindItem(view, "tsbView")).DropDownItems["tsbiComplete"].PerformClick();
+				FullView(view);
 				TreeView tree = Tree(view);
 				BaseCodebook codebook = Codebook(view);
 				tree.SelectedNode = tree.Nodes[0];
@@ -188,6 +216,130 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			foreach (TreeNode n in nodes)
 				s += indent + n.Text + "\n" + Describe(n.Nodes, indent + "  ");
 			return s;
+		}
+
+		/// <summary>
+		/// Another module asks the "Categories" module for its level selection (as the product selection's level
+		/// switch does): the dialog starts at the given level, a level of a forbidden kind cannot be confirmed, the
+		/// chosen category is returned.
+		/// </summary>
+		[Fact]
+		public void LevelSelectionOfTheModuleAnswersAnotherModule()
+		{
+			Level department = Department("Nábytek", "Stoly", "Židle");
+			Level tables = department.ChildLevels[0].ChildLevels.Cast<Level>().Single(l => l.Name == "Stoly");
+			CategorySelectorHelper.Infrastructure = designer.Infrastructure;
+			bool departmentRefused = false;
+			Level chosen = null;
+			AnswerModals(() => chosen = CategorySelectorHelper.ShowDialog(null, tables, new List<EnumLevelType> { EnumLevelType.Department }), form =>
+			{
+				TreeView tree = MarketingDesigner.Find<TreeView>(form, "treeView");
+				Button ok = MarketingDesigner.Find<Button>(form, "btnOK");
+				Assert.Equal("Stoly", tree.SelectedNode.Text.Trim());
+				tree.SelectedNode = Node(tree, "Nábytek");
+				departmentRefused = !ok.Enabled;
+				tree.SelectedNode = Node(tree, "Židle");
+				ok.PerformClick();
+			});
+			Assert.True(departmentRefused);
+			Assert.Equal("Židle", chosen.Name);
+			Assert.Equal(Level.TYPE_LEVEL, chosen.Type);
+		}
+
+		/// <summary>
+		/// A level without a name in one of its languages is not saved: the editor says so and stays open.
+		/// </summary>
+		[Fact]
+		public void LevelWithoutNameIsNotSaved()
+		{
+			BusinessCore core = designer.Infrastructure.BusinessCore;
+			core.ReleaseLevelRoot();
+			int departments = core.GetLevelRoot().ChildLevels.Count;
+			UserControl view = designer.Open(CategoriesId);
+			try
+			{
+				FullView(view);
+				TreeView tree = Tree(view);
+				tree.SelectedNode = tree.Nodes[0];
+				MarketingDesigner.FindItem(Codebook(view), "btnAdd").PerformClick();
+				MasterEditForm editor = OpenedEditor();
+				TypeName(editor, "   ");
+				List<string> messages = AnswerModals(() => MarketingDesigner.Find<Button>(editor, "btnOK").PerformClick(), Press("yesButton"), Press("okButton"));
+				Assert.Contains("Enter the category name", messages[1]);
+				Assert.False(editor.IsDisposed);
+				AnswerModals(() => MarketingDesigner.Find<Button>(editor, "btnCancel").PerformClick(), Press("noButton"));
+			}
+			finally
+			{
+				designer.Close(CategoriesId);
+			}
+			core.ReleaseLevelRoot();
+			Assert.Equal(departments, core.GetLevelRoot().ChildLevels.Count);
+		}
+
+		/// <summary>
+		/// The only categorization of a department is not deleted: the tree tells why and shows it still.
+		/// </summary>
+		[Fact]
+		public void LastCategorizationOfDepartmentIsNotDeleted()
+		{
+			Level department = Department("Zahrada");
+			UserControl view = designer.Open(CategoriesId);
+			try
+			{
+				FullView(view);
+				TreeView tree = Tree(view);
+				tree.SelectedNode = Node(tree, "Zahrada - members");
+				List<string> messages = AnswerModals(() => MarketingDesigner.FindItem(view, "tsbDelete").PerformClick(), Press("yesButton"), Press("okButton"));
+				Assert.Contains("cannot remove categorization", messages[1]);
+				Assert.NotNull(Node(tree, "Zahrada - members"));
+			}
+			finally
+			{
+				designer.Close(CategoriesId);
+			}
+			Assert.NotNull(designer.Infrastructure.BusinessCore.GetLevel(department.ChildLevels[0].IDLevel, false));
+		}
+
+		/// <summary>
+		/// With the right to see the catalogue but not to change it, the tree and the list offer no changes and the
+		/// tree's own handlers refuse them.
+		/// </summary>
+		[Fact]
+		public void WithoutTheRightToChangeTheCatalogueNothingIsCreated()
+		{
+			Department("Drogerie", "Mýdla");
+			Action logBack = designer.LoginWithRights("MANAGER.CATALOGUE");
+			try
+			{
+				UserControl view = designer.Open(CategoriesId);
+				try
+				{
+					FullView(view);
+					TreeView tree = Tree(view);
+					TreeNode soaps = Node(tree, "Mýdla");
+					tree.SelectedNode = soaps;
+					Assert.False(MarketingDesigner.FindItem(view, "tsbAdd").Visible);
+					Assert.False(MarketingDesigner.FindItem(view, "tsbDelete").Visible);
+					Assert.False(MarketingDesigner.FindItem(Codebook(view), "btnAdd").Enabled);
+					Control treeControl = MarketingDesigner.Find<Control>(view, "categoryTreeViewControl");
+					treeControl.GetType().GetMethod("tsmiCategory_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+						.Invoke(treeControl, new object[] { null, EventArgs.Empty });
+					Assert.Equal(0, Node(tree, "Mýdla").Nodes.Count);
+				}
+				finally
+				{
+					designer.Close(CategoriesId);
+				}
+			}
+			finally
+			{
+				logBack();
+			}
+			BusinessCore core = designer.Infrastructure.BusinessCore;
+			core.ReleaseLevelRoot();
+			Level soapsSaved = core.GetLevelRoot().ChildLevels.Cast<Level>().Single(l => l.Name == "Drogerie").ChildLevels[0].ChildLevels[0];
+			Assert.Equal(0, soapsSaved.ChildLevels.Count);
 		}
 	}
 }
