@@ -1445,7 +1445,7 @@ namespace Quaretix.InShop.Designer.Modules
             | System.Windows.Forms.AnchorStyles.Right)));
 			this.clPropertyKinds.CheckOnCheckBoxOnly = false;
 			this.clPropertyKinds.CheckOnDoubleClick = true;
-			this.clPropertyKinds.FormatString = "{0}";
+			this.clPropertyKinds.FormatString = "";
 			this.clPropertyKinds.FormattingEnabled = true;
 			this.clPropertyKinds.HighlightedItem = -1;
 			this.clPropertyKinds.HighlightedItems = ((System.Collections.Generic.List<int>)(resources.GetObject("clPropertyKinds.HighlightedItems")));

@@ -341,5 +341,44 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			Level soapsSaved = core.GetLevelRoot().ChildLevels.Cast<Level>().Single(l => l.Name == "Drogerie").ChildLevels[0].ChildLevels[0];
 			Assert.Equal(0, soapsSaved.ChildLevels.Count);
 		}
+
+		/// <summary>
+		/// A category saved with a rule flagging its products and a custom text keeps both; while the rule is active
+		/// the category is not deleted.
+		/// </summary>
+		[Fact]
+		public void CategoryWithActiveProductRuleIsSavedWithItsCustomFieldsAndNotDeleted()
+		{
+			Department("Hračky");
+			UserControl view = designer.Open(CategoriesId);
+			try
+			{
+				FullView(view);
+				TreeView tree = Tree(view);
+				tree.SelectedNode = Node(tree, "Hračky - members");
+				MarketingDesigner.FindItem(Codebook(view), "btnAdd").PerformClick();
+				MasterEditForm editor = OpenedEditor();
+				TypeName(editor, "Panenky");
+				MarketingDesigner.FindItem(editor, "btnAddRule").PerformClick();
+				MarketingDesigner.Find<AVLabeledEdit>(editor, "leOwnText1").Text = "Výprodej";
+				AnswerModals(() => MarketingDesigner.Find<Button>(editor, "btnOK").PerformClick(), Press("yesButton"));
+				Assert.True(editor.IsDisposed);
+
+				tree.SelectedNode = Node(tree, "Panenky");
+				AnswerModals(() => MarketingDesigner.FindItem(view, "tsbDelete").PerformClick(), Press("yesButton"), Press("okButton"));
+				Assert.NotNull(Node(tree, "Panenky"));
+			}
+			finally
+			{
+				designer.Close(CategoriesId);
+			}
+			BusinessCore core = designer.Infrastructure.BusinessCore;
+			core.ReleaseLevelRoot();
+			Level dolls = core.GetLevelRoot().ChildLevels.Cast<Level>().Single(l => l.Name == "Hračky").ChildLevels[0].ChildLevels.Cast<Level>().Single();
+			ProductSaveRule rule = Assert.IsType<ProductSaveRule>(Assert.Single(dolls.ProductSaveRules.Cast<ProductSaveRule>()));
+			Assert.Equal(ProductFlag.New.ToString(), rule.Flag);
+			Assert.True(rule.Active);
+			Assert.Equal("Výprodej", dolls.OwnFields["Text1", designer.Infrastructure.DefaultLanguage.IDLanguage]);
+		}
 	}
 }
