@@ -15,6 +15,10 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		/// <summary>Obrazek vyplni cely panel se zachovanim pomeru stran (presah se orizne).</summary>
 		Cover,
 		// name the category detail (078) uses
-		TOPLEFT = TopLeft
+		TOPLEFT = TopLeft,
+		/// <summary>
+		/// Vlevo nahore (jmeno z navrhare panelu 096).
+		/// </summary>
+		ImageAlignLeftUp = TopLeft
 	}
 }

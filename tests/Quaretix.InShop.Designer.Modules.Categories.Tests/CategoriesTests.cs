@@ -376,7 +376,8 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			core.ReleaseLevelRoot();
 			Level dolls = core.GetLevelRoot().ChildLevels.Cast<Level>().Single(l => l.Name == "Hračky").ChildLevels[0].ChildLevels.Cast<Level>().Single();
 			ProductSaveRule rule = Assert.IsType<ProductSaveRule>(Assert.Single(dolls.ProductSaveRules.Cast<ProductSaveRule>()));
-			Assert.Equal(ProductFlag.New.ToString(), rule.Flag);
+			Assert.Equal(ProductFlag.New.ToString(), rule.TargetProperty);
+			Assert.Equal("True", rule.TargetValue);
 			Assert.True(rule.Active);
 			Assert.Equal("Výprodej", dolls.OwnFields["Text1", designer.Infrastructure.DefaultLanguage.IDLanguage]);
 		}

@@ -501,7 +501,8 @@ namespace Quaretix.InShop.BusinessLayer
 		#region Product save rules
 
 		/// <summary>
-		/// Pravidla pro vyrobky urovne (kolekce LevelProductSaveRules); pridana se ulozi s urovni.
+		/// Pravidla ukladani vyrobku, ktera patri urovni (kolekce LevelProductSaveRules: ProductSaveRule.IDISObject je
+		/// ISObject urovne); pridana se ulozi s urovni.
 		/// </summary>
 		public ProductSaveRuleCollection ProductSaveRules
 		{
@@ -652,7 +653,9 @@ namespace Quaretix.InShop.BusinessLayer
 			if (IsSignedAsDeleted && !wasNew)
 			{
 				CheckDeleting();
-				ProductSaveRules.ClearItems();
+				// neaktivni pravidla smazane urovne se oznaci ke zruseni (smaze je server obchodu)
+				for (int i = 0; i < ProductSaveRules.Count; i++)
+					ProductSaveRules[i].Removing = true;
 				ProductSaveRules.SaveCollection(CheckVersion);
 				LevelLangAttrs.ClearItems();
 				LevelLangAttrs.SaveCollection(CheckVersion);
@@ -672,8 +675,8 @@ namespace Quaretix.InShop.BusinessLayer
 			if (_ProductSaveRules != null)
 			{
 				for (int i = 0; i < _ProductSaveRules.Count; i++)
-					if (_ProductSaveRules[i].IDLevel != IDLevel)
-						_ProductSaveRules[i].IDLevel = IDLevel;
+					if (_ProductSaveRules[i].IDISObject != ISObject.IDISObject)
+						_ProductSaveRules[i].IDISObject = ISObject.IDISObject;
 				_ProductSaveRules.SaveCollection(CheckVersion);
 			}
 			RemoveReplacedPicture(_SavedThumbnail, Thumbnail, BusinessCore.EnumProductPicture.Thumbnail);

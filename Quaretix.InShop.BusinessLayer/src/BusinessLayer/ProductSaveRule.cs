@@ -1,13 +1,12 @@
+using System;
 using Quaretix.InShop.MicroCore;
 
 namespace Quaretix.InShop.BusinessLayer
 {
 	/// <summary>
-	/// Pravidlo pro vyrobky urovne (tabulka ProductSaveRule, "priznaky zbozi"): vyrobkum zarazenym do urovne se
-	/// pri ulozeni nastavi priznak Flag (jmeno ProductFlag) na FlagValue; neaktivni pravidlo se nepouziva. Uroven s
-	/// aktivnim pravidlem nelze smazat.
+	/// Pravidlo ukladani vyrobku (tabulka ProductSaveRule): vyrobkum, jejichz vlastnost ConditionProperty je s hodnotou ConditionValue ve vztahu ConditionOperator (EnumSearchOperator), nastavi vlastnost TargetProperty na TargetValue; pravidlo typu switch-case (Cases) nastavi cilovou vlastnost podle hodnoty podminkove vlastnosti. UsedOn je cas posledniho pouziti na vsechny vyrobky, Removing pravidlo ke zruseni.
 	/// </summary>
-	public class ProductSaveRule : ISObjectBase
+	public class ProductSaveRule : BaseBusinessObject
 	{
 		private ProductSaveRuleAttributes _Attributes = new ProductSaveRuleAttributes();
 
@@ -21,34 +20,93 @@ namespace Quaretix.InShop.BusinessLayer
 			set { _Attributes.IDProductSaveRule = SetAttrribute(ref _Attributes.IDProductSaveRule, value); }
 		}
 
-		public int IDLevel
+		public int IDISObjectType
 		{
-			get { CheckAttributes("IDLevel"); return _Attributes.IDLevel; }
-			set { _Attributes.IDLevel = SetAttrribute(ref _Attributes.IDLevel, value); }
+			get { CheckAttributes("IDISObjectType"); return _Attributes.IDISObjectType; }
+			set { _Attributes.IDISObjectType = SetAttrribute(ref _Attributes.IDISObjectType, value); }
 		}
 
-		/// <summary>
-		/// Jmeno nastavovaneho priznaku vyrobku (ProductFlag).
-		/// </summary>
-		public string Flag
+		public string Name
 		{
-			get { CheckAttributes("Flag"); return _Attributes.Flag; }
-			set { _Attributes.Flag = SetAttrribute(ref _Attributes.Flag, value); }
+			get { CheckAttributes("Name"); return _Attributes.Name; }
+			set { _Attributes.Name = SetAttrribute(ref _Attributes.Name, value); }
 		}
 
-		/// <summary>
-		/// Hodnota, na kterou se priznak nastavi.
-		/// </summary>
-		public bool FlagValue
+		public string ConditionProperty
 		{
-			get { CheckAttributes("FlagValue"); return _Attributes.FlagValue; }
-			set { _Attributes.FlagValue = SetAttrribute(ref _Attributes.FlagValue, value); }
+			get { CheckAttributes("ConditionProperty"); return _Attributes.ConditionProperty; }
+			set { _Attributes.ConditionProperty = SetAttrribute(ref _Attributes.ConditionProperty, value); }
+		}
+
+		public int ConditionOperator
+		{
+			get { CheckAttributes("ConditionOperator"); return _Attributes.ConditionOperator; }
+			set { _Attributes.ConditionOperator = SetAttrribute(ref _Attributes.ConditionOperator, value); }
+		}
+
+		public string ConditionValue
+		{
+			get { CheckAttributes("ConditionValue"); return _Attributes.ConditionValue; }
+			set { _Attributes.ConditionValue = SetAttrribute(ref _Attributes.ConditionValue, value); }
+		}
+
+		public string TargetProperty
+		{
+			get { CheckAttributes("TargetProperty"); return _Attributes.TargetProperty; }
+			set { _Attributes.TargetProperty = SetAttrribute(ref _Attributes.TargetProperty, value); }
+		}
+
+		public string TargetValue
+		{
+			get { CheckAttributes("TargetValue"); return _Attributes.TargetValue; }
+			set { _Attributes.TargetValue = SetAttrribute(ref _Attributes.TargetValue, value); }
+		}
+
+		public string Cases
+		{
+			get { CheckAttributes("Cases"); return _Attributes.Cases; }
+			set { _Attributes.Cases = SetAttrribute(ref _Attributes.Cases, value); }
 		}
 
 		public bool Active
 		{
 			get { CheckAttributes("Active"); return _Attributes.Active; }
 			set { _Attributes.Active = SetAttrribute(ref _Attributes.Active, value); }
+		}
+
+		public bool Removing
+		{
+			get { CheckAttributes("Removing"); return _Attributes.Removing; }
+			set { _Attributes.Removing = SetAttrribute(ref _Attributes.Removing, value); }
+		}
+
+		public DateTime UsedOn
+		{
+			get { CheckAttributes("UsedOn"); return _Attributes.UsedOn; }
+			set { _Attributes.UsedOn = SetAttrribute(ref _Attributes.UsedOn, value); }
+		}
+
+		public DateTime ChangedOn
+		{
+			get { CheckAttributes("ChangedOn"); return _Attributes.ChangedOn; }
+			set { _Attributes.ChangedOn = SetAttrribute(ref _Attributes.ChangedOn, value); }
+		}
+
+		/// <summary>
+		/// ISObject objektu, kteremu pravidlo patri (uroven katalogu, Level.ProductSaveRules).
+		/// </summary>
+		public int IDISObject
+		{
+			get { CheckAttributes("IDISObject"); return _Attributes.IDISObject; }
+			set { _Attributes.IDISObject = SetAttrribute(ref _Attributes.IDISObject, value); }
+		}
+
+		/// <summary>
+		/// Pravidlo uz bylo pouzito na vsechny vyrobky.
+		/// </summary>
+		public bool IsUsed
+		{
+			get { return UsedOn != DateTime.MinValue && UsedOn != Quaretix.InShop.DatabaseLayer.DBEngine.DATETIME_NULL_VALUE; }
 		}
 
 		public ProductSaveRule(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }

@@ -1,7 +1,9 @@
+using System;
+
 namespace Quaretix.InShop.BusinessLayer
 {
 	/// <summary>
-	/// Pravidla pro vyrobky urovne (kolekce LevelProductSaveRules, vlastnik je uroven).
+	/// Pravidla ukladani objektu jednoho typu ISObjectu.
 	/// </summary>
 	public class ProductSaveRuleCollection : BasicCollection
 	{
@@ -17,12 +19,12 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
-		/// Nektere pravidlo je aktivni.
+		/// Nektere pravidlo je aktivni (a neni ke zruseni).
 		/// </summary>
 		public bool IsAnyActive()
 		{
 			for (int i = 0; i < Count; i++)
-				if (this[i].Active)
+				if (this[i].Active && !this[i].Removing)
 					return true;
 			return false;
 		}

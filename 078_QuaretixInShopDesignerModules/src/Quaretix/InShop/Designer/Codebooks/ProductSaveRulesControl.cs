@@ -7,9 +7,10 @@ using Quaretix.InShop.Designer.Modules;
 namespace Quaretix.InShop.Designer.Codebooks
 {
 	/// <summary>
-	/// Pravidla pro vyrobky urovne (Rules, vlastnik RulesOwner): ktery priznak vyrobku (ProductFlag) se vyrobkum
-	/// urovne nastavi, na jakou hodnotu a zda pravidlo plati. Zmeny se zapisuji do pravidel (ulozi se s urovni) a
-	/// hlasi udalosti DataChanged; ReadOnly zmeny nedovoli.
+	/// Pravidla ukladani vyrobku urovne (Rules, vlastnik RulesOwner): ktery priznak vyrobku (ProductFlag, cilova
+	/// vlastnost pravidla) se nastavi, na jakou hodnotu a zda pravidlo plati. Zmeny se zapisuji do pravidel (ulozi
+	/// se s urovni; cas zmeny rika serveru obchodu, ze je ma pouzit znovu), odebrane pravidlo se oznaci ke zruseni.
+	/// Zmeny hlasi udalost DataChanged; ReadOnly zmeny nedovoli.
 	/// </summary>
 	public class ProductSaveRulesControl : UserControl
 	{
@@ -24,6 +25,10 @@ namespace Quaretix.InShop.Designer.Codebooks
 		private ProductSaveRuleCollection rules;
 		private bool readOnly = false;
 		private bool loading = false;
+		/// <summary>
+		/// Pravidla v radcich mrizky (bez pravidel ke zruseni).
+		/// </summary>
+		private readonly System.Collections.Generic.List<ProductSaveRule> shownRules = new System.Collections.Generic.List<ProductSaveRule>();
 
 		public event EventHandler DataChanged;
 
@@ -122,13 +127,18 @@ namespace Quaretix.InShop.Designer.Codebooks
 			try
 			{
 				dgRules.Rows.Clear();
+				shownRules.Clear();
 				if (rules == null)
 					return;
 				for (int i = 0; i < rules.Count; i++)
 				{
 					ProductSaveRule rule = rules[i];
-					string flag = Array.IndexOf(Enum.GetNames(typeof(ProductFlag)), rule.Flag) >= 0 ? rule.Flag : null;
-					dgRules.Rows.Add(flag, rule.FlagValue, rule.Active);
+					if (rule.Removing)
+						continue;
+					string flag = Array.IndexOf(Enum.GetNames(typeof(ProductFlag)), rule.TargetProperty) >= 0 ? rule.TargetProperty : null;
+					bool value;
+					dgRules.Rows.Add(flag, bool.TryParse(rule.TargetValue, out value) && value, rule.Active);
+					shownRules.Add(rule);
 				}
 			}
 			finally
@@ -146,21 +156,22 @@ namespace Quaretix.InShop.Designer.Codebooks
 
 		private void dgRules_CellValueChanged(object sender, DataGridViewCellEventArgs e)
 		{
-			if (loading || readOnly || rules == null || e.RowIndex < 0 || e.RowIndex >= rules.Count)
+			if (loading || readOnly || e.RowIndex < 0 || e.RowIndex >= shownRules.Count)
 				return;
-			ProductSaveRule rule = rules[e.RowIndex];
+			ProductSaveRule rule = shownRules[e.RowIndex];
 			object value = dgRules.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
 			if (e.ColumnIndex == colFlag.Index)
-				rule.Flag = value as string ?? string.Empty;
+				rule.TargetProperty = value as string ?? string.Empty;
 			else if (e.ColumnIndex == colFlagValue.Index)
-				rule.FlagValue = value is bool && (bool)value;
+				rule.TargetValue = (value is bool && (bool)value).ToString();
 			else if (e.ColumnIndex == colActive.Index)
 				rule.Active = value is bool && (bool)value;
+			rule.ChangedOn = DateTime.Now;
 			raiseDataChanged();
 		}
 
 		/// <summary>
-		/// Nove aktivni pravidlo urovne nastavujici priznak "novinka".
+		/// Nove aktivni pravidlo urovne pro vyrobky nastavujici priznak "novinka".
 		/// </summary>
 		private void btnAddRule_Click(object sender, EventArgs e)
 		{
@@ -168,10 +179,12 @@ namespace Quaretix.InShop.Designer.Codebooks
 				return;
 			ProductSaveRule rule = new ProductSaveRule(infrastructure.BusinessCore);
 			if (!RulesOwner.IsNew)
-				rule.IDLevel = RulesOwner.IDLevel;
-			rule.Flag = ProductFlag.New.ToString();
-			rule.FlagValue = true;
+				rule.IDISObject = RulesOwner.ISObject.IDISObject;
+			rule.IDISObjectType = (int)ISObjectTypeEnum.ISObjectTypeProduct;
+			rule.TargetProperty = ProductFlag.New.ToString();
+			rule.TargetValue = true.ToString();
 			rule.Active = true;
+			rule.ChangedOn = DateTime.Now;
 			rules.Add(rule);
 			showRules();
 			dgRules.ClearSelection();
@@ -183,7 +196,15 @@ namespace Quaretix.InShop.Designer.Codebooks
 		{
 			if (readOnly || rules == null || dgRules.SelectedRows.Count == 0)
 				return;
-			rules.Remove(dgRules.SelectedRows[0].Index);
+			ProductSaveRule rule = shownRules[dgRules.SelectedRows[0].Index];
+			if (rule.IsNew)
+				rules.Remove(rule);
+			else
+			{
+				rule.Removing = true;
+				rule.Active = false;
+				rule.ChangedOn = DateTime.Now;
+			}
 			showRules();
 			raiseDataChanged();
 		}
