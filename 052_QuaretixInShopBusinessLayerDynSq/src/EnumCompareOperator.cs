@@ -27,6 +27,8 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         NOTDEFINEDWITHVALUE,
         INRANGE,
         NOTLIKE,
+        // name the category tree (078) uses
+        LessOrEqual = LESSEQUAL,
 
         // names the shop manager (029) and the shop modules use for the same operators
         opLT = LESS,

@@ -93,6 +93,15 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
+		/// ISObject objektu, kteremu pravidlo patri (uroven katalogu, Level.ProductSaveRules).
+		/// </summary>
+		public int IDISObject
+		{
+			get { CheckAttributes("IDISObject"); return _Attributes.IDISObject; }
+			set { _Attributes.IDISObject = SetAttrribute(ref _Attributes.IDISObject, value); }
+		}
+
+		/// <summary>
 		/// Pravidlo uz bylo pouzito na vsechny vyrobky.
 		/// </summary>
 		public bool IsUsed

@@ -17,5 +17,16 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			get { return (ProductSaveRule)base[index]; }
 		}
+
+		/// <summary>
+		/// Nektere pravidlo je aktivni (a neni ke zruseni).
+		/// </summary>
+		public bool IsAnyActive()
+		{
+			for (int i = 0; i < Count; i++)
+				if (this[i].Active && !this[i].Removing)
+					return true;
+			return false;
+		}
 	}
 }
