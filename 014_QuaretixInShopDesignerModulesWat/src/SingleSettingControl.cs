@@ -516,12 +516,12 @@ namespace Quaretix.InShop.Designer.Modules.Watermarking
       // shows as index 0, while an unknown index maps to FillDown.
       switch (value)
       {
-        case PositionEnum.TopLeft: return 0;
-        case PositionEnum.TopRight: return 1;
-        case PositionEnum.Middle: return 2;
-        case PositionEnum.BottomLeft: return 3;
-        case PositionEnum.BottomRight: return 4;
-        case PositionEnum.FillDown: return 5;
+        case PositionEnum.lefttop: return 0;
+        case PositionEnum.righttop: return 1;
+        case PositionEnum.center: return 2;
+        case PositionEnum.leftbottom: return 3;
+        case PositionEnum.rightbottom: return 4;
+        case PositionEnum.leftbottomrighttop: return 5;
       }
       return 0;
     }
@@ -529,22 +529,22 @@ namespace Quaretix.InShop.Designer.Modules.Watermarking
     {
       switch (index)
       {
-        case 0: return PositionEnum.TopLeft;
-        case 1: return PositionEnum.TopRight;
-        case 2: return PositionEnum.Middle;
-        case 3: return PositionEnum.BottomLeft;
-        case 4: return PositionEnum.BottomRight;
-        case 5: return PositionEnum.FillDown;
+        case 0: return PositionEnum.lefttop;
+        case 1: return PositionEnum.righttop;
+        case 2: return PositionEnum.center;
+        case 3: return PositionEnum.leftbottom;
+        case 4: return PositionEnum.rightbottom;
+        case 5: return PositionEnum.leftbottomrighttop;
       }
-      return PositionEnum.FillDown;
+      return PositionEnum.leftbottomrighttop;
     }
 
     private int getEffectAsComboIndex(Effect value)
     {
       switch (value)
       {
-        case Effect.Transparency: return 0;
-        case Effect.Emboss: return 1;
+        case Effect.transparency: return 0;
+        case Effect.emboss: return 1;
       }
       return 0;
     }
@@ -552,10 +552,10 @@ namespace Quaretix.InShop.Designer.Modules.Watermarking
     {
       switch (index)
       {
-        case 0: return Effect.Transparency;
-        case 1: return Effect.Emboss;
+        case 0: return Effect.transparency;
+        case 1: return Effect.emboss;
       }
-      return Effect.Transparency;
+      return Effect.transparency;
     }
 
     private void showFontFamily(String family)
@@ -621,7 +621,7 @@ namespace Quaretix.InShop.Designer.Modules.Watermarking
       PositionEnum oldValue = _setting.TextPosition;
       _setting.TextPosition = comboToPosition(cbTextPosition.SelectedIndex);
       // FillDown always stores rotation 0, so a hidden rotation value cannot affect the result.
-      if (_setting.TextPosition == PositionEnum.FillDown) _setting.TextRotation = 0;
+      if (_setting.TextPosition == PositionEnum.leftbottomrighttop) _setting.TextRotation = 0;
       valueChanged("TextPosition", oldValue, _setting.TextPosition);
       showChanged(lblTextPosition, "TextPosition");
     }
@@ -1201,7 +1201,7 @@ namespace Quaretix.InShop.Designer.Modules.Watermarking
       PositionEnum oldValue = _setting.LogoPosition;
       _setting.LogoPosition = comboToPosition(cbLogoPosition.SelectedIndex);
       // Same rule as for text: FillDown always stores rotation 0.
-      if (_setting.LogoPosition == PositionEnum.FillDown) _setting.LogoRotation = 0;
+      if (_setting.LogoPosition == PositionEnum.leftbottomrighttop) _setting.LogoRotation = 0;
       valueChanged("LogoPosition", oldValue, _setting.LogoPosition);
       showChanged(lblLogoPosition, "LogoPosition");
     }

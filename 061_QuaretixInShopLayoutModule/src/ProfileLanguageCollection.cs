@@ -15,5 +15,16 @@ namespace Quaretix.InShop.LayoutModule
         {
             get { return (ProfileLanguage)base[index]; }
         }
+
+        /// <summary>
+        /// Jazyk profilu pro dany jazyk, neni-li v profilu, null.
+        /// </summary>
+        public ProfileLanguage FindBylanguage(int IDLanguage)
+        {
+            for (int i = 0; i < Count; i++)
+                if (this[i].IDLanguage == IDLanguage)
+                    return this[i];
+            return null;
+        }
     }
 }

@@ -113,6 +113,11 @@ namespace Quaretix.InShop.LayoutModule
             return value != null ? Convert.ToBoolean(value) : DefaultValue;
         }
 
+        public string GetStrTagValue(string Property)
+        {
+            return GetStrTagValue(Property, null);
+        }
+
         public string GetStrTagValue(string Property, string DefaultValue)
         {
             object value = GetTagValue(Property);

@@ -171,6 +171,23 @@ namespace Quaretix.InShop.LayoutModule
             CreateUserLanguageText(Language.IDLanguage).DefaultText = DefaultText;
         }
 
+        /// <summary>
+        /// Text jazyka v danem profilu; neni-li, zalozi ho (prazdny). Vrati ho.
+        /// </summary>
+        public UserLanguageText AddLanguageText(Language Language, Profile Profile)
+        {
+            UserLanguageText text = AllUserLanguageTexts.GetByProfileAndLang(Profile, Language);
+            if (text == null)
+            {
+                text = new UserLanguageText(_BusinessCore);
+                text.UserText = this;
+                text.IDProfile = Profile.IDProfile;
+                text.IDLanguage = Language.IDLanguage;
+                AllUserLanguageTexts.Add(text);
+            }
+            return text;
+        }
+
         public string DefaultTextCS
         {
             get { return GetDefaultText("CS"); }

@@ -53,6 +53,7 @@ namespace Quaretix.InShop.Designer.Modules
 		LargeModule = ClientArea, Layout = ClientArea, MDI = ClientArea, Plain = ClientArea, Simple = ClientArea,
 		SplitedLayout = ClientArea, Undocked = ClientArea,
 		DockPanel = DockPanelLeft,
-		None = NoLayout, Undefined = NoLayout, LaunchModule = NoLayout
+		None = ClientArea, Undefined = ClientArea,
+		LaunchModule = NoLayout
   }
 }

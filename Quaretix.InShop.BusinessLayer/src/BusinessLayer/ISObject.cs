@@ -62,6 +62,14 @@ namespace Quaretix.InShop.BusinessLayer
 			set { _Attributes.ServerUpdating = SetAttrribute(ref _Attributes.ServerUpdating, value); }
 		}
 
+		/// <summary>
+		/// Oznaci objekt za vestaveny (BuiltIn), napr. skupinu nastaveni, kterou si modul sam zalozil.
+		/// </summary>
+		public void AssignAsBultIn()
+		{
+			BuiltIn = true;
+		}
+
 		public ISObject(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }
 
 		public ISObject(BusinessCore inBusinessCore, ObjectData Data, string Property) : base(inBusinessCore, Data, Property) { }

@@ -1,0 +1,31 @@
+namespace Quaretix.InShop.Designer.Modules.GoogleAnalytics.Properties {
+	/// <summary>
+	/// The module's images (Properties/Resources.resx; blank placeholders, the originals are not available).
+	/// </summary>
+	internal class Resources {
+
+		private static global::System.Resources.ResourceManager resourceMan;
+
+		internal static global::System.Resources.ResourceManager ResourceManager {
+			get {
+				if (object.ReferenceEquals(resourceMan, null))
+					resourceMan = new global::System.Resources.ResourceManager("Quaretix.InShop.Designer.Modules.GoogleAnalytics.Properties.Resources", typeof(Resources).Assembly);
+				return resourceMan;
+			}
+		}
+
+		internal static global::System.Globalization.CultureInfo Culture { get; set; }
+
+		private static System.Drawing.Bitmap image(string name) {
+			return (System.Drawing.Bitmap)ResourceManager.GetObject(name, Culture);
+		}
+
+		internal static System.Drawing.Bitmap google_strom {
+			get { return image("google_strom"); }
+		}
+
+		internal static System.Drawing.Bitmap google_nadpis {
+			get { return image("google_nadpis"); }
+		}
+	}
+}
