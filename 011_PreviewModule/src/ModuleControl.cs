@@ -520,45 +520,45 @@ namespace PreviewModule
 
                 if (configChildNodes != null)
                 {
-                    // Every "section" element needs a "name" attribute, and so does every key
-                    // inside the three patched sections. Matched keys also need a "value"
-                    // attribute. Without them the cast gives null, the exception is reported, and
-                    // config.xml is not written.
+                    // Every "Section" element needs a "Name" attribute, and so does every "Value"
+                    // inside the three patched sections a "Key" attribute (the shop's config
+                    // format, ConfigManager); a matched value gets its text. Without the attributes
+                    // the cast gives null, the exception is reported, and config.xml is not written.
                     foreach (XmlNode nodeSection in configChildNodes)
                     {
                         //set db connection
-                        if (nodeSection.Name == "section" && ((XmlAttribute)nodeSection.Attributes.GetNamedItem("name")).Value == "Shop.DatabaseLayer")
+                        if (nodeSection.Name == "Section" && ((XmlAttribute)nodeSection.Attributes.GetNamedItem("Name")).Value == "Shop.DatabaseLayer")
                         {
                             foreach (XmlNode innerNode in nodeSection.ChildNodes)
                             {
-                                if (innerNode.Name == "key" && ((XmlAttribute)innerNode.Attributes.GetNamedItem("name")).Value == "SqlConnectionString")
+                                if (innerNode.Name == "Value" && ((XmlAttribute)innerNode.Attributes.GetNamedItem("Key")).Value == "SqlConnectionString")
                                 {
-                                    ((XmlAttribute)innerNode.Attributes.GetNamedItem("value")).Value = InstanceInfo.Infrastructure.DbEngine.ConnectionString;
+                                    innerNode.InnerText = InstanceInfo.Infrastructure.DbEngine.ConnectionString;
                                 }
                             }
                         }
                         //set cache directory
                         string cacheDir = Application.LocalUserAppDataPath + "\\Cache\\";
-                        if (nodeSection.Name == "section" && ((XmlAttribute)nodeSection.Attributes.GetNamedItem("name")).Value == "Shop.Cache")
+                        if (nodeSection.Name == "Section" && ((XmlAttribute)nodeSection.Attributes.GetNamedItem("Name")).Value == "Shop.Cache")
                         {
                             foreach (XmlNode innerNode in nodeSection.ChildNodes)
                             {
-                                if (innerNode.Name == "key" && ((XmlAttribute)innerNode.Attributes.GetNamedItem("name")).Value == "CacheDirectory")
+                                if (innerNode.Name == "Value" && ((XmlAttribute)innerNode.Attributes.GetNamedItem("Key")).Value == "CacheDirectory")
                                 {
-                                    ((XmlAttribute)innerNode.Attributes.GetNamedItem("value")).Value = cacheDir;
+                                    innerNode.InnerText = cacheDir;
                                 }
                             }
                         }
                         //set www address
                         string sectionName = "Shop.Connection." + InstanceInfo.Infrastructure.WarehouseIndex.ToString();
                         string wwwAddress = InstanceInfo.Infrastructure.ConfigManager.ReadValue(sectionName, WWW_ADDRESS);
-                        if (nodeSection.Name == "section" && ((XmlAttribute)nodeSection.Attributes.GetNamedItem("name")).Value == "Shop.Info")
+                        if (nodeSection.Name == "Section" && ((XmlAttribute)nodeSection.Attributes.GetNamedItem("Name")).Value == "Shop.Info")
                         {
                             foreach (XmlNode innerNode in nodeSection.ChildNodes)
                             {
-                                if (innerNode.Name == "key" && ((XmlAttribute)innerNode.Attributes.GetNamedItem("name")).Value == "ShopName")
+                                if (innerNode.Name == "Value" && ((XmlAttribute)innerNode.Attributes.GetNamedItem("Key")).Value == "ShopName")
                                 {
-                                    ((XmlAttribute)innerNode.Attributes.GetNamedItem("value")).Value = wwwAddress;
+                                    innerNode.InnerText = wwwAddress;
                                 }
                             } 
                         }
@@ -585,13 +585,13 @@ namespace PreviewModule
             try
             {
                 string directory = Directory.GetCurrentDirectory();
-                // Cuts at the last backslash instead: "C:\App\bin" gives "C:\App\LocalPreview".
-                string sourceDir = directory.Remove(directory.LastIndexOf('\\')) + @"\" + "LocalPreview";
+                // Cuts at the last path separator instead: "C:\App\bin" gives "C:\App\LocalPreview".
+                string sourceDir = directory.Remove(directory.LastIndexOf(Path.DirectorySeparatorChar)) + @"\" + "LocalPreview";
 
                 string targetDirUserApplicationData = Application.LocalUserAppDataPath + "\\LocalPreview";
                 CopyDirectory(sourceDir, targetDirUserApplicationData);
 
-                string configPath = directory.Remove(directory.LastIndexOf('\\')) + @"\" + "config" + @"\";
+                string configPath = directory.Remove(directory.LastIndexOf(Path.DirectorySeparatorChar)) + @"\" + "config" + @"\";
                
                 string localConfigPath = targetDirUserApplicationData + "\\inshop\\Bin\\Config\\";
                 if (!Directory.Exists(localConfigPath)) Directory.CreateDirectory(localConfigPath);

@@ -110,6 +110,19 @@ namespace Quaretix.InShop.DataExchange
 		}
 
 		/// <summary>
+		/// Instalator nad databazi obchodni vrstvy (Designer s prihlasenym skladem, napr. nahled obchodu); configDir je
+		/// slozka konfigurace aplikace.
+		/// </summary>
+		public InshopInstaller(Quaretix.InShop.BusinessLayer.BusinessCore core, string configDir)
+		{
+			SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder(core.DBEngineMod.ConnectionString);
+			databaseName = builder.InitialCatalog;
+			connectionString = builder.ConnectionString;
+			builder.Remove("Initial Catalog");
+			serverConnectionString = builder.ConnectionString;
+		}
+
+		/// <summary>
 		/// Pri instalaci do databaze, ktera uz nektere objekty ma, pokracovat dalsimi prikazy.
 		/// </summary>
 		public bool CanContinueOnExistingObject
@@ -272,6 +285,40 @@ namespace Quaretix.InShop.DataExchange
 		{
 			progressDescription = "Oprava práv k databázi obchodu";
 			RunScript("fixdbpermission.sql", serverConnectionString);
+		}
+
+		/// <summary>
+		/// Zaregistruje moduly obchodu ze slozky moduleDir v databazi skladu skriptem modules.sql ze slozky
+		/// upgradeDBDir, dodava-li ho aplikace (&lt;MODULEDIR&gt; ve skriptu je slozka modulu).
+		/// </summary>
+		public void RegisterModules(string moduleDir, string upgradeDBDir)
+		{
+			progressDescription = "Registrace modulů obchodu";
+			RunScript(upgradeDBDir, "modules.sql", "<MODULEDIR>", moduleDir);
+		}
+
+		/// <summary>
+		/// Nainstaluje sablony obchodu skriptem templates.sql ze slozky upgradeDBDir, dodava-li ho aplikace
+		/// (&lt;CONFIGDIR&gt; ve skriptu je slozka konfigurace).
+		/// </summary>
+		public void InstallTemplates(string configDir, string upgradeDBDir)
+		{
+			progressDescription = "Instalace šablon obchodu";
+			RunScript(upgradeDBDir, "templates.sql", "<CONFIGDIR>", configDir);
+		}
+
+		private void RunScript(string folder, string fileName, string placeholder, string value)
+		{
+			string script = Path.Combine(folder, fileName);
+			if (!File.Exists(script))
+				return;
+			CommandExecutor executor = new CommandExecutor();
+			executor.LoadCommandsFromFile(script);
+			executor.Progress += executor_Progress;
+			executor.ReplaceTable["<DBNAME>"] = databaseName;
+			executor.ReplaceTable[placeholder] = value.Replace("'", "''");
+			executor.ConnectionString = connectionString;
+			executor.ExecuteCommands();
 		}
 
 		private CommandExecutor LoadScript(string fileName)
