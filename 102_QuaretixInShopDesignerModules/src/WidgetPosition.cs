@@ -20,6 +20,7 @@ namespace Quaretix.InShop.Designer.Modules
 
     // column names used for the zones above
     Left = Top,
-    Right = Main
+    Right = Main,
+    C2_01 = Main
   }
 }

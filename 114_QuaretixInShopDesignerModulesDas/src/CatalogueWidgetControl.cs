@@ -11,7 +11,6 @@ using Quaretix.InShop.Designer.Modules.DashBoard.dashboardservices;
 using Quaretix.InShop.Designer.Modules.DashBoard.Properties;
 using Quaretix.InShop.Modules.Scheduler;
 using GUIComponents = Quaretix.InShop.Designer.GUI.Components;
-using Quaretix.InShop.ExchangeProtocol;
 namespace Quaretix.InShop.Designer.Modules.DashBoard
 {
     public partial class CatalogueWidgetControl : BasicWidgetControl

@@ -8,7 +8,7 @@ using System.Xml;
 using Quaretix.InShop.Designer.Modules.DashBoard.managermessengerservices;
 using Quaretix.InShop.Misc.General;
 using Quaretix.InShop.Misc;
-using InstanceInfo = Quaretix.InShop.Designer.Startup.InstanceInfo;
+using InstanceInfo = Quaretix.InShop.Designer.Modules.DashBoard.InstanceInfo;
 using System.Diagnostics.Contracts;
 namespace Quaretix.InShop.Designer.Modules.DashBoard
 {

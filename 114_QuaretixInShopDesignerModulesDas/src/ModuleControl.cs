@@ -10,7 +10,6 @@ using BussinesLayer;
 using Quaretix.InShop.Designer.Infrastructure.Settings;
 using Interfaces;
 using LanguageManager;
-using ExchangeProtocol;
 using Quaretix.Collections;
 
 namespace Quaretix.InShop.Designer.Modules.DashBoard

@@ -1182,13 +1182,13 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
             if (!_ordersReadGranted)
                 return;
 
-            EventHandler<Quaretix.InShop.Designer.Modules.ExchangeModuleInterface.TransferEventArgs> method = new EventHandler<Quaretix.InShop.Designer.Modules.ExchangeModuleInterface.TransferEventArgs>(linkLabel1_ExchangeFinished);
+            EventHandler<Quaretix.InShop.Designer.Modules.TransferEventArgs> method = new EventHandler<Quaretix.InShop.Designer.Modules.TransferEventArgs>(linkLabel1_ExchangeFinished);
             // The callback runs when the exchange finishes and opens the orders of the last 7
             // days.
             InstanceInfo.Infrastructure.InterModuleMethodInvoker.InvokeModuleMethod("Orders", true, "SynchronizeAndShow", method, true, false);
         }
 
-        void linkLabel1_ExchangeFinished(object sender, Quaretix.InShop.Designer.Modules.ExchangeModuleInterface.TransferEventArgs args)
+        void linkLabel1_ExchangeFinished(object sender, Quaretix.InShop.Designer.Modules.TransferEventArgs args)
         {
             //uděláme výstup
             InstanceInfo.Infrastructure.InterModuleMethodInvoker.InvokeModuleMethod("ContentPanel", "ShowFirstTreeItem", InstanceInfo.OrdersModuleGuid, "starttempfilters:date;settempdatefilter:last7days");

@@ -24,9 +24,9 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
             get { return Properties.Resources.cart_on_globe_48x48; }
         }
 
-        public Quaretix.InShop.SharedUtils.WidgetPosition Position
+        public WidgetPosition Position
         {
-            get { return SharedUtils.WidgetPosition.C2_01; }
+            get { return WidgetPosition.C2_01; }
         }
 
 

@@ -1,5 +1,4 @@
 using Quaretix.InShop.Interfaces;
-using Quaretix.InShop.Language;
 using Quaretix.InShop.Window;
 using Quaretix.InShop.Window.Dialogs;
 using Quaretix.InShop.Window.Controls;
