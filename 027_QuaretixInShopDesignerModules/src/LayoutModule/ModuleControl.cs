@@ -89,6 +89,13 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
     {
       this.ShowTextsInSelectedProfile();
     }
+
+    private void cbProfiles_Format(object sender, System.Windows.Forms.ListControlConvertEventArgs e)
+    {
+      // Profiles are listed by their TextID.
+      e.Value = (e.ListItem as Profile).ISObject.TextID;
+    }
+
     private void tbText_TextChanged(object sender, System.EventArgs e)
     {
       // Any edit enables saving; nothing here disables the button again.

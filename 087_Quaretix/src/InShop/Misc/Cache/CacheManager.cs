@@ -1099,6 +1099,14 @@ namespace Quaretix.InShop.Misc.Cache
       return AddItemToCache(key, item, data, subsetList);
     }
 
+    /// <summary>
+    /// Data bound to no user, language, role, group or session (a Designer module's lists), in the memory store for a day.
+    /// </summary>
+    public bool Add(string objectType, string id, object data)
+    {
+      return Add(objectType, id, data, 0, 0, 0, 0, 0, 3, 24);
+    }
+
     public bool Add(string objectType, string id, object data, int userID, int languageID, int userRoleID, int userGroupID, int sessionID, int priority, int hoursInCache)
     {
       string key = CreateKey(objectType, id, string.Empty, userID, languageID, userRoleID, userGroupID, sessionID);
@@ -1675,6 +1683,14 @@ namespace Quaretix.InShop.Misc.Cache
     {
       _memoryCacheManager.RemoveAllByObjectTypesAndXxxID(objectTypes, ownerID, CacheItem.WhereIDCompareFromCacheItem.IdOwner, delOnEndAction, o);
       _diskCacheManager.RemoveAllByObjectTypesAndXxxID(objectTypes, ownerID, CacheItem.WhereIDCompareFromCacheItem.IdOwner, delOnEndAction, o);
+    }
+
+    /// <summary>
+    /// Data stored by Add(objectType, id, data).
+    /// </summary>
+    public object Get(string objectType, string id)
+    {
+      return Get(objectType, id, 0, 0, 0, 0, 0);
     }
 
     public object Get(string objectType, string id, int userID, int languageID, int userRoleID, int userGroupID, int sessionID)

@@ -590,7 +590,7 @@ namespace Quaretix.InShop.Designer.Modules.BalikobotSetting
                 // Re-checking a method whose bind already exists keeps its stored carrier and
                 // service. With no default carrier, the service default is asked for with an empty
                 // carrier code.
-                if (bind.GetTotalSaveState() == EnumSaveState.New)
+                if (bind.GetTotalSaveState() == EnumSaveState.Added)
                 {
                     bind.Carrier = balikobotService.getDefaultCarrierForDelivery(method);
                     string carrierCode = string.Empty;
