@@ -27,7 +27,7 @@ namespace Quaretix.InShop.LayoutModule
         /// <summary>
         /// Business vrstva, nad kterou modul pracuje.
         /// </summary>
-        protected BusinessCore Core { get; private set; }
+        public BusinessCore Core { get; private set; }
 
         /// <summary>
         /// Vsechny profily obchodu (kolekce Profiles).

@@ -746,10 +746,10 @@ namespace Quaretix.InShop.Designer.Modules.Heureka
 		{
 			switch (deliveryType)
 			{
-				case EnumDeliveryType.None: return "Všechny dopravy";
-				case EnumDeliveryType.DELIVERY: return "Balíková přerava";
-				case EnumDeliveryType.PERSONAL: return "Osobní odběr na pobočce";
-				case EnumDeliveryType.POINT: return "Osobní odběr na pobočce HeurekaPoint";
+				case EnumDeliveryType.ALL: return "Všechny dopravy";
+				case EnumDeliveryType.DELIVERYSERVICE: return "Balíková přerava";
+				case EnumDeliveryType.DEPOT: return "Osobní odběr na pobočce";
+				case EnumDeliveryType.HEUREKADEPOT: return "Osobní odběr na pobočce HeurekaPoint";
 			}
 			return string.Empty;
 		}
@@ -758,9 +758,9 @@ namespace Quaretix.InShop.Designer.Modules.Heureka
 		{
 			switch (depotType)
 			{
-				case EnumDepotType.Shop: return "Pobočka eshopu";
-				case EnumDepotType.Post: return "HeurekaPoint";
-				case EnumDepotType.None: return "-";
+				case EnumDepotType.SHOP: return "Pobočka eshopu";
+				case EnumDepotType.HEUREKA: return "HeurekaPoint";
+				case EnumDepotType.NONE: return "-";
 			}
 			return string.Empty;
 		}
