@@ -145,7 +145,7 @@ namespace Quaretix.InShop.DataExchange
         {
             get
             {
-                return ExchangeClientControl.ExchangeClientControl.GetProtocolDir();
+                return ExchangeClientControl.GetProtocolDir();
             }
         }
 
@@ -538,7 +538,8 @@ namespace Quaretix.InShop.DataExchange
             {
                 try
                 {
-                    ret = Path.Combine(Path1, Path2);
+                    // The relative names are written with Windows separators ("Data\Out").
+                    ret = Path.Combine(Path1, Path2.Replace('\\', Path.DirectorySeparatorChar));
                 }
                 catch
                 {

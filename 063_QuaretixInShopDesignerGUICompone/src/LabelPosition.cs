@@ -11,6 +11,8 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		/// <summary>
 		/// Pole bez popisku (s prazdnym LabelText); prazdny popisek lezi jako u Left.
 		/// </summary>
-		ltNone
+		ltNone,
+		/// <summary>nad polem (jmeno pouzivane vymenou dat, 095)</summary>
+		Up = Top
 	}
 }
