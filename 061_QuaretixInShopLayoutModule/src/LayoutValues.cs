@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Globalization;
 using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.BusinessLayer.DynSql;
 
 namespace Quaretix.InShop.LayoutModule
 {
@@ -38,6 +39,29 @@ namespace Quaretix.InShop.LayoutModule
                 return core.ActiveLanguage.IDLanguage;
             return core.GetDefaultLanguageID();
         }
+
+        /// <summary>
+        /// Razeni kolekce skupin textu nebo textu: podle priority (TextPriority: priorita skupiny, druh textu), je-li
+        /// ByPriority, pak podle jmena (TextName: jmeno skupiny, identifikator textu).
+        /// </summary>
+        public static void OrderTexts(BasicCollection Collection, bool ByPriority)
+        {
+            OrderingSet ordering = Collection.DynamicSql.Ordering;
+            ordering.Clear();
+            if (ByPriority)
+                ordering.Add(new Ordering(Collection.BusinessCore.Config.GetConstraint(TEXT_PRIORITY)));
+            ordering.Add(new Ordering(Collection.BusinessCore.Config.GetConstraint(TEXT_NAME)));
+            Collection.Refresh();
+        }
+
+        public static bool IsOrderedByPriority(BasicCollection Collection)
+        {
+            OrderingSet ordering = Collection.DynamicSql.Ordering;
+            return ordering.Count > 0 && ordering[0].Constraint.Name == TEXT_PRIORITY;
+        }
+
+        public const string TEXT_PRIORITY = "TextPriority";
+        public const string TEXT_NAME = "TextName";
 
         /// <summary>
         /// Typ podle jmena (napr. System.Boolean); nezname jmeno dava string.

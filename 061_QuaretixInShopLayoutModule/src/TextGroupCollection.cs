@@ -8,15 +8,24 @@ namespace Quaretix.InShop.LayoutModule
     /// </summary>
     public class TextGroupCollection : BasicCollection
     {
-        public TextGroupCollection(BusinessCore core, string Name) : base(core, Name) { }
+        public TextGroupCollection(BusinessCore core, string Name) : base(core, Name) { LayoutValues.OrderTexts(this, false); }
 
-        public TextGroupCollection(BusinessCore core, string Name, TextGroup Owner) : base(core, Name, Owner) { }
+        public TextGroupCollection(BusinessCore core, string Name, TextGroup Owner) : base(core, Name, Owner) { LayoutValues.OrderTexts(this, false); }
 
         public TextGroupCollection(BasicCollection ParentCollection) : base(ParentCollection) { }
 
         public new TextGroup this[int index]
         {
             get { return (TextGroup)base[index]; }
+        }
+
+        /// <summary>
+        /// Skupiny razene podle priority a pak podle jmena; jinak (vychozi) jen podle jmena.
+        /// </summary>
+        public bool OrderByPriority
+        {
+            get { return LayoutValues.IsOrderedByPriority(this); }
+            set { LayoutValues.OrderTexts(this, value); }
         }
     }
 }

@@ -15,13 +15,14 @@ namespace Quaretix.InShop.LayoutModule
     public class UserText : ISObjectBase
     {
         /// <summary>
-        /// Druh textu (razeni v Designeru).
+        /// Druh textu (razeni v Designeru): priorita 1 az 3 pohledu Designeru (texty obchodnika, navigacni,
+        /// systemove); 0 je text bez druhu, ktery Designer radi k textum obchodnika.
         /// </summary>
         public enum TextCategory
         {
-            SystemLabel = 0,
-            NavLabel = 1,
-            MerchantLabel = 2
+            MerchantLabel = 1,
+            NavLabel = 2,
+            SystemLabel = 3
         }
 
         private UserTextAttributes _Attributes = new UserTextAttributes();

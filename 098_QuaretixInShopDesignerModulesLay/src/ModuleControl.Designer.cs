@@ -119,7 +119,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
       // 
       // avGradientPanel2
       // 
-      this.avGradientPanel2.BackgroundImageAlign = Quaretix.InShop.Designer.GUI.Components.ImageAlign.Centered;
+      this.avGradientPanel2.BackgroundImageAlign = Quaretix.InShop.Designer.GUI.Components.ImageAlign.Center;
       this.avGradientPanel2.BackgroundImageEnabled = false;
       this.avGradientPanel2.ColorGradientEnd = System.Drawing.SystemColors.ControlLight;
       this.avGradientPanel2.ColorGradientStart = System.Drawing.SystemColors.ControlLightLight;
@@ -537,7 +537,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
       // 
       // tpSlimTextEdit
       // 
-      this.tpSlimTextEdit.BackgroundImageAlign = Quaretix.InShop.Designer.GUI.Components.ImageAlign.Centered;
+      this.tpSlimTextEdit.BackgroundImageAlign = Quaretix.InShop.Designer.GUI.Components.ImageAlign.Center;
       this.tpSlimTextEdit.BackgroundImageEnabled = false;
       this.tpSlimTextEdit.ColorGradientEnd = System.Drawing.SystemColors.ControlLight;
       this.tpSlimTextEdit.ColorGradientStart = System.Drawing.SystemColors.ControlLightLight;
@@ -571,7 +571,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
       // tpText
       // 
       this.tpText.BackColor = System.Drawing.SystemColors.ControlDark;
-      this.tpText.BackgroundImageAlign = Quaretix.InShop.Designer.GUI.Components.ImageAlign.Centered;
+      this.tpText.BackgroundImageAlign = Quaretix.InShop.Designer.GUI.Components.ImageAlign.Center;
       this.tpText.BackgroundImageEnabled = false;
       this.tpText.ColorGradientEnd = System.Drawing.SystemColors.ControlLight;
       this.tpText.ColorGradientStart = System.Drawing.SystemColors.ControlLightLight;
@@ -606,7 +606,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
       // 
       // panelLeft
       // 
-      this.panelLeft.BackgroundImageAlign = Quaretix.InShop.Designer.GUI.Components.ImageAlign.Centered;
+      this.panelLeft.BackgroundImageAlign = Quaretix.InShop.Designer.GUI.Components.ImageAlign.Center;
       this.panelLeft.BackgroundImageEnabled = false;
       this.panelLeft.ColorGradientEnd = System.Drawing.SystemColors.ControlLight;
       this.panelLeft.ColorGradientStart = System.Drawing.SystemColors.ControlLightLight;
@@ -769,7 +769,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
       // 
       // tpSlimProfile
       // 
-      this.tpSlimProfile.BackgroundImageAlign = Quaretix.InShop.Designer.GUI.Components.ImageAlign.Centered;
+      this.tpSlimProfile.BackgroundImageAlign = Quaretix.InShop.Designer.GUI.Components.ImageAlign.Center;
       this.tpSlimProfile.BackgroundImageEnabled = false;
       this.tpSlimProfile.ColorGradientEnd = System.Drawing.SystemColors.ControlLight;
       this.tpSlimProfile.ColorGradientStart = System.Drawing.SystemColors.ControlLightLight;
@@ -803,7 +803,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
       // tpStructure
       // 
       this.tpStructure.BackColor = System.Drawing.SystemColors.ControlDark;
-      this.tpStructure.BackgroundImageAlign = Quaretix.InShop.Designer.GUI.Components.ImageAlign.Centered;
+      this.tpStructure.BackgroundImageAlign = Quaretix.InShop.Designer.GUI.Components.ImageAlign.Center;
       this.tpStructure.BackgroundImageEnabled = false;
       this.tpStructure.ColorGradientEnd = System.Drawing.SystemColors.ControlLight;
       this.tpStructure.ColorGradientStart = System.Drawing.SystemColors.ControlLightLight;

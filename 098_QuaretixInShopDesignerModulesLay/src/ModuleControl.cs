@@ -698,11 +698,11 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
       DynSql.FilterBindOperator filterOperator = userTexts.DynamicSql.FilterRoot;
       DynSql.WhereFilterValue filterValue = filterOperator.AddFilterValue(InstanceInfo.Infrastructure.BusinessCore.Config.GetConstraint("IDProfile"));
-      filterValue.CompareOperator = Quaretix.InShop.BusinessLayer.DynSql.EnumCompareOperator.Equal;
+      filterValue.CompareOperator = Quaretix.InShop.BusinessLayer.DynSql.EnumCompareOperator.ISEQUAL;
       filterValue.Value = profil.IDProfile;
 
       filterValue = filterOperator.AddFilterValue(InstanceInfo.Infrastructure.BusinessCore.Config.GetConstraint("IDLanguage"));
-      filterValue.CompareOperator = Quaretix.InShop.BusinessLayer.DynSql.EnumCompareOperator.Equal;
+      filterValue.CompareOperator = Quaretix.InShop.BusinessLayer.DynSql.EnumCompareOperator.ISEQUAL;
       filterValue.Value = this.GetSelectedLanguage().IDLanguage;
 
       if (userTexts.Count > 0)
@@ -842,11 +842,11 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
       //profile a jazyk pro nacitani textu
       DynSql.FilterBindOperator filterOperator = allUserTexts.DynamicSql.FilterRoot;
       DynSql.WhereFilterValue filterValue = filterOperator.AddFilterValue(InstanceInfo.Infrastructure.BusinessCore.Config.GetConstraint("IDProfile"));
-      filterValue.CompareOperator = Quaretix.InShop.BusinessLayer.DynSql.EnumCompareOperator.Equal;
+      filterValue.CompareOperator = Quaretix.InShop.BusinessLayer.DynSql.EnumCompareOperator.ISEQUAL;
       filterValue.Value = profil.IDProfile;
 
       filterValue = filterOperator.AddFilterValue(InstanceInfo.Infrastructure.BusinessCore.Config.GetConstraint("IDLanguage"));
-      filterValue.CompareOperator = Quaretix.InShop.BusinessLayer.DynSql.EnumCompareOperator.Equal;
+      filterValue.CompareOperator = Quaretix.InShop.BusinessLayer.DynSql.EnumCompareOperator.ISEQUAL;
       filterValue.Value = this.GetSelectedLanguage().IDLanguage;
 
       return allUserTexts;
@@ -1130,7 +1130,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
         textName = string.Format(InstanceInfo.Infrastructure.LanguageManager.GetString(1202), DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString());
         if (!InputQuery.Show(InstanceInfo.Infrastructure.LanguageManager.GetString(1199),
           InstanceInfo.Infrastructure.LanguageManager.GetString(1200), " " + InstanceInfo.Infrastructure.LanguageManager.GetString(1201), InstanceInfo.Infrastructure.LanguageManager.GetString(1200),
-          textName, InstanceInfo.Infrastructure, ref textName))
+          textName, InstanceInfo.Infrastructure, out textName))
           return;
 
         // Uniqueness is checked on the normalized identifier, the same form stored in

@@ -383,7 +383,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                 bool userTextSelected = userText.UserLanguageText != null && userText.UserLanguageText.UseUserText;
                 // The new state is tested first, so a new text shows index 4 even when its custom
                 // wording is switched on.
-                if (userText.GetTotalSaveState() == EnumSaveState.KnownAsNew)
+                if (userText.GetTotalSaveState() == EnumSaveState.Added)
                     return IMAGEINDEX_NEW;        
                     else
                     if (!userTextSelected)
@@ -437,18 +437,18 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                     string[] tgids = TextGroupID.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                     if (tgids.Length > 1)
                     {
-                        FilterBindOperator or = groups.DynamicSql.FilterRoot.AddFilterOperator(EnumBindOperator.and);
+                        FilterBindOperator or = groups.DynamicSql.FilterRoot.AddFilterOperator(EnumBindOperator.OR);
                         foreach (string tgid in tgids)
                         {
                             WhereFilterValue wfv = or.AddFilterValue(InstanceInfo.Infrastructure.BusinessCore.Config.GetConstraint("UniqueID"));
-                            wfv.CompareOperator = EnumCompareOperator.equal;
+                            wfv.CompareOperator = EnumCompareOperator.ISEQUAL;
                             wfv.Value = tgid;
                         }
                     }
                     else
                     {
                         WhereFilterValue wfv = groups.DynamicSql.FilterRoot.AddFilterValue(InstanceInfo.Infrastructure.BusinessCore.Config.GetConstraint("UniqueID"));
-                        wfv.CompareOperator = EnumCompareOperator.equal;
+                        wfv.CompareOperator = EnumCompareOperator.ISEQUAL;
                         wfv.Value = TextGroupID;
                     }
                     groups.OrderByPriority = true;
@@ -696,7 +696,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
           {
             // OriginalText is captured only while the text has no pending changes, so Undo returns
             // to the wording before the first unsaved edit, not the last one.
-            if (text.GetTotalSaveState() == EnumSaveState.NotModified)
+            if (text.GetTotalSaveState() == EnumSaveState.ReadyForSave)
                 text.UserLanguageText.OriginalText = text.UserLanguageText.Text;
             text.PrepareForUpdate();
             text.UserLanguageText.UseUserText = cbUseText.Checked;

@@ -137,6 +137,14 @@ namespace Quaretix.InShop.Misc.Configuration
     #endregion
 
     #region writing
+    /// <summary>
+    /// Domena obchodu skladu (host z WWW adresy sekce "Shop.Connection.&lt;index&gt;", viz ShopInfo.getDomain).
+    /// </summary>
+    public string GetShopDomain(int warehouseIndex)
+    {
+      return ShopInfo.getDomain(ReadValue("Shop.Connection." + warehouseIndex, "WWWAddress"));
+    }
+
     public void WriteValue(string section, string key, string value)
     {
       WriteValue(section, key, value, false);

@@ -424,6 +424,11 @@ namespace Quaretix.InShop.BusinessLayer
 			return null;
 		}
 
+		public object GetConstraintValue(BusinessConfig.ConstraintDef Constraint)
+		{
+			return GetConstraintValue(Constraint.Name);
+		}
+
 		#endregion
 
 		#region Saving

@@ -53,6 +53,14 @@ namespace Quaretix.InShop.BusinessLayer
 			set { _Attributes.BuiltIn = SetAttrribute(ref _Attributes.BuiltIn, value); }
 		}
 
+		/// <summary>
+		/// Oznaci objekt za vestaveny (BuiltIn), napr. skupinu nastaveni, kterou si modul sam zalozil.
+		/// </summary>
+		public void AssignAsBultIn()
+		{
+			BuiltIn = true;
+		}
+
 		public ISObject(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }
 
 		public ISObject(BusinessCore inBusinessCore, ObjectData Data, string Property) : base(inBusinessCore, Data, Property) { }
