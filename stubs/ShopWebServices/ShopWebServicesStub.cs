@@ -1,8 +1,8 @@
 // Stand-in for the shop's web services (the shop server's exchange.asmx and the other services of
 // /inshop/webservices/ are not among the parts): one HTTP listener on 127.0.0.1 answering the SOAP calls of the suite's
 // own clients, keeping what it is sent in its data folder and answering from that. Services: ExchangeService
-// (exchange.asmx). A later part adds the methods it calls to a service (Operations["Name"] = handler) or a new
-// SoapService to Main.
+// (exchange.asmx), WebAdminService (webadmin.asmx), HeurekaService (heurekaservice.asmx). A later part adds the methods
+// it calls to a service (Operations["Name"] = handler) or a new SoapService to Main.
 // Start: mono ShopWebServicesStub.exe <port> <data folder> <exchange user>:<password>
 using System;
 using System.Threading;
@@ -22,6 +22,8 @@ namespace Stubs.ShopWebServices
 			using (SoapListener listener = new SoapListener(int.Parse(args[0])))
 			{
 				listener.Add(new ExchangeService(args[1], login[0], login[1]));
+				listener.Add(new WebAdminService(args[1], login[0], login[1]));
+				listener.Add(new HeurekaService(args[1]));
 				listener.Start();
 				Console.WriteLine("ShopWebServices stand-in listening on http://127.0.0.1:" + args[0] + ExchangeService.ServicePath);
 				Thread.Sleep(Timeout.Infinite);
