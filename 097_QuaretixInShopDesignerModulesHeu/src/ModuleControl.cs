@@ -775,8 +775,8 @@ namespace Quaretix.InShop.Designer.Modules.Heureka
 			for (int i = 0; i < vals.Length; i++)
 			{
 				Code c = new Code();
-				c.code = ((int)vals.GetValue(i)).ToString();
-				c.title = GetOrderStateText((int)vals.GetValue(i));
+				c.code = Convert.ToInt32(vals.GetValue(i)).ToString();
+				c.title = GetOrderStateText(Convert.ToInt32(vals.GetValue(i)));
 				list.Add(c);
 			}
 			return list;

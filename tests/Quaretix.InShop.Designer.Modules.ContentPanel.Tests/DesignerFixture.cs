@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DatabaseLayer;
+using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Languages;
 using Quaretix.InShop.Misc.Cache;
 using Quaretix.InShop.Misc.Configuration;
@@ -21,9 +22,9 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 {
 	/// <summary>
 	/// The Designer's infrastructure as frmMain builds it (fresh shop database on the SQL Server stand-in from
-	/// Database/Shop/*.sql, an administrator logged in, English texts, SQLConfig) and its ModuleManager after
-	/// LoadModules over Modules/ next to the tests, which holds the ContentPanel and AboutBox DLLs. Calls to the core
-	/// module ("core") are recorded in CoreCalls.
+	/// Database/Shop/*.sql, an administrator logged in, English texts, SQLConfig with the form placements) and its
+	/// ModuleManager after LoadModules over Modules/ next to the tests, which holds the ContentPanel and AboutBox DLLs.
+	/// Calls to the core module ("core") are recorded in CoreCalls.
 	/// </summary>
 	public class DesignerFixture
 	{
@@ -73,7 +74,8 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			Manager.MenuStrip = new MenuStrip();
 
 			SQLConfig sqlConfig = new SQLConfig(db);
-			Infrastructure = new DesignerInfrastructure(db, core.LogModule, core.Cache, config, core, languageManager, paths, null, null, sqlConfig, null, Manager);
+			FormPlacementManager placement = new FormPlacementManager { DBEngine = db, SQLConfig = sqlConfig };
+			Infrastructure = new DesignerInfrastructure(db, core.LogModule, core.Cache, config, core, languageManager, paths, null, placement, sqlConfig, null, Manager);
 			Infrastructure.WarehouseIndex = 0;
 			Infrastructure.HelpProvider = new HelpProvider();
 			Manager.DesignerInfrastructure = Infrastructure;

@@ -1,5 +1,6 @@
 -- Layout settings the Designer's modules read and do not create themselves: the tag group and tag "Heureka" with the
--- typed properties of the Heureka module (021+097; a Boolean property starts False, as the module casts it), the text
+-- typed properties of the Heureka module (021+097; a Boolean property starts False, as the module casts it, the
+-- server heureka.cz), the text
 -- group "Heureka" with its texts per language, and the text group "SMSSender_InfoMail" that the SMS sender (003) fills
 -- with the texts of its order states. The objects are found by their ISObject's UniqueID/ExternalID.
 INSERT INTO ISObject (strTextID, strExternalID) VALUES ('Heureka', 'Heureka')
@@ -8,7 +9,7 @@ INSERT INTO TagGroups (intIDISObject, strName, strDescription) SELECT MAX(intIDI
 GO
 INSERT INTO Tag (intIDTagGroups, strName, strDescription) SELECT MAX(intIDTagGroups), N'Heureka', N'Heureka.cz' FROM TagGroups
 GO
-INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'Requestserver', N'Server of Heureka', N'System.String', NULL, N'Requestserver' FROM Tag
+INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'Requestserver', N'Server of Heureka', N'System.String', N'heureka.cz', N'Requestserver' FROM Tag
 GO
 INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'ID', N'Heureka ID of the shop (Verified by customers)', N'System.String', NULL, N'ID' FROM Tag
 GO
