@@ -22,9 +22,9 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 {
 	/// <summary>
 	/// The Designer's infrastructure as frmMain builds it (fresh shop database on the SQL Server stand-in from
-	/// Database/Shop/*.sql, an administrator logged in, English texts, SQLConfig with the form placements) and its
-	/// ModuleManager after LoadModules over Modules/ next to the tests, which holds the ContentPanel and AboutBox DLLs.
-	/// Calls to the core module ("core") are recorded in CoreCalls.
+	/// Database/Shop/*.sql, an administrator logged in, English texts, SQLConfig, form placements) and its ModuleManager after
+	/// LoadModules over Modules/ next to the tests, which holds the ContentPanel and AboutBox DLLs. Calls to the core
+	/// module ("core") are recorded in CoreCalls.
 	/// </summary>
 	public class DesignerFixture
 	{
@@ -81,6 +81,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			Manager.DesignerInfrastructure = Infrastructure;
 			Infrastructure.InterModuleMethodInvoker = Manager.InterModuleMethodInvoker;
 			Infrastructure.Session = core.Login("admin", "S3cret-pass");
+			Infrastructure.Session.UserNest = core.GetNest("Server");
 			sqlConfig.AccountID = Infrastructure.Session.IDAccount;
 			sqlConfig.LoadConfig();
 

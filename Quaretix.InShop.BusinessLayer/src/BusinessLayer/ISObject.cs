@@ -54,6 +54,15 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
+		/// Cas posledniho odeslani objektu na server obchodu (vymena dat); DateTime.MinValue = jeste nebyl odeslan.
+		/// </summary>
+		public DateTime ServerUpdating
+		{
+			get { CheckAttributes("ServerUpdating"); return _Attributes.ServerUpdating; }
+			set { _Attributes.ServerUpdating = SetAttrribute(ref _Attributes.ServerUpdating, value); }
+		}
+
+		/// <summary>
 		/// Oznaci objekt za vestaveny (BuiltIn), napr. skupinu nastaveni, kterou si modul sam zalozil.
 		/// </summary>
 		public void AssignAsBultIn()
