@@ -372,6 +372,10 @@ namespace Quaretix.InShop.Designer.Modules.SMSSenderModule
 
             }
 
+            // The group's new members are saved too, so the reload below finds the texts in the group.
+            if (needSave)
+                _textGroup.Save();
+
             // The reload lets the text tab show the texts created above.
             textGroupControl.Reload();
         }

@@ -207,7 +207,8 @@ namespace Quaretix.InShop.LayoutModule
 
         /// <summary>
         /// Hodnota v aktivnim profilu, jinak vychozi hodnota (pro sadu sablon aktivniho vzhledu,
-        /// je-li nastaven).
+        /// je-li nastaven); vlastnost hodnotoveho typu bez obou ma hodnotu typu (false, 0), jak ji
+        /// moduly ctou (napr. (bool)GetTagPropertyValue()).
         /// </summary>
         public object GetTagPropertyValue()
         {
@@ -215,7 +216,8 @@ namespace Quaretix.InShop.LayoutModule
             if (value != null)
                 return value.Value;
             Skin skin = _BusinessCore.ActiveSkin as Skin;
-            return GetDefaultValue(skin != null ? (skin.TemplateSet ?? skin.DefaultTemplateSet) : null);
+            object defaultValue = GetDefaultValue(skin != null ? (skin.TemplateSet ?? skin.DefaultTemplateSet) : null);
+            return defaultValue ?? (Type.IsValueType ? Activator.CreateInstance(Type) : null);
         }
 
         /// <summary>

@@ -1,8 +1,7 @@
 -- Layout settings the Designer's modules read and do not create themselves: the tag group and tag "Heureka" with the
--- typed properties of the Heureka module (021+097; a Boolean property starts False, as the module casts it, the
--- server heureka.cz), the text
--- group "Heureka" with its texts per language, and the text group "SMSSender_InfoMail" that the SMS sender (003) fills
--- with the texts of its order states. The objects are found by their ISObject's UniqueID/ExternalID.
+-- typed properties of the Heureka module (021+097; the server heureka.cz by default), the text group "Heureka" with its
+-- texts per language, and the text group "SMSSender_InfoMail" that the SMS sender (003) fills with the texts of its
+-- order states. The objects are found by their ISObject's UniqueID/ExternalID.
 INSERT INTO ISObject (strTextID, strExternalID) VALUES ('Heureka', 'Heureka')
 GO
 INSERT INTO TagGroups (intIDISObject, strName, strDescription) SELECT MAX(intIDISObject), N'Heureka', N'Heureka.cz' FROM ISObject
@@ -13,25 +12,25 @@ INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaul
 GO
 INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'ID', N'Heureka ID of the shop (Verified by customers)', N'System.String', NULL, N'ID' FROM Tag
 GO
-INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'Enabled', N'Verified by customers is on', N'System.Boolean', N'False', N'Enabled' FROM Tag
+INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'Enabled', N'Verified by customers is on', N'System.Boolean', NULL, N'Enabled' FROM Tag
 GO
-INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'OrderInfo', N'Order information is sent to Heureka', N'System.Boolean', N'False', N'OrderInfo' FROM Tag
+INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'OrderInfo', N'Order information is sent to Heureka', N'System.Boolean', NULL, N'OrderInfo' FROM Tag
 GO
-INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'AskCustomer', N'The customer is asked to take part', N'System.Boolean', N'False', N'AskCustomer' FROM Tag
+INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'AskCustomer', N'The customer is asked to take part', N'System.Boolean', NULL, N'AskCustomer' FROM Tag
 GO
 INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'WidgetCode', N'Code of the certificate widget', N'System.String', NULL, N'WidgetCode' FROM Tag
 GO
-INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'WidgetEnabled', N'The certificate widget is shown', N'System.Boolean', N'False', N'WidgetEnabled' FROM Tag
+INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'WidgetEnabled', N'The certificate widget is shown', N'System.Boolean', NULL, N'WidgetEnabled' FROM Tag
 GO
 INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'ConversionKey', N'Key of the conversion tracking', N'System.String', NULL, N'ConversionKey' FROM Tag
 GO
-INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'ConversionEnabled', N'Conversion tracking is on', N'System.Boolean', N'False', N'ConversionEnabled' FROM Tag
+INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'ConversionEnabled', N'Conversion tracking is on', N'System.Boolean', NULL, N'ConversionEnabled' FROM Tag
 GO
 INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'ProfileEnabled', N'State of the language profile (True, False or disabled)', N'System.String', NULL, N'ProfileEnabled' FROM Tag
 GO
 INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'CartKey', N'API key of the Heureka cart', N'System.String', NULL, N'CartKey' FROM Tag
 GO
-INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'CartEnabled', N'The Heureka cart is on', N'System.Boolean', N'False', N'CartEnabled' FROM Tag
+INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'CartEnabled', N'The Heureka cart is on', N'System.Boolean', NULL, N'CartEnabled' FROM Tag
 GO
 INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'Cart_DefaultPayment', N'Default payment of the Heureka cart', N'System.String', NULL, N'Cart_DefaultPayment' FROM Tag
 GO

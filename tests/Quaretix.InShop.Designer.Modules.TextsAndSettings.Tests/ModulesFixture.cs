@@ -18,8 +18,8 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 	/// The Designer of DesignerFixture over these modules, set up further as frmMain does after the login: a default
 	/// profile with Czech as its language (active profile and language of the business core), a delivery method (PPL,
 	/// text identifier ppl) and a payment method, an operator without rights, the shop connection of
-	/// warehouse 0 pointing at the shop web services stand-in (on a free port, data in a temporary folder), the local
-	/// user folder, and the client area the modules are shown in.
+	/// warehouse 0 pointing at the shop web services stand-in (on a free port, data in a temporary folder), the bin and
+	/// local user folders, and the client area the modules are shown in.
 	/// </summary>
 	public class ModulesFixture : DesignerFixture, IDisposable
 	{
@@ -67,6 +67,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			Infrastructure.ConfigManager.WriteValue("Shop.Connection.0", "WWWAddress", "http://127.0.0.1:" + port);
 			Infrastructure.ConfigManager.WriteValue("Shop.Connection.0", "ServerUser", ServerUser);
 			Infrastructure.ConfigManager.WriteValue("Shop.Connection.0", "ServerPassword", ServerPassword);
+			Infrastructure.DesignerPaths.Bin = Bin;
 			Infrastructure.DesignerPaths.LocalUser = Path.Combine(ServicesData, "LocalUser");
 			Directory.CreateDirectory(Path.Combine(Infrastructure.DesignerPaths.LocalUser, "Externals"));
 

@@ -29,7 +29,11 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			{
 				UserControl control = designer.Shown(designer.Manager.GetModuleInfo(TemplatesId));
 				TreeView texts = ModulesFixture.Find<TreeView>(control, "tvTexts");
-				Assert.Equal(new[] { "Heureka", "SMS sender" }, texts.Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(t => t).ToArray());
+				string[] groups = texts.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray();
+				Assert.Contains("Heureka", groups);
+				Assert.Contains("SMS sender", groups);
+				Assert.Equal(new LayoutModule.LayoutModule(designer.Infrastructure.DbEngine, designer.Infrastructure.LogObject,
+					designer.Infrastructure.CacheManager, designer.Infrastructure.BusinessCore).GetTextGroups().Count, groups.Length);
 				ComboBox profiles = ModulesFixture.Find<ComboBox>(control, "cbProfiles");
 				Assert.Equal(1, profiles.Items.Count);
 				Assert.Equal(0, profiles.SelectedIndex);

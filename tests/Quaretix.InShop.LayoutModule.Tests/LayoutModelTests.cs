@@ -56,7 +56,7 @@ namespace Quaretix.InShop.LayoutModule.Tests
 			TagGroups group = layout.GetTagGroups("MailSetting");
 			Tag tag = group.Tags.FindTag("mailsettingMAIL");
 			Assert.Equal(3, tag.TagProperties.Count);
-			Assert.Null(tag.GetTagValue("Enabled"));
+			Assert.Equal(false, tag.GetTagValue("Enabled"));
 			Assert.Equal(5, tag.GetTagValue("Count"));
 			Assert.Null(layout.GetTagGroups("NoSuchGroup"));
 

@@ -1,0 +1,128 @@
+using System.Linq;
+using System.Windows.Forms;
+using Quaretix.InShop.Designer.GUI.Components;
+using Quaretix.InShop.LayoutModule;
+using Xunit;
+
+namespace Quaretix.InShop.Designer.Modules.Tests
+{
+	/// <summary>
+	/// The shop texts (098) from their agenda item: the merchant's own wording of a user text for the active profile and
+	/// language is saved; a text without its name is refused; without the right to change settings nothing is saved.
+	/// </summary>
+	[Collection("Modules")]
+	public class ShopTextsTests
+	{
+		private const int UserTextsTreeItem = 600100300;
+		private readonly ModulesFixture designer;
+
+		public ShopTextsTests(ModulesFixture designer)
+		{
+			this.designer = designer;
+		}
+
+		private LayoutModule.LayoutModule Layout()
+		{
+			return new LayoutModule.LayoutModule(designer.Infrastructure.DbEngine, designer.Infrastructure.LogObject,
+				designer.Infrastructure.CacheManager, designer.Infrastructure.BusinessCore);
+		}
+
+		/// <summary>A merchant text "identifier" in its own group, with its Czech default text in the active profile.</summary>
+		private void NewText(string group, string identifier)
+		{
+			LayoutModule.LayoutModule layout = Layout();
+			TextGroup textGroup = layout.CreateTextGroup();
+			textGroup.Name = group;
+			textGroup.ISObject.TextID = group;
+			UserText text = layout.CreateUserText();
+			text.UserTextIdentifier = identifier;
+			text.TextID = "Text " + identifier;
+			text.Category = (int)UserText.TextCategory.MerchantLabel;
+			text.AddLanguageText(designer.Czech, "Welcome to the shop");
+			textGroup.Add(text);
+			textGroup.Save();
+		}
+
+		private static TreeNode SelectText(UserControl control, string group, string identifier)
+		{
+			TreeView tree = ModulesFixture.Find<TreeView>(control, "tvTexts");
+			TreeNode node = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == group).Nodes.Cast<TreeNode>().Single(n => n.Text == "Text " + identifier);
+			tree.SelectedNode = node;
+			return node;
+		}
+
+		private UserLanguageText Saved(string identifier)
+		{
+			return new UserText(designer.Infrastructure.BusinessCore, identifier).GetUserLanguageText(designer.Czech.IDLanguage);
+		}
+
+		[Fact]
+		public void TheMerchantsOwnTextIsSavedForTheProfileAndLanguage()
+		{
+			NewText("Uvítání", "Shop_Welcome");
+			UserControl control = designer.ShowFromTree("LayoutModuleConfigTexts", UserTextsTreeItem);
+			try
+			{
+				SelectText(control, "Uvítání", "Shop_Welcome");
+				Assert.Equal("Welcome to the shop", ModulesFixture.Find<MKHtmlTextBox>(control, "tbOriginalText").HtmlText);
+				ModulesFixture.Find<CheckBox>(control, "cbUseText").Checked = true;
+				ModulesFixture.Find<MKHtmlTextBox>(control, "tbText").Text = "Hello\r\nand welcome";
+				ModulesFixture.Find<Button>(control, "btnUpdateText").PerformClick();
+			}
+			finally
+			{
+				designer.Close("LayoutModuleConfigTexts");
+			}
+			UserLanguageText saved = Saved("Shop_Welcome");
+			Assert.True(saved.UseUserText);
+			Assert.Equal("Hello<br />and welcome", saved.Text);
+		}
+
+		[Fact]
+		public void ATextWithoutItsNameIsNotSaved()
+		{
+			NewText("Košík", "Shop_Cart");
+			// the name of a text can be edited where the Designer may add and remove texts
+			designer.Infrastructure.ConfigManager.WriteValue("Restrictions", "AddTexts", "1");
+			UserControl control = designer.ShowFromTree("LayoutModuleConfigTexts", UserTextsTreeItem);
+			try
+			{
+				SelectText(control, "Košík", "Shop_Cart");
+				AVLabeledEdit name = ModulesFixture.Find<AVLabeledEdit>(control, "leTextID");
+				name.Text = "";
+				name.Focus();
+				ModulesFixture.Find<CheckBox>(control, "cbUseText").Focus();
+				ModulesFixture.Find<CheckBox>(control, "cbUseText").Checked = true;
+				string dialog = ModulesFixture.ModalTexts(ModulesFixture.Find<Button>(control, "btnUpdateText").PerformClick);
+				Assert.Contains(designer.Infrastructure.LanguageManager.GetString(1511), dialog);
+			}
+			finally
+			{
+				designer.Close("LayoutModuleConfigTexts");
+				designer.Infrastructure.ConfigManager.WriteValue("Restrictions", "AddTexts", "0");
+			}
+			Assert.False(Saved("Shop_Cart").UseUserText);
+		}
+
+		[Fact]
+		public void WithoutTheRightToChangeSettingsTheTextsAreReadOnly()
+		{
+			NewText("Patička", "Shop_Footer");
+			designer.AsOperatorWithoutRights(() =>
+			{
+				UserControl control = designer.ShowFromTree("LayoutModuleConfigTexts", UserTextsTreeItem);
+				try
+				{
+					SelectText(control, "Patička", "Shop_Footer");
+					ModulesFixture.Find<CheckBox>(control, "cbUseText").Checked = true;
+					ModulesFixture.Find<Button>(control, "btnUpdateText").PerformClick();
+				}
+				finally
+				{
+					designer.Close("LayoutModuleConfigTexts");
+				}
+			});
+			Assert.False(Saved("Shop_Footer").UseUserText);
+		}
+	}
+}
