@@ -34,7 +34,11 @@ namespace Quaretix.InShop.Modules
         uservariable = 0,
         templateparameter = 1,
         currentstate = 2,
-        form = 3
+        form = 3,
+        /// <summary>
+        /// A parameter of the tag itself (CallTemplate's attributes).
+        /// </summary>
+        Self = 4
     }
 
 
@@ -60,7 +64,11 @@ namespace Quaretix.InShop.Modules
 		/// <summary>
 		/// Check should be run once a week at time and day specified in Designer (configured in ConfigInShop under the code "SystemChecks") 
 		/// </summary>
-		WEEKLY		= 2			
+		WEEKLY		= 2,
+		/// <summary>
+		/// The stored frequency is none of the above
+		/// </summary>
+		HasNotDefinedFreqType = -1
 	}
 
 

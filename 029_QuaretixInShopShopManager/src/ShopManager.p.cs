@@ -6,14 +6,11 @@ using Quaretix.InShop.Misc.General;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.Modules;
 using Quaretix.InShop.Misc;
-using ShopManager.Modules.EventsModule;
 using Quaretix.InShop.Misc.Handlers.EventModules;
 using System.Collections;
 using Quaretix.InShop.Logging;
-using ShopManager.Modules.CacheManager;
 using System.Collections.Generic;
 using System.Web.UI;
-using ShopManager.Modules.UrlRewrite;
 
 namespace Quaretix.InShop.ShopManager
 {
@@ -79,7 +76,7 @@ namespace Quaretix.InShop.ShopManager
                                 String tmpl = actionProcessorResult.TemplatesPath["MAINBAR_ORIG"] as String;
                                 if (tmpl == null) tmpl = actionProcessorResult.TemplatesPath["mainbar"] as String;
                                 if (tmpl == null) tmpl = actionProcessorResult.TemplatesPath["MAINBAR"] as String;
-                                if (tmpl == null) tmpl = actionProcessorResult.TemplatesPath[GlobalConstants.TemplatePosition.CONTENT] as String;
+                                if (tmpl == null) tmpl = actionProcessorResult.TemplatesPath[GlobalConstants.TemplatePosition.MAINBAR] as String;
 
                                 FrontEndSession["ActualStaticPage"] = tmpl;
                             }

@@ -26,7 +26,30 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         BITWISEANDEQUAL,
         NOTDEFINEDWITHVALUE,
         INRANGE,
-        NOTLIKE
+        NOTLIKE,
+        // name the category tree (078) uses
+        LessOrEqual = LESSEQUAL,
+
+        // names the shop manager (029) and the shop modules use for the same operators
+        opLT = LESS,
+        opGE = HIGHEREQUAL,
+        opNE = NONEQUAL,
+        EqualOperator = ISEQUAL,
+        LesserOperator = LESS,
+        LesserEqualOperator = LESSEQUAL,
+        LikeOperator = LIKE,
+        GreaterOperator = HIGHER,
+        GreaterEqualOperator = HIGHEREQUAL,
+        GreaterThanOrEquals = HIGHEREQUAL,
+        NotEqualOperator = NONEQUAL,
+        EmptyOperator = ISNULL,
+        NotLikeOperator = NOTLIKE,
+
+        // names the shop modules (enquiry, auctions) use for the same operators
+        Equal = ISEQUAL,
+        EcoEqual = ISEQUAL,
+        Is = ISEQUAL,
+        IsNotNull = ISNOTNULL
     }
 
     /// <summary>
@@ -40,7 +63,14 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         NOT = 2,
         XOR = 3,
         XAND = 4,
-        CONTAINSOPERATOR = 5
+        CONTAINSOPERATOR = 5,
+        /// <summary>
+        /// Negated OR: true when none of the children holds, written as "(NOT (a OR b))".
+        /// </summary>
+        NotOR = 6,
+
+        // name the auctions module uses
+        EboOr = OR
     }
 
     public enum EnumProcedureType
