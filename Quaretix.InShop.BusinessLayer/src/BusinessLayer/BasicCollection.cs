@@ -230,7 +230,7 @@ namespace Quaretix.InShop.BusinessLayer
 			_Tables = proc.Tables;
 
 			CacheManager cache = _BusinessCore.Cache;
-			bool useCache = cache != null && cache.Enabled && CacheEnabled;
+			bool useCache = cache != null && cache.Enabled && CacheEnabled && CachingType != EnumCollectionCachingType.HandleInTag;
 			string key = proc.ToHash(_MaxCount) + "|" + procType + "|" + pageIndex + "|" + _PageSize + "|" + _OnlyShortData;
 			if (useCache)
 			{
@@ -247,6 +247,7 @@ namespace Quaretix.InShop.BusinessLayer
 			if (parameters == null)
 				parameters = new SqlParameter[0];
 
+			DateTime openingStart = DateTime.Now;
 			CollectionCacheData data = new CollectionCacheData();
 			data.RealType = realType;
 			if (realType == EnumProcedureType.COUNT)
@@ -269,6 +270,7 @@ namespace Quaretix.InShop.BusinessLayer
 				data.Rows = rows.ToArray();
 				data.Count = data.Rows.Length;
 			}
+			OpeningTime += DateTime.Now - openingStart;
 			if (useCache)
 				cache.Add(CacheObjectType, key, data, 0, 0, 0, 0, 0, 5, 1);
 			return data;
