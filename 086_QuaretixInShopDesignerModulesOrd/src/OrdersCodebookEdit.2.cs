@@ -560,70 +560,27 @@ namespace Quaretix.InShop.Designer.Modules.Orders
       e.IsInputKey = false;
     }
 
-    private void dtpCreatedOn_ValueChanged(object sender, EventArgs e)
-    {
-    }
-
-    private void dtpAccepted_ValueChanged(object sender, EventArgs e)
-    {
-    }
-
-    private void dtpExecuted_ValueChanged(object sender, EventArgs e)
-    {
-    }
-
-    private void dtpPaymentAccepted_ValueChanged(object sender, EventArgs e)
-    {
-    }
-
-    private void dtpPaymentIssued_ValueChanged(object sender, EventArgs e)
-    {
-    }
-
-    private void tpOrder_Resize(object sender, EventArgs e)
-    {
-    }
-
-    private void tabControl1_Move(object sender, EventArgs e)
-    {
-    }
-
-    private void tpOrder_MouseDoubleClick(object sender, MouseEventArgs e)
-    {
-    }
+    private void dtpCreatedOn_ValueChanged(object sender, EventArgs e) { }
+    private void dtpAccepted_ValueChanged(object sender, EventArgs e) { }
+    private void dtpExecuted_ValueChanged(object sender, EventArgs e) { }
+    private void dtpPaymentAccepted_ValueChanged(object sender, EventArgs e) { }
+    private void dtpPaymentIssued_ValueChanged(object sender, EventArgs e) { }
+    private void tpOrder_Resize(object sender, EventArgs e) { }
+    private void tabControl1_Move(object sender, EventArgs e) { }
+    private void tpOrder_MouseDoubleClick(object sender, MouseEventArgs e) { }
 
     private void pbVATInfo_Click(object sender, EventArgs e)
     {
       mkToolTip1.Show(leVATCountry.Text, pbVATInfo);
     }
 
-    private void cbPreorder_CheckedChanged(object sender, EventArgs e)
-    {
-    }
-
-    private void cbVATFree_CheckedChanged(object sender, EventArgs e)
-    {
-    }
-
-    private void cbAccounted_CheckedChanged(object sender, EventArgs e)
-    {
-    }
-
-    private void cbCancelRequested_CheckedChanged(object sender, EventArgs e)
-    {
-    }
-
-    private void leVarSymbol_Leave(object sender, EventArgs e)
-    {
-    }
-
-    private void lShippingCode_Leave(object sender, EventArgs e)
-    {
-    }
-
-    private void tsActionsMenuItem_VisibleChanged(object sender, EventArgs e)
-    {
-    }
+    private void cbPreorder_CheckedChanged(object sender, EventArgs e) { }
+    private void cbVATFree_CheckedChanged(object sender, EventArgs e) { }
+    private void cbAccounted_CheckedChanged(object sender, EventArgs e) { }
+    private void cbCancelRequested_CheckedChanged(object sender, EventArgs e) { }
+    private void leVarSymbol_Leave(object sender, EventArgs e) { }
+    private void lShippingCode_Leave(object sender, EventArgs e) { }
+    private void tsActionsMenuItem_VisibleChanged(object sender, EventArgs e) { }
 
     #endregion
 
@@ -639,129 +596,37 @@ namespace Quaretix.InShop.Designer.Modules.Orders
       drawComboItem(cbPaymentState, e, e.Index >= 0 ? Convert.ToString(cbPaymentState.Items[e.Index]) : string.Empty);
     }
 
-    private void cbDeliveryMethodStatus_SelectedIndexChanged(object sender, EventArgs e)
-    {
-    }
-
-    private void cbPaymentState_SelectedIndexChanged(object sender, EventArgs e)
-    {
-    }
-
-    private void btnChangeDelivery_Click(object sender, EventArgs e)
-    {
-    }
-
-    private void btnResetDelivery_Click(object sender, EventArgs e)
-    {
-    }
-
-    private void btnResetPayment_Click(object sender, EventArgs e)
-    {
-    }
-
-    private void btnPaymentStateHistory_Click(object sender, EventArgs e)
-    {
-    }
-
-    private void btnFinishPayment_Click(object sender, EventArgs e)
-    {
-    }
-
-    private void btnShowAdditionalPayments_Click(object sender, EventArgs e)
-    {
-    }
-
-    private void btnShowFoldedParcels_Click(object sender, EventArgs e)
-    {
-    }
-
-    private void btnCreateDeliveringParcels_Click(object sender, EventArgs e)
-    {
-    }
-
-    private void btnAddItem_Click(object sender, EventArgs e)
-    {
-    }
-
-    private void tsParcels_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
-    {
-    }
-
-    private void tsBtnParcelsRegistered_ButtonClick(object sender, EventArgs e)
-    {
-    }
-
-    private void tsBtnParcelsRegistered_Click(object sender, EventArgs e)
-    {
-    }
-
-    private void tsBtnParcelsRegistered_DefaultItemChanged(object sender, EventArgs e)
-    {
-    }
-
-    private void tsBtnPrintLabels_Click(object sender, EventArgs e)
-    {
-    }
-
-    private void tsBtnUploadAgain_Click(object sender, EventArgs e)
-    {
-    }
-
-    private void tsBtnChangeParcelsCount_Click(object sender, EventArgs e)
-    {
-    }
-
-    private void tsBtnEditParcel_Click(object sender, EventArgs e)
-    {
-    }
-
-    private void tsBtnShowParcels_Click(object sender, EventArgs e)
-    {
-    }
-
-    private void tsBtnCancelParcels_Click(object sender, EventArgs e)
-    {
-    }
-
-    private void tsBtnTrackParcels_Click(object sender, EventArgs e)
-    {
-    }
-
-    private void tsBtnCreateNewDeliveringParcels_Click(object sender, EventArgs e)
-    {
-    }
-
-    private void tsChangeOrder_Click(object sender, EventArgs e)
-    {
-    }
-
-    private void tsAddProduct_Click(object sender, EventArgs e)
-    {
-    }
-
-    private void tsMenuSendNewDownloadLinks_Click(object sender, EventArgs e)
-    {
-    }
-
-    private void tsFinishPayment_Click(object sender, EventArgs e)
-    {
-    }
-
-    private void tsRevertOrRefundPayment_Click(object sender, EventArgs e)
-    {
-    }
-
-    private void tsReturnPartOfPayment_Click(object sender, EventArgs e)
-    {
-    }
-
-    private void ctxMenuEditItem_ItemClicked(object sender, ToolStripItemClickedEventArgs e)
-    {
-    }
-
-    private void dgwExtraPay_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
-    {
-    }
+    private void cbDeliveryMethodStatus_SelectedIndexChanged(object sender, EventArgs e) { }
+    private void cbPaymentState_SelectedIndexChanged(object sender, EventArgs e) { }
+    private void btnChangeDelivery_Click(object sender, EventArgs e) { }
+    private void btnResetDelivery_Click(object sender, EventArgs e) { }
+    private void btnResetPayment_Click(object sender, EventArgs e) { }
+    private void btnPaymentStateHistory_Click(object sender, EventArgs e) { }
+    private void btnFinishPayment_Click(object sender, EventArgs e) { }
+    private void btnShowAdditionalPayments_Click(object sender, EventArgs e) { }
+    private void btnShowFoldedParcels_Click(object sender, EventArgs e) { }
+    private void btnCreateDeliveringParcels_Click(object sender, EventArgs e) { }
+    private void btnAddItem_Click(object sender, EventArgs e) { }
+    private void tsParcels_ItemClicked(object sender, ToolStripItemClickedEventArgs e) { }
+    private void tsBtnParcelsRegistered_ButtonClick(object sender, EventArgs e) { }
+    private void tsBtnParcelsRegistered_Click(object sender, EventArgs e) { }
+    private void tsBtnParcelsRegistered_DefaultItemChanged(object sender, EventArgs e) { }
+    private void tsBtnPrintLabels_Click(object sender, EventArgs e) { }
+    private void tsBtnUploadAgain_Click(object sender, EventArgs e) { }
+    private void tsBtnChangeParcelsCount_Click(object sender, EventArgs e) { }
+    private void tsBtnEditParcel_Click(object sender, EventArgs e) { }
+    private void tsBtnShowParcels_Click(object sender, EventArgs e) { }
+    private void tsBtnCancelParcels_Click(object sender, EventArgs e) { }
+    private void tsBtnTrackParcels_Click(object sender, EventArgs e) { }
+    private void tsBtnCreateNewDeliveringParcels_Click(object sender, EventArgs e) { }
+    private void tsChangeOrder_Click(object sender, EventArgs e) { }
+    private void tsAddProduct_Click(object sender, EventArgs e) { }
+    private void tsMenuSendNewDownloadLinks_Click(object sender, EventArgs e) { }
+    private void tsFinishPayment_Click(object sender, EventArgs e) { }
+    private void tsRevertOrRefundPayment_Click(object sender, EventArgs e) { }
+    private void tsReturnPartOfPayment_Click(object sender, EventArgs e) { }
+    private void ctxMenuEditItem_ItemClicked(object sender, ToolStripItemClickedEventArgs e) { }
+    private void dgwExtraPay_CellPainting(object sender, DataGridViewCellPaintingEventArgs e) { }
 
     #endregion
 

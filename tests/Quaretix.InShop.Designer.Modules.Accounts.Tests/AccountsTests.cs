@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Linq;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
@@ -12,6 +10,7 @@ using Quaretix.InShop.Designer.Modules.Menu;
 using Quaretix.InShop.Designer.Modules.Tests;
 using Stubs.ShopWebServices;
 using Xunit;
+using static Quaretix.InShop.Designer.Modules.Tests.DesignerWindow;
 
 namespace Quaretix.InShop.Designer.Modules.Accounts.Tests
 {
@@ -31,128 +30,29 @@ namespace Quaretix.InShop.Designer.Modules.Accounts.Tests
 			this.designer = designer;
 		}
 
-		private static Form main;
-		private static Panel clientArea;
-		private static bool shown;
-
-		/// <summary>
-		/// The address book as its tree item shows it in the client area of the main window (frmMain gives ModuleManager
-		/// its tool strip container and the client area).
-		/// </summary>
+		/// <summary>The address book as its tree item shows it in the client area of the main window.</summary>
 		private AccountsModuleControl ShownAddressBook()
 		{
-			if (main == null)
-			{
-				main = new Form { Width = 1000, Height = 700 };
-				ToolStripContainer container = new ToolStripContainer { Dock = DockStyle.Fill };
-				clientArea = new Panel { Dock = DockStyle.Fill };
-				container.ContentPanel.Controls.Add(clientArea);
-				main.Controls.Add(container);
-				main.Show();
-				designer.Manager.ToolStripContainer = container;
-				designer.Manager.OnClientAreaNeeded += (object sender, DesignerModuleLayoutType layout, ref ScrollableControl parent) => parent = clientArea;
-			}
-			ModuleInfo module = designer.Manager.GetModuleInfo(AccountsId);
-			bool reopened = module.ModuleInstance == null && shown;
-			shown = true;
-			if (reopened)
-				// ModuleManager still takes the module (closed by the previous test) for the shown one
-				designer.Manager.CreateModuleInstance(AccountsId, true);
-			TreeItemInfo item = designer.Manager.TreeItems.Items.Single(i => i.ModuleID == AccountsId && i.ItemID == 1002);
-			designer.Manager.ShowModule(AccountsId, item);
-			if (reopened)
-				module.ModuleInstance.Show(clientArea);
-			Application.DoEvents();
-			return (AccountsModuleControl)module.ModuleInstance.ClientInstance;
+			return ShowTreeItem<AccountsModuleControl>(designer, AccountsId, 1002);
 		}
 
-		/// <summary>
-		/// Closes the editors and the module as the Designer does on exit (WinForms controls left to the finalizer
-		/// would outlive GDI+); the main window goes with the last test.
-		/// </summary>
+		/// <summary>Closes the editors and the module as the Designer does on exit.</summary>
 		public void Dispose()
 		{
-			foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList())
-				form.Dispose();
-			designer.Manager.DisposeModuleInstance(AccountsId);
-			Application.DoEvents();
-		}
-
-		/// <summary>
-		/// Runs action while a timer hands each modal window it opens (also one opened from another) once to answer,
-		/// as a user would. Returns the caption and texts of the windows seen.
-		/// </summary>
-		private static List<string> WithModals(Action action, Action<Form> answer)
-		{
-			List<string> seen = new List<string>();
-			HashSet<Form> handled = new HashSet<Form>();
-			DateTime deadline = DateTime.Now.AddSeconds(60);
-			Timer timer = new Timer { Interval = 100 };
-			timer.Tick += (sender, e) =>
-			{
-				Form top = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
-				if (top != null && DateTime.Now > deadline)
-					top.Close();
-				if (top == null || !handled.Add(top))
-					return;
+			CloseForms();
+			// the address book reads the selected account's summary on a worker over the same connection (no MARS)
+			object book = designer.Manager.GetModuleInfo(AccountsId).ModuleInstance?.ClientInstance;
+			System.ComponentModel.BackgroundWorker worker = book == null ? null : (System.ComponentModel.BackgroundWorker)typeof(AccountsModuleControl)
+				.GetField("backgroundWorker1", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(book);
+			for (DateTime deadline = DateTime.Now.AddSeconds(10); worker != null && worker.IsBusy && DateTime.Now < deadline; )
 				Application.DoEvents();
-				seen.Add(top.Text + ": " + string.Join(" ", Texts(top)));
-				answer(top);
-			};
-			timer.Start();
-			try
-			{
-				action();
-			}
-			finally
-			{
-				timer.Dispose();
-			}
-			return seen;
-		}
-
-		private static IEnumerable<string> Texts(Control parent)
-		{
-			foreach (Control control in parent.Controls)
-			{
-				if (!string.IsNullOrEmpty(control.Text) && !(control is TextBoxBase))
-					yield return control.Text;
-				foreach (string text in Texts(control))
-					yield return text;
-			}
-		}
-
-		private static T Find<T>(Control parent, string name) where T : Control
-		{
-			return parent.Controls.Find(name, true).OfType<T>().First();
-		}
-
-		private static void Click(Form form, string button)
-		{
-			Find<Button>(form, button).PerformClick();
-		}
-
-		/// <summary>Types into a box and leaves it, as the editor takes the value when the box loses focus.</summary>
-		private static void Type(Control form, string box, string text)
-		{
-			TextBox textBox = Find<TextBox>(form, box);
-			textBox.Focus();
-			textBox.Text = text;
-			form.SelectNextControl(textBox, true, true, true, true);
+			designer.Manager.DisposeModuleInstance(AccountsId);
 			Application.DoEvents();
 		}
 
 		private object Scalar(string sql, params object[] args)
 		{
 			return designer.Infrastructure.DbEngine.ExecuteScalar(CommandType.Text, string.Format(sql, args));
-		}
-
-		/// <summary>The editor a click opens (the codebook shows it beside the main window).</summary>
-		private static MasterEditForm OpenedEditor(Action click)
-		{
-			click();
-			Application.DoEvents();
-			return Application.OpenForms.OfType<MasterEditForm>().Last(f => f.Visible);
 		}
 
 		/// <summary>Answers Yes to the editor's questions (save the changes? assign the missing reasons?).</summary>
@@ -264,16 +164,8 @@ namespace Quaretix.InShop.Designer.Modules.Accounts.Tests
 			File.WriteAllText(Path.Combine(data, "ares", "27082440.xml"),
 				"<FirmDetail><FirmName>Alza.cz a.s.</FirmName><DIC>CZ27082440</DIC><Street>Jankovcova</Street><Number>1522</Number>"
 				+ "<Number2>53</Number2><PostCode>17000</PostCode><City>Praha</City></FirmDetail>");
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			using (SoapListener shop = new SoapListener(port))
+			using (ShopStandIn.Start(designer, new AresService(data)))
 			{
-				shop.Add(new AresService(data));
-				shop.Start();
-				ConfigManagerValues(port);
-
 				AccountsModuleControl book = ShownAddressBook();
 				ToolStripDropDownButton add = (ToolStripDropDownButton)book.ToolStrip.Items["btnAddCombo"];
 				MasterEditForm editor = OpenedEditor(() => add.DropDownItems[1].PerformClick());
@@ -303,16 +195,8 @@ namespace Quaretix.InShop.Designer.Modules.Accounts.Tests
 			string data = Path.Combine(Path.GetTempPath(), "LoyaltyTest_" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(data);
 			File.WriteAllText(Path.Combine(data, "loyalty.xml"), "<loyalty><account uid=\"" + customer.UniqueID + "\" suspended=\"true\" /></loyalty>");
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			using (SoapListener shop = new SoapListener(port))
+			using (ShopStandIn.Start(designer, new LoyaltyService(data, "exchange", "vymena")))
 			{
-				shop.Add(new LoyaltyService(data, "exchange", "vymena"));
-				shop.Start();
-				ConfigManagerValues(port);
-
 				AccountsModuleControl book = ShownAddressBook();
 				int row = Enumerable.Range(0, book.DataCollection.Count).Single(i => ((Account)book.DataCollection[i]).IDAccount == customer.IDAccount);
 				book.DataGrid.ClearSelection();
@@ -334,15 +218,6 @@ namespace Quaretix.InShop.Designer.Modules.Accounts.Tests
 				Assert.Contains("points=\"150\"", loyaltyFile);
 				Assert.Contains("Věrnostní bonus", loyaltyFile);
 			}
-		}
-
-		/// <summary>The shop of warehouse 0 at the web-services stand-in on the port, with the exchange account.</summary>
-		private void ConfigManagerValues(int port)
-		{
-			designer.Infrastructure.ConfigManager.WriteValue("Shop.Connection.0", "WWWAddress", "http://127.0.0.1:" + port);
-			designer.Infrastructure.ConfigManager.WriteValue("Shop.Connection.0", "ServerUser", "exchange");
-			designer.Infrastructure.ConfigManager.WriteValue("Shop.Connection.0", "ServerPassword", "vymena");
-			designer.Infrastructure.ShopInfoChanged();
 		}
 	}
 }

@@ -8,6 +8,7 @@ using Quaretix.InShop.Designer.Modules.Menu;
 using Quaretix.InShop.Designer.Modules.Tests;
 using Quaretix.InShop.LayoutModule;
 using Xunit;
+using static Quaretix.InShop.Designer.Modules.Tests.DesignerWindow;
 
 namespace Quaretix.InShop.Designer.Modules.CustomerCommunication.Tests
 {
@@ -19,8 +20,6 @@ namespace Quaretix.InShop.Designer.Modules.CustomerCommunication.Tests
 	public class CustomerCommunicationTests : IDisposable
 	{
 		private static readonly Guid ModuleId = new Guid("{7EFB0106-BCE1-4b41-B918-4DE4D8D6FBB0}");
-		private static Form main;
-		private static Panel clientArea;
 		private readonly DesignerFixture designer;
 
 		public CustomerCommunicationTests(DesignerFixture designer)
@@ -38,60 +37,18 @@ namespace Quaretix.InShop.Designer.Modules.CustomerCommunication.Tests
 
 		private ModuleControl ShownModule()
 		{
-			if (main == null)
-			{
-				main = new Form { Width = 1000, Height = 700 };
-				ToolStripContainer container = new ToolStripContainer { Dock = DockStyle.Fill };
-				clientArea = new Panel { Dock = DockStyle.Fill };
-				container.ContentPanel.Controls.Add(clientArea);
-				main.Controls.Add(container);
-				main.Show();
-				designer.Manager.ToolStripContainer = container;
-				designer.Manager.OnClientAreaNeeded += (object sender, DesignerModuleLayoutType layout, ref ScrollableControl parent) => parent = clientArea;
-			}
-			TreeItemInfo item = designer.Manager.TreeItems.Items.Single(i => i.ModuleID == ModuleId && i.ItemID == 1105124);
-			designer.Manager.ShowModule(ModuleId, item);
-			ModuleControl module = (ModuleControl)designer.Manager.GetModuleInfo(ModuleId).ModuleInstance.ClientInstance;
-			// ModuleManager puts the control into the client area on its timer, after ShowModule
-			for (DateTime deadline = DateTime.Now.AddSeconds(5); module.Parent == null && DateTime.Now < deadline; )
-			{
-				Application.DoEvents();
-				System.Threading.Thread.Sleep(20);
-			}
-			return module;
+			return ShowTreeItem<ModuleControl>(designer, ModuleId, 1105124);
 		}
 
 		public void Dispose()
 		{
-			foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList())
-				form.Dispose();
-			Application.DoEvents();
+			CloseForms();
 		}
 
 		/// <summary>Runs action while a timer answers the message box it opens with the given button.</summary>
 		private static int Answering(DialogResult answer, Action action)
 		{
-			int asked = 0;
-			Timer timer = new Timer { Interval = 100 };
-			timer.Tick += (sender, e) =>
-			{
-				Form box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
-				if (box == null)
-					return;
-				asked++;
-				box.DialogResult = answer;
-			};
-			timer.Start();
-			try
-			{
-				action();
-				Application.DoEvents();
-			}
-			finally
-			{
-				timer.Dispose();
-			}
-			return asked;
+			return WithModals(action, box => box.DialogResult = answer).Count;
 		}
 
 		private static TextBox Box(Control module, string name)

@@ -8,6 +8,7 @@ using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.Modules.Menu;
 using Quaretix.InShop.Designer.Modules.Tests;
 using Xunit;
+using static Quaretix.InShop.Designer.Modules.Tests.DesignerWindow;
 
 namespace Quaretix.InShop.Designer.Modules.Orders.Tests
 {
@@ -20,9 +21,6 @@ namespace Quaretix.InShop.Designer.Modules.Orders.Tests
 	public class OrdersTests : IDisposable
 	{
 		private static readonly Guid OrdersId = new Guid("{BD1E444F-3E8F-4637-88DF-8ACCA26E8DE9}");
-		private static Form main;
-		private static Panel clientArea;
-		private static bool shown;
 		private readonly DesignerFixture designer;
 
 		public OrdersTests(DesignerFixture designer)
@@ -35,39 +33,12 @@ namespace Quaretix.InShop.Designer.Modules.Orders.Tests
 		/// </summary>
 		private OrdersCodebook ShownOrders(string action)
 		{
-			if (main == null)
-			{
-				main = new Form { Width = 1000, Height = 700 };
-				ToolStripContainer container = new ToolStripContainer { Dock = DockStyle.Fill };
-				clientArea = new Panel { Dock = DockStyle.Fill };
-				container.ContentPanel.Controls.Add(clientArea);
-				main.Controls.Add(container);
-				main.Show();
-				designer.Manager.ToolStripContainer = container;
-				designer.Manager.OnClientAreaNeeded += (object sender, DesignerModuleLayoutType layout, ref ScrollableControl parent) => parent = clientArea;
-			}
-			ModuleInfo module = designer.Manager.GetModuleInfo(OrdersId);
-			bool reopened = module.ModuleInstance == null && shown;
-			shown = true;
-			if (reopened)
-				// ModuleManager still takes the module (closed by the previous test) for the shown one
-				designer.Manager.CreateModuleInstance(OrdersId, true);
-			TreeItemInfo item = designer.Manager.TreeItems.Items.Single(i => i.ModuleID == OrdersId && i.ItemID == 700100);
-			item.TempAction = action;
-			designer.Manager.ShowModule(OrdersId, item);
-			if (reopened)
-			{
-				module.ModuleInstance.Show(clientArea);
-				designer.Manager.InvokeModuleMethod(OrdersId, "doaction", action);
-			}
-			Application.DoEvents();
-			return (OrdersCodebook)module.ModuleInstance.ClientInstance;
+			return ShowTreeItem<OrdersCodebook>(designer, OrdersId, 700100, action);
 		}
 
 		public void Dispose()
 		{
-			foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList())
-				form.Dispose();
+			CloseForms();
 			designer.Manager.DisposeModuleInstance(OrdersId);
 			Application.DoEvents();
 		}
@@ -100,18 +71,6 @@ namespace Quaretix.InShop.Designer.Modules.Orders.Tests
 			order.DeliveryAddress.Save();
 			order.Save();
 			return order;
-		}
-
-		private static MasterEditForm OpenedEditor(Action click)
-		{
-			click();
-			Application.DoEvents();
-			return Application.OpenForms.OfType<MasterEditForm>().Last(f => f.Visible);
-		}
-
-		private static T Find<T>(Control parent, string name) where T : Control
-		{
-			return parent.Controls.Find(name, true).OfType<T>().First();
 		}
 
 		[Fact]

@@ -1,46 +1,16 @@
-using Quaretix.InShop.Designer.Modules;
+using Quaretix.InShop.BusinessLayer;
 
 namespace Quaretix.InShop.Designer.Codebooks {
 
-	#region PriceListsCodebook
-
 	/// <summary>
-	/// Ciselnik ceniku obchodu (kolekce PriceLists): nazev. Seznam pro vyber (CodebookHelper.ShowCodebookForSelection);
-	/// pridavani, uprava a mazani v nem nejsou.
+	/// Ciselnik ceniku obchodu (kolekce PriceLists) pro vyber.
 	/// </summary>
-	public class PriceListsCodebook : BaseCodebook {
+	public class PriceListsCodebook : SelectionCodebook {
 
-		public PriceListsCodebook() {
-			DataGrid.VisibleColumns = "Name".Split(';');
-			DataGrid.ColumnHeaders = "Název".Split(';');
-			HeaderText = "Ceníky";
-		}
+		public PriceListsCodebook() : base("Name", "Název", "Ceníky", "Výběr ceníku") { }
 
-		public override void PrepareGUI() {
-			base.PrepareGUI();
-			HeaderText = getText("HeaderText", "Ceníky");
-		}
-
-		public override void PrepareData() {
-			DataCollection = new SortedCollection(Infrastructure.BusinessCore.GetPriceLists());
-		}
-
-		public override bool SupportAdd() {
-			return false;
-		}
-
-		public override bool SupportEdit() {
-			return false;
-		}
-
-		public override bool SupportDelete() {
-			return false;
-		}
-
-		public override string ModalWindowCaption {
-			get { return Infrastructure != null ? getText("ModalWindowCaption", "Výběr ceníku") : string.Empty; }
+		protected override BasicCollection CreateCollection() {
+			return Infrastructure.BusinessCore.GetPriceLists();
 		}
 	}
-
-	#endregion
 }
