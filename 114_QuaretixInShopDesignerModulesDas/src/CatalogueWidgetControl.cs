@@ -775,7 +775,7 @@ where (PBLA.intIDProductBase IS NULL and DefPBLA.intIDProductBase IS NULL)
                         toolTip = getText("btnScheduleCatalogue.ToolTip.show", "Ukázat plánovanou úlohu");
                         // A failed, errored or interrupted last run shows a warning. The tooltip
                         // key is built from the result name, with generic text as fallback.
-                        if (_catalogueScheduledTask != null && (_catalogueScheduledTask.LastResult.Result == TaskRunResultEnum.Failed || _catalogueScheduledTask.LastResult.Result == TaskRunResultEnum.Error || _catalogueScheduledTask.LastResult.Result == TaskRunResultEnum.Interrupted))
+                        if (_catalogueScheduledTask != null && (_catalogueScheduledTask.LastResult.Result == TaskRunResultEnum.FAILED || _catalogueScheduledTask.LastResult.Result == TaskRunResultEnum.FINISHEDWITHERROR || _catalogueScheduledTask.LastResult.Result == TaskRunResultEnum.CANCELLED))
                         {
                             btnScheduleCatalogue.Image = Resources.time_warning;
                             toolTip = getText("btnScheduleCatalogue.toolTip.LastResult." + _catalogueScheduledTask.LastResult.Result.ToString(), "Poslední úloha selhala");
@@ -1172,7 +1172,7 @@ where (PBLA.intIDProductBase IS NULL and DefPBLA.intIDProductBase IS NULL)
                     newTiming.Enabled = true;
                     newTiming.PeriodUnit = PeriodUnitEnum.Day;
                     newTiming.Period = 1;
-                    newTiming.TimingType = TimingTypeEnum.Periodically;
+                    newTiming.TimingType = TimingTypeEnum.Repeat;
                     InstanceInfo.Invoker.InvokeModuleMethod("SchedulerSettingsModule", "AddTask", newTask, newTiming);
                 }
                 else
@@ -1188,7 +1188,7 @@ where (PBLA.intIDProductBase IS NULL and DefPBLA.intIDProductBase IS NULL)
                     newTiming.Enabled = true;
                     newTiming.PeriodUnit = PeriodUnitEnum.Day;
                     newTiming.Period = 1;
-                    newTiming.TimingType = TimingTypeEnum.Periodically;
+                    newTiming.TimingType = TimingTypeEnum.Repeat;
                     InstanceInfo.Invoker.InvokeModuleMethod("SchedulerSettingsModule", "AddTask", newTask, newTiming);
                 }
             }

@@ -1,7 +1,7 @@
 // Namespaces that the module's files only import and that nothing declares; nothing of them is used, declaring them
-// keeps the using lines valid. (The files also imported ExchangeProtocol, Quaretix.InShop.ExchangeProtocol and
-// Quaretix.InShop.Language: declared, they would hide the class ExchangeProtocol and the business layer's Language, so
-// those three using lines are dropped.)
+// keeps the using lines valid. (The files also imported ExchangeProtocol, Quaretix.InShop.ExchangeProtocol,
+// Quaretix.InShop.Language and Quaretix.InShop.Designer.Misc: declared, they would hide the class ExchangeProtocol, the
+// business layer's Language and Quaretix.InShop.Misc, so those four using lines are dropped.)
 namespace ConfigManager { }
 namespace Constants { }
 namespace Warehouses { }
@@ -42,7 +42,6 @@ namespace Quaretix.InShop.Designer.Infrastructure { }
 namespace Quaretix.InShop.Designer.Infrastructure.Settings { }
 namespace Quaretix.InShop.Designer.Interfaces { }
 namespace Quaretix.InShop.Designer.Localize { }
-namespace Quaretix.InShop.Designer.Misc { }
 namespace Quaretix.InShop.Designer.PageModules.Common.Dialogs { }
 namespace Quaretix.InShop.Designer.Warehouses { }
 namespace Quaretix.InShop.Designer.Warehouses.ConfigManager { }

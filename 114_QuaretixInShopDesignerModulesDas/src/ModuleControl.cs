@@ -34,7 +34,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
         {
             InitializeComponent();
             //inicializace modulu pro komunikaci s agendami a poradci
-            Quaretix.InShop.Misc.SecureCommunicationManager.Init();
+            Quaretix.InShop.Misc.SecureCommunicationManager.SetupSecurityProtocols();
         }
         public void CheckAgendsStatus()
         {

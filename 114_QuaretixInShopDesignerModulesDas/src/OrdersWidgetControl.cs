@@ -534,7 +534,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
 
                     // Error, Failed and LongerAsAllowed switch to the warning icon. The tooltip
                     // key is built from the enum name, with a generic fallback text.
-                    if (_ordersScheduledTask != null && (_ordersScheduledTask.LastResult.Result == TaskRunResultEnum.Error || _ordersScheduledTask.LastResult.Result == TaskRunResultEnum.Failed || _ordersScheduledTask.LastResult.Result == TaskRunResultEnum.LongerAsAllowed))
+                    if (_ordersScheduledTask != null && (_ordersScheduledTask.LastResult.Result == TaskRunResultEnum.FINISHEDWITHERROR || _ordersScheduledTask.LastResult.Result == TaskRunResultEnum.FAILED || _ordersScheduledTask.LastResult.Result == TaskRunResultEnum.CANCELLED))
                     {
                         btnScheduleOrders.Image = global::Quaretix.InShop.Designer.Modules.DashBoard.Properties.Resources.time_warning;
                         tooltip = getText("btnScheduleOrders.toolTip.LastResult." + _ordersScheduledTask.LastResult.Result.ToString(), "Poslední úloha selhala");
@@ -1318,7 +1318,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
                 timing.Enabled = true;
                 timing.PeriodUnit = PeriodUnitEnum.Minute;
                 timing.Period = 15;
-                timing.TimingType = TimingTypeEnum.Daily;
+                timing.TimingType = TimingTypeEnum.Repeat;
                 timing.RestrictedFrom = new DateTime(DateTime.Today.Year, DateTime.Today.Month, DateTime.Today.Day, 22,0,0);
                 timing.RestrictedTo = new DateTime(DateTime.Today.Year, DateTime.Today.Month, DateTime.Today.Day, 6,0,0);
 
@@ -1340,7 +1340,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
                 timing.Enabled = true;
                 timing.PeriodUnit = PeriodUnitEnum.Minute;
                 timing.Period = 15;
-                timing.TimingType = TimingTypeEnum.Daily;
+                timing.TimingType = TimingTypeEnum.Repeat;
                 timing.RestrictedFrom = new DateTime(DateTime.Today.Year, DateTime.Today.Month, DateTime.Today.Day, 22, 0, 0);
                 timing.RestrictedTo = new DateTime(DateTime.Today.Year, DateTime.Today.Month, DateTime.Today.Day, 6, 0, 0);
 

@@ -20,7 +20,6 @@ using Quaretix.InShop.Designer.DesignerGlobalConstants;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.GUI.ExchangeProtocol;
 using Quaretix.InShop.Designer.Interfaces;
-using Quaretix.InShop.Designer.Misc;
 using Quaretix.InShop.Designer.Modules.DashBoard.dashboardservices;
 using Quaretix.InShop.Designer.Warehouses.ConfigManager;
 using Quaretix.InShop.Designer.Warehouses.DBEngine;
@@ -123,7 +122,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
 
             if (!InstanceInfo.Infrastructure.ShopInfo.FTPSIsEnabled && InstanceInfo.Infrastructure.ShopInfo.HTTPSIsEnabled) {
                 //Secured HTTPS and in purgatory state
-                if (app == CertificateValidityEnum.ValidCertificate) {
+                if (app == CertificateValidityEnum.unknown) {
                     if ((_lastStatus == WebExceptionStatus.ConnectionClosed || _lastStatus == WebExceptionStatus.SendFailure) && _lastPhase==ServicePhaseEnum.login) {
                         return SecureConnectionStatus.error;
                     }
@@ -132,20 +131,20 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
 
             if (InstanceInfo.Infrastructure.ShopInfo.FTPSIsEnabled && InstanceInfo.Infrastructure.ShopInfo.HTTPSIsEnabled) {
                 switch (app) {
-                    case CertificateValidityEnum.ValidCertificate:
+                    case CertificateValidityEnum.unknown:
                         //if first connection failed then certificate is "Secured and waiting for validity" instead of secured
                         //but connection is secured
                         //this part is valid when connection state stay ready
                         if (_lastStatus == WebExceptionStatus.ConnectionClosed && _connectionState == ServiceConnectionStateEnum.Error)
                             return SecureConnectionStatus.error;
                         return SecureConnectionStatus.secured_validitynotchecked;
-                    case CertificateValidityEnum.InvalidCertificate:
+                    case CertificateValidityEnum.certificate_invalid:
                         return SecureConnectionStatus.danger;
-                    case CertificateValidityEnum.CertificateNotFound:
+                    case CertificateValidityEnum.certificate_missing:
                         return SecureConnectionStatus.error;
-                    case CertificateValidityEnum.NotTrusted:
+                    case CertificateValidityEnum.certificate_untrusted:
                         return SecureConnectionStatus.secured_untrusted;
-                    case CertificateValidityEnum.TrustedValidCertificate:
+                    case CertificateValidityEnum.certificate_trusted:
                         return SecureConnectionStatus.secured_trusted;
                 }
                 // Reached for certificate results that have no case in the switch above.
@@ -377,7 +376,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
             if(_IsServerConnected) {
                 if (!checkAgendsInProgress()) {
                     _agendsCheckRequired = true;
-                    StartLogin(false);
+                    StartLogin(false, null);
                 }
             } else {
                 OnServerConnectedChanged -= CheckAgendsStatus_OnServerConnectedChanged;
@@ -1009,7 +1008,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
             ProtocolSection section = protocol.FirstErrorSection;
             if (section != null) {
                 var type = getExchangeTypeDesc(section);
-                return type + "\n" + protocol.FirstException.Message;
+                return type + "\n" + protocol.FirstException.Description;
             }
             return string.Empty;
         }
@@ -1140,7 +1139,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
                 lblNextTask.Text = data.NextPlannedTask.Name + " " + FormatDateTime(data.NextPlannedTask.NextPlannedTime);
 
             if (data.LastRunnedTask != null) {
-                if (data.LastRunnedTask.LastResult.Result == TaskRunResultEnum.Success) {
+                if (data.LastRunnedTask.LastResult.Result == TaskRunResultEnum.SUCCESS) {
                     lblLastTaskStatus.Text = data.LastRunnedTask.Name + " " + FormatDateTime(data.LastRunnedTask.LastRun.Finish) + " " + FormatTaskResult(data.LastRunnedTask.LastResult, "Úspěšně");
                 } else
                     lblLastTaskStatus.Text = data.LastRunnedTask.Name + " " + FormatDateTime(data.LastRunnedTask.LastRun.Run) + " " + FormatTaskResult(data.LastRunnedTask.LastResult, "Neúspěšně");
@@ -1160,7 +1159,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
                 pnlLastTaskError.Visible = true;
                 linkLblAddTask.Visible = false;
                 linkLblShowScheduler.Visible = false;
-                if (MSRestrictions.Instance.Licence == Quaretix.InShop.Designer.DesignerGlobalConstants.Constants.EnumLicence.LITE)
+                if (MSRestrictions.Instance.Licence == "LITE")
                     lblLastTaskError.Text = getText("SchedulerModuleIsNotActivated.Lite");
                 else
                     lblLastTaskError.Text = getText("SchedulerModuleIsNotActivated");
@@ -1195,7 +1194,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
                 }
             } else {
                 if (data.LastRunnedTask != null) {
-                    if (data.LastRunnedTask.LastResult.Result != TaskRunResultEnum.Success) {
+                    if (data.LastRunnedTask.LastResult.Result != TaskRunResultEnum.SUCCESS) {
                         pnlLastTaskError.Visible = true;
 
                         lblLastTaskError.Text = data.LastRunnedTask.LastRun.LastErrorDesc;

@@ -13,7 +13,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard.caconnectservice
     [WebServiceBinding(Name = "ServiceSoap", Namespace = Service.ServiceNamespace)]
     public class Service : AsyncSoapClient
     {
-        public const string ServiceNamespace = "http://www.inshop.cz/";
+        public const string ServiceNamespace = "Quaretix.InShop.CAConnect";
 
         public event GetCAInfoCompletedEventHandler GetCAInfoCompleted;
 

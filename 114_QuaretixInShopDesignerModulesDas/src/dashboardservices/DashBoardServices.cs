@@ -127,8 +127,8 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard.dashboardservices
     public class OrdersCount
     {
         public int Count;
-        public decimal Price;
-        public decimal PriceWitVat;
+        public double Price;
+        public double PriceWitVat;
     }
 
     public class OrdersStateResponse : RequestResult

@@ -48,6 +48,14 @@ namespace Quaretix.InShop.Designer
 			return principal.IsInRole(WindowsBuiltInRole.Administrator);
 		}
 
+		/// <summary>
+		/// Ikona stitu UAC (akce vyzaduje prava administratora) ve velikosti malych ikon.
+		/// </summary>
+		public static System.Drawing.Image GetUacShieldImage()
+		{
+			return new System.Drawing.Icon(System.Drawing.SystemIcons.Shield, SystemInformation.SmallIconSize).ToBitmap();
+		}
+
 		public static bool RestartElevated()
 		{
 			// Default restart asks the new instance to show the SQL installer, without allowing
