@@ -15,6 +15,11 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary
     {
         T ConnectorManager { get; set; }
 
+        /// <summary>
+        /// Infrastruktura Designeru, ve ktere vymena bezi (u ulohy planovace ta jeji).
+        /// </summary>
+        DesignerInfrastructure Infrastructure { get; set; }
+
         bool Import { get; set; }
 
         bool Export { get; set; }

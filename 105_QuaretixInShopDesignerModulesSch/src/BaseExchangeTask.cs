@@ -8,9 +8,8 @@ using Quaretix.InShop.DataConnectors.Configurations.Designer;
 using Quaretix.InShop.DataConnectors.Exceptions;
 using Quaretix.InShop.DataExchange.DataConnectors;
 using static Quaretix.InShop.DataExchange.MainExchanger;
-using Quaretix.InShop.DataExchange.ExchangeClientControl;
+using static Quaretix.InShop.DataExchange.ExchangeClientControl;
 using Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary;
-using Quaretix.InShop.Designer.Modules.DesignerInfrastructure;
 using Quaretix.InShop.Modules.Scheduler;
 using Quaretix.inShop.DatabaseLayer.DBEngine;
 using Quaretix.InShop.DataExchange;
@@ -108,8 +107,8 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
         {
             // Reset first, because the result is also written by the completion handler during the
             // run.
-            result = TaskRunResultEnum.None;
-            DesignerInfrastructure.DesignerInfrastructure infr = _infrastructure.createDesignerInfrastructure();
+            result = TaskRunResultEnum.NOT_SET;
+            DesignerInfrastructure infr = _infrastructure.createDesignerInfrastructure();
             // Sets a shared static SQL configuration before the connector manager is created, so
             // it affects every user of SqlSettingsProvider.
             SqlSettingsProvider.SqlConfig = infr.SQLConfig;
@@ -218,12 +217,12 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                 }
                 // A configuration error overrides any result already written by the completion
                 // handler.
-                result = TaskRunResultEnum.ErrorConfiguration;
+                result = TaskRunResultEnum.MISCONFIGURED;
             }
             catch (Exception ex)
             {
                 _lastError = ex;
-                result = TaskRunResultEnum.Error;
+                result = TaskRunResultEnum.FAILED;
                 _exchangeRunning = false;
             }
             finally
@@ -261,11 +260,11 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 
         protected abstract TDCManagerSettings getSettings();
 
-        protected abstract IESExecutorControl<TDCManager> createExecutorControl(DesignerInfrastructure.DesignerInfrastructure infrastructure);
+        protected abstract IESExecutorControl<TDCManager> createExecutorControl(DesignerInfrastructure infrastructure);
 
         protected abstract void disposeExecutorControl(IESExecutorControl<TDCManager> ctrl);
 
-        protected abstract TDCManager createConnectorManager(DesignerInfrastructure.DesignerInfrastructure infrastructure);
+        protected abstract TDCManager createConnectorManager(DesignerInfrastructure infrastructure);
 
 
         /// <summary>
@@ -353,7 +352,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
             Settings.ImportProductsChanges = Settings.ImportProducts & bOnlyChange;
             Settings.ImportProductsAll = Settings.ImportProducts && !bOnlyChange;
             Settings.ImportImages = ESTaskSetting.WithFiles;
-            Settings.ImportProductsMirror = (ESTaskSetting.Mode == Mode.ProductsWithoutNewProduct || ESTaskSetting.Mode == Mode.OnlyExistsProducts);
+            Settings.ImportProductsMirror = (ESTaskSetting.Mode == Mode.AllMirror || ESTaskSetting.Mode == Mode.OnlyChangeMirror);
             Settings.ImportStore = ESTaskSetting.Store && ESTaskSetting.Import;
             // Importing stock needs the current products loaded, so enabling store import also
             // turns on product import.
@@ -363,26 +362,26 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
         }
 
         /// <summary>
-        /// Only ErrorLastUpdate maps to ErrorConfirmations. Unlisted states give None.
+        /// Only ErrorLastUpdate maps to FINISHEDWITHERROR. Unlisted states give NOT_SET.
         /// </summary>
         private TaskRunResultEnum getTaskResultFromFinishState(EnumFinishState state)
         {
             switch (state)
             {
                 case EnumFinishState.ErrorExchange:
-                    return TaskRunResultEnum.Error;
+                    return TaskRunResultEnum.FAILED;
                 case EnumFinishState.ErrorHTTPConnection:
-                    return TaskRunResultEnum.Error;
+                    return TaskRunResultEnum.FAILED;
                 case EnumFinishState.ErrorLastUpdate:
-                    return TaskRunResultEnum.ErrorConfirmations;
+                    return TaskRunResultEnum.FINISHEDWITHERROR;
                 case EnumFinishState.SoftError:
-                    return TaskRunResultEnum.Error;
+                    return TaskRunResultEnum.FAILED;
                 case EnumFinishState.Success:
-                    return TaskRunResultEnum.Success;
+                    return TaskRunResultEnum.SUCCESS;
                 case EnumFinishState.SuccessOnServer:
-                    return TaskRunResultEnum.SuccessOnServer;
+                    return TaskRunResultEnum.SUCCESS;
             }
-            return TaskRunResultEnum.None;
+            return TaskRunResultEnum.NOT_SET;
         }
 
         /// <summary>

@@ -65,7 +65,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
     public TaskRunResultEnum Run(string taskName, TaskBase task, int RunID, ScheduledTask scheduledTask)
     {
       ESTaskData taskData = new ESTaskData(task);
-      TaskRunResultEnum ret = TaskRunResultEnum.tcrFailure;
+      TaskRunResultEnum ret = TaskRunResultEnum.FAILED;
 
       // ToUpper makes the name match case-insensitive. Only "MONEY" and "MONEYS5" are handled
       // here.
@@ -96,7 +96,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
         // held.
         default:
           _lastMessage = "Unsupported ES " + taskData.ESName;
-          ret = TaskRunResultEnum.tcrFailure;
+          ret = TaskRunResultEnum.FAILED;
           break;
       }
       return ret;

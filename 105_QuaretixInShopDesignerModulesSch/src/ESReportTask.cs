@@ -51,7 +51,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 
         /// <summary>
         /// Without a ScheduledTask, the setting constructor dereferences null, and the exception is
-        /// reported as Failed.
+        /// reported as FAILED.
         /// </summary>
         public TaskRunResultEnum Run(string taskName, TaskBase task)
         {
@@ -72,11 +72,11 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                 bool isHtml = false;
                 _lastPhase = "create body";
                 string aBody = _report.createMailBody(out isHtml);
-                // Only a null body combined with a stop request returns Stopped. A null body
+                // Only a null body combined with a stop request returns CANCELLED. A null body
                 // without a stop continues on to be written and sent.
                 if (aBody == null && isStopping())
                 {
-                    return TaskRunResultEnum.Stopped;
+                    return TaskRunResultEnum.CANCELLED;
                 }
                 // It is cleared so that isStopping no longer forwards stops to a finished report.
                 _report = null;
@@ -87,7 +87,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 
                 if (isStopping())
                 {
-                    return TaskRunResultEnum.Stopped;
+                    return TaskRunResultEnum.CANCELLED;
                 }
 
                 _lastPhase = "get setting";
@@ -129,15 +129,15 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                 RequestResult aResult = aSender.SendMail(user, password, newSender, newRecipient, subject, aBody, isHtml);
                 
                 if (aResult.Result)
-                    return TaskRunResultEnum.Success;
+                    return TaskRunResultEnum.SUCCESS;
 
                 _message = aResult.Error;
-                return TaskRunResultEnum.Failed;
+                return TaskRunResultEnum.FAILED;
             }
             catch (Exception exc)
             {
                 _lastException = exc;
-                return TaskRunResultEnum.Failed;
+                return TaskRunResultEnum.FAILED;
             }
         }
 

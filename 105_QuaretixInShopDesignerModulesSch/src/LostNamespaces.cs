@@ -11,3 +11,8 @@ namespace Quaretix.InShop.Licence.Components { }
 namespace Quaretix.InShop.GlobalSettings { }
 namespace Quaretix.InShop.DataExchange.DataConnectors { }
 namespace Quaretix.InShop.Designer.Modules.UniversalXMLConnectorModule { }
+namespace Quaretix.InShop.DataExchange.ExportProtocols { }
+namespace Quaretix.InShop.Designer.Modules.Scheduler.Standard { }
+namespace Quaretix.InShop.Shared { }
+namespace Quaretix.InShop.Designer.Codebooks.Catalogue { }
+namespace Quaretix.InShop.DataExchange.ExchangeModules { }

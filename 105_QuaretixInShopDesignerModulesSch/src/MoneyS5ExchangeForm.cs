@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.DataExchange;
-using Quaretix.InShop.DataExchange.ExchangeClientControl;
+using static Quaretix.InShop.DataExchange.ExchangeClientControl;
 using static Quaretix.InShop.DataExchange.MainExchanger;
 using Quaretix.InShop.DataExchange.DataConnectors.MoneyS5;
 using Quaretix.InShop.DataConnectors;
@@ -196,14 +196,14 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
         private void SetupSetting(MoneyS5ConnectorManagerSettings Settings, ESTaskData ESTaskSetting)
         {
             bool changesMode = 
-                ESTaskSetting.Mode == Mode.LastRun ||
-                ESTaskSetting.Mode == Mode.SinceDate ||
-                ESTaskSetting.Mode == Mode.LastXHours;
+                ESTaskSetting.Mode == Mode.OnlyChange ||
+                ESTaskSetting.Mode == Mode.OnlyChangeWithFiles ||
+                ESTaskSetting.Mode == Mode.OnlyChangeWithFilesMirror;
 
             // UnexportedFirst also counts as changes mode. Every other mode runs a full exchange.
             // Example: Orders + Export + SinceDate gives ExportOrders and ExportOrdersChanges
             // true, and ExportOrdersAll false.
-            if (ESTaskSetting.Mode == Mode.UnexportedFirst)
+            if (ESTaskSetting.Mode == Mode.OnlyChangeMirror)
                 changesMode = true;
 
             Settings.ExportOrders = ESTaskSetting.Orders && ESTaskSetting.Export;

@@ -36,7 +36,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
             get { return _lastError; }
         }
 
-        private DataTable _errorsTable;
+        private System.Collections.Generic.List<Exception> _errorsTable;
 
         private string _lastPhase;
         public string LastPhase
@@ -73,7 +73,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
         }
 
         private bool _exchangeRunning = false;
-        private TaskRunResultEnum result = TaskRunResultEnum.ResultEmpty;
+        private TaskRunResultEnum result = TaskRunResultEnum.NOT_SET;
 
         public TaskRunResultEnum Run(string taskName, TaskBase task)
         {
@@ -133,13 +133,13 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                 }
                 // A configuration problem counts as canceled; any other exception counts as an
                 // error.
-                result = TaskRunResultEnum.ResultCanceled;
+                result = TaskRunResultEnum.CANCELLED;
             }
             catch (Exception exc)
             {
                 _lastError = exc;
                 _lastPhase = form.LastPhase;
-                result = TaskRunResultEnum.ResultError;
+                result = TaskRunResultEnum.FAILED;
             }
             finally
             {
@@ -264,19 +264,19 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 
         /// <summary>
         /// Error, ErrorSendToServer and NeedDecesion count as errors, and SuccessReload as a
-        /// warning. Any other state gives ResultEmpty.
+        /// warning. Any other state gives NOT_SET.
         /// </summary>
         private TaskRunResultEnum getTaskResultFromFinishState(EnumFinishState state)
         {
             switch (state)
             {
-                case EnumFinishState.Error: return TaskRunResultEnum.ResultError;
-                case EnumFinishState.ErrorSendToServer: return TaskRunResultEnum.ResultError;
-                case EnumFinishState.Ignored: return TaskRunResultEnum.ResultIgnored;
-                case EnumFinishState.NeedDecesion: return TaskRunResultEnum.ResultError;
-                case EnumFinishState.SuccessClose: return TaskRunResultEnum.ResultSuccessful;
-                case EnumFinishState.SuccessReload: return TaskRunResultEnum.ResultWarning;
-                default: return TaskRunResultEnum.ResultEmpty;
+                case EnumFinishState.Error: return TaskRunResultEnum.FAILED;
+                case EnumFinishState.ErrorSendToServer: return TaskRunResultEnum.FAILED;
+                case EnumFinishState.Ignored: return TaskRunResultEnum.UNKNOWN;
+                case EnumFinishState.NeedDecesion: return TaskRunResultEnum.FAILED;
+                case EnumFinishState.SuccessClose: return TaskRunResultEnum.SUCCESS;
+                case EnumFinishState.SuccessReload: return TaskRunResultEnum.FINISHEDWITHERROR;
+                default: return TaskRunResultEnum.NOT_SET;
             }
         }
     }

@@ -238,21 +238,21 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
         }
 
         /// <summary>
-        /// A successful run is stored as willRestart, so it maps to ended; a run with warnings
-        /// counts as interrupted, the same as an error.
+        /// A successful run is stored as willRestart, so it maps to SUCCESS; a run with warnings
+        /// counts as FAILED, the same as an error.
         /// </summary>
         private static TaskRunResultEnum getTaskResult(TransferStatus status)
         {
             switch (status)
             {
-                case TransferStatus.willRestart: return TaskRunResultEnum.ended;
-                case TransferStatus.finishedWithError: return TaskRunResultEnum.interrupted;
-                case TransferStatus.cancelled: return TaskRunResultEnum.interruptedByUser;
-                case TransferStatus.none: return TaskRunResultEnum.planned;
-                case TransferStatus.expectationStarting: return TaskRunResultEnum.running;
-                case TransferStatus.finishedWithWarnings: return TaskRunResultEnum.interrupted;
-                case TransferStatus.serverMaintenanceInterruptedByUser: return TaskRunResultEnum.interruptedByUser;
-                default: return TaskRunResultEnum.planned;
+                case TransferStatus.willRestart: return TaskRunResultEnum.SUCCESS;
+                case TransferStatus.finishedWithError: return TaskRunResultEnum.FAILED;
+                case TransferStatus.cancelled: return TaskRunResultEnum.CANCELLED;
+                case TransferStatus.none: return TaskRunResultEnum.NOT_SET;
+                case TransferStatus.expectationStarting: return TaskRunResultEnum.UNKNOWN;
+                case TransferStatus.finishedWithWarnings: return TaskRunResultEnum.FAILED;
+                case TransferStatus.serverMaintenanceInterruptedByUser: return TaskRunResultEnum.CANCELLED;
+                default: return TaskRunResultEnum.NOT_SET;
             }
         }
 
@@ -322,7 +322,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                     if (ai != null)
                     {
                         // jeste mam raw cislo akce
-                        Quaretix.InShop.Designer.Modules.ActionInfo info = ActionsHelper.getActionInfo(_ExchangerActions, ai);
+                        ActionInfo info = ActionsHelper.getActionInfo(_ExchangerActions, ai);
                         // takze si prevedu na nazev
                         if (info != null) _lastPhase = info.Name;
                         // The sub-action from NextActionArgs is appended with a dot, so LastPhase
@@ -449,7 +449,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                         break;
                     // ******************** success
                     case EnumFinishState.success:
-                        // Success is stored as willRestart, which getTaskResult turns into ended.
+                        // Success is stored as willRestart, which getTaskResult turns into SUCCESS.
                         lastTransferStatus = TransferStatus.willRestart; // slouzi pro updateMessages
                         break;
                     // ******************** successWithErrors

@@ -269,30 +269,30 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
     /// <returns></returns>
     private static TaskRunResultEnum getTaskResult(TransferStatus status)
     {
-      // Completed and InProgress are not listed and fall through to Done.
+      // Completed and InProgress are not listed and fall through to SUCCESS.
       switch (status)
       {
         //zadna chyba
         case TransferStatus.NoChanges:
-          return TaskRunResultEnum.NoChanges;
+          return TaskRunResultEnum.SUCCESS;
 
         //zjevna chyba
         case TransferStatus.Error:
         case TransferStatus.ExportWithErrorsOnCenter:
-          return TaskRunResultEnum.Error;
+          return TaskRunResultEnum.FAILED;
 
         //jine stavy
         case TransferStatus.UserCancel:
         case TransferStatus.Unknown:
-          return TaskRunResultEnum.Canceled;
+          return TaskRunResultEnum.CANCELLED;
         case TransferStatus.None:
-          return TaskRunResultEnum.Done;
+          return TaskRunResultEnum.SUCCESS;
 
         //pripravne - nemelo by se dit
         case TransferStatus.Initialization:
-          return TaskRunResultEnum.NotStarted;
+          return TaskRunResultEnum.NOT_SET;
         default:
-          return TaskRunResultEnum.Done;
+          return TaskRunResultEnum.SUCCESS;
       }
     } 
     #endregion
@@ -360,7 +360,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
           MainExchanger.ActionInfo actionInfo = ActionsHelper.findActionInfo(_ExchangerActions, e);
           if (actionInfo != null)
           {
-            Quaretix.InShop.Modules.Scheduler.ActionInfo actInfo = ActionsHelper.getActionInfo(_ExchangerActions, actionInfo);
+            ActionInfo actInfo = ActionsHelper.getActionInfo(_ExchangerActions, actionInfo);
             if (actInfo != null)
               _lastPhase = actInfo.Name;
             // UserState is replaced by the scheduler's action info, which may be null.
