@@ -389,7 +389,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
             if (exportAccounts != Mode.None) preExchange.SyncAgend += (int)Sync.SyncCustomer;
             
             preExchange.ExchangeMode = 1;
-            preExchange.ExchangeDir = Path.Combine(Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), Path.Combine("..", "ExchangeClient"));
+            preExchange.ExchangeDir = Path.Combine(Infrastructure.DesignerPaths.ApplicationRoot, "ExchangeClient");
             preExchange.PrepareExchange(getWarehouseSubdir());
 
             clientControl.InitCore(
@@ -484,7 +484,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
             // WithFiles is derived from the enum name. Any mode whose name contains "WithFiles"
             // (WithFiles, WithFilesChanges, WithFilesMirror) enables file transfer.
             preExchange.WithFiles = importProducts.ToString().Contains("WithFiles");
-            preExchange.ExchangeDir = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath), Path.Combine("..", "ExchangeClient"));
+            preExchange.ExchangeDir = Path.Combine(Infrastructure.DesignerPaths.ApplicationRoot, "ExchangeClient");
             preExchange.PrepareExchange(getWarehouseSubdir());
             
             clientControl.ConfigManager = Infrastructure.ConfigManager;

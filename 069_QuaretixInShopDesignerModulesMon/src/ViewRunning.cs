@@ -288,7 +288,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
             if (exportAccounts != Mode.None)
                 pe.SyncAgend += 2;
             pe.ExchangeMode = 1;
-            pe.ExchangeDir = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), Path.Combine("..", "ExchangeClient"));
+            pe.ExchangeDir = Path.Combine(Infrastructure.DesignerPaths.ApplicationRoot, "ExchangeClient");
             pe.PrepareExchange(getWarehouseSubdir());
 
             clientControl.InitCore(Path.Combine(Infrastructure.DesignerPaths.Config, Path.Combine("Config", "config.xml")), Infrastructure.BusinessCore.UserSession.IDSession, Infrastructure.WarehouseIndex.ToString(),
@@ -383,7 +383,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
             // matches.
             pe.WithFiles = importProducts.ToString().Contains("WithFiles");
 
-            pe.ExchangeDir = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), Path.Combine("..", "ExchangeClient"));
+            pe.ExchangeDir = Path.Combine(Infrastructure.DesignerPaths.ApplicationRoot, "ExchangeClient");
             pe.PrepareExchange(getWarehouseSubdir());
             clientControl.ConfigManager = Infrastructure.ConfigManager;
             clientControl.InitCore(Path.Combine(Infrastructure.DesignerPaths.Config, Path.Combine("Config", "config.xml")), Infrastructure.BusinessCore.UserSession.IDSession, Infrastructure.WarehouseIndex.ToString(),

@@ -284,7 +284,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                 preExchange = ReadSettingForAutoSync(preExchange);
             else
             {
-                preExchange.ExchangeDir = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "..\\ExchangeClient");
+                preExchange.ExchangeDir = Path.Combine(infrastructure.DesignerPaths.ApplicationRoot, "ExchangeClient");
                 preExchange.PrepareExchange( infrastructure.WarehouseId.ToString() );
             }
             exchangeForm.ExchangeClientControl.SendNewsLetter = false;
@@ -404,7 +404,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
         {
             string sectionName = string.Format( "Modules.{0}", "Settings" );
             preExchange.SyncAgend = 18;
-            preExchange.ExchangeDir = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "..\\ExchangeClient");
+            preExchange.ExchangeDir = Path.Combine(infrastructure.DesignerPaths.ApplicationRoot, "ExchangeClient");
             preExchange.PrepareExchangeForAutoSync(infrastructure.WarehouseId.ToString());
             return preExchange;
         }

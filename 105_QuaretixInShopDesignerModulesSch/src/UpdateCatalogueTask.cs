@@ -325,7 +325,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
       else
       {
         // The exchange client folder is resolved relative to the executable's folder.
-        preExchange.ExchangeDir = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), @"..\ExchangeClient");
+        preExchange.ExchangeDir = System.IO.Path.Combine(infrastructure.DesignerPaths.ApplicationRoot, "ExchangeClient");
         preExchange.PrepareExchange(infrastructure.WarehouseId.ToString());
       }
 
@@ -435,7 +435,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
     {
       preExchange.SyncAgend = 1;
 
-      preExchange.ExchangeDir = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), @"..\ExchangeClient");
+      preExchange.ExchangeDir = System.IO.Path.Combine(infrastructure.DesignerPaths.ApplicationRoot, "ExchangeClient");
       preExchange.PrepareExchangeForAutoSync(infrastructure.WarehouseId.ToString());
       
       return preExchange;

@@ -534,7 +534,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
             if (this.exportAccounts != Mode.None) preEx.SyncAgend += (int)Sync.SyncCustomer;
             preEx.ExchangeMode = (int)EnumExchangeMode.Complete;
 
-            preEx.ExchangeDir = Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), Path.Combine("..", "ExchangeClient"));
+            preEx.ExchangeDir = Path.Combine(Infrastructure.DesignerPaths.ApplicationRoot, "ExchangeClient");
             preEx.PrepareExchange(this.getWarehouseSubdir());
 
             this.clientControl.InitCore(Path.Combine(this.Infrastructure.DesignerPaths.Config, Path.Combine("Config", "config.xml")),
@@ -597,7 +597,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
                 // Renaming those enum members would silently turn file transfer off.
                 preEx.WithFiles = this.importProducts.ToString().Contains("WithFiles");
 
-                preEx.ExchangeDir = Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), Path.Combine("..", "ExchangeClient"));
+                preEx.ExchangeDir = Path.Combine(Infrastructure.DesignerPaths.ApplicationRoot, "ExchangeClient");
                 preEx.PrepareExchange(this.getWarehouseSubdir());
 
                 clientControl.ConfigManager = this.Infrastructure.ConfigManager;

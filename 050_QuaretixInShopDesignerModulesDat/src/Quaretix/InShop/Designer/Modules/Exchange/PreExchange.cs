@@ -95,10 +95,13 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
         }
 
         /// <summary>
-        /// Automaticka synchronizace (uloha planovace): vymena zmen vybranych agend.
+        /// Automaticka synchronizace (uloha planovace): vymena zmen vybranych agend; bez zvolene metody je to stazeni
+        /// ze serveru obchodu.
         /// </summary>
         public void PrepareExchangeForAutoSync(string warehouseSubdir)
         {
+            if (ExchangeMethod == EnumExchangeMethod.Undefined)
+                ExchangeMethod = EnumExchangeMethod.Download;
             ExchangeMode = (int)EnumExchangeMode.OnlyChanges;
             PrepareExchange(warehouseSubdir);
         }
