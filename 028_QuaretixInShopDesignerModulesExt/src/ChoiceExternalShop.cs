@@ -180,13 +180,13 @@ namespace Quaretix.InShop.Designer.Modules.ExternalShopConnectorModule {
         //eshopRychle.cz
         RadioButton eshopRychle;
         {
-          EShop eshopType = EShopRychle.CreateInstance.EshopData(_wizard.PInfrastructure.DesignerInfrastructure);
+          EShop eshopType = ExternalShop.EShopRychle.CreateInstance.EshopData(_wizard.PInfrastructure.DesignerInfrastructure);
           // The name key must equal the radio button's Name, because RadioButton_CheckedChanged
           // looks up the selection by rb.Name.
           _hTranslationNames.Add(eshopType.Name, eshopType.EnumName);
           _hTranslationEshop.Add(eshopType.EnumName, eshopType);
 
-          eshopRychle = EShopRychle.CreateInstance.ERadioButton(_wizard.PInfrastructure.DesignerInfrastructure);
+          eshopRychle = ExternalShop.EShopRychle.CreateInstance.ERadioButton(_wizard.PInfrastructure.DesignerInfrastructure);
           eshopRychle.CheckedChanged += new EventHandler(RadioButton_CheckedChanged);
 
           RBPanel.Controls.Add(eshopRychle);

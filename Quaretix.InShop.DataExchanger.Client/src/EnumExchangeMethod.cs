@@ -39,7 +39,6 @@ namespace Quaretix.InShop.DataExchange
 		/// <summary>jen prihlaseni (nastaveni ekonomickeho systemu), nic se nespousti</summary>
 		emSettings,
 		Addon,
-		ExportURL,
 		FTPmethod,
 		FTPSxmethod,
 		ZoneresOLinemethod,
@@ -48,6 +47,8 @@ namespace Quaretix.InShop.DataExchange
 		Store_to_Store = Synchronisation,
 		ConvertStore_to_File = First,
 		UploadFilesToServer = Upload,
+		/// <summary>odeslani katalogu na server obchodu (uloha planovace UpdateCatalogue)</summary>
+		ExportURL = Upload,
 		PLATFORMS = Download,
 		Preview = DataTransformation,
 		JustDownloadData = Download,

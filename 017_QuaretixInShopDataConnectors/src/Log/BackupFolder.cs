@@ -35,6 +35,11 @@ namespace Quaretix.InShop.DataConnectors.Log
 		/// <summary>
 		/// the exchange protocol of the run, packed with the log folder for the support (ActionResult)
 		/// </summary>
-		Zip
+		Zip,
+
+		/// <summary>
+		/// exchange configuration of the shop generated for the run (external shop module's ViewRunning)
+		/// </summary>
+		System
 	}
 }

@@ -51,10 +51,10 @@ namespace Quaretix.InShop.Designer.Modules.ExternalShopConnectorModule.ExternalS
         private bool _firstShow = true;
         private bool import = true;
 
-        private DC.Mode importAccounts = DC.Mode.disabled;
-        private DC.Mode importOrders = DC.Mode.disabled;
-        private DC.Mode importProducts = DC.Mode.disabled;
-        private DC.Mode importStore = DC.Mode.disabled;
+        private DC.Mode importAccounts = DC.Mode.None;
+        private DC.Mode importOrders = DC.Mode.None;
+        private DC.Mode importProducts = DC.Mode.None;
+        private DC.Mode importStore = DC.Mode.None;
         private bool afterImportSendToServer = false;
         /// <summary>
         /// True only in import direction with customers, orders or products switched on; stock
@@ -65,8 +65,8 @@ namespace Quaretix.InShop.Designer.Modules.ExternalShopConnectorModule.ExternalS
             return import && (ConnectorManager.Settings.ImportAccounts || ConnectorManager.Settings.ImportOrders || ConnectorManager.Settings.ImportProducts);
         }
 
-        private DC.Mode exportAccounts = DC.Mode.disabled;
-        private DC.Mode exportOrders = DC.Mode.disabled;
+        private DC.Mode exportAccounts = DC.Mode.None;
+        private DC.Mode exportOrders = DC.Mode.None;
         private bool beforeExportDownloadFromServer = false;
 
         /// <summary>
@@ -76,26 +76,26 @@ namespace Quaretix.InShop.Designer.Modules.ExternalShopConnectorModule.ExternalS
         private void GetOptions()
         {
             if (ConnectorManager.Settings.ImportAccounts)
-                importAccounts = ConnectorManager.Settings.ImportAccountsChanges ? DC.Mode.onlyChanges : DC.Mode.onlyPresent;
+                importAccounts = ConnectorManager.Settings.ImportAccountsChanges ? DC.Mode.OnlyChange : DC.Mode.All;
             if (ConnectorManager.Settings.ImportOrders)
-                importOrders = ConnectorManager.Settings.ImportOrdersChanges ? DC.Mode.onlyChanges : DC.Mode.onlyPresent;
+                importOrders = ConnectorManager.Settings.ImportOrdersChanges ? DC.Mode.OnlyChange : DC.Mode.All;
             if (ConnectorManager.Settings.ImportProducts)
             {
                 // Stock import takes priority over product import: when it is set, importProducts
                 // stays disabled and only importStore becomes onlyChanges.
                 if (ConnectorManager.Settings.ImportStore)
                 {
-                    importStore = DC.Mode.onlyChanges;
+                    importStore = DC.Mode.OnlyChange;
                 }
                 else
                 {
-                    importProducts = ConnectorManager.Settings.ImportImages ? DC.Mode.onlyPresentWithFiles : DC.Mode.onlyPresent;
+                    importProducts = ConnectorManager.Settings.ImportImages ? DC.Mode.AllWithFiles : DC.Mode.All;
                     if (ConnectorManager.Settings.ImportProductsChanges)
-                        importProducts = ConnectorManager.Settings.ImportImages ? DC.Mode.onlyChangesWithFiles : DC.Mode.onlyChanges;
+                        importProducts = ConnectorManager.Settings.ImportImages ? DC.Mode.OnlyChangeWithFiles : DC.Mode.OnlyChange;
                     // Later checks override earlier ones, so mirror beats onlyChanges, which beats
                     // onlyPresent. Images only pick the WithFiles variant of whichever mode wins.
                     if (ConnectorManager.Settings.ImportProductsMirror)
-                        importProducts = ConnectorManager.Settings.ImportImages ? DC.Mode.mirrorWithFiles : DC.Mode.mirror;
+                        importProducts = ConnectorManager.Settings.ImportImages ? DC.Mode.AllWithFilesMirror : DC.Mode.AllMirror;
                 }
             }
             afterImportSendToServer = ConnectorManager.Settings.AfterImportSendToServer;
@@ -103,9 +103,9 @@ namespace Quaretix.InShop.Designer.Modules.ExternalShopConnectorModule.ExternalS
             beforeExportDownloadFromServer = ConnectorManager.Settings.SynchronizeBeforeExport;
 
             if (ConnectorManager.Settings.ExportAccounts)
-                exportAccounts = ConnectorManager.Settings.ExportAccountsChanges ? DC.Mode.onlyChanges : DC.Mode.onlyPresent;
+                exportAccounts = ConnectorManager.Settings.ExportAccountsChanges ? DC.Mode.OnlyChange : DC.Mode.All;
             if (ConnectorManager.Settings.ExportOrders)
-                exportOrders = ConnectorManager.Settings.ExportOrdersChanges ? DC.Mode.onlyChanges : DC.Mode.onlyPresent;
+                exportOrders = ConnectorManager.Settings.ExportOrdersChanges ? DC.Mode.OnlyChange : DC.Mode.All;
         }
 
         #region IWizardPage Members
@@ -282,15 +282,15 @@ namespace Quaretix.InShop.Designer.Modules.ExternalShopConnectorModule.ExternalS
             // Unlike UpdateDataToServer this adds to SyncAgend instead of assigning it, so the
             // agenda starts from whatever value PreExchange had.
             exchange.SyncAgend += (int) DataExchange.SynchronizationFlags.Full;
-            if (exportOrders != DC.Mode.disabled)
+            if (exportOrders != DC.Mode.None)
                 exchange.SyncAgend += (int)DataExchange.SynchronizationFlags.Shoppers;
-            if (exportAccounts != DC.Mode.disabled)
+            if (exportAccounts != DC.Mode.None)
                 exchange.SyncAgend += (int)DataExchange.SynchronizationFlags.Customers;
             exchange.ExchangeMode = 1;
-            exchange.ExchangeDir = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), @"..\ExchangeClient");
+            exchange.ExchangeDir = System.IO.Path.Combine(_wizard.Accessories.Infrastructure.DesignerPaths.ApplicationRoot, "ExchangeClient");
             exchange.PrepareExchange();
 
-            clientControl.InitCore(System.IO.Path.Combine(_wizard.Accessories.Infrastructure.DesignerPaths.Config, @"Config\config.xml"),
+            clientControl.InitCore(System.IO.Path.Combine(_wizard.Accessories.Infrastructure.DesignerPaths.Config, System.IO.Path.Combine("Config", "config.xml")),
                 _wizard.Accessories.Infrastructure.BusinessCore.UserSession.IDSession,
                 _wizard.Accessories.Infrastructure.WarehouseIndex.ToString(),
                 "EshopRychle.LoadDataFromServer");
@@ -329,7 +329,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalShopConnectorModule.ExternalS
         /// Scheduled runs keep a separate configuration per warehouse; interactive runs pass a null
         /// subdirectory.
         /// </summary>
-        private bool IsScheduled { get { return _InvokeInfo != null && _InvokeInfo.InvokeType == Quaretix.InShop.DataConnectors.EnumExchangeInvokeType.Scheduled; } }
+        private bool IsScheduled { get { return _InvokeInfo != null && _InvokeInfo.InvokeType == Quaretix.InShop.DataConnectors.EnumExchangeInvokeType.SCHEDULED; } }
         private string getWarehouseSubdir()
         {
             string result = null;
@@ -360,13 +360,13 @@ namespace Quaretix.InShop.Designer.Modules.ExternalShopConnectorModule.ExternalS
             PreExchange exchange = new PreExchange();
             exchange.ExchangeMethod = DataExchange.EnumExchangeMethod.JustUploadData;
             exchange.SyncAgend = (int)DataExchange.SynchronizationFlags.Full;
-            if (importOrders != DC.Mode.disabled)
+            if (importOrders != DC.Mode.None)
                 exchange.SyncAgend += (int)DataExchange.SynchronizationFlags.Shoppers;
-            if (importAccounts != DC.Mode.disabled)
+            if (importAccounts != DC.Mode.None)
                 exchange.SyncAgend += (int)DataExchange.SynchronizationFlags.Customers;
-            if (importProducts != DC.Mode.disabled)
+            if (importProducts != DC.Mode.None)
                 exchange.SyncAgend++;
-            if (importStore != DC.Mode.disabled)
+            if (importStore != DC.Mode.None)
             {
                 exchange.SyncAgend += (int)DataExchange.SynchronizationFlags.ProductsAvailability;
                 // Stock import switches to uploading filtered log data, replacing JustUploadData.
@@ -376,11 +376,11 @@ namespace Quaretix.InShop.Designer.Modules.ExternalShopConnectorModule.ExternalS
             // The files flag comes from the mode's enum name, so only the *WithFiles modes upload
             // files.
             exchange.WithFiles = importProducts.ToString().Contains("WithFiles");
-            exchange.ExchangeDir = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), @"..\ExchangeClient");
+            exchange.ExchangeDir = System.IO.Path.Combine(_wizard.Accessories.Infrastructure.DesignerPaths.ApplicationRoot, "ExchangeClient");
             exchange.PrepareExchange();
 
             clientControl.ConfigManager = _wizard.Accessories.Infrastructure.ConfigManager;
-            clientControl.InitCore(System.IO.Path.Combine(_wizard.Accessories.Infrastructure.DesignerPaths.Config, @"Config\config.xml"),
+            clientControl.InitCore(System.IO.Path.Combine(_wizard.Accessories.Infrastructure.DesignerPaths.Config, System.IO.Path.Combine("Config", "config.xml")),
                 _wizard.Accessories.Infrastructure.BusinessCore.UserSession.IDSession,
                 _wizard.Accessories.Infrastructure.WarehouseIndex.ToString(),
                 "EshopRychle.UpdateDataToServer");
@@ -441,7 +441,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalShopConnectorModule.ExternalS
             clientControl.Dock = DockStyle.Fill;
             
 
-            clientControl.InitCore(System.IO.Path.Combine(_wizard.Accessories.Infrastructure.DesignerPaths.Config, @"Config\config.xml"),
+            clientControl.InitCore(System.IO.Path.Combine(_wizard.Accessories.Infrastructure.DesignerPaths.Config, System.IO.Path.Combine("Config", "config.xml")),
                 _wizard.Accessories.Infrastructure.BusinessCore.UserSession.IDSession,
                 _wizard.Accessories.Infrastructure.WarehouseIndex.ToString(),
                 "EshopRychle.LoadESExchange");
@@ -472,7 +472,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalShopConnectorModule.ExternalS
             esConnectorTemplatePath = Path.Combine(Infrastructure.DesignerPaths.Temp, "esconnectortemplate.xml");
             if (import)
             {
-                ((DataExchange.DataConnectors.DataConnectorManager)this.ConnectorManager).GenerateInShopImportSchema(esConnectorTemplatePath, importAccounts, importOrders, importProducts, DC.Mode.disabled);
+                ((DataExchange.DataConnectors.DataConnectorManager)this.ConnectorManager).GenerateInShopImportSchema(esConnectorTemplatePath, importAccounts, importOrders, importProducts, DC.Mode.None);
                 clientControl.ImportXmlSchema = esConnectorTemplatePath;
                 connector.Configuration.Channels.Import.Locations.ESConnectorTemplatePath = esConnectorTemplatePath;
             }
@@ -506,7 +506,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalShopConnectorModule.ExternalS
         private bool _debugEnabled = true;
         private void Debug(string msg)
         {
-            if (_InvokeInfo != null && _InvokeInfo.InvokeType == DC.EnumExchangeInvokeType.Scheduled && _debugEnabled && OnProgressChanged != null)
+            if (_InvokeInfo != null && _InvokeInfo.InvokeType == DC.EnumExchangeInvokeType.SCHEDULED && _debugEnabled && OnProgressChanged != null)
             {
                 ProgressChangedEventArgs e = new ProgressChangedEventArgs(0, "Debug: " + msg);
                 OnProgressChanged(this, e);
@@ -711,7 +711,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalShopConnectorModule.ExternalS
                 GetOptions();
                 clientControl = new DataExchange.ExchangeClientControl();
                 _connector = new ExternalShopConnector(
-                    DataExchange.DataConnectors.DataConnectorDeployer.GetMultiConfigPath(typeof(ExternalShopConnector),
+                    DataExchange.DataConnectors.DataConnectorDeployer.GetConfigPath(typeof(ExternalShopConnector),
                                                                                          _wizard.Accessories.SpecificInstanceName,
                                                                                          getWarehouseSubdir()), 
                     new DataExchange.DataConnectors.DataConnectorRelationDatabase(_wizard.Accessories.Infrastructure.DbEngine, "EShopConnector"), getDataStore());

@@ -80,9 +80,18 @@ namespace Quaretix.InShop.DataExchange.DataConnectors
             get { return Path.GetDirectoryName(Path.GetDirectoryName(typeof(DataConnectorManager).Assembly.Location)); }
         }
 
+        /// <summary>
+        /// Identita konfigurace konektoru, ktery ma konfiguraci pro kazdou svou instanci (&lt;konektor&gt;&lt;identita&gt;.config.xml);
+        /// null: jedina konfigurace.
+        /// </summary>
+        protected virtual string Identity
+        {
+            get { return null; }
+        }
+
         public string ConfigPath
         {
-            get { return DataConnectorDeployer.GetConfigPath(ConnectorType, null, warehouseSubdir); }
+            get { return DataConnectorDeployer.GetConfigPath(ConnectorType, Identity, warehouseSubdir); }
         }
 
         /// <summary>

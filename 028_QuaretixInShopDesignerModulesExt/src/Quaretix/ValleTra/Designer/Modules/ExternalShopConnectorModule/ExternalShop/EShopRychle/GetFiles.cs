@@ -1,11 +1,11 @@
 using System;
 using System.Windows.Forms;
-using Quaretix.ValleTra.Designer.Modules.WizardModule;
-using Quaretix.ValleTra.DataExchange.DataConnectors;
+using Quaretix.InShop.Designer.Modules.WizardModule;
+using Quaretix.InShop.DataExchange.DataConnectors;
 using System.Drawing;
-using Quaretix.ValleTra.Framework.Interface.DataExchange;
+using Quaretix.InShop.Framework.Interface.DataExchange;
 
-namespace Quaretix.ValleTra.Designer.Modules.ExternalShopConnectorModule.ExternalShop.EShopRychle
+namespace Quaretix.InShop.Designer.Modules.ExternalShopConnectorModule.ExternalShop.EShopRychle
 {
     public partial class GetFiles : UserControl, IWizardPageExtend
     {
@@ -24,15 +24,15 @@ namespace Quaretix.ValleTra.Designer.Modules.ExternalShopConnectorModule.Externa
         public string NavigatorCaption { get { return string.Empty; } }
         public string MainNextPageKey { get { return WizardPageKeys.ViewRunning.ToString(); } }
         public string NextPageKey { get { return MainNextPageKey; } }
-        public Quaretix.ValleTra.Designer.Modules.WizardModule.DefaultWizard Wizard { get { return _wizard; } set { _wizard = (WizardExternalShop)value; } }
+        public Quaretix.InShop.Designer.Modules.WizardModule.DefaultWizard Wizard { get { return _wizard; } set { _wizard = (WizardExternalShop)value; } }
 
-        public Quaretix.ValleTra.Designer.Modules.WizardModule.ValidationResult Validate()
+        public Quaretix.InShop.Designer.Modules.WizardModule.ValidationResult Validate()
         {
             return Validate(15000);
         }
-        public Quaretix.ValleTra.Designer.Modules.WizardModule.ValidationResult Validate(int timeout)
+        public Quaretix.InShop.Designer.Modules.WizardModule.ValidationResult Validate(int timeout)
         {
-            Quaretix.ValleTra.Designer.Modules.WizardModule.ValidationResult r = new Quaretix.ValleTra.Designer.Modules.WizardModule.ValidationResult();
+            Quaretix.InShop.Designer.Modules.WizardModule.ValidationResult r = new Quaretix.InShop.Designer.Modules.WizardModule.ValidationResult();
 
             if (!cbImportAccounts.Checked && !cbImportOrders.Checked && !cbImportProducts.Checked)
             {
@@ -225,9 +225,9 @@ namespace Quaretix.ValleTra.Designer.Modules.ExternalShopConnectorModule.Externa
         /// generated only on success. Paths are stored through correctPath, so the saved value is
         /// the same one that was checked.
         /// </summary>
-        public Quaretix.ValleTra.Designer.Modules.WizardModule.ValidationResult ValidAndSave()
+        public Quaretix.InShop.Designer.Modules.WizardModule.ValidationResult ValidAndSave()
         {
-            Quaretix.ValleTra.Designer.Modules.WizardModule.ValidationResult v = Validate();
+            Quaretix.InShop.Designer.Modules.WizardModule.ValidationResult v = Validate();
             if (v.Result)
             {
                 _wizard.Accessories.ConnectorManager.Settings.ImportAccounts = cbImportAccounts.Checked;
@@ -406,7 +406,7 @@ namespace Quaretix.ValleTra.Designer.Modules.ExternalShopConnectorModule.Externa
         {
             if (_firstShow)
                 return;
-            Quaretix.ValleTra.Designer.Modules.WizardModule.ValidationResult v = Validate(300);
+            Quaretix.InShop.Designer.Modules.WizardModule.ValidationResult v = Validate(300);
             if (v.Result)
             {
                 Wizard.EnableMoveToNextStep();
@@ -483,7 +483,7 @@ namespace Quaretix.ValleTra.Designer.Modules.ExternalShopConnectorModule.Externa
             cbAfterImportSendToServer = new System.Windows.Forms.CheckBox();
             grbImportOrders = new System.Windows.Forms.GroupBox();
             lblInfo = new System.Windows.Forms.Label();
-            ulImp = new Quaretix.ValleTra.Designer.GUI.Components.UnderlineLabel();
+            ulImp = new Quaretix.InShop.Designer.GUI.Components.UnderlineLabel();
             timer1 = new System.Windows.Forms.Timer(components);
             rbWeb = new System.Windows.Forms.RadioButton();
             rbLocal = new System.Windows.Forms.RadioButton();
@@ -536,7 +536,7 @@ namespace Quaretix.ValleTra.Designer.Modules.ExternalShopConnectorModule.Externa
             // btnBrowseProductFile
             // 
             btnBrowseProductFile.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
-            btnBrowseProductFile.Image = global::Quaretix.ValleTra.Designer.Modules.ExternalShopConnectorModule.Properties.Resources.folder_gray;
+            btnBrowseProductFile.Image = global::Quaretix.InShop.Designer.Modules.ExternalShopConnectorModule.Properties.Resources.folder_gray;
             btnBrowseProductFile.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             btnBrowseProductFile.Location = new System.Drawing.Point(530, 31);
             btnBrowseProductFile.Name = "btnBrowseProductFile";
@@ -606,7 +606,7 @@ namespace Quaretix.ValleTra.Designer.Modules.ExternalShopConnectorModule.Externa
             // btnBrowseCustomerFile
             // 
             btnBrowseCustomerFile.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
-            btnBrowseCustomerFile.Image = global::Quaretix.ValleTra.Designer.Modules.ExternalShopConnectorModule.Properties.Resources.folder_gray;
+            btnBrowseCustomerFile.Image = global::Quaretix.InShop.Designer.Modules.ExternalShopConnectorModule.Properties.Resources.folder_gray;
             btnBrowseCustomerFile.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             btnBrowseCustomerFile.Location = new System.Drawing.Point(530, 33);
             btnBrowseCustomerFile.Name = "btnBrowseCustomerFile";
@@ -620,7 +620,7 @@ namespace Quaretix.ValleTra.Designer.Modules.ExternalShopConnectorModule.Externa
             // btnBrowseOrderFile
             // 
             btnBrowseOrderFile.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Right)));
-            btnBrowseOrderFile.Image = global::Quaretix.ValleTra.Designer.Modules.ExternalShopConnectorModule.Properties.Resources.folder_gray;
+            btnBrowseOrderFile.Image = global::Quaretix.InShop.Designer.Modules.ExternalShopConnectorModule.Properties.Resources.folder_gray;
             btnBrowseOrderFile.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             btnBrowseOrderFile.Location = new System.Drawing.Point(530, 32);
             btnBrowseOrderFile.Name = "btnBrowseOrderFile";

@@ -1,0 +1,12 @@
+<?xml version="1.0" encoding="utf-8"?>
+<!-- The external shop's export of its customers (Adresar.xml: /customers/customer with name, email, street and phone)
+     as the shop's customers: the account by its e-mail (its unique ID and user name) with the name. -->
+<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:x="xslExtension" exclude-result-prefixes="x">
+  <xsl:template match="/">
+    <CUSTOMERS>
+      <xsl:for-each select="/customers/customer">
+        <CUSTOMER UniqueID="{@email}" Username="{@email}" Name="{@name}"/>
+      </xsl:for-each>
+    </CUSTOMERS>
+  </xsl:template>
+</xsl:stylesheet>
