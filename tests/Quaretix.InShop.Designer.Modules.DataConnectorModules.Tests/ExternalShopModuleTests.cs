@@ -1,0 +1,113 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Quaretix.InShop.Designer.Modules.Menu;
+using Xunit;
+
+namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
+{
+	/// <summary>
+	/// The module of the import from external shops (028) as the Designer loads it, and its wizard as its menu item opens
+	/// it: the choice of the shop, the export files of the shop, and the page that runs the connector (075) and the
+	/// exchange into the shop database.
+	/// </summary>
+	[Collection("Designer")]
+	public class ExternalShopModuleTests
+	{
+		private readonly ConnectorDesigner designer;
+
+		public ExternalShopModuleTests(ConnectorDesigner designer)
+		{
+			this.designer = designer;
+		}
+
+		[Fact]
+		public void TheModuleLoadsWithItsImportMenuItem()
+		{
+			ModuleInfo info = designer.Manager.GetModuleInfo("ExternalShopConnectorModule");
+			Assert.NotNull(info);
+			// the item the module registered at the load, which opens the wizard
+			MenuItems items = (MenuItems)typeof(ModuleManager).GetField("menuItems", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(designer.Manager);
+			Assert.Single(items.Items, i => i.ModuleID == info.ModuleUniqueID);
+		}
+
+		[Fact]
+		public void TheWizardImportsTheGoodsOfTheShopsExportFile()
+		{
+			string export = Path.Combine(designer.Root, "eshop-export.xml");
+			File.WriteAllText(export, "<shop><item code=\"ESR-01\" name=\"Lampa\" price=\"500\" priceVat=\"605\"/>" +
+				"<item code=\"ESR-02\" name=\"Koberec\" price=\"1000\" priceVat=\"1210\"/></shop>");
+			using (Form wizard = ExternalShopWizard.Open())
+			{
+				ExternalShopWizard.ChooseShop(wizard);
+				ExternalShopWizard.Control(wizard, "cbImportProducts", c => ((CheckBox)c).Checked = true);
+				ExternalShopWizard.Control(wizard, "txbProductPath", c => c.Text = export);
+				ExternalShopWizard.Next(wizard);
+				// the page that runs the exchange shows its result when the exchange has ended
+				Assert.True(ConnectorDesigner.WaitFor(() => ExternalShopWizard.ExchangeEnded(wizard), 120), "the exchange did not end");
+			}
+			DataTable products = designer.Query("SELECT strCatalogueNumber FROM ProductBase WHERE strCatalogueNumber LIKE 'ESR-%' ORDER BY strCatalogueNumber");
+			Assert.Equal(new[] { "ESR-01", "ESR-02" }, products.Rows.Cast<DataRow>().Select(r => (string)r[0]).ToArray());
+		}
+
+		[Fact]
+		public void AnExportFileThatDoesNotExistKeepsTheWizardOnThePageOfTheFiles()
+		{
+			string missing = Path.Combine(designer.Root, "no-such-export.xml");
+			using (Form wizard = ExternalShopWizard.Open())
+			{
+				ExternalShopWizard.ChooseShop(wizard);
+				ExternalShopWizard.Control(wizard, "cbImportProducts", c => ((CheckBox)c).Checked = true);
+				ExternalShopWizard.Control(wizard, "txbProductPath", c => c.Text = missing);
+				Assert.False(ExternalShopWizard.ValidateFiles(wizard));
+			}
+		}
+	}
+
+	/// <summary>The module's wizard driven as its user does (kept out of the test class, whose signatures xunit reads
+	/// before the modules' types resolve).</summary>
+	internal static class ExternalShopWizard
+	{
+		/// <summary>The wizard the module's menu item opens (shown here without its modal loop), on its first page.</summary>
+		public static Form Open()
+		{
+			Form wizard = new ExternalShopConnectorModule.ExternalShop.WizardExternalShop();
+			wizard.Show();
+			Application.DoEvents();
+			return wizard;
+		}
+
+		/// <summary>eShopRychle.cz chosen on the first page, then on to the page of the export files.</summary>
+		public static void ChooseShop(Form wizard)
+		{
+			Control(wizard, "eShopRychle.cz", c => ((RadioButton)c).Checked = true);
+			Next(wizard);
+			Assert.Equal("GetData", ((WizardModule.DefaultWizard)wizard).CurrentPage.PageKey);
+		}
+
+		public static void Next(Form wizard)
+		{
+			((WizardModule.DefaultWizard)wizard).MoveToNextStep();
+			Application.DoEvents();
+		}
+
+		public static void Control(Form wizard, string name, Action<Control> set)
+		{
+			set(wizard.Controls.Find(name, true).Single());
+		}
+
+		/// <summary>The check of the page of the files, which the wizard's Next runs before it goes on.</summary>
+		public static bool ValidateFiles(Form wizard)
+		{
+			return wizard.Controls.Find("GetFiles", true).OfType<ExternalShopConnectorModule.ExternalShop.EShopRychle.GetFiles>().Single().Validate().Result;
+		}
+
+		public static bool ExchangeEnded(Form wizard)
+		{
+			Control holder = wizard.Controls.Find("pControlHolder", true).Single();
+			return holder.Controls.OfType<DataConnectorModuleLibrary.ActionResult>().Any();
+		}
+	}
+}
