@@ -53,7 +53,7 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 		}
 
 		[Fact]
-		public void AnExportFileThatDoesNotExistKeepsTheWizardOnThePageOfTheFiles()
+		public void AnExportFileThatDoesNotExistFailsTheCheckOfThePageOfTheFiles()
 		{
 			string missing = Path.Combine(designer.Root, "no-such-export.xml");
 			using (Form wizard = ExternalShopWizard.Open())
