@@ -45,14 +45,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 			Core = new BusinessCore(Db, new LogObject(), new CacheManager("CacheEmpty", "CacheEmpty"), settings);
 			CreateServiceAccount(Core);
 			Core.Login(ServiceUser, ServicePassword);
-			// the shop's language Czech with its currency CZK, the default profile in it
-			Db.ExecuteNonQuery(CommandType.Text, "INSERT INTO ISObject (strExternalID, strUniqueID) VALUES ('CZK', 'CZK'); " +
-				"INSERT INTO Currency (intIDISObject, strCode, strSymbol, bitIsRoot) VALUES (SCOPE_IDENTITY(), 'CZK', 'Kč', 1); " +
-				"INSERT INTO ISObject (strExternalID, strUniqueID) VALUES ('CS', 'CS'); " +
-				"INSERT INTO [Language] (intIDISObject, strName, intIDCurrency, bitIsDefault) VALUES (SCOPE_IDENTITY(), 'Čeština', (SELECT MAX(intIDCurrency) FROM Currency), 1); " +
-				"INSERT INTO ISObject (strExternalID, strUniqueID) VALUES ('Obchod', 'Obchod'); " +
-				"INSERT INTO LAY_Profile (intIDISObject, strName, bitIsDefault) VALUES (SCOPE_IDENTITY(), 'Obchod', 1); " +
-				"INSERT INTO LAY_ProfileLanguage (intIDProfile, intIDLanguage, bitIsDefault) VALUES ((SELECT MAX(intIDProfile) FROM LAY_Profile), (SELECT MAX(intIDLanguage) FROM [Language]), 1)");
+			ShopTestDatabase.AddCzechLanguageAndProfile(Db);
 			SavePohodaSettings();
 
 			NoAgendaTaskID = NewTask("Pohoda without agendas", string.Empty, -2);
@@ -107,18 +100,10 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 		/// <summary>A Pohoda import of the given agendas (ESTaskData: Str2 the agendas, Num2 bit 1 import, Num3 the mode), due now.</summary>
 		private int NewTask(string name, string agendas, int minutes)
 		{
-			ScheduledTask task = new ScheduledTask(Core);
-			task.Name = name;
-			task.TaskIdent = "PohodaExchange";
+			ScheduledTask task = NewTaskDueIn(Core, name, "PohodaExchange", minutes);
 			task.TaskBase.Str2 = agendas;
 			task.TaskBase.Num2 = 1;
 			task.TaskBase.Num3 = (int)Mode.All;
-			TaskTiming timing = new TaskTiming(Core);
-			timing.TimingType = TimingTypeEnum.OnceOnly;
-			timing.PeriodUnit = PeriodUnitEnum.Minute;
-			timing.Period = 0;
-			timing.BaseDateTime = DateTime.Now.AddMinutes(minutes);
-			task.TaskTiming = timing;
 			task.Save();
 			return task.IDScheduledTask;
 		}

@@ -61,16 +61,8 @@ namespace Quaretix.InShop.Modules.Scheduler.Service.Tests
 
 		private int NewTask(string name, string taskIdent, string str1, int minutes)
 		{
-			ScheduledTask task = new ScheduledTask(Core);
-			task.Name = name;
-			task.TaskIdent = taskIdent;
+			ScheduledTask task = NewTaskDueIn(Core, name, taskIdent, minutes);
 			task.TaskBase.Str1 = str1;
-			TaskTiming timing = new TaskTiming(Core);
-			timing.TimingType = TimingTypeEnum.OnceOnly;
-			timing.PeriodUnit = PeriodUnitEnum.Minute;
-			timing.Period = 0;
-			timing.BaseDateTime = DateTime.Now.AddMinutes(minutes);
-			task.TaskTiming = timing;
 			task.Save();
 			return task.IDScheduledTask;
 		}

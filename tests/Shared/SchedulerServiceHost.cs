@@ -37,6 +37,22 @@ namespace Quaretix.InShop.Tests
 			ServiceAccountID = account.IDAccount;
 		}
 
+		/// <summary>A task timed once only, due the given minutes from now (negative: already due); the caller sets its
+		/// data and saves it.</summary>
+		public static ScheduledTask NewTaskDueIn(BusinessCore core, string name, string taskIdent, int minutes)
+		{
+			ScheduledTask task = new ScheduledTask(core);
+			task.Name = name;
+			task.TaskIdent = taskIdent;
+			TaskTiming timing = new TaskTiming(core);
+			timing.TimingType = TimingTypeEnum.OnceOnly;
+			timing.PeriodUnit = PeriodUnitEnum.Minute;
+			timing.Period = 0;
+			timing.BaseDateTime = DateTime.Now.AddMinutes(minutes);
+			task.TaskTiming = timing;
+			return task;
+		}
+
 		/// <summary>Starts the service on the shop of the connection.</summary>
 		public void Start(string connectionString)
 		{
