@@ -15,5 +15,16 @@ namespace Quaretix.InShop.LayoutModule
         {
             get { return (ProfileLanguage)base[index]; }
         }
+
+        /// <summary>
+        /// Vychozi jazyk profilu (polozka s IsDefault), jinak null.
+        /// </summary>
+        public ProfileLanguage FindDefaultInProfile()
+        {
+            for (int i = 0; i < Count; i++)
+                if (this[i].IsDefault)
+                    return this[i];
+            return null;
+        }
     }
 }

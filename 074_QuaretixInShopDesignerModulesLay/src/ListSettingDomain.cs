@@ -11,6 +11,7 @@ using Quaretix.InShop.Infrastructure;
 using Quaretix.InShop.LayoutModule;
 using Quaretix.InShop.Designer.Modules.LayoutModule.Profile.ReferenceCAConnect;
 using Quaretix.InShop.Designer.Modules.LayoutModule.Profile.Aliases;
+using DomainRedirectionSetting = Quaretix.InShop.Designer.Modules.LayoutModule.Profile.ReferenceCAConnect.DomainRedirectionSetting;
 
 namespace Quaretix.InShop.Designer.Modules.LayoutModule.Profile
 {

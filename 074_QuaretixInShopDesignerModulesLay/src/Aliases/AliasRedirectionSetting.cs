@@ -36,7 +36,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Profile.Aliases {
 
         /// <summary>
         /// Inverse of the web-service constructor. The enums travel as short, e.g.
-        /// HTTPSRedirectionOn becomes 1 and notSet becomes -2.
+        /// ChangeHttpToHttps becomes 1 and notSet becomes -2.
         /// </summary>
         internal ReferenceCAConnect.DomainRedirectionSetting ToRemoteRedirectionSetting() {
             ReferenceCAConnect.DomainRedirectionSetting result = new ReferenceCAConnect.DomainRedirectionSetting();

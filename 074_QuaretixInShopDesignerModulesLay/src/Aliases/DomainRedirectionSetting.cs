@@ -5,20 +5,21 @@ using Quaretix.InShop.LayoutModule;
 namespace Quaretix.InShop.Designer.Modules.LayoutModule.Profile.Aliases {
     /// <summary>
     /// The numeric values are sent to the web service cast to short, so they must stay in step with
-    /// the service's values.
+    /// the service's values (the shop's FriendlyURL module reads the same numbers).
     /// </summary>
     public enum DomainRedirectionType {
         notSet=-2,
         LeaveUntouched = 0,
-        DomainRedirectionOn = 1,
-        DomainRedirectionOff = 2,
+        RemoveWWW = 1,
+        AppendWWW = 2,
+        RedirectToSpecifiedDomain = 3,
     }
 
     public enum ProtocolRedirectionType {
         notSet=-2,
         LeaveUntouched = 0,
-        HTTPSRedirectionOn = 1,
-        HTTPSRedirectionOff = 2
+        ChangeHttpToHttps = 1,
+        ChangeHttpsToHttp = 2
     }
 
     public class DomainRedirectionSetting {
@@ -60,7 +61,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Profile.Aliases {
         }
 
         /// <summary>
-        /// Accepts a number or a member name: "1" and "DomainRedirectionOn" give the same value. An
+        /// Accepts a number or a member name: "1" and "RemoveWWW" give the same value. An
         /// undefined number such as "5", or an unknown name, throws InvalidCastException, and
         /// LoadDefault lets it propagate.
         /// </summary>

@@ -17,6 +17,20 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
+		/// Zeme s danym kodem (TextCode, napr. "CZ"; velikost pismen se nerozlisuje), jinak null.
+		/// </summary>
+		public Country this[string TextCode]
+		{
+			get
+			{
+				for (int i = 0; i < Count; i++)
+					if (string.Compare(this[i].TextCode, TextCode, true) == 0)
+						return this[i];
+				return null;
+			}
+		}
+
+		/// <summary>
 		/// Polozka s danym UniqueID, jinak null.
 		/// </summary>
 		public new Country FindByUniqueID(string UniqueID)

@@ -56,6 +56,14 @@ namespace Quaretix.InShop.BusinessLayer
 			}
 		}
 
+		/// <summary>
+		/// Klic ISObjectu objektu (0 nebo int.MinValue = zatim zadny).
+		/// </summary>
+		public int IDISObject
+		{
+			get { CheckAttributes("IDISObject"); return ISAttributes.IDISObject; }
+		}
+
 		public string UniqueID
 		{
 			get { return ISObject.UniqueID; }
