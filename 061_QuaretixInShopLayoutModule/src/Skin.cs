@@ -1,6 +1,3 @@
-using System;
-using System.Data;
-using System.Data.SqlClient;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.Misc.Exceptions;
@@ -121,17 +118,15 @@ namespace Quaretix.InShop.LayoutModule
         public Skin(BusinessCore inBusinessCore) : base(inBusinessCore) { }
 
         /// <summary>
-        /// Vzhled podle UniqueID jeho ISObjectu. Vzhledy obchodu nejsou rozdeleny po hnizdech, IDNest
-        /// (hnizdo uzivatele) proto vyber nemeni. Neznamy vzhled vyhodi EdbItmNotExists
+        /// Vzhled podle UniqueID (nebo ExternalID) jeho ISObjectu. Vzhledy obchodu nejsou rozdeleny po
+        /// hnizdech, IDNest (hnizdo uzivatele) proto vyber nemeni. Neznamy vzhled vyhodi EdbItmNotExists
         /// (ThrowIfNotFound), jinak zustane novym vzhledem.
         /// </summary>
         public Skin(BusinessCore inBusinessCore, string UniqueID, int IDNest, bool ThrowIfNotFound) : base(inBusinessCore)
         {
-            object id = inBusinessCore.DBEngineMod.ExecuteScalar(CommandType.Text,
-                "SELECT MIN(T.intIDSkin) FROM [Skin] T INNER JOIN ISObject O ON O.intIDISObject = T.intIDISObject WHERE UPPER(O.strUniqueID) = @value",
-                new SqlParameter("@value", (UniqueID ?? string.Empty).ToUpper()));
-            if (id != null && !(id is DBNull))
-                Load(Convert.ToInt32(id));
+            int id = LayoutModule.FindID(inBusinessCore, "Skin", "intIDSkin", LayoutModule.BY_UID_OR_EXTERNALID, UniqueID);
+            if (id != int.MinValue)
+                Load(id);
             else if (ThrowIfNotFound)
                 throw new EdbItmNotExists("Skin " + UniqueID + " does not exist");
         }

@@ -76,6 +76,14 @@ namespace Quaretix.InShop.LayoutModule
         }
 
         /// <summary>
+        /// Oznaci skupinu za zmenenou (LastModification), napr. po odeslani jejich stranek jinam.
+        /// </summary>
+        public void MarkAsSend()
+        {
+            LastModification = DateTime.Now;
+        }
+
+        /// <summary>
         /// Nacte tagy skupiny znovu z databaze.
         /// </summary>
         public void Refresh()

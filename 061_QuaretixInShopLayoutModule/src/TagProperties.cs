@@ -108,10 +108,10 @@ namespace Quaretix.InShop.LayoutModule
         /// <summary>
         /// Texty povolenych hodnot (ve stejnem poradi jako PossibleValues).
         /// </summary>
-        public List<object> PossibleTexts
+        public List<string> PossibleTexts
         {
-            get { CheckAttributes("PossibleTexts"); return SplitList(_Attributes.PossibleTexts, typeof(string)); }
-            set { _Attributes.PossibleTexts = SetAttrribute(ref _Attributes.PossibleTexts, JoinList(value)); }
+            get { CheckAttributes("PossibleTexts"); return SplitTexts(_Attributes.PossibleTexts); }
+            set { _Attributes.PossibleTexts = SetAttrribute(ref _Attributes.PossibleTexts, JoinTexts(value)); }
         }
 
         public bool LangDependant
@@ -153,14 +153,114 @@ namespace Quaretix.InShop.LayoutModule
         }
 
         /// <summary>
-        /// Je hodnota mezi povolenymi (bez vyctu povolenych je povolena kazda)?
+        /// Vychozi hodnota tak, jak je ulozena (text).
+        /// </summary>
+        public string StrDefaultValue
+        {
+            get { CheckAttributes("DefaultValue"); return _Attributes.DefaultValue; }
+        }
+
+        /// <summary>
+        /// Je hodnota mezi povolenymi (bez vyctu povolenych je povolena kazda) a mezi hodnotami
+        /// zuzenymi v Designeru (AllowedValues)?
         /// </summary>
         public bool IsAllowedValue(object Value)
         {
             List<object> possible = PossibleValues;
             string stored = LayoutValues.ToStored(Value) ?? string.Empty;
+            if (!string.IsNullOrEmpty(AllowedValues) && Array.IndexOf(AllowedValues.Split(';'), stored) < 0)
+                return false;
             return possible.Count == 0 || possible.Exists(p => LayoutValues.ToStored(p) == stored);
         }
+
+        /// <summary>
+        /// Je povolena hodnota na danem miste PossibleValues?
+        /// </summary>
+        public bool IsAllowedValue(int Index)
+        {
+            return IsAllowedValue(PossibleValues[Index]);
+        }
+
+        /// <summary>
+        /// Hodnota v profilu neni mezi povolenymi hodnotami pro sadu sablon (vlastnimi hodnotami
+        /// sady, jinak vlastnosti)?
+        /// </summary>
+        public bool IsInvalidValue(TemplateSet templateSet)
+        {
+            TagPropertiesValues value = TagValue;
+            if (value == null)
+                return false;
+            TagPropertiesDefValueForTemplate forTemplate = GetDefaultForTemplate(templateSet);
+            List<object> possible = forTemplate != null && forTemplate.PossibleValues.Count > 0 ? forTemplate.PossibleValues : PossibleValues;
+            string stored = value.strValue ?? string.Empty;
+            return possible.Count > 0 && !possible.Exists(p => LayoutValues.ToStored(p) == stored);
+        }
+
+        /// <summary>
+        /// Text hodnoty: text povolene hodnoty (u logicke hodnoty prvni text pro ano, druhy pro ne),
+        /// jinak hodnota sama.
+        /// </summary>
+        public string GetValueText(object Value)
+        {
+            string text = GetValueText(Value, PossibleValues, PossibleTexts, Type);
+            return text ?? (Value != null ? Value.ToString() : string.Empty);
+        }
+
+        /// <summary>
+        /// Text hodnoty podle seznamu povolenych hodnot a jejich textu, nema-li zadny, null.
+        /// </summary>
+        internal static string GetValueText(object Value, List<object> Values, List<string> Texts, Type ValueType)
+        {
+            if (Value == null || Texts.Count == 0)
+                return null;
+            if (ValueType == typeof(bool) && Values.Count == 0 && Texts.Count >= 2)
+                return Convert.ToBoolean(Value) ? Texts[0] : Texts[1];
+            string stored = LayoutValues.ToStored(Value);
+            int index = Values.FindIndex(p => LayoutValues.ToStored(p) == stored);
+            return index >= 0 && index < Texts.Count ? Texts[index] : null;
+        }
+
+        #region Dependencies
+
+        /// <summary>
+        /// Hodnoty, na ktere Designer zuzil povolene hodnoty podle voleb sablon ("2;3;4"); null = bez
+        /// zuzeni. Neuklada se.
+        /// </summary>
+        public string AllowedValues { get; set; }
+
+        /// <summary>
+        /// Jmeno vlastnosti tehoz tagu, na jejiz hodnote tato vlastnost zavisi (z napovedy Designeru);
+        /// null = nezavisi. Neuklada se.
+        /// </summary>
+        public string DependsOn { get; set; }
+
+        /// <summary>
+        /// Hodnoty nadrizene vlastnosti, pri kterych je tato vlastnost povolena; null = vzdy.
+        /// </summary>
+        public string[] EnabledForValues { get; set; }
+
+        /// <summary>
+        /// Zakazana vlastnost (nadrizena ma jinou hodnotu) se v Designeru skryje.
+        /// </summary>
+        public bool HideWhenDisabled { get; set; }
+
+        /// <summary>
+        /// Vlastnosti, ktere na teto zavisi (plni AddDependent); null = zadne.
+        /// </summary>
+        public List<TagProperties> DependentProperties { get; private set; }
+
+        /// <summary>
+        /// Prida zavislou vlastnost (kazdou jen jednou).
+        /// </summary>
+        public void AddDependent(TagProperties Dependent)
+        {
+            if (DependentProperties == null)
+                DependentProperties = new List<TagProperties>();
+            if (!DependentProperties.Exists(d => d == Dependent || (d.IDTagProperties == Dependent.IDTagProperties && d.IDTagProperties != int.MinValue)))
+                DependentProperties.Add(Dependent);
+        }
+
+        #endregion
 
         #region Values
 
@@ -244,8 +344,20 @@ namespace Quaretix.InShop.LayoutModule
         /// </summary>
         public void EnsureDefaultLanguage()
         {
+            EnsureLanguage(_BusinessCore.GetDefaultLanguageID());
+        }
+
+        /// <summary>
+        /// Zajisti jazykovou hodnotu jazyka v aktivnim profilu (z hodnoty profilu).
+        /// </summary>
+        public void EnsureLanguage(Language Language)
+        {
+            EnsureLanguage(Language.IDLanguage);
+        }
+
+        private void EnsureLanguage(int idLanguage)
+        {
             int idProfile = LayoutValues.ActiveProfileID(_BusinessCore);
-            int idLanguage = _BusinessCore.GetDefaultLanguageID();
             if (idLanguage != int.MinValue && TagPropertyLangValues.GetValue(idProfile, idLanguage) == null)
             {
                 TagPropertiesValues value = TagValue;
@@ -307,6 +419,19 @@ namespace Quaretix.InShop.LayoutModule
         internal static string JoinList(List<object> value)
         {
             return value == null ? string.Empty : string.Join(LayoutValues.ARRAY_SEPARATOR.ToString(), value.ConvertAll(LayoutValues.ToStored).ToArray());
+        }
+
+        /// <summary>
+        /// Seznam textu ulozeny po radcich.
+        /// </summary>
+        internal static List<string> SplitTexts(string value)
+        {
+            return SplitList(value, typeof(string)).ConvertAll(t => (string)t);
+        }
+
+        internal static string JoinTexts(List<string> value)
+        {
+            return value == null ? string.Empty : string.Join(LayoutValues.ARRAY_SEPARATOR.ToString(), value.ToArray());
         }
 
         public TagProperties(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }

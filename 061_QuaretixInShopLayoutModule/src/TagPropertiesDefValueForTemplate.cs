@@ -54,10 +54,18 @@ namespace Quaretix.InShop.LayoutModule
             set { _Attributes.PossibleValues = SetAttrribute(ref _Attributes.PossibleValues, TagProperties.JoinList(value)); }
         }
 
-        public System.Collections.Generic.List<object> PossibleTexts
+        public System.Collections.Generic.List<string> PossibleTexts
         {
-            get { CheckAttributes("PossibleTexts"); return TagProperties.SplitList(_Attributes.PossibleTexts, typeof(string)); }
-            set { _Attributes.PossibleTexts = SetAttrribute(ref _Attributes.PossibleTexts, TagProperties.JoinList(value)); }
+            get { CheckAttributes("PossibleTexts"); return TagProperties.SplitTexts(_Attributes.PossibleTexts); }
+            set { _Attributes.PossibleTexts = SetAttrribute(ref _Attributes.PossibleTexts, TagProperties.JoinTexts(value)); }
+        }
+
+        /// <summary>
+        /// Text hodnoty podle povolenych hodnot a textu sady sablon, nema-li zadny, prazdny text.
+        /// </summary>
+        public string GetValueText(object Value)
+        {
+            return TagProperties.GetValueText(Value, PossibleValues, PossibleTexts, TagProperty != null ? TagProperty.Type : typeof(string)) ?? string.Empty;
         }
 
         /// <summary>

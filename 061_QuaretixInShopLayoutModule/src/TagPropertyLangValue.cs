@@ -53,6 +53,16 @@ namespace Quaretix.InShop.LayoutModule
         }
 
         /// <summary>
+        /// Guid odkazu (URLReference skupiny tagu) se strankou, kterou hodnota v jazyce ukazuje;
+        /// prazdny = zadny.
+        /// </summary>
+        public string UrlRef
+        {
+            get { CheckAttributes("UrlRef"); return _Attributes.UrlRef; }
+            set { _Attributes.UrlRef = SetAttrribute(ref _Attributes.UrlRef, value ?? string.Empty); }
+        }
+
+        /// <summary>
         /// Typ hodnoty (typ vlastnosti); kolekce ho nastavuje podle sve vlastnosti.
         /// </summary>
         public System.Type ValueType

@@ -12,6 +12,7 @@ namespace Quaretix.InShop.LayoutModule
         public int IDLanguage = int.MinValue;
         public string strValue = string.Empty;
         public bool IsDefault = false;
+        public string UrlRef = string.Empty;
 
         public override int GetPrimaryKey() { return IDTagPropertyLangValue; }
 

@@ -75,6 +75,16 @@ namespace Quaretix.InShop.LayoutModule
         }
 
         /// <summary>
+        /// Pripoji k hodnote pro profil a jazyk odkaz na jeji stranku (null odkaz zrusi).
+        /// </summary>
+        public void SetTagPropertyLangValueUrlRef(int IDLanguage, int IDProfile, URLReference UrlReference)
+        {
+            TagPropertyLangValue value = GetValue(IDProfile, IDLanguage);
+            if (value != null)
+                value.UrlRef = UrlReference != null ? UrlReference.Guid : string.Empty;
+        }
+
+        /// <summary>
         /// Oznaci hodnotu pro profil a jazyk ke smazani.
         /// </summary>
         public void RemoveValueForLanguage(int IDProfile, int IDLanguage)
@@ -100,7 +110,11 @@ namespace Quaretix.InShop.LayoutModule
             {
                 TagPropertyLangValue value = this[i];
                 if (!value.IsRemoved)
-                    copy.SetTagPropertyLangValue(value.IDTagProperties, value.IDLanguage, value.IDProfile, value.strValue, value.ValueType).IsDefault = value.IsDefault;
+                {
+                    TagPropertyLangValue copied = copy.SetTagPropertyLangValue(value.IDTagProperties, value.IDLanguage, value.IDProfile, value.strValue, value.ValueType);
+                    copied.IsDefault = value.IsDefault;
+                    copied.UrlRef = value.UrlRef;
+                }
             }
             return copy;
         }
@@ -114,8 +128,12 @@ namespace Quaretix.InShop.LayoutModule
             {
                 TagPropertyLangValue value = Values[i];
                 if (!value.IsRemoved)
-                    SetTagPropertyLangValue(_Property != null ? _Property.IDTagProperties : value.IDTagProperties, value.IDLanguage, value.IDProfile,
-                        value.strValue, value.ValueType).IsDefault = value.IsDefault;
+                {
+                    TagPropertyLangValue updated = SetTagPropertyLangValue(_Property != null ? _Property.IDTagProperties : value.IDTagProperties, value.IDLanguage,
+                        value.IDProfile, value.strValue, value.ValueType);
+                    updated.IsDefault = value.IsDefault;
+                    updated.UrlRef = value.UrlRef;
+                }
             }
         }
     }

@@ -28,6 +28,19 @@ namespace Quaretix.InShop.BusinessLayer
 			return null;
 		}
 
+		/// <summary>
+		/// Odkaz s danym Guid, jinak null (i pro prazdny Guid).
+		/// </summary>
+		public URLReference FindByGuid(string Guid)
+		{
+			if (string.IsNullOrEmpty(Guid))
+				return null;
+			for (int i = 0; i < Count; i++)
+				if (string.Compare(this[i].Guid, Guid, true) == 0)
+					return this[i];
+			return null;
+		}
+
 		internal new ISObject Owner
 		{
 			get { return base.Owner as ISObject; }

@@ -1,12 +1,12 @@
 using System;
 
-namespace Quaretix.ValleTra.Designer.Modules.LayoutModule
+namespace Quaretix.InShop.Designer.Modules.LayoutModule
 {
     /// <summary>
     /// Public methods here are reached by name through the inherited InvokeMethod, so renaming a
     /// method or changing its parameters breaks callers in other modules.
     /// </summary>
-    public class MethodInvoker : Quaretix.ValleTra.Designer.Modules.Actions.ModuleMethodInvoker
+    public class MethodInvoker : Quaretix.InShop.Designer.Modules.Actions.ModuleMethodInvoker
     {
         /// <summary>
         /// Metoda, vyvani model, aby se znovu obnovil
@@ -22,7 +22,7 @@ namespace Quaretix.ValleTra.Designer.Modules.LayoutModule
         /// <summary>
         /// Aktivace jazyka
         /// </summary>
-        public void ActiveLanguageChanged(Quaretix.ValleTra.BusinessLayer.Language language)
+        public void ActiveLanguageChanged(Quaretix.InShop.BusinessLayer.Language language)
         {
             if (TagProperties.InstanceInfo.Instance != null)
                 TagProperties.InstanceInfo.Instance.RefreshCurrentTag();
@@ -50,7 +50,7 @@ namespace Quaretix.ValleTra.Designer.Modules.LayoutModule
             if (String.IsNullOrEmpty(Tag))
                 TagProperties.TagGroupFormHelper.ShowForm(TagGroup, Caption);
             else
-                Quaretix.ValleTra.Designer.Modules.LayoutModule.TagProperties.TagGroupFormHelper.ShowForm(TagGroup, Tag, Caption, Tags, TagLabels);
+                Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties.TagGroupFormHelper.ShowForm(TagGroup, Tag, Caption, Tags, TagLabels);
         }
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace Quaretix.ValleTra.Designer.Modules.LayoutModule
         /// <param name="Caption">Popisek okna dialogu</param>
         /// <param name="TextGroup">Textova skupina</param>
         /// <param name="Description">Azednik textu</param>
-        public void ShowTextGroupForm(string Caption, Quaretix.ValleTra.LayoutModule.TextGroup TextGroup, string Description)
+        public void ShowTextGroupForm(string Caption, Quaretix.InShop.LayoutModule.TextGroup TextGroup, string Description)
         {
             TagProperties.TagGroupFormHelper.ShowTextGroupForm(Caption, TextGroup, Description);
         }
@@ -79,17 +79,17 @@ namespace Quaretix.ValleTra.Designer.Modules.LayoutModule
         {
 
             // The group result is not used below; only the tag is needed to look up the property.
-            Quaretix.ValleTra.LayoutModule.TagGroups group = TagProperties.InstanceInfo.LayoutModule.GetTagGroupsByName(groupName);
-            Quaretix.ValleTra.LayoutModule.Tag tag = TagProperties.InstanceInfo.LayoutModule.GetTag(tagName);
+            Quaretix.InShop.LayoutModule.TagGroups group = TagProperties.InstanceInfo.LayoutModule.GetTagGroupsByName(groupName);
+            Quaretix.InShop.LayoutModule.Tag tag = TagProperties.InstanceInfo.LayoutModule.GetTag(tagName);
 
-            Quaretix.ValleTra.LayoutModule.TagProperties tagProperty = null;
+            Quaretix.InShop.LayoutModule.TagProperties tagProperty = null;
             // The tag is dereferenced only when a property name is given, so a missing tag fails
             // here only in that case.
             if (!String.IsNullOrEmpty(tagPropertyName)) tagProperty = tag.TagProperties.FindByName(tagPropertyName);
 
             // Unlike Refresh, this does not check Instance for null, so it needs the panel to be
             // open.
-            Quaretix.ValleTra.Designer.Modules.LayoutModule.TagProperties.InstanceInfo.Instance.LoadTags(groupName, tagName, tagProperty);
+            Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties.InstanceInfo.Instance.LoadTags(groupName, tagName, tagProperty);
         }
 
         /// <summary>

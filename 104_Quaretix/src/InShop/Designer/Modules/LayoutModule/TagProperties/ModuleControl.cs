@@ -25,6 +25,7 @@ using System.Net;
 namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
 {
 	using TagProperties = Quaretix.InShop.LayoutModule.TagProperties;
+	using Profile = Quaretix.InShop.LayoutModule.Profile;
 
 	public class ModuleControl : System.Windows.Forms.UserControl
 	{

@@ -16,6 +16,7 @@ using Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties.Properties;
 namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
 {
     using InShop = Quaretix.InShop.LayoutModule;
+    using Profile = Quaretix.InShop.LayoutModule.Profile;
 
     /// <summary>
     /// Control used for displaying tags in group.

@@ -33,7 +33,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
             panel.Controls.Add(tgc);
             tgc.TagGroupID = tagGroup;
             tgc.LoadTags();
-            button1.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LayoutModuleConfigTexts.Strings.CancelCaption);
+            button1.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(LayoutModuleConfigTagProperties.Strings.CancelCaption);
             if (!string.IsNullOrEmpty(caption)) this.Text = caption;
 
             Quaretix.InShop.Designer.GUI.Components.ThemeColorManager.ThemeForm(this);

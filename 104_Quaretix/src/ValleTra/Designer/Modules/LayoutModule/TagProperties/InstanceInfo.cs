@@ -1,7 +1,7 @@
 using System;
-using Quaretix.ValleTra.Designer.Modules.LayoutModule.TagProperties;
+using Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties;
 
-namespace Quaretix.ValleTra.Designer.Modules.LayoutModule.TagProperties
+namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
 {
     /// <summary>
     /// Static state shared by the module, its panel and the method invoker; it holds one panel at a
@@ -12,13 +12,13 @@ namespace Quaretix.ValleTra.Designer.Modules.LayoutModule.TagProperties
         /// <summary>Instance modulu</summary>
         public static ModuleControl Instance;
         /// <summary>Infrastruktura pro posílání zpráv</summary>
-        public static Quaretix.ValleTra.Designer.Modules.InterModuleMethodInvoker Invoker;
+        public static Quaretix.InShop.Designer.Modules.InterModuleMethodInvoker Invoker;
         /// <summary>Infrastruktura designeru</summary>
-        public static Quaretix.ValleTra.Designer.Modules.DesignerInfrastructure Infrastructure;
+        public static Quaretix.InShop.Designer.Modules.DesignerInfrastructure Infrastructure;
         /// <summary>Instance modulu</summary>
-        public static Quaretix.ValleTra.Designer.Modules.IDesignerModule ModuleInstance;
+        public static Quaretix.InShop.Designer.Modules.IDesignerModule ModuleInstance;
         /// <summary>Instance LayoutModule</summary>
-        public static Quaretix.ValleTra.LayoutModule.LayoutModule LayoutModule;
+        public static Quaretix.InShop.LayoutModule.LayoutModule LayoutModule;
 
 
         /// <summary>

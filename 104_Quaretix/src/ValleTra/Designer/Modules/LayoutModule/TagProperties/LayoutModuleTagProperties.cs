@@ -1,10 +1,10 @@
 using System;
 using System.Windows.Forms;
-using Quaretix.ValleTra.Designer.Modules;
-using Quaretix.ValleTra.Designer.Modules.LayoutModule.TagProperties.Properties;
-using Quaretix.ValleTra.Designer.Modules.Menu;
+using Quaretix.InShop.Designer.Modules;
+using Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties.Properties;
+using Quaretix.InShop.Designer.Modules.Menu;
 
-namespace Quaretix.ValleTra.Designer.Modules.LayoutModule.TagProperties
+namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
 {
     /// <summary>
     /// The designer drives this class through its lifecycle: InitInfrastructure, CreatingInstance,
