@@ -343,7 +343,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Profile {
                 IsSending = true;
 
                 WebRequest myWebRequest = WebRequest.Create(setDomainWSUrli);
-                myWebRequest.Timeout = 15;
+                myWebRequest.Timeout = 15000;
                 myWebRequest.ContentType = "application/x-www-form-urlencoded";
                 myWebRequest.Method = "POST";
                 myWebRequest.BeginGetRequestStream(new AsyncCallback(GetRequestStreamCallbackSettingToLAY), myWebRequest);

@@ -75,7 +75,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Profile
             // Create and initialize an instance of Web service C# proxy class
             ReferenceCAConnect.Service serviceAliases = new ReferenceCAConnect.Service();
             serviceAliases.Url = urlWebService;
-            serviceAliases.Timeout = 15;
+            serviceAliases.Timeout = 15000;
 
             // Call GetData Web method
             try
@@ -179,6 +179,8 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Profile
                 {
                     Error = e.Error;
                     isConnectOK = false;
+                    args.Result = false;
+                    OnGetAliasesCompleted(this, args);
                 }
                 else if (!e.Result.IsLoggedIn)
                 {

@@ -78,7 +78,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Profile
       Error = null; isConnectOK = true;
       Service service = new Service();
       service.Url = urlWebService;
-      service.Timeout = 15;
+      service.Timeout = 15000;
 
       try
       {
@@ -106,7 +106,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Profile
       Error = null; isConnectOK = true;
       Service service = new Service();
       service.Url = urlWebService;
-      service.Timeout = 15;
+      service.Timeout = 15000;
 
       try
       {

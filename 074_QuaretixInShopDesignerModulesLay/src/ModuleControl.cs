@@ -428,7 +428,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Profile
         private static string getTemplateOptionsXmlFileName()
         {
             // The config folder is a sibling of the designer's bin folder.
-            string path = System.IO.Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.Bin, "..\\config");
+            string path = System.IO.Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.Bin, System.IO.Path.Combine("..", "config"));
             string filename = System.IO.Path.Combine(path, "TemplateOptions_cfg.xml");
             return filename;
         }

@@ -9,6 +9,7 @@
 //    category, filterbycategory, skinuid, defaultdelivery, defaultpayment, others): keeps the domain's start
 //    conditions ("LangTextID=..&Currency=..&..."), answers <Result>true</Result>;
 //  - SOAP SetDomainRedirection(userName, password, domain, setting): keeps the domain's redirection.
+// It listens on the services' paths only, so it can share its port with stubs/ShopWebServices (one shop host).
 // A wrong login (when Login "user:password" is set) gives IsLoggedIn false, <Result>false</Result> or a SOAP fault.
 // What it is sent lives in memory for the life of the process.
 // Start: mono CAConnectStub.exe <port> [--login user:password] <domain> [<domain> ...]
@@ -42,7 +43,9 @@ namespace Stubs.CAConnect
 		public CAConnectStub(int port, params string[] domains)
 		{
 			this.domains = domains;
-			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+			// only the service's own paths, so that the shop web services stand-in can share the port
+			foreach (string service in ServiceBases)
+				listener.Prefixes.Add("http://127.0.0.1:" + port + service.Substring(0, service.LastIndexOf('/') + 1));
 		}
 
 		/// <summary>

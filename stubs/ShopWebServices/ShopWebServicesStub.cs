@@ -1,7 +1,7 @@
 // Stand-in for the shop's web services (the shop server's exchange.asmx and the other services of
 // /inshop/webservices/ are not among the parts): one HTTP listener on 127.0.0.1 answering the SOAP calls of the suite's
 // own clients, keeping what it is sent in its data folder and answering from that. Services: ExchangeService
-// (exchange.asmx), LoyaltyService (LoyaltyService.asmx). A later part adds the methods it calls to a service (Operations["Name"] = handler) or a new
+// (exchange.asmx), LoyaltyService (LoyaltyService.asmx), DashBoardService (dashboardservices.asmx). A later part adds the methods it calls to a service (Operations["Name"] = handler) or a new
 // SoapService to Main.
 // Start: mono ShopWebServicesStub.exe <port> <data folder> <exchange user>:<password>
 using System;
@@ -22,6 +22,7 @@ namespace Stubs.ShopWebServices
 			using (SoapListener listener = new SoapListener(int.Parse(args[0])))
 			{
 				listener.Add(new ExchangeService(args[1], login[0], login[1]));
+				listener.Add(new DashBoardService(args[1], login[0], login[1]));
 				listener.Add(new LoyaltyService(args[1], login[0], login[1]));
 				listener.Start();
 				Console.WriteLine("ShopWebServices stand-in listening on http://127.0.0.1:" + args[0] + ExchangeService.ServicePath);

@@ -88,7 +88,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Profile.Aliases {
                     domain = ctx.domain;
                     userState = ctx.userState;
                 }
-                System.Net.IPHostEntry hostEntry = System.Net.Dns.EndGetHostEntry(asyncResult);
+                System.Net.IPAddress[] addresses = System.Net.Dns.EndGetHostAddresses(asyncResult);
                 //pokud tady nedojde k výjimce, znamena to že jsme dns jmeno nastavili totiž
                 startHttpRequest(domain, ctx);
             } catch (Exception ex) {

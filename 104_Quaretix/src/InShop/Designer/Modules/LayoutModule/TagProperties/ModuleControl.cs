@@ -2299,7 +2299,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
 
 		private static string getTemplateOptionsXmlFileName()
 		{
-			string folder = System.IO.Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.Bin, @"..\config");
+			string folder = System.IO.Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.Bin, System.IO.Path.Combine("..", "config"));
 			string fileName = System.IO.Path.Combine(folder, "TemplateOptions_cfg.xml");
 			return fileName;
 		}
