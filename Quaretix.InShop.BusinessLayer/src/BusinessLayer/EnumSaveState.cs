@@ -17,6 +17,13 @@ namespace Quaretix.InShop.BusinessLayer
 		// standardData a unchanged = odpovida databazi (ReadyForSave)
 		New = Added,
 		standardData = ReadyForSave,
-		unchanged = ReadyForSave
+		unchanged = ReadyForSave,
+		// obchod (029): objekt zmeneny po nacteni (ulozi se jako Changed)
+		DirtyCustom = Changed,
+		// moduly obchodu (ankety, aukce): NOTCHANGED = odpovida databazi, CHANGED a UPDATING =
+		// zmeneny (ulozi se jako Changed)
+		NOTCHANGED = ReadyForSave,
+		CHANGED = Changed,
+		UPDATING = Changed
 	}
 }

@@ -1,0 +1,76 @@
+using System;
+using System.IO;
+using System.Web;
+using System.Web.Hosting;
+
+namespace Quaretix.InShop.ShopManager.Tests
+{
+	/// <summary>
+	/// The test site's ASP.NET application (ApplicationHost) in its own application domain: requests of its pages.
+	/// </summary>
+	public class SiteHost : MarshalByRefObject
+	{
+		public string Get(string page, string query)
+		{
+			using (StringWriter output = new StringWriter())
+			{
+				HttpRuntime.ProcessRequest(new SimpleWorkerRequest(page, query, output));
+				return output.ToString();
+			}
+		}
+
+		/// <summary>
+		/// A request of a visitor who brings his cookies ("name=value; ..."); cookies holds then those the page set.
+		/// </summary>
+		public string Get(string page, string query, ref string cookies)
+		{
+			using (StringWriter output = new StringWriter())
+			{
+				VisitorRequest request = new VisitorRequest(page, query, output, cookies);
+				HttpRuntime.ProcessRequest(request);
+				cookies = request.Cookies;
+				return output.ToString();
+			}
+		}
+
+		private class VisitorRequest : SimpleWorkerRequest
+		{
+			public string Cookies;
+
+			public VisitorRequest(string page, string query, TextWriter output, string cookies) : base(page, query, output)
+			{
+				Cookies = cookies;
+			}
+
+			public override string GetKnownRequestHeader(int index)
+			{
+				return index == HeaderCookie ? Cookies : base.GetKnownRequestHeader(index);
+			}
+
+			public override void SendKnownResponseHeader(int index, string value)
+			{
+				if (index == HeaderSetCookie)
+					SetCookie(value);
+				base.SendKnownResponseHeader(index, value);
+			}
+
+			public override void SendUnknownResponseHeader(string name, string value)
+			{
+				if (string.Equals(name, "Set-Cookie", StringComparison.OrdinalIgnoreCase))
+					SetCookie(value);
+				base.SendUnknownResponseHeader(name, value);
+			}
+
+			private void SetCookie(string header)
+			{
+				string cookie = header.Split(';')[0].Trim();
+				Cookies = string.IsNullOrEmpty(Cookies) ? cookie : Cookies + "; " + cookie;
+			}
+		}
+
+		public override object InitializeLifetimeService()
+		{
+			return null;
+		}
+	}
+}
