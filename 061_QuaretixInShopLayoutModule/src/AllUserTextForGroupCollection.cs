@@ -31,21 +31,8 @@ namespace Quaretix.InShop.BusinessLayer
         /// </summary>
         public int Priority
         {
-            get
-            {
-                WhereFilterValue filter = DynamicSql.FilterRoot.IsAppliedConstr(LayoutValues.TEXT_PRIORITY);
-                return filter != null ? (int)filter.Value : int.MinValue;
-            }
-            set
-            {
-                WhereFilterValue filter = DynamicSql.FilterRoot.IsAppliedConstr(LayoutValues.TEXT_PRIORITY);
-                if (filter != null)
-                    DynamicSql.FilterRoot.RemoveFilterValue(filter);
-                if (value != int.MinValue)
-                    setFilterCondition(LayoutValues.TEXT_PRIORITY, value);
-                else
-                    Refresh();
-            }
+            get { return LayoutValues.GetPriorityFilter(this); }
+            set { LayoutValues.SetPriorityFilter(this, value); }
         }
     }
 }

@@ -60,6 +60,37 @@ namespace Quaretix.InShop.LayoutModule
             return ordering.Count > 0 && ordering[0].Constraint.Name == TEXT_PRIORITY;
         }
 
+        /// <summary>
+        /// Omezeni kolekce na polozky dane priority (TextPriority); int.MinValue = zadne omezeni.
+        /// </summary>
+        public static int GetPriorityFilter(BasicCollection Collection)
+        {
+            WhereFilterValue filter = Collection.DynamicSql.FilterRoot.IsAppliedConstr(TEXT_PRIORITY);
+            return filter != null ? (int)filter.Value : int.MinValue;
+        }
+
+        public static void SetPriorityFilter(BasicCollection Collection, int Priority)
+        {
+            WhereFilterValue filter = Collection.DynamicSql.FilterRoot.IsAppliedConstr(TEXT_PRIORITY);
+            if (filter != null)
+                Collection.DynamicSql.FilterRoot.RemoveFilterValue(filter);
+            if (Priority != int.MinValue)
+                Collection.setFilterCondition(TEXT_PRIORITY, Priority);
+            else
+                Collection.Refresh();
+        }
+
+        /// <summary>
+        /// Omezeni tagu a vlastnosti podle pouziti: schema vzhledu pouziti nevede, plati tedy jen
+        /// int.MinValue (bez omezeni).
+        /// </summary>
+        public static int CheckUsing(int Using)
+        {
+            if (Using != int.MinValue)
+                throw new NotSupportedException("The layout keeps no usage of tags and tag properties; only int.MinValue (no restriction) applies.");
+            return Using;
+        }
+
         public const string TEXT_PRIORITY = "TextPriority";
         public const string TEXT_NAME = "TextName";
 

@@ -7,13 +7,22 @@ namespace Quaretix.InShop.LayoutModule
     /// </summary>
     public class TagGroupsCollection : BasicCollection
     {
-        public TagGroupsCollection(BusinessCore core, string Name) : base(core, Name) { }
+        public TagGroupsCollection(BusinessCore core, string Name) : base(core, Name) { LayoutValues.OrderTexts(this, true); }
 
         public TagGroupsCollection(BasicCollection ParentCollection) : base(ParentCollection) { }
 
         public new TagGroups this[int index]
         {
             get { return (TagGroups)base[index]; }
+        }
+
+        /// <summary>
+        /// Skupiny razene podle priority a pak podle jmena (vychozi); jinak jen podle jmena.
+        /// </summary>
+        public bool OrderByPriority
+        {
+            get { return LayoutValues.IsOrderedByPriority(this); }
+            set { LayoutValues.OrderTexts(this, value); }
         }
 
         /// <summary>

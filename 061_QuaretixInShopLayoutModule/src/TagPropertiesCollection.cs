@@ -7,13 +7,40 @@ namespace Quaretix.InShop.LayoutModule
     /// </summary>
     public class TagPropertiesCollection : BasicCollection
     {
-        public TagPropertiesCollection(BusinessCore core, string Name, Tag Owner) : base(core, Name, Owner) { }
+        public TagPropertiesCollection(BusinessCore core, string Name, Tag Owner) : base(core, Name, Owner) { LayoutValues.OrderTexts(this, true); }
 
         public TagPropertiesCollection(BasicCollection ParentCollection) : base(ParentCollection) { }
 
         public new TagProperties this[int index]
         {
             get { return (TagProperties)base[index]; }
+        }
+
+        /// <summary>
+        /// Vlastnosti razene podle priority a pak podle jmena (vychozi); jinak jen podle jmena.
+        /// </summary>
+        public bool OrderByPriority
+        {
+            get { return LayoutValues.IsOrderedByPriority(this); }
+            set { LayoutValues.OrderTexts(this, value); }
+        }
+
+        /// <summary>
+        /// Jen polozky s touto prioritou; int.MinValue zadne omezeni.
+        /// </summary>
+        public int Priority
+        {
+            get { return LayoutValues.GetPriorityFilter(this); }
+            set { LayoutValues.SetPriorityFilter(this, value); }
+        }
+
+        /// <summary>
+        /// Omezeni podle pouziti; vzhled pouziti nevede, plati jen int.MinValue (bez omezeni).
+        /// </summary>
+        public int Using
+        {
+            get { return int.MinValue; }
+            set { LayoutValues.CheckUsing(value); }
         }
 
         /// <summary>

@@ -14,10 +14,11 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 {
 	/// <summary>
 	/// The Designer after login (MarketingDesigner) with the shop's default profile in Czech as the active profile, as
-	/// the setup gives a new shop one (installdb.tail.sql) and frmMain makes it active, and the shop's services on one
-	/// port of 127.0.0.1: the CAConnect stand-in (main domain 127.0.0.1:port, so the shop's one alias is
-	/// http://127.0.0.1:port) and the shop web services stand-in (exchange, dashboard), both with the exchange account
-	/// of the warehouse's connection. The domain checker (113) lies beside the tests, on PATH as the module needs it.
+	/// the setup gives a new shop one (installdb.tail.sql) and frmMain makes it active, with its default skin, and the
+	/// shop's services on one port of 127.0.0.1: the CAConnect stand-in (main domain 127.0.0.1:port, so the shop's one
+	/// alias is http://127.0.0.1:port) and the shop web services stand-in (exchange, dashboard), both with the exchange
+	/// account of the warehouse's connection. The domain checker (113) lies beside the tests, on PATH as the module needs
+	/// it.
 	/// </summary>
 	public class LayoutDesigner : MarketingDesigner, IDisposable
 	{
@@ -47,6 +48,19 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			language.IsDefault = true;
 			language.Save();
 			core.ActiveProfile = Profile;
+			// the profile's default skin on its template set, as the shop's installed skins give it
+			TemplateSet templates = new TemplateSet(core);
+			templates.Name = "Standard";
+			templates.Save();
+			Skin skin = new Skin(core);
+			skin.Name = "Standardní vzhled";
+			skin.TemplateSet = templates;
+			skin.Save();
+			SkinUsageCondition usage = new SkinUsageCondition(core);
+			usage.Skin = skin;
+			usage.Profile = Profile;
+			usage.IsDefault = true;
+			usage.Save();
 
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
@@ -82,33 +96,11 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 		}
 
 		/// <summary>
-		/// Answers the next modal dialog (other than except) with the given action (a WinForms timer ticks inside its
-		/// message loop) and returns a function giving the texts the dialog showed.
-		/// </summary>
-		public static Func<string> WhenDialogShown(Action<Form> action, Form except = null)
-		{
-			string texts = null;
-			Timer timer = new Timer { Interval = 50 };
-			timer.Tick += (sender, e) =>
-			{
-				Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && f != except);
-				if (dialog == null) return;
-				timer.Dispose();
-				texts = string.Join("\n", Descendants(dialog).Select(c => c.Text));
-				action(dialog);
-			};
-			timer.Start();
-			return () => { timer.Dispose(); return texts; };
-		}
-
-		/// <summary>
 		/// Leaves the module (Close) answering No when it asks to save pending changes.
 		/// </summary>
 		public void CloseDiscarding(Guid moduleId)
 		{
-			Func<string> answered = WhenDialogShown(dialog => dialog.DialogResult = DialogResult.No);
-			Close(moduleId);
-			answered();
+			DesignerWindow.WithModals(() => Close(moduleId), dialog => dialog.DialogResult = DialogResult.No);
 		}
 
 		public void Dispose()

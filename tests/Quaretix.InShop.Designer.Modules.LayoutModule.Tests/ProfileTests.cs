@@ -65,16 +65,14 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 				MarketingDesigner.Find<TextBox>(view, "txMerchantReceiver").Text = "jiny@obchod.cz";
 				MarketingDesigner.Find<TextBox>(view, "txShopName").Text = "";
 				ToolStripItem save = MarketingDesigner.FindItem(view, "btnSave");
-				Func<string> shown = LayoutDesigner.WhenDialogShown(dialog => dialog.Close());
-				save.PerformClick();
-				Assert.Contains(MarketingDesigner.Find<Quaretix.InShop.Designer.GUI.Components.AVLabeledEdit>(view, "txShopName").LabelText, shown());
+				string shown = string.Join("\n", DesignerWindow.WithModals(() => save.PerformClick(), dialog => dialog.Close()));
+				Assert.Contains(MarketingDesigner.Find<Quaretix.InShop.Designer.GUI.Components.AVLabeledEdit>(view, "txShopName").LabelText, shown);
 				Assert.True(save.Enabled);
 
 				MarketingDesigner.Find<TextBox>(view, "txShopName").Text = "Obchod";
 				MarketingDesigner.Find<TextBox>(view, "txMerchantSender").Text = "odesilatel na obchod.cz";
-				shown = LayoutDesigner.WhenDialogShown(dialog => dialog.Close());
-				save.PerformClick();
-				Assert.Contains(MarketingDesigner.Find<Quaretix.InShop.Designer.GUI.Components.AVLabeledEdit>(view, "txMerchantSender").LabelText, shown());
+				shown = string.Join("\n", DesignerWindow.WithModals(() => save.PerformClick(), dialog => dialog.Close()));
+				Assert.Contains(MarketingDesigner.Find<Quaretix.InShop.Designer.GUI.Components.AVLabeledEdit>(view, "txMerchantSender").LabelText, shown);
 				Assert.True(save.Enabled);
 			}
 			finally
@@ -116,16 +114,33 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 				// its start setting: the shop's language, sent to the CAConnect service
 				item.Selected = true;
 				bool sent = false;
-				Func<string> details = LayoutDesigner.WhenDialogShown(dialog =>
+				string details = string.Join("\n", DesignerWindow.WithModals(() => MarketingDesigner.Find<Button>(view, "btnSetting").PerformClick(), dialog =>
 				{
-					ComboBox language = MarketingDesigner.Find<ComboBox>(dialog, "cmbLanguage");
-					language.SelectedIndex = language.Items.Cast<object>().ToList().FindIndex(l => l is Language);
-					// the service's answer is confirmed in a message box, then the dialog is closed
-					LayoutDesigner.WhenDialogShown(info => { sent = true; info.Close(); LayoutDesigner.WhenDialogShown(d => d.Close(), info); }, dialog);
-					MarketingDesigner.Find<Button>(dialog, "btnSendSetting").PerformClick();
-				});
-				MarketingDesigner.Find<Button>(view, "btnSetting").PerformClick();
-				Assert.Contains(domain, details());
+					if (dialog.Name == "AliasesDetails")
+					{
+						ComboBox language = MarketingDesigner.Find<ComboBox>(dialog, "cmbLanguage");
+						language.SelectedIndex = language.Items.Cast<object>().ToList().FindIndex(l => l is Language);
+						Button close = MarketingDesigner.Find<Button>(dialog, "btnClose");
+						MarketingDesigner.Find<Button>(dialog, "btnSendSetting").PerformClick();
+						// the details are closed once the request has finished (Close is enabled again) and its
+						// confirmation answered
+						Timer closer = new Timer { Interval = 200 };
+						closer.Tick += (s, e) =>
+						{
+							if (!close.Enabled || Application.OpenForms.Cast<Form>().Last(f => f.Visible) != dialog) return;
+							closer.Dispose();
+							close.PerformClick();
+						};
+						closer.Start();
+					}
+					else
+					{
+						// the service's answer is confirmed in a message box
+						sent = true;
+						dialog.Close();
+					}
+				}));
+				Assert.Contains(domain, details);
 				Assert.True(sent);
 				Assert.Equal("LangTextID=" + designer.Infrastructure.DefaultLanguage.UniqueID + "&FilterByCategory=False", designer.CAConnect.StartConditions(domain));
 
