@@ -25,6 +25,7 @@ using System.Net;
 namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
 {
 	using TagProperties = Quaretix.InShop.LayoutModule.TagProperties;
+	using Profile = Quaretix.InShop.LayoutModule.Profile;
 
 	public class ModuleControl : System.Windows.Forms.UserControl
 	{
@@ -2298,7 +2299,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
 
 		private static string getTemplateOptionsXmlFileName()
 		{
-			string folder = System.IO.Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.Bin, @"..\config");
+			string folder = System.IO.Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.Bin, System.IO.Path.Combine("..", "config"));
 			string fileName = System.IO.Path.Combine(folder, "TemplateOptions_cfg.xml");
 			return fileName;
 		}
