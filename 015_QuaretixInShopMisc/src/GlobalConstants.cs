@@ -417,7 +417,12 @@ namespace Quaretix.InShop.Misc
             /// <summary>shared template of the template set (image src-set)</summary>
             Common,
             /// <summary>template of a whole fragment (product picture)</summary>
-            Full
+            Full,
+            /// <summary>the positions as the web administration and discussion modules name them</summary>
+            Layout = LAYOUT,
+            Header = HEADER,
+            LeftBar = LEFTBAR,
+            MainBar = MAINBAR
         }
 
         /// <summary>

@@ -47,7 +47,15 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         Equal = ISEQUAL,
         EcoEqual = ISEQUAL,
         Is = ISEQUAL,
-        IsNotNull = ISNOTNULL
+        IsNotNull = ISNOTNULL,
+
+        // names the discussions module (058) uses for the same operators
+        Equals = ISEQUAL,
+        LessOrEquals = LESSEQUAL,
+        cqoEqual = ISEQUAL,
+        cqoLike = LIKE,
+        cqoGreaterOrEqual = HIGHEREQUAL,
+        cqoLessOrEqual = LESSEQUAL
     }
 
     /// <summary>

@@ -16,6 +16,7 @@ namespace Quaretix.InShop.Modules.Discussions
 		//**************** Internal values
 
 		protected override Quaretix.InShop.MicroCore.BaseAttributes Attributes { get { return this._Attributes; } }
+		protected override void CreateAttributes() { if (this._Attributes == null) this._Attributes = new BallotAttributes(); }
 		/// <summary>
 		/// All field values live in this attributes object. The public properties below only read
 		/// and write through it.

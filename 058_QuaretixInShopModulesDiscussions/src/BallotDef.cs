@@ -16,6 +16,7 @@ namespace Quaretix.InShop.Modules.Discussions
 
 		private BallotDefAttributes _Attributes = new BallotDefAttributes();
 		protected override Quaretix.InShop.MicroCore.BaseAttributes Attributes { get { return this._Attributes; } }
+		protected override void CreateAttributes() { if (this._Attributes == null) this._Attributes = new BallotDefAttributes(); }
 		private BallotDefCollection _BallotDefCollection = null;
 
 		//*************** Attributes

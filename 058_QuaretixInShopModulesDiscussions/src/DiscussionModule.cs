@@ -24,9 +24,9 @@ using Quaretix.InShop.Misc.Exceptions.Users;
 using Quaretix.InShop.Misc.Exceptions.StoreProduct;
 
 using Quaretix.InShop.Misc.General;
-using Quaretix.InShop.Misc.General.SafeHtml;
+using static Quaretix.InShop.Misc.General.SafeHtml;
 
-using Quaretix.InShop.Misc.GlobalConstants;
+using static Quaretix.InShop.Misc.GlobalConstants;
 using Quaretix.InShop.Utils.JSON;
 
 using Quaretix.InShop.ShopManager;

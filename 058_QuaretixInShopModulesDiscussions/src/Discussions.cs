@@ -53,6 +53,15 @@ namespace Quaretix.InShop.Modules.Discussions
 		}
 
 		/// <summary>
+		/// Function of BusinessObject - see description there.
+		/// </summary>
+		protected override void CreateAttributes()
+		{
+			if (_Attributes == null)
+				_Attributes = new DiscussionsAttributes();
+		}
+
+		/// <summary>
 		/// Read without CheckAttributes, so it returns whatever the attribute block holds even
 		/// before the other columns are loaded.
 		/// </summary>

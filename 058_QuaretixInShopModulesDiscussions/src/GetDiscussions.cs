@@ -318,6 +318,12 @@ namespace Quaretix.InShop.Modules.Discussions
         {
             get { return _Attributes; }
         }
+
+        protected override void CreateAttributes()
+        {
+            if (_Attributes == null)
+                _Attributes = new ForumAtributes();
+        }
         #endregion
 
         #region Common Properties
@@ -491,6 +497,12 @@ namespace Quaretix.InShop.Modules.Discussions
         protected override BaseAttributes Attributes
         {
             get { return _Attributes; }
+        }
+
+        protected override void CreateAttributes()
+        {
+            if (_Attributes == null)
+                _Attributes = new ForumInProfileAtributes();
         }
         #region Properties
 

@@ -12,7 +12,6 @@ using System.Xml.Xsl;
 
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.ShopManager;
-using Quaretix.InShop.GlobalConstants;
 
 namespace Quaretix.InShop.Modules.WebAdmin
 {

@@ -14,6 +14,53 @@ namespace Quaretix.InShop.BusinessLayer
 	/// </summary>
 	public abstract partial class BaseBusinessObject
 	{
+		#region Columns and properties from data
+
+		/// <summary>
+		/// Hodnota sloupce objektu (i nemapovaneho, napr. datLastChanged): z dat, z nichz byl objekt
+		/// vytvoren, jinak z jeho radku v databazi; NULL a neulozeny objekt dava null.
+		/// </summary>
+		protected object GetColumnValue(string Column)
+		{
+			object value;
+			string p = string.IsNullOrEmpty(_Prefix) ? string.Empty : _Prefix + "_";
+			if (_ObjectData != null && _ObjectData.TryGetValue(p + Column, out value))
+				return value is DBNull ? null : value;
+			if (IsNew)
+				return null;
+			value = _BusinessCore.DBEngineMod.ExecuteScalar(System.Data.CommandType.Text,
+				"SELECT [" + Column + "] FROM [" + ObjectConfig.SqlTable + "] WHERE [" + PrimaryKeyColumn.Name + "] = @PrimaryKey",
+				new SqlParameter("@PrimaryKey", PrimaryKey));
+			return value is DBNull ? null : value;
+		}
+
+		/// <summary>
+		/// Pripojeny objekt vlastnosti bez ciziho klice: Current, je-li prirazen; jinak objekt z dat,
+		/// v nichz je vlastnost obsazena (dotaz kolekce ji nacetl); jinak null.
+		/// </summary>
+		protected BaseBusinessObject GetPropertyValue(string Property, BaseBusinessObject Current)
+		{
+			if (Current != null)
+				return Current;
+			string path = _PropertyPath.Length == 0 ? Property : _PropertyPath + "." + Property;
+			if (_ObjectData == null || _ObjectData.Tables == null || _ObjectData.Tables.get(path.ToLower()) == null)
+				return null;
+			PropertyInfo pi = GetType().GetProperty(Property, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+			if (pi == null)
+				throw new MissingMemberException(GetType().FullName, Property);
+			try
+			{
+				return (BaseBusinessObject)Activator.CreateInstance(pi.PropertyType, _BusinessCore, _ObjectData, path);
+			}
+			catch (TargetInvocationException ex)
+			{
+				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+				throw;
+			}
+		}
+
+		#endregion
+
 		#region Constructors
 
 		/// <summary>

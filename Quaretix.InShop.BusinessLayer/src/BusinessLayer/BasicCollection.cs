@@ -235,7 +235,7 @@ namespace Quaretix.InShop.BusinessLayer
 			if (useCache)
 			{
 				CollectionCacheData cached = cache.Get(CacheObjectType, key, 0, 0, 0, 0, 0) as CollectionCacheData;
-				if (cached != null && cached.Created >= CacheExpirationTime)
+				if (cached != null && (cached.Created >= CacheExpirationTime || DateTime.Now - cached.Created < MinCacheLifeTime))
 					return cached;
 			}
 

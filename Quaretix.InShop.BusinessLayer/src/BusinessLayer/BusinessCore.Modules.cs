@@ -1,4 +1,5 @@
 using System;
+using Quaretix.InShop.BusinessLayer.BusinessConfig;
 using Quaretix.InShop.MicroCore;
 using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.Misc.Logging;
@@ -44,6 +45,27 @@ namespace Quaretix.InShop.BusinessLayer
 			if (Result == RESULT_STATE.NOTFOUND)
 				return new EdbItmNotExists("The requested object does not exist");
 			return new ESQLError("Reading of the object failed" + (InnerException != null ? ": " + InnerException.Message : string.Empty), InnerException);
+		}
+
+		/// <summary>
+		/// Kolekce vsech objektu typu ISObjectu (kolekce konfigurace, jejiz polozky jsou business objektem
+		/// toho typu), napr. ankety pro mrizky webove administrace.
+		/// </summary>
+		public BasicCollection GetCollectionByISObjectType(int IDISObjectType)
+		{
+			BusinessObjectConfig objectConfig = (BusinessObjectConfig)_Config.BusinessObjects[GetISObjectType(IDISObjectType).ConfigName];
+			foreach (BusinessCollectionConfig collectionConfig in _Config.Collections.Values)
+				if (collectionConfig.SubItemConfig == objectConfig)
+					return new BasicCollection(this, collectionConfig.Name);
+			throw new ArgumentException("No collection of ISObject type " + IDISObjectType);
+		}
+
+		/// <summary>
+		/// Vyrobek pro zobrazeni (SelectedProduct) k produktu; bez produktu null.
+		/// </summary>
+		public SelectedProduct GetSelectedProduct(Product product)
+		{
+			return product == null ? null : new SelectedProduct(this, product);
 		}
 
 		/// <summary>

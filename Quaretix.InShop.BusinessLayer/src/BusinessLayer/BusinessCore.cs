@@ -157,7 +157,7 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
-		/// Typy ISObjectu podle cisla: katalog (ISObjectTypeEnum) a jazyk (11, jak ho hleda vymena dat).
+		/// Typy ISObjectu podle cisla: katalog (ISObjectTypeEnum), jazyk (11, jak ho hleda vymena dat) a anketa (6010).
 		/// </summary>
 		private static readonly ISObjectType[] _ISObjectTypes =
 		{
@@ -165,7 +165,8 @@ namespace Quaretix.InShop.BusinessLayer
 			new ISObjectType((int)ISObjectTypeEnum.iotLevel, "Level"),
 			new ISObjectType((int)ISObjectTypeEnum.iotProperty, "Property"),
 			new ISObjectType((int)ISObjectTypeEnum.iotManufacturer, "Manufacturer"),
-			new ISObjectType(11, "Language")
+			new ISObjectType(11, "Language"),
+			new ISObjectType(6010, "Enquiry")
 		};
 
 		/// <summary>

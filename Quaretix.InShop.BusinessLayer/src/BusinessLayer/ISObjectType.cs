@@ -6,7 +6,7 @@ namespace Quaretix.InShop.BusinessLayer
 	/// Typ ISObjectu (ISObject.intIDISObjectType) s business objektem, jehoz zaznamy jsou tohoto typu
 	/// (BusinessCore.GetISObjectType).
 	/// </summary>
-	public class ISObjectType
+	public partial class ISObjectType
 	{
 		public ISObjectType(int ID, string ConfigName)
 		{

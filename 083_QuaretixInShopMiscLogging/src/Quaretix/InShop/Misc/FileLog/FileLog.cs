@@ -34,6 +34,8 @@ namespace Quaretix.InShop.Misc.FileLog
 		Information = INFORMATION,
 		VeryHigh = Highest,
 		Enforced = Int32.MaxValue - 1,
+		// Name of the discussions module (058).
+		lpDebug = DEBUG,
 		NONE = Int32.MaxValue
 	}
 
