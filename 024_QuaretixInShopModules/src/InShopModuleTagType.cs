@@ -6,9 +6,10 @@ namespace Quaretix.InShop.Modules
     public enum InShopModuleTagType
     {
         Process, Collection,
-        // names of the later module contract: Outputable and ModuleTagCollection are the two kinds above, the
-        // others are new kinds (a tag answered with the parent's identity, an attribute of an item, a property)
-        OutputableWithParentIdentity, ModuleTagAttribute, Property,
-        Outputable = Process, ModuleTagCollection = Collection
+        // names of the later module contract for the two kinds above: a tag answered with the parent's identity, an
+        // attribute of an item and a property give one value as Process does (the module manager processes only
+        // these two kinds)
+        Outputable = Process, OutputableWithParentIdentity = Process, ModuleTagAttribute = Process, Property = Process,
+        ModuleTagCollection = Collection
     }
 }
