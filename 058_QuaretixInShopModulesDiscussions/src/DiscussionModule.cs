@@ -699,7 +699,7 @@ namespace Quaretix.InShop.Modules.Discussions
 			if(parameters == null) throw new EAttributesMissing("Recaptcha Parameters empty");
 			if(string.IsNullOrEmpty(parameters.privateKey)) throw new EAttributesMissing("Recaptcha PrivateKey missing");
 
-			string url = "https://www.google.com/recaptcha/api/siteverify";
+			string url = WebConfigurationManager.AppSettings["GoogleRecaptcha.VerifyUrl"] ?? "https://www.google.com/recaptcha/api/siteverify";
 			String parms = string.Format("secret={0}&remoteip={1}&response={2}", HttpUtility.UrlEncode(parameters.privateKey), HttpUtility.UrlEncode(parameters.clientIP), HttpUtility.UrlEncode(parameters.response));
 			byte[] encodedPost = System.Text.Encoding.ASCII.GetBytes(parms);
 

@@ -8,7 +8,7 @@ namespace Quaretix.InShop.Modules.Discussions.Tests
 	/// <summary>
 	/// The test site's page discussion.aspx: as a shop page, runs the request's action (action=, the request's other
 	/// values its parameters) through the shop manager and then includes the template (template=); writes the action's
-	/// answer (result|page identifier|exception of the last error|system message) before the template.
+	/// answer (result|page identifier|exception of the last error|system message|error) before the template.
 	/// </summary>
 	public class DiscussionTestPage : Page, IInShopBasePage
 	{
@@ -33,7 +33,7 @@ namespace Quaretix.InShop.Modules.Discussions.Tests
 					InShopModuleActionProcessorResult result = ShopManager.ProcessAction(action, parameters);
 					Error error = ShopManager.GetLastError();
 					_Result = result.Result + "|" + result.PageIdentifier + "|"
-						+ (error != null && error.LastException != null ? error.LastException.GetType().Name : string.Empty) + "|" + result.SystemMessage;
+						+ (error != null && error.LastException != null ? error.LastException.GetType().Name : string.Empty) + "|" + result.SystemMessage + "|" + result.Error;
 				}
 				catch (Exception ex)
 				{

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Data;
 using System.IO;
 using System.Web.Hosting;
+using System.Xml.Linq;
 using Quaretix.inShop.DatabaseLayer.DBEngine;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DatabaseLayer;
@@ -27,7 +28,15 @@ namespace Quaretix.InShop.ShopManager.Tests
 		public readonly SiteHost Site;
 		public readonly int IDFoto, IDKompakty, IDKnihy;
 
-		public ShopSiteFixture()
+		public ShopSiteFixture() : this(null)
+		{
+		}
+
+		/// <summary>
+		/// The same with the site's application settings (web.config appSettings) given, as the site reads them when
+		/// it starts.
+		/// </summary>
+		protected ShopSiteFixture(IDictionary appSettings)
 		{
 			ConnectionString = ShopTestDatabase.Create("ShopSiteTest_");
 			string output = Path.GetDirectoryName(typeof(ShopSiteFixture).Assembly.Location);
@@ -88,6 +97,16 @@ namespace Quaretix.InShop.ShopManager.Tests
 			int to = config.IndexOf("</Value>", from);
 			config = config.Substring(0, from) + System.Security.SecurityElement.Escape(ConnectionString) + config.Substring(to);
 			File.WriteAllText(Path.Combine(bin, "config", "config.xml"), config);
+
+			if (appSettings != null)
+			{
+				XDocument webConfig = XDocument.Load(Path.Combine(SiteFolder, "web.config"));
+				XElement settings = new XElement("appSettings");
+				foreach (DictionaryEntry setting in appSettings)
+					settings.Add(new XElement("add", new XAttribute("key", setting.Key), new XAttribute("value", setting.Value)));
+				webConfig.Root.AddFirst(settings);
+				webConfig.Save(Path.Combine(SiteFolder, "web.config"));
+			}
 
 			// Mono's ASP.NET restarts the application when it sees the files just copied change: the test site
 			// watches no files.
