@@ -20,7 +20,8 @@ namespace Quaretix.InShop.ShopManager.Tests
 		}
 
 		/// <summary>
-		/// A request of a visitor who brings his cookies ("name=value; ..."); cookies holds then those the page set.
+		/// A request of a visitor who brings his cookies ("name=value; ..."); cookies holds then those the page set. The
+		/// page may lie in a folder of the site.
 		/// </summary>
 		public string Get(string page, string query, ref string cookies)
 		{
@@ -36,10 +37,33 @@ namespace Quaretix.InShop.ShopManager.Tests
 		private class VisitorRequest : SimpleWorkerRequest
 		{
 			public string Cookies;
+			private readonly string _Page;
 
 			public VisitorRequest(string page, string query, TextWriter output, string cookies) : base(page, query, output)
 			{
 				Cookies = cookies;
+				_Page = "/" + page;
+			}
+
+			// a page in a folder of the site (scripts/shop.aspx) is that page, not the folder with a path info
+			public override string GetFilePath()
+			{
+				return _Page;
+			}
+
+			public override string GetUriPath()
+			{
+				return _Page;
+			}
+
+			public override string GetPathInfo()
+			{
+				return string.Empty;
+			}
+
+			public override string GetFilePathTranslated()
+			{
+				return Path.Combine(GetAppPathTranslated(), _Page.Substring(1).Replace('/', Path.DirectorySeparatorChar));
 			}
 
 			public override string GetKnownRequestHeader(int index)

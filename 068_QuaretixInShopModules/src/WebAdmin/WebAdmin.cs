@@ -57,28 +57,28 @@ namespace Quaretix.InShop.Modules.WebAdmin
         {
             Redirect = false;
 
-            string mainBarFile = "~/admin/Pages/MainPage.ascx";
+            string mainBarFile = "~/admin/pages/MainPage.ascx";
 
             // Matching ignores case, so a null subaction is not accepted here.
             switch (subaction.ToLower())
             {
                 case "enquirylist":
-                    mainBarFile = "~/admin/Pages/EnquiryList.ascx";
+                    mainBarFile = "~/admin/pages/EnquiryList.ascx";
                     break;
                 case "enquirydetail":
-                    mainBarFile = "~/admin/Pages/EnquiryDetail.ascx";
+                    mainBarFile = "~/admin/pages/EnquiryDetail.ascx";
                     break;
                 case "newslist":
-                    mainBarFile = "~/admin/Pages/NewsList.ascx";
+                    mainBarFile = "~/admin/pages/NewsList.ascx";
                     break;
                 case "discussionlist":
-                    mainBarFile = "~/admin/Pages/DiscussionList.ascx";
+                    mainBarFile = "~/admin/pages/DiscussionList.ascx";
                     break;
                 case "testeditor":
-                    mainBarFile = "~/admin/Pages/sample02.ascx";
+                    mainBarFile = "~/admin/pages/sample02.ascx";
                     break;
                 case "partnerslist":
-                    mainBarFile = "~/admin/Pages/PartnersList.ascx";
+                    mainBarFile = "~/admin/pages/PartnersList.ascx";
                     break;
                 default:
                     // The subaction is run as a shop action, with the same parameters.
@@ -171,7 +171,7 @@ namespace Quaretix.InShop.Modules.WebAdmin
                 // action.
                 if (!parameters.IsAnyDefined("subaction", string.Empty) || parameters.GetValue("subaction", typeof(string), string.Empty).ToString().ToLower() == "mainpage")
                 {
-                    mainBarFile = "~/admin/Pages/MainPage.ascx";
+                    mainBarFile = "~/admin/pages/MainPage.ascx";
                 }
                 else
                 {
@@ -188,11 +188,11 @@ namespace Quaretix.InShop.Modules.WebAdmin
                 {
                     myInfo.PageIdentifier = "staticpage";
                     myInfo.TemplatesPath = new Hashtable();
-                    myInfo.TemplatesPath.Add("layout", "~/admin/Pages/Layout.ascx");
-                    myInfo.TemplatesPath.Add("header", "~/admin/Pages/Header.ascx");
-                    myInfo.TemplatesPath.Add("leftbar", "~/admin/Pages/LeftBar.ascx");
+                    myInfo.TemplatesPath.Add("layout", "~/admin/pages/Layout.ascx");
+                    myInfo.TemplatesPath.Add("header", "~/admin/pages/Header.ascx");
+                    myInfo.TemplatesPath.Add("leftbar", "~/admin/pages/LeftBar.ascx");
                     myInfo.TemplatesPath.Add("mainbar", mainBarFile);
-                    myInfo.TemplatesPath.Add("footer", "~/admin/Pages/Footer.ascx");
+                    myInfo.TemplatesPath.Add("footer", "~/admin/pages/Footer.ascx");
                 }
                 myInfo.Result = true;
             }

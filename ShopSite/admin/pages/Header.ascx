@@ -1,0 +1,2 @@
+<%@ Control Language="C#" %>
+<h1>Administrace obchodu</h1>

@@ -1,0 +1,9 @@
+<%@ Control Language="C#" %>
+<%-- The administration's menu: each item is a subaction of the action WebAdmin. --%>
+<ul class="menu">
+<li><a href="shop.aspx?action=WebAdmin&amp;SubAction=MainPage">Úvod</a></li>
+<li><a href="shop.aspx?action=WebAdmin&amp;SubAction=EnquiryList">Ankety</a></li>
+<li><a href="shop.aspx?action=WebAdmin&amp;SubAction=NewsList">Novinky</a></li>
+<li><a href="shop.aspx?action=WebAdmin&amp;SubAction=DiscussionList">Diskuse</a></li>
+<li><a href="shop.aspx?action=WebAdmin&amp;SubAction=PartnersList">Partneři</a></li>
+</ul>

@@ -1,0 +1,101 @@
+using System;
+using System.IO;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.ShopManager.Tests;
+using Xunit;
+
+namespace Quaretix.InShop.Modules.WebAdmin.Tests
+{
+	/// <summary>
+	/// The shop manager's test site with the web administration module in its modules folder, the shop's page
+	/// scripts/shop.aspx and the administration's pages admin/pages.
+	/// </summary>
+	public class WebAdminSiteFixture : ShopSiteFixture
+	{
+		public const string WebAdminModule = "Quaretix.InShop.Modules.WebAdmin.dll";
+
+		public WebAdminSiteFixture()
+		{
+			File.Copy(Path.Combine(Path.GetDirectoryName(typeof(WebAdminSiteFixture).Assembly.Location), WebAdminModule),
+				Path.Combine(SiteFolder, "bin", "Modules", WebAdminModule));
+		}
+
+		/// <summary>
+		/// The shop's page with the request's query, as a new visitor.
+		/// </summary>
+		public string ShopPage(string query)
+		{
+			string cookies = null;
+			return Site.Get("scripts/shop.aspx", query, ref cookies);
+		}
+	}
+
+	/// <summary>
+	/// The same site whose visitors' account is an administrator's.
+	/// </summary>
+	public class WebAdminAdministratorFixture : WebAdminSiteFixture
+	{
+		public WebAdminAdministratorFixture()
+		{
+			BusinessCore core = CreateCore();
+			Account guest = core.GetAccount("Guest");
+			guest.IDRole = (int)EnumRole.Administrator;
+			guest.Save();
+		}
+	}
+
+	public class WebAdminSiteTests : IClassFixture<WebAdminSiteFixture>
+	{
+		private readonly WebAdminSiteFixture _Site;
+
+		public WebAdminSiteTests(WebAdminSiteFixture site)
+		{
+			_Site = site;
+			Assert.Equal("True|", _Site.Request("op=register&module=" + WebAdminSiteFixture.WebAdminModule));
+		}
+
+		[Fact]
+		public void WebAdminShowsTheLoginLayoutToAVisitor()
+		{
+			string page = _Site.ShopPage("action=WebAdmin&SubAction=EnquiryList");
+			Assert.True(page.Contains("<body class=\"admin\">"), page);
+			Assert.Contains("<div class=\"header\"><h1>Administrace obchodu</h1>", page.Replace("\n", string.Empty));
+			Assert.Contains("<form class=\"login\" method=\"post\" action=\"shop.aspx?action=DoLogin\">", page);
+			Assert.DoesNotContain("<h2>Ankety</h2>", page);
+		}
+	}
+}
+
+namespace Quaretix.InShop.Modules.WebAdmin.Tests
+{
+	public class WebAdminAdministratorTests : IClassFixture<WebAdminAdministratorFixture>
+	{
+		private readonly WebAdminAdministratorFixture _Site;
+
+		public WebAdminAdministratorTests(WebAdminAdministratorFixture site)
+		{
+			_Site = site;
+			Assert.Equal("True|", _Site.Request("op=register&module=" + WebAdminSiteFixture.WebAdminModule));
+		}
+
+		[Fact]
+		public void AdministratorGetsTheAdminLayoutWithTheSubactionsPage()
+		{
+			string page = _Site.ShopPage("action=WebAdmin");
+			Assert.True(page.Contains("<h2>Vítejte v administraci obchodu</h2>"), page);
+			Assert.Contains("<ul class=\"menu\">", page);
+			Assert.DoesNotContain("action=DoLogin", page);
+
+			page = _Site.ShopPage("action=WebAdmin&SubAction=DiscussionList");
+			Assert.True(page.Contains("<h2>Diskuse</h2>"), page);
+		}
+
+		[Fact]
+		public void OtherSubactionRunsAsAShopActionAndChainsToTheNextSubaction()
+		{
+			Assert.Equal("True|", _Site.Request("op=register&module=" + ShopSiteFixture.CatalogueModule));
+			string page = _Site.ShopPage("action=WebAdmin&SubAction=DoChangeLevel&level=" + _Site.IDKompakty + "&nextsubaction=DiscussionList");
+			Assert.True(page.Contains("<h2>Diskuse</h2>"), page);
+		}
+	}
+}
