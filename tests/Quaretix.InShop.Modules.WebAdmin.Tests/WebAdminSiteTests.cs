@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.IO;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.ShopManager.Tests;
@@ -31,7 +32,7 @@ namespace Quaretix.InShop.Modules.WebAdmin.Tests
 	}
 
 	/// <summary>
-	/// The same site whose visitors' account is an administrator's.
+	/// The same site whose visitors' account is an administrator's, with a discussion post.
 	/// </summary>
 	public class WebAdminAdministratorFixture : WebAdminSiteFixture
 	{
@@ -41,6 +42,7 @@ namespace Quaretix.InShop.Modules.WebAdmin.Tests
 			Account guest = core.GetAccount("Guest");
 			guest.IDRole = (int)EnumRole.Administrator;
 			guest.Save();
+			core.DBEngineMod.ExecuteNonQuery(CommandType.Text, "INSERT INTO DISC_Discussion (intIDForum, strSubject, strAuthor) VALUES (1, 'Baterie', 'Jana')");
 		}
 	}
 
@@ -87,7 +89,8 @@ namespace Quaretix.InShop.Modules.WebAdmin.Tests
 			Assert.DoesNotContain("action=DoLogin", page);
 
 			page = _Site.ShopPage("action=WebAdmin&SubAction=DiscussionList");
-			Assert.True(page.Contains("<h2>Diskuse</h2>"), page);
+			Assert.Contains("<h2>Diskuse</h2>", page);
+			Assert.True(page.Contains("Baterie(autor: Jana )"), page);
 		}
 
 		[Fact]

@@ -27,16 +27,17 @@ namespace Quaretix.InShop.Modules.WebAdmin
       dt.Columns.Add("ID", typeof(int));
       dt.Columns.Add("ParentID", typeof(int));
       dt.Columns.Add("Subject", typeof(string));
+      dt.Columns.Add("Author", typeof(string));
 
-      dt.Rows.Add(new object[] { Convert.ToInt32(0), Convert.ToInt32(-1), "Root tree node" });
+      dt.Rows.Add(new object[] { Convert.ToInt32(0), Convert.ToInt32(-1), "Root tree node", string.Empty });
       
       int DynRecID = 0;
       int DynParID = 0;
-      for (int i = 1; i < ds.Tables[0].Rows.Count; i++ )
+      for (int i = 0; i < ds.Tables[0].Rows.Count; i++ )
       {
           if (ds.Tables[0].Rows[i]["ID"].ToString() == string.Empty) DynRecID = 0; else DynRecID = Convert.ToInt32(ds.Tables[0].Rows[i]["ID"].ToString());
           if (ds.Tables[0].Rows[i]["ParentID"].ToString() == string.Empty) DynParID = 0; else DynParID = Convert.ToInt32(ds.Tables[0].Rows[i]["ParentID"].ToString());
-          dt.Rows.Add(new object[] {  DynRecID, DynParID, ds.Tables[0].Rows[i]["Subject"].ToString() });
+          dt.Rows.Add(new object[] {  DynRecID, DynParID, ds.Tables[0].Rows[i]["Subject"].ToString(), ds.Tables[0].Rows[i]["Author"].ToString() });
       }
 
       DataRow[] dataRows = dt.Select("", "ParentID");
@@ -52,7 +53,7 @@ namespace Quaretix.InShop.Modules.WebAdmin
         element.SetAttribute("ID", dataRow["ID"].ToString() );
         element.SetAttribute("ParentID", dataRow["ParentID"].ToString() );
 
-        element.SetAttribute("Subject", HttpUtility.HtmlEncode(dataRow["Subject"].ToString()) + "(autor: " + HttpUtility.HtmlEncode(ds.Tables[0].Rows[iDDiscussionX]["Author"].ToString()) + " ) <a href=\"aaa.aspx?action=delltest\">Odstranit položku</a> | <a href=\"aaa.aspx?action=dellvetevtest\">Odstranit větev</a>" );
+        element.SetAttribute("Subject", HttpUtility.HtmlEncode(dataRow["Subject"].ToString()) + "(autor: " + HttpUtility.HtmlEncode(dataRow["Author"].ToString()) + " ) <a href=\"aaa.aspx?action=delltest\">Odstranit položku</a> | <a href=\"aaa.aspx?action=dellvetevtest\">Odstranit větev</a>" );
         iDDiscussionX = iDDiscussionX + 1;
 
 if( dataRow["ParentID"].ToString() == "-1")
