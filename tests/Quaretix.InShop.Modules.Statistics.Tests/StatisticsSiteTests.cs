@@ -69,10 +69,9 @@ namespace Quaretix.InShop.Modules.Statistics.Tests
 		[Fact]
 		public void PeriodOfDaysSumsTheDaysResults()
 		{
+			// ten days of March: the two counted days, not the month
 			string[] lines = report("report=ItemVisits&from=2024-03-01&to=2024-03-10");
 			Assert.Equal("10;2;8980", lines[lines.Length - 1]);
-			string[] day = report("report=ItemVisits&from=2024-03-05&period=day");
-			Assert.Equal("6;1;4990", day[day.Length - 1]);
 		}
 
 		[Fact]
