@@ -1230,7 +1230,7 @@ namespace Quaretix.InShop.Modules.Discussions
 		{
 			if(!parameters.ContainsKey("path"))
 			{
-				parameters["path"] = "~/admin/pages/admindiscitem.ascx";
+				parameters["path"] = "~/admin/pages/AdminDiscItem.ascx";
 			}
 			return GetDiscussions(parameters);
 		}
@@ -1420,7 +1420,7 @@ namespace Quaretix.InShop.Modules.Discussions
 		{
 			if(!parameters.ContainsKey("path"))
 			{
-				parameters["path"] = "~/admin/pages/adminreply.ascx";
+				parameters["path"] = "~/admin/pages/AdminReply.ascx";
 			}
 			return ShowDiscForm(parameters);
 		}
@@ -1429,7 +1429,7 @@ namespace Quaretix.InShop.Modules.Discussions
 		{
 			if(!parameters.ContainsKey("path"))
 			{
-				parameters["path"] = "~/admin/pages/adminratingreply.ascx";
+				parameters["path"] = "~/admin/pages/AdminRatingReply.ascx";
 			}
 			return ShowDiscForm(parameters);
 		}

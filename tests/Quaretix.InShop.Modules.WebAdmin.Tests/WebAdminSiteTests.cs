@@ -32,12 +32,17 @@ namespace Quaretix.InShop.Modules.WebAdmin.Tests
 	}
 
 	/// <summary>
-	/// The same site whose visitors' account is an administrator's, with a discussion post.
+	/// The same site whose visitors' account is an administrator's, with the discussions module and a discussion
+	/// post.
 	/// </summary>
 	public class WebAdminAdministratorFixture : WebAdminSiteFixture
 	{
+		public const string DiscussionModule = "Quaretix.InShop.Modules.Discussions.dll";
+
 		public WebAdminAdministratorFixture()
 		{
+			File.Copy(Path.Combine(Path.GetDirectoryName(typeof(WebAdminSiteFixture).Assembly.Location), DiscussionModule),
+				Path.Combine(SiteFolder, "bin", "Modules", DiscussionModule));
 			BusinessCore core = CreateCore();
 			Account guest = core.GetAccount("Guest");
 			guest.IDRole = (int)EnumRole.Administrator;
@@ -91,6 +96,19 @@ namespace Quaretix.InShop.Modules.WebAdmin.Tests
 			page = _Site.ShopPage("action=WebAdmin&SubAction=DiscussionList");
 			Assert.Contains("<h2>Diskuse</h2>", page);
 			Assert.True(page.Contains("Baterie(autor: Jana )"), page);
+		}
+
+		[Fact]
+		public void AdministratorHidesADiscussionPost()
+		{
+			Assert.Equal("True|", _Site.Request("op=register&module=" + WebAdminAdministratorFixture.DiscussionModule));
+			int id = Convert.ToInt32(_Site.CreateCore().DBEngineMod.ExecuteScalar(CommandType.Text, "SELECT MAX(intIDDiscItem) FROM DISC_Discussion"));
+			string page = _Site.ShopPage("action=WebAdmin&SubAction=AdminDiscussions");
+			Assert.True(page.Contains("<td>Jana</td>"), page);
+			Assert.Contains("SubAction=disablediscitem&parentid=" + id + "\"", page);
+
+			_Site.ShopPage("action=WebAdmin&SubAction=disablediscitem&parentid=" + id);
+			Assert.Equal(true, _Site.CreateCore().DBEngineMod.ExecuteScalar(CommandType.Text, "SELECT bitForbidden FROM DISC_Discussion WHERE intIDDiscItem = " + id));
 		}
 
 		[Fact]

@@ -5,5 +5,6 @@
 <li><a href="shop.aspx?action=WebAdmin&amp;SubAction=EnquiryList">Ankety</a></li>
 <li><a href="shop.aspx?action=WebAdmin&amp;SubAction=NewsList">Novinky</a></li>
 <li><a href="shop.aspx?action=WebAdmin&amp;SubAction=DiscussionList">Diskuse</a></li>
+<li><a href="shop.aspx?action=WebAdmin&amp;SubAction=AdminDiscussions">Příspěvky v diskusi</a></li>
 <li><a href="shop.aspx?action=WebAdmin&amp;SubAction=PartnersList">Partneři</a></li>
 </ul>
