@@ -533,7 +533,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
 		/// <summary>
 		/// Only action rules come from the database, so ScriptRules is always empty on this path.
 		/// </summary>
-		private bool LoadActionsFromDB(DatabaseLayer.DBEngine dbEngine, BussinesLayer.LanguageList languages, bool enabledOnly, out List<URLActionDataRule.ActionDataRule> ActionRules, out List<URLActionScriptRule.ScriptDataRule> ScriptRules, out FriendlyURLActionsSettings ActionSettings)
+		private bool LoadActionsFromDB(DatabaseLayer.DBEngine dbEngine, LanguageList languages, bool enabledOnly, out List<URLActionDataRule.ActionDataRule> ActionRules, out List<URLActionScriptRule.ScriptDataRule> ScriptRules, out FriendlyURLActionsSettings ActionSettings)
 		{
 			ActionSettings = new FriendlyURLActionsSettings();
 			ActionRules = new List<URLActionDataRule.ActionDataRule>();

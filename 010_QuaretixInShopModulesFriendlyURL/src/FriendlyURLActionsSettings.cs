@@ -4,6 +4,7 @@ using System.Data;
 using System.Xml;
 using Quaretix.Debug;
 using Quaretix.InShop.Modules.Statistics;
+using Quaretix.InShop.Misc.Utils;
 using Quaretix.InShop.Common.BaseTypes;
 using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.DatabaseLayer.DataSettings;
@@ -17,7 +18,6 @@ using Quaretix.InShop.Misc.Management.Caching.EntityCaches;
 using Quaretix.InShop.Common.CoreTypes;//VisibleTextItemCollection
 using Quaretix.InShop.Misc.UI;
 
-using SearchEngine = Quaretix.InShop.Management.SearchEngine;
 
 namespace Quaretix.InShop.Modules.FriendlyURL
 {    
@@ -42,7 +42,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
     /// Missing elements keep the field's current value; Functions.AsBool decides how text is read.
     /// Always returns true.
     /// </summary>
-    public bool LoadFromXML(XmlNode ParentNode, ZDebug.FileLog debugLog)
+    public bool LoadFromXML(XmlNode ParentNode, FileLog debugLog)
     {
       XmlNode n = ParentNode.SelectSingleNode("Enabled");
       if (n != null)

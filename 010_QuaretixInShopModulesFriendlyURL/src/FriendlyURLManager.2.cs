@@ -113,7 +113,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
         private bool ReadLevelsParents(int LevelID, int ParentID, byte LevelType, LevelsParentsInfoCollection LevelsParentsInfo)
         {
             LevelsParentsInfo.Add(LevelID,
-                new LevelParentsInfo((LevelType)LevelType, ParentID)
+                new LevelParentsInfo(LevelType, ParentID, null, null)
                 );
 
             return true;
@@ -536,20 +536,20 @@ namespace Quaretix.InShop.Modules.FriendlyURL
                             {
                                 Result = false;
                                 DebugLog.Write("WARNING! Některá požadovaná data jsou NULL. LevelParent nebyl přidán.", LoggingPriority.HIGH);
-                                Statistics.GlobalStats._Stats.ErrorQueue.Add("WARNING! Některá požadovaná data jsou NULL. LevelParent nebyl přidán.");
+                                GlobalStats._Stats.ErrorQueue.Add("WARNING! Některá požadovaná data jsou NULL. LevelParent nebyl přidán.");
                             }
                             UpdateCounters(Result, ref OKCounter, ref KOCounter);
                         }
                         catch (Exception e)
                         {
                             DebugLog.Write(e, LoggingPriority.HIGH);
-                            Statistics.GlobalStats._Stats.ErrorQueue.Add(e.Message + e.StackTrace);
+                            GlobalStats._Stats.ErrorQueue.Add(e.Message + e.StackTrace);
                             UpdateCounters(false, ref OKCounter, ref KOCounter);
                         }
                     }
                     if (_DebugLogCurrentLoggingPriority <= LoggingPriority.MEDIUM) DebugLog.Write("Načteno " + OKCounter.ToString() + " LevelsParents, počet chyb: " + KOCounter.ToString());
-                    Statistics.GlobalStats._Stats.LevelsParentsOK.Value = OKCounter;
-                    Statistics.GlobalStats._Stats.LevelsParentsKO.Value = KOCounter;
+                    GlobalStats._Stats.LevelsParentsOK.Value = OKCounter;
+                    GlobalStats._Stats.LevelsParentsKO.Value = KOCounter;
                     break;
                 case ReadItemsType.Level:
                     // Languages without their own row for a category are attached to the node of
@@ -609,7 +609,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
                         {
                             Result = false;
                             if (_DebugLogCurrentLoggingPriority <= LoggingPriority.HIGH) DebugLog.Write("WARNING! Některá požadovaná data jsou NULL. Název kategorie nebyl přidán.");
-                            Statistics.GlobalStats._Stats.ErrorQueue.Add("WARNING! Některá požadovaná data jsou NULL. Název kategorie nebyl přidán.");
+                            GlobalStats._Stats.ErrorQueue.Add("WARNING! Některá požadovaná data jsou NULL. Název kategorie nebyl přidán.");
                             KOCounter++;
                         }
                     }
@@ -623,8 +623,8 @@ namespace Quaretix.InShop.Modules.FriendlyURL
                         }
 
                     if (_DebugLogCurrentLoggingPriority <= LoggingPriority.MEDIUM) DebugLog.Write("Načteno " + OKCounter.ToString() + " kategorií, počet chyb: " + KOCounter.ToString());
-                    Statistics.GlobalStats._Stats.LevelsOK.Value = OKCounter;
-                    Statistics.GlobalStats._Stats.LevelsKO.Value = KOCounter;
+                    GlobalStats._Stats.LevelsOK.Value = OKCounter;
+                    GlobalStats._Stats.LevelsKO.Value = KOCounter;
                     break;
                 case ReadItemsType.CatalogueNumbers:
                     // The reverse table is needed only when the number becomes part of product
@@ -661,21 +661,21 @@ namespace Quaretix.InShop.Modules.FriendlyURL
                             {
                                 Result = false;
                                 if (_DebugLogCurrentLoggingPriority <= LoggingPriority.HIGH) DebugLog.Write("WARNING! Prázdné katalogové číslo pro výrobek ProductID=" + ProductIDInTable.ToString() + " je prázdné. Katalogové číslo nebylo přidáno.");
-                                Statistics.GlobalStats._Stats.ErrorQueue.Add("WARNING! Prázdné katalogové číslo pro výrobek ProductID=" + ProductIDInTable.ToString() + " je prázdné. Katalogové číslo nebylo přidáno.");
+                                GlobalStats._Stats.ErrorQueue.Add("WARNING! Prázdné katalogové číslo pro výrobek ProductID=" + ProductIDInTable.ToString() + " je prázdné. Katalogové číslo nebylo přidáno.");
                             }
                         }
                         else
                         {
                             Result = false;
                             if (_DebugLogCurrentLoggingPriority <= LoggingPriority.HIGH) DebugLog.Write("WARNING! Některá požadovaná data jsou NULL. Katalogové číslo nebylo přidáno.");
-                            Statistics.GlobalStats._Stats.ErrorQueue.Add("WARNING! Některá požadovaná data jsou NULL. Katalogové číslo nebylo přidáno.");
+                            GlobalStats._Stats.ErrorQueue.Add("WARNING! Některá požadovaná data jsou NULL. Katalogové číslo nebylo přidáno.");
                         }
 
                         UpdateCounters(Result, ref OKCounter, ref KOCounter);
                     }
                     if (_DebugLogCurrentLoggingPriority <= LoggingPriority.MEDIUM) DebugLog.Write("Načteno " + OKCounter.ToString() + " katalogových čísel, počet chyb: " + KOCounter.ToString());
-                    Statistics.GlobalStats._Stats.CatalogueNumbersOK.Value = OKCounter;
-                    Statistics.GlobalStats._Stats.CatalogueNumbersKO.Value = KOCounter;
+                    GlobalStats._Stats.CatalogueNumbersOK.Value = OKCounter;
+                    GlobalStats._Stats.CatalogueNumbersKO.Value = KOCounter;
                     break;
                 case ReadItemsType.ProductInLevels:
                     while (Recordset.Read())
@@ -704,14 +704,14 @@ namespace Quaretix.InShop.Modules.FriendlyURL
                         {
                             Result = false;
                             DebugLog.Write("WARNING! Některá požadovaná data jsou NULL. Katalogové číslo nebylo přidáno.", LoggingPriority.HIGH);
-                            Statistics.GlobalStats._Stats.ErrorQueue.Add("WARNING! Některá požadovaná data jsou NULL. Katalogové číslo nebylo přidáno.");
+                            GlobalStats._Stats.ErrorQueue.Add("WARNING! Některá požadovaná data jsou NULL. Katalogové číslo nebylo přidáno.");
                         }
 
                         UpdateCounters(Result, ref OKCounter, ref KOCounter);
                     }
                     if (_DebugLogCurrentLoggingPriority <= LoggingPriority.MEDIUM) DebugLog.Write("Načteno " + OKCounter.ToString() + " zařazení výrobku do kategorií, počet chyb: " + KOCounter.ToString());
-                    Statistics.GlobalStats._Stats.InlevelsOK.Value = OKCounter;
-                    Statistics.GlobalStats._Stats.InlevelsKO.Value = KOCounter;
+                    GlobalStats._Stats.InlevelsOK.Value = OKCounter;
+                    GlobalStats._Stats.InlevelsKO.Value = KOCounter;
                     break;
                 // Must run after ProductInLevels and CatalogueNumbers. Products without a
                 // placement are skipped, and names with a number need the reverse table.
@@ -797,7 +797,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
                             {
                                 Result = false;
                                 if (_DebugLogCurrentLoggingPriority <= LoggingPriority.HIGH) DebugLog.Write("WARNING! Výrobku " + ProductIDInTable.ToString() + " nelze vygenerovat pěkný název, protože Inlevels je prázdný.");
-                                Statistics.GlobalStats._Stats.ErrorQueue.Add("WARNING! Výrobku " + ProductIDInTable.ToString() + " nelze vygenerovat pěkný název, protože Inlevels je prázdný.");
+                                GlobalStats._Stats.ErrorQueue.Add("WARNING! Výrobku " + ProductIDInTable.ToString() + " nelze vygenerovat pěkný název, protože Inlevels je prázdný.");
                                 KOCounter++;
                             }
                         }
@@ -805,7 +805,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
                         {
                             Result = false;
                             DebugLog.Write("WARNING! Některá požadovaná data jsou NULL. Název výrobku nebyl přidán.", LoggingPriority.HIGH);
-                            Statistics.GlobalStats._Stats.ErrorQueue.Add("WARNING! Některá požadovaná data jsou NULL. Název výrobku nebyl přidán.");
+                            GlobalStats._Stats.ErrorQueue.Add("WARNING! Některá požadovaná data jsou NULL. Název výrobku nebyl přidán.");
                             KOCounter++;
                         }
                     }
@@ -830,8 +830,8 @@ namespace Quaretix.InShop.Modules.FriendlyURL
                         }
 
                     if (_DebugLogCurrentLoggingPriority <= LoggingPriority.MEDIUM) DebugLog.Write("Načteno " + OKCounter.ToString() + " výrobků, počet chyb: " + KOCounter.ToString());
-                    Statistics.GlobalStats._Stats.ProductsOK.Value = OKCounter;
-                    Statistics.GlobalStats._Stats.ProductsKO.Value = KOCounter;
+                    GlobalStats._Stats.ProductsOK.Value = OKCounter;
+                    GlobalStats._Stats.ProductsKO.Value = KOCounter;
                     break;
                 case ReadItemsType.Language:
                     while (Recordset.Read())
@@ -852,17 +852,17 @@ namespace Quaretix.InShop.Modules.FriendlyURL
                         {
                             Result = false;
                             DebugLog.Write("WARNING! Některá požadovaná data jsou NULL. Jazyk nebyl přidán.", LoggingPriority.HIGH);
-                            Statistics.GlobalStats._Stats.ErrorQueue.Add("WARNING! Některá požadovaná data jsou NULL. Jazyk nebyl přidán.");
+                            GlobalStats._Stats.ErrorQueue.Add("WARNING! Některá požadovaná data jsou NULL. Jazyk nebyl přidán.");
                         }
                         UpdateCounters(Result, ref OKCounter, ref KOCounter);
                     }
                     if (_DebugLogCurrentLoggingPriority <= LoggingPriority.MEDIUM) DebugLog.Write("Načteno " + OKCounter.ToString() + " jazyků, počet chyb: " + KOCounter.ToString());
-                    Statistics.GlobalStats._Stats.LanguagesOK.Value = OKCounter;
-                    Statistics.GlobalStats._Stats.LanguagesKO.Value = KOCounter;
+                    GlobalStats._Stats.LanguagesOK.Value = OKCounter;
+                    GlobalStats._Stats.LanguagesKO.Value = KOCounter;
                     break;
                 default:
                     DebugLog.Write("WARNING: Neznámý typ dat k načtení.", LoggingPriority.ERROR);
-                    Statistics.GlobalStats._Stats.ErrorQueue.Add("WARNING: Neznámý typ dat k načtení.");
+                    GlobalStats._Stats.ErrorQueue.Add("WARNING: Neznámý typ dat k načtení.");
                     Result = false;
                     break;
             }
@@ -1007,7 +1007,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
                 {
                     _RegularCheckIsActivated = true;
                     int MilisecondsToReload = MaxMinutesToReload * 60 * 1000;
-                    Task.Delay(MilisecondsToReload).ContinueWith(ac);
+                    Task.Delay(MilisecondsToReload).ContinueWith(async _ => await CheckReloadNeededAndRepeatAsync(ConnectionString));
                 }
             }
         }

@@ -47,7 +47,8 @@ using Quaretix.InShop.Modules.FriendlyURL.Collections;
 
 using Quaretix.InShop.FriendlyURL.Settings;
 
-using UserAccounts = Quaretix.InShop.BusinessLayer.Users.UserAccounts;
+
+using Quaretix.InShop.ShopManager;
 
 namespace Quaretix.InShop.Modules.FriendlyURL
 {

@@ -11,6 +11,8 @@ using Quaretix.InShop.Modules.UrlRewriteMicropipeline;
 using Quaretix.Logging;
 using Quaretix.StatapiSimple;
 
+using Quaretix.InShop.ShopManager;
+
 namespace Quaretix.InShop.Modules.FriendlyURL
 {
 	public partial class FriendlyURLManager: IFriendlyURLManager, IDisposable
@@ -38,7 +40,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
             // A passed object that is not an InShopModuleInfrastructure becomes null here and
             // takes the failure path below.
             if (Infrastructure != null) CDP = Infrastructure as InShopModuleInfrastructure;
-            else CDP = FriendlyURLManager.GetInfrastructure();
+            else CDP = GetInfrastructure();
             if (CDP == null)
             {
                 GlobalStats._Stats.FriendlyURLCreationFailed.Inc();

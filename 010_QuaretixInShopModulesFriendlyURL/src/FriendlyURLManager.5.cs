@@ -10,6 +10,8 @@ using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.ModuleInterface;
 using Quaretix.InShop.Logging;
 
+using Quaretix.InShop.ShopManager;
+
 namespace Quaretix.InShop.Modules.FriendlyURL
 {
   public partial class FriendlyURLManager : IFriendlyURLManager, IDisposable

@@ -19,6 +19,8 @@ using System.Linq;
 using System.IO;
 using System.Web.SessionState;
 
+using Quaretix.InShop.ShopManager;
+
 namespace Quaretix.InShop.Modules.FriendlyURL
 {
     public partial class FriendlyURLManager :  IFriendlyURLManager, IDisposable
@@ -556,7 +558,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
         /// <param name="FriendlyURL">Friendly URL k prekladu</param>
         /// <param name="NativeURL">Prelozena URL ve standardni soustave</param>
         /// <returns>True - probehlo v poradku</returns>
-        public bool FriendlyURLToNativeURL(Micromodules.URLParser FriendlyURL, out RedirectionType RedirType, out Micromodules.URLParser NativeURL)
+        public bool FriendlyURLToNativeURL(URLParser FriendlyURL, out RedirectionType RedirType, out URLParser NativeURL)
         {
             bool IsWorking = false;
             NativeURL = null;
@@ -602,7 +604,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
                                     //# Pokud uspesne, ziskali hledane objekty a ty uz jsou pak dostatecne presne/kompletni, pak mame co treba a strankovac muze byt porade
                                     if (!ContinuityURLData.UrlErrors.OnlyPartialPathFound)
                                     {
-                                        NativeURL = new Micromodules.URLParser(GetUrlForRedirectionToFriendlyUrl(ContinuityURLData.ID.ToString(), ContinuityURLData.RefersTo.ToString().ToLower(), ContinuityURLData.QueryStringParamsAsDictionary, out RedirType));
+                                        NativeURL = new URLParser(GetUrlForRedirectionToFriendlyUrl(ContinuityURLData.ID.ToString(), ContinuityURLData.RefersTo.ToString().ToLower(), ContinuityURLData.QueryStringParamsAsDictionary, out RedirType));
                                         return IsWorking;
                                     }
                                 }
@@ -679,7 +681,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
             {
                 // Without a configuration, the friendly URL is copied as the native one, keeping
                 // its relative flag. The result is false.
-                NativeURL = new Micromodules.URLParser(FriendlyURL.ToString(), FriendlyURL.IsRelative);
+                NativeURL = new URLParser(FriendlyURL.ToString(), FriendlyURL.IsRelative);
 
                 RedirType = RedirectionType.NoRedirect;
                 return IsWorking;
@@ -690,7 +692,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
         /// <param name="NativeURL">Pùvodní adresa</param>
         /// <returns>True pokud bylo uskuteènìno pøevzetí adresy skriptu</returns>
         /// <remarks>QS záznam skriptURL musí být nastaven v hodnotì "skriptURL"</remarks>
-        public bool ActionURLToScriptURL(Micromodules.URLParser NativeURL)
+        public bool ActionURLToScriptURL(URLParser NativeURL)
         {
             // Works only when actions are enabled and set to map to native scripts. It returns
             // true only when a script rule matched and rewrote the URL.

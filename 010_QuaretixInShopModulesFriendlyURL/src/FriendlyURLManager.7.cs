@@ -6,8 +6,6 @@ using System;
 using System.Collections.Generic;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DatabaseLayer;
-using DataRow = Quaretix.InShop.DatabaseLayer.DataRow;
-using Table = Quaretix.InShop.DatabaseLayer.Table;
 using DBValueNotFoundException = Quaretix.InShop.BusinessLayer.DBValueNotFoundException;
 using System.Diagnostics;
 using System.Data;

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Web;
 
+using Quaretix.InShop.ShopManager;
+
 namespace Quaretix.InShop.Modules.FriendlyURL
 {
 	/// <summary>
@@ -229,7 +231,6 @@ namespace Quaretix.InShop.Modules.FriendlyURL
 		}
 
 
-		private FriendlyURLManagerInitializeType _InitializeAttempt;
 
 		
 		public readonly FriendlyURLSettings Settings = new FriendlyURLSettings();
@@ -882,7 +883,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
 		/// <param name="UniquenessLookupTable">Obsahuje lookupable table s posledními známými uspěšnými pokusy pro konkrétní název a konkrétní level. Na základě této tabulky je potom uštřeno mnohropbé curve walking (odkukávání), které je potřeba udělat pro nalezení odpovídajícího UniqueID, když jsou zadaná kategorie omezujícím parametrem.</param>
 		/// <param name="UniquenessCounterLimit">Počítadlo unikátnosti se postupně zvyšuje a zkouší tak unikátnost pro rostoucí ID. Aby se beyntělo donekonečna, tato hranice by se zde měla nastavit.</param>
 		/// <returns>Unikátní pěkný název.</returns>
-		private string GenerateUniqueFriendlyName(string FriendlyName, int LanguageID, InLevelsList InLevels, int ItemID, bool PreferCustomNames, ItemTypes ItemType, Quaretix.InShop.Modules.FriendlyURL.Collections.NumberedItemsLookupTable UniquenessLookupTable, int UniquenessCounterLimit)
+		private string GenerateUniqueFriendlyName(string FriendlyName, int LanguageID, InLevelsList InLevels, int ItemID, bool PreferCustomNames, ItemTypes ItemType, Quaretix.InShop.Modules.FriendlyURL.Collections.NumberedItemsLookupTable UniquenessLookupTable, int UniquenessCounterLimit = int.MaxValue)
 		{
 			// The unmodified name is returned as is whenever the catalogue accepts it; numbering
 			// and the lookup table are touched only after a clash.

@@ -25,6 +25,8 @@ namespace Quaretix.InShop.Modules.FriendlyURL
         /// Items ID in the query string as ID param.
         /// </summary>
         ItemIDInQueryString = 2,
+        DoNotUse = None,
+        DoNotAddToFriendlyName = None,
     }
 
 
@@ -146,6 +148,11 @@ namespace Quaretix.InShop.Modules.FriendlyURL
         Level = 0x2,
         Language = 0x4,
         ApplicationDir = 0x5,
+        /// <summary>
+        /// Priznaky nad typem (horni dva bity, typ je v dolnich sesti).
+        /// </summary>
+        NotPreferredName = 0x40,
+        RedirectFromAllStoreAllowed = 0x80,
     }
 
 
@@ -177,6 +184,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
     public enum UseLanguageInUrl
     {
         Never,
+        No = Never,
         NonDefaultOnly,
         Always,
     }
@@ -249,8 +257,13 @@ namespace Quaretix.InShop.Modules.FriendlyURL
         ALL = 0,
         DETAILED_DEBUG = 10,
         DEBUG = 20,
+        VERY_LOW = 30,
+        TEMPORARY = 40,
         LOW = 50,
+        LONG_SIMPLE = 60,
+        MEDIUM = 75,
         NORMAL = 100,
+        INFORMATION_HIGH = 125,
         HIGH = 150,
         ERROR = 200,
         /// <summary>

@@ -82,7 +82,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
             {
                 foreach (string NamedValue in ParamsStr.Split('&'))
                 {
-                    Quaretix.InShop.Misc.General.StringUtils.Divide(NamedValue, "=", true, ref Name, ref Value);
+                    Quaretix.InShop.Misc.General.StringUtils.Divide(NamedValue, "=", true, out Name, out Value);
                     // Repeated names keep only the first value, so for "a=1&a=2" the value of a is
                     // "1".
                     if (!ContainsKey(Name))

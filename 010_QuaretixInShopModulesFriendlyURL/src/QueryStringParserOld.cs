@@ -202,7 +202,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
             // Splitting an empty string still yields one empty pair.
             foreach (string NamedValue in _QueryString.Split('&'))
             {
-                Quaretix.InShop.Misc.General.StringUtils.Divide(NamedValue, "=", true, ref Name, ref Value);
+                Quaretix.InShop.Misc.General.StringUtils.Divide(NamedValue, "=", true, out Name, out Value);
                 base.Add(Name, Value);
             }
 

@@ -41,7 +41,8 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         GreaterThanOrEquals = HIGHEREQUAL,
         NotEqualOperator = NONEQUAL,
         EmptyOperator = ISNULL,
-        NotLikeOperator = NOTLIKE
+        NotLikeOperator = NOTLIKE,
+        IsNotEqualTo = NONEQUAL
     }
 
     /// <summary>

@@ -504,7 +504,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL.ContinuityURL
                         // A pair counts as unchanged only when the same key exists in both
                         // snapshots for the same object with all its old languages. Anything else
                         // is searched for continuity by ID and type.
-                        if (kvpProcesses.Key != null && !String.IsNullOrEmpty(kvpProcesses.Key.Name) && kvpProcesses.Value != null)
+                        if (!String.IsNullOrEmpty(kvpProcesses.Key.Name) && kvpProcesses.Value != null)
                         {
                             bool isEqualItemsByName = false;
                             if (notProcessesItems.ContainsKey(kvpProcesses.Key))

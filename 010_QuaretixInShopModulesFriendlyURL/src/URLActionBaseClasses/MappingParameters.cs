@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Xml;
 using Quaretix.InShop.Modules.Statistics;
+using Quaretix.InShop.Misc.Utils;
 
 namespace Quaretix.InShop.Modules.FriendlyURL.URLActionBaseClasses
 {

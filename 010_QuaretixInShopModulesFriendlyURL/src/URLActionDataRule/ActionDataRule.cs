@@ -6,6 +6,7 @@ using System.Xml;
 using System.Data.SqlClient;
 using Quaretix.InShop.Modules.FriendlyURL.URLActionBaseClasses;
 using Quaretix.InShop.Modules.Statistics;
+using Quaretix.InShop.Misc.Utils;
 using Quaretix.InShop.DatabaseLayer;
 using System.Data;
 

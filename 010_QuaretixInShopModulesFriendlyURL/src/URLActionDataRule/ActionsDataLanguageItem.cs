@@ -10,6 +10,7 @@ using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.Misc.General;
 using Quaretix.InShop.Modules.FriendlyURL.URLActionBaseClasses;
 using Quaretix.InShop.Modules.Statistics;
+using Quaretix.InShop.Misc.Utils;
 
 namespace Quaretix.InShop.Modules.FriendlyURL.URLActionDataRule
 {

@@ -5,6 +5,7 @@ using System.Web;
 using System.Xml;
 using Quaretix.InShop.Modules.FriendlyURL.URLActionBaseClasses;
 using Quaretix.InShop.Modules.Statistics;
+using Quaretix.InShop.Misc.Utils;
 
 namespace Quaretix.InShop.Modules.FriendlyURL.URLActionScriptRule
 {

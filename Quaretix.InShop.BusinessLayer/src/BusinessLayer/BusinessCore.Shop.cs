@@ -75,6 +75,12 @@ namespace Quaretix.InShop.BusinessLayer
 
 		public IFriendlyURLManager FriendlyUrlManager { get; set; }
 
+		/// <summary>
+		/// Hromadne generovani pratelskych jmen prave bezi (spravce pratelskych URL, automaticke
+		/// skupiny): ukladani objektu jmena negeneruje.
+		/// </summary>
+		public bool GenerateAutoFriendlyNameDisabled { get; set; }
+
 		#endregion
 
 		#region Nastaveni obchodu

@@ -2,9 +2,9 @@ using System.Security.Principal;
 
 namespace Quaretix.InShop.Misc.General
 {
-    public enum BracketsType { NoBrackets, Parenthesis, Brackets, Braces, Chevrons }
-    public enum ConversionAction { KeepUnchanged, Remove, Replace }
-    public enum CharactersCase { Lowercase, Uppercase, None }
+    public enum BracketsType { NoBrackets, Parenthesis, Brackets, Braces, Chevrons, Angle = Chevrons, RoundClosingBrackets = Parenthesis, SquareAndAngle = Brackets }
+    public enum ConversionAction { KeepUnchanged, Remove, Replace, LeaveUntouched = KeepUnchanged, ReplaceByText = Replace }
+    public enum CharactersCase { Lowercase, Uppercase, None, LowerCase = Lowercase, Unknown = None }
 
     /// <summary>
     /// A sectioned settings store addressed by subsection and key; values are object-typed, so

@@ -911,9 +911,10 @@ namespace Quaretix.InShop.Misc.General
         /// <param name="S">Textovy retezec.</param>
         /// <param name="B">Boolean hodnota.</param>
         /// <returns>Validovany boolean retezec 'B'.</returns>
-        public static bool ConvertToBool(string S, ref bool B)
+        public static bool ConvertToBool(string S, out bool B)
         {
 			bool Result = true;
+			B = false;
 			try
 			{
 				// Convert.ToBoolean accepts only "True" or "False", ignoring case and surrounding
@@ -958,9 +959,10 @@ namespace Quaretix.InShop.Misc.General
         /// <param name="S">Textovy retezec.</param>
         /// <param name="I">Integer hodnota.</param>
         /// <returns>Validovany integer retezec 'I'.</returns>
-        public static bool ConvertToInt(string S, ref int I)
+        public static bool ConvertToInt(string S, out int I)
         {
             bool Result = true;
+            I = 0;
             try
             {
                 I = System.Convert.ToInt32(S);
