@@ -995,6 +995,8 @@ namespace Quaretix.InShop.Modules.FriendlyURL
                         RefreshLanguageTextIdentifier();
 
                         // -- module FriendlyURLModule
+                        // the connection holds one open reader: the settings' reader is closed before the domains are read
+                        SQLTemp.Close();
                         _DomainRedirectionSettings.SetBaseSettings(domainRedirectionSettings);
                         List<Tuple<string, DomainRedirectionSettings>> redirectionByDomain = LoadDomainRedirectionSettingsByDomain(Database);
                         _DomainRedirectionSettings.Update(redirectionByDomain);

@@ -790,7 +790,7 @@ namespace Quaretix.InShop.ShopManager
                             // Defaults are converted with the stored type name. A type
                             // name that Type.GetType cannot resolve leaves ParamType null,
                             // and the conversion then fails.
-                            taip.DefaultValue = Convert.ChangeType(rdp["strDefaultValue"], taip.ParamType);
+                            taip.DefaultValue = shopManager.ConvertToSystemType(rdp["strDefaultValue"], taip.ParamType);
                             result.TagParameters.Add(taip);
                         }
                     }
@@ -878,7 +878,7 @@ namespace Quaretix.InShop.ShopManager
 							taip.ParamName	= Convert.ToString(rdp["strParamName"]);
 							taip.Required = Convert.ToBoolean(rdp["bitRequired"]);
 							taip.ParamType = Type.GetType(Convert.ToString(rdp["strParamType"]));
-							taip.DefaultValue = Convert.ChangeType(rdp["strDefaultValue"],taip.ParamType);
+							taip.DefaultValue = shopManager.ConvertToSystemType(rdp["strDefaultValue"],taip.ParamType);
 							tInfo.TagParameters.Add(taip);
 						}
 					}
@@ -2084,7 +2084,7 @@ namespace Quaretix.InShop.ShopManager
 												new SqlParameter("@intTagID", tagID),
 												new SqlParameter("@strParamName", param.ParamName),
 												new SqlParameter("@strParamDescription", param.ParamDescription==null?string.Empty:param.ParamDescription),
-												new SqlParameter("@strParamType",param.DefaultValue.GetType().FullName),
+												new SqlParameter("@strParamType", GetTypeFullName(param.DefaultValue)),
 												new SqlParameter("@strDefaultValue", GetStringRepresentationOfValue(param.DefaultValue)),
 												new SqlParameter("@bitRequired",param.Required)
 												);

@@ -136,7 +136,8 @@ namespace Quaretix.InShop.Modules
                     return obj._TAGIDENT;
             }
             else
-                    if (BindingControl.GetType().IsSubclassOf(colType))
+                    // Mono: a template's user control placed outside a naming container has no binding container
+                    if (BindingControl != null && BindingControl.GetType().IsSubclassOf(colType))
             {
                         InShopBaseCollectionTagProvider obj2 = (InShopBaseCollectionTagProvider)BindingControl;
                         return obj2._TAGIDENT;

@@ -24,7 +24,7 @@ CREATE TABLE [Level] (
 	intIDLevel int IDENTITY(1,1) NOT NULL PRIMARY KEY,
 	intIDISObject int NULL,
 	intIDParentLevel int NULL,
-	intType smallint NOT NULL DEFAULT 1,
+	intType tinyint NOT NULL DEFAULT 1,
 	intOrdering int NULL,
 	bitHidden bit NOT NULL DEFAULT 0,
 	bitSaleForbidden bit NOT NULL DEFAULT 0,

@@ -58,7 +58,7 @@ namespace Quaretix.InShop.Modules.UrlRewriteMicropipeline
 		public bool HTTPSRequired { get; set; }
 
 		/// <summary>
-		/// Parametry dotazu zpracovavane URL (bez dotazu null).
+		/// Parametry dotazu zpracovavane URL (bez dotazu prazdne).
 		/// </summary>
 		public QueryStringItemsCollection QueryStringItems
 		{
@@ -67,8 +67,7 @@ namespace Quaretix.InShop.Modules.UrlRewriteMicropipeline
 				if (_QueryStringItems == null && _Url != null)
 				{
 					string query = _Url.IsAbsoluteUri ? _Url.Query : (_Url.OriginalString.IndexOf('?') >= 0 ? _Url.OriginalString.Substring(_Url.OriginalString.IndexOf('?')) : string.Empty);
-					if (query.Length > 1)
-						_QueryStringItems = new QueryStringItemsCollection(query);
+					_QueryStringItems = new QueryStringItemsCollection(query);
 				}
 				return _QueryStringItems;
 			}

@@ -683,7 +683,7 @@ namespace Stubs.SqlServer
 			int position = 0;
 			foreach (Arg a in args)
 			{
-				ProcParam pp = a.Name == null ? (position < p.Params.Count ? p.Params[position++] : null) : p.Params.FirstOrDefault(x => x.Name.Equals(a.Name, StringComparison.OrdinalIgnoreCase));
+				ProcParam pp = a.Name == null ? (position < p.Params.Count ? p.Params[position++] : null) : p.Params.FirstOrDefault(x => x.Name.Equals(a.Name.TrimEnd(), StringComparison.OrdinalIgnoreCase));   // SQL Server ignores a name's trailing spaces
 				if (pp == null) throw new SqlError(8144, a.Name == null ? "Procedure or function " + p.Name + " has too many arguments specified." : a.Name + " is not a parameter for procedure " + p.Name + ".");
 				given[pp] = a;
 			}

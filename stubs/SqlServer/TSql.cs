@@ -314,6 +314,7 @@ namespace Stubs.SqlServer
 			Prefixes(t);
 			SystemTables(t, ctx);
 			TableHints(t);
+			CompoundMembers(t);
 			Top(t);
 			OffsetFetch(t);
 			return Expressions(t, ctx);
@@ -430,6 +431,24 @@ namespace Stubs.SqlServer
 				if (open < 0 || t[open + 1].U == null || !Hints.Contains(t[open + 1].U)) continue;
 				t.RemoveRange(i, Lexer.Close(t, open) - i + 1);
 				i--;
+			}
+		}
+
+		// (SELECT ..) UNION [ALL] (SELECT ..): SQLite takes no parenthesized member of a compound SELECT, each becomes
+		// SELECT * FROM (SELECT ..).
+		static void CompoundMembers(List<Tok> t)
+		{
+			for (int i = 0; i + 1 < t.Count; i++)
+			{
+				if (!t[i].IsOp("(") || !t[i + 1].Is("SELECT")) continue;
+				int close = Lexer.Close(t, i);
+				bool before = i > 0 && (t[i - 1].Is("UNION") || t[i - 1].Is("ALL") || t[i - 1].Is("EXCEPT") || t[i - 1].Is("INTERSECT"));
+				bool after = close + 1 < t.Count && (t[close + 1].Is("UNION") || t[close + 1].Is("EXCEPT") || t[close + 1].Is("INTERSECT"));
+				// a member starts a statement or a subquery, or follows the set operator
+				bool member = before || i == 0 || t[i - 1].IsOp("(") || t[i - 1].IsOp(";");
+				if (!member || (!before && !after)) continue;
+				t.InsertRange(i, Lex("SELECT * FROM"));
+				i += 3;
 			}
 		}
 

@@ -305,11 +305,27 @@ namespace Quaretix.InShop.BusinessLayer
 		/// </summary>
 		private Level FindInPath(short type)
 		{
-			LevelParentCollection path = ParentLevels;
+			List<Level> path = PathToRoot;
 			for (int i = 0; i < path.Count; i++)
 				if (path[i].Type == type)
 					return path[i];
 			return null;
+		}
+
+		/// <summary>
+		/// Tato uroven a za ni jeji nadrazene urovne (ParentLevels) az po koren.
+		/// </summary>
+		private List<Level> PathToRoot
+		{
+			get
+			{
+				List<Level> path = new List<Level>();
+				path.Add(this);
+				LevelParentCollection parents = ParentLevels;
+				for (int i = 0; i < parents.Count; i++)
+					path.Add(parents[i]);
+				return path;
+			}
 		}
 
 		/// <summary>
@@ -337,7 +353,7 @@ namespace Quaretix.InShop.BusinessLayer
 			get
 			{
 				Level first = null;
-				LevelParentCollection path = ParentLevels;
+				List<Level> path = PathToRoot;
 				for (int i = 0; i < path.Count && path[i].Type == TYPE_LEVEL; i++)
 					first = path[i];
 				return first;
@@ -352,7 +368,7 @@ namespace Quaretix.InShop.BusinessLayer
 			get
 			{
 				List<string> names = new List<string>();
-				LevelParentCollection path = ParentLevels;
+				List<Level> path = PathToRoot;
 				for (int i = path.Count - 1; i >= 0; i--)
 					if (path[i].Type != TYPE_ROOT)
 						names.Add(path[i].Name);
@@ -367,7 +383,7 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			if (level == null)
 				return false;
-			LevelParentCollection path = ParentLevels;
+			List<Level> path = PathToRoot;
 			for (int i = 0; i < path.Count; i++)
 				if (path[i].IDLevel == level.IDLevel)
 					return true;

@@ -1,7 +1,7 @@
 namespace Quaretix.InShop.BusinessLayer
 {
 	/// <summary>
-	/// Uroven a jeji nadrazene urovne (kolekce ParentLevels): na pozici 0 uroven sama, za ni rodic a tak dal az po koren.
+	/// Nadrazene urovne urovne (kolekce ParentLevels): na pozici 0 jeji rodic, za nim jeho rodic a tak dal az po koren.
 	/// </summary>
 	public class LevelParentCollection : LevelCollection
 	{

@@ -39,6 +39,16 @@ namespace Quaretix.InShop.ShopManager
 		/// </summary>
 		bool CreateFriendlyURLForObject(ISObjectBase TranslatedObject, bool AbsoluteURL, Hashtable QueryStringParams, int? LanguageID, object Infrastructure, bool URLEncodeResult, out string FriendlyURL);
 
+		/// <summary>
+		/// Pratelske URL pravidla akce (SEO nastaveni) s parametry dotazu; false, kdyz pravidlo neni.
+		/// </summary>
+		bool CreateFriendlyURLForAction(int ActionRuleID, bool AbsoluteURL, Hashtable QueryStringParams, int? LanguageID, object Infrastructure, bool URLEncodeResult, bool RequireFriendlyUrl, out string FriendlyURL);
+
+		/// <summary>
+		/// Pratelske URL pravidla skriptu s parametry dotazu; false, kdyz pravidlo neni.
+		/// </summary>
+		bool CreateFriendlyURLForScript(int ScriptRuleID, bool AbsoluteURL, Hashtable QueryStringParams, int? LanguageID, object Infrastructure, bool URLEncodeResult, bool RequireFriendlyUrl, out string FriendlyURL);
+
 		void GenerateAutoFriendlyNames(Product Product);
 
 		void GenerateAutoFriendlyNames(ProductCollection Products);

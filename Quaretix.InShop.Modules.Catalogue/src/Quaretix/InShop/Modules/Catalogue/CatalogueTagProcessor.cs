@@ -3,13 +3,15 @@ using System.Collections.Generic;
 using System.Reflection;
 using System.Web;
 using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.ShopManager;
 
 namespace Quaretix.InShop.Modules.Catalogue
 {
     /// <summary>
     /// Processor of the catalogue's tags: LevelList (the sublevels of a level, of the current item
     /// of an enclosing level list, or of the catalogue's root) with its item GetLevel,
-    /// ProductList (the products of a level, by default the level shown) with its item
+    /// ProductList (the products of a level: the one given, the current item of an enclosing level
+    /// list, else the level shown) with its item
     /// GetProduct, and LevelTree (the tree of the catalogue for the category tree). An item tag
     /// writes the property Property of its item ("Url": the link of the item's page).
     /// </summary>
@@ -97,7 +99,7 @@ namespace Quaretix.InShop.Modules.Catalogue
                     return new ItemCollection(levels);
                 case "productlist":
                     int idLevel = intParameter(parameters, "Level");
-                    Level level = idLevel > 0 ? Core.GetLevel(idLevel, false) : actualLevel();
+                    Level level = idLevel > 0 ? Core.GetLevel(idLevel, false) : currentItem(SM.GetCollectionIdentity("GetLevel")) as Level ?? actualLevel();
                     if (level == null)
                         return null;
                     return new SelectedProductCollection(Core, "ProductsInLevel", level);
@@ -141,12 +143,25 @@ namespace Quaretix.InShop.Modules.Catalogue
             return app.TrimEnd('/') + "/scripts/shop.aspx?action=" + action + "&" + parameter + "=" + id;
         }
 
-        private static object propertyValue(object item, string property)
+        /// <summary>
+        /// The friendly URL of the object's page, when the shop has the friendly-URL module and the
+        /// object a friendly name; else null.
+        /// </summary>
+        private string friendlyUrl(ISObjectBase item)
+        {
+            IFriendlyURLManager manager = Core.FriendlyUrlManager ?? FriendlyURLManagerAccessor.Current;
+            string url;
+            if (manager == null || !manager.Enabled || !manager.CreateFriendlyURLForObject(item, false, null, null, _infrastructure, true, out url) || string.IsNullOrEmpty(url))
+                return null;
+            return url;
+        }
+
+        private object propertyValue(object item, string property)
         {
             Level level = item as Level;
             SelectedProduct product = item as SelectedProduct;
             if (string.Equals(property, "Url", StringComparison.OrdinalIgnoreCase))
-                return level != null ? PageUrl("DoChangeLevel", "level", level.IDLevel) : PageUrl("DoViewProductDetail", "product", product.IDProduct);
+                return friendlyUrl(level != null ? (ISObjectBase)level : product.Product) ?? (level != null ? PageUrl("DoChangeLevel", "level", level.IDLevel) : PageUrl("DoViewProductDetail", "ProductID", product.IDProduct));
             if (string.Equals(property, "Name", StringComparison.OrdinalIgnoreCase) && level != null)
                 return level.ReadName();
             object target = product != null ? (object)product.Product : item;

@@ -1,0 +1,1 @@
+<%@ Application Inherits="Quaretix.InShop.ShopSite.Global" Language="C#" %>

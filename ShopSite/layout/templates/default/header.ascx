@@ -1,0 +1,2 @@
+<%@ Control Language="C#" %>
+<div class="header"><shop:Link runat="server" Href="~/scripts/shop.aspx"><shop:GetText runat="server" TextID="ShopTitle" HtmlDisabled="true" /></shop:Link></div>
