@@ -19,8 +19,8 @@ namespace Quaretix.InShop.Tests
 			return Create(catalogPrefix, Path.Combine("Database", "Shop"));
 		}
 
-		/// <summary>The same from the scripts of another folder of the repository (e.g. a stand-in's database).</summary>
-		public static string Create(string catalogPrefix, string scriptFolder)
+		/// <summary>The same from the scripts of other folders of the repository, in turn (e.g. a stand-in's database).</summary>
+		public static string Create(string catalogPrefix, params string[] scriptFolders)
 		{
 			string server = Environment.GetEnvironmentVariable("SHOP_TEST_CONNECTION");
 			if (string.IsNullOrEmpty(server))
@@ -29,15 +29,18 @@ namespace Quaretix.InShop.Tests
 			builder.InitialCatalog = catalogPrefix + Guid.NewGuid().ToString("N").Substring(0, 8);
 
 			DirectoryInfo dir = new DirectoryInfo(Path.GetDirectoryName(typeof(ShopTestDatabase).Assembly.Location));
-			while (!Directory.Exists(Path.Combine(dir.FullName, scriptFolder)))
+			while (!Directory.Exists(Path.Combine(dir.FullName, scriptFolders[0])))
 				dir = dir.Parent;
-			string[] scripts = Directory.GetFiles(Path.Combine(dir.FullName, scriptFolder), "*.sql");
-			Array.Sort(scripts, StringComparer.Ordinal);
 			using (DBEngine db = new DBEngine(builder.ConnectionString))
-				foreach (string script in scripts)
-					foreach (string batch in Regex.Split(File.ReadAllText(script), @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
-						if (batch.Trim().Length > 0)
-							db.ExecuteNonQuery(CommandType.Text, batch);
+				foreach (string scriptFolder in scriptFolders)
+				{
+					string[] scripts = Directory.GetFiles(Path.Combine(dir.FullName, scriptFolder), "*.sql");
+					Array.Sort(scripts, StringComparer.Ordinal);
+					foreach (string script in scripts)
+						foreach (string batch in Regex.Split(File.ReadAllText(script), @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
+							if (batch.Trim().Length > 0)
+								db.ExecuteNonQuery(CommandType.Text, batch);
+				}
 			return builder.ConnectionString;
 		}
 	}

@@ -1,0 +1,165 @@
+using System;
+using System.Collections;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.DatabaseLayer;
+using Quaretix.InShop.Misc.Cache;
+using Quaretix.InShop.Misc.Logging;
+using Quaretix.InShop.Tests;
+
+namespace Quaretix.InShop.ShopSite.Tests
+{
+	/// <summary>
+	/// The shop site (a copy of the built ShopSite folder) at /inshop under the xsp4 stand-in, on a fresh shop database
+	/// with the site's start data and a small catalogue: the department Foto, its categorization Fotoaparáty and
+	/// category Kompakty with two cameras; the department Knihy, Odborné and Fotografie with a book.
+	/// </summary>
+	public class ShopSiteFixture : IDisposable
+	{
+		public readonly string SiteFolder;
+		public readonly string BaseUrl;
+		public readonly int IDKompakty, IDFotografie, IDOptio;
+		private readonly Process _Server;
+
+		public ShopSiteFixture()
+		{
+			string connection = ShopTestDatabase.Create("ShopSiteWeb_", Path.Combine("Database", "Shop"), Path.Combine("Database", "ShopSite"));
+			string root = Path.GetDirectoryName(typeof(ShopSiteFixture).Assembly.Location);
+			while (!Directory.Exists(Path.Combine(root, "ShopSite", "bin")))
+				root = Path.GetDirectoryName(root);
+
+			Hashtable settings = new Hashtable();
+			settings.Add("ConfigPath", Path.Combine(root, "ShopSite", "bin", "BusinessConfig"));
+			DBEngine db = new DBEngine(connection);
+			BusinessCore core = new BusinessCore(db, new LogObject(), new CacheManager("CacheEmpty", "CacheInMemoryBase"), settings);
+			core.ActiveLanguage = core.GetLanguage("CS");
+			Level kompakty = newLevel(newLevel(newLevel(core.GetLevelRoot(), "Foto"), "Fotoaparáty"), "Kompakty");
+			Level fotografie = newLevel(newLevel(newLevel(core.GetLevelRoot(), "Knihy"), "Odborné"), "Fotografie");
+			IDKompakty = kompakty.IDLevel;
+			IDFotografie = fotografie.IDLevel;
+			IDOptio = newProduct(core, kompakty, "CAM-1", "Fotoaparát Optio");
+			newProduct(core, kompakty, "CAM-2", "Kompakt Lumix");
+			newProduct(core, fotografie, "BOOK-1", "Kniha o fotografii");
+			// the site's process has the database to itself
+			db.Dispose();
+			System.Data.SqlClient.SqlConnection.ClearAllPools();
+
+			SiteFolder = Path.Combine(Path.GetTempPath(), "shopsite-web-" + Guid.NewGuid().ToString("N").Substring(0, 8));
+			copyFolder(Path.Combine(root, "ShopSite"), SiteFolder);
+			string config = Path.Combine(SiteFolder, "bin", "config", "config.xml");
+			string xml = File.ReadAllText(config);
+			int from = xml.IndexOf("<Value Key=\"SqlConnectionString\">") + "<Value Key=\"SqlConnectionString\">".Length;
+			File.WriteAllText(config, xml.Substring(0, from) + System.Security.SecurityElement.Escape(connection) + xml.Substring(xml.IndexOf("</Value>", from)));
+
+			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+			free.Start();
+			int port = ((IPEndPoint)free.LocalEndpoint).Port;
+			free.Stop();
+			string xsp = Path.Combine(root, "stubs", "Xsp4", "bin", "Debug");
+			ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + Path.Combine(xsp, "Xsp4StandIn.exe") + "\" --port " + port
+				+ " --address 127.0.0.1 --applications \"/inshop:" + SiteFolder + "\" --nonstop");
+			start.UseShellExecute = false;
+			start.RedirectStandardOutput = true;
+			start.RedirectStandardError = true;
+			start.WorkingDirectory = SiteFolder;
+			start.EnvironmentVariables["MONO_PATH"] = xsp;
+			// the site watches no files (Mono's ASP.NET would restart it when its files change)
+			start.EnvironmentVariables["MONO_MANAGED_WATCHER"] = "disabled";
+			_Server = new Process();
+			_Server.StartInfo = start;
+			System.Threading.ManualResetEvent listening = new System.Threading.ManualResetEvent(false);
+			// the server's output is read to its end, so that it never waits on a full pipe
+			_Server.OutputDataReceived += (sender, e) => { if (e.Data != null && e.Data.StartsWith("Listening on port")) listening.Set(); };
+			_Server.ErrorDataReceived += (sender, e) => { if (e.Data != null) Console.Error.WriteLine(e.Data); };
+			_Server.Start();
+			_Server.BeginOutputReadLine();
+			_Server.BeginErrorReadLine();
+			listening.WaitOne(60000);
+			BaseUrl = "http://127.0.0.1:" + port + "/inshop";
+		}
+
+		private static Level newLevel(Level parent, string name)
+		{
+			Level level = parent.CreateSubLevel();
+			level.Name = name;
+			level.Save();
+			return level;
+		}
+
+		private static int newProduct(BusinessCore core, Level level, string code, string name)
+		{
+			Product product = new Product(core);
+			product.CatalogueNumber = code;
+			product.Name = name;
+			product.AddNewLevel(level);
+			product.Save();
+			return product.IDProduct;
+		}
+
+		private static void copyFolder(string from, string to)
+		{
+			Directory.CreateDirectory(to);
+			foreach (string file in Directory.GetFiles(from))
+				File.Copy(file, Path.Combine(to, Path.GetFileName(file)), true);
+			foreach (string dir in Directory.GetDirectories(from))
+				if (Path.GetFileName(dir) != "obj" && Path.GetFileName(dir) != "charts" && Path.GetFileName(dir) != "ContinuityURL")
+					copyFolder(dir, Path.Combine(to, Path.GetFileName(dir)));
+		}
+
+		/// <summary>
+		/// A GET of the site (path from /inshop), redirects not followed; the body as bytes.
+		/// </summary>
+		public HttpWebResponse Get(string path, out byte[] body)
+		{
+			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(BaseUrl + path);
+			request.AllowAutoRedirect = false;
+			request.Timeout = 120000;
+			HttpWebResponse response;
+			try
+			{
+				response = (HttpWebResponse)request.GetResponse();
+			}
+			catch (WebException ex) when (ex.Response != null)
+			{
+				response = (HttpWebResponse)ex.Response;
+			}
+			using (MemoryStream copy = new MemoryStream())
+			{
+				response.GetResponseStream().CopyTo(copy);
+				body = copy.ToArray();
+			}
+			// closed, so that the connection serves the next request
+			response.Close();
+			return response;
+		}
+
+		public string GetHtml(string path)
+		{
+			byte[] body;
+			Get(path, out body);
+			return System.Text.Encoding.UTF8.GetString(body);
+		}
+
+		public void Dispose()
+		{
+			try
+			{
+				_Server.Kill();
+				_Server.WaitForExit(10000);
+			}
+			catch (InvalidOperationException)
+			{
+			}
+			try
+			{
+				Directory.Delete(SiteFolder, true);
+			}
+			catch (IOException)
+			{
+			}
+		}
+	}
+}
