@@ -60,17 +60,17 @@ namespace Quaretix.InShop.ShopManager.Tests
 			guest.Password = "guest";
 			guest.IDRole = (int)EnumRole.Customer;
 			guest.Save();
-			Level foto = newLevel(core.GetLevelRoot(), "Foto");
-			Level kompakty = newLevel(foto, "Kompakty");
-			Level knihy = newLevel(core.GetLevelRoot(), "Knihy");
+			Level foto = ShopTestSite.NewLevel(core.GetLevelRoot(), "Foto");
+			Level kompakty = ShopTestSite.NewLevel(foto, "Kompakty");
+			Level knihy = ShopTestSite.NewLevel(core.GetLevelRoot(), "Knihy");
 			IDFoto = foto.IDLevel;
 			IDKompakty = kompakty.IDLevel;
 			IDKnihy = knihy.IDLevel;
-			newProduct(core, kompakty, "CAM-1", "Fotoaparát");
-			newProduct(core, kompakty, "CAM-2", "Kompakt");
+			ShopTestSite.NewProduct(core, kompakty, "CAM-1", "Fotoaparát");
+			ShopTestSite.NewProduct(core, kompakty, "CAM-2", "Kompakt");
 
 			SiteFolder = Path.Combine(Path.GetTempPath(), "shopsite-" + Guid.NewGuid().ToString("N").Substring(0, 8));
-			copyFolder(Path.Combine(output, "Site"), SiteFolder);
+			ShopTestSite.CopyFolder(Path.Combine(output, "Site"), SiteFolder);
 			string bin = Path.Combine(SiteFolder, "bin");
 			Directory.CreateDirectory(Path.Combine(bin, "Modules"));
 			foreach (string file in Directory.GetFiles(output))
@@ -81,13 +81,9 @@ namespace Quaretix.InShop.ShopManager.Tests
 				else if (name.EndsWith(".dll") || name.EndsWith(".exe") || name.EndsWith(".pdb") || name.EndsWith(".mdb"))
 					File.Copy(file, Path.Combine(bin, name));
 			}
-			copyFolder(Path.Combine(output, "BusinessConfig"), Path.Combine(bin, "BusinessConfig"));
+			ShopTestSite.CopyFolder(Path.Combine(output, "BusinessConfig"), Path.Combine(bin, "BusinessConfig"));
 			Directory.CreateDirectory(Path.Combine(bin, "config"));
-			string config = File.ReadAllText(Path.Combine(output, "config", "config.xml"));
-			int from = config.IndexOf("<Value Key=\"SqlConnectionString\">") + "<Value Key=\"SqlConnectionString\">".Length;
-			int to = config.IndexOf("</Value>", from);
-			config = config.Substring(0, from) + System.Security.SecurityElement.Escape(ConnectionString) + config.Substring(to);
-			File.WriteAllText(Path.Combine(bin, "config", "config.xml"), config);
+			ShopTestSite.WriteConfig(Path.Combine(output, "config", "config.xml"), Path.Combine(bin, "config", "config.xml"), ConnectionString);
 
 			// Mono's ASP.NET restarts the application when it sees the files just copied change: the test site
 			// watches no files.
@@ -102,32 +98,6 @@ namespace Quaretix.InShop.ShopManager.Tests
 			Hashtable settings = new Hashtable();
 			settings.Add("ConfigPath", configPath);
 			return new BusinessCore(db, new LogObject(), new CacheManager("CacheEmpty", "CacheInMemoryBase"), settings);
-		}
-
-		private static Level newLevel(Level parent, string name)
-		{
-			Level level = parent.CreateSubLevel();
-			level.Name = name;
-			level.Save();
-			return level;
-		}
-
-		private static void newProduct(BusinessCore core, Level level, string code, string name)
-		{
-			Product product = new Product(core);
-			product.CatalogueNumber = code;
-			product.Name = name;
-			product.AddNewLevel(level);
-			product.Save();
-		}
-
-		private static void copyFolder(string from, string to)
-		{
-			Directory.CreateDirectory(to);
-			foreach (string file in Directory.GetFiles(from))
-				File.Copy(file, Path.Combine(to, Path.GetFileName(file)), true);
-			foreach (string dir in Directory.GetDirectories(from))
-				copyFolder(dir, Path.Combine(to, Path.GetFileName(dir)));
 		}
 
 		/// <summary>

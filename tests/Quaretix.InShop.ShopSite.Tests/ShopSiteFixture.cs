@@ -36,23 +36,22 @@ namespace Quaretix.InShop.ShopSite.Tests
 			DBEngine db = new DBEngine(connection);
 			BusinessCore core = new BusinessCore(db, new LogObject(), new CacheManager("CacheEmpty", "CacheInMemoryBase"), settings);
 			core.ActiveLanguage = core.GetLanguage("CS");
-			Level kompakty = newLevel(newLevel(newLevel(core.GetLevelRoot(), "Foto"), "Fotoaparáty"), "Kompakty");
-			Level fotografie = newLevel(newLevel(newLevel(core.GetLevelRoot(), "Knihy"), "Odborné"), "Fotografie");
+			Level kompakty = ShopTestSite.NewLevel(ShopTestSite.NewLevel(ShopTestSite.NewLevel(core.GetLevelRoot(), "Foto"), "Fotoaparáty"), "Kompakty");
+			Level fotografie = ShopTestSite.NewLevel(ShopTestSite.NewLevel(ShopTestSite.NewLevel(core.GetLevelRoot(), "Knihy"), "Odborné"), "Fotografie");
 			IDKompakty = kompakty.IDLevel;
 			IDFotografie = fotografie.IDLevel;
-			IDOptio = newProduct(core, kompakty, "CAM-1", "Fotoaparát Optio");
-			newProduct(core, kompakty, "CAM-2", "Kompakt Lumix");
-			newProduct(core, fotografie, "BOOK-1", "Kniha o fotografii");
+			IDOptio = ShopTestSite.NewProduct(core, kompakty, "CAM-1", "Fotoaparát Optio");
+			ShopTestSite.NewProduct(core, kompakty, "CAM-2", "Kompakt Lumix");
+			ShopTestSite.NewProduct(core, fotografie, "BOOK-1", "Kniha o fotografii");
 			// the site's process has the database to itself
 			db.Dispose();
 			System.Data.SqlClient.SqlConnection.ClearAllPools();
 
 			SiteFolder = Path.Combine(Path.GetTempPath(), "shopsite-web-" + Guid.NewGuid().ToString("N").Substring(0, 8));
-			copyFolder(Path.Combine(root, "ShopSite"), SiteFolder);
+			// the site without its build's intermediates and what it wrote when it ran
+			ShopTestSite.CopyFolder(Path.Combine(root, "ShopSite"), SiteFolder, "obj", "charts", "ContinuityURL");
 			string config = Path.Combine(SiteFolder, "bin", "config", "config.xml");
-			string xml = File.ReadAllText(config);
-			int from = xml.IndexOf("<Value Key=\"SqlConnectionString\">") + "<Value Key=\"SqlConnectionString\">".Length;
-			File.WriteAllText(config, xml.Substring(0, from) + System.Security.SecurityElement.Escape(connection) + xml.Substring(xml.IndexOf("</Value>", from)));
+			ShopTestSite.WriteConfig(config, config, connection);
 
 			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
 			free.Start();
@@ -79,34 +78,6 @@ namespace Quaretix.InShop.ShopSite.Tests
 			_Server.BeginErrorReadLine();
 			listening.WaitOne(60000);
 			BaseUrl = "http://127.0.0.1:" + port + "/inshop";
-		}
-
-		private static Level newLevel(Level parent, string name)
-		{
-			Level level = parent.CreateSubLevel();
-			level.Name = name;
-			level.Save();
-			return level;
-		}
-
-		private static int newProduct(BusinessCore core, Level level, string code, string name)
-		{
-			Product product = new Product(core);
-			product.CatalogueNumber = code;
-			product.Name = name;
-			product.AddNewLevel(level);
-			product.Save();
-			return product.IDProduct;
-		}
-
-		private static void copyFolder(string from, string to)
-		{
-			Directory.CreateDirectory(to);
-			foreach (string file in Directory.GetFiles(from))
-				File.Copy(file, Path.Combine(to, Path.GetFileName(file)), true);
-			foreach (string dir in Directory.GetDirectories(from))
-				if (Path.GetFileName(dir) != "obj" && Path.GetFileName(dir) != "charts" && Path.GetFileName(dir) != "ContinuityURL")
-					copyFolder(dir, Path.Combine(to, Path.GetFileName(dir)));
 		}
 
 		/// <summary>
