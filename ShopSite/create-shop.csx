@@ -28,37 +28,46 @@ if (accounts != null && !(accounts is DBNull))
 	Console.WriteLine("shop database exists");
 	Environment.Exit(0);
 }
-foreach (string folder in new string[] { "../../Database/Shop", "../../Database/ShopSite" })
+// one statement: Mono's C# shell goes on after a failed statement, a failure here ends the script with its error
+try
 {
-	string[] scripts = Directory.GetFiles(folder, "*.sql");
-	Array.Sort(scripts, StringComparer.Ordinal);
-	foreach (string script in scripts)
-		foreach (string batch in Regex.Split(File.ReadAllText(script), @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
-			if (batch.Trim().Length > 0)
-				db.ExecuteNonQuery(CommandType.Text, batch);
+	foreach (string folder in new string[] { "../../Database/Shop", "../../Database/ShopSite" })
+	{
+		string[] scripts = Directory.GetFiles(folder, "*.sql");
+		Array.Sort(scripts, StringComparer.Ordinal);
+		foreach (string script in scripts)
+			foreach (string batch in Regex.Split(File.ReadAllText(script), @"^\s*GO\s*$", RegexOptions.Multiline | RegexOptions.IgnoreCase))
+				if (batch.Trim().Length > 0)
+					db.ExecuteNonQuery(CommandType.Text, batch);
+	}
+	Hashtable settings = new Hashtable();
+	settings.Add("ConfigPath", "BusinessConfig");
+	BusinessCore core = new BusinessCore(db, new LogObject(), new CacheManager("CacheEmpty", "CacheInMemoryBase"), settings);
+	core.ActiveLanguage = core.GetLanguage("CS");
+	Func<Level, string, Level> NewLevel = (parent, name) =>
+	{
+		Level level = parent.CreateSubLevel();
+		level.Name = name;
+		level.Save();
+		return level;
+	};
+	Action<Level, string, string> NewProduct = (level, code, name) =>
+	{
+		Product product = new Product(core);
+		product.CatalogueNumber = code;
+		product.Name = name;
+		product.AddNewLevel(level);
+		product.Save();
+	};
+	Level kompakty = NewLevel(NewLevel(NewLevel(core.GetLevelRoot(), "Foto"), "Fotoaparáty"), "Kompakty");
+	Level fotografie = NewLevel(NewLevel(NewLevel(core.GetLevelRoot(), "Knihy"), "Odborné"), "Fotografie");
+	NewProduct(kompakty, "CAM-1", "Fotoaparát Optio");
+	NewProduct(kompakty, "CAM-2", "Kompakt Lumix");
+	NewProduct(fotografie, "BOOK-1", "Kniha o fotografii");
 }
-Hashtable settings = new Hashtable();
-settings.Add("ConfigPath", "BusinessConfig");
-BusinessCore core = new BusinessCore(db, new LogObject(), new CacheManager("CacheEmpty", "CacheInMemoryBase"), settings);
-core.ActiveLanguage = core.GetLanguage("CS");
-Func<Level, string, Level> NewLevel = (parent, name) =>
+catch (Exception ex)
 {
-	Level level = parent.CreateSubLevel();
-	level.Name = name;
-	level.Save();
-	return level;
-};
-Action<Level, string, string> NewProduct = (level, code, name) =>
-{
-	Product product = new Product(core);
-	product.CatalogueNumber = code;
-	product.Name = name;
-	product.AddNewLevel(level);
-	product.Save();
-};
-Level kompakty = NewLevel(NewLevel(NewLevel(core.GetLevelRoot(), "Foto"), "Fotoaparáty"), "Kompakty");
-Level fotografie = NewLevel(NewLevel(NewLevel(core.GetLevelRoot(), "Knihy"), "Odborné"), "Fotografie");
-NewProduct(kompakty, "CAM-1", "Fotoaparát Optio");
-NewProduct(kompakty, "CAM-2", "Kompakt Lumix");
-NewProduct(fotografie, "BOOK-1", "Kniha o fotografii");
+	Console.Error.WriteLine("shop database NOT created: " + ex);
+	Environment.Exit(1);
+}
 Console.WriteLine("shop database created with its catalogue");
