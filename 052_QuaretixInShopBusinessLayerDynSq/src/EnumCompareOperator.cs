@@ -27,6 +27,8 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         NOTDEFINEDWITHVALUE,
         INRANGE,
         NOTLIKE,
+        // name the category tree (078) uses
+        LessOrEqual = LESSEQUAL,
 
         // names the shop manager (029) and the shop modules use for the same operators
         opLT = LESS,
@@ -42,6 +44,12 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         NotEqualOperator = NONEQUAL,
         EmptyOperator = ISNULL,
         NotLikeOperator = NOTLIKE,
+
+        // names the shop modules (enquiry, auctions) use for the same operators
+        Equal = ISEQUAL,
+        EcoEqual = ISEQUAL,
+        Is = ISEQUAL,
+        IsNotNull = ISNOTNULL,
         IsNotEqualTo = NONEQUAL
     }
 
@@ -60,7 +68,10 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         /// <summary>
         /// Negated OR: true when none of the children holds, written as "(NOT (a OR b))".
         /// </summary>
-        NotOR = 6
+        NotOR = 6,
+
+        // name the auctions module uses
+        EboOr = OR
     }
 
     public enum EnumProcedureType

@@ -39,7 +39,6 @@ namespace Quaretix.InShop.DataExchange
 		/// <summary>jen prihlaseni (nastaveni ekonomickeho systemu), nic se nespousti</summary>
 		emSettings,
 		Addon,
-		ExportURL,
 		FTPmethod,
 		FTPSxmethod,
 		ZoneresOLinemethod,
@@ -48,6 +47,8 @@ namespace Quaretix.InShop.DataExchange
 		Store_to_Store = Synchronisation,
 		ConvertStore_to_File = First,
 		UploadFilesToServer = Upload,
+		/// <summary>odeslani katalogu na server obchodu (uloha planovace UpdateCatalogue)</summary>
+		ExportURL = Upload,
 		PLATFORMS = Download,
 		Preview = DataTransformation,
 		JustDownloadData = Download,
@@ -55,8 +56,8 @@ namespace Quaretix.InShop.DataExchange
 		JustUploadFilteredLogData = Upload,
 		JustCreateImportData = ImportFromEconomySystem,
 		JustCreateExportData = ExportToEconomySystem,
-		ExchangeDataImport = ImportFromEconomySystem,
-		ExchangeDataExport = ExportToEconomySystem,
+		ExchangeDataImport = Download,
+		ExchangeDataExport = Upload,
 		ExchangeDataExternalImport = ImportFromEconomySystem,
 		ExchangeDataExternalExport = ExportToEconomySystem,
 		ImportToShop = ImportFromEconomySystem,

@@ -19,6 +19,11 @@ namespace Quaretix.InShop.BusinessLayer
 		standardData = ReadyForSave,
 		unchanged = ReadyForSave,
 		// obchod (029): objekt zmeneny po nacteni (ulozi se jako Changed)
-		DirtyCustom = Changed
+		DirtyCustom = Changed,
+		// moduly obchodu (ankety, aukce): NOTCHANGED = odpovida databazi, CHANGED a UPDATING =
+		// zmeneny (ulozi se jako Changed)
+		NOTCHANGED = ReadyForSave,
+		CHANGED = Changed,
+		UPDATING = Changed
 	}
 }

@@ -19,6 +19,7 @@ namespace Quaretix.InShop.BusinessLayer
 		public bool Removing = false;
 		public DateTime UsedOn = DateTime.MinValue;
 		public DateTime ChangedOn = DateTime.MinValue;
+		public int IDISObject = int.MinValue;
 
 		public override int GetPrimaryKey() { return IDProductSaveRule; }
 
