@@ -57,7 +57,8 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         cqoEqual = ISEQUAL,
         cqoLike = LIKE,
         cqoGreaterOrEqual = HIGHEREQUAL,
-        cqoLessOrEqual = LESSEQUAL
+        cqoLessOrEqual = LESSEQUAL,
+        IsNotEqualTo = NONEQUAL
     }
 
     /// <summary>
