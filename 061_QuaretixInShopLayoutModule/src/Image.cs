@@ -46,6 +46,24 @@ namespace Quaretix.InShop.LayoutModule
         }
 
         /// <summary>
+        /// Sirka, v jake obchod obrazek ukazuje; int.MinValue = sirka souboru.
+        /// </summary>
+        public int Width
+        {
+            get { CheckAttributes("Width"); return _Attributes.Width; }
+            set { _Attributes.Width = SetAttrribute(ref _Attributes.Width, value); }
+        }
+
+        /// <summary>
+        /// Vyska, v jake obchod obrazek ukazuje; int.MinValue = vyska souboru.
+        /// </summary>
+        public int Height
+        {
+            get { CheckAttributes("Height"); return _Attributes.Height; }
+            set { _Attributes.Height = SetAttrribute(ref _Attributes.Height, value); }
+        }
+
+        /// <summary>
         /// Zrusi oznaceni ke smazani.
         /// </summary>
         public void ResetDeleted()

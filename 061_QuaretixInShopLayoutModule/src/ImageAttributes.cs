@@ -10,6 +10,8 @@ namespace Quaretix.InShop.LayoutModule
         public int IDSchema = int.MinValue;
         public string Guid = string.Empty;
         public string Path = string.Empty;
+        public int Width = int.MinValue;
+        public int Height = int.MinValue;
 
         public override int GetPrimaryKey() { return IDImage; }
 

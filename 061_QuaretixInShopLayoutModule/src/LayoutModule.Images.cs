@@ -37,9 +37,17 @@ namespace Quaretix.InShop.LayoutModule
         /// </summary>
         private Schema getActiveSchema()
         {
-            Skin skin = Core.ActiveSkin as Skin;
+            return GetActiveSchema(Core);
+        }
+
+        /// <summary>
+        /// Schema aktivniho vzhledu business vrstvy (bez nej vychoziho vzhledu aktivniho profilu), jinak null.
+        /// </summary>
+        public static Schema GetActiveSchema(BusinessCore core)
+        {
+            Skin skin = core.ActiveSkin as Skin;
             if (skin == null)
-                skin = GetDefaultSkin(Core.ActiveProfile);
+                skin = GetDefaultSkin(core, core.ActiveProfile);
             return skin != null && skin.IDSchema != int.MinValue ? skin.Schema : null;
         }
 
@@ -60,20 +68,28 @@ namespace Quaretix.InShop.LayoutModule
         /// </summary>
         public Image GetImageFromDB(string identifier, EnumImageInheritance inheritance)
         {
-            Schema schema = getActiveSchema();
+            return GetImageFromDB(Core, identifier, inheritance);
+        }
+
+        /// <summary>
+        /// Totez nad business vrstvou (identifikatory obrazku, ImageIdentifier.SelectedImage).
+        /// </summary>
+        public static Image GetImageFromDB(BusinessCore Core, string identifier, EnumImageInheritance inheritance)
+        {
+            Schema schema = GetActiveSchema(Core);
             int depth = 0;
             while (schema != null && depth++ < 32)
             {
-                int id = findImage(identifier, schema.IDSchema);
+                int id = findImage(Core, identifier, schema.IDSchema);
                 if (id != int.MinValue)
                     return new Image(Core, id);
                 if ((inheritance & EnumImageInheritance.AllUsageDescendants) == 0 || schema.IDOriginalSchema == int.MinValue || schema.IDOriginalSchema == schema.IDSchema)
                     break;
                 schema = schema.OriginalSchema;
             }
-            if ((inheritance & EnumImageInheritance.Specials) != 0 || getActiveSchema() == null)
+            if ((inheritance & EnumImageInheritance.Specials) != 0 || GetActiveSchema(Core) == null)
             {
-                int id = findImage(identifier, int.MinValue);
+                int id = findImage(Core, identifier, int.MinValue);
                 if (id != int.MinValue)
                     return new Image(Core, id);
             }
@@ -83,7 +99,7 @@ namespace Quaretix.InShop.LayoutModule
         /// <summary>
         /// Klic obrazku identifikatoru v danem schematu (int.MinValue = bez schematu), jinak int.MinValue.
         /// </summary>
-        private int findImage(string identifier, int idSchema)
+        private static int findImage(BusinessCore Core, string identifier, int idSchema)
         {
             object id = Core.DBEngineMod.ExecuteScalar(CommandType.Text,
                 "SELECT MIN(I.intIDImage) FROM [Image] I JOIN ISObject O ON O.intIDISObject = I.intIDISObject WHERE UPPER(O.strExternalID) = @value AND "

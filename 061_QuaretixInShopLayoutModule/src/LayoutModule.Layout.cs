@@ -166,6 +166,14 @@ namespace Quaretix.InShop.LayoutModule
 
         public Skin GetDefaultSkin(BaseBusinessObject Profile)
         {
+            return GetDefaultSkin(Core, Profile);
+        }
+
+        /// <summary>
+        /// Totez nad business vrstvou.
+        /// </summary>
+        public static Skin GetDefaultSkin(BusinessCore Core, BaseBusinessObject Profile)
+        {
             if (Profile == null)
                 return null;
             object id = Core.DBEngineMod.ExecuteScalar(CommandType.Text,

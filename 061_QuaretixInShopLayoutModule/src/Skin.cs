@@ -110,6 +110,16 @@ namespace Quaretix.InShop.LayoutModule
             return Name;
         }
 
+        /// <summary>
+        /// Pripravi vzhled na zmeny (PrepareForUpdate); s Reload ho predtim znovu nacte z databaze.
+        /// </summary>
+        public void AssignForUpdate(bool Reload)
+        {
+            if (Reload && !IsNew)
+                Load(PrimaryKey);
+            PrepareForUpdate();
+        }
+
         public Skin(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }
 
         public Skin(BusinessCore inBusinessCore, ObjectData Data, string Property) : base(inBusinessCore, Data, Property) { }

@@ -74,3 +74,11 @@ CREATE PROCEDURE DSG_SQLFS_Check_FilesDB AS
 	UPDATE DSG_SQLFS_FilesDB SET intUsedSpace = (SELECT ISNULL(SUM(CAST(DATALENGTH(blobData) AS bigint)), 0) FROM DSG_SQLFS_Files)
 		WHERE bitIsClosed = 0;
 GO
+-- a cloned colour scheme gets copies of the scheme's layout stylesheets (level 4, sub-level = hash of "directory/file")
+CREATE PROCEDURE DSG_LayoutModule_CloneSchemeFiles @intFolderIDOld int, @intFolderIDNew int AS
+	INSERT INTO DSG_SQLFS_Files (guidID, intLevelID, intSubLevelID, strOriginalFileName, strOriginalExtension, strOriginalPath,
+		intSize, intDataWidth, intDataHeight, intType, blobThumbnail, blobData, datChangedOn, intDataHashCode, intIDOwner, intIDISObjectType)
+	SELECT NEWID(), intLevelID, @intFolderIDNew, strOriginalFileName, strOriginalExtension, strOriginalPath,
+		intSize, intDataWidth, intDataHeight, intType, blobThumbnail, blobData, datChangedOn, intDataHashCode, intIDOwner, intIDISObjectType
+	FROM DSG_SQLFS_Files WHERE intLevelID = 4 AND intSubLevelID = @intFolderIDOld;
+GO

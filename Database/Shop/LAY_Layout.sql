@@ -108,7 +108,12 @@ CREATE TABLE [Schema] (
 	intIDISObject int NULL,
 	strName nvarchar(200) NOT NULL,
 	strDirectory nvarchar(400) NULL,
-	intIDOriginalSchema int NULL
+	intIDOriginalSchema int NULL,
+	strLayoutIdentifiers nvarchar(200) NULL,
+	strPossibleSchemata nvarchar(2000) NULL,
+	strInsertedLayoutCss nvarchar(200) NULL,
+	intSelectedLayout int NOT NULL DEFAULT 0,
+	strFilesPath nvarchar(400) NULL
 )
 GO
 CREATE TABLE SchemaForTemplateSet (
@@ -142,6 +147,17 @@ CREATE TABLE [Image] (
 	intIDISObject int NULL,
 	intIDSchema int NULL,
 	strGuid nvarchar(100) NULL,
-	strPath nvarchar(400) NULL
+	strPath nvarchar(400) NULL,
+	intWidth int NULL,
+	intHeight int NULL
+)
+GO
+-- places for the skin images (051, the Designer's "Skins" module): an identifier's image is the Image whose ISObject
+-- ExternalID is the identifier's name, in the active skin's schema or inherited
+CREATE TABLE ImageIdentifier (
+	intIDImageIdentifier int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+	strName nvarchar(200) NOT NULL,
+	strDescription nvarchar(1000) NULL,
+	intPriority int NOT NULL DEFAULT 0
 )
 GO

@@ -8,7 +8,7 @@ using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Modules.LayoutModule;
-using Quaretix.InShop.Misc.Profiling;
+using Quaretix.ValleTra.Misc.Profiling;
 using Quaretix.InShop.Utils.CSSParser;
 
 namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Quaretix.InShop.Designer;
 using Quaretix.InShop.Designer.Modules.LayoutModule;
 using Quaretix.InShop.Designer.Modules.WizardModule;
-using Quaretix.InShop.Designer.Modules.SQLFileSystem.Interfaces;
 using Quaretix.InShop.Designer.Modules.InShopLayoutModules.SkinConfiguration.Modules;
 using Quaretix.InShop.Designer.GUI.Components;
 using System.Globalization;

@@ -59,7 +59,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
         public void InitInfrastructure(DesignerInfrastructure infrastructure,
                                         IDesignerModule moduleInstance,
-                                        Utils.SharedUtils.InterModuleMethodInvoker invoker)
+                                        InterModuleMethodInvoker invoker)
         {
             InstanceInfo.Infrastructure = infrastructure;
             InstanceInfo.Invoker = invoker;

@@ -5,7 +5,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.IO;
-using InstanceInfo.Infrastructure;
 using Quaretix.InShop.Designer.Modules.Settings;
 using Quaretix.InShop.LayoutModule;
 using Quaretix.InShop.Modules;

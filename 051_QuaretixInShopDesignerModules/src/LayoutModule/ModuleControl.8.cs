@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using Quaretix.InShop.Designer.BussinesLayer;
-using InstanceInfo;
 using Quaretix.InShop.Designer.Modules.LayoutModule.CloneWizard;
 using System.IO;
 using Quaretix.InShop.Designer.BussinesLayer.Codebooks;

@@ -492,7 +492,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 						item = (ImageListBoxImageHolder)lbImages.SelectedItem;
 					}
 				}
-				if (ImageSelector.ImageSelector.SelectImage(InstanceInfo.Infrastructure, out newPath, out isURL, out insp, true))
+				if (Quaretix.InShop.Designer.ImageSelector.ImageSelector.SelectImage(InstanceInfo.Infrastructure, out newPath, out isURL, out insp, true))
 				{
 					if (insp == ImageSelectorReturnType.NewImage) //Soubor
 					{

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace Quaretix.ValleTra.Designer.Modules.LayoutModule
+namespace Quaretix.InShop.Designer.Modules.LayoutModule
 {
 	/// <summary>
 	/// Merges a skin's style definition with its parent's into one TreeView. Parent levels are
@@ -28,7 +28,7 @@ namespace Quaretix.ValleTra.Designer.Modules.LayoutModule
 			parentxml = Parentxml;
 
 			//vsloten css (neskonvertovane)
-			Quaretix.ValleTra.Utils.CSSParser.CSSParser parser = new Quaretix.ValleTra.Utils.CSSParser.CSSParser();
+			Quaretix.InShop.Utils.CSSParser.CSSParser parser = new Quaretix.InShop.Utils.CSSParser.CSSParser();
 			parser.InnerText = ownxml;
 			owndefinition = new System.Xml.XmlDocument();
 			owndefinition.LoadXml(parser.ConfigXMLInnerText);

@@ -1,15 +1,13 @@
 using System;
-using Quaretix.ValleTra.Designer.Modules.Actions;
+using Quaretix.InShop.Designer.Modules.Actions;
 using System.Windows.Forms;
-using Quaretix.ValleTra.Designer.Modules.Menu;
-using Quaretix.ValleTra.BusinessLayer;
-using Quaretix.ValleTra.BusinessLayer.ItemClasses;
-using Quaretix.ValleTra.Data.Logging;
-using Quaretix.ValleTra.CacheManager;
+using Quaretix.InShop.Designer.Modules.Menu;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.Misc.Logging;
 using System.Xml.Serialization;
-using Quaretix.ValleTra.Codebooks;
+using Quaretix.InShop.Designer.Codebooks;
 
-namespace Quaretix.ValleTra.Designer.Modules.LayoutModule
+namespace Quaretix.InShop.Designer.Modules.LayoutModule
 {
 	/// <summary>
 	/// Static links shared across the module, set elsewhere. The members below throw if they are
