@@ -7,6 +7,11 @@ namespace Quaretix.InShop.Designer.ImageSelector
   {
     FileName = 0,
     URL = 1,
-    SkinImage = 2
+    SkinImage = 2,
+
+    // names the skin module (051) uses for the choices above: a new picture from a file, a picture at a web address
+    NewImage = FileName,
+    File = FileName,
+    NewExternalImage = URL
   }
 }

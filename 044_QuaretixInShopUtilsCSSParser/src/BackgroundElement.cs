@@ -20,7 +20,18 @@ namespace Quaretix.InShop.Utils.CSSParser
             toLeftUp,
             toLeftDown,
             toRightUp,
-            toRightDown
+            toRightDown,
+
+            // names of the Designer's gradient editor (051) for the directions above, as its preview draws them
+            CustomAngle = custom,
+            North = toDown,
+            South = toUp,
+            East = toRight,
+            West = toLeft,
+            NorthEast = toRightUp,
+            NorthWest = toLeftUp,
+            SouthEast = toRightDown,
+            SouthWest = toLeftDown
         }
 
         public enum RepeatEnum
@@ -29,14 +40,28 @@ namespace Quaretix.InShop.Utils.CSSParser
             repeatX,
             repeatY,
             norepeat,
-            inherit
+            inherit,
+
+            // names the Designer's background editors (051) use for the values above
+            Repeat = repeat,
+            RepeatX = repeatX,
+            repeat_x = repeatX,
+            RepeatY = repeatY,
+            repeat_y = repeatY,
+            NoRepeat = norepeat,
+            no_repeat = norepeat,
+            Inherit = inherit
         }
 
         public enum AttachmentEnum
         {
             scroll,
             fixed_,
-            inherit
+            inherit,
+
+            // names the Designer's background editors (051) use for the values above
+            Scroll = scroll,
+            Fixed = fixed_
         }
 
         /// <summary>
@@ -51,6 +76,67 @@ namespace Quaretix.InShop.Utils.CSSParser
             public GradientOrientation()
             {
                 AngleType = GradientOrientationEnum.toDown;
+            }
+
+            /// <summary>
+            /// The direction as the gradient function of the browser family writes it: "to bottom" or "45deg" for
+            /// the standard function, the start side ("top", an angle counted from the east) for the prefixed ones,
+            /// the start and end points for the old WebKit one, GradientType=0 (vertical) or 1 (horizontal) for the
+            /// IE filter.
+            /// </summary>
+            public string ToCssString(BrowserCompatibilityEnum browser)
+            {
+                string angle = AngleValue.ToString(System.Globalization.CultureInfo.InvariantCulture);
+                switch (browser)
+                {
+                    case BrowserCompatibilityEnum.WebKit:
+                        if (AngleType == GradientOrientationEnum.custom)
+                            return GradientCssValue.Orientation2ToString(angleToDirection(AngleValue));
+                        return GradientCssValue.Orientation2ToString(AngleType);
+                    case BrowserCompatibilityEnum.IE5To7:
+                        return "GradientType=" + (isHorizontal() ? "1" : "0");
+                    case BrowserCompatibilityEnum.SafariNew:
+                    case BrowserCompatibilityEnum.MozillaFirefox:
+                    case BrowserCompatibilityEnum.Opera:
+                    case BrowserCompatibilityEnum.WindowsMetro:
+                        if (AngleType == GradientOrientationEnum.custom)
+                            return (90 - AngleValue).ToString(System.Globalization.CultureInfo.InvariantCulture) + "deg";
+                        return GradientCssValue.OrientationToString(AngleType, true);
+                    default:
+                        if (AngleType == GradientOrientationEnum.custom)
+                            return angle + "deg";
+                        return GradientCssValue.OrientationToString(AngleType, false);
+                }
+            }
+
+            /// <summary>
+            /// The IE filter runs only top to bottom or left to right: directions going up or left need their two
+            /// colours swapped.
+            /// </summary>
+            public bool getNeedSwapForFilter()
+            {
+                GradientOrientationEnum direction = AngleType == GradientOrientationEnum.custom ? angleToDirection(AngleValue) : AngleType;
+                return direction == GradientOrientationEnum.toUp || direction == GradientOrientationEnum.toLeft
+                    || direction == GradientOrientationEnum.toLeftUp || direction == GradientOrientationEnum.toRightUp;
+            }
+
+            private bool isHorizontal()
+            {
+                GradientOrientationEnum direction = AngleType == GradientOrientationEnum.custom ? angleToDirection(AngleValue) : AngleType;
+                return direction == GradientOrientationEnum.toLeft || direction == GradientOrientationEnum.toRight;
+            }
+
+            /// <summary>
+            /// The named direction nearest to a standard angle (0deg up, 90deg right, clockwise).
+            /// </summary>
+            private static GradientOrientationEnum angleToDirection(double angle)
+            {
+                GradientOrientationEnum[] directions = new GradientOrientationEnum[] {
+                    GradientOrientationEnum.toUp, GradientOrientationEnum.toRightUp, GradientOrientationEnum.toRight,
+                    GradientOrientationEnum.toRightDown, GradientOrientationEnum.toDown, GradientOrientationEnum.toLeftDown,
+                    GradientOrientationEnum.toLeft, GradientOrientationEnum.toLeftUp };
+                double normalized = ((angle % 360) + 360) % 360;
+                return directions[(int)Math.Round(normalized / 45) % 8];
             }
         }
 

@@ -1,6 +1,5 @@
 // Namespaces the module's files import but whose types are not part of these fragments (lost pieces of the Designer
 // and of the suite); nothing of them is used, declaring them keeps those using lines valid.
-namespace CSSParser.css { }
 namespace DesignerUtilities { }
 namespace ImageResizeModule { }
 namespace SharedUtils { }
@@ -56,7 +55,6 @@ namespace Quaretix.InShop.Designer.Modules.SharedUtils.CSS { }
 namespace Quaretix.InShop.Designer.Modules.SkinConfiguration.ColorPalette.CustomColorsManagement { }
 namespace Quaretix.InShop.Designer.Modules.TemplatesIndexedDB { }
 namespace Quaretix.InShop.Designer.Modules.Wizards { }
-namespace Quaretix.InShop.Designer.Profiler { }
 namespace Quaretix.InShop.Designer.ProfilerControls { }
 namespace Quaretix.InShop.Designer.SharedUtils.CssHelpers { }
 namespace Quaretix.InShop.Dialogs { }
@@ -85,3 +83,4 @@ namespace Quaretix.InShop.Utils.SharedObjects { }
 namespace Quaretix.InShop.Utils.SharedUtils { }
 namespace Quaretix.InShop.WizardModule { }
 namespace Quaretix.InShop.Designer.Modules.WizardModule { }
+namespace Quaretix.InShop.Dialogs.WebObjects.Attributes.Generic { }

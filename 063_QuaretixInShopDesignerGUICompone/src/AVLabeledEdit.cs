@@ -218,6 +218,18 @@ namespace Quaretix.InShop.Designer.GUI.Components
 
 		#endregion
 
+		/// <summary>
+		/// Sirka rozbalovaciho pole v liste podle nejdelsi polozky (a sipky), aby byla kazda cela videt.
+		/// </summary>
+		public static void SetWidthOfComboBox(ToolStripComboBox comboBox)
+		{
+			int width = 0;
+			foreach (object item in comboBox.Items)
+				width = Math.Max(width, TextRenderer.MeasureText(comboBox.ComboBox.GetItemText(item), comboBox.Font).Width);
+			comboBox.Width = width + SystemInformation.VerticalScrollBarWidth + 8;
+			comboBox.DropDownWidth = comboBox.Width;
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing)

@@ -339,6 +339,14 @@ namespace Quaretix.InShop.Designer.SQLFS
             this.files.Clear();
         }
 
+        /// <summary>
+        /// Sub-levels of the skin pictures by the kind of data (the skin module reads its pictures from sub-level 0).
+        /// </summary>
+        public static class sqlDataType
+        {
+            public const int dtJpg = 0;
+        }
+
         public SQLFile CreateFile(SQLLevels level, int subLevelID)
         {
             return this.CreateFile(level, subLevelID, null, null);

@@ -47,7 +47,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 return this;
             }
         }
-        public Quaretix.InShop.Designer.Codebooks.DesignerInfrastructure Infrastructure
+        public Quaretix.InShop.Designer.Modules.DesignerInfrastructure Infrastructure
         {
             get
             {
@@ -172,7 +172,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             {
                 string px, value;
 
-                if (ceValue.IsNull())
+                if (ceValue.IsNull)
                 {
                     value = string.Empty;
                 }
@@ -348,7 +348,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                             ce.Value = ce.CurrentValue;
                         // A positive size with no unit selects the first unit, "px", so the getter
                         // does not return empty.
-                        if ((!ce.IsNull()) && (ce.Value > 0) && (cbUnits.SelectedItem == null))
+                        if ((!ce.IsNull) && (ce.Value > 0) && (cbUnits.SelectedItem == null))
                             cbUnits.SelectedIndex = 0;
                     }
                     catch

@@ -203,7 +203,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 
         string acceptOffset(CurrencyEdit ceValue, ComboBox cbUnits)
         {
-            if (!ceValue.IsNull())
+            if (!ceValue.IsNull)
             {
                 // Invariant culture keeps the dot as the decimal separator whatever the UI culture
                 // is. Example: 2.5 gives "2.5px" and 2.0 gives "2px".
@@ -423,7 +423,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                     cb = cbHUnits;
 
                 if (cb != null)
-                    if (cb.SelectedItem == null && ce.Value != 0 && !ce.IsNull())
+                    if (cb.SelectedItem == null && ce.Value != 0 && !ce.IsNull)
                     {
                         // A non-zero offset with no unit gets px. The selection change raises
                         // cbUnits_SelectedIndexChanged, which saves and shows the preview before

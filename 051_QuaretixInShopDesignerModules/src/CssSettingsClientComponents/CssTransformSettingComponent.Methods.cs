@@ -122,7 +122,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         private string acceptValue(CurrencyEdit ce, ComboBox cbUnits)
         {
             double d = ce.Value;
-            if (!ce.IsNull())
+            if (!ce.IsNull)
             {
                 string unit = string.Empty;
                 // A zero offset is written without a unit, for example 0 gives "0" and 12 with px
@@ -475,7 +475,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 cb = cbTranslateYUnits;
             // When a nonzero offset is typed and no unit is chosen, px is picked so the output
             // carries a unit.
-            if (ce.Value != 0 && !ce.IsNull() && cb.SelectedItem == null)
+            if (ce.Value != 0 && !ce.IsNull && cb.SelectedItem == null)
             {
                 cb.SelectedItem = "px";
             }

@@ -91,7 +91,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             {
                 // en-US keeps "." as the decimal separator whatever the UI culture; 12.5 with "pt"
                 // gives "12.5pt".
-                if (ceSize.IsNull())
+                if (ceSize.IsNull)
                     return string.Empty;
                 else
                     return ceSize.Value.ToString(System.Globalization.CultureInfo.GetCultureInfo("en-US")) + cbUnits.SelectedItem.ToString();

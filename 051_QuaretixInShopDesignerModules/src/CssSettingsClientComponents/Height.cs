@@ -99,7 +99,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents {
         if(cbUnits.SelectedItem != null) itemname = cbUnits.SelectedItem.ToString();
 
         // An empty field gives an empty string, so no unit is written either.
-        if(ceValue.IsNull()) return string.Empty;
+        if(ceValue.IsNull) return string.Empty;
 
         double value = (double)ceValue.Value;
         if(invertValue) value = -value;

@@ -146,7 +146,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
     {
       get
       {
-        if (ceValue.IsNull())
+        if (ceValue.IsNull)
         {
           return string.Empty;
         }

@@ -117,7 +117,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
         /// </summary>
         /// <param name="elementNode">CSS element</param>
         /// <param name="parent">Parent element</param>
-        public CssXmlElement(XmlNode elementNode, CssXmlElement parent)
+        public CssXmlElement(XmlNode elementNode, CssXmlElement parent = null)
         {
             // Both level and group nodes count as levels; the comparison ignores case, unlike the
             // element and group checks below.

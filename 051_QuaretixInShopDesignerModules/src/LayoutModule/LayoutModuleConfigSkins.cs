@@ -74,8 +74,8 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
         public void CreateTreeItems(Quaretix.InShop.Designer.Modules.Menu.TreeItems treeItems)
         {
-            string tooltip = this.InstanceInfo.Infrastructure.LanguageManager.GetString("LayoutModule.AgendTreeItem.Skins.ToolTip");
-            string keywords = this.InstanceInfo.Infrastructure.LanguageManager.GetString("LayoutModule.AgendTreeItem.Skins.Keywords");
+            string tooltip = InstanceInfo.Infrastructure.LanguageManager.GetString("LayoutModule.AgendTreeItem.Skins.ToolTip");
+            string keywords = InstanceInfo.Infrastructure.LanguageManager.GetString("LayoutModule.AgendTreeItem.Skins.Keywords");
             string[] keywordsArray = null;
             if (!string.IsNullOrEmpty(keywords))
                 keywordsArray = keywords.Replace(", ", ";").Replace(',', ';').Split(new char[] { ';' });
@@ -83,7 +83,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             // The numbers give the tree item's position and grouping; the text comes from language
             // resource 1091.
             treeItems.Items.Add(new Menu.TreeItemInfo(
-                                                        this.InstanceInfo.ModuleInstance.ModuleUniqueID,
+                                                        InstanceInfo.ModuleInstance.ModuleUniqueID,
                                                         600100100, 600, 100,
                                                         InstanceInfo.Infrastructure.LanguageManager.GetString(1091),
                                                         tooltip,

@@ -16,6 +16,7 @@ using Quaretix.InShop.Designer.GUI.Dialogs;
 using Quaretix.InShop.Designer.SharedUtils.CssHelpers;
 using Quaretix.InShop.LayoutModule;
 using Quaretix.InShop.Designer.GUI.Components;
+using Image = System.Drawing.Image;
 
 namespace Quaretix.InShop.Designer.Modules.LayoutModule
 {

@@ -695,7 +695,6 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule {
 			}
 		}
 
-		private enum CssFilterEnum { all, basic, changed };
 
 		private CssFilterEnum getSelectedCssFilter() {
 			switch (cbSelCss.SelectedIndex) {

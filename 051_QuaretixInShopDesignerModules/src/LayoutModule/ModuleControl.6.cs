@@ -13,6 +13,7 @@ using Quaretix.InShop.Designer.Categories;
 using Quaretix.InShop.Codebooks;
 using Quaretix.InShop.ConfigManager;
 using Quaretix.InShop.Utils;
+using Quaretix.InShop.Misc.General;
 using Quaretix.InShop.WizardModule;
 using Quaretix.InShop.Constants;
 using Quaretix.InShop.FilterToolbar;
@@ -827,7 +828,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             // Creates the database file the first time this stylesheet is saved.
             if (cssSQLFileSystem.Files.Count == 0)
             {
-                int curDir = (Quaretix.InShop.Utils.StringUtils.GetHashCodeInvariant(cssFileName));
+                int curDir = (Quaretix.InShop.Misc.General.StringUtils.GetHashCodeInvariant(cssFileName));
                 cssSQLFileSystem.CreateFile(SQLLevels.LevelDirectory, curDir);
             }
             SQLFile file = cssSQLFileSystem.Files[0];
@@ -894,7 +895,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             cssSQLFileSystem.LoadFilesFromLevel(SQLLevels.LevelDirectory, cssFileName.GetHashCodeInvariant());
             if (cssSQLFileSystem.Files.Count == 0)
             {
-                int curDir = (Quaretix.InShop.Utils.StringUtils.GetHashCodeInvariant(cssFileName));
+                int curDir = (Quaretix.InShop.Misc.General.StringUtils.GetHashCodeInvariant(cssFileName));
                 cssSQLFileSystem.CreateFile(SQLLevels.LevelDirectory, curDir);
             }
             SQLFile file = cssSQLFileSystem.Files[0];

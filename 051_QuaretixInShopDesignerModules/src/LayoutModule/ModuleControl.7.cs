@@ -16,6 +16,7 @@ using Quaretix.InShop.Designer.Modules.WizardModule;
 using Quaretix.InShop.LayoutModule;
 using ZCSS = Quaretix.InShop.Utils.CSSParser;
 using Quaretix.InShop.Utils;
+using Quaretix.InShop.Misc.General;
 using Quaretix.InShop.Designer.GUI.Dialogs;
 using Quaretix.InShop.Designer.Modules.CssSettingsClientComponents;
 using Quaretix.InShop.Designer.Modules.CategoryConditions;
@@ -111,7 +112,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             {
                 // The previous, normalized input is passed back as the default text when the user
                 // is asked again.
-                if (!InputQuery.Show(InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSkinCloneInputTitle), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSkinCloneInputTitle), ' ' + InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSkinCloneInputMsg), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.colSkinStringID), s, this.InstanceInfo.Infrastructure, out s)) return;
+                if (!InputQuery.Show(InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSkinCloneInputTitle), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSkinCloneInputTitle), ' ' + InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSkinCloneInputMsg), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.colSkinStringID), s, InstanceInfo.Infrastructure, out s)) return;
                 // Diacritics are removed and the text is reduced to an identifier. Input that
                 // becomes empty offers OK to retry or Cancel to stop.
                 s = Quaretix.InShop.Utils.DiacriticRemover.NormalizeToStringIdentifier(Quaretix.InShop.Utils.DiacriticRemover.RemoveDiacritic(s));
@@ -142,7 +143,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             string s = string.Empty;
             do
             {
-                if (!InputQuery.Show(InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSchemeCloneTitle), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSchemeCloneTitle), ' ' + InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSchemeCloneMsg), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.colSchemaStringID), s, this.InstanceInfo.Infrastructure, out s)) return;
+                if (!InputQuery.Show(InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSchemeCloneTitle), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSchemeCloneTitle), ' ' + InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSchemeCloneMsg), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.colSchemaStringID), s, InstanceInfo.Infrastructure, out s)) return;
                 // CheckDuplicalSchema asks again by itself until the name is unique and non-empty.
                 // It returns false only when the user cancels, so this loop ends after one pass.
                 if (CheckDuplicalSchema(ref s))
@@ -455,7 +456,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             for (int i = 0; i < this.cbSchemata.Items.Count; i++)
                 if ((this.cbSchemata.Items[i] as Schema).TextID.ToLower() == stringID.ToLower() || stringID == string.Empty)
                 {
-                    result = InputQuery.Show(InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSchemeCloneTitle), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSchemeCloneTitle), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSchemeCloneMsg), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleIDExists) + '\n' + InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.colSchemaStringID), stringID, this.InstanceInfo.Infrastructure, out stringID);
+                    result = InputQuery.Show(InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSchemeCloneTitle), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSchemeCloneTitle), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSchemeCloneMsg), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleIDExists) + '\n' + InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.colSchemaStringID), stringID, InstanceInfo.Infrastructure, out stringID);
                     if (result) result = CheckDuplicalSchema(ref stringID);
                     break;
                 }
@@ -471,7 +472,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             for (int i = 0; i < this.lbSkins.Items.Count; i++)
                 if ((this.lbSkins.Items[i] as Skin).TextID.ToLower() == stringID.ToLower() || stringID == string.Empty)
                 {
-                    result = InputQuery.Show(InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSkinCloneTitle), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSkinCloneTitle), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSkinCloneMsg), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleIDExists) + '\n' + InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSkinCloneLabel), stringID, this.InstanceInfo.Infrastructure, out stringID);
+                    result = InputQuery.Show(InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSkinCloneTitle), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSkinCloneTitle), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSkinCloneMsg), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleIDExists) + '\n' + InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSkinCloneLabel), stringID, InstanceInfo.Infrastructure, out stringID);
                     if (result) result = CheckDuplicalSkin(ref stringID);
                     break;
                 }
@@ -483,7 +484,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             if (lbSkins.SelectedItem != null)
             {
                 string s;
-                if (InputQuery.Show(InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSkinCloneTitle), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSkinCloneTitle), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSkinCloneMsg), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSkinCloneLabel), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSkinCloneDefaultName), this.InstanceInfo.Infrastructure, out s))
+                if (InputQuery.Show(InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSkinCloneTitle), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSkinCloneTitle), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSkinCloneMsg), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSkinCloneLabel), InstanceInfo.Infrastructure.LanguageManager.GetString(LangRes.msgLayoutModuleSkinCloneDefaultName), InstanceInfo.Infrastructure, out s))
                     if (CheckDuplicalSkin(ref s))
                     {
                         Skin sk = new Skin(InstanceInfo.Infrastructure.BusinessCore);

@@ -305,8 +305,8 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                     {
                         // If the element is not visible under the current filter, the filter is
                         // reset to the first entry and the selection is tried once more.
-                        CssFilter savedFilter = getSelectedCssFilter();
-                        if (savedFilter != CssFilter.All)
+                        CssFilterEnum savedFilter = getSelectedCssFilter();
+                        if (savedFilter != CssFilterEnum.all)
                         {
                             cbSelCss.SelectedIndex = 0;
                             selectCssElement(cssElement);
@@ -342,16 +342,5 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
         #endregion
 
 
-        #region Component Designer generated code
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && components != null)
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-        #endregion
     }
 }

@@ -12,6 +12,7 @@ using Quaretix.InShop.Designer.GUI;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.GUI.Controls;
 using Quaretix.InShop.Designer.Modules.CssSettingsClientComponents;
+using Quaretix.InShop.Constants;
 
 
 #endregion

@@ -1,4 +1,3 @@
-using CSSParser.css;
 using ImageResizeModule;
 using SharedUtils;
 using System;
@@ -26,7 +25,6 @@ using Quaretix.InShop.Designer.Modules.LayoutModule.optionsXMLModel;
 using Quaretix.InShop.Designer.Modules.Properties;
 using Quaretix.InShop.Designer.Modules.TemplatesIndexedDB;
 using Quaretix.InShop.Designer.Modules.Wizards;
-using Quaretix.InShop.Designer.Profiler;
 using Quaretix.InShop.Designer.ProfilerControls;
 using Quaretix.InShop.Designer.SQLFS;
 using Quaretix.InShop.LayoutModule;
