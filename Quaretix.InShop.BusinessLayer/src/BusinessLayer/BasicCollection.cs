@@ -377,6 +377,7 @@ namespace Quaretix.InShop.BusinessLayer
 					if (row != null)
 					{
 						item = CreateItem(row);
+						item.CollectionIndex = index;
 						_PagedItems[index] = item;
 						return item;
 					}
@@ -394,6 +395,7 @@ namespace Quaretix.InShop.BusinessLayer
 					entry = LoadItem((int)entry);
 					_Entries[index] = entry;
 				}
+				((BaseBusinessObject)entry).CollectionIndex = index;
 				return (BaseBusinessObject)entry;
 			}
 		}

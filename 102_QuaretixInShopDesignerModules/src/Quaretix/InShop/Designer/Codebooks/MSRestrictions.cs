@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Quaretix.InShop.Designer.Modules;
 
 namespace Quaretix.InShop.Designer.Codebooks {
@@ -63,11 +64,34 @@ namespace Quaretix.InShop.Designer.Codebooks {
 		public bool Loaded { get; private set; }
 
 		/// <summary>
+		/// Omezeni funkci podle licence (klic, nejvyssi povolena hodnota, licence, ktera ji povoluje); bez
+		/// nactene licence null.
+		/// </summary>
+		public List<MSRestrictionProxy> RestrictionProxyList { get; private set; }
+
+		/// <summary>
+		/// Nazev licence obchodu; bez nactene licence prazdny.
+		/// </summary>
+		public string Licence {
+			get {
+				return string.Empty;
+			}
+		}
+
+		/// <summary>
 		/// Nacte omezeni licence skladu. Vydava je licencni server vyrobce, ktery k dispozici neni, takze
 		/// omezeni zustanou nenactena (Loaded false) a kontroly, ktere je vyzaduji, neprojdou.
 		/// </summary>
 		public void TryLoadData(Quaretix.InShop.DatabaseLayer.DBEngine dbEngine, Quaretix.InShop.Misc.Configuration.ConfigManager configManager) {
 			Loaded = false;
+			RestrictionProxyList = null;
+		}
+
+		/// <summary>
+		/// Nacte omezeni licence nad databazi a konfiguraci Designeru (viz TryLoadData(DBEngine, ConfigManager)).
+		/// </summary>
+		public void TryLoadData() {
+			TryLoadData(infrastructure != null ? infrastructure.DbEngine : null, infrastructure != null ? infrastructure.ConfigManager : null);
 		}
 	}
 
