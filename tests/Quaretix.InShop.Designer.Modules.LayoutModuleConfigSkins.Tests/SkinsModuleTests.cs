@@ -65,16 +65,23 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Tests
 			int schema = db.Insert("INSERT INTO [Schema] (intIDISObject, strName, strDirectory, strLayoutIdentifiers, strPossibleSchemata, intSelectedLayout) VALUES ("
 				+ schemaObject + ", 'base', 'base', '0', 'layout.css', 0)");
 			db.Insert("INSERT INTO SchemaForTemplateSet (intIDTemplateSet, intIDSchema) VALUES (" + templateSet + ", " + schema + ")");
+			int greenObject = db.Insert("INSERT INTO ISObject (strTextID, bitBuiltIn) VALUES ('green', 1)");
+			int green = db.Insert("INSERT INTO [Schema] (intIDISObject, strName, strDirectory, strLayoutIdentifiers, strPossibleSchemata, intSelectedLayout) VALUES ("
+				+ greenObject + ", 'green', 'green', '0', 'layout.css', 0)");
+			db.Insert("INSERT INTO SchemaForTemplateSet (intIDTemplateSet, intIDSchema) VALUES (" + templateSet + ", " + green + ")");
 			int skinObject = db.Insert("INSERT INTO ISObject (strTextID, strUniqueID, bitBuiltIn) VALUES ('Factory', 'FACTORY', 1)");
 			int skin = db.Insert("INSERT INTO Skin (intIDISObject, strName, intIDTemplateSet, intIDDefaultTemplateSet, intIDSchema, intIDDefaultSchema) VALUES ("
 				+ skinObject + ", 'Factory', " + templateSet + ", " + templateSet + ", " + schema + ", " + schema + ")");
 			db.Insert("INSERT INTO SkinUsageCondition (intIDSkin, intIDProfile, bitIsDefault) VALUES (" + skin + ", " + profile + ", 1)");
 
 			SQLFileSystem files = new SQLFileSystem(designer.Infrastructure.DbEngine);
-			SQLFile file = files.CreateFile(SQLLevels.LevelDirectory, "base/layout.css".GetHashCodeInvariant());
-			file.OriginalFileName = "layout";
-			file.OriginalExtension = ".css";
-			file.AssignDataFromArray(Encoding.UTF8.GetBytes(OriginalCss));
+			foreach (string path in new string[] { "base/layout.css", "green/layout.css" })
+			{
+				SQLFile file = files.CreateFile(SQLLevels.LevelDirectory, path.GetHashCodeInvariant());
+				file.OriginalFileName = "layout";
+				file.OriginalExtension = ".css";
+				file.AssignDataFromArray(Encoding.UTF8.GetBytes(OriginalCss));
+			}
 			files.ApplyChanges();
 		}
 
@@ -107,6 +114,10 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Tests
 				host.Show();
 			}
 			designer.Manager.ShowModule(SkinsModuleId, item);
+			// ModuleManager shows its current module again without creating it: after a test closed it, it is
+			// created as ShowModule creates it
+			if (designer.Manager.GetModuleInfo(SkinsModuleId).ModuleInstance == null)
+				designer.Manager.CreateModuleInstance(SkinsModuleId, true);
 			ModuleControl control = (ModuleControl)designer.Manager.GetModuleInfo(SkinsModuleId).ModuleInstance.ClientInstance;
 			if (control.Parent == null) designer.Manager.ToolStripContainer.ContentPanel.Controls.Add(control);
 			pump();
@@ -162,6 +173,37 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Tests
 				if (form == null && DateTime.Now < deadline) return;
 				timer.Dispose();
 				if (form != null) action(form);
+			};
+			timer.Start();
+			return timer;
+		}
+
+		/// <summary>
+		/// Answers the next name queries one after another with the texts, null for Cancel.
+		/// </summary>
+		private static Timer answerInputQueries(params string[] texts)
+		{
+			Timer timer = new Timer { Interval = 50 };
+			DateTime deadline = DateTime.Now.AddSeconds(20);
+			int next = 0;
+			Form answered = null;
+			timer.Tick += (sender, e) =>
+			{
+				InputQueryForm query = Application.OpenForms.OfType<InputQueryForm>().FirstOrDefault(f => f.Visible && f != answered);
+				if (query == null)
+				{
+					if (DateTime.Now > deadline) timer.Dispose();
+					return;
+				}
+				answered = query;
+				string text = texts[next++];
+				if (text == null) query.ButtonCancel.PerformClick();
+				else
+				{
+					query.LabeledEdit.Text = text;
+					query.ButtonOK.PerformClick();
+				}
+				if (next == texts.Length) timer.Dispose();
 			};
 			timer.Start();
 			return timer;
@@ -231,6 +273,83 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Tests
 			finally
 			{
 				closeModule();
+			}
+		}
+
+		[Fact]
+		public void ACopyOfASkinNeedsANameNoOtherSkinHas()
+		{
+			ModuleControl module = openModule();
+			try
+			{
+				ListBox skins = field<ListBox>(module, "lbSkins");
+				int count = skins.Items.Count;
+				// an empty name and the name of the factory skin are asked again, then the copy is cancelled
+				answerInputQueries("", "Factory", null);
+				field<ToolStripButton>(module, "tsCloneSkin").PerformClick();
+				pump();
+				Assert.Equal(count, skins.Items.Count);
+				Assert.Equal(count, Convert.ToInt32(designer.Infrastructure.DbEngine.ExecuteScalar(CommandType.Text, "SELECT COUNT(*) FROM Skin")));
+
+				answerInputQueries("Factory", "Můj vzhled");
+				field<ToolStripButton>(module, "tsCloneSkin").PerformClick();
+				pump();
+				Assert.Equal(count + 1, skins.Items.Count);
+				Quaretix.InShop.LayoutModule.Skin copy = (Quaretix.InShop.LayoutModule.Skin)skins.Items[count];
+				Assert.Equal("Můj vzhled", copy.TextID);
+				Assert.Equal("Můj vzhled", Convert.ToString(designer.Infrastructure.DbEngine.ExecuteScalar(CommandType.Text,
+					"SELECT O.strTextID FROM Skin S INNER JOIN ISObject O ON O.intIDISObject = S.intIDISObject WHERE S.intIDSkin = " + copy.IDSkin)));
+			}
+			finally
+			{
+				closeModule();
+			}
+		}
+
+		[Fact]
+		public void WithoutTheRightToChangeSettingsTheSkinsAreShownButNotSaved()
+		{
+			BusinessCore core = designer.Infrastructure.BusinessCore;
+			Account viewer = core.CreateAccount();
+			viewer.Username = "skinviewer";
+			viewer.Password = "S3cret-pass";
+			viewer.IDRole = (int)EnumRole.Customer;
+			viewer.Save();
+			designer.Infrastructure.DbEngine.ExecuteNonQuery(CommandType.Text, "INSERT INTO AccountRight (intIDAccount, strFunctionClass) VALUES (@id, 'MANAGER.SETTING')",
+				new SqlParameter("@id", viewer.IDAccount));
+			designer.Infrastructure.Session = core.Login("skinviewer", "S3cret-pass");
+			try
+			{
+				ModuleControl module = openModule();
+				try
+				{
+					Assert.True(module.ReadOnly);
+					Assert.False(field<ToolStripButton>(module, "btnSave").Available);
+					Assert.False(field<ToolStripButton>(module, "tsCloneSkin").Available);
+					Assert.False(field<ToolStripButton>(module, "tsDeleteSkin").Available);
+					Assert.False(field<Button>(module, "tsCloneSchema").Visible);
+					Assert.False(field<TabPage>(module, "tpSkinUsageCondition").Enabled);
+
+					// another schema chosen for the skin is not saved
+					ListBox skins = field<ListBox>(module, "lbSkins");
+					Quaretix.InShop.LayoutModule.Skin skin = (Quaretix.InShop.LayoutModule.Skin)skins.SelectedItem;
+					object schemaBefore = designer.Infrastructure.DbEngine.ExecuteScalar(CommandType.Text, "SELECT intIDSchema FROM Skin WHERE intIDSkin = " + skin.IDSkin);
+					ComboBox schemata = field<ComboBox>(module, "cbSchemata");
+					schemata.SelectedIndex = schemata.SelectedIndex == 0 ? 1 : 0;
+					pump();
+					module.SaveSettings(false);
+					Assert.Equal(schemaBefore, designer.Infrastructure.DbEngine.ExecuteScalar(CommandType.Text, "SELECT intIDSchema FROM Skin WHERE intIDSkin = " + skin.IDSkin));
+				}
+				finally
+				{
+					closeModule();
+				}
+			}
+			finally
+			{
+				// the administrator of the fixture logged in again
+				designer.Infrastructure.Session = core.Login("admin", "S3cret-pass");
+				designer.Infrastructure.Session.UserNest = core.GetNest("Server");
 			}
 		}
 	}

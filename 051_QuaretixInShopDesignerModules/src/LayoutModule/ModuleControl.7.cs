@@ -495,6 +495,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                         sk.DefaultSchema = ((lbSkins.SelectedItem as Skin).DefaultSchema as Schema);
                         sk.DefaultTemplateSet = ((lbSkins.SelectedItem as Skin).DefaultTemplateSet as TemplateSet);
                         sk.TextID = s;
+                        sk.Name = s;
                         sk.Save();
                         // The Tag is set after Save and before the skin is added to the list.
                         sk.Tag = 0;
