@@ -82,5 +82,4 @@ namespace Quaretix.InShop.Utils.PreviewMsgParser { }
 namespace Quaretix.InShop.Utils.SharedObjects { }
 namespace Quaretix.InShop.Utils.SharedUtils { }
 namespace Quaretix.InShop.WizardModule { }
-namespace Quaretix.InShop.Designer.Modules.WizardModule { }
 namespace Quaretix.InShop.Dialogs.WebObjects.Attributes.Generic { }

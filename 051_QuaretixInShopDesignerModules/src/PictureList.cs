@@ -31,6 +31,7 @@ using PKPopup = Quaretix.InShop.Designer.GUI.Components.PKPopup;
 using ImageSelector = Quaretix.InShop.Designer.ImageSelector.ImageSelector;
 using Image = Quaretix.InShop.LayoutModule.Image;
 using Quaretix.InShop.Designer.Modules.LayoutModule;
+using InstanceInfo = Quaretix.InShop.Designer.Modules.LayoutModule.InstanceInfo;
 using Quaretix.InShop.Designer.Modules.Properties;
 
 namespace Quaretix.InShop.Designer.Modules {

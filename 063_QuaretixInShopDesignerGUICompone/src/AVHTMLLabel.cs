@@ -83,6 +83,24 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		public bool WordBreakingEnabled { get { return wordBreakingEnabled; } set { wordBreakingEnabled = value; contentChanged(); } }
 
 		/// <summary>
+		/// Nastaveni, ktera popisku davaji soubory navrhare (editor pisma modulu vzhledu): obtekani objektu, zvyrazneni
+		/// obrazku pod mysi, vyska vodorovne cary a zkraceni textu tremi teckami. Popisek je uchovava; kresli obrazky bez
+		/// zvyrazneni, text neobteka objekty a cara &lt;hr&gt; ma svou vysku.
+		/// </summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public object FloatAroundRegions { get; set; }
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public object ObjectsToFloatAround { get; set; }
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public object Owner { get; set; }
+		public bool AutoEllipsis { get; set; }
+		public float HorizontalLineHeight { get; set; }
+		public bool Hovering { get; set; }
+		public Color ImageHoverColor { get; set; }
+		public bool ImageHoverEnabled { get; set; }
+		public float ImageHoverPercent { get; set; }
+
+		/// <summary>
 		/// Mezera pod odstavcem (&lt;/p&gt;, &lt;/h1&gt;) v pixelech.
 		/// </summary>
 		public float DefaultParagraphBottomMargin { get { return defaultParagraphBottomMargin; } set { defaultParagraphBottomMargin = value; contentChanged(); } }

@@ -26,7 +26,8 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Tests
 		private static readonly Guid SkinsModuleId = new Guid("{4DA283AF-F7F1-4445-868B-40DFC243E9EF}");
 		private const string OriginalCss = "/*<?xml version=\"1.0\" encoding=\"UTF-8\"?><css><levels><level name=\"Header\" description=\"Header\"><elements>"
 			+ "<element name=\"Background\" description=\"Header background\" stylename=\".header\" elementname=\"background-color\" defaultvalue=\"#ffffff\" mode=\"1\" />"
-			+ "</elements></level></levels></css>*/\nbody { color: #000000; }\n.header { background-color: #ffffff; }\n";
+			+ "<element name=\"Font\" description=\"Header font\" stylename=\".header\" elementname=\"font-family\" defaultvalue=\"Arial\" mode=\"1\" />"
+			+ "</elements></level></levels></css>*/\nbody { color: #000000; }\n.header { background-color: #ffffff; font-family: Arial; }\n";
 
 		private readonly DesignerFixture designer;
 		private static bool shopPrepared;
@@ -257,6 +258,15 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Tests
 				editor.Value = "#ff0000";
 				editor.SaveData();
 				Assert.Equal("#f00", module.Parser.GetElementData(".header", "background-color"));
+
+				// the font element gets the font-family editor, whose "add font" opens the web-font wizard
+				levels.SelectedNode = levels.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Font");
+				pump();
+				FontFamilySelect fonts = field<Panel>(module, "pnlElementSettingsClientArea").Controls.OfType<FontFamilySelect>().Single(c => c.Visible);
+				NewWebfontFamilyForm wizard = null;
+				whenShown(f => f is NewWebfontFamilyForm, f => { wizard = (NewWebfontFamilyForm)f; f.DialogResult = DialogResult.Cancel; });
+				((Button)typeof(FontFamilySelect).GetField("btnAddFont", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(fonts)).PerformClick();
+				Assert.NotNull(wizard);
 
 				ToolStripButton save = field<ToolStripButton>(module, "btnSave");
 				Assert.True(save.Enabled);

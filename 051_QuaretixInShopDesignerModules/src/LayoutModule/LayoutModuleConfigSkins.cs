@@ -64,6 +64,12 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             InstanceInfo.Infrastructure = infrastructure;
             InstanceInfo.Invoker = invoker;
             InstanceInfo.ModuleInstance = moduleInstance;
+
+            // The web-font wizard stands on the wizard framework of 085, which reads the Designer
+            // through the wizard module's InstanceInfo; only the wizard module sets it, and that
+            // module is not built, so this module hands over its infrastructure if none is set.
+            if (Quaretix.InShop.Designer.Modules.WizardModule.InstanceInfo.Infrastructure == null)
+                Quaretix.InShop.Designer.Modules.WizardModule.InstanceInfo.Infrastructure = infrastructure;
         }
 
         public void CreateMenuItems(Quaretix.InShop.Designer.Modules.Menu.MenuItems menuItems)
