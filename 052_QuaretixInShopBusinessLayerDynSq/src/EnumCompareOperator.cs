@@ -41,7 +41,13 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         GreaterThanOrEquals = HIGHEREQUAL,
         NotEqualOperator = NONEQUAL,
         EmptyOperator = ISNULL,
-        NotLikeOperator = NOTLIKE
+        NotLikeOperator = NOTLIKE,
+
+        // names the shop modules (enquiry, auctions) use for the same operators
+        Equal = ISEQUAL,
+        EcoEqual = ISEQUAL,
+        Is = ISEQUAL,
+        IsNotNull = ISNOTNULL
     }
 
     /// <summary>
@@ -59,7 +65,10 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         /// <summary>
         /// Negated OR: true when none of the children holds, written as "(NOT (a OR b))".
         /// </summary>
-        NotOR = 6
+        NotOR = 6,
+
+        // name the auctions module uses
+        EboOr = OR
     }
 
     public enum EnumProcedureType

@@ -24,6 +24,7 @@ namespace Quaretix.InShop.BusinessLayer
 		public DateTime ChangedOn = DBEngine.DATETIME_NULL_VALUE;
 		public DateTime ServerUpdating = DBEngine.DATETIME_NULL_VALUE;
 		public bool BuiltIn = false;
+		public int IDNest = int.MinValue;
 
 		public override int GetPrimaryKey() { return IDISObject; }
 
