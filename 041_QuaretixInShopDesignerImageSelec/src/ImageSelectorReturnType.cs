@@ -12,6 +12,8 @@ namespace Quaretix.InShop.Designer.ImageSelector
     // names the skin module (051) uses for the choices above: a new picture from a file, a picture at a web address
     NewImage = FileName,
     File = FileName,
-    NewExternalImage = URL
+    NewExternalImage = URL,
+    // name the category editor (078) uses for a local file
+    LocalImage = FileName
   }
 }

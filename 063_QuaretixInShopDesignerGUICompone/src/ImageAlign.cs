@@ -14,6 +14,8 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		BottomRight,
 		/// <summary>Obrazek vyplni cely panel se zachovanim pomeru stran (presah se orizne).</summary>
 		Cover,
+		// name the category detail (078) uses
+		TOPLEFT = TopLeft,
 		/// <summary>
 		/// Vlevo nahore (jmeno z navrhare panelu 096).
 		/// </summary>
