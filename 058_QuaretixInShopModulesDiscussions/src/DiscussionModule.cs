@@ -24,9 +24,9 @@ using Quaretix.InShop.Misc.Exceptions.Users;
 using Quaretix.InShop.Misc.Exceptions.StoreProduct;
 
 using Quaretix.InShop.Misc.General;
-using Quaretix.InShop.Misc.General.SafeHtml;
+using static Quaretix.InShop.Misc.General.SafeHtml;
 
-using Quaretix.InShop.Misc.GlobalConstants;
+using static Quaretix.InShop.Misc.GlobalConstants;
 using Quaretix.InShop.Utils.JSON;
 
 using Quaretix.InShop.ShopManager;
@@ -699,7 +699,7 @@ namespace Quaretix.InShop.Modules.Discussions
 			if(parameters == null) throw new EAttributesMissing("Recaptcha Parameters empty");
 			if(string.IsNullOrEmpty(parameters.privateKey)) throw new EAttributesMissing("Recaptcha PrivateKey missing");
 
-			string url = "https://www.google.com/recaptcha/api/siteverify";
+			string url = WebConfigurationManager.AppSettings["GoogleRecaptcha.VerifyUrl"] ?? "https://www.google.com/recaptcha/api/siteverify";
 			String parms = string.Format("secret={0}&remoteip={1}&response={2}", HttpUtility.UrlEncode(parameters.privateKey), HttpUtility.UrlEncode(parameters.clientIP), HttpUtility.UrlEncode(parameters.response));
 			byte[] encodedPost = System.Text.Encoding.ASCII.GetBytes(parms);
 
@@ -1230,7 +1230,7 @@ namespace Quaretix.InShop.Modules.Discussions
 		{
 			if(!parameters.ContainsKey("path"))
 			{
-				parameters["path"] = "~/admin/pages/admindiscitem.ascx";
+				parameters["path"] = "~/admin/pages/AdminDiscItem.ascx";
 			}
 			return GetDiscussions(parameters);
 		}
@@ -1420,7 +1420,7 @@ namespace Quaretix.InShop.Modules.Discussions
 		{
 			if(!parameters.ContainsKey("path"))
 			{
-				parameters["path"] = "~/admin/pages/adminreply.ascx";
+				parameters["path"] = "~/admin/pages/AdminReply.ascx";
 			}
 			return ShowDiscForm(parameters);
 		}
@@ -1429,7 +1429,7 @@ namespace Quaretix.InShop.Modules.Discussions
 		{
 			if(!parameters.ContainsKey("path"))
 			{
-				parameters["path"] = "~/admin/pages/adminratingreply.ascx";
+				parameters["path"] = "~/admin/pages/AdminRatingReply.ascx";
 			}
 			return ShowDiscForm(parameters);
 		}

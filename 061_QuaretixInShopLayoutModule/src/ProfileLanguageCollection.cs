@@ -26,5 +26,16 @@ namespace Quaretix.InShop.LayoutModule
                     return this[i];
             return null;
         }
+
+        /// <summary>
+        /// Vychozi jazyk profilu (polozka s IsDefault), jinak null.
+        /// </summary>
+        public ProfileLanguage FindDefaultInProfile()
+        {
+            for (int i = 0; i < Count; i++)
+                if (this[i].IsDefault)
+                    return this[i];
+            return null;
+        }
     }
 }

@@ -1,7 +1,11 @@
 // Part of the stand-in for the shop's web services (stubs/ShopWebServices): the shop's dashboard service
-// (/inshop/webservices/DashBoardServices.asmx) as the Designer's home page (114) calls it. It answers from what the
-// exchange service keeps in the data folder (store/, see ExchangeService):
-//   SimpleLogin                  the exchange account (RequestResult; a wrong one is refused in the result)
+// (/inshop/webservices/dashboardservices.asmx) as the Designer's configuration parameters editor (104) and home page (114)
+// call it, answered from its data folder:
+//   SimpleLogin                  the exchange account (the session rides on the cookie; a wrong one is refused in the
+//                                result)
+//   GetLastISObjectChange        the time an object last changed on the server, from dashboard/changes.txt: one line per
+//                                object, "<UniqueID><TAB><time, ISO 8601>"; an object not listed is unknown (Result false)
+// and from what the exchange service keeps in the data folder (store/, see ExchangeService):
 //   GetLastAgendChange           per agenda: ORDERS and CUSTOMERS are changed while their object files (ORDER.xml,
 //                                CUSTOMER.xml) wait in store/ for a download, CATALOGUE when store/PRODUCT.xml was
 //                                uploaded; the others have no changes
@@ -24,21 +28,24 @@ namespace Stubs.ShopWebServices
 {
 	public class DashBoardService : SoapService
 	{
-		public const string ServicePath = "/inshop/webservices/DashBoardServices.asmx";
+		public const string ServicePath = "/inshop/webservices/dashboardservices.asmx";
 
 		private static readonly int[] UnexecutedStates = { 1, 4, 5, 6, 9 };
 		private const int CanceledState = 2;
 
+		private readonly string _dataDir;
 		private readonly string _store;
 		private readonly string _user;
 		private readonly string _password;
 
 		public DashBoardService(string dataDir, string user, string password) : base(ServicePath, "http://www.inshop.cz/")
 		{
+			_dataDir = dataDir;
 			_store = Path.Combine(dataDir, "store");
 			_user = user;
 			_password = password;
 			Operations["SimpleLogin"] = SimpleLogin;
+			Operations["GetLastISObjectChange"] = GetLastISObjectChange;
 			Operations["GetLastAgendChange"] = r => { LoggedIn(r); return AgendChanges(r.Text("agends")); };
 			Operations["GetOrderDashBoardState"] = r => { LoggedIn(r); return OrdersState(); };
 			Operations["GetEETStatus"] = r => { LoggedIn(r); return Ok().Add("Status", "DEACTIVATED"); };
@@ -53,9 +60,8 @@ namespace Stubs.ShopWebServices
 		private object SimpleLogin(SoapRequest request)
 		{
 			if (request.Text("user") != _user || request.Text("password") != _password)
-				return new SoapResult().Add("Result", false).Add("ErrorType", "EInvalidPassword").Add("Error", "Wrong user or password.");
+				return new SoapResult().Add("Result", false).Add("ErrorType", "ELoginFailed").Add("Error", "Login failed.");
 			request.SessionState["user"] = _user;
-			request.SessionState["nest"] = request.Text("nestID");
 			return Ok();
 		}
 
@@ -63,6 +69,22 @@ namespace Stubs.ShopWebServices
 		{
 			if (!request.SessionState.ContainsKey("user"))
 				throw new SoapFaultException("EUserNotLogin: the user is not logged in.");
+		}
+
+		private object GetLastISObjectChange(SoapRequest request)
+		{
+			LoggedIn(request);
+			string file = Path.Combine(Path.Combine(_dataDir, "dashboard"), "changes.txt");
+			if (File.Exists(file))
+				foreach (string line in File.ReadAllLines(file))
+				{
+					string[] parts = line.Split('\t');
+					if (parts.Length == 2 && string.Compare(parts[0], request.Text("uniqueID"), true) == 0)
+						return new SoapResult().Add("Result", true).Add("ErrorType", "").Add("Error", "")
+							.Add("LastChange", DateTime.Parse(parts[1], CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind));
+				}
+			return new SoapResult().Add("Result", false).Add("ErrorType", "EObjectNotFound").Add("Error", "Object " + request.Text("uniqueID") + " is unknown.")
+				.Add("LastChange", DateTime.MinValue);
 		}
 
 		private string StoreFile(string name)

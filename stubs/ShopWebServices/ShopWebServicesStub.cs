@@ -4,7 +4,7 @@
 // (exchange.asmx), LoyaltyService (LoyaltyService.asmx), AresService (Ares.asmx, the company register), NewsService
 // (newsservice.asmx), MailService and EsClearLogService (ConnectorSupportServices.cs), AukroService (AukroService3.asmx,
 // the relay to the auction portal), WebAdminService (webadmin.asmx), HeurekaService (heurekaservice.asmx), DashBoardService
-// (DashBoardServices.asmx), MessengerService (the vendor's messenger,
+// (dashboardservices.asmx), MessengerService (the vendor's messenger,
 // /managermessenger/GetMessage.asmx). A later part adds the methods it calls to a service (Operations["Name"] =
 // handler) or a new SoapService to Main.
 // Start: mono ShopWebServicesStub.exe <port> <data folder> <exchange user>:<password>

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Data;
 using System.IO;
 using System.Web.Hosting;
+using System.Xml.Linq;
 using Quaretix.inShop.DatabaseLayer.DBEngine;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DatabaseLayer;
@@ -27,7 +28,15 @@ namespace Quaretix.InShop.ShopManager.Tests
 		public readonly SiteHost Site;
 		public readonly int IDFoto, IDKompakty, IDKnihy;
 
-		public ShopSiteFixture()
+		public ShopSiteFixture() : this(null)
+		{
+		}
+
+		/// <summary>
+		/// The same with the site's application settings (web.config appSettings) given, as the site reads them when
+		/// it starts.
+		/// </summary>
+		protected ShopSiteFixture(IDictionary appSettings)
 		{
 			ConnectionString = ShopTestDatabase.Create("ShopSiteTest_");
 			string output = Path.GetDirectoryName(typeof(ShopSiteFixture).Assembly.Location);
@@ -60,17 +69,17 @@ namespace Quaretix.InShop.ShopManager.Tests
 			guest.Password = "guest";
 			guest.IDRole = (int)EnumRole.Customer;
 			guest.Save();
-			Level foto = newLevel(core.GetLevelRoot(), "Foto");
-			Level kompakty = newLevel(foto, "Kompakty");
-			Level knihy = newLevel(core.GetLevelRoot(), "Knihy");
+			Level foto = ShopTestSite.NewLevel(core.GetLevelRoot(), "Foto");
+			Level kompakty = ShopTestSite.NewLevel(foto, "Kompakty");
+			Level knihy = ShopTestSite.NewLevel(core.GetLevelRoot(), "Knihy");
 			IDFoto = foto.IDLevel;
 			IDKompakty = kompakty.IDLevel;
 			IDKnihy = knihy.IDLevel;
-			newProduct(core, kompakty, "CAM-1", "Fotoaparát");
-			newProduct(core, kompakty, "CAM-2", "Kompakt");
+			ShopTestSite.NewProduct(core, kompakty, "CAM-1", "Fotoaparát");
+			ShopTestSite.NewProduct(core, kompakty, "CAM-2", "Kompakt");
 
 			SiteFolder = Path.Combine(Path.GetTempPath(), "shopsite-" + Guid.NewGuid().ToString("N").Substring(0, 8));
-			copyFolder(Path.Combine(output, "Site"), SiteFolder);
+			ShopTestSite.CopyFolder(Path.Combine(output, "Site"), SiteFolder);
 			string bin = Path.Combine(SiteFolder, "bin");
 			Directory.CreateDirectory(Path.Combine(bin, "Modules"));
 			foreach (string file in Directory.GetFiles(output))
@@ -81,13 +90,19 @@ namespace Quaretix.InShop.ShopManager.Tests
 				else if (name.EndsWith(".dll") || name.EndsWith(".exe") || name.EndsWith(".pdb") || name.EndsWith(".mdb"))
 					File.Copy(file, Path.Combine(bin, name));
 			}
-			copyFolder(Path.Combine(output, "BusinessConfig"), Path.Combine(bin, "BusinessConfig"));
+			ShopTestSite.CopyFolder(Path.Combine(output, "BusinessConfig"), Path.Combine(bin, "BusinessConfig"));
 			Directory.CreateDirectory(Path.Combine(bin, "config"));
-			string config = File.ReadAllText(Path.Combine(output, "config", "config.xml"));
-			int from = config.IndexOf("<Value Key=\"SqlConnectionString\">") + "<Value Key=\"SqlConnectionString\">".Length;
-			int to = config.IndexOf("</Value>", from);
-			config = config.Substring(0, from) + System.Security.SecurityElement.Escape(ConnectionString) + config.Substring(to);
-			File.WriteAllText(Path.Combine(bin, "config", "config.xml"), config);
+			ShopTestSite.WriteConfig(Path.Combine(output, "config", "config.xml"), Path.Combine(bin, "config", "config.xml"), ConnectionString);
+
+			if (appSettings != null)
+			{
+				XDocument webConfig = XDocument.Load(Path.Combine(SiteFolder, "web.config"));
+				XElement settings = new XElement("appSettings");
+				foreach (DictionaryEntry setting in appSettings)
+					settings.Add(new XElement("add", new XAttribute("key", setting.Key), new XAttribute("value", setting.Value)));
+				webConfig.Root.AddFirst(settings);
+				webConfig.Save(Path.Combine(SiteFolder, "web.config"));
+			}
 
 			// Mono's ASP.NET restarts the application when it sees the files just copied change: the test site
 			// watches no files.
@@ -110,32 +125,6 @@ namespace Quaretix.InShop.ShopManager.Tests
 			Hashtable settings = new Hashtable();
 			settings.Add("ConfigPath", configPath);
 			return new BusinessCore(db, new LogObject(), new CacheManager("CacheEmpty", "CacheInMemoryBase"), settings);
-		}
-
-		private static Level newLevel(Level parent, string name)
-		{
-			Level level = parent.CreateSubLevel();
-			level.Name = name;
-			level.Save();
-			return level;
-		}
-
-		private static void newProduct(BusinessCore core, Level level, string code, string name)
-		{
-			Product product = new Product(core);
-			product.CatalogueNumber = code;
-			product.Name = name;
-			product.AddNewLevel(level);
-			product.Save();
-		}
-
-		private static void copyFolder(string from, string to)
-		{
-			Directory.CreateDirectory(to);
-			foreach (string file in Directory.GetFiles(from))
-				File.Copy(file, Path.Combine(to, Path.GetFileName(file)), true);
-			foreach (string dir in Directory.GetDirectories(from))
-				copyFolder(dir, Path.Combine(to, Path.GetFileName(dir)));
 		}
 
 		/// <summary>
