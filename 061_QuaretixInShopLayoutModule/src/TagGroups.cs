@@ -120,12 +120,11 @@ namespace Quaretix.InShop.LayoutModule
         public int IDNest { get; private set; } = int.MinValue;
 
         /// <summary>
-        /// Skupina se uklada pred svymi tagy (doplni jim klic skupiny); nove ulozena skupina nacte
-        /// tagy pri dalsim cteni pod svym novym klicem.
+        /// Skupina se uklada pred svymi tagy (doplni jim klic skupiny); ulozene tagy zustavaji v Tags
+        /// (volajici s nimi dal pracuje, napr. nastavuje hodnoty a skupinu uklada znovu).
         /// </summary>
         protected override void SaveAttrs(bool CheckVersion)
         {
-            bool wasNew = IsNew;
             if (!IsSignedAsDeleted)
                 LastModification = DateTime.Now;
             base.SaveAttrs(CheckVersion);
@@ -135,8 +134,6 @@ namespace Quaretix.InShop.LayoutModule
                     if (_Tags[i].IDTagGroups == int.MinValue || _Tags[i].IDTagGroups == PrimaryKey)
                         _Tags[i].TagGroups = this;
                 _Tags.SaveCollection(CheckVersion);
-                if (wasNew)
-                    _Tags = null;
             }
         }
     }

@@ -329,6 +329,18 @@ namespace Quaretix.InShop.LayoutModule
         }
 
         /// <summary>
+        /// Se jmenem teto vlastnosti tagu nastavi jeji hodnotu v aktivnim profilu (SetValue(Value)),
+        /// jinak vlastnost objektu.
+        /// </summary>
+        public override void SetValue(string Name, object Value)
+        {
+            if (string.Compare(Name, this.Name, true) == 0)
+                SetValue(Value);
+            else
+                base.SetValue(Name, Value);
+        }
+
+        /// <summary>
         /// Jazykove hodnoty vlastnosti (pro profil a jazyk).
         /// </summary>
         public TagPropertyLangValueCollection TagPropertyLangValues

@@ -1,0 +1,50 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Windows.Forms;
+using Quaretix.InShop.BusinessLayer;
+using Xunit;
+
+namespace Quaretix.InShop.Designer.Modules.Tests
+{
+	/// <summary>
+	/// The Designer of ModulesFixture over the setup modules, with a login of an operator who holds only the given rights.
+	/// </summary>
+	public class SetupModulesFixture : ModulesFixture
+	{
+		/// <summary>Runs the action signed in as a new operator who has only the given rights.</summary>
+		public void AsOperatorWith(Action action, params string[] functions)
+		{
+			BusinessCore core = Infrastructure.BusinessCore;
+			Account user = core.CreateAccount();
+			user.Username = "op" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			user.Password = "Op3rator-pass";
+			user.IDRole = (int)EnumRole.Customer;
+			user.Save();
+			foreach (string function in functions)
+				core.DBEngineMod.ExecuteNonQuery(CommandType.Text, "INSERT INTO AccountRight (intIDAccount, strFunctionClass) VALUES (@id, @f)",
+					new SqlParameter("@id", user.IDAccount), new SqlParameter("@f", function));
+			core.Login(user.Username, "Op3rator-pass");
+			try
+			{
+				action();
+			}
+			finally
+			{
+				core.Login("admin", "S3cret-pass");
+			}
+		}
+
+		/// <summary>The item of the control's tool strips with the given name.</summary>
+		public static ToolStripItem Item(Control control, string name)
+		{
+			return Descendants(control).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).First(i => i.Name == name);
+		}
+	}
+
+	[CollectionDefinition("SetupModules")]
+	public class SetupModulesCollection : ICollectionFixture<SetupModulesFixture>
+	{
+	}
+}
