@@ -192,7 +192,7 @@ namespace PreviewModule
             string cassiniServer = String.Empty;
             try
             {
-                if (!File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\UltiDev\Cassini Web Server for ASP.NET 2.0\UltiDevCassinWebServer2.exe"))
+                if (!File.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), Path.Combine("UltiDev", Path.Combine("Cassini Web Server for ASP.NET 2.0", "UltiDevCassinWebServer2.exe")))))
                 {
                     cassiniServer = TryToFindCassini();
                     if (string.IsNullOrEmpty(cassiniServer))
@@ -217,15 +217,15 @@ namespace PreviewModule
                 }
                 else
                 {
-                    cassiniServer = Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles) + @"\UltiDev\Cassini Web Server for ASP.NET 2.0\UltiDevCassinWebServer2.exe";
+                    cassiniServer = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ProgramFiles), Path.Combine("UltiDev", Path.Combine("Cassini Web Server for ASP.NET 2.0", "UltiDevCassinWebServer2.exe")));
                 }
 
                 StringBuilder sb;
-                string registratorPath = Application.LocalUserAppDataPath + "\\LocalPreview" + "\\inshop\\Scripts";
+                string registratorPath = Path.Combine(Application.LocalUserAppDataPath, Path.Combine("LocalPreview", Path.Combine("inshop", "Scripts")));
 
                 // Registration needs Shop.aspx in the profile's Scripts folder, which the copy
                 // step provides.
-                if (File.Exists(registratorPath + @"\Shop.aspx")
+                if (File.Exists(Path.Combine(registratorPath, "Shop.aspx"))
                     && !string.IsNullOrEmpty(cassiniServer)
                     && File.Exists(cassiniServer))
                 {
@@ -447,7 +447,7 @@ namespace PreviewModule
                 configDir = curDir.Remove(curDir.LastIndexOf("bin")) + "config";
                 string configPath = Path.Combine(configDir, "config.xml");
 
-                path = Application.LocalUserAppDataPath + @"\LocalPreview\inshop\Layout\Pages\";
+                path = Path.Combine(Application.LocalUserAppDataPath, Path.Combine("LocalPreview", Path.Combine("inshop", Path.Combine("Layout", "Pages")))) + Path.DirectorySeparatorChar;
 
                 MainExchanger main = new MainExchanger(configPath,
                     InstanceInfo.Infrastructure.WarehouseIndex.ToString(),
@@ -482,7 +482,7 @@ namespace PreviewModule
                 // "C:\App\LocalPreview\inshop\bin". If either folder is missing, nothing is
                 // installed and nothing is reported.
                 configDir = curDir.Remove(curDir.LastIndexOf("bin")) + "config";
-                moduleDir = curDir.Remove(curDir.LastIndexOf("bin")) + "LocalPreview\\inshop\\bin";
+                moduleDir = curDir.Remove(curDir.LastIndexOf("bin")) + Path.Combine("LocalPreview", Path.Combine("inshop", "bin"));
                 // Used only in the error log.
                 sectionName = "Shop.Connection." + InstanceInfo.Infrastructure.WarehouseIndex.ToString();
 
@@ -491,7 +491,7 @@ namespace PreviewModule
                     InshopInstaller main = new InshopInstaller(InstanceInfo.Infrastructure.BusinessCore,configDir);
 
                     // Resolved relative to the current directory, e.g. "C:\App\bin\..\UpgradeDB".
-                    string upgradeDBDir = Path.Combine(Directory.GetCurrentDirectory(), "..\\UpgradeDB");
+                    string upgradeDBDir = Path.Combine(Directory.GetCurrentDirectory(), Path.Combine("..", "UpgradeDB"));
 
                     main.RegisterModules(moduleDir, upgradeDBDir);
                     main.InstallTemplates(configDir, upgradeDBDir);
@@ -538,7 +538,7 @@ namespace PreviewModule
                             }
                         }
                         //set cache directory
-                        string cacheDir = Application.LocalUserAppDataPath + "\\Cache\\";
+                        string cacheDir = Path.Combine(Application.LocalUserAppDataPath, "Cache") + Path.DirectorySeparatorChar;
                         if (nodeSection.Name == "Section" && ((XmlAttribute)nodeSection.Attributes.GetNamedItem("Name")).Value == "Shop.Cache")
                         {
                             foreach (XmlNode innerNode in nodeSection.ChildNodes)
@@ -565,8 +565,8 @@ namespace PreviewModule
                     }
                 }
 
-                string localConfigDir = Application.LocalUserAppDataPath + "\\LocalPreview";
-                string localConfigXmlPath = localConfigDir + "\\inshop\\Bin\\Config\\";
+                string localConfigDir = Path.Combine(Application.LocalUserAppDataPath, "LocalPreview");
+                string localConfigXmlPath = Path.Combine(localConfigDir, Path.Combine("inshop", Path.Combine("Bin", "Config"))) + Path.DirectorySeparatorChar;
                 if (File.Exists(localConfigXmlPath + "config.xml"))
                     File.Delete(localConfigXmlPath + "config.xml");
                 if (!Directory.Exists(localConfigXmlPath)) Directory.CreateDirectory(localConfigXmlPath);
@@ -586,14 +586,14 @@ namespace PreviewModule
             {
                 string directory = Directory.GetCurrentDirectory();
                 // Cuts at the last path separator instead: "C:\App\bin" gives "C:\App\LocalPreview".
-                string sourceDir = directory.Remove(directory.LastIndexOf(Path.DirectorySeparatorChar)) + @"\" + "LocalPreview";
+                string sourceDir = Path.Combine(directory.Remove(directory.LastIndexOf(Path.DirectorySeparatorChar)), "LocalPreview");
 
-                string targetDirUserApplicationData = Application.LocalUserAppDataPath + "\\LocalPreview";
+                string targetDirUserApplicationData = Path.Combine(Application.LocalUserAppDataPath, "LocalPreview");
                 CopyDirectory(sourceDir, targetDirUserApplicationData);
 
-                string configPath = directory.Remove(directory.LastIndexOf(Path.DirectorySeparatorChar)) + @"\" + "config" + @"\";
+                string configPath = Path.Combine(directory.Remove(directory.LastIndexOf(Path.DirectorySeparatorChar)), "config") + Path.DirectorySeparatorChar;
                
-                string localConfigPath = targetDirUserApplicationData + "\\inshop\\Bin\\Config\\";
+                string localConfigPath = Path.Combine(targetDirUserApplicationData, Path.Combine("inshop", Path.Combine("Bin", "Config"))) + Path.DirectorySeparatorChar;
                 if (!Directory.Exists(localConfigPath)) Directory.CreateDirectory(localConfigPath);
 
                 foreach (string name in CONFIG_FILES)
@@ -630,14 +630,14 @@ namespace PreviewModule
                 target.Create();
 
             FileInfo[] files = source.GetFiles();
-            for (int i = 0; i < files.Length; i++) File.Copy(files[i].FullName, target.FullName + @"\" + files[i].Name, true);
+            for (int i = 0; i < files.Length; i++) File.Copy(files[i].FullName, Path.Combine(target.FullName, files[i].Name), true);
 
             var subDirectories = source.GetDirectories();
             for (int subDirectoryCounter = 0; subDirectoryCounter < subDirectories.Length; subDirectoryCounter++)
             {
                 if (subDirectories[subDirectoryCounter].Name.Contains(".svn")) continue;
                 else
-                    CopyDirectory(subDirectories[subDirectoryCounter].FullName, target.FullName + @"\" + subDirectories[subDirectoryCounter].Name);
+                    CopyDirectory(subDirectories[subDirectoryCounter].FullName, Path.Combine(target.FullName, subDirectories[subDirectoryCounter].Name));
             }
         }
 
@@ -739,7 +739,7 @@ namespace PreviewModule
             {               
                 // Stored under the roaming ApplicationData folder, unlike the site files, which go
                 // to Application.LocalUserAppDataPath.
-                String settingsDir = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Quaretix InShop Manager\\";
+                String settingsDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Quaretix InShop Manager") + Path.DirectorySeparatorChar;
                 string path = settingsDir + "indexmht.mht";
 
                 Directory.CreateDirectory(settingsDir);
@@ -818,7 +818,7 @@ namespace PreviewModule
         {
             try
             {
-                String settingsDir = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Quaretix InShop Manager\\";
+                String settingsDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Quaretix InShop Manager") + Path.DirectorySeparatorChar;
                 string exeCassiniExplorerPath = settingsDir + "CassiniExplorerSetup.msi";
 
                 Directory.CreateDirectory(settingsDir);
@@ -855,7 +855,7 @@ namespace PreviewModule
         {
             try
             {
-                String settingsDir = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Quaretix InShop Manager\\";
+                String settingsDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Quaretix InShop Manager") + Path.DirectorySeparatorChar;
                 string exeCassiniServerPath = settingsDir + "CassiniServer2Setup.msi";
 
                 Directory.CreateDirectory(settingsDir);

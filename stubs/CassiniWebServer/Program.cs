@@ -143,7 +143,7 @@ namespace Stubs.CassiniWebServer
 					return;
 				}
 				Application application = start(appId, registered[1], registered[2]);
-				answer(context, 302, "", "http://localhost:" + application.Port + "/" + application.DefaultDocument);
+				answer(context, 302, "", "http://127.0.0.1:" + application.Port + "/" + application.DefaultDocument);
 			}
 			catch (Exception ex)
 			{
