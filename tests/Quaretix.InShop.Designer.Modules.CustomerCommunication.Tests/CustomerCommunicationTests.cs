@@ -59,7 +59,8 @@ namespace Quaretix.InShop.Designer.Modules.CustomerCommunication.Tests
 		private string SavedText(string identifier)
 		{
 			return Convert.ToString(designer.Infrastructure.DbEngine.ExecuteScalar(CommandType.Text,
-				"SELECT L.strText FROM UserLanguageText L INNER JOIN UserText T ON T.intIDUserText = L.intIDUserText WHERE T.strUserTextIdentifier = '" + identifier + "'"));
+				"SELECT L.strText FROM UserLanguageText L INNER JOIN UserText T ON T.intIDUserText = L.intIDUserText WHERE T.strUserTextIdentifier = @identifier",
+				new System.Data.SqlClient.SqlParameter("@identifier", identifier)));
 		}
 
 		[Fact]
