@@ -28,6 +28,7 @@ namespace Quaretix.InShop.Designer.Modules.Mailing
 
         public void InitInfrastructure( DesignerInfrastructure infrastructure, IDesignerModule moduleInstance, InterModuleMethodInvoker invoker) {
 			InstanceInfo.Infrastructure = infrastructure;
+			Exchange.InstanceInfo.Infrastructure = infrastructure;
 			InstanceInfo.Invoker = invoker;
 			InstanceInfo.ModuleInstance = moduleInstance;
 		}

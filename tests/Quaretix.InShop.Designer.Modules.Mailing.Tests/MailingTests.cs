@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.Misc.Configuration;
 using Quaretix.InShop.Designer.Modules.Menu;
 using Quaretix.InShop.Designer.Modules.Tests;
 using Stubs.ShopWebServices;
@@ -12,8 +16,9 @@ using static Quaretix.InShop.Designer.Modules.Tests.DesignerWindow;
 namespace Quaretix.InShop.Designer.Modules.Mailing.Tests
 {
 	/// <summary>
-	/// The Mailing module (092) as the Designer shows it through its tree item: the newsletter addresses registered
-	/// without an account, cancelled through the shop's newsservice.asmx.
+	/// The Mailing module (092) as the Designer shows it through its tree item: a new mailing sent by the shop through
+	/// the exchange (ExchangeForm with DataExchange.exe's client control and 093's preview, the shop's exchange.asmx),
+	/// the newsletter addresses registered without an account, cancelled through the shop's newsservice.asmx.
 	/// </summary>
 	[Collection("Designer")]
 	public class MailingTests : IDisposable
@@ -30,13 +35,17 @@ namespace Quaretix.InShop.Designer.Modules.Mailing.Tests
 			Directory.CreateDirectory(data);
 			File.WriteAllText(Path.Combine(data, "news.xml"), "<news><email address=\"jana@example.cz\" added=\"2024-03-01T10:00:00\" />"
 				+ "<email address=\"petr@example.cz\" added=\"2024-03-02T10:00:00\" confirmed=\"2024-03-02T11:00:00\" /></news>");
-			shop = ShopStandIn.Start(designer, new Stubs.ShopWebServices.NewsService(data, "exchange", "vymena"));
+			shop = ShopStandIn.Start(designer, new Stubs.ShopWebServices.NewsService(data, "exchange", "vymena"), new ExchangeService(data, "exchange", "vymena"));
+			// an account group to send to (there before the module lists the groups)
+			if (designer.Infrastructure.BusinessCore.GetAccountGroups().Count == 0)
+				new AccountGroup(designer.Infrastructure.BusinessCore) { Name = "Stálí zákazníci" }.Save();
 		}
 
 		public void Dispose()
 		{
 			CloseForms();
 			shop.Dispose();
+			Directory.Delete(data, true);
 		}
 
 		private ModuleControl ShownModule()
@@ -63,6 +72,91 @@ namespace Quaretix.InShop.Designer.Modules.Mailing.Tests
 					query.ButtonOK.PerformClick();
 				}
 			}).Skip(1).ToList();
+		}
+
+		/// <summary>
+		/// The Designer's config file as the exchange (ExchangeForm) reads it again: the shop database and the shop's
+		/// services started above. Returns the file where the shop logs the server commands it runs.
+		/// </summary>
+		private string ExchangeConfigured()
+		{
+			SqlConnectionStringBuilder server = new SqlConnectionStringBuilder(Environment.GetEnvironmentVariable("SHOP_TEST_CONNECTION"));
+			ConfigManager config = designer.Infrastructure.ConfigManager;
+			config.WriteValue("Shop.Directories.BusinessCore", "Config", Path.Combine(DesignerFixture.Bin, "BusinessConfig"));
+			config.WriteValue("Shop.Cache", "DiskImplementationName", "CacheInFileBlocks");
+			config.WriteValue("Shop.Cache", "MemoryImplementationName", "CacheInMemoryBase");
+			config.WriteValue("Shop.DatabaseLayer.Config", "CSCount", "1");
+			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "CS", "Data Source=%SQLSERVER%;Initial Catalog=%DATABASENAME%;User ID=%UID%;Password=%PWD%");
+			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "UID", server.UserID);
+			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "PWD", server.Password);
+			Directory.CreateDirectory(Path.Combine(data, "Config"));
+			config.SaveConfig(Path.Combine(data, "Config", "config.xml"));
+			designer.Infrastructure.DesignerPaths.Config = data;
+			designer.Infrastructure.DesignerPaths.LocalUser = data;
+			return Path.Combine(data, "commands.log");
+		}
+
+		/// <summary>
+		/// Sends a new mailing with the module's Send button: the question is answered Yes, the mailing preview with
+		/// the given button, the result is read and closed. Returns the windows seen.
+		/// </summary>
+		private List<string> Sending(ModuleControl module, DialogResult preview)
+		{
+			bool finished = false;
+			return WithModals(() =>
+			{
+				Find<Button>(module, "bSend").PerformClick();
+				for (DateTime deadline = DateTime.Now.AddSeconds(40); !finished && DateTime.Now < deadline; )
+				{
+					Application.DoEvents();
+					Thread.Sleep(20);
+				}
+			}, top =>
+			{
+				if (top is Quaretix.InShop.DataExchange.MailingPreviewForm)
+					top.DialogResult = preview;
+				else
+				{
+					finished = top.Text == designer.Infrastructure.LanguageManager.GetString(2211);
+					top.DialogResult = DialogResult.Yes;
+				}
+			});
+		}
+
+		[Fact]
+		public void NewMailingToTheChosenGroupIsSentByTheShopAfterItsPreview()
+		{
+			string commands = ExchangeConfigured();
+			ModuleControl module = ShownModule();
+			Find<CheckBox>(module, "chbWithPersonalisation").Checked = true;
+			Find<RadioButton>(module, "rbSendSelectedCustomers").Checked = true;
+			CheckedListBox groups = Find<CheckedListBox>(module, "chbGroups");
+			groups.SetItemChecked(0, true);
+
+			List<string> seen = Sending(module, DialogResult.OK);
+
+			// the question, the preview, the result
+			Assert.Equal(3, seen.Count);
+			Assert.StartsWith("Náhled informační zprávy", seen[1]);
+			string sent = File.ReadAllText(commands);
+			Assert.Contains("SendNewMailing", sent);
+			Assert.Contains("<Preview>1</Preview>", sent);
+			Assert.Contains("<AccountGroup>" + ((AccountGroup)groups.Items[0]).UniqueID + "</AccountGroup>", sent);
+			Assert.False(module.ExchangeRunning);
+		}
+
+		[Fact]
+		public void MailingCancelledInItsPreviewIsNotSent()
+		{
+			string commands = ExchangeConfigured();
+			ModuleControl module = ShownModule();
+
+			List<string> seen = Sending(module, DialogResult.Cancel);
+
+			Assert.Equal(3, seen.Count);
+			Assert.Contains("<Cancelled>1</Cancelled>", File.ReadAllText(Path.Combine(data, "ExchangeProtocol.xml")));
+			Assert.False(File.Exists(commands) && File.ReadAllText(commands).Contains("SendNewMailing"));
+			Assert.False(module.ExchangeRunning);
 		}
 
 		[Fact]
