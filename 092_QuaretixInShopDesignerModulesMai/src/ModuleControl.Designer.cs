@@ -478,6 +478,7 @@ namespace Quaretix.InShop.Designer.Modules.Mailing
             this.bCompleteMailing.TabIndex = 10;
             this.bCompleteMailing.Text = "Dokoncit odesilani";
             this.bCompleteMailing.UseVisualStyleBackColor = true;
+            this.bCompleteMailing.Click += new System.EventHandler(this.bCompleteMailing_Click);
             // 
             // gpLastMailingState
             // 

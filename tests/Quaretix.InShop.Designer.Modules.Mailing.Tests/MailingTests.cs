@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
@@ -97,15 +98,15 @@ namespace Quaretix.InShop.Designer.Modules.Mailing.Tests
 		}
 
 		/// <summary>
-		/// Sends a new mailing with the module's Send button: the question is answered Yes, the mailing preview with
-		/// the given button, the result is read and closed. Returns the windows seen.
+		/// Runs an exchange of the module with its button: the question is answered Yes, the mailing preview with the
+		/// given button, the result is read and closed. Returns the windows seen.
 		/// </summary>
-		private List<string> Sending(ModuleControl module, DialogResult preview)
+		private List<string> Sending(ModuleControl module, string button, DialogResult preview)
 		{
 			bool finished = false;
 			return WithModals(() =>
 			{
-				Find<Button>(module, "bSend").PerformClick();
+				Find<Button>(module, button).PerformClick();
 				for (DateTime deadline = DateTime.Now.AddSeconds(40); !finished && DateTime.Now < deadline; )
 				{
 					Application.DoEvents();
@@ -133,7 +134,7 @@ namespace Quaretix.InShop.Designer.Modules.Mailing.Tests
 			CheckedListBox groups = Find<CheckedListBox>(module, "chbGroups");
 			groups.SetItemChecked(0, true);
 
-			List<string> seen = Sending(module, DialogResult.OK);
+			List<string> seen = Sending(module, "bSend", DialogResult.OK);
 
 			// the question, the preview, the result
 			Assert.Equal(3, seen.Count);
@@ -151,11 +152,32 @@ namespace Quaretix.InShop.Designer.Modules.Mailing.Tests
 			string commands = ExchangeConfigured();
 			ModuleControl module = ShownModule();
 
-			List<string> seen = Sending(module, DialogResult.Cancel);
+			List<string> seen = Sending(module, "bSend", DialogResult.Cancel);
 
 			Assert.Equal(3, seen.Count);
 			Assert.Contains("<Cancelled>1</Cancelled>", File.ReadAllText(Path.Combine(data, "ExchangeProtocol.xml")));
 			Assert.False(File.Exists(commands) && File.ReadAllText(commands).Contains("SendNewMailing"));
+			Assert.False(module.ExchangeRunning);
+		}
+
+		[Fact]
+		public void InterruptedMailingIsShownAndFinishedByTheShop()
+		{
+			string commands = ExchangeConfigured();
+			designer.Infrastructure.DbEngine.ExecuteNonQuery(CommandType.Text,
+				"INSERT INTO EXCH_Mailing (strMessage, datDateTime, intState, intSentCount, intNotSentCount) VALUES (@message, @sent, 2, 120, 7)",
+				new SqlParameter("@message", "Přerušeno"), new SqlParameter("@sent", DateTime.Now.AddYears(1)));
+			// the module opened anew reads the last mailing
+			designer.Manager.DisposeModuleInstance(ModuleId);
+			ModuleControl module = ShownModule();
+			TabPage history = Find<TabPage>(module, "tpMailingHistory");
+			((TabControl)history.Parent).SelectedTab = history;
+			Assert.True(Find<Button>(module, "bCompleteMailing").Enabled);
+			Assert.Equal("113", Find<Label>(module, "lSendedCount_Value").Text);
+			Assert.Equal("7", Find<Label>(module, "lNotSendedCount_Value").Text);
+
+			Assert.Equal(2, Sending(module, "bCompleteMailing", DialogResult.None).Count);
+			Assert.Contains("CompleteMailing", File.ReadAllText(commands));
 			Assert.False(module.ExchangeRunning);
 		}
 

@@ -45,6 +45,9 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			if (reopened)
 			{
 				module.ModuleInstance.Show(clientArea);
+				// as ModuleManager's timer puts a newly shown module's control there (for modules that leave it to it)
+				if (module.ModuleInstance.ClientInstance.Parent == null)
+					clientArea.Controls.Add(module.ModuleInstance.ClientInstance);
 				if (action != null)
 					designer.Manager.InvokeModuleMethod(moduleId, "doaction", action);
 			}
