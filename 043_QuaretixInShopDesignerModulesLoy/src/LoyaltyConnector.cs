@@ -115,7 +115,7 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
                 // The session can expire on the server. This logs in again and retries only when
                 // the error is EUserNotLogin and an earlier login had succeeded. If the new login
                 // fails, _connected becomes false and the method returns null.
-                if ( Misc.General.StaticFunctions.ExceptionDeepSearch(ex, "EUserNotLogin")&& this._connected )
+                if ( Quaretix.InShop.Misc.General.StaticFunctions.ExceptionDeepSearch(ex, "EUserNotLogin")&& this._connected )
                 {
                     this.tryLogin();
                     if (this._connected) return this.getOrderTransactions(order);
