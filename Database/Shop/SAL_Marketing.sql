@@ -1,7 +1,7 @@
 -- Marketing of the business layer (Quaretix.InShop.BusinessLayer.OrderGifts, ...Loyalty): the price ranges of order gifts
 -- with the products given in them, and the time an object was last sent to the shop server (ISObject.ServerUpdating).
 -- The settings of gifts (ORDERGIFTS), of the loyalty programme (LOYALTY), of surcharges (EXTRAPAY, its group
--- subsections shipped below) and of volume discounts (VOLUMEDISCOUNT) are global-setting sections.
+-- subsections and group labels shipped below) and of volume discounts (VOLUMEDISCOUNT) are global-setting sections.
 ALTER TABLE ISObject ADD datServerUpdating datetime NULL
 GO
 CREATE TABLE OrderGiftRange (
@@ -34,4 +34,17 @@ INSERT INTO GlobalSettSubSection (intIDGlobalSettSection, strSubSectionCode)
 	SELECT S.intIDGlobalSettSection, G.strCode FROM GlobalSettSection S,
 		(SELECT 'Paid' AS strCode UNION ALL SELECT 'Kid' UNION ALL SELECT 'User' UNION ALL SELECT 'User2' UNION ALL SELECT 'User3') G
 	WHERE S.strSectionCode = 'EXTRAPAY'
+GO
+-- The label of each surcharge group in the shop (user texts of the layout model, LAY_Layout.sql), which the group's
+-- settings dialog edits: <prefix>_Label with the prefix the dialog gives each group.
+INSERT INTO ISObject (strTextID) VALUES ('settlingextrapay_Label')
+INSERT INTO UserText (intIDISObject, strUserTextIdentifier, intCategory) VALUES (SCOPE_IDENTITY(), 'settlingextrapay_Label', 0)
+INSERT INTO ISObject (strTextID) VALUES ('authorextrapay_Label')
+INSERT INTO UserText (intIDISObject, strUserTextIdentifier, intCategory) VALUES (SCOPE_IDENTITY(), 'authorextrapay_Label', 0)
+INSERT INTO ISObject (strTextID) VALUES ('userextrapay1_Label')
+INSERT INTO UserText (intIDISObject, strUserTextIdentifier, intCategory) VALUES (SCOPE_IDENTITY(), 'userextrapay1_Label', 0)
+INSERT INTO ISObject (strTextID) VALUES ('userextrapay2_Label')
+INSERT INTO UserText (intIDISObject, strUserTextIdentifier, intCategory) VALUES (SCOPE_IDENTITY(), 'userextrapay2_Label', 0)
+INSERT INTO ISObject (strTextID) VALUES ('userextrapay3_Label')
+INSERT INTO UserText (intIDISObject, strUserTextIdentifier, intCategory) VALUES (SCOPE_IDENTITY(), 'userextrapay3_Label', 0)
 GO

@@ -53,9 +53,31 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			return () => { timer.Dispose(); return texts; };
 		}
 
+		/// <summary>
+		/// The shop's default profile in the Designer's language, as the setup gives a new shop one (installdb.tail.sql):
+		/// the group's label is kept per profile and language.
+		/// </summary>
+		private void DefaultProfile()
+		{
+			BusinessCore core = designer.Infrastructure.BusinessCore;
+			if (core.DBEngineMod.ExecuteScalar(System.Data.CommandType.Text, "SELECT MIN(intIDProfile) FROM LAY_Profile WHERE bitIsDefault = 1") is int)
+				return;
+			Quaretix.InShop.LayoutModule.Profile profile = new Quaretix.InShop.LayoutModule.Profile(core);
+			profile.Name = "Výchozí profil";
+			profile.IsDefault = true;
+			profile.TextID = "DEFAULT";
+			profile.Save();
+			Quaretix.InShop.LayoutModule.ProfileLanguage language = new Quaretix.InShop.LayoutModule.ProfileLanguage(core);
+			language.IDProfile = profile.IDProfile;
+			language.Language = designer.Infrastructure.DefaultLanguage;
+			language.IsDefault = true;
+			language.Save();
+		}
+
 		[Fact]
 		public void SurchargeOfTheChosenGroupIsAddedInItsEditorAndTheGroupSettingsSaved()
 		{
+			DefaultProfile();
 			UserControl view = designer.Open(ExtraPayId);
 			try
 			{
@@ -86,6 +108,8 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 					timer.Dispose();
 					MarketingDesigner.Find<CheckBox>(settings, "chbOnePerItem").Checked = true;
 					MarketingDesigner.Find<RadioButton>(settings, "rbOnlyVolumeDiscount").Checked = true;
+					MarketingDesigner.Find<CheckBox>(settings, "chbDefault").Checked = false;
+					MarketingDesigner.Find<MKHtmlTextBox>(settings, "lTagText").HtmlText = "Recyklace";
 					MarketingDesigner.Find<Button>(settings, "button2").PerformClick();
 				};
 				timer.Start();
@@ -93,6 +117,10 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 				GlobalSettSection section = designer.Infrastructure.BusinessCore.GetGlobalSettSection("EXTRAPAY");
 				Assert.True(section.FindValue("Paid", "ONEPERITEM", false));
 				Assert.Equal(2, section.FindValue("Paid", "DISCOUNTONEXTRAPAY", 0));
+				// and the group's label in the shop, the user text of the layout
+				Quaretix.InShop.LayoutModule.UserText label = new Quaretix.InShop.LayoutModule.UserText(designer.Infrastructure.BusinessCore, "settlingextrapay_Label");
+				Assert.True(label.UserLanguageText.UseUserText);
+				Assert.Equal("Recyklace", label.UserLanguageText.Text);
 			}
 			finally
 			{
