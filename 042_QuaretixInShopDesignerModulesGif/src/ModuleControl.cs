@@ -157,6 +157,9 @@ namespace Quaretix.InShop.Designer.Modules.Gifts
 
         public ModuleControl() {
             InitializeComponent();
+            // Mono raises CellValidated before the edited value reaches the cell; CellEndEdit comes after it, so the
+            // new minimum of a range is taken there too (a second call finds it already taken).
+            dgRanges.CellEndEdit += dgRanges_CellValidated;
 
             // decide if is in ReadOnly mode due to authorization setting
             ReadOnly = !InstanceInfo.Infrastructure.IsAccessGranted("MANAGER.SETTING.CHANGE|MANAGER.MARKETING.CHANGE");

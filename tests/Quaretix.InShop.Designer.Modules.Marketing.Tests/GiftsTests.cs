@@ -94,6 +94,74 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			}
 		}
 
+		/// <summary>
+		/// Closes the modal windows shown until the returned function is called (refusals or questions, so answering
+		/// none of their buttons); the function tells whether one was shown.
+		/// </summary>
+		private static Func<bool> CloseDialogs()
+		{
+			bool shown = false;
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += (sender, e) =>
+			{
+				Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
+				if (dialog == null) return;
+				shown = true;
+				dialog.Close();
+			};
+			timer.Start();
+			return () => { timer.Dispose(); return shown; };
+		}
+
+		/// <summary>
+		/// Types a value into a cell of the grid and leaves the cell, as the user does; tells whether the grid's check
+		/// refused it with a message (and then cancels the edit).
+		/// </summary>
+		private static bool RefusedInCell(DataGridView grid, int row, int column, string text)
+		{
+			Func<bool> refused = CloseDialogs();
+			grid.CurrentCell = grid.Rows[row].Cells[column];
+			grid.BeginEdit(true);
+			grid.EditingControl.Text = text;
+			grid.CurrentCell = grid.Rows[row].Cells[0];
+			Application.DoEvents();
+			if (!refused())
+				return false;
+			// the refused value stays in the cell until the edit is cancelled
+			grid.CancelEdit();
+			grid.EndEdit();
+			return true;
+		}
+
+		[Fact]
+		public void TheMinimumOfARangeLiesBetweenThoseOfItsNeighbours()
+		{
+			UserControl view = designer.Open(GiftsId);
+			try
+			{
+				MarketingDesigner.Find<CheckBox>(view, "chkModuleEnabled").Checked = true;
+				DataGridView ranges = MarketingDesigner.Find<DataGridView>(view, "dgRanges");
+				int first = ranges.RowCount - 1;
+				double lower = Convert.ToDouble(ranges.Rows[first].Cells[1].Value);
+				MarketingDesigner.FindItem(view, "tsBtnAddRange").PerformClick();
+				Assert.Equal(first + 2, ranges.RowCount);
+				Assert.Equal(2 * lower, Convert.ToDouble(ranges.Rows[first + 1].Cells[1].Value));
+
+				Assert.True(RefusedInCell(ranges, first + 1, 1, Convert.ToString(lower / 2)));
+				Assert.True(RefusedInCell(ranges, first, 1, Convert.ToString(3 * lower)));
+				Assert.False(RefusedInCell(ranges, first + 1, 1, Convert.ToString(1.5 * lower)));
+				// the range below ends where the new one starts
+				Assert.Equal(1.5 * lower, Convert.ToDouble(ranges.Rows[first].Cells[2].Value));
+			}
+			finally
+			{
+				// leaving the agenda asks whether to save the changes: not answered yes, nothing is saved
+				Func<bool> question = CloseDialogs();
+				designer.Close(GiftsId);
+				question();
+			}
+		}
+
 		[Fact]
 		public void WithoutTheRightToChangeTheGiftsAreOnlyShown()
 		{
