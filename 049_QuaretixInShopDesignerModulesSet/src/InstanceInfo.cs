@@ -7,8 +7,8 @@ namespace Quaretix.InShop.Designer.Modules.Settings
 	class InstanceInfo
 	{
 		public static ModuleControl Instance;
-		public static Designer.Modules.Actions.InterModuleMethodInvoker Invoker;
-		public static Designer.Data.DesignerInfrastructure Infrastructure;
+		public static Designer.Modules.InterModuleMethodInvoker Invoker;
+		public static Designer.Modules.DesignerInfrastructure Infrastructure;
 		public static Designer.Modules.IDesignerModule ModuleInstance;
 
 		public static string GetSQLConfigModuleSectionName()

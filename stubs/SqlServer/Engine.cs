@@ -374,7 +374,11 @@ namespace Stubs.SqlServer
 				case "BACKUP": Backup(t); return;
 				case "RESTORE": Restore(t); return;
 				case "WAITFOR": case "DBCC": case "GRANT": case "DENY": case "REVOKE": return;
-				case "MERGE": case "OPEN": case "FETCH": case "CLOSE": case "DEALLOCATE":
+				case "OPEN": case "CLOSE":
+					// OPEN/CLOSE SYMMETRIC KEY (the business layer's personal-data key): the stand-in keeps no encrypted columns
+					if (t.Count > 1 && t[1].Is("SYMMETRIC")) return;
+					throw new SqlError(40000, k + " is not supported by the SQL Server stand-in.");
+				case "MERGE": case "FETCH": case "DEALLOCATE":
 					throw new SqlError(40000, k + " is not supported by the SQL Server stand-in.");
 				default: Generic(t); return;
 			}

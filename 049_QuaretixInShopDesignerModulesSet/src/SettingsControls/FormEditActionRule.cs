@@ -75,7 +75,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
     private int _rank = 1;
     private bool _isDefaultRuleName = false;
     private int _eventsLock = 0;
-    private LayoutModule.LayoutModule layoutModule = null;
+    private Quaretix.InShop.LayoutModule.LayoutModule layoutModule = null;
 
 
     private bool _detailsVisible;
@@ -107,7 +107,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 
       infoPanel1.Text = getText("InfoText");
 
-      layoutModule = new LayoutModule.LayoutModule(InstanceInfo.Infrastructure.DbEngine, InstanceInfo.Infrastructure.LogObject, InstanceInfo.Infrastructure.CacheManager, InstanceInfo.Infrastructure.BusinessCore);
+      layoutModule = new Quaretix.InShop.LayoutModule.LayoutModule(InstanceInfo.Infrastructure.DbEngine, InstanceInfo.Infrastructure.LogObject, InstanceInfo.Infrastructure.CacheManager, InstanceInfo.Infrastructure.BusinessCore);
 
       setDetailsVisible(false);
 

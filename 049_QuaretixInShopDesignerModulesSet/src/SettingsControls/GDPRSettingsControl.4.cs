@@ -9,7 +9,6 @@ using Quaretix.InShop.Designer.Modules.Settings.SharedControls;
 
 namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 {
-    [TabID(900200)]
     public partial class GDPRSettingsControl : UserControl, ISettingsInterface, IReportsChanges
     {
         /// <summary>

@@ -259,7 +259,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             // The layout module and order state mappings are created lazily on first display and
             // reused afterwards; later calls only rebuild the grid rows.
             if (layoutModule == null)
-                layoutModule = new LayoutModule.LayoutModule(InstanceInfo.Infrastructure.DbEngine, 
+                layoutModule = new Quaretix.InShop.LayoutModule.LayoutModule(InstanceInfo.Infrastructure.DbEngine, 
                     InstanceInfo.Infrastructure.LogObject, InstanceInfo.Infrastructure.CacheManager, 
                     InstanceInfo.Infrastructure.BusinessCore);
 
@@ -523,7 +523,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
         private void setSendMailInfo(short state, bool value)
         {
             if (layoutModule == null)
-                layoutModule = new LayoutModule.LayoutModule(InstanceInfo.Infrastructure.DbEngine,
+                layoutModule = new Quaretix.InShop.LayoutModule.LayoutModule(InstanceInfo.Infrastructure.DbEngine,
                     InstanceInfo.Infrastructure.LogObject, InstanceInfo.Infrastructure.CacheManager,
                     InstanceInfo.Infrastructure.BusinessCore);
 

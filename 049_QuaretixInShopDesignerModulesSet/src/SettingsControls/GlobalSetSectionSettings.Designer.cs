@@ -118,7 +118,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 
         // cachovani vyplnenych hodnot pro dane meny, priprava na vytahnuti nastaveni ze sekce Ceny z normalnich cen
         Dictionary<string, Quaretix.InShop.BusinessLayer.PriceAdjustSetting> _priceAdjustSettingForCurrency = new Dictionary<string, Quaretix.InShop.BusinessLayer.PriceAdjustSetting>();
-		private LayoutModule.LayoutModule layoutModule;
+		private Quaretix.InShop.LayoutModule.LayoutModule layoutModule;
 		private Quaretix.InShop.LayoutModule.TagGroups _mailSetting;
         private bool _readOnly = false;
         private bool _settingChangeGranted = true;

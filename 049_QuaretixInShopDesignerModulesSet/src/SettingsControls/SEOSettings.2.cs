@@ -6,7 +6,6 @@ using System.Text;
 
 using Quaretix.InShop.CodeBooks;
 using Quaretix.InShop.DataAccessLayer;
-using Quaretix.InShop.BusinessCore;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.ConfigManager;
 using Quaretix.InShop.DataTransfer;
@@ -173,11 +172,11 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             return ( value == null ) ? DefaultValue : value.ToString();
         }
 
-        private LayoutModule.LayoutModule GetLayoutModule()
+        private Quaretix.InShop.LayoutModule.LayoutModule GetLayoutModule()
         {
             // Builds a new module on every call. LoadSettings keeps the first one in layoutModule
             // and reuses it afterwards.
-            return new LayoutModule.LayoutModule( InstanceInfo.Infrastructure.DbEngine, InstanceInfo.Infrastructure.LogObject, InstanceInfo.Infrastructure.CacheManager, InstanceInfo.Infrastructure.BusinessCore );
+            return new Quaretix.InShop.LayoutModule.LayoutModule( InstanceInfo.Infrastructure.DbEngine, InstanceInfo.Infrastructure.LogObject, InstanceInfo.Infrastructure.CacheManager, InstanceInfo.Infrastructure.BusinessCore );
         }
 
         /// <summary>

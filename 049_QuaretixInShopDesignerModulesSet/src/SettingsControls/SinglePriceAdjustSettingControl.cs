@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.InShop.Modules.PriceModule.CalcPrice;
+using static Quaretix.InShop.Modules.PriceModule.CalcPrice;
 using EnumRoundType = Quaretix.InShop.Modules.PriceModule.CalcPrice.EnumRoundType;
 
 

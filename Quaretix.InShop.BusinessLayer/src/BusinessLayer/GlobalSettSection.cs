@@ -12,7 +12,7 @@ namespace Quaretix.InShop.BusinessLayer
 	/// (GlobalSettSubSectionCollection), ktere nesou hodnoty. Podsekce a hodnoty se ulozi se sekci; ulozena sekce
 	/// je zmenena a jeste neodeslana na server obchodu (ChangedAndNotSend).
 	/// </summary>
-	public class GlobalSettSection : ISObjectBase
+	public partial class GlobalSettSection : ISObjectBase
 	{
 		private GlobalSettSectionAttributes _Attributes = new GlobalSettSectionAttributes();
 

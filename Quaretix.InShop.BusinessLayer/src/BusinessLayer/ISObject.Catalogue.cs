@@ -77,7 +77,9 @@ namespace Quaretix.InShop.BusinessLayer
 			DateTime now = DateTime.Now;
 			if (IsNew)
 				_Attributes.CreatedOn = SetAttrribute(ref _Attributes.CreatedOn, now);
-			_Attributes.ChangedOn = SetAttrribute(ref _Attributes.ChangedOn, now);
+			if (!ChangeMarkDisabled)
+				_Attributes.ChangedOn = SetAttrribute(ref _Attributes.ChangedOn, now);
+			ChangeMarkDisabled = false;
 		}
 
 		#region URL references

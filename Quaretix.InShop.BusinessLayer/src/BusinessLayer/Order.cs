@@ -10,7 +10,7 @@ namespace Quaretix.InShop.BusinessLayer
 	/// Objednavka (tabulka [Order]) uctu se stavem State (EnumOrderState nebo vlastni stav z OrderStateMappings),
 	/// dodaci a fakturacni adresou, zpusobem dopravy a platby a objednanymi vyrobky (OrderedProducts).
 	/// </summary>
-	public class Order : ISObjectBase
+	public partial class Order : ISObjectBase
 	{
 		private OrderAttributes _Attributes = new OrderAttributes();
 		private Account _Account = null;

@@ -5,7 +5,7 @@ using Quaretix.InShop.MicroCore;
 namespace Quaretix.InShop.BusinessLayer
 {
 	[Serializable]
-	public class OrderAttributes : ISObjectBaseAttributes
+	public partial class OrderAttributes : ISObjectBaseAttributes
 	{
 		public int IDOrder = int.MinValue;
 		public string OrderNumber = string.Empty;

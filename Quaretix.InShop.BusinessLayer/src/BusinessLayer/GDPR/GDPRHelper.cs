@@ -8,7 +8,7 @@ namespace Quaretix.InShop.BusinessLayer.GDPR
 	/// Prirazovani a odvolavani duvodu zpracovani osobnich udaju. Kod duvodu je kod jeho druhu bez
 	/// predpony REASONKIND_ (druh REASONKIND_ACCOUNT_SENDNEWS dava duvod ACCOUNT_SENDNEWS).
 	/// </summary>
-	public static class GDPRHelper
+	public static partial class GDPRHelper
 	{
 		public const string REASONKIND_PREFIX = "REASONKIND_";
 

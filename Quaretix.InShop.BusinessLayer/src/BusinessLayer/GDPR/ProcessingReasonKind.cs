@@ -8,7 +8,7 @@ namespace Quaretix.InShop.BusinessLayer.GDPR
 	/// REASONKIND_ACCOUNT_SENDNEWS), u jakych drzitelu se pouziva (HolderType: 1 ucet, 2 objednavka),
 	/// zda se prirazuje automaticky, zda je to odvolatelny souhlas a platnost ve dnech (0 = bez omezeni).
 	/// </summary>
-	public class ProcessingReasonKind : BaseBusinessObject
+	public partial class ProcessingReasonKind : BaseBusinessObject
 	{
 		private ProcessingReasonKindAttributes _Attributes = new ProcessingReasonKindAttributes();
 

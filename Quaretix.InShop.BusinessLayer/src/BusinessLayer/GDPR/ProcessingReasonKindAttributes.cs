@@ -4,7 +4,7 @@ using Quaretix.InShop.MicroCore;
 namespace Quaretix.InShop.BusinessLayer.GDPR
 {
 	[Serializable]
-	public class ProcessingReasonKindAttributes : BaseAttributes
+	public partial class ProcessingReasonKindAttributes : BaseAttributes
 	{
 		public int IDProcessingReasonKind = int.MinValue;
 		public string Code = string.Empty;

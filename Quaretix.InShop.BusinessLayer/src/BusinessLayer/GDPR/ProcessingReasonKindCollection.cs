@@ -6,7 +6,7 @@ namespace Quaretix.InShop.BusinessLayer.GDPR
 	/// <summary>
 	/// Druhy duvodu zpracovani (kolekce ProcessingReasonKinds) s podminkou na druh drzitele (HolderType).
 	/// </summary>
-	public class ProcessingReasonKindCollection : BasicCollection
+	public partial class ProcessingReasonKindCollection : BasicCollection
 	{
 		public ProcessingReasonKindCollection(BusinessCore core, string Name) : base(core, Name) { }
 

@@ -10,12 +10,20 @@ namespace Quaretix.InShop.Modules.PriceModule
 	public class CalcPrice
 	{
 		/// <summary>
-		/// Smer zaokrouhleni.
+		/// Zaokrouhleni: bez zaokrouhleni (hold), na nejblizsi nasobek masky (RoundOnlyOnEdge), nahoru
+		/// (UpEvery, up, Ceiling) nebo dolu (DownEvery, down, Floor); nastaveni cen uklada poradi v nabidce
+		/// zvysene o jednu.
 		/// </summary>
 		public enum EnumRoundType
 		{
-			Ceiling,
-			Floor
+			hold = 0,
+			RoundOnlyOnEdge = 1,
+			UpEvery = 2,
+			up = UpEvery,
+			Ceiling = UpEvery,
+			DownEvery = 3,
+			down = DownEvery,
+			Floor = DownEvery
 		}
 
 		private const double EMPTY = int.MinValue;
@@ -53,6 +61,30 @@ namespace Quaretix.InShop.Modules.PriceModule
 				Value = Math.Round(ValueWithVat / coefficient, 2);
 			else if (ValueWithVat == EMPTY && Value != EMPTY)
 				ValueWithVat = Math.Round(Value * coefficient, 2);
+		}
+
+		/// <summary>
+		/// Zaokrouhli hodnotu na nasobek masky mask (napr. 0.5, 1, 10) podle druhu zaokrouhleni; bez masky
+		/// (0) nebo s hold vraci hodnotu beze zmeny.
+		/// </summary>
+		public static double RoundValue(double value, EnumRoundType roundType, double mask)
+		{
+			if (mask <= 0 || roundType == EnumRoundType.hold)
+				return value;
+			double units = value / mask;
+			switch (roundType)
+			{
+				case EnumRoundType.RoundOnlyOnEdge:
+					units = Math.Round(units, MidpointRounding.AwayFromZero);
+					break;
+				case EnumRoundType.UpEvery:
+					units = Math.Ceiling(Math.Round(units, 9));
+					break;
+				case EnumRoundType.DownEvery:
+					units = Math.Floor(Math.Round(units, 9));
+					break;
+			}
+			return Math.Round(units * mask, 9);
 		}
 
 		/// <summary>

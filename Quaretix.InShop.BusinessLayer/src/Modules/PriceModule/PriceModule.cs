@@ -8,7 +8,7 @@ namespace Quaretix.InShop.Modules.PriceModule
 	/// vychozi mena obchodu, mena, ve ktere se prave pocita (zobrazuji ceny), cilova zeme, jejiz
 	/// sazby DPH se pouziji, uroven overeni platce DPH z nastaveni a cas posledni zmeny nastaveni cen.
 	/// </summary>
-	public class PriceModule
+	public partial class PriceModule
 	{
 		private readonly BusinessCore _BusinessCore;
 		private DiscountTypeCollection _DiscountTypes = null;

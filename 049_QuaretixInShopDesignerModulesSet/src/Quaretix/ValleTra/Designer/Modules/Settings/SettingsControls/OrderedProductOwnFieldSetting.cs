@@ -1,11 +1,11 @@
-namespace Quaretix.ValleTra.Designer.Modules.Settings.SettingsControls
+namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 {
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
-    using Quaretix.ValleTra.BusinessLayer;
+    using Quaretix.InShop.BusinessLayer;
     using Quaretix.ValleTra.Services.Interface.ProductList;
     using Quaretix.Util;
 

@@ -1,4 +1,4 @@
-namespace Quaretix.ValleTra.Designer.Modules.Settings.SettingsControls
+namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 {
     using System;
     using System.ComponentModel;

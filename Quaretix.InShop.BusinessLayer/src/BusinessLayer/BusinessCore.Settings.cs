@@ -1,0 +1,76 @@
+using System;
+using System.Data;
+using Quaretix.InShop.BusinessLayer.BusinessConfig;
+using Quaretix.InShop.BusinessLayer.GDPR;
+
+namespace Quaretix.InShop.BusinessLayer
+{
+	/// <summary>
+	/// Cast jadra pro nastaveni obchodu: zakladni nastaveni GDPR (nacte se jednou, RefreshGDPRBasicSetting ho
+	/// nacte znovu), otevreni klice osobnich udaju v databazi a typ ISObjectu podle jmena objektu v konfiguraci.
+	/// </summary>
+	public partial class BusinessCore
+	{
+		private GDPRBasicSetting _GDPRBasicSetting = null;
+
+		/// <summary>
+		/// Zakladni nastaveni GDPR (sekce GDPRSETTINGS).
+		/// </summary>
+		public GDPRBasicSetting GDPRBasicSetting
+		{
+			get
+			{
+				if (_GDPRBasicSetting == null)
+				{
+					GDPRBasicSetting setting = new GDPRBasicSetting();
+					setting.Load(this);
+					_GDPRBasicSetting = setting;
+				}
+				return _GDPRBasicSetting;
+			}
+		}
+
+		/// <summary>
+		/// Zahodi nactene zakladni nastaveni GDPR; pristi cteni ho nacte z databaze.
+		/// </summary>
+		public void RefreshGDPRBasicSetting()
+		{
+			_GDPRBasicSetting = null;
+		}
+
+		/// <summary>
+		/// Otevre symetricky klic databaze (pro zapis sifrovanych osobnich udaju) desifrovany certifikatem
+		/// chranenym heslem; zavre ho CloseKey. Jmena klice a certifikatu jsou identifikatory, heslo literal
+		/// (OPEN SYMMETRIC KEY parametr neprijme).
+		/// </summary>
+		public void OpenKey(string KeyName, string CertificateName, string Password)
+		{
+			_DBEngine.ExecuteNonQuery(CommandType.Text, "OPEN SYMMETRIC KEY " + QuoteName(KeyName) + " DECRYPTION BY CERTIFICATE " + QuoteName(CertificateName)
+				+ " WITH PASSWORD = N'" + (Password ?? string.Empty).Replace("'", "''") + "'");
+		}
+
+		public void CloseKey(string KeyName)
+		{
+			_DBEngine.ExecuteNonQuery(CommandType.Text, "CLOSE SYMMETRIC KEY " + QuoteName(KeyName));
+		}
+
+		private static string QuoteName(string name)
+		{
+			return "[" + name.Replace("]", "]]") + "]";
+		}
+
+		/// <summary>
+		/// Typ ISObjectu objektu daneho jmena v konfiguraci (Language, Currency, Country, PriceList, ...): s cislem
+		/// typu, je-li zname, jinak bez cisla; jmeno, ktere konfigurace nezna, vyvola ArgumentException.
+		/// </summary>
+		public ISObjectType GetISObjectTypeByConfigName(string ConfigName)
+		{
+			ISObjectType known = Array.Find(_ISObjectTypes, t => string.Equals(t.ConfigName, ConfigName, StringComparison.OrdinalIgnoreCase));
+			if (known != null)
+				return known;
+			if (!(_Config.BusinessObjects[ConfigName] is BusinessObjectConfig))
+				throw new ArgumentException("Business object " + ConfigName + " is not configured.", "ConfigName");
+			return new ISObjectType(int.MinValue, ConfigName);
+		}
+	}
+}
