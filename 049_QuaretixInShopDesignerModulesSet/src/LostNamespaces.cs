@@ -38,7 +38,6 @@ namespace Quaretix.InShop.Designer.GUI.Components.DataGridCT { }
 namespace Quaretix.InShop.Designer.GUI.Helpers { }
 namespace Quaretix.InShop.Designer.GUI.Modules.General { }
 namespace Quaretix.InShop.Designer.GUI.Skins { }
-namespace Quaretix.InShop.Designer.Modules.General.Xml { }
 namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls.EnumEditors { }
 namespace Quaretix.InShop.Designer.Modules.Settings.SharedControls { }
 namespace Quaretix.InShop.DesignerInterfaces { }

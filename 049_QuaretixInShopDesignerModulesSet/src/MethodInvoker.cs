@@ -16,7 +16,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings
 			if (itemID == SettingsTreeItemIDs.siSQLIncrementalConfig)
 				itemID = SettingsTreeItemIDs.siSQLConfig;
 
-			InstanceInfo.Instance.ShowSettingsTab(itemID);
+			InstanceInfo.Instance.ShowSettingsTab((int)itemID);
 		}
 
 		public void ActiveLanguageChanged(Language language)

@@ -49,7 +49,11 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         Equal = ISEQUAL,
         EcoEqual = ISEQUAL,
         Is = ISEQUAL,
-        IsNotNull = ISNOTNULL
+        IsNotNull = ISNOTNULL,
+
+        // names the GDPR settings' mass assignment (049) uses
+        MoreThan = HIGHER,
+        LessThan = LESS
     }
 
     /// <summary>

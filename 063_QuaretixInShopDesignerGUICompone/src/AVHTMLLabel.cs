@@ -83,6 +83,23 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		public bool WordBreakingEnabled { get { return wordBreakingEnabled; } set { wordBreakingEnabled = value; contentChanged(); } }
 
 		/// <summary>
+		/// Nastaveni navrhare, ktera popisek drzi pro sveho vlastnika (Owner): oblasti a prvky, ktere ma text
+		/// obtekat, vyska vodorovne cary (&lt;hr&gt;), zvyrazneni obrazku pod mysi (barva, procento, zapnuti) a
+		/// priznak, ze je nad popiskem mys. Popisek podle nich nekresli.
+		/// </summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public Rectangle[] FloatAroundRegions { get; set; }
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public Control[] ObjectsToFloatAround { get; set; }
+		public float HorizontalLineHeight { get; set; }
+		public bool Hovering { get; set; }
+		public Color ImageHoverColor { get; set; }
+		public bool ImageHoverEnabled { get; set; }
+		public float ImageHoverPercent { get; set; }
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public Control Owner { get; set; }
+
+		/// <summary>
 		/// Mezera pod odstavcem (&lt;/p&gt;, &lt;/h1&gt;) v pixelech.
 		/// </summary>
 		public float DefaultParagraphBottomMargin { get { return defaultParagraphBottomMargin; } set { defaultParagraphBottomMargin = value; contentChanged(); } }

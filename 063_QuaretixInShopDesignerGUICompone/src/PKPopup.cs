@@ -67,6 +67,11 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		public bool Resizable { get; set; }
 
 		/// <summary>
+		/// Po otevreni dostane prvek fokus (vychozi).
+		/// </summary>
+		public bool FocusOnOpen { get; set; } = true;
+
+		/// <summary>
 		/// True, je-li prvek prave zobrazen v otevrenem vyskakovacim okne.
 		/// </summary>
 		public static bool IsPopupedUp(Control control)
@@ -96,7 +101,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		{
 			Cancelled = false;
 			if (!popupedUp.Contains(content)) popupedUp.Add(content);
-			content.Focus();
+			if (FocusOnOpen) content.Focus();
 			base.OnOpened(e);
 		}
 

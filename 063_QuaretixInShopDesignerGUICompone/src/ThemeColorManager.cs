@@ -68,6 +68,14 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		}
 
 		/// <summary>
+		/// Schema, podle ktereho se prvky barvi; knihovna ma jedno, standardni.
+		/// </summary>
+		public static Enums.ComponentThemes GetActiveTheme()
+		{
+			return Enums.ComponentThemes.Standard;
+		}
+
+		/// <summary>
 		/// Obarvi prvek a vsechny jeho podprvky podle schematu.
 		/// </summary>
 		public static void ThemeForm(Control control)

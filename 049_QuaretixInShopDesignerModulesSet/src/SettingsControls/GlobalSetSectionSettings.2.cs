@@ -51,7 +51,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
         // used. Any other exception, such as a missing value, is not caught here.
         selectedCountry = InstanceInfo.Infrastructure.BusinessCore.GetCountryByExternalID((string)(priceSettings.FindValue("BASIC", "DEFAULTCOUNTRY")));
       }
-      catch (Misc.Exceptions.EdbItmNotExists)
+      catch (Quaretix.InShop.Misc.Exceptions.EdbItmNotExists)
       {
         selectedCountry = InstanceInfo.Infrastructure.BusinessCore.GetCountries()[0];
       }
@@ -264,7 +264,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
       chkAlwaysUseBetterActionPrice.Checked= asBool(priceSettings.FindValue("ACTIONPRICES", "ALWAYSUSEBETTERACTIONPRICE"), false);
 
       o = priceSettings.FindValue("INTERNATIONAL", "AutoUpdateCurrencyRates");
-      chkAutoUpdateExchangeRates.Checked = Misc.General.StaticFunctions.ConvertToBool(o, true);
+      chkAutoUpdateExchangeRates.Checked = Quaretix.InShop.Misc.General.StaticFunctions.ConvertToBool(o, true);
 
       o = priceSettings.FindValue("INTERNATIONAL", "AutoUpdateCurrencyRatesFrom");
       if (o != null && o is string)
@@ -274,7 +274,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 
       o = priceSettings.FindValue("INTERNATIONAL", "AutoUpdateCurrencyRatesPeriod");
       if (o != null && o is string)
-        cbAutoUpdatePeriod.SelectedItem = Misc.General.StaticFunctions.ConvertTo<PriceModule.EnumRepeatPeriod>(o);
+        cbAutoUpdatePeriod.SelectedItem = Quaretix.InShop.Misc.General.StaticFunctions.ConvertTo<PriceModule.EnumRepeatPeriod>(o);
       else
         cbAutoUpdatePeriod.SelectedItem = PriceModule.EnumRepeatPeriod.Day;
 

@@ -30,7 +30,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 
 		public event DataChangedEventHandler DataChangedEvent;
 
-		public delegate void SaveTextEventHandler();
+		public delegate void SaveTextEventHandler(object sender);
 		public event SaveTextEventHandler SaveTextEvent;
 		public string SyncType => getSyncType();
 		

@@ -189,7 +189,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                 // Other modules are told about changes only after the order states are saved, so
                 // they read the stored states.
                 if (_orderStatesChanged)
-                    this.NotifyOtherModulesOrderStatesChanged();
+                    NotifyOtherModulesOrderStatesChanged();
             }
 
             this.priceAdjustSection.PrepareForUpdate();

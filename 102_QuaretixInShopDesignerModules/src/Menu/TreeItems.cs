@@ -150,6 +150,15 @@ namespace Quaretix.InShop.Designer.Modules.Menu
     }
 
     /// <summary>
+    /// C-tor menu item info instance of an item new in version newInVersion
+    /// </summary>
+    public TreeItemInfo(Guid moduleID, int itemID, int parentItemID,
+      int rank, string text, string tooltip, string[] keywords, Image image, string newInVersion)
+      : this(moduleID, itemID, parentItemID, rank, text, tooltip, keywords, image, newInVersion, null, null)
+    {
+    }
+
+    /// <summary>
     /// C-tor menu item info instance
     /// </summary>
     public TreeItemInfo(Guid moduleID, int itemID, int parentItemID,

@@ -39,6 +39,17 @@ namespace Quaretix.InShop.BusinessLayer
 		}
 
 		/// <summary>
+		/// Padlo rozhodnuti o udajich porizenych pred zavedenim evidence duvodu (zakladni nastaveni GDPR): s
+		/// BothDecisions o objednavkach i o uctech, jinak aspon o jednom z nich.
+		/// </summary>
+		public bool getWasGDPRLegacyDecided(bool BothDecisions)
+		{
+			bool orders = GDPRBasicSetting.LegacyOrdersDecision != GDPRBasicSetting.EnumLegacyDecision.DecisionNotMade;
+			bool accounts = GDPRBasicSetting.LegacyAccountsDecision != GDPRBasicSetting.EnumLegacyDecision.DecisionNotMade;
+			return BothDecisions ? orders && accounts : orders || accounts;
+		}
+
+		/// <summary>
 		/// Otevre symetricky klic databaze (pro zapis sifrovanych osobnich udaju) desifrovany certifikatem
 		/// chranenym heslem; zavre ho CloseKey. Jmena klice a certifikatu jsou identifikatory, heslo literal
 		/// (OPEN SYMMETRIC KEY parametr neprijme).

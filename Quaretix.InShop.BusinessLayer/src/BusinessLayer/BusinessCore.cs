@@ -179,7 +179,7 @@ namespace Quaretix.InShop.BusinessLayer
 		/// <summary>
 		/// Objekt daneho typu, jehoz ISObject ma externi ID (ExternalID); null, neni-li.
 		/// </summary>
-		public BaseBusinessObject GetISObjectByExternalID(ISObjectType ObjectType, string ExternalID)
+		public ISObjectBase GetISObjectByExternalID(ISObjectType ObjectType, string ExternalID)
 		{
 			BusinessObjectConfig config = _Config.BusinessObjects[ObjectType.ConfigName] as BusinessObjectConfig;
 			MappedColumn isObject = config.MappedColumns.Find(c => string.Equals(c.Property, "IDISObject", StringComparison.OrdinalIgnoreCase));
@@ -187,7 +187,7 @@ namespace Quaretix.InShop.BusinessLayer
 				new SqlParameter("@strExternalID", ExternalID));
 			if (id == null || id is DBNull)
 				return null;
-			return (BaseBusinessObject)Activator.CreateInstance(GetTypeByConfig(config.ItemType, config.Assembly), this, Convert.ToInt32(id));
+			return (ISObjectBase)Activator.CreateInstance(GetTypeByConfig(config.ItemType, config.Assembly), this, Convert.ToInt32(id));
 		}
 
 		/// <summary>

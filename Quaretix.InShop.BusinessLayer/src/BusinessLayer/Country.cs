@@ -6,7 +6,7 @@ namespace Quaretix.InShop.BusinessLayer
 	/// <summary>
 	/// Zeme (tabulka Country) s textovym kodem (napr. CZ), menou, vychozim jazykem a sazbami DPH.
 	/// </summary>
-	public class Country : ISObjectBase
+	public partial class Country : ISObjectBase
 	{
 		private CountryAttributes _Attributes = new CountryAttributes();
 		private Currency _Currency = null;

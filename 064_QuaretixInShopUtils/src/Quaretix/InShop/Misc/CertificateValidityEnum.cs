@@ -11,6 +11,18 @@ namespace Quaretix.InShop.Misc
     certificate_invalid,
     certificate_error,
     certificate_untrusted,
-    certificate_trusted
+    certificate_trusted,
+    /// <summary>
+    /// The site is served through CloudFlare, whose certificate the browser accepts (the server's own one is not
+    /// checked).
+    /// </summary>
+    CloudFlare,
+
+    // names the communication settings page (049) uses
+    Unknown = unknown,
+    Missing = certificate_missing,
+    Invalid = certificate_invalid,
+    Error = certificate_error,
+    Valid = certificate_trusted
   }
 }
