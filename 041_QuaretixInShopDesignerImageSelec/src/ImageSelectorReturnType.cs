@@ -9,6 +9,8 @@ namespace Quaretix.InShop.Designer.ImageSelector
     URL = 1,
     SkinImage = 2,
     // name the category editor (078) uses for a local file
-    LocalImage = FileName
+    LocalImage = FileName,
+    // name the external tools' OpenSearch page (060) uses for a file chosen outside the shop's images
+    External = FileName
   }
 }

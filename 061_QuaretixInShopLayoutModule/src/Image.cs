@@ -58,5 +58,16 @@ namespace Quaretix.InShop.LayoutModule
         public Image(BusinessCore inBusinessCore, ObjectData Data, string Property) : base(inBusinessCore, Data, Property) { }
 
         public Image(BusinessCore inBusinessCore) : base(inBusinessCore) { }
+
+        /// <summary>
+        /// Novy obrazek identifikatoru Identifier (ExternalID jeho ISObjectu, podle nejz ho najde GetImage) ve
+        /// schematu IDSchema (int.MinValue = bez schematu), s BuiltIn vestaveny.
+        /// </summary>
+        public Image(BusinessCore inBusinessCore, string Identifier, int IDSchema, bool BuiltIn) : base(inBusinessCore)
+        {
+            ISObject.ExternalID = Identifier;
+            ISObject.BuiltIn = BuiltIn;
+            this.IDSchema = IDSchema;
+        }
     }
 }

@@ -347,7 +347,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
                     if (prop != null && string.IsNullOrEmpty(prop.Description))
                     {
                         prop.Description = "Klíč služby " + selectedService;
-                        prop.Hidden = 1;
+                        prop.Hidden = true;
                         prop.ManagerHidden = true;
                     }
                     ChangeData();
@@ -379,7 +379,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
                         if (prop != null && string.IsNullOrEmpty(prop.Description))
                         {
                             prop.Description = "Služba";
-                            prop.Hidden = 1;
+                            prop.Hidden = true;
                             prop.ManagerHidden = true;
                         }
 
@@ -395,7 +395,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
                         if (prop != null && string.IsNullOrEmpty(prop.Description))
                         {
                             prop.Description = "Klíč služby " + selectedService;
-                            prop.Hidden = 1;
+                            prop.Hidden = true;
                             prop.ManagerHidden = true;
                         }
 
@@ -410,7 +410,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
                         if (prop != null && string.IsNullOrEmpty(prop.Description))
                         {
                             prop.Description = "Kód služby " + selectedService;
-                            prop.Hidden = 1;
+                            prop.Hidden = true;
                             prop.ManagerHidden = true;
                         }
 
@@ -458,7 +458,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
                     if (prop != null && string.IsNullOrEmpty(prop.Description))
                     {
                         prop.Description = "Live chat povolen";
-                        prop.Hidden = 1;
+                        prop.Hidden = true;
                         prop.ManagerHidden = true;
                     }
 
@@ -522,7 +522,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
                         if (prop != null && string.IsNullOrEmpty(prop.Description))
                         {
                             prop.Description = "Kód služby " + selectedService;
-                            prop.Hidden = 1;
+                            prop.Hidden = true;
                             prop.ManagerHidden = true;
                         }
                         //vycistit klic

@@ -75,7 +75,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
 		/// <param name="size">The desired size of the icon</param>
 		/// <param name="keepAspectRatio">Determines if the image aspect ratio should be kept when creating the icon</param>
 		/// <returns>An icon from the given image</returns>
-		System.Drawing.Icon MakeIcon(Image img, int size, bool keepAspectRatio)
+		System.Drawing.Icon MakeIcon(System.Drawing.Image img, int size, bool keepAspectRatio)
 		{
 			Bitmap square = new Bitmap(size, size); // create new bitmap
 			Graphics g = Graphics.FromImage(square); // Allow drawing to it
@@ -307,7 +307,7 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
 
 		public bool DataChanged { get { return _dataChanged; } }
 
-        public Image Image
+        public System.Drawing.Image Image
         {
 			get { return Quaretix.InShop.Designer.Modules.ExternalToolsSupport.Properties.Resources.search_rss_nadpis; }
         }
