@@ -51,6 +51,15 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         Is = ISEQUAL,
         IsNotNull = ISNOTNULL,
 
+        // names the discussions module (058) uses for the same operators
+        Equals = ISEQUAL,
+        LessOrEquals = LESSEQUAL,
+        cqoEqual = ISEQUAL,
+        cqoLike = LIKE,
+        cqoGreaterOrEqual = HIGHEREQUAL,
+        cqoLessOrEqual = LESSEQUAL,
+        IsNotEqualTo = NONEQUAL,
+
         // names the GDPR settings' mass assignment (049) uses
         MoreThan = HIGHER,
         LessThan = LESS

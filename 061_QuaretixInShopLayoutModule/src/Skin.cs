@@ -1,5 +1,6 @@
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.MicroCore;
+using Quaretix.InShop.Misc.Exceptions;
 
 namespace Quaretix.InShop.LayoutModule
 {
@@ -110,11 +111,35 @@ namespace Quaretix.InShop.LayoutModule
             return Name;
         }
 
+        /// <summary>
+        /// Pripravi vzhled na zmeny (PrepareForUpdate); s Reload ho predtim znovu nacte z databaze.
+        /// </summary>
+        public void AssignForUpdate(bool Reload)
+        {
+            if (Reload && !IsNew)
+                Load(PrimaryKey);
+            PrepareForUpdate();
+        }
+
         public Skin(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }
 
         public Skin(BusinessCore inBusinessCore, ObjectData Data, string Property) : base(inBusinessCore, Data, Property) { }
 
         public Skin(BusinessCore inBusinessCore) : base(inBusinessCore) { }
+
+        /// <summary>
+        /// Vzhled podle UniqueID (nebo ExternalID) jeho ISObjectu. Vzhledy obchodu nejsou rozdeleny po
+        /// hnizdech, IDNest (hnizdo uzivatele) proto vyber nemeni. Neznamy vzhled vyhodi EdbItmNotExists
+        /// (ThrowIfNotFound), jinak zustane novym vzhledem.
+        /// </summary>
+        public Skin(BusinessCore inBusinessCore, string UniqueID, int IDNest, bool ThrowIfNotFound) : base(inBusinessCore)
+        {
+            int id = LayoutModule.FindID(inBusinessCore, "Skin", "intIDSkin", LayoutModule.BY_UID_OR_EXTERNALID, UniqueID);
+            if (id != int.MinValue)
+                Load(id);
+            else if (ThrowIfNotFound)
+                throw new EdbItmNotExists("Skin " + UniqueID + " does not exist");
+        }
 
         /// <summary>
         /// Vzhled se uklada pred svymi podminkami (doplni jim svuj klic).

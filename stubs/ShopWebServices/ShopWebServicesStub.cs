@@ -3,7 +3,8 @@
 // own clients, keeping what it is sent in its data folder and answering from that. Services: ExchangeService
 // (exchange.asmx), LoyaltyService (LoyaltyService.asmx), AresService (Ares.asmx, the company register), NewsService
 // (newsservice.asmx), MailService and EsClearLogService (ConnectorSupportServices.cs), AukroService (AukroService3.asmx,
-// the relay to the auction portal), WebAdminService (webadmin.asmx), HeurekaService (heurekaservice.asmx). A later part
+// the relay to the auction portal), WebAdminService (webadmin.asmx), HeurekaService (heurekaservice.asmx), DashBoardService
+// (dashboardservices.asmx). A later part
 // adds the methods it calls to a service (Operations["Name"] = handler) or a new SoapService to Main.
 // Start: mono ShopWebServicesStub.exe <port> <data folder> <exchange user>:<password>
 using System;
@@ -24,6 +25,7 @@ namespace Stubs.ShopWebServices
 			using (SoapListener listener = new SoapListener(int.Parse(args[0])))
 			{
 				listener.Add(new ExchangeService(args[1], login[0], login[1]));
+				listener.Add(new DashBoardService(args[1], login[0], login[1]));
 				listener.Add(new LoyaltyService(args[1], login[0], login[1]));
 				listener.Add(new AresService(args[1]));
 				listener.Add(new NewsService(args[1], login[0], login[1]));
