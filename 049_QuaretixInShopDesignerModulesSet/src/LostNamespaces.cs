@@ -54,6 +54,9 @@ namespace Quaretix.InShop.Modules.InShopExposures { }
 namespace Quaretix.InShop.Modules.InShopForms { }
 namespace Quaretix.InShop.Modules.LanguageManager { }
 namespace Quaretix.InShop.Modules.Reports { }
+namespace Quaretix.InShop.Modules.FriendlyURL.URLCustomURL { }
+namespace Quaretix.InShop.Modules.FriendlyURL.URLSystemData { }
+namespace Quaretix.InShop.Modules.FriendlyURL.URLUtilities { }
 namespace Quaretix.InShop.Modules.Settings { }
 namespace Quaretix.InShop.Nepixels { }
 namespace Quaretix.InShop.PresentationLayer.OrderBo { }

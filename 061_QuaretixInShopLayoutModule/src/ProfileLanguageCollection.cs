@@ -26,5 +26,16 @@ namespace Quaretix.InShop.LayoutModule
                     return this[i];
             return null;
         }
+
+        /// <summary>
+        /// Poradi jazyka s klicem IDLanguage v profilu, jinak -1.
+        /// </summary>
+        public int IndexOf(int IDLanguage)
+        {
+            for (int i = 0; i < Count; i++)
+                if (this[i].IDLanguage == IDLanguage)
+                    return i;
+            return -1;
+        }
     }
 }

@@ -2,9 +2,9 @@
 -- Processing reasons of personal data (GDPR settings page): what each kind of reason does (on, how it is assigned, for
 -- which customers and accounts, e-mail verification, implicit consent, default validity), its default settings (XML,
 -- ResetToDefault/IsDefault) and the ending rules of the order reasons by order state; the kinds the page sets. Orders keep
--- their personal data holder. SVR_Insert_Garbage writes a value of SVR_Garbage (the page keeps the progress of the
--- legacy reason assignment there). The settings sections the order and price pages read (PRICESETTINGS, ORDERSETTINGS,
--- SEOSETTINGS) and the layout tags of the external tools (tag groups EXTERNALTOOLS and SocialNetworks).
+-- their personal data holder. The page keeps the progress of the legacy reason assignment in SVR_Garbage (through
+-- SVR_Insert_Garbage of FURL_FriendlyURL.sql). The settings sections the order and price pages read (PRICESETTINGS,
+-- ORDERSETTINGS with the ordered products' own fields USERFIELD1-3, SEOSETTINGS) and the layout tags of the external tools (tag groups EXTERNALTOOLS and SocialNetworks).
 ALTER TABLE GDPR_ProcessingReasonKind ADD bitEnabled bit NOT NULL DEFAULT 0, intAutoAssignment int NOT NULL DEFAULT 0,
 	datChangedOn datetime NULL, bitEmailVerificationRequired bit NOT NULL DEFAULT 0, intForCustomerType int NOT NULL DEFAULT 0,
 	intForAccountUsage int NOT NULL DEFAULT 0, bitSetDefaultExpiration bit NOT NULL DEFAULT 0,
@@ -22,10 +22,6 @@ CREATE TABLE GDPR_ProcessingReasonRule (
 )
 GO
 ALTER TABLE [Order] ADD intIDPersonalDataHolder int NULL
-GO
-CREATE PROCEDURE SVR_Insert_Garbage @strKey nvarchar(200), @strValue nvarchar(max) AS
-	DELETE FROM SVR_Garbage WHERE strKey = @strKey
-	INSERT INTO SVR_Garbage (strKey, strValue) VALUES (@strKey, @strValue)
 GO
 INSERT INTO GDPR_ProcessingReasonKind (strCode, strName, intHolderType, bitEnabled, intAutoAssignment, bitEmailVerificationRequired, intForCustomerType, intForAccountUsage, bitSetDefaultExpiration, bitImplicitConsentOnAutoAssignment, intDefaultExpiration, intExpirationUnit, bitIsConsentImplicit, bitAssignOnEventEnabled, strDefaultConfiguration)
 	VALUES ('REASONKIND_ORDERARCHIVATION', N'Archivace objednávek', 2, 0, 0, 0, 0, 0, 0, 0, 10, 3, 0, 0, N'<default enabled="false" autoAssignment="0" emailVerificationRequired="false" forCustomerType="0" forAccountUsage="0" setDefaultExpiration="false" implicitConsentOnAutoAssignment="false" defaultExpiration="10" expirationUnit="3" isConsentImplicit="false" assignOnEventEnabled="false" />')
@@ -114,6 +110,12 @@ GO
 INSERT INTO ISObject (strTextID) VALUES ('PRICESETTINGS'); INSERT INTO GlobalSettSection (strSectionCode, intIDISObject) VALUES ('PRICESETTINGS', SCOPE_IDENTITY())
 GO
 INSERT INTO ISObject (strTextID) VALUES ('ORDERSETTINGS'); INSERT INTO GlobalSettSection (strSectionCode, intIDISObject) VALUES ('ORDERSETTINGS', SCOPE_IDENTITY())
+GO
+INSERT INTO GlobalSettSubSection (intIDGlobalSettSection, strSubSectionCode) SELECT intIDGlobalSettSection, 'GENERAL' FROM GlobalSettSection WHERE strSectionCode = 'ORDERSETTINGS'
+GO
+INSERT INTO GlobalSettValue (intIDGlobalSettSubSection, strKeyName, strDefaultValue, strValueType) SELECT MAX(intIDGlobalSettSubSection), 'USERFIELD1', 'NONE', 'System.String' FROM GlobalSettSubSection
+INSERT INTO GlobalSettValue (intIDGlobalSettSubSection, strKeyName, strDefaultValue, strValueType) SELECT MAX(intIDGlobalSettSubSection), 'USERFIELD2', 'NONE', 'System.String' FROM GlobalSettSubSection
+INSERT INTO GlobalSettValue (intIDGlobalSettSubSection, strKeyName, strDefaultValue, strValueType) SELECT MAX(intIDGlobalSettSubSection), 'USERFIELD3', 'NONE', 'System.String' FROM GlobalSettSubSection
 GO
 INSERT INTO ISObject (strTextID) VALUES ('SEOSETTINGS'); INSERT INTO GlobalSettSection (strSectionCode, intIDISObject) VALUES ('SEOSETTINGS', SCOPE_IDENTITY())
 GO

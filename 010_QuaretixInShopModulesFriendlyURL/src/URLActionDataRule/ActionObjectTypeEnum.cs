@@ -16,6 +16,12 @@ namespace Quaretix.InShop.Modules.FriendlyURL.URLActionDataRule
         /// Product object
         /// </summary>
         Product,
+
+        // names the SEO settings of the Designer (049) use: a rule of the shop (no object) and a rule whose path
+        // follows the product's friendly URL
+        notSetType = Undefined,
+        Store = Undefined,
+        afterProductUrl = Product,
     }
 
 

@@ -358,8 +358,8 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                     {
                         ActionDataRule rule = null;
                         // Blocks enabling when another active rule matches this one; the matching
-                        // rule comes back through ref so its name can be shown.
-                        if (this.ActionRules.ExistsSameActiveRule(holder.Rule, ref rule))
+                        // rule comes back through out so its name can be shown.
+                        if (this.ActionRules.ExistsSameActiveRule(holder.Rule, out rule))
                         {
                             allowCheck = false;
 

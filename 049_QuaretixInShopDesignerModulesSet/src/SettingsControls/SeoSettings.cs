@@ -17,6 +17,8 @@ using Quaretix.InShop.Modules.FriendlyURL;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.LanguageManager;
 using System.Runtime.InteropServices;
+using Image = System.Drawing.Image;
+using URLActionDataRule = Quaretix.InShop.Modules.FriendlyURL.URLActionDataRule;
 
 namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 {
@@ -231,6 +233,16 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 
         public event DataChangedEventHandler DataChangedEvent;
         public event SaveTextEventHandler SaveTextEvent;
+        public delegate void SaveTextEventHandler(object sender);
+
+        /// <summary>
+        /// Kind of the example address AssembleExampleURL composes: a category or a product.
+        /// </summary>
+        protected enum ExampleUrlType
+        {
+            Level,
+            Product
+        }
 
         /// <summary>
         /// This identifies which synchronisation this settings page belongs to.

@@ -23,6 +23,14 @@ namespace Quaretix.InShop.BusinessLayer
 			return value;
 		}
 
+		/// <summary>
+		/// Sekce nedrzi zadnou tabulku hodnot vedle svych kolekci (podsekce a hodnoty se hledaji primo v nich, odebrane
+		/// podsekce se smazou pri ulozeni), neni tedy co vyprazdnit.
+		/// </summary>
+		public void ClearTable()
+		{
+		}
+
 		void ISettingSection.SetNewValue(string subsection, string key, object value)
 		{
 			SetValue(subsection, key, value);

@@ -17,12 +17,21 @@ namespace Quaretix.InShop.Misc
     /// checked).
     /// </summary>
     CloudFlare,
+    /// <summary>
+    /// The shop's domain answers over plain HTTP only (the SEO settings' HTTPS check fell back to HTTP).
+    /// </summary>
+    InvalidUsingHttp,
 
     // names the communication settings page (049) uses
     Unknown = unknown,
     Missing = certificate_missing,
     Invalid = certificate_invalid,
     Error = certificate_error,
-    Valid = certificate_trusted
+    Valid = certificate_trusted,
+
+    // names the SEO settings page (049) uses
+    NotChecked = unknown,
+    OK = certificate_trusted,
+    OKCachedValidation = certificate_trusted
   }
 }
