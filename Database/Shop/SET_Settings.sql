@@ -4,7 +4,9 @@
 -- ResetToDefault/IsDefault) and the ending rules of the order reasons by order state; the kinds the page sets. Orders keep
 -- their personal data holder. The page keeps the progress of the legacy reason assignment in SVR_Garbage (through
 -- SVR_Insert_Garbage of FURL_FriendlyURL.sql). The settings sections the order and price pages read (PRICESETTINGS,
--- ORDERSETTINGS with the ordered products' own fields USERFIELD1-3, SEOSETTINGS) and the layout tags of the external tools (tag groups EXTERNALTOOLS and SocialNetworks).
+-- ORDERSETTINGS with the ordered products' own fields USERFIELD1-3, SEOSETTINGS), the target domain of the friendly
+-- URLs' domain redirection, the group price lists A-D the e-shop page offers (PRICELIST_GROUPA..D) and the layout tags
+-- of the external tools (tag groups EXTERNALTOOLS and SocialNetworks).
 ALTER TABLE GDPR_ProcessingReasonKind ADD bitEnabled bit NOT NULL DEFAULT 0, intAutoAssignment int NOT NULL DEFAULT 0,
 	datChangedOn datetime NULL, bitEmailVerificationRequired bit NOT NULL DEFAULT 0, intForCustomerType int NOT NULL DEFAULT 0,
 	intForAccountUsage int NOT NULL DEFAULT 0, bitSetDefaultExpiration bit NOT NULL DEFAULT 0,
@@ -36,7 +38,7 @@ INSERT INTO GDPR_ProcessingReasonRule (intIDProcessingReasonKind, intOrderState,
 	SELECT intIDProcessingReasonKind, 2, 1, 3, 0 FROM GDPR_ProcessingReasonKind WHERE strCode = 'REASONKIND_ORDEREXECUTION'
 GO
 INSERT INTO GDPR_ProcessingReasonKind (strCode, strName, intHolderType, bitEnabled, intAutoAssignment, bitEmailVerificationRequired, intForCustomerType, intForAccountUsage, bitSetDefaultExpiration, bitImplicitConsentOnAutoAssignment, intDefaultExpiration, intExpirationUnit, bitIsConsentImplicit, bitAssignOnEventEnabled, strDefaultConfiguration)
-	VALUES ('REASONKIND_ORDERAUXDATA', N'Doplňující údaje objednávky', 2, 1, 0, 0, 0, 0, 0, 0, 1, 3, 0, 0, N'<default enabled="true" autoAssignment="0" emailVerificationRequired="false" forCustomerType="0" forAccountUsage="0" setDefaultExpiration="false" implicitConsentOnAutoAssignment="false" defaultExpiration="1" expirationUnit="3" isConsentImplicit="false" assignOnEventEnabled="false" />')
+	VALUES ('REASONKIND_ORDERAUXDATA', N'Doplňující údaje objednávky', 2, 1, 0, 0, 0, 0, 0, 0, 3, 3, 0, 0, N'<default enabled="true" autoAssignment="0" emailVerificationRequired="false" forCustomerType="0" forAccountUsage="0" setDefaultExpiration="false" implicitConsentOnAutoAssignment="false" defaultExpiration="3" expirationUnit="3" isConsentImplicit="false" assignOnEventEnabled="false" />')
 GO
 INSERT INTO GDPR_ProcessingReasonKind (strCode, strName, intHolderType, bitEnabled, intAutoAssignment, bitEmailVerificationRequired, intForCustomerType, intForAccountUsage, bitSetDefaultExpiration, bitImplicitConsentOnAutoAssignment, intDefaultExpiration, intExpirationUnit, bitIsConsentImplicit, bitAssignOnEventEnabled, strDefaultConfiguration)
 	VALUES ('REASONKIND_ORDERHISTORY', N'Historie objednávek registrovaného zákazníka', 2, 1, 0, 0, 0, 0, 0, 0, 5, 3, 0, 0, N'<default enabled="true" autoAssignment="0" emailVerificationRequired="false" forCustomerType="0" forAccountUsage="0" setDefaultExpiration="false" implicitConsentOnAutoAssignment="false" defaultExpiration="5" expirationUnit="3" isConsentImplicit="false" assignOnEventEnabled="false" />')
@@ -118,6 +120,24 @@ INSERT INTO GlobalSettValue (intIDGlobalSettSubSection, strKeyName, strDefaultVa
 INSERT INTO GlobalSettValue (intIDGlobalSettSubSection, strKeyName, strDefaultValue, strValueType) SELECT MAX(intIDGlobalSettSubSection), 'USERFIELD3', 'NONE', 'System.String' FROM GlobalSettSubSection
 GO
 INSERT INTO ISObject (strTextID) VALUES ('SEOSETTINGS'); INSERT INTO GlobalSettSection (strSectionCode, intIDISObject) VALUES ('SEOSETTINGS', SCOPE_IDENTITY())
+GO
+INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT intIDTag, N'TargetDomain', N'Cílová doména přesměrování', N'System.String', NULL, N'TargetDomain' FROM Tag WHERE strName = N'FriendlyURLDomains'
+GO
+INSERT INTO ISObject (strTextID, strExternalID, strUniqueID) VALUES ('PRICELIST_GROUPA', 'PRICELIST_GROUPA', 'PRICELIST_GROUPA')
+GO
+INSERT INTO [PriceList] (intIDISObject, strName) SELECT MAX(intIDISObject), N'Ceník skupiny A' FROM ISObject
+GO
+INSERT INTO ISObject (strTextID, strExternalID, strUniqueID) VALUES ('PRICELIST_GROUPB', 'PRICELIST_GROUPB', 'PRICELIST_GROUPB')
+GO
+INSERT INTO [PriceList] (intIDISObject, strName) SELECT MAX(intIDISObject), N'Ceník skupiny B' FROM ISObject
+GO
+INSERT INTO ISObject (strTextID, strExternalID, strUniqueID) VALUES ('PRICELIST_GROUPC', 'PRICELIST_GROUPC', 'PRICELIST_GROUPC')
+GO
+INSERT INTO [PriceList] (intIDISObject, strName) SELECT MAX(intIDISObject), N'Ceník skupiny C' FROM ISObject
+GO
+INSERT INTO ISObject (strTextID, strExternalID, strUniqueID) VALUES ('PRICELIST_GROUPD', 'PRICELIST_GROUPD', 'PRICELIST_GROUPD')
+GO
+INSERT INTO [PriceList] (intIDISObject, strName) SELECT MAX(intIDISObject), N'Ceník skupiny D' FROM ISObject
 GO
 INSERT INTO ISObject (strTextID, strExternalID, strUniqueID) VALUES ('EXTERNALTOOLS', 'EXTERNALTOOLS', 'EXTERNALTOOLS')
 GO

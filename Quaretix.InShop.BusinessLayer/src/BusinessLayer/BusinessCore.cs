@@ -644,9 +644,25 @@ namespace Quaretix.InShop.BusinessLayer
 		public bool ServerMode { get; set; }
 
 		/// <summary>
-		/// Zeme, pro kterou se pocita DPH, neni-li zeme zakaznika znama; null = nenastaveno.
+		/// Zeme, pro kterou se pocita DPH, neni-li zeme zakaznika znama; nenastavena se bere z nastaveni cen (sekce
+		/// PRICESETTINGS, podsekce BASIC, klic DEFAULTCOUNTRY: externi ID zeme), null = nenastaveno ani tam.
 		/// </summary>
-		public Country DefaultCountry { get; set; }
+		public Country DefaultCountry
+		{
+			get
+			{
+				if (_DefaultCountry == null)
+				{
+					GlobalSettSection priceSettings = GetGlobalSettSection("PRICESETTINGS");
+					string externalID = priceSettings != null ? priceSettings.FindValue("BASIC", "DEFAULTCOUNTRY") as string : null;
+					if (!string.IsNullOrEmpty(externalID))
+						_DefaultCountry = GetCountryByExternalID(externalID);
+				}
+				return _DefaultCountry;
+			}
+			set { _DefaultCountry = value; }
+		}
+		private Country _DefaultCountry;
 
 		/// <summary>
 		/// Primarni klic objektu, jehoz ISObject ma danou hodnotu sloupce (UniqueID, TextID),

@@ -1,0 +1,118 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.Misc.Cache;
+using Xunit;
+
+namespace Quaretix.InShop.Designer.Modules.Tests
+{
+	/// <summary>
+	/// The settings agenda (049) in the Designer: its pages opened from their tree items, the SEO page saved into its
+	/// settings section and the friendly URLs' domain tags, its check of the target domain, the e-shop page's default
+	/// country, and the agenda read-only without the right to change settings.
+	/// </summary>
+	[Collection("Settings")]
+	public class SettingsTests
+	{
+		private const int SeoItem = 900140;
+		private const int EShopItem = 900150;
+		private readonly SettingsDesigner designer;
+
+		public SettingsTests(SettingsDesigner designer)
+		{
+			this.designer = designer;
+		}
+
+		[Fact]
+		public void EveryPageOpensFromItsTreeItemWithoutAnError()
+		{
+			foreach (int item in new[] { 900100, 900110, 900120, 900130, SeoItem, EShopItem, 900170, 900200 })
+			{
+				List<string> modals;
+				UserControl page = designer.ShowPage<UserControl>(SettingsDesigner.SettingsId, item, out modals);
+				Assert.True(modals.Count == 0, item + ": " + string.Join(" | ", modals));
+				Assert.True(page != null && page.GetType().GetInterface("ISettingsInterface") != null, "no page for " + item);
+			}
+			designer.Close(SettingsDesigner.SettingsId);
+		}
+
+		[Fact]
+		public void SeoSettingsAreSavedIntoTheirSectionAndTheDomainRedirection()
+		{
+			List<string> modals;
+			UserControl page = designer.ShowPage<UserControl>(SettingsDesigner.SettingsId, SeoItem, out modals);
+			CheckBox lowercase = DesignerWindow.Find<CheckBox>(page, "cbLowercaseAll");
+			lowercase.Checked = !lowercase.Checked;
+			DesignerWindow.Find<RadioButton>(page, "rbDomainRedirection3").Checked = true;
+			DesignerWindow.Find<TextBox>(page, "tbTargetDomain").Text = "www.obchod.cz";
+
+			modals = designer.Save(SettingsDesigner.SettingsId);
+
+			Assert.Empty(modals);
+			BusinessCore core = designer.Infrastructure.BusinessCore;
+			Assert.Equal(lowercase.Checked, core.GetGlobalSettSection("SEOSETTINGS").FindValue("FRIENDLYURL", "LOWERCASEALL"));
+			Quaretix.InShop.LayoutModule.Tag domains = new Quaretix.InShop.LayoutModule.LayoutModule(designer.Infrastructure.DbEngine,
+				designer.Infrastructure.LogObject, new CacheManager("CacheEmpty", "CacheEmpty"), core).GetTagGroups("FriendlyURL").Tags.FindTag("FriendlyURLDomains");
+			Assert.Equal("www.obchod.cz", domains.GetTagValue("TargetDomain"));
+			Assert.Equal(3, Convert.ToInt32(domains.GetTagValue("DomainRedirection")));
+			designer.Close(SettingsDesigner.SettingsId);
+		}
+
+		[Fact]
+		public void SeoTargetDomainWithAPathIsRefusedAndNothingIsSaved()
+		{
+			List<string> modals;
+			UserControl page = designer.ShowPage<UserControl>(SettingsDesigner.SettingsId, SeoItem, out modals);
+			object before = designer.Infrastructure.BusinessCore.GetGlobalSettSection("SEOSETTINGS").FindValue("FRIENDLYURL", "REMOVEDIACRITICS");
+			CheckBox diacritics = DesignerWindow.Find<CheckBox>(page, "cbRemoveDiacritics");
+			diacritics.Checked = !diacritics.Checked;
+			DesignerWindow.Find<RadioButton>(page, "rbDomainRedirection3").Checked = true;
+			DesignerWindow.Find<TextBox>(page, "tbTargetDomain").Text = "www.obchod.cz/eshop";
+
+			modals = designer.Save(SettingsDesigner.SettingsId);
+
+			Assert.Single(modals);
+			Assert.Equal(before, designer.Infrastructure.BusinessCore.GetGlobalSettSection("SEOSETTINGS").FindValue("FRIENDLYURL", "REMOVEDIACRITICS"));
+			diacritics.Checked = !diacritics.Checked;
+			DesignerWindow.Find<RadioButton>(page, "rbDomainRedirection0").Checked = true;
+			designer.Close(SettingsDesigner.SettingsId);
+		}
+
+		[Fact]
+		public void EShopSettingsOfferTheShopsCountryOfThePriceSettings()
+		{
+			List<string> modals;
+			UserControl page = designer.ShowPage<UserControl>(SettingsDesigner.SettingsId, EShopItem, out modals);
+
+			Assert.Empty(modals);
+			TextBox country = DesignerWindow.Find<TextBox>(page, "tbCountry");
+			Assert.Equal(designer.Country.IDCountry, ((Country)country.Tag).IDCountry);
+			Assert.StartsWith("Česko", country.Text);
+			designer.Close(SettingsDesigner.SettingsId);
+		}
+
+		[Fact]
+		public void WithoutTheRightToChangeSettingsThePagesAreReadOnly()
+		{
+			designer.Close(SettingsDesigner.SettingsId);
+			Action back = designer.LoginWithRights("MANAGER.SETTING");
+			try
+			{
+				List<string> modals;
+				UserControl page = designer.ShowPage<UserControl>(SettingsDesigner.SettingsId, SeoItem, out modals);
+				Assert.True((bool)page.GetType().GetInterface("ISettingsInterface").GetProperty("ReadOnly").GetValue(page));
+				DesignerWindow.Find<CheckBox>(page, "cbLowercaseAll").Checked ^= true;
+				ToolStripItem save = SettingsDesigner.Descendants(designer.Manager.GetModuleInfo(SettingsDesigner.SettingsId).ModuleInstance.ClientInstance)
+					.OfType<ToolStrip>().SelectMany(strip => strip.Items.Cast<ToolStripItem>()).First(i => i.Name == "btnSaveChanges");
+				Assert.False(save.Enabled);
+				designer.Close(SettingsDesigner.SettingsId);
+			}
+			finally
+			{
+				back();
+			}
+		}
+	}
+}
