@@ -5,8 +5,8 @@
 -- their personal data holder. The page keeps the progress of the legacy reason assignment in SVR_Garbage (through
 -- SVR_Insert_Garbage of FURL_FriendlyURL.sql). The settings sections the order and price pages read (PRICESETTINGS,
 -- ORDERSETTINGS with the ordered products' own fields USERFIELD1-3, SEOSETTINGS), the target domain of the friendly
--- URLs' domain redirection, the group price lists A-D the e-shop page offers (PRICELIST_GROUPA..D) and the layout tags
--- of the external tools (tag groups EXTERNALTOOLS and SocialNetworks).
+-- URLs' domain redirection, the group price lists A-D the e-shop page offers (PRICELIST_GROUPA..D), the layout tags
+-- of the external tools (tag groups EXTERNALTOOLS and SocialNetworks) and their user texts (OpenSearch_*, RSS_*).
 ALTER TABLE GDPR_ProcessingReasonKind ADD bitEnabled bit NOT NULL DEFAULT 0, intAutoAssignment int NOT NULL DEFAULT 0,
 	datChangedOn datetime NULL, bitEmailVerificationRequired bit NOT NULL DEFAULT 0, intForCustomerType int NOT NULL DEFAULT 0,
 	intForAccountUsage int NOT NULL DEFAULT 0, bitSetDefaultExpiration bit NOT NULL DEFAULT 0,
@@ -210,4 +210,20 @@ GO
 INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'ShowTweetButton', N'Twitter button', N'System.Boolean', N'False', N'ShowTweetButton' FROM Tag
 GO
 INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'AddThisCode', N'Code of addthis.com', N'System.String', NULL, N'AddThisCode' FROM Tag
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Název obchodu ve vyhledávání OpenSearch', N'OpenSearch_ShopName')
+GO
+INSERT INTO UserText (intIDISObject, strUserTextIdentifier) SELECT MAX(intIDISObject), N'OpenSearch_ShopName' FROM ISObject
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Popis obchodu ve vyhledávání OpenSearch', N'OpenSearch_Description')
+GO
+INSERT INTO UserText (intIDISObject, strUserTextIdentifier) SELECT MAX(intIDISObject), N'OpenSearch_Description' FROM ISObject
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Název obchodu v kanálu RSS', N'RSS_ShopName')
+GO
+INSERT INTO UserText (intIDISObject, strUserTextIdentifier) SELECT MAX(intIDISObject), N'RSS_ShopName' FROM ISObject
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Popis obchodu v kanálu RSS', N'RSS_ShopDescription')
+GO
+INSERT INTO UserText (intIDISObject, strUserTextIdentifier) SELECT MAX(intIDISObject), N'RSS_ShopDescription' FROM ISObject
 GO
