@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using Quaretix.InShop.Modules.Discussions;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.LayoutModule;
+using Image = System.Drawing.Image;
 namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 {
     [TabID(900160)]
