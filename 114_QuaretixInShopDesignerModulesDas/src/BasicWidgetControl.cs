@@ -1052,7 +1052,9 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
         }
         private void InternetConnection_GoogleTranslationFailed(object sender, EventArgs e)
         {
-            if (InvokeRequired)
+            // a widget without a window (not placed on the page) is called directly, as InvokeRequired answers on
+            // Windows; Mono's would make Invoke throw on the lookup's thread
+            if (InvokeRequired && IsHandleCreated)
                 this.Invoke(new EventHandler(InternetConnection_GoogleTranslationFailed), sender, e);
             else
                 SetIsServerConnected(false, ServiceConnectionStateEnum.NoInternet);
@@ -1064,7 +1066,9 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
         /// </summary>
         private void InternetConnection_GoogleTranslationSucceeded(object sender, EventArgs e)
         {
-            if (InvokeRequired)
+            // a widget without a window (not placed on the page) is called directly, as InvokeRequired answers on
+            // Windows; Mono's would make Invoke throw on the lookup's thread
+            if (InvokeRequired && IsHandleCreated)
                 this.Invoke(new EventHandler(InternetConnection_GoogleTranslationSucceeded), sender, e);
             else
             {

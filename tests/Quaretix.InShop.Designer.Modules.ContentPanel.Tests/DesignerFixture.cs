@@ -85,7 +85,15 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			sqlConfig.AccountID = Infrastructure.Session.IDAccount;
 			sqlConfig.LoadConfig();
 
+			LoggedIn();
 			Manager.LoadModules();
+		}
+
+		/// <summary>
+		/// Runs after the login, before LoadModules, where frmMain sets the active profile and language.
+		/// </summary>
+		protected virtual void LoggedIn()
+		{
 		}
 	}
 

@@ -4,15 +4,28 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.Designer.Modules.Scheduler;
 using Xunit;
 
 namespace Quaretix.InShop.Designer.Modules.Tests
 {
 	/// <summary>
-	/// The Designer of ModulesFixture over the setup modules, with a login of an operator who holds only the given rights.
+	/// The Designer of ModulesFixture over the setup modules (with the scheduler's client), with a login of an operator who holds only the given rights.
 	/// </summary>
 	public class SetupModulesFixture : ModulesFixture
 	{
+		/// <summary>The shop's language, profile and currency, then the scheduler's client, as frmMain hands them to the modules.</summary>
+		protected override void LoggedIn()
+		{
+			base.LoggedIn();
+			Currency czk = new Currency(Infrastructure.BusinessCore) { Code = "CZK", Symbol = "Kč", IsRoot = true };
+			czk.Save();
+			Infrastructure.DefaultCurrency = czk;
+			Infrastructure.DesignerPaths.Languages = System.IO.Path.Combine(Bin, "Languages");
+			Infrastructure.TaskServiceController = new TaskServiceController();
+			Infrastructure.TaskServiceController.Init(Infrastructure);
+		}
+
 		/// <summary>Runs the action signed in as a new operator who has only the given rights.</summary>
 		public void AsOperatorWith(Action action, params string[] functions)
 		{

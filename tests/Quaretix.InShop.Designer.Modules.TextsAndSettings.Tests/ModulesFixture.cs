@@ -26,12 +26,13 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 		public const string ServerUser = "exchange", ServerPassword = "Exch-pass";
 		public readonly string ServicesData = Path.Combine(Path.GetTempPath(), "DesignerModulesServices" + Guid.NewGuid().ToString("N"));
 		public readonly Form ClientArea = new Form { Width = 1100, Height = 760 };
-		public readonly Language Czech;
-		public readonly Profile Profile;
+		public Language Czech { get; private set; }
+		public Profile Profile { get; private set; }
 		public readonly DeliveryMethod Delivery;
 		private readonly SoapListener _services;
 
-		public ModulesFixture()
+		/// <summary>The shop's language and profile, active before the modules load (frmMain.SetActiveLanguage).</summary>
+		protected override void LoggedIn()
 		{
 			BusinessCore core = Infrastructure.BusinessCore;
 			Czech = new Language(core) { Name = "Čeština", Code = "CS", IsDefault = true };
@@ -40,6 +41,14 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			Profile = new Profile(core) { Name = "Obchod", IsDefault = true };
 			Profile.Save();
 			new ProfileLanguage(core) { IDProfile = Profile.IDProfile, IDLanguage = Czech.IDLanguage, IsDefault = true }.Save();
+			core.ActiveProfile = Profile;
+			Infrastructure.DefaultLanguage = Czech;
+			Infrastructure.ActiveLanguage = Czech;
+		}
+
+		public ModulesFixture()
+		{
+			BusinessCore core = Infrastructure.BusinessCore;
 			Delivery = new DeliveryMethod(core) { Name = "PPL", Enabled = true };
 			Delivery.ISObject.TextID = "ppl";
 			Delivery.ISObject.UniqueID = "PPL";
@@ -52,10 +61,6 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			operatorAccount.Password = "Oper-pass1";
 			operatorAccount.IDRole = (int)EnumRole.Customer;
 			operatorAccount.Save();
-			core.ActiveProfile = Profile;
-			Infrastructure.DefaultLanguage = Czech;
-			Infrastructure.ActiveLanguage = Czech;
-
 			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
 			free.Start();
 			int port = ((IPEndPoint)free.LocalEndpoint).Port;
@@ -63,6 +68,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			_services = new SoapListener(port);
 			_services.Add(new WebAdminService(ServicesData, ServerUser, ServerPassword));
 			_services.Add(new HeurekaService(ServicesData));
+			_services.Add(new DashBoardService(ServicesData, ServerUser, ServerPassword));
 			_services.Start();
 			Infrastructure.ConfigManager.WriteValue("Shop.Connection.0", "WWWAddress", "http://127.0.0.1:" + port);
 			Infrastructure.ConfigManager.WriteValue("Shop.Connection.0", "ServerUser", ServerUser);
