@@ -5,7 +5,6 @@ using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Modules.EnquiryModule.Properties;
-using Quaretix.InShop.Language;
 using Quaretix.InShop.Modules.Enquiry;
 using Quaretix.InShop.Framework.Common.Utils;
 using Quaretix.InShop.Framework.Main;
@@ -195,7 +194,7 @@ namespace Quaretix.InShop.Designer.Modules.EnquiryModule
         {
             DataGrid.Rows.Clear();
 
-            EnquiryCollection collection = new EnquiryCollection(InstanceInfo.Infrastructure.BusinessCore, "enquiries");
+            EnquiryCollection collection = new EnquiryCollection(InstanceInfo.Infrastructure.BusinessCore, "enquires");
 
             DataCollection = new SortedCollection(collection);
         }

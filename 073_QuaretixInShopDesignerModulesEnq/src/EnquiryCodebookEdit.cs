@@ -111,7 +111,7 @@ namespace Quaretix.InShop.Designer.Modules.EnquiryModule {
             if (tbLangAttrs.GetSelectedLanguageID() == -1)
                 return;
             if (StandardHTMLDialog.Show(_Infrastructure.LanguageManager.GetString(186),
-                    string.Format(_Infrastructure.LanguageManager.GetString(188), ((LanguageAttrs)tbLangAttrs.GetLanguageAttribute(ActualItem.EnquiryLangAttrs, tbLangAttrs.GetSelectedLanguageID())).Language.Name),
+                    string.Format(_Infrastructure.LanguageManager.GetString(188), ((EnquiryLangAttrs)tbLangAttrs.GetLanguageAttribute(ActualItem.EnquiryLangAttrs, tbLangAttrs.GetSelectedLanguageID())).Language.Name),
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question, _Infrastructure.LanguageManager) != DialogResult.Yes)
                 return;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Drawing;
-using Quaretix.InShop.DBEngine;
 using Quaretix.InShop.Logging;
 using Quaretix.InShop.Codebooks;
 using Quaretix.InShop.Infrastructure;
@@ -11,7 +10,6 @@ using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.LayoutModule;
 using Quaretix.InShop.Designer.Modules.LayoutModule;
 using Quaretix.InShop.Designer.GUI.Dialogs;
-using Quaretix.InShop.Enquiry;
 using Quaretix.InShop.Designer.Modules.EnquiryModule.Properties;
 
 using System.Runtime.InteropServices;

@@ -3,8 +3,9 @@
 // own clients, keeping what it is sent in its data folder and answering from that. Services: ExchangeService
 // (exchange.asmx), LoyaltyService (LoyaltyService.asmx), AresService (Ares.asmx, the company register), NewsService
 // (newsservice.asmx), MailService and EsClearLogService (ConnectorSupportServices.cs), AukroService (AukroService3.asmx,
-// the relay to the auction portal), WebAdminService (webadmin.asmx), HeurekaService (heurekaservice.asmx). A later part
-// adds the methods it calls to a service (Operations["Name"] = handler) or a new SoapService to Main.
+// the relay to the auction portal), WebAdminService (webadmin.asmx), HeurekaService (heurekaservice.asmx),
+// EnquiryService (enquiryservice.asmx). A later part adds the methods it calls to a service (Operations["Name"] =
+// handler) or a new SoapService to Main.
 // Start: mono ShopWebServicesStub.exe <port> <data folder> <exchange user>:<password>
 using System;
 using System.Threading;
@@ -32,6 +33,7 @@ namespace Stubs.ShopWebServices
 				listener.Add(new AukroService(args[1]));
 				listener.Add(new WebAdminService(args[1], login[0], login[1]));
 				listener.Add(new HeurekaService(args[1]));
+				listener.Add(new EnquiryService(args[1], login[0], login[1]));
 				listener.Start();
 				Console.WriteLine("ShopWebServices stand-in listening on http://127.0.0.1:" + args[0] + ExchangeService.ServicePath);
 				Thread.Sleep(Timeout.Infinite);

@@ -634,6 +634,31 @@ namespace Quaretix.InShop.Modules.Enquiry
             return language;
         }
 
+        /// <summary>
+        /// The texts per language, for ExistLangTexts and CopyLangTexts of the business object.
+        /// </summary>
+        protected override BasicCollection LangTexts
+        {
+            get { return EnquiryLangAttrs; }
+        }
+
+        protected override BaseBusinessObject AddLangTexts(Language language)
+        {
+            return AddNewEnquiryAttrs(language);
+        }
+
+        /// <summary>
+        /// The same enquiry: the same key, or for unsaved ones the same instance.
+        /// </summary>
+        public bool Compare(Enquiry other)
+        {
+            if (other == null)
+                return false;
+            if (ReferenceEquals(this, other))
+                return true;
+            return !IsNew && !other.IsNew && IDEnquiry == other.IDEnquiry;
+        }
+
         public EnquiryLangAttrs SelectedEnquiryLangAttrs
         {
             get
@@ -1041,7 +1066,13 @@ namespace Quaretix.InShop.Modules.Enquiry
             /// <summary>
             /// Already displayed.
             /// </summary>
-            ALREADYDISPLAYED
+            ALREADYDISPLAYED,
+
+            // names the Designer's polls module (073) uses for the states above
+            Enabled = ACTUAL, Available = ACTUAL,
+            FutureEnabled = PREPARE, OnlyAdmintor = PREPARE,
+            Disabled = NOTDISPLAY, NotAvailable = NOTDISPLAY,
+            ActualMedia = ALREADYDISPLAYED, NotAccesible = ALREADYDISPLAYED
         }
 
         /// <summary>
@@ -1128,6 +1159,9 @@ namespace Quaretix.InShop.Modules.Enquiry
             /// Answer.
             /// </summary>
             ANSWER = 3,
+
+            // names the Designer's polls module (073) uses
+            Title = TITLE, Question = QUESTION, AnyAnswer = ANSWER
         };
 
 
