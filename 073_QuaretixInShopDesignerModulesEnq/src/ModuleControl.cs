@@ -4,8 +4,8 @@ using Quaretix.InShop.Designer.Codebooks;
 namespace Quaretix.InShop.Designer.Modules.EnquiryModule
 {
     /// <summary>
-    /// The module's screen in the Designer's client area: the polls codebook (EnquiryCodebook) with its
-    /// detail, filled as soon as the screen is made.
+    /// The module's screen in the Designer's client area: the polls codebook (EnquiryCodebook) with the detail of the
+    /// selected poll below the grid, filled as soon as the screen is made.
     /// </summary>
     public class ModuleControl : UserControl
     {
@@ -14,9 +14,8 @@ namespace Quaretix.InShop.Designer.Modules.EnquiryModule
         public ModuleControl()
         {
             codebook = new EnquiryCodebook();
-            // Current polls are shown first; the codebook's buttons switch to all polls.
-            codebook.ShowActive = true;
-            CodebookHelper.InstantiateCodebook(this, true, codebook, InstanceInfo.Infrastructure, InstanceInfo.Invoker, new CodebookParameter[0]);
+            CodebookHelper.InstantiateCodebook(this, true, codebook, InstanceInfo.Infrastructure, InstanceInfo.Invoker,
+                new CodebookParameter("ShowDetailClientArea", true));
         }
 
         /// <summary>
