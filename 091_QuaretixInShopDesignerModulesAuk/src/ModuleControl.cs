@@ -17,7 +17,6 @@ using Quaretix.InShop.Designer.Receivers.PublicKnownledge;
 using Quaretix.InShop.Designer.Tools;
 using Quaretix.InShop.Designer.WaitForm;
 using Quaretix.InShop.Modules.Aukro;
-using Quaretix.InShop.PrintingCore;
 
 namespace Quaretix.InShop.Designer.Modules.Aukro
 {

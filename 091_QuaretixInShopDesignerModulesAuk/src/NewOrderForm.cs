@@ -7,7 +7,6 @@ using Quaretix.InShop.Modules.Aukro;
 using Quaretix.InShop.Designer.GUI.Dialogs;
 using AukroService3 = Quaretix.InShop.Modules.Aukro.AukroService3;
 using Quaretix.InShop.BusinessLayer;
-using Quaretix.CacheManager;
 
 namespace Quaretix.InShop.Designer.Modules.Aukro
 {
