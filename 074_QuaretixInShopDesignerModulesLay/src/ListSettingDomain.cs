@@ -11,6 +11,7 @@ using Quaretix.InShop.Infrastructure;
 using Quaretix.InShop.LayoutModule;
 using Quaretix.InShop.Designer.Modules.LayoutModule.Profile.ReferenceCAConnect;
 using Quaretix.InShop.Designer.Modules.LayoutModule.Profile.Aliases;
+using DomainRedirectionSetting = Quaretix.InShop.Designer.Modules.LayoutModule.Profile.ReferenceCAConnect.DomainRedirectionSetting;
 
 namespace Quaretix.InShop.Designer.Modules.LayoutModule.Profile
 {
@@ -77,7 +78,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Profile
       Error = null; isConnectOK = true;
       Service service = new Service();
       service.Url = urlWebService;
-      service.Timeout = 15;
+      service.Timeout = 15000;
 
       try
       {
@@ -105,7 +106,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Profile
       Error = null; isConnectOK = true;
       Service service = new Service();
       service.Url = urlWebService;
-      service.Timeout = 15;
+      service.Timeout = 15000;
 
       try
       {

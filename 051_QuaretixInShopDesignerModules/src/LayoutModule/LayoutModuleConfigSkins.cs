@@ -59,11 +59,17 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
         public void InitInfrastructure(DesignerInfrastructure infrastructure,
                                         IDesignerModule moduleInstance,
-                                        Utils.SharedUtils.InterModuleMethodInvoker invoker)
+                                        InterModuleMethodInvoker invoker)
         {
             InstanceInfo.Infrastructure = infrastructure;
             InstanceInfo.Invoker = invoker;
             InstanceInfo.ModuleInstance = moduleInstance;
+
+            // The web-font wizard stands on the wizard framework of 085, which reads the Designer
+            // through the wizard module's InstanceInfo; only the wizard module sets it, and that
+            // module is not built, so this module hands over its infrastructure if none is set.
+            if (Quaretix.InShop.Designer.Modules.WizardModule.InstanceInfo.Infrastructure == null)
+                Quaretix.InShop.Designer.Modules.WizardModule.InstanceInfo.Infrastructure = infrastructure;
         }
 
         public void CreateMenuItems(Quaretix.InShop.Designer.Modules.Menu.MenuItems menuItems)
@@ -74,8 +80,8 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
         public void CreateTreeItems(Quaretix.InShop.Designer.Modules.Menu.TreeItems treeItems)
         {
-            string tooltip = this.InstanceInfo.Infrastructure.LanguageManager.GetString("LayoutModule.AgendTreeItem.Skins.ToolTip");
-            string keywords = this.InstanceInfo.Infrastructure.LanguageManager.GetString("LayoutModule.AgendTreeItem.Skins.Keywords");
+            string tooltip = InstanceInfo.Infrastructure.LanguageManager.GetString("LayoutModule.AgendTreeItem.Skins.ToolTip");
+            string keywords = InstanceInfo.Infrastructure.LanguageManager.GetString("LayoutModule.AgendTreeItem.Skins.Keywords");
             string[] keywordsArray = null;
             if (!string.IsNullOrEmpty(keywords))
                 keywordsArray = keywords.Replace(", ", ";").Replace(',', ';').Split(new char[] { ';' });
@@ -83,7 +89,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             // The numbers give the tree item's position and grouping; the text comes from language
             // resource 1091.
             treeItems.Items.Add(new Menu.TreeItemInfo(
-                                                        this.InstanceInfo.ModuleInstance.ModuleUniqueID,
+                                                        InstanceInfo.ModuleInstance.ModuleUniqueID,
                                                         600100100, 600, 100,
                                                         InstanceInfo.Infrastructure.LanguageManager.GetString(1091),
                                                         tooltip,
