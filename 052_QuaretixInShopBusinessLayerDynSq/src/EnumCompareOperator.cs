@@ -58,7 +58,11 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         cqoLike = LIKE,
         cqoGreaterOrEqual = HIGHEREQUAL,
         cqoLessOrEqual = LESSEQUAL,
-        IsNotEqualTo = NONEQUAL
+        IsNotEqualTo = NONEQUAL,
+
+        // names the auctions module (091) uses for the same operators
+        IS = ISEQUAL,
+        IS_NOT = NONEQUAL
     }
 
     /// <summary>

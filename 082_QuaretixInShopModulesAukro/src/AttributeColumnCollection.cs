@@ -23,6 +23,17 @@ namespace Quaretix.InShop.Modules.Aukro
     {
       get { return (AttributeColumn)GetObject(index); }
     }
+
+    /// <summary>
+    /// The column of the portal's attribute (form) id; null when the collection has none.
+    /// </summary>
+    public AttributeColumn FindAttributeByID(int AuctionFID)
+    {
+      for (int i = 0; i < Count; i++)
+        if (this[i].AuctionFID == AuctionFID)
+          return this[i];
+      return null;
+    }
   }
   //*******
 }

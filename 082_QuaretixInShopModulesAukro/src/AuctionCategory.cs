@@ -28,7 +28,7 @@ namespace Quaretix.InShop.Modules.Aukro
     }
   }
 
-  public class AuctionCategory : BaseBusinessObject
+  public class AuctionCategory : BaseBusinessObject, IAuctionEditedItem
   {
     private AuctionCategoryAttributes _Attributes = new AuctionCategoryAttributes();
     private AuctionProvider _Provider = null;
@@ -154,6 +154,37 @@ namespace Quaretix.InShop.Modules.Aukro
       auction.PrefillValues();
       return auction;
     }
+
+    #region IAuctionEditedItem Members
+
+    /// <summary>
+    /// The category's default value of the attribute (AttributeColumn.DefaultValue), which new auctions of the
+    /// category get; empty when the category has no such attribute.
+    /// </summary>
+    public string GetPropertyValue(int IDProviderAttribute)
+    {
+      AttributeColumn column = AllAttributes.FindAttributeByID(IDProviderAttribute);
+      return column == null ? string.Empty : column.DefaultValue;
+    }
+
+    /// <summary>
+    /// Sets the default value of the attribute; it is stored when the column is saved.
+    /// </summary>
+    public void SetPropertyValue(int IDProviderAttribute, string value)
+    {
+      AttributeColumn column = AllAttributes.FindAttributeByID(IDProviderAttribute);
+      if (column != null)
+        column.DefaultValue = value ?? string.Empty;
+    }
+
+    /// <summary>
+    /// A category's default values do not come from the provider's predefined settings.
+    /// </summary>
+    public void PrefillValuesFromProvider(AuctionProvider provider)
+    {
+    }
+
+    #endregion
   }
   //*******
 }

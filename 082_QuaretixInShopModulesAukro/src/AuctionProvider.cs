@@ -40,7 +40,12 @@ namespace Quaretix.InShop.Modules.Aukro
     
   public class AuctionProvider : InShop.BusinessLayer.ISObjectBase
   {
-    public enum AUCTIONTYPEENUM { STANDARD, BUYNOW };
+    public enum AUCTIONTYPEENUM { STANDARD, BUYNOW, AUCTION = STANDARD, BUYNOWOVERALL = BUYNOW };
+    /// <summary>
+    /// Names of the auction states (Auction.Status) in the Designer's auctions module: WAITING is published and not
+    /// started yet, PUBLISHED is running.
+    /// </summary>
+    public enum AUCTIONSTATEENUM { PREPARED = EnumAuctionState.Prepared, WAITING = EnumAuctionState.Published, PUBLISHED = EnumAuctionState.Running, DONE = EnumAuctionState.Finished };
     public enum EnumPriceDefinition { ENDPRICE, SPECIALPRICELIST };
 
     /// <summary>

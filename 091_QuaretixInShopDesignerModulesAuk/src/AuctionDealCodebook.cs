@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.Modules.Aukro;
 using Quaretix.InShop.DataAccessHelpers;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.Common;
@@ -325,7 +326,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                     MessageBox.Show(resultMessage, InstanceInfo.Infrastructure.LanguageManager.GetString(2211), MessageBoxButtons.OK, mbi);
                 else
                 {
-                    Controls.ResultForm.ShowForm(Application.ProductName, resultMessage, saveToFile, enableMapping, null, protocolPath, mbi);
+                    Aukro.Controls.ResultForm.ShowForm(Application.ProductName, resultMessage, saveToFile, enableMapping, null, protocolPath, mbi);
                 }
 
                 RefreshGrid();

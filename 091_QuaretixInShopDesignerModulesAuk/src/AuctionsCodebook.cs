@@ -37,7 +37,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
         private int LastSelectedItem = 0;
         private ImageList imageList;
         private IContainer components;
-        private ProductFullDetail fullDetail;
+        private Controls.AuctionDetail fullDetail;
 
         private bool ProviderDataUpdated = false;
         public event EventHandler OnGridSelectionChanged;

@@ -78,6 +78,9 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
             InstanceInfo.Infrastructure = infrastructure;
             InstanceInfo.Invoker = invoker;
             InstanceInfo.ModuleInstance = moduleInstance;
+            // the exchange window (ExchangeForm, the deals' download and the auctions' upload) reads the Designer's
+            // infrastructure from the exchange module's InstanceInfo
+            Exchange.InstanceInfo.Infrastructure = infrastructure;
         }
 
         /// <summary>
@@ -94,8 +97,16 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
         /// <param name="treeItems"></param>
         public void CreateTreeItems(TreeItems treeItems)
         {
-            
+            // the auctions (ModuleControl.CreateTab: any item but the deals) among the marketing agendas, the deals
+            // (151003) under them
+            treeItems.Items.Add(new TreeItemInfo(InstanceInfo.ModuleInstance.ModuleUniqueID, AuctionsTreeItemID, 100001, 60,
+                InstanceInfo.Infrastructure.LanguageManager.GetString(WordID.AukceHeaderTitle), null, Properties.Resources.aukroitem));
+            treeItems.Items.Add(new TreeItemInfo(InstanceInfo.ModuleInstance.ModuleUniqueID, DealsTreeItemID, AuctionsTreeItemID, 10,
+                InstanceInfo.Infrastructure.LanguageManager.GetString(LangID.C4291_DealAuctions), null, Properties.Resources.aukroitem));
         }
+
+        public const int AuctionsTreeItemID = 151001;
+        public const int DealsTreeItemID = 151003;
 
         /// <summary>
         /// Metoda je volana pro vytvoreni toolbaru.
@@ -111,7 +122,9 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
         /// <returns></returns>
         public bool CreatingInstance()
         {
-            return false;
+            if (InstanceInfo.Instance == null)
+                InstanceInfo.Instance = new ModuleControl();
+            return true;
         }
 
         /// <summary>

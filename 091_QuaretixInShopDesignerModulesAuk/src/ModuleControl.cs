@@ -239,10 +239,10 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                     {
                         // The connector reports progress through these handlers. They all check
                         // _WaitForm for null, so they are harmless once it has been disposed.
-                        aukroConn.waitProgress += new Quaretix.InShop.Modules.Aukro.delegStep(progressStep);
-                        aukroConn.waitSet += new Quaretix.InShop.Modules.Aukro.delegSet(progressSet);
-                        aukroConn.waitSetStep += new delegSetStep(progressSetStep);
-                        aukroConn.waitEnd += new Quaretix.InShop.Modules.Aukro.delegEnd(progressEnd);
+                        aukroConn.waitProgress += new AukroConnector.delegStep(progressStep);
+                        aukroConn.waitSet += new AukroConnector.delegSet(progressSet);
+                        aukroConn.waitSetStep += new AukroConnector.delegSetStep(progressSetStep);
+                        aukroConn.waitEnd += new AukroConnector.delegEnd(progressEnd);
 
                         try
                         {

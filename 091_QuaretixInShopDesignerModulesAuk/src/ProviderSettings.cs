@@ -169,28 +169,28 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
 			cbDuration.Items.Clear();
 			// A missing attribute column leaves its list empty instead of failing. Lists are
 			// cleared first, so calling this again does not duplicate items.
-			AttributeColumn attr = Quaretix.InShop.Designer.InstanceInfo.Instance.AuctionProvider.GetAttributeColumn((int)AukroAttrIDs.ACTIVITE);
+			AttributeColumn attr = InstanceInfo.Instance.AuctionProvider.GetAttributeColumn((int)AukroAttrIDs.ACTIVITE);
 			if (attr != null)
 				for (int i = 0; i < attr.Options.Count; i++)
 					cbDuration.Items.Add(attr.Options[i]);
 
 			//MeasurementUnit
 			cbMeasurementUnit.Items.Clear();
-			attr = Quaretix.InShop.Designer.InstanceInfo.Instance.AuctionProvider.GetAttributeColumn((int)AukroAttrIDs.MEASUREMENTUNIT);
+			attr = InstanceInfo.Instance.AuctionProvider.GetAttributeColumn((int)AukroAttrIDs.MEASUREMENTUNIT);
 			if (attr != null)
 				for (int i = 0; i < attr.Options.Count; i++)
 					cbMeasurementUnit.Items.Add(attr.Options[i]);
 
 			//Billing
 			cbBilling.Items.Clear();
-			attr = Quaretix.InShop.Designer.InstanceInfo.Instance.AuctionProvider.GetAttributeColumn((int)AukroAttrIDs.BILLING);
+			attr = InstanceInfo.Instance.AuctionProvider.GetAttributeColumn((int)AukroAttrIDs.BILLING);
 			if (attr != null)
 				for (int i = 0; i < attr.Options.Count; i++)
 					cbBilling.Items.Add(attr.Options[i]);
 
 			//PayWay
 			chbPayWay.Items.Clear();
-			attr = Quaretix.InShop.Designer.InstanceInfo.Instance.AuctionProvider.GetAttributeColumn((int)AukroAttrIDs.PAYWAY);
+			attr = InstanceInfo.Instance.AuctionProvider.GetAttributeColumn((int)AukroAttrIDs.PAYWAY);
 			if (attr != null)
 			{
 				for (int i = 0; i < attr.Options.Count; i++)
@@ -211,7 +211,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
 
 			//Paymentconditions
 			chbPayConds.Items.Clear();
-			attr = Quaretix.InShop.Designer.InstanceInfo.Instance.AuctionProvider.GetAttributeColumn((int)AukroAttrIDs.PAYMENTCONDITIONS);
+			attr = InstanceInfo.Instance.AuctionProvider.GetAttributeColumn((int)AukroAttrIDs.PAYMENTCONDITIONS);
 			if (attr != null)
 				for (int i = 0; i < attr.Options.Count; i++)
 					if ((attr.Options[i] as AttributeColumnOption).Description != "-")
@@ -227,21 +227,21 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
 
 			//Country
 			cbCountry.Items.Clear();
-			attr = Quaretix.InShop.Designer.InstanceInfo.Instance.AuctionProvider.GetAttributeColumn((int)AukroAttrIDs.COUNTRY);
+			attr = InstanceInfo.Instance.AuctionProvider.GetAttributeColumn((int)AukroAttrIDs.COUNTRY);
 			if (attr != null)
 				for (int i = 0; i < attr.Options.Count; i++)
 					cbCountry.Items.Add(attr.Options[i]);
 
 			//Region
 			cbRegion.Items.Clear();
-			attr = Quaretix.InShop.Designer.InstanceInfo.Instance.AuctionProvider.GetAttributeColumn((int)AukroAttrIDs.REGION);
+			attr = InstanceInfo.Instance.AuctionProvider.GetAttributeColumn((int)AukroAttrIDs.REGION);
 			if (attr != null)
 				for (int i = 0; i < attr.Options.Count; i++)
 					cbRegion.Items.Add(attr.Options[i]);
 			
 			//Extra
 			chbExtras.Items.Clear();
-			attr = Quaretix.InShop.Designer.InstanceInfo.Instance.AuctionProvider.GetAttributeColumn((int)AukroAttrIDs.ADDITIONALOPTIONS);
+			attr = InstanceInfo.Instance.AuctionProvider.GetAttributeColumn((int)AukroAttrIDs.ADDITIONALOPTIONS);
 			if (attr != null)
 				for (int i = 0; i < attr.Options.Count; i++)
 					chbExtras.Items.Add(attr.Options[i]);
@@ -485,7 +485,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
 			if (actualItem != null)
 			{
 				actualItem.Save();
-				Quaretix.InShop.Designer.InstanceInfo.Instance.AuctionProvider = actualItem;
+				InstanceInfo.Instance.AuctionProvider = actualItem;
 			}
 		}  //UpdateObject
 

@@ -7,6 +7,7 @@ using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Interfaces;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Modules.Aukro;
+using AukroService3 = Quaretix.InShop.Modules.Aukro.AukroService3;
 
 namespace Quaretix.InShop.Designer.Modules.Aukro
 {

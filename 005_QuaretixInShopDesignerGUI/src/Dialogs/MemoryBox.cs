@@ -49,7 +49,9 @@ namespace Quaretix.InShop.Designer.GUI.Dialogs
     public enum MemoryBoxButtons : int
     {
         YesNoAll = 0,
-        YesNoAllCancel = 1
+        YesNoAllCancel = 1,
+        // name the auctions module (091) uses for the same buttons
+        YesNoYesToAllNoToAll = YesNoAll
     }
 
     /// <summary>
@@ -62,6 +64,10 @@ namespace Quaretix.InShop.Designer.GUI.Dialogs
         YesToAll = 1,
         No = 2,
         NoToAll = 3,
-        Cancel = 4
+        Cancel = 4,
+        // names the auctions module (091) uses: no answer yet, and the to-all answers
+        Undefined = -1,
+        YesAll = YesToAll,
+        NoAll = NoToAll
     }
 }

@@ -275,7 +275,7 @@ namespace Quaretix.InShop.Modules.Aukro.AukroService3
         public string contactCity;
         public string contactPhone;
         public string contactEmail;
-        public int contactRating;
+        public string contactRating;
     }
 
     /// <summary>Vysledek volani sluzby: uspech, jinak text chyby.</summary>
@@ -305,7 +305,7 @@ namespace Quaretix.InShop.Modules.Aukro.AukroService3
     [XmlType(Namespace = AukroService3.ServiceNamespace)]
     public class InputDeal
     {
-        public long extIDDeals;
+        public string extIDDeals;
         public int countCommodity;
         public double unitPrice;
     }
