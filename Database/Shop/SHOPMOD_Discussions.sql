@@ -193,9 +193,13 @@ GO
 INSERT INTO BLT_BallotDefinition (intIDISObject, intBallotType, strBallotName, intBallotLevels, bitAllowCheckSource, intBallotPeriodMinutes)
 SELECT MAX(intIDISObject), 1, N'Hodnocení výrobku', 5, 1, 1440 FROM ISObject WHERE strExternalID = 'PRODUCTBALLOT'
 GO
-INSERT INTO TagGroups (strName, strDescription) VALUES ('Discussions', N'Diskuse o výrobcích')
+INSERT INTO ISObject (strTextID, strExternalID, strUniqueID) VALUES ('Discussions', 'Discussions', 'Discussions')
 GO
-INSERT INTO TagGroups (strName, strDescription) VALUES ('ProductRatings', N'Slovní hodnocení výrobků')
+INSERT INTO TagGroups (intIDISObject, strName, strDescription) SELECT MAX(intIDISObject), 'Discussions', N'Diskuse o výrobcích' FROM ISObject WHERE strExternalID = 'Discussions'
+GO
+INSERT INTO ISObject (strTextID, strExternalID, strUniqueID) VALUES ('ProductRatings', 'ProductRatings', 'ProductRatings')
+GO
+INSERT INTO TagGroups (intIDISObject, strName, strDescription) SELECT MAX(intIDISObject), 'ProductRatings', N'Slovní hodnocení výrobků' FROM ISObject WHERE strExternalID = 'ProductRatings'
 GO
 INSERT INTO Tag (intIDTagGroups, strName, strDescription) SELECT MAX(intIDTagGroups), 'Disc_Settings', N'Přístup k diskusi' FROM TagGroups WHERE strName = 'Discussions'
 GO

@@ -1,0 +1,4 @@
+// Namespaces that the module's files only import and that nothing declares; nothing of them is used, declaring them
+// keeps the using lines valid.
+namespace Quaretix.InShop.Designer.FilterToolbar { }
+namespace Logging { }
