@@ -41,9 +41,12 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                 form.AcceptButton = btnOK;
                 form.CancelButton = btnCancel;
 
+                // the selection is taken while the tree still shows it
+                AuctionCategory selected = null;
+                form.FormClosing += (sender, e) => selected = tree.GetSelectedCategory();
                 if (form.ShowDialog() != DialogResult.OK)
                     return null;
-                return tree.GetSelectedCategory();
+                return selected;
             }
         }
     }
