@@ -8,6 +8,7 @@ using Quaretix.InShop.Designer.Modules.Tests;
 using Quaretix.InShop.Modules.Aukro;
 using Stubs.ShopWebServices;
 using Xunit;
+using static Quaretix.InShop.Designer.Modules.Tests.DesignerWindow;
 
 namespace Quaretix.InShop.Designer.Modules.Aukro.Tests
 {
@@ -48,36 +49,6 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Tests
 			provider.WebAPIkey = "webapi-key";
 			provider.Save();
 			return provider;
-		}
-
-		/// <summary>
-		/// Runs action while a timer answers the modal windows opening meanwhile, each once; returns their texts.
-		/// </summary>
-		private static List<string> WithModals(Action action, Action<Form> answer)
-		{
-			List<string> texts = new List<string>();
-			List<Form> answered = new List<Form>();
-			Timer timer = new Timer { Interval = 100 };
-			timer.Tick += (sender, e) =>
-			{
-				Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && !answered.Contains(f));
-				if (form == null)
-					return;
-				answered.Add(form);
-				texts.Add(form.Text + ": " + string.Join(" ", MarketingDesigner.Descendants(form).Select(c => c.Text)));
-				answer(form);
-			};
-			timer.Start();
-			try
-			{
-				action();
-				Application.DoEvents();
-			}
-			finally
-			{
-				timer.Dispose();
-			}
-			return texts;
 		}
 
 		private static TreeNode Node(TreeNodeCollection nodes, string text)
