@@ -124,6 +124,40 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Tests
 			Assert.Equal(before, provider.Auctions.Count);
 		}
 
+		/// <summary>
+		/// Without the seller's login the account settings open first: the login, the WebAPI key and an offered delivery
+		/// way with its price are saved into the provider, with which the portal's categories are then brought in.
+		/// </summary>
+		[Fact]
+		public void AccountWithoutLoginIsSetUpInTheSettingsFirst()
+		{
+			AuctionProvider provider = Provider("heslo");
+			provider.UserName = "";
+			provider.WebAPIkey = "";
+			provider.Save();
+			List<string> windows = WithModals(() => designer.Open(AukroId), form =>
+			{
+				MarketingDesigner.Find<TextBox>(form, "txUserName").Text = "prodejce2";
+				MarketingDesigner.Find<TextBox>(form, "txWebApiKey").Text = "webapi-key";
+				// the ordinary parcel offered for 89 the first piece
+				Control parcel = MarketingDesigner.Find<Control>(form, "psGeneralParcel");
+				MarketingDesigner.Find<CheckBox>(parcel, "cbEnabled").Checked = true;
+				MarketingDesigner.Find<TextBox>(parcel, "eFirstPrice").Text = "89";
+				Click(form, "btnSaveAndClose");
+			});
+			Assert.Single(windows);
+
+			provider = new AukroBaseModule(designer.Infrastructure.BusinessCore).GetAukroczProvider();
+			Assert.Equal("prodejce2", provider.UserName);
+			Assert.True(provider.GeneralParcel.Enabled);
+			Assert.Equal(89, provider.GeneralParcel.FirstPrice);
+			Assert.Equal(0, provider.GeneralParcel.NextPrice);
+			Assert.Equal(1, provider.GeneralParcel.PackingCount);
+			Assert.False(provider.EMS.Enabled);
+			provider.Categories.Refresh();
+			Assert.Equal(4, provider.Categories.Count);
+		}
+
 		[Fact]
 		public void LoginRefusedByThePortalIsReportedAndNothingIsBroughtIn()
 		{
