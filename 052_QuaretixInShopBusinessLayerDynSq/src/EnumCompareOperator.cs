@@ -60,6 +60,10 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         cqoLessOrEqual = LESSEQUAL,
         IsNotEqualTo = NONEQUAL,
 
+        // names the GDPR settings' mass assignment (049) uses
+        MoreThan = HIGHER,
+        LessThan = LESS,
+
         // names the auctions module (091) uses for the same operators
         IS = ISEQUAL,
         IS_NOT = NONEQUAL
