@@ -4,6 +4,7 @@
 # xsp4 stand-in (stubs/Xsp4) at http://127.0.0.1:${SHOP_PORT:-8090}/inshop/scripts/shop.aspx. Run from anywhere after
 # `dotnet build Shop.sln`; Ctrl+C stops the site (the SQL Server stand-in keeps running).
 set -e
+export MONO_IOMAP=all
 cd "$(dirname "$0")/.."
 root="$PWD"
 port="${SHOP_PORT:-8090}"
