@@ -62,7 +62,11 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
 
         // names the GDPR settings' mass assignment (049) uses
         MoreThan = HIGHER,
-        LessThan = LESS
+        LessThan = LESS,
+
+        // names the auctions module (091) uses for the same operators
+        IS = ISEQUAL,
+        IS_NOT = NONEQUAL
     }
 
     /// <summary>
