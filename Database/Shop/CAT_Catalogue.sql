@@ -80,7 +80,8 @@ CREATE TABLE ProductBaseLangAttrs (
 	strDescription nvarchar(max) NULL,
 	strFriendlyName nvarchar(500) NULL,
 	strAutoFriendlyName nvarchar(500) NULL,
-	strOldUrl nvarchar(500) NULL
+	strOldUrl nvarchar(500) NULL,
+	EnhancedDescription nvarchar(max) NULL
 )
 GO
 CREATE TABLE Product (
