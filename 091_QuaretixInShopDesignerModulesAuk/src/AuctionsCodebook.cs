@@ -67,6 +67,10 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
         private bool ExchangeRunning = false;
         private ToolStripComboBox cbSimpleStates = null;
         private bool disableEvents = false;
+        /// <summary>
+        /// The state conditions last added to the (shared) auctions collection; replaced on every load.
+        /// </summary>
+        private FilterBindOperator stateFilter = null;
         #endregion
         #region Properties
         /// <summary>
@@ -182,26 +186,23 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
         protected override bool ApplyOtherFilters()
         {
             bool retVal = false;
+            // The collection is the provider's (or the category's) own and outlives this load:
+            // the conditions of the previous load are taken out before the current ones go in.
+            if (stateFilter != null)
+                stateFilter.Parent.RemoveFilterOperator(stateFilter);
+            stateFilter = null;
             // Filters are added only while at least one state button is checked; with all four
             // unchecked nothing is added and the method returns false, leaving the rest of the
             // filtering as it was.
             if (DataCollection != null && (btnPreparing.Checked || btnPublished.Checked || btnWaiting.Checked || btnFinished.Checked))
             {
-                // All state conditions below go into one AND group attached to the root of the
-                // collection's dynamic SQL, so each checked button narrows the result further.
-                FilterBindOperator bindOperator = ((FilterBindOperator)DataCollection.BasicCollection.DynamicSql.FilterRoot).AddFilterOperator(EnumBindOperator.AND);
+                // All state conditions below go into one OR group attached to the root of the
+                // collection's dynamic SQL, so each checked button adds its state to the list.
+                FilterBindOperator bindOperator = stateFilter = ((FilterBindOperator)DataCollection.BasicCollection.DynamicSql.FilterRoot).AddFilterOperator(EnumBindOperator.OR);
                 if (btnPreparing.Checked)
                 {
                     WhereFilterValue filterValue = bindOperator.AddFilterValue(InstanceInfo.Infrastructure.BusinessCore.Config.GetConstraint("status"));
                     filterValue.CompareOperator = EnumCompareOperator.IS;
-                    filterValue.Value = (int)AuctionProvider.AUCTIONSTATEENUM.PREPARED;
-                    // Preparing adds both "status IS PREPARED" and "status IS NOT PREPARED" to the
-                    // same AND group, so on its own this pair can match no row; the other state
-                    // buttons only add more conditions to that AND group. Changing the bind
-                    // operator or the values here changes which rows any filter combination
-                    // returns.
-                    filterValue = bindOperator.AddFilterValue(InstanceInfo.Infrastructure.BusinessCore.Config.GetConstraint("status"));
-                    filterValue.CompareOperator = EnumCompareOperator.IS_NOT;
                     filterValue.Value = (int)AuctionProvider.AUCTIONSTATEENUM.PREPARED;
                     retVal = true;
                 }

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.Modules.Tests;
 using Quaretix.InShop.Modules.Aukro;
 using Stubs.ShopWebServices;
@@ -80,23 +81,21 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Tests
 			Assert.NotNull(Node(tree.Nodes, "Notebooky"));
 		}
 
-		[Fact]
-		public void AuctionsOfProductsAreMadeInTheChosenCategory()
+		/// <summary>
+		/// The module makes the product's auction in the category Notebooky (the category dialog: Notebooky, OK; the
+		/// question whether to show the auctions: no), as the categories module hands it the products of a category.
+		/// </summary>
+		private ProductCollection AuctionedProduct(out List<string> dialogs)
 		{
-			Provider("heslo");
-			WithModals(() => designer.Open(AukroId), form => form.Close());
 			Product product = new Product(designer.Infrastructure.BusinessCore);
 			product.CatalogueNumber = "NB-" + Guid.NewGuid().ToString("N").Substring(0, 6);
 			product.AuctionTitle = "Notebook Z";
 			product.AuctionPrice = 12000;
 			product.Save();
-			// as the categories module hands over the products of a category
 			ProductCollection products = new ProductCollection(designer.Infrastructure.BusinessCore, "products");
 			products.ManuallyFilled = true;
 			products.Add(product);
-
-			// the category dialog: Notebooky chosen, OK; then the question whether to show the auctions: no
-			List<string> dialogs = WithModals(() => designer.Manager.InterModuleMethodInvoker.InvokeModuleMethod(AukroId, "CreateAuctions", products), form =>
+			dialogs = WithModals(() => designer.Manager.InterModuleMethodInvoker.InvokeModuleMethod(AukroId, "CreateAuctions", products), form =>
 			{
 				TreeView categories = MarketingDesigner.Descendants(form).OfType<TreeView>().SingleOrDefault();
 				if (categories == null)
@@ -107,6 +106,95 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Tests
 				categories.SelectedNode = Node(categories.Nodes, "Notebooky");
 				form.AcceptButton.PerformClick();
 			});
+			return products;
+		}
+
+		/// <summary>
+		/// The product's prepared auction and one of it in each further state (waiting, published, finished), with the
+		/// auctions codebook of the module opened afterwards (the other tests' auctions are in the same shop).
+		/// </summary>
+		private BaseCodebook AuctionsInEveryState(out Auction prepared)
+		{
+			Provider("heslo");
+			WithModals(() => designer.Open(AukroId), form => form.Close());
+			Product product = (Product)AuctionedProduct(out _)[0];
+			AuctionProvider provider = new AukroBaseModule(designer.Infrastructure.BusinessCore).GetAukroczProvider();
+			provider.Auctions.Refresh();
+			Auction auction = provider.Auctions.Cast<Auction>().Single(a => a.IDProduct == product.IDProduct);
+			prepared = auction;
+			foreach (AuctionProvider.AUCTIONSTATEENUM state in new[] { AuctionProvider.AUCTIONSTATEENUM.WAITING, AuctionProvider.AUCTIONSTATEENUM.PUBLISHED, AuctionProvider.AUCTIONSTATEENUM.DONE })
+			{
+				Auction other = auction.AuctionCategory.CreateNewAuction(product);
+				other.Status = (int)state;
+				other.Save();
+			}
+			designer.Close(AukroId);
+			return MarketingDesigner.Descendants(designer.Open(AukroId)).OfType<BaseCodebook>().First();
+		}
+
+		/// <summary>
+		/// The states of the product's auctions the codebook lists.
+		/// </summary>
+		private static List<int> Listed(BaseCodebook codebook, Auction prepared)
+		{
+			return Enumerable.Range(0, codebook.DataCollection.Count).Select(i => (Auction)codebook.DataCollection[i])
+				.Where(a => a.IDProduct == prepared.IDProduct).Select(a => a.Status).OrderBy(s => s).ToList();
+		}
+
+		/// <summary>
+		/// With the state buttons as the module starts them (prepared, waiting, published) the auctions of these states
+		/// are listed, again after the list is refreshed; "verify all" verifies the prepared one with the portal and lists
+		/// it with the portal's reason for refusing it.
+		/// </summary>
+		[Fact]
+		public void AuctionsToProcessAreListedAndTheNewOnesVerified()
+		{
+			BaseCodebook codebook = AuctionsInEveryState(out Auction prepared);
+			List<int> active = new List<int> { 0, 1, 2 };
+			Assert.Equal(active, Listed(codebook, prepared));
+			int rows = codebook.DataGrid.RowCount;
+			codebook.RefreshGrid();
+			codebook.RefreshGrid();
+			Assert.Equal(active, Listed(codebook, prepared));
+			Assert.Equal(rows, codebook.DataGrid.RowCount);
+
+			// the verification's list of the auctions the portal refused, with the reason (no city: the seller's default is empty)
+			ToolStripDropDownButton commands = (ToolStripDropDownButton)codebook.ToolStrip.Items["btnAuctions"];
+			List<Auction> refused = new List<Auction>();
+			WithModals(() => commands.DropDownItems[1].PerformClick(), form =>
+			{
+				BaseCodebook result = MarketingDesigner.Descendants(form).OfType<BaseCodebook>().FirstOrDefault();
+				for (int i = 0; result != null && i < result.DataCollection.Count; i++)
+					refused.Add((Auction)result.DataCollection[i]);
+				form.Close();
+			});
+			Auction mine = refused.Single(a => a.IDProduct == prepared.IDProduct);
+			Assert.Equal(prepared.IDAuction, mine.IDAuction);
+			Assert.Contains("fid: 11", mine.VerifyMessage);
+		}
+
+		/// <summary>
+		/// Each state button admits its own state: the preset "finished" lists the finished auction only, "only new" the
+		/// prepared one only.
+		/// </summary>
+		[Fact]
+		public void StateButtonsListTheirOwnStatesOnly()
+		{
+			BaseCodebook codebook = AuctionsInEveryState(out Auction prepared);
+			ToolStripComboBox presets = MarketingDesigner.Descendants(codebook).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripComboBox>()).Single(c => c.Items.Count == 4);
+			presets.SelectedIndex = 1;
+			Assert.Equal(new List<int> { 3 }, Listed(codebook, prepared));
+			presets.SelectedIndex = 2;
+			Assert.Equal(new List<int> { 0 }, Listed(codebook, prepared));
+		}
+
+		[Fact]
+		public void AuctionsOfProductsAreMadeInTheChosenCategory()
+		{
+			Provider("heslo");
+			WithModals(() => designer.Open(AukroId), form => form.Close());
+			ProductCollection products = AuctionedProduct(out List<string> dialogs);
+			Product product = (Product)products[0];
 			Assert.Equal(2, dialogs.Count);
 
 			AuctionProvider provider = new AukroBaseModule(designer.Infrastructure.BusinessCore).GetAukroczProvider();
