@@ -19,18 +19,18 @@ namespace Quaretix.InShop.Modules.Scheduler.Service.Tests
 			string status = null;
 			Thread ui = new Thread(() => typeof(Form1).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] }));
 			ui.SetApartmentState(ApartmentState.STA);
+			ui.IsBackground = true;
 			ui.Start();
-			for (int i = 0; i < 300 && window == null; i++)
+			// the status label shows once the window has asked for the service
+			for (int i = 0; i < 300 && status == null; i++)
 			{
 				Thread.Sleep(100);
 				window = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form is Form1 && form.Visible);
+				if (window != null)
+					window.Invoke(new MethodInvoker(() => status = window.Controls.OfType<Label>().SingleOrDefault(label => label.Visible)?.Text));
 			}
 			Assert.NotNull(window);
-			window.Invoke(new MethodInvoker(() =>
-			{
-				status = window.Controls.OfType<Label>().Single(label => label.Visible).Text;
-				Application.ExitThread();
-			}));
+			window.Invoke(new MethodInvoker(Application.ExitThread));
 			Assert.True(ui.Join(30000));
 			Assert.Equal("InShop plánovač úloh", window.Text);
 			// no scheduler service runs here: the window says so instead of showing shops
