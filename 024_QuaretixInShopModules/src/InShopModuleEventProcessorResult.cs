@@ -27,7 +27,9 @@ namespace Quaretix.InShop.Modules
       StopActionAndOtherEvents,
       // names of the shop manager (029): Reject stops the action, Abort the action and the other events
       Reject = StopAction,
-      Abort = StopActionAndOtherEvents
+      Abort = StopActionAndOtherEvents,
+      // name of the autogrouping module (047): continue with the action and all other events
+      all = Continue
       }
     private string _ModuleFullName;
     private bool _ActionFailed;

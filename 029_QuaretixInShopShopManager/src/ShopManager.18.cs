@@ -35,7 +35,11 @@ namespace Quaretix.InShop.ShopManager
             REMINDABANDONEDCARTS,
             DELETEREMOVEDPRODUCTFILES,
             EVENT,
-            PRODUCTEVENT
+            PRODUCTEVENT,
+            // names of the autogrouping module (047)
+            autoGrouping = AUTOGROUPING,
+            dropCache = CLEARCACHE,
+            pricePrecalculation = PRICEPRECALCULATION
         }
 
         public enum KnownSystemError

@@ -129,7 +129,7 @@ namespace Quaretix.InShop.ShopManager
         /// <param name="initialDelaySeconds">Minimal number of seconds. If zero, delay is not applied</param>
         /// <param name="parameters"></param>
         /// <param name="caller"></param>
-        public static void RunAsyncAction(AsyncActionTypeEnum actionType, int initialDelaySeconds, InShopModuleParametersTable parameters, string caller, ILogger logger)
+        public static void RunAsyncAction(AsyncActionTypeEnum actionType, int initialDelaySeconds, InShopModuleParametersTable parameters, string caller, ILogger logger = null)
         {
             RunAsyncAction(0, actionType, initialDelaySeconds, parameters, caller, logger);
         }

@@ -406,13 +406,13 @@ from Property
         /// The table name and where clause go straight into the SQL text. maxCount both limits the
         /// TOP and is passed on as the row cap.
         /// </summary>
-        private void writeTableToLog(string tableName, int maxCount, string where)
+        private void writeTableToLog(string tableName, int maxCount = 100, string where = null)
         {
             string cmd = $"Select Top {maxCount} * from {tableName} {where}";
             writeSelectToLog("TABLE \"" + tableName + "\"", cmd, maxCount);
         }
 
-        private async Task writeTableToLogAsync(string tableName, int maxCount, string where)
+        private async Task writeTableToLogAsync(string tableName, int maxCount = 100, string where = null)
         {
             string cmd = $"Select Top {maxCount} * from {tableName} {where}";
             await writeSelectToLogAsync("TABLE \"" + tableName + "\"", cmd, maxCount);

@@ -7,7 +7,6 @@ using Quaretix.InShop.BusinessLayer;
 using System.Data;
 using System.Data.SqlClient;
 using System.Threading.Tasks;
-using CacheManager;
 
 namespace Quaretix.InShop.Modules.Custom.AutoGrouping
 {

@@ -31,7 +31,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
             String selectAggregatedFields = String.Empty;
             String where = string.Empty;
 
-            if (_options.UpdateMainStoreState == AllGroupingOptions.AggregationModeEnum.not_set)
+            if (_options.UpdateMainStoreState == AllGroupingOptions.SignAggregationModeEnum.not_set)
             {
                 // nedelej
             }
@@ -355,7 +355,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
         {
             // The result is true when any of the three main-product modes is set, or when the
             // options report a sign to aggregate.
-            return !(_options.UpdateMainStoreState == AllGroupingOptions.AggregationModeEnum.not_set &&
+            return !(_options.UpdateMainStoreState == AllGroupingOptions.SignAggregationModeEnum.not_set &&
                      _options.UpdateMainStoreAmount == AllGroupingOptions.AggregationModeEnum.not_set &&
                      _options.UpdateMainAvailability == AllGroupingOptions.AggregationModeEnum.not_set) || _options.IsSignToAggregate();
         }

@@ -25,13 +25,16 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
 			atleastone,
 			atleastonevisible,
 			allvisible,
-			all
+			all,
+			// names of the pieces that take none for "not aggregated" (AutoGrouping.3.cs, the Designer's 053)
+			not_set = none,
+			dontAggregate = none
 		} ;
 		/// <summary>
 		/// none turns an aggregation off; onlyvisible takes only items whose bitHidden is 0 or
 		/// null.
 		/// </summary>
-		public enum AggregationModeEnum { none, onlyvisible, all };
+		public enum AggregationModeEnum { none, onlyvisible, all, not_set = none, dontAggregate = none };
 
 		/// <summary>
 		/// IGNORE leaves nulls out, ASZERO counts them as 0, NULLWHENONE gives null if any value is
@@ -461,7 +464,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
 			}
 
 
-			internal string getAggregatedNumFieldCompare(DynSql.EnumCompareOperator compareOperator)
+			internal string getAggregatedNumFieldCompare(EnumCompareOperator compareOperator)
 			{
 				return getAggregatedNumFieldCompare(PropertyName + "Sum", compareOperator, false);
 			}
@@ -472,7 +475,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
 			/// none uses the bare XSum name.
 			/// </summary>
 			private string getAggregatedNumFieldCompare(
-				string aggregatedFieldName, DynSql.EnumCompareOperator compareOperator, bool assign)
+				string aggregatedFieldName, EnumCompareOperator compareOperator, bool assign)
 			{
 				string sqlOperator = "=";
 				string backendValue = "num" + this.PropertyName;

@@ -5,7 +5,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
 {
     internal static class Functions
     {
-        public static Boolean asBool(Object value, Boolean defValue)
+        public static Boolean asBool(this Object value, Boolean defValue = false)
         {
             if (value == null) return defValue;
             else if (value is Boolean) return (Boolean)value;
@@ -42,21 +42,21 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
             }
         }
 
-        public static Boolean asBoolXmlNode(XmlNode baseNode, String nodeName)
+        public static Boolean asBoolXmlNode(this XmlNode baseNode, String nodeName)
         {
             return asBoolXmlNode(baseNode, nodeName, false);
         }
-        public static Boolean asBoolXmlNode(XmlNode baseNode, String nodeName, Boolean defValue)
+        public static Boolean asBoolXmlNode(this XmlNode baseNode, String nodeName, Boolean defValue)
         {
             return asBool(getNodeValue(baseNode, nodeName), defValue);
         }
 
-        public static String getNodeValue(XmlNode baseNode, String nodeName)
+        public static String getNodeValue(this XmlNode baseNode, String nodeName)
         {
             return getNodeValue(baseNode, nodeName, null);
         }
 
-        public static String getNodeValue(XmlNode baseNode, String nodeName, String defValue)
+        public static String getNodeValue(this XmlNode baseNode, String nodeName, String defValue)
         {
             // nodeName is an XPath expression, so a union like "TestValue|Value" or an attribute
             // "@operator" works here. If the exact name misses, all-lowercase and then
@@ -81,7 +81,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
 
         }
 
-        internal static TEnum asEnum<TEnum>(String value, TEnum defValue)
+        internal static TEnum asEnum<TEnum>(this String value, TEnum defValue)
             where TEnum : struct
         {
             if (String.IsNullOrEmpty(value))
@@ -93,6 +93,15 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
                 return result;
             else
                 return defValue;
+        }
+
+        /// <summary>
+        /// Text of the exception with its inner exceptions (StaticFunctions.ExceptionsToString, stack
+        /// traces not shortened).
+        /// </summary>
+        internal static String ExceptionsToString(this Exception exception, Boolean reverseExceptionOrder, Boolean includeData)
+        {
+            return Quaretix.InShop.Misc.General.StaticFunctions.ExceptionsToString(exception, reverseExceptionOrder, includeData, false);
         }
 
         internal static bool IsEqual(String[] list1, String[] list2)

@@ -58,7 +58,15 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         cqoLike = LIKE,
         cqoGreaterOrEqual = HIGHEREQUAL,
         cqoLessOrEqual = LESSEQUAL,
-        IsNotEqualTo = NONEQUAL
+        IsNotEqualTo = NONEQUAL,
+
+        // names the autogrouping module (047) uses: opeq/eq compare (or assign) equal values, opiseq/neq/NE
+        // pick the rows whose stored value differs
+        opeq = ISEQUAL,
+        eq = ISEQUAL,
+        opiseq = NONEQUAL,
+        neq = NONEQUAL,
+        NE = NONEQUAL
     }
 
     /// <summary>

@@ -27,7 +27,7 @@ namespace Quaretix.InShop.BusinessLayer
 		private string _Name;
 		private BaseBusinessObject _Owner;
 		private BusinessCollectionConfig _CollConfig;
-		private DynSql.DynSql _DynamicSql;
+		protected DynSql.DynSql _DynamicSql;
 		private CollectionViewFilter _ViewFilter = new CollectionViewFilter();
 		private Type _ItemType;
 
@@ -224,6 +224,7 @@ namespace Quaretix.InShop.BusinessLayer
 		/// </summary>
 		private CollectionCacheData ReadData(EnumProcedureType procType, int pageIndex)
 		{
+			EnsureBasicConditions();
 			SqlProcedure proc = _DynamicSql.SqlProcedure;
 			if (proc == null)
 				throw new EQueryMissing(string.Format("No query of collection {0} matches its filter and ordering", _Name));

@@ -8,7 +8,7 @@ namespace Quaretix.InShop.BusinessLayer
 	/// 100); Value je procento, u absolutni slevy (IsAbsolute) castka bez DPH a ValueWithVat castka s DPH.
 	/// Objemova sleva plati pro cenu kosiku od MinimumPrice do MaximumPrice; sleva na kategorii ma IDLevel.
 	/// </summary>
-	public class Discount : ISObjectBase
+	public partial class Discount : ISObjectBase
 	{
 		private DiscountAttributes _Attributes = new DiscountAttributes();
 

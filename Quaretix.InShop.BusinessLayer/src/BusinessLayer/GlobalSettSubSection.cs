@@ -61,6 +61,14 @@ namespace Quaretix.InShop.BusinessLayer
 			return GetSettValue(KeyName, null);
 		}
 
+		/// <summary>
+		/// Ulozena hodnota klice (i prazdna), chybejici klic null.
+		/// </summary>
+		public GlobalSettValue GetSettValueObject(string KeyName)
+		{
+			return Values.Find(KeyName);
+		}
+
 		public object GetSettValue(string KeyName, object DefaultValue)
 		{
 			GlobalSettValue value = Values.Find(KeyName);

@@ -14,7 +14,7 @@ namespace Quaretix.InShop.BusinessLayer
 	/// urovni sortimentu (Inlevels), svazan s jinymi vyrobky (CoupledProduct) a muze mit rozpracovanou
 	/// kopii (draft).
 	/// </summary>
-	public class Product : ISObjectBase
+	public partial class Product : ISObjectBase
 	{
 		private ProductAttributes _Attributes = new ProductAttributes();
 		public const int ISOBJECT_TYPE = 4;

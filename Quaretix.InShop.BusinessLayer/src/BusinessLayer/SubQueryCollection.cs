@@ -11,5 +11,7 @@ namespace Quaretix.InShop.BusinessLayer
 		public SubQueryCollection(BusinessCore core, string Name) : base(core, Name) { }
 
 		public SubQueryCollection(BusinessCore core, string Name, BaseBusinessObject Owner) : base(core, Name, Owner) { }
+
+		public SubQueryCollection(BasicCollection ParentCollection) : base(ParentCollection) { }
 	}
 }

@@ -38,6 +38,10 @@ namespace Quaretix.InShop.Misc.FileLog
 		lpDebug = DEBUG,
 		// Name of the categories editor (078): everything is logged.
 		Lowest = ALL,
+		// Names of the autogrouping module (047).
+		Low = LOW,
+		PRIORITY_DETAIL = DETAILED_DEBUG,
+		PRIORITY_DEBUG = DEBUG,
 		NONE = Int32.MaxValue
 	}
 
@@ -113,6 +117,17 @@ namespace Quaretix.InShop.Misc.FileLog
             : this(FileName, Interval, MinPriority, MaxFileSize, null)
         {
 
+        }
+
+        // forms the autogrouping module (047) calls: without a size limit, and with the sizes as long
+        public FileLog(String FileName, Int32 Interval, LoggingPriority MinPriority)
+            : this(FileName, Interval, MinPriority, 0, null)
+        {
+        }
+
+        public FileLog(String FileName, long Interval, LoggingPriority MinPriority, long MaxFileSize, LoggingPriorityChangeDelegate PriorityChanged)
+            : this(FileName, (int)Interval, MinPriority, (int)MaxFileSize, PriorityChanged)
+        {
         }
         private object _settingLock = new object();
         private LoggingPriority _PrecalculatedMinLoggingPriority = LoggingPriority.NORMAL;
