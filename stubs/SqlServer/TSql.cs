@@ -314,6 +314,7 @@ namespace Stubs.SqlServer
 			Prefixes(t);
 			SystemTables(t, ctx);
 			TableHints(t);
+			UpdateFrom(t);
 			CompoundMembers(t);
 			Top(t);
 			OffsetFetch(t);
@@ -433,6 +434,76 @@ namespace Stubs.SqlServer
 				i--;
 			}
 		}
+
+		// UPDATE x SET .. FROM x [[AS] a] JOIN .. [WHERE ..] (or UPDATE a SET .. FROM x a ..): SQLite's UPDATE FROM takes no
+		// second instance of the target. The FROM's copy becomes (SELECT rowid AS __rid, * FROM x) AS __upd, references to
+		// x (or a) after SET point at it, the target is x, and WHERE joins the copy to the updated row by rowid.
+		static void UpdateFrom(List<Tok> t)
+		{
+			if (t.Count < 4 || !t[0].Is("UPDATE")) return;
+			int set = 2;
+			if (!t[set].Is("SET")) return;
+			string target = t[1].Name;
+			int from = -1, where = -1, depth = 0;
+			for (int i = set + 1; i < t.Count; i++)
+			{
+				if (t[i].IsOp("(")) depth++;
+				else if (t[i].IsOp(")")) depth--;
+				else if (depth == 0 && from < 0 && t[i].Is("FROM")) from = i;
+				else if (depth == 0 && from > 0 && t[i].Is("WHERE")) { where = i; break; }
+			}
+			if (from < 0 || from + 1 >= t.Count || t[from + 1].Type != T.Word) return;
+			string table = t[from + 1].Name, alias = null;
+			int itemEnd = from + 2;
+			if (itemEnd < t.Count && t[itemEnd].Is("AS")) itemEnd++;
+			if (itemEnd < t.Count && t[itemEnd].Type == T.Word && !FromKeywords.Contains(t[itemEnd].U ?? "") && !t[itemEnd].IsOp(","))
+				alias = t[itemEnd++].Name;
+			else if (itemEnd > from + 2) itemEnd--;
+			string reference = alias ?? table;
+			if (!string.Equals(reference, target, StringComparison.OrdinalIgnoreCase)) return;
+			// qualified references to the target after SET (SET's own columns lose their qualifier)
+			for (int i = set + 1; i + 2 < t.Count; i++)
+			{
+				if (i == from + 1) { i = itemEnd - 1; continue; }
+				if (t[i].Type != T.Word || !t[i + 1].IsOp(".") || !string.Equals(t[i].Name, reference, StringComparison.OrdinalIgnoreCase)) continue;
+				bool setColumn = i < from && (t[i - 1].Is("SET") || t[i - 1].IsOp(",")) && i + 3 < t.Count && t[i + 3].IsOp("=");
+				if (setColumn) { t.RemoveRange(i, 2); from -= 2; itemEnd -= 2; if (where > 0) where -= 2; }
+				else t[i] = Tok.W("__upd");
+			}
+			Tok tableTok = t[from + 1];
+			List<Tok> copy = Lexer.Tokenize("(SELECT rowid AS __rid, * FROM");
+			copy.Add(tableTok);
+			copy.AddRange(Lexer.Tokenize(") AS __upd"));
+			t.RemoveRange(from + 1, itemEnd - from - 1);
+			t.InsertRange(from + 1, copy);
+			if (where > 0) where += copy.Count - (itemEnd - from - 1);
+			t[1] = tableTok;
+			List<Tok> join = new List<Tok> { tableTok };
+			join.AddRange(Lexer.Tokenize(".rowid = __upd.__rid"));
+			if (where > 0)
+			{
+				t.Insert(where + 1, Tok.O("("));
+				int end = t.Count;
+				for (int i = where + 2, d = 0; i < t.Count; i++)
+				{
+					if (t[i].IsOp("(")) d++;
+					else if (t[i].IsOp(")") && --d < 0) { end = i; break; }
+					else if (d == 0 && t[i].IsOp(";")) { end = i; break; }
+				}
+				t.Insert(end, Tok.O(")"));
+				t.Insert(end + 1, Tok.W("AND"));
+				t.InsertRange(end + 2, join);
+			}
+			else
+			{
+				int end = t.Count;
+				if (t[end - 1].IsOp(";")) end--;
+				t.Insert(end, Tok.W("WHERE"));
+				t.InsertRange(end + 1, join);
+			}
+		}
+
+		static readonly HashSet<string> FromKeywords = new HashSet<string> { "INNER", "LEFT", "RIGHT", "FULL", "CROSS", "OUTER", "JOIN", "WHERE", "ON", "GROUP", "ORDER" };
 
 		// (SELECT ..) UNION [ALL] (SELECT ..): SQLite takes no parenthesized member of a compound SELECT, each becomes
 		// SELECT * FROM (SELECT ..).
