@@ -66,6 +66,13 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
     FirstChar,
     SecondChar,
     LastChar,
-    End
+    End,
+    // names the Designer's settings (053) use
+    fixedPosition = Fixed,
+    firstChar = FirstChar,
+    lastChar = LastChar,
+    end = End,
+    BySpecificChar = FirstChar,
+    BySpecificCharFromEnd = LastChar
   }
 }

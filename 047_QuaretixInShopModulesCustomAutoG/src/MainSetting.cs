@@ -19,7 +19,13 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
             anyitem,
             markedbysignitem,
             minpriceitem,
-            firstcataloguenumber
+            firstcataloguenumber,
+            // names the Designer's settings (053) use
+            anyItem = anyitem,
+            Random = anyitem,
+            SigningMark = markedbysignitem,
+            LowestPrice = minpriceitem,
+            FirstCat = firstcataloguenumber
         }
 
         /// <summary>

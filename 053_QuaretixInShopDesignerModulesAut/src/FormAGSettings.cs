@@ -1084,7 +1084,7 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings
 				// information icon.
 				if (value != null)
 				{
-					var agResult = value as AutoGroupingResult;
+					var agResult = value as Exchange.AutoGroupingResult;
 					if (agResult != null)
 					{
 						showServiceStatus(agResult.Status);

@@ -187,11 +187,19 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		}
 
 		/// <summary>
-		/// Radek s vlastnim prvkem; hodnotou radku je value (prvek ji upravuje).
+		/// Radek s vlastnim prvkem; hodnotou radku je value (prvek ji upravuje), u prvku IValueInplaceEditor
+		/// jeho Value, do ktere se value preda.
 		/// </summary>
 		public void AddCustomPropertyItem(string id, string caption, Control control, object value, bool readOnly, bool bold)
 		{
 			control.Enabled = !readOnly;
+			IValueInplaceEditor editor = control as IValueInplaceEditor;
+			if (editor != null)
+			{
+				editor.Value = value;
+				addRow(id, caption, control, () => editor.Value, bold, 0);
+				return;
+			}
 			addRow(id, caption, control, () => value, bold, 0);
 		}
 

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.GUI.Components;
-using Quaretix.InShop.Modules.Custom.AutoGrouping.AllGroupingOptions;
+using static Quaretix.InShop.Modules.Custom.AutoGrouping.AllGroupingOptions;
 
 namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings.Controls
 {

@@ -55,6 +55,15 @@ namespace Quaretix.InShop.Modules
 		/// <summary>
 		/// Polozka pro indexer; potomek s vlastnimi polozkami ji vraci misto seznamu List.
 		/// </summary>
+		/// <summary>
+		/// Polozky kolekce postupne (Count a GetItem odvozene kolekce).
+		/// </summary>
+		public IEnumerator GetEnumerator()
+		{
+			for (int i = 0; i < Count; i++)
+				yield return GetItem(i);
+		}
+
 		protected virtual object GetItem(int index)
 		{
 			return list[index];

@@ -1,0 +1,10 @@
+namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings.Exchange
+{
+    /// <summary>
+    /// Answer of the exchange service with the shop application's version (a RequestResult the service may send).
+    /// </summary>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    public partial class AppVersion : RequestResult
+    {    }
+}

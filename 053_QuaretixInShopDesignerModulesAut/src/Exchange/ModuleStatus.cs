@@ -1,0 +1,10 @@
+namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings.Exchange
+{
+    /// <summary>
+    /// Answer of the exchange service about a shop module (a RequestResult the service may send).
+    /// </summary>
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://tempuri.org/")]
+    public partial class ModuleStatus : RequestResult
+    {    }
+}
