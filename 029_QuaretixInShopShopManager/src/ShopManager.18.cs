@@ -35,11 +35,7 @@ namespace Quaretix.InShop.ShopManager
             REMINDABANDONEDCARTS,
             DELETEREMOVEDPRODUCTFILES,
             EVENT,
-            PRODUCTEVENT,
-            // names of the autogrouping module (047)
-            autoGrouping = AUTOGROUPING,
-            dropCache = CLEARCACHE,
-            pricePrecalculation = PRICEPRECALCULATION
+            PRODUCTEVENT
         }
 
         public enum KnownSystemError

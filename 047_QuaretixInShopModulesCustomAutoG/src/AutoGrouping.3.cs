@@ -31,7 +31,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
             String selectAggregatedFields = String.Empty;
             String where = string.Empty;
 
-            if (_options.UpdateMainStoreState == AllGroupingOptions.SignAggregationModeEnum.not_set)
+            if (_options.UpdateMainStoreState == AllGroupingOptions.SignAggregationModeEnum.none)
             {
                 // nedelej
             }
@@ -51,7 +51,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
                 }
             }
 
-            if (_options.UpdateMainStoreAmount == AllGroupingOptions.AggregationModeEnum.not_set)
+            if (_options.UpdateMainStoreAmount == AllGroupingOptions.AggregationModeEnum.none)
             {
                 //  nedelej
             }
@@ -143,7 +143,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
                 }
             }
 
-            if (_options.UpdateMainAvailability == AllGroupingOptions.AggregationModeEnum.not_set)
+            if (_options.UpdateMainAvailability == AllGroupingOptions.AggregationModeEnum.none)
             {
                 // nedelej
             }
@@ -355,9 +355,9 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
         {
             // The result is true when any of the three main-product modes is set, or when the
             // options report a sign to aggregate.
-            return !(_options.UpdateMainStoreState == AllGroupingOptions.SignAggregationModeEnum.not_set &&
-                     _options.UpdateMainStoreAmount == AllGroupingOptions.AggregationModeEnum.not_set &&
-                     _options.UpdateMainAvailability == AllGroupingOptions.AggregationModeEnum.not_set) || _options.IsSignToAggregate();
+            return !(_options.UpdateMainStoreState == AllGroupingOptions.SignAggregationModeEnum.none &&
+                     _options.UpdateMainStoreAmount == AllGroupingOptions.AggregationModeEnum.none &&
+                     _options.UpdateMainAvailability == AllGroupingOptions.AggregationModeEnum.none) || _options.IsSignToAggregate();
         }
 
         #endregion

@@ -25,16 +25,13 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
 			atleastone,
 			atleastonevisible,
 			allvisible,
-			all,
-			// names of the pieces that take none for "not aggregated" (AutoGrouping.3.cs, the Designer's 053)
-			not_set = none,
-			dontAggregate = none
+			all
 		} ;
 		/// <summary>
 		/// none turns an aggregation off; onlyvisible takes only items whose bitHidden is 0 or
 		/// null.
 		/// </summary>
-		public enum AggregationModeEnum { none, onlyvisible, all, not_set = none, dontAggregate = none };
+		public enum AggregationModeEnum { none, onlyvisible, all };
 
 		/// <summary>
 		/// IGNORE leaves nulls out, ASZERO counts them as 0, NULLWHENONE gives null if any value is

@@ -425,7 +425,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
                             // ProcessActionAsync reads this flag on "dogrouping" and routes to
                             // doRefreshStoreStateAsync instead of a full grouping.
                             parameters.Add("refreshstatesonly", true);
-                            ShopManager.ShopManager.RunAsyncAction(ShopManager.ShopManager.AsyncActionTypeEnum.autoGrouping, 0, parameters, nameof(AutoGroupingModule) + "." + nameof(OnFinishServerImport));
+                            ShopManager.ShopManager.RunAsyncAction(ShopManager.ShopManager.AsyncActionTypeEnum.AUTOGROUPING, 0, parameters, nameof(AutoGroupingModule) + "." + nameof(OnFinishServerImport));
                             evtResult.Result = true;
                         }
                         else
@@ -453,7 +453,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
                                 parameters.Add("from", fromDate);
                                 parameters.Add("changes", changes);
 
-                                ShopManager.ShopManager.RunAsyncAction(ShopManager.ShopManager.AsyncActionTypeEnum.autoGrouping, 0, parameters, nameof(AutoGroupingModule) + "." + nameof(OnFinishServerImport));
+                                ShopManager.ShopManager.RunAsyncAction(ShopManager.ShopManager.AsyncActionTypeEnum.AUTOGROUPING, 0, parameters, nameof(AutoGroupingModule) + "." + nameof(OnFinishServerImport));
                             }
                             else
                             {
@@ -705,7 +705,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
 
             _Logger = new FileLog(Path.Combine(_appPath, "Logs", "AutoGrouping.log"), (long)5000, DEFAULT_LOGGING_PRIORITY, (long)5000000, null);
             
-            ShopManager.ShopManager.RunAsyncAction(ShopManager.ShopManager.AsyncActionTypeEnum.autoGrouping, 0, parameters, "manual action call", _Logger);
+            ShopManager.ShopManager.RunAsyncAction(ShopManager.ShopManager.AsyncActionTypeEnum.AUTOGROUPING, 0, parameters, "manual action call", _Logger);
             result.Result = true;
             return result;
         }
@@ -1358,10 +1358,10 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
             // actions instead of doing the work inline.
             if (agResult.AffectedCounts.GroupingsCount > 0)
             {
-                ShopManager.ShopManager.RunAsyncAction(ShopManager.ShopManager.AsyncActionTypeEnum.dropCache, 1, null, "AUTOGROUPING");
+                ShopManager.ShopManager.RunAsyncAction(ShopManager.ShopManager.AsyncActionTypeEnum.CLEARCACHE, 1, null, "AUTOGROUPING");
 
                 _Logger?.Write("invoking async action PricePrecalculation");
-                ShopManager.ShopManager.RunAsyncAction(ShopManager.ShopManager.AsyncActionTypeEnum.pricePrecalculation, 5, null, "AUTOGROUPING");                
+                ShopManager.ShopManager.RunAsyncAction(ShopManager.ShopManager.AsyncActionTypeEnum.PRICEPRECALCULATION, 5, null, "AUTOGROUPING");                
             }
 
 

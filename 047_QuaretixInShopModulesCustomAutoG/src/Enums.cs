@@ -66,13 +66,6 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
     FirstChar,
     SecondChar,
     LastChar,
-    End,
-    // names the Designer's settings (053) use
-    fixedPosition = Fixed,
-    firstChar = FirstChar,
-    lastChar = LastChar,
-    end = End,
-    BySpecificChar = FirstChar,
-    BySpecificCharFromEnd = LastChar
+    End
   }
 }

@@ -19,13 +19,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
             anyitem,
             markedbysignitem,
             minpriceitem,
-            firstcataloguenumber,
-            // names the Designer's settings (053) use
-            anyItem = anyitem,
-            Random = anyitem,
-            SigningMark = markedbysignitem,
-            LowestPrice = minpriceitem,
-            FirstCat = firstcataloguenumber
+            firstcataloguenumber
         }
 
         /// <summary>

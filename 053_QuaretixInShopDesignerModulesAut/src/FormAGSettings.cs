@@ -215,7 +215,7 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings
 		    var description = string.Empty;
 			switch (newMainSetting.Source)
 			{
-				case NewMainSetting.NewMainSourceEnum.anyItem:
+				case NewMainSetting.NewMainSourceEnum.anyitem:
 					description = getText("NewMainSourceEnum.anyItem", "libovolné položky");
 					break;
                 case NewMainSetting.NewMainSourceEnum.firstcataloguenumber:
@@ -246,7 +246,7 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings
 			if (valueSetting.Partial)
 			{
 				caption += " ";
-				if (valueSetting.StartingPosition.positionType == PositionTypeEnum.fixedPosition && valueSetting.ByLength)
+				if (valueSetting.StartingPosition.positionType == PositionTypeEnum.Fixed && valueSetting.ByLength)
 				{
 					string desc;
 					// Example: start 1 and length 5 gives "prvních 5 znaků"; start 3 and length 4
@@ -260,7 +260,7 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings
 					
 					caption += "(" + desc + ")";
 				}
-				else if (valueSetting.StartingPosition.positionType == PositionTypeEnum.fixedPosition && valueSetting.EndingPosition.positionType == PositionTypeEnum.fixedPosition)
+				else if (valueSetting.StartingPosition.positionType == PositionTypeEnum.Fixed && valueSetting.EndingPosition.positionType == PositionTypeEnum.Fixed)
 				{
 					// Example: fixed start 2 and fixed end 6 give "2.-6. znak".
 					string desc = string.Format("{0}.-{1}. znak", valueSetting.StartingPosition.fixedPosition, valueSetting.EndingPosition.fixedPosition);
@@ -303,16 +303,16 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings
 			string description = string.Empty;
 			switch (fieldSetting.EndingPosition.positionType)
 			{
-				case PositionTypeEnum.fixedPosition:
+				case PositionTypeEnum.Fixed:
 					description = fieldSetting.EndingPosition.fixedPosition + ". znaku";
 					break;
-				case PositionTypeEnum.firstChar:
+				case PositionTypeEnum.FirstChar:
 					description = string.Format(getText("EndingPosition.FirstChar", "znaku '{0}'"), fieldSetting.EndingPosition.specificChar);
 					break;
-				case PositionTypeEnum.lastChar:
+				case PositionTypeEnum.LastChar:
 					description = string.Format(getText("EndingPosition.LastChar", "posledního znaku '{0}'"), fieldSetting.EndingPosition.specificChar);
 					break;
-				case PositionTypeEnum.end:
+				case PositionTypeEnum.End:
 					description = getText("EndingPosition.End", "konce");
 					break;
 			}
@@ -336,13 +336,13 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings
 			string description = string.Empty;
 			switch (fieldSetting.StartingPosition.positionType)
 			{
-				case PositionTypeEnum.fixedPosition:
+				case PositionTypeEnum.Fixed:
 					description = fieldSetting.StartingPosition.fixedPosition + ". znaku";
 					break;
-				case PositionTypeEnum.firstChar:
+				case PositionTypeEnum.FirstChar:
 					description = string.Format(getText("StartingPosition.FirstChar",  "znaku '{0}'"), fieldSetting.StartingPosition.specificChar);
 					break;
-				case PositionTypeEnum.lastChar:
+				case PositionTypeEnum.LastChar:
 					description = string.Format(getText("StartingPosition.LastChar", "posledního znaku '{0}'"), fieldSetting.StartingPosition.specificChar);
 					break;
 			}
@@ -746,7 +746,7 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings
 			// Every sign gets a row, stored or not; unstored signs show as dontAggregate.
 			foreach (var signName in signs)
 			{
-				var curMode = AllGroupingOptions.SignAggregationModeEnum.dontAggregate;
+				var curMode = AllGroupingOptions.SignAggregationModeEnum.none;
 				var sign = getAggregableSign(signName);
 				if (sign != null)
 				{
@@ -825,7 +825,7 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings
 				bool isNumber = propertyName.ToUpper().StartsWith("NUMBER");
 				if (!isNumber)
 				{
-					AllGroupingOptions.SignAggregationModeEnum mode = AllGroupingOptions.SignAggregationModeEnum.dontAggregate;
+					AllGroupingOptions.SignAggregationModeEnum mode = AllGroupingOptions.SignAggregationModeEnum.none;
 					var itemValue = item.Value;
 					// A combo row may report either the selected index or the enum value itself,
 					// so both forms are accepted.
@@ -840,7 +840,7 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings
 					}
 					// Only aggregated entries are kept, and the stored lists are replaced, so a
 					// sign set back to dontAggregate drops out of them.
-					if (mode != AllGroupingOptions.SignAggregationModeEnum.dontAggregate)
+					if (mode != AllGroupingOptions.SignAggregationModeEnum.none)
 					{
 						var agSign = new AllGroupingOptions.AggregableSign();
 						agSign.SignName = propertyName;
@@ -850,13 +850,13 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings
 				}
 				else
 				{
-					AllGroupingOptions.AggregationModeEnum mode = AllGroupingOptions.AggregationModeEnum.dontAggregate;
+					AllGroupingOptions.AggregationModeEnum mode = AllGroupingOptions.AggregationModeEnum.none;
 					var itemValue = item.Value;
 					if (itemValue is AllGroupingOptions.AggregableNumber)
 					{
 						var number = itemValue as AllGroupingOptions.AggregableNumber;
 						mode = number.Mode;
-						if (mode != AllGroupingOptions.AggregationModeEnum.dontAggregate)
+						if (mode != AllGroupingOptions.AggregationModeEnum.none)
 						{
 							// The number object from the grid is reused as it is and keyed by the
 							// row ID.

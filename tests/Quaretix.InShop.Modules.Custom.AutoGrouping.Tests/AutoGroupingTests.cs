@@ -117,6 +117,20 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping.Tests
 				Assert.True(loaded.Equals(again));
 				again.GroupingRules[0].Active = !again.GroupingRules[0].Active;
 				Assert.False(loaded.Equals(again));
+
+				// saved again over the stored settings (as the Designer saves them), they replace them
+				GlobalSettSection stored = _Site.CreateCore().GetGlobalSettSection("Autogrouping");
+				stored.PrepareForUpdate();
+				AllGroupingOptions edited = new AllGroupingOptions();
+				edited.Load(stored);
+				edited.CreateMainEnabled = false;
+				edited.Enabled = false;
+				edited.Save(stored);
+				AllGroupingOptions reloaded = new AllGroupingOptions();
+				reloaded.Load(_Site.CreateCore().GetGlobalSettSection("Autogrouping"));
+				Assert.False(reloaded.CreateMainEnabled);
+				Assert.False(reloaded.Enabled);
+				Assert.Equal("Velikosti", reloaded.GroupingRules[0].Name);
 			}
 			finally
 			{

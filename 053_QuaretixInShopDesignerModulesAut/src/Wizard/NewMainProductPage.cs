@@ -195,7 +195,7 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings.Wizard
             // it.
             if (Rule.MainSetting.NewMainSetting == null) Rule.MainSetting.NewMainSetting = new NewMainSetting ();
             cbNewMainSource.SelectedIndex = getNewMainSourceIndex (Rule.MainSetting.NewMainSetting.Source);
-            if (Rule.MainSetting.NewMainSetting.Source == NewMainSetting.NewMainSourceEnum.SigningMark)
+            if (Rule.MainSetting.NewMainSetting.Source == NewMainSetting.NewMainSourceEnum.markedbysignitem)
             {
                 setNoSignVisible(true);
                 cbSigningMark.SelectedIndex = getSignFieldIndex(Rule.MainSetting.NewMainSetting.SigningField);
@@ -256,13 +256,13 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings.Wizard
         {
             switch (source)
             {
-                case NewMainSetting.NewMainSourceEnum.Random :
+                case NewMainSetting.NewMainSourceEnum.anyitem :
                     return 0;
-                case NewMainSetting.NewMainSourceEnum.SigningMark :
+                case NewMainSetting.NewMainSourceEnum.markedbysignitem :
                     return 1;
-                case NewMainSetting.NewMainSourceEnum.LowestPrice:
+                case NewMainSetting.NewMainSourceEnum.minpriceitem:
                     return 2;
-                case NewMainSetting.NewMainSourceEnum.FirstCat:
+                case NewMainSetting.NewMainSourceEnum.firstcataloguenumber:
                     return 3;
                 default :
                     return 0;
@@ -274,15 +274,15 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings.Wizard
             switch (index)
             {
                 case 0 :
-                    return NewMainSetting.NewMainSourceEnum.Random;
+                    return NewMainSetting.NewMainSourceEnum.anyitem;
                 case 1 :
-                    return NewMainSetting.NewMainSourceEnum.SigningMark;
+                    return NewMainSetting.NewMainSourceEnum.markedbysignitem;
                 case 2:
-                    return NewMainSetting.NewMainSourceEnum.LowestPrice;
+                    return NewMainSetting.NewMainSourceEnum.minpriceitem;
                 case 3:
-                    return NewMainSetting.NewMainSourceEnum.FirstCat;
+                    return NewMainSetting.NewMainSourceEnum.firstcataloguenumber;
                 default :
-                    return NewMainSetting.NewMainSourceEnum.Random;
+                    return NewMainSetting.NewMainSourceEnum.anyitem;
             }
         }
 
@@ -309,7 +309,7 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings.Wizard
             NewMainSetting.NewMainSourceEnum source = getNewMainSource(cbNewMainSource.SelectedIndex);
             // Visibility follows the selection even while locked, so the flag controls match the
             // source shown by showValues.
-            if (source == NewMainSetting.NewMainSourceEnum.SigningMark)
+            if (source == NewMainSetting.NewMainSourceEnum.markedbysignitem)
             {
                 setNoSignVisible(true);
             }

@@ -371,9 +371,9 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings.Wizard
 		{
 			switch (positionSetting.positionType)
 			{
-				case PositionTypeEnum.BySpecificChar : 
+				case PositionTypeEnum.FirstChar : 
 					return string.Format("znaku '{0}'", positionSetting.specificChar);
-				case PositionTypeEnum.BySpecificCharFromEnd : 
+				case PositionTypeEnum.LastChar : 
 					return string.Format("posledního znaku '{0}'", positionSetting.specificChar);
 				case PositionTypeEnum.End : 
 					return "konce";

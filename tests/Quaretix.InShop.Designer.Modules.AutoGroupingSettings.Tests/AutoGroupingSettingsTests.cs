@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.Designer.Modules.Tests;
+using Quaretix.InShop.Modules.Custom.AutoGrouping;
+using Xunit;
+using static Quaretix.InShop.Designer.Modules.Tests.DesignerWindow;
+
+namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings.Tests
+{
+	/// <summary>
+	/// The autogrouping settings (053) as the Designer runs them: ModuleManager loads the module from Modules/, other
+	/// modules open its settings window through the inter-module invoker; the window edits the shop's settings section
+	/// "Autogrouping" (the settings model of 047). Modal windows are answered on a timer, as a user would.
+	/// </summary>
+	[Collection("Designer")]
+	public class AutoGroupingSettingsTests : IDisposable
+	{
+		private readonly DesignerFixture designer;
+
+		public AutoGroupingSettingsTests(DesignerFixture designer)
+		{
+			this.designer = designer;
+			// the shop's settings: grouping switched off, one rule
+			AllGroupingOptions options = new AllGroupingOptions();
+			options.MainStoreAggregateSigns = new List<AllGroupingOptions.AggregableSign>();
+			options.MainStoreAggregateNumbers = new List<AllGroupingOptions.AggregableNumber>();
+			options.Enabled = false;
+			options.GroupingRules[0].Name = "Velikosti";
+			GlobalSettSection section = designer.Infrastructure.BusinessCore.GetGlobalSettSection("Autogrouping");
+			if (section == null)
+			{
+				section = designer.Infrastructure.BusinessCore.CreateGlobalSettSection();
+				section.SectionCode = "Autogrouping";
+			}
+			options.Save(section);
+		}
+
+		public void Dispose()
+		{
+			CloseForms();
+		}
+
+		private AllGroupingOptions Stored()
+		{
+			AllGroupingOptions options = new AllGroupingOptions();
+			options.Load(designer.Infrastructure.BusinessCore.GetGlobalSettSection("Autogrouping"));
+			return options;
+		}
+
+		private List<string> ShowSettings(string method, Action<Form> user)
+		{
+			return WithModals(() => designer.Infrastructure.InterModuleMethodInvoker.InvokeModuleMethod("AutoGroupingSettings", true, method), user);
+		}
+
+		[Fact]
+		public void SettingsWindowShowsTheRulesAndSavesTheSwitchedOnGrouping()
+		{
+			int rows = -1;
+			ShowSettings("ShowWindow", form =>
+			{
+				rows = Find<DataGridView>(form, "dgRules").Rows.Count;
+				Find<CheckBox>(form, "chkEnabled").Checked = true;
+				Click(form, "btnSaveAndClose");
+			});
+
+			Assert.Equal(1, rows);
+			AllGroupingOptions stored = Stored();
+			Assert.True(stored.Enabled);
+			Assert.Equal("Velikosti", stored.GroupingRules[0].Name);
+		}
+
+		[Fact]
+		public void ReadOnlyWindowOffersNoSavingAndKeepsTheSettings()
+		{
+			bool saveOffered = true;
+			ShowSettings("ShowWindowReadOnly", form =>
+			{
+				saveOffered = Find<Button>(form, "btnSaveAndClose").Visible;
+				Find<CheckBox>(form, "chkEnabled").Checked = true;
+				form.Close();
+			});
+
+			Assert.False(saveOffered);
+			Assert.False(Stored().Enabled);
+		}
+
+		[Fact]
+		public void GroupingIsNotStartedWhileTheChangedSettingsAreNotSentToTheShop()
+		{
+			List<string> seen = ShowSettings("ShowWindow", form =>
+			{
+				if (form.Name != "FormAGSettings")
+				{
+					form.Close();
+					return;
+				}
+				Find<CheckBox>(form, "chkEnabled").Checked = true;
+				// the button stands on the options tab; clicked after this answer, so that the message it opens is
+				// answered too
+				TabPage options = Find<TabPage>(form, "tpOptions");
+				((TabControl)options.Parent).SelectedTab = options;
+				form.BeginInvoke(new Action(() =>
+				{
+					Click(form, "btnDoGrouping");
+					form.Close();
+				}));
+			});
+
+			Assert.Contains(seen, text => text.Contains("odesláno"));
+			Assert.True(Stored().Enabled);
+			Assert.True(designer.Infrastructure.BusinessCore.GetGlobalSettSection("Autogrouping").ChangedAndNotSend);
+		}
+	}
+}
