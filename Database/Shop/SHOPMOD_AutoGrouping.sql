@@ -9,7 +9,8 @@ CREATE TABLE ProductGrouping (
 	strGroupingValue nvarchar(255) NULL,
 	strPrevGroupingValue nvarchar(255) NULL,
 	bitIsDraft bit NOT NULL DEFAULT 0,
-	datCreatedOn datetime NULL DEFAULT (GETDATE())
+	datCreatedOn datetime NULL DEFAULT (GETDATE()),
+	datChangedOn datetime NULL
 )
 GO
 CREATE TABLE ProductGroupingMember (

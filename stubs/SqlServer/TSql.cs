@@ -315,6 +315,7 @@ namespace Stubs.SqlServer
 			SystemTables(t, ctx);
 			TableHints(t);
 			UpdateFrom(t);
+			DeleteFrom(t);
 			CompoundMembers(t);
 			Top(t);
 			OffsetFetch(t);
@@ -435,9 +436,11 @@ namespace Stubs.SqlServer
 			}
 		}
 
-		// UPDATE x SET .. FROM x [[AS] a] JOIN .. [WHERE ..] (or UPDATE a SET .. FROM x a ..): SQLite's UPDATE FROM takes no
-		// second instance of the target. The FROM's copy becomes (SELECT rowid AS __rid, * FROM x) AS __upd, references to
-		// x (or a) after SET point at it, the target is x, and WHERE joins the copy to the updated row by rowid.
+		// UPDATE x SET .. FROM .. x [[AS] a] .. [WHERE ..] (or UPDATE a SET .. FROM x a ..): SQLite's UPDATE FROM takes no
+		// second instance of the target. When SET takes values of the target only, the statement becomes
+		// UPDATE x SET .. WHERE rowid IN (SELECT <x's instance>.rowid FROM .. WHERE ..). Otherwise (x first in FROM) the FROM's
+		// copy becomes (SELECT rowid AS __rid, * FROM x) AS __upd, references to x (or a) after SET point at it, the target
+		// is x, and WHERE joins the copy to the updated row by rowid.
 		static void UpdateFrom(List<Tok> t)
 		{
 			if (t.Count < 4 || !t[0].Is("UPDATE")) return;
@@ -452,15 +455,110 @@ namespace Stubs.SqlServer
 				else if (depth == 0 && from < 0 && t[i].Is("FROM")) from = i;
 				else if (depth == 0 && from > 0 && t[i].Is("WHERE")) { where = i; break; }
 			}
-			if (from < 0 || from + 1 >= t.Count || t[from + 1].Type != T.Word) return;
-			string table = t[from + 1].Name, alias = null;
-			int itemEnd = from + 2;
-			if (itemEnd < t.Count && t[itemEnd].Is("AS")) itemEnd++;
-			if (itemEnd < t.Count && t[itemEnd].Type == T.Word && !FromKeywords.Contains(t[itemEnd].U ?? "") && !t[itemEnd].IsOp(","))
-				alias = t[itemEnd++].Name;
-			else if (itemEnd > from + 2) itemEnd--;
+			if (from < 0 || from + 1 >= t.Count) return;
+			string table, alias;
+			int item, itemEnd;
+			FindInstance(t, from, where, target, out table, out alias, out item, out itemEnd);
+			if (item < 0) return;
 			string reference = alias ?? table;
-			if (!string.Equals(reference, target, StringComparison.OrdinalIgnoreCase)) return;
+			bool byTable = alias != null && string.Equals(table, target, StringComparison.OrdinalIgnoreCase);
+			if (InnerJoinsOnly(t, from + 1, where))
+			{
+				// the target joined with the others by inner joins only: UPDATE x [AS a] SET .. FROM y, z WHERE (on ..) AND (..)
+				List<Tok> conditions = new List<Tok>();
+				List<Tok> list = new List<Tok>();
+				int end = t[t.Count - 1].IsOp(";") ? t.Count - 1 : t.Count;
+				int stop = where > 0 ? where : end;
+				for (int j = from + 1, d = 0; j < stop; j++)
+				{
+					if (j == item) { j = itemEnd - 1; continue; }
+					if (t[j].IsOp("(")) d++;
+					else if (t[j].IsOp(")")) d--;
+					if (d == 0 && (t[j].Is("INNER") || t[j].Is("JOIN")))
+					{
+						if (t[j].Is("INNER")) j++;
+						if (list.Count > 0 && j + 1 != item) list.Add(Tok.O(","));
+						continue;
+					}
+					if (d == 0 && t[j].Is("ON"))
+					{
+						conditions.Add(conditions.Count > 0 ? Tok.W("AND") : Tok.W("WHERE"));
+						conditions.Add(Tok.O("("));
+						int k = j + 1;
+						for (int dd = 0; k < stop; k++)
+						{
+							if (t[k].IsOp("(")) dd++;
+							else if (t[k].IsOp(")")) dd--;
+							if (dd == 0 && (t[k].Is("INNER") || t[k].Is("JOIN"))) break;
+						}
+						conditions.AddRange(t.GetRange(j + 1, k - j - 1));
+						conditions.Add(Tok.O(")"));
+						j = k - 1;
+						continue;
+					}
+					list.Add(t[j]);
+				}
+				List<Tok> rest = new List<Tok>();
+				if (where > 0)
+				{
+					rest.Add(conditions.Count > 0 ? Tok.W("AND") : Tok.W("WHERE"));
+					rest.Add(Tok.O("("));
+					rest.AddRange(t.GetRange(where + 1, end - where - 1));
+					rest.Add(Tok.O(")"));
+				}
+				List<Tok> result = new List<Tok> { t[0], t[item] };
+				if (alias != null) { result.Add(Tok.W("AS")); result.Add(Tok.W(alias)); }
+				result.AddRange(t.GetRange(set, from - set));
+				// SET's own columns lose their qualifier
+				for (int i = 3; i + 3 < result.Count; i++)
+					if (result[i].Type == T.Word && result[i + 1].IsOp(".") && result[i + 3].IsOp("=") && (result[i - 1].Is("SET") || result[i - 1].IsOp(",")))
+						result.RemoveRange(i, 2);
+				if (list.Count > 0) { result.Add(Tok.W("FROM")); result.AddRange(list); }
+				result.AddRange(conditions);
+				result.AddRange(rest);
+				if (end < t.Count) result.Add(t[end]);
+				t.Clear();
+				t.AddRange(result);
+				return;
+			}
+			// SET taking values of the target only: UPDATE x SET .. WHERE rowid IN (SELECT <copy>.rowid FROM .. WHERE ..),
+			// where unqualified columns of the FROM's WHERE name the FROM's tables, as in T-SQL
+			bool setOfTargetOnly = true;
+			for (int i = set + 1; i + 1 < from; i++)
+				if (t[i].Type == T.Word && t[i + 1].IsOp(".") && !string.Equals(t[i].Name, reference, StringComparison.OrdinalIgnoreCase)
+					&& !string.Equals(t[i].Name, target, StringComparison.OrdinalIgnoreCase))
+					setOfTargetOnly = false;
+			if (setOfTargetOnly)
+			{
+				for (int i = set + 1; i + 2 < from; i++)
+					if (t[i].Type == T.Word && t[i + 1].IsOp(".") && (string.Equals(t[i].Name, reference, StringComparison.OrdinalIgnoreCase)
+						|| string.Equals(t[i].Name, target, StringComparison.OrdinalIgnoreCase)))
+					{
+						t.RemoveRange(i, 2);
+						from -= 2;
+						item -= 2;
+						itemEnd -= 2;
+					}
+				Tok copyTok = t[item];
+				if (alias == null)
+				{
+					// the FROM's instance gets a name of its own, references to the target in FROM and WHERE name it
+					for (int i = from + 1; i + 1 < t.Count; i++)
+						if (t[i].Type == T.Word && t[i + 1].IsOp(".") && string.Equals(t[i].Name, table, StringComparison.OrdinalIgnoreCase))
+							t[i] = Tok.W("__upd");
+					t.Insert(item + 1, Tok.W("AS"));
+					t.Insert(item + 2, Tok.W("__upd"));
+				}
+				int end = t.Count;
+				if (t[end - 1].IsOp(";")) end--;
+				t.Insert(end, Tok.O(")"));
+				List<Tok> head = Lexer.Tokenize("WHERE rowid IN ( SELECT " + (alias ?? "__upd") + ".rowid");
+				t.InsertRange(from, head);
+				t[1] = copyTok;
+				return;
+			}
+			if (item != from + 1) return;
+			if (byTable) reference = alias;
 			// qualified references to the target after SET (SET's own columns lose their qualifier)
 			for (int i = set + 1; i + 2 < t.Count; i++)
 			{
@@ -501,6 +599,79 @@ namespace Stubs.SqlServer
 				t.Insert(end, Tok.W("WHERE"));
 				t.InsertRange(end + 1, join);
 			}
+		}
+
+		/// <summary>The instance of the target in a FROM list: the first item or a joined one, named as the target or aliased
+		/// by it (item: its table's token, itemEnd: after its alias); item -1 when none.</summary>
+		static void FindInstance(List<Tok> t, int from, int where, string target, out string table, out string alias, out int item, out int itemEnd)
+		{
+			table = null; alias = null; item = -1; itemEnd = -1;
+			for (int j = from + 1, d = 0; j < (where > 0 ? where : t.Count); j++)
+			{
+				if (t[j].IsOp("(")) d++;
+				else if (t[j].IsOp(")")) d--;
+				if (d != 0 || t[j].Type != T.Word || !(j == from + 1 || t[j - 1].Is("JOIN") || t[j - 1].IsOp(","))) continue;
+				string name = t[j].Name, as_ = null;
+				int end = j + 1;
+				if (end < t.Count && t[end].Is("AS")) end++;
+				if (end < t.Count && t[end].Type == T.Word && !FromKeywords.Contains(t[end].U ?? "") && !t[end].IsOp(","))
+					as_ = t[end++].Name;
+				else if (end > j + 1) end--;
+				if (string.Equals(as_ ?? name, target, StringComparison.OrdinalIgnoreCase) || (as_ != null && string.Equals(name, target, StringComparison.OrdinalIgnoreCase)))
+				{
+					table = name; alias = as_; item = j; itemEnd = end;
+					return;
+				}
+			}
+		}
+
+		// DELETE [FROM] x FROM .. x [[AS] a] .. [WHERE ..] (or DELETE a FROM x a ..): DELETE FROM x WHERE rowid IN (SELECT
+		// <x's instance>.rowid FROM .. WHERE ..).
+		static void DeleteFrom(List<Tok> t)
+		{
+			if (t.Count < 4 || !t[0].Is("DELETE")) return;
+			int name = t[1].Is("FROM") ? 2 : 1;
+			if (name + 1 >= t.Count || t[name].Type != T.Word || !t[name + 1].Is("FROM")) return;
+			int from = name + 1, where = -1;
+			for (int i = from + 1, d = 0; i < t.Count; i++)
+			{
+				if (t[i].IsOp("(")) d++;
+				else if (t[i].IsOp(")")) d--;
+				else if (d == 0 && t[i].Is("WHERE")) { where = i; break; }
+			}
+			string table, alias;
+			int item, itemEnd;
+			FindInstance(t, from, where, t[name].Name, out table, out alias, out item, out itemEnd);
+			if (item < 0) return;
+			Tok tableTok = t[item];
+			if (alias == null)
+			{
+				for (int i = from + 1; i + 1 < t.Count; i++)
+					if (t[i].Type == T.Word && t[i + 1].IsOp(".") && string.Equals(t[i].Name, table, StringComparison.OrdinalIgnoreCase))
+						t[i] = Tok.W("__upd");
+				t.Insert(item + 1, Tok.W("AS"));
+				t.Insert(item + 2, Tok.W("__upd"));
+			}
+			int end = t.Count;
+			if (t[end - 1].IsOp(";")) end--;
+			t.Insert(end, Tok.O(")"));
+			List<Tok> head = Lexer.Tokenize("DELETE FROM");
+			head.Add(tableTok);
+			head.AddRange(Lexer.Tokenize("WHERE rowid IN ( SELECT " + (alias ?? "__upd") + ".rowid"));
+			t.RemoveRange(0, from);
+			t.InsertRange(0, head);
+		}
+
+		/// <summary>Whether the FROM after the target's item joins with inner joins only (up to WHERE).</summary>
+		static bool InnerJoinsOnly(List<Tok> t, int from, int where)
+		{
+			for (int j = from, d = 0; j < (where > 0 ? where : t.Count); j++)
+			{
+				if (t[j].IsOp("(")) d++;
+				else if (t[j].IsOp(")")) d--;
+				else if (d == 0 && (t[j].Is("LEFT") || t[j].Is("RIGHT") || t[j].Is("FULL") || t[j].Is("CROSS") || t[j].Is("OUTER") || t[j].IsOp(","))) return false;
+			}
+			return true;
 		}
 
 		static readonly HashSet<string> FromKeywords = new HashSet<string> { "INNER", "LEFT", "RIGHT", "FULL", "CROSS", "OUTER", "JOIN", "WHERE", "ON", "GROUP", "ORDER" };

@@ -18,7 +18,7 @@ namespace Quaretix.InShop.DataExchange.Tests
 			program.Db.ExecuteNonQuery(CommandType.Text, "INSERT INTO ProductBaseLangAttrs (intIDProductBase, intIDLanguage, strName) VALUES (@base, 1, @name)", new SqlParameter("@base", productBase), new SqlParameter("@name", name));
 			program.Db.ExecuteNonQuery(CommandType.Text, "INSERT INTO ISObject (strUniqueID, strTextID) VALUES (@uid, @uid)", new SqlParameter("@uid", uniqueID));
 			object isObject = program.Db.ExecuteScalar("", CommandType.Text, "SELECT MAX(intIDISObject) FROM ISObject");
-			program.Db.ExecuteNonQuery(CommandType.Text, "INSERT INTO Product (intIDISObject, intIDProductBase, dblAmountInStore) VALUES (@io, @base, 5)", new SqlParameter("@io", isObject), new SqlParameter("@base", productBase));
+			program.Db.ExecuteNonQuery(CommandType.Text, "INSERT INTO Product (intIDISObject, intIDProductBase, numAmountInStore) VALUES (@io, @base, 5)", new SqlParameter("@io", isObject), new SqlParameter("@base", productBase));
 		}
 
 		[Fact]
