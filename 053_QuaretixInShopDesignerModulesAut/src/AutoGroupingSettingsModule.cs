@@ -53,6 +53,9 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings
 			InstanceInfo.Infrastructure = infrastructure;
 			InstanceInfo.Invoker = invoker;
 			InstanceInfo.ModuleInstance = moduleInstance;
+			// the rule wizard's framework (085) reads its texts through the wizard module's infrastructure
+			if (WizardModule.InstanceInfo.Infrastructure == null)
+				WizardModule.InstanceInfo.Infrastructure = infrastructure;
 		}
 
 		public void CreateMenuItems(MenuItems menuItems)

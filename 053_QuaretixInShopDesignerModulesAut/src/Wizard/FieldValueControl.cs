@@ -23,6 +23,10 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings.Wizard
 
 		public FieldValueControl()
 		{
+			cbField.Name = "cbField";
+			chkPartial.Name = "chkPartial";
+			numStart.Name = "numStart";
+			numLength.Name = "numLength";
 			cbField.DropDownStyle = ComboBoxStyle.DropDown;
 			cbField.Items.AddRange(new object[] { "CatalogueNumber", "Name", "Sign1", "Sign2", "Sign3", "Sign4", "Sign5" });
 			cbField.SetBounds(3, 3, 250, 21);
