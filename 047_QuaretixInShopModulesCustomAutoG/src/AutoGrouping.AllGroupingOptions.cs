@@ -461,7 +461,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
 			}
 
 
-			internal string getAggregatedNumFieldCompare(DynSql.EnumCompareOperator compareOperator)
+			internal string getAggregatedNumFieldCompare(EnumCompareOperator compareOperator)
 			{
 				return getAggregatedNumFieldCompare(PropertyName + "Sum", compareOperator, false);
 			}
@@ -472,7 +472,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
 			/// none uses the bare XSum name.
 			/// </summary>
 			private string getAggregatedNumFieldCompare(
-				string aggregatedFieldName, DynSql.EnumCompareOperator compareOperator, bool assign)
+				string aggregatedFieldName, EnumCompareOperator compareOperator, bool assign)
 			{
 				string sqlOperator = "=";
 				string backendValue = "num" + this.PropertyName;

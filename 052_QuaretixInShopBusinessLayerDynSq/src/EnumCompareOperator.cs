@@ -66,7 +66,15 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
 
         // names the auctions module (091) uses for the same operators
         IS = ISEQUAL,
-        IS_NOT = NONEQUAL
+        IS_NOT = NONEQUAL,
+
+        // names the autogrouping module (047) uses: opeq/eq compare (or assign) equal values, opiseq/neq/NE
+        // pick the rows whose stored value differs
+        opeq = ISEQUAL,
+        eq = ISEQUAL,
+        opiseq = NONEQUAL,
+        neq = NONEQUAL,
+        NE = NONEQUAL
     }
 
     /// <summary>
