@@ -19,6 +19,8 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		/// <summary>
 		/// Vlevo nahore (jmeno z navrhare panelu 096).
 		/// </summary>
-		ImageAlignLeftUp = TopLeft
+		ImageAlignLeftUp = TopLeft,
+		// name the first-run wizard (085) uses
+		ICA_Stretch = Stretch
 	}
 }

@@ -8,6 +8,7 @@ using Quaretix.InShop.ModuleObjects;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.GUI.BaseForms;
+using Image = System.Drawing.Image;
 
 namespace Quaretix.InShop.Designer.Modules.WizardModule
 {
@@ -115,7 +116,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule
             get { return InstanceInfo.Infrastructure.LanguageManager.GetString(4520); /*Profil používaný v SHOPu a barevné schéma*/ }
         }
 
-        public Quaretix.InShop.Designer.GUI.BaseForms.DefaultWizard Wizard
+        public DefaultWizard Wizard
         {
             get { return _wizard; }
         	set { _wizard = value; }

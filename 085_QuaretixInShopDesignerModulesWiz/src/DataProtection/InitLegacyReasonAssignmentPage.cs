@@ -7,7 +7,7 @@ using Quaretix.InShop.Designer.Languages;
 using Quaretix.InShop.Designer.Modules.Codebooks;
 using Quaretix.InShop.Designer.Modules.Export;
 using Quaretix.InShop.Designer.Modules.Import;
-using Quaretix.InShop.Designer.Modules.WizardModule.GUI.Components;
+using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Utils;
 using System;
 using System.Data;

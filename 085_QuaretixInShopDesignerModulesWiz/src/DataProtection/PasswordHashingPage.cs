@@ -427,7 +427,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule.DataProtection
                 {
                     if (!InstanceInfo.Infrastructure.IsShopConnected)
                     {
-                        if (InstanceInfo.Infrastructure.ShopConnectionState != ConnectionStateEnum.Unknown)
+                        if (InstanceInfo.Infrastructure.ShopConnectionState != ServiceConnectionStateEnum.Unknown)
                         {
                             lblStatus.Visible = true;
                             lblStatus.Text = getText("lblStatus.NoConnection");

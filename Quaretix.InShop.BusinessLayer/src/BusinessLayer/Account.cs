@@ -456,11 +456,11 @@ namespace Quaretix.InShop.BusinessLayer
 		{
 			string[] parts = HashPassword.Split('$');
 			int iterations;
-			if (parts.Length != 4 || parts[0] != HASH_PREFIX || !int.TryParse(parts[1], out iterations))
+			if (parts.Length != 4 || (parts[0] != HASH_PREFIX && parts[0] != LEGACY_HASH_PREFIX) || !int.TryParse(parts[1], out iterations))
 				return false;
 			byte[] salt = Convert.FromBase64String(parts[2]);
 			byte[] expected = Convert.FromBase64String(parts[3]);
-			byte[] actual = DeriveHash(password ?? string.Empty, salt, iterations, expected.Length);
+			byte[] actual = DeriveHash(parts[0] == LEGACY_HASH_PREFIX ? LegacyPasswordHash(password) : password ?? string.Empty, salt, iterations, expected.Length);
 			int diff = 0;
 			for (int i = 0; i < expected.Length; i++)
 				diff |= expected[i] ^ actual[i];

@@ -1,0 +1,33 @@
+using System;
+using System.Data;
+
+namespace Quaretix.InShop.BusinessLayer
+{
+	/// <summary>
+	/// Stav zabezpeceni osobnich udaju (tabulka EncryptionStatus, radek 1), podle ktereho Designer nabizi pruvodce ochranou
+	/// dat: data sifrovana, sifrovani dokonceno, otisky hesel stazene ze serveru obchodu. Chybejici radek znamena "ne".
+	/// </summary>
+	public partial class BusinessCore
+	{
+		public bool IsDataEncrypted
+		{
+			get { return readEncryptionStatusFlag("bitDataEncrypted"); }
+		}
+
+		public bool GetIsDataEncryptionFinished()
+		{
+			return readEncryptionStatusFlag("bitEncryptionFinished");
+		}
+
+		public bool GetPasswordHashesDownloaded()
+		{
+			return readEncryptionStatusFlag("bitPasswordHashesDownloaded");
+		}
+
+		private bool readEncryptionStatusFlag(string column)
+		{
+			object value = _DBEngine.ExecuteScalar(CommandType.Text, "SELECT " + column + " FROM EncryptionStatus WHERE intID = 1");
+			return value != null && !(value is DBNull) && Convert.ToBoolean(value);
+		}
+	}
+}
