@@ -70,10 +70,6 @@ namespace Quaretix.InShop.Designer.Modules.ExternalShopConnectorModule
       InstanceInfo.Infrastructure = infrastructure ;
       InstanceInfo.Invoker = invoker ;
       InstanceInfo.ModuleInstance = moduleInstance;
-      // The wizard framework (085) reads the Designer's texts through the wizard module's InstanceInfo, which only
-      // the wizard module sets; without it the import wizard gets this module's infrastructure.
-      if (WizardModule.InstanceInfo.Infrastructure == null)
-        WizardModule.InstanceInfo.Infrastructure = infrastructure;
     }
 
     public void CreateMenuItems ( Menu.MenuItems menuItems )

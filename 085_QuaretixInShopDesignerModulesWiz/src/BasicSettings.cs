@@ -165,7 +165,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule
 
                     shopText.Save();
 
-                    TagGroups groups = layoutModule.GetTagGroups();
+                    TagGroupsCollection groups = layoutModule.GetTagGroups();
                     TagGroups tagGroups = groups.FindTagGroup("EmailCommunication");
                     
                     // email

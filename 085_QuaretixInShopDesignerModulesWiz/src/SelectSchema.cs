@@ -12,6 +12,9 @@ using Image = System.Drawing.Image;
 
 namespace Quaretix.InShop.Designer.Modules.WizardModule
 {
+    // the layout model (061), not the namespace of the Designer's layout modules
+    using LayoutModule = Quaretix.InShop.LayoutModule;
+
     public partial class SelectSchema : UserControl, IWizardPage
     {
         public SelectSchema()

@@ -3,11 +3,12 @@ using System.Windows.Forms;
 
 using BusinessLayer = Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Codebooks;
-using LayoutModule = Quaretix.InShop.LayoutModule;
 using LanguageManager = Quaretix.InShop.LanguageManager;
 
 namespace Quaretix.InShop.Designer.Modules.WizardModule
 {
+    using LayoutModule = Quaretix.InShop.LayoutModule;
+
     /// <summary>
     /// Wizard page that lists the shop's skins. Selecting an entry writes that skin straight into
     /// LayoutWizard.Instance.skin, so the choice reaches the wizard before ValidAndSave runs.

@@ -123,12 +123,12 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule
                 if (InstanceInfo.Instance == null) InstanceInfo.Instance = new ModuleControl();
                 InstanceInfo.Instance.Dock = DockStyle.Fill;
                 InstanceInfo.Instance.BackColor = Color.FromName("Control");
-                // The first-run check runs only while the form four levels up is still hidden,
-                // i.e. during startup. Showing the module later in a visible window skips the
-                // check.
-                if (clientArea.Parent.Parent.Parent.Parent is Form)
+                // The first-run check runs only while the main window holding the client area is
+                // still hidden, i.e. during startup. Showing the module later in a visible window
+                // skips the check.
+                if (clientArea.FindForm() != null)
                 {
-                    Form f = clientArea.Parent.Parent.Parent.Parent as Form;
+                    Form f = clientArea.FindForm();
                     if (f.Visible == false)
                     {
                         ShowFirstRunWizard();

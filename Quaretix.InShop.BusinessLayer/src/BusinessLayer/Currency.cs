@@ -59,6 +59,15 @@ namespace Quaretix.InShop.BusinessLayer
 			set { _Attributes.IsRoot = SetAttrribute(ref _Attributes.IsRoot, value); }
 		}
 
+		/// <summary>
+		/// Kurz meny vuci korenove mene (korenova ma 1); int.MinValue = kurz neni zadan.
+		/// </summary>
+		public double RootCurrencyExchangeRate
+		{
+			get { CheckAttributes("RootCurrencyExchangeRate"); return _Attributes.RootCurrencyExchangeRate; }
+			set { _Attributes.RootCurrencyExchangeRate = SetAttrribute(ref _Attributes.RootCurrencyExchangeRate, value); }
+		}
+
 		public Currency(BusinessCore inBusinessCore, int PrimaryKey) : base(inBusinessCore, PrimaryKey) { }
 
 		public Currency(BusinessCore inBusinessCore, ObjectData Data, string Property) : base(inBusinessCore, Data, Property) { }

@@ -11,6 +11,7 @@ namespace Quaretix.InShop.BusinessLayer
 		public string Symbol = string.Empty;
 		public string Name = string.Empty;
 		public bool IsRoot = false;
+		public double RootCurrencyExchangeRate = int.MinValue;
 
 		public override int GetPrimaryKey() { return IDCurrency; }
 
