@@ -1,4 +1,3 @@
-using CSSParser.css;
 using ImageResizeModule;
 using SharedUtils;
 using System;
@@ -26,7 +25,6 @@ using Quaretix.InShop.Designer.Modules.LayoutModule.optionsXMLModel;
 using Quaretix.InShop.Designer.Modules.Properties;
 using Quaretix.InShop.Designer.Modules.TemplatesIndexedDB;
 using Quaretix.InShop.Designer.Modules.Wizards;
-using Quaretix.InShop.Designer.Profiler;
 using Quaretix.InShop.Designer.ProfilerControls;
 using Quaretix.InShop.Designer.SQLFS;
 using Quaretix.InShop.LayoutModule;
@@ -492,7 +490,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 						item = (ImageListBoxImageHolder)lbImages.SelectedItem;
 					}
 				}
-				if (ImageSelector.ImageSelector.SelectImage(InstanceInfo.Infrastructure, out newPath, out isURL, out insp, true))
+				if (Quaretix.InShop.Designer.ImageSelector.ImageSelector.SelectImage(InstanceInfo.Infrastructure, out newPath, out isURL, out insp, true))
 				{
 					if (insp == ImageSelectorReturnType.NewImage) //Soubor
 					{
