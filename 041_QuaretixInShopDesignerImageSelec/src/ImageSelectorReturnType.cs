@@ -14,6 +14,8 @@ namespace Quaretix.InShop.Designer.ImageSelector
     File = FileName,
     NewExternalImage = URL,
     // name the category editor (078) uses for a local file
-    LocalImage = FileName
+    LocalImage = FileName,
+    // name the external tools' OpenSearch page (060) uses for a file chosen outside the shop's images
+    External = FileName
   }
 }

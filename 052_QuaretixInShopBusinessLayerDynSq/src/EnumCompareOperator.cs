@@ -58,7 +58,11 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         cqoLike = LIKE,
         cqoGreaterOrEqual = HIGHEREQUAL,
         cqoLessOrEqual = LESSEQUAL,
-        IsNotEqualTo = NONEQUAL
+        IsNotEqualTo = NONEQUAL,
+
+        // names the GDPR settings' mass assignment (049) uses
+        MoreThan = HIGHER,
+        LessThan = LESS
     }
 
     /// <summary>
