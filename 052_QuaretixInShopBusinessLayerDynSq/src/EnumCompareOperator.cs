@@ -62,7 +62,11 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
 
         // names the GDPR settings' mass assignment (049) uses
         MoreThan = HIGHER,
-        LessThan = LESS
+        LessThan = LESS,
+
+        // names the data protection wizard (085) uses
+        spcoIsNull = ISNULL,
+        spcoEqual = ISEQUAL
     }
 
     /// <summary>

@@ -18,6 +18,10 @@ namespace Quaretix.InShop.BusinessLayer.GDPR
 		EXPLICIT = 2,
 		ASSIGN_BUT_REQUEST_CONFIRMATION = 2,
 		ONLY_BY_EMAIL_SENT = 3,
-		ToObjectsWithoutAssignReasons = 4
+		ToObjectsWithoutAssignReasons = 4,
+
+		// jmena, ktera pouziva pruvodce ochranou dat (085): hromadne prirazeni novym drzitelum starych uctu a objednavek
+		atInitialLegacy = ToObjectsWithoutAssignReasons,
+		Password = ToObjectsWithoutAssignReasons
 	}
 }

@@ -7,6 +7,10 @@ namespace Quaretix.InShop.BusinessLayer.GDPR
 	public enum EnumMainAuxData
 	{
 		Main = 0,
-		Aux = 1
+		Aux = 1,
+
+		// jmena, ktera pouziva pruvodce ochranou dat (085)
+		mainData = Main,
+		Account = Main
 	}
 }
