@@ -88,7 +88,8 @@ namespace Quaretix.InShop.Designer.Tests
 			string[] output = start.StartOutput;
 			int main = Array.FindIndex(output, line => line.StartsWith("MAINWINDOW "));
 			Assert.True(main >= 0, string.Join("\n", output));
-			Assert.DoesNotContain(output.Take(main), line => line.StartsWith("DIALOG "));
+			// before the main window only the first-run wizard (085) opens, as the new shop lacks its basic settings
+			Assert.Equal(new[] { "DIALOG FirstRunWizard" }, output.Take(main).Where(line => line.StartsWith("DIALOG ")).Select(line => line.Substring(0, line.IndexOf(':'))));
 			// no scheduler service here: the Designer runs all the same and sees the service not running
 			Assert.Contains("SCHEDULER not running", output);
 
