@@ -66,7 +66,11 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
 
         // names the data protection wizard (085) uses
         spcoIsNull = ISNULL,
-        spcoEqual = ISEQUAL
+        spcoEqual = ISEQUAL,
+
+        // names the auctions module (091) uses for the same operators
+        IS = ISEQUAL,
+        IS_NOT = NONEQUAL
     }
 
     /// <summary>

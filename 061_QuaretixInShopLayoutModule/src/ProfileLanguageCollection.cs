@@ -17,6 +17,17 @@ namespace Quaretix.InShop.LayoutModule
         }
 
         /// <summary>
+        /// Jazyk profilu pro dany jazyk, neni-li v profilu, null.
+        /// </summary>
+        public ProfileLanguage FindBylanguage(int IDLanguage)
+        {
+            for (int i = 0; i < Count; i++)
+                if (this[i].IDLanguage == IDLanguage)
+                    return this[i];
+            return null;
+        }
+
+        /// <summary>
         /// Vychozi jazyk profilu (polozka s IsDefault), jinak null.
         /// </summary>
         public ProfileLanguage FindDefaultInProfile()

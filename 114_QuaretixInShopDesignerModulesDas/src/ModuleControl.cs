@@ -10,7 +10,6 @@ using BussinesLayer;
 using Quaretix.InShop.Designer.Infrastructure.Settings;
 using Interfaces;
 using LanguageManager;
-using ExchangeProtocol;
 using Quaretix.Collections;
 
 namespace Quaretix.InShop.Designer.Modules.DashBoard
@@ -35,7 +34,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
         {
             InitializeComponent();
             //inicializace modulu pro komunikaci s agendami a poradci
-            Quaretix.InShop.Misc.SecureCommunicationManager.Init();
+            Quaretix.InShop.Misc.SecureCommunicationManager.SetupSecurityProtocols();
         }
         public void CheckAgendsStatus()
         {

@@ -1,0 +1,262 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.Designer.Codebooks;
+using Quaretix.InShop.Designer.Modules.Tests;
+using Quaretix.InShop.Modules.Aukro;
+using Stubs.ShopWebServices;
+using Xunit;
+using static Quaretix.InShop.Designer.Modules.Tests.DesignerWindow;
+
+namespace Quaretix.InShop.Designer.Modules.Aukro.Tests
+{
+	/// <summary>
+	/// The auctions module (091) opened from its tree item with the seller's account of the shop's provider: the portal's
+	/// categories brought in through the relay (AukroService3.asmx, stand-in), auctions made from products in a category
+	/// chosen in the module's dialog (as the categories module asks for them), a login the portal refuses.
+	/// </summary>
+	[Collection("Marketing")]
+	public class AukroModuleTests : IDisposable
+	{
+		private static readonly Guid AukroId = new Guid("{1D518F87-CD77-405d-97EE-C0621487B444}");
+		private readonly MarketingDesigner designer;
+		private readonly SoapListener relay;
+
+		public AukroModuleTests(MarketingDesigner designer)
+		{
+			this.designer = designer;
+			relay = ShopStandIn.Start(designer, new AukroService(Path.Combine(Path.GetTempPath(), "aukro-module-" + Guid.NewGuid().ToString("N"))));
+			// the module keeps the shop's domain without a scheme (AuctionsCodebook.ValidDomain adds it)
+			string address = designer.Infrastructure.ConfigManager.ReadValue("Shop.Connection.0", "WWWAddress");
+			designer.Infrastructure.ConfigManager.WriteValue("Shop.Connection.0", "WWWAddress", address.Substring("http://".Length));
+			// the Designer's languages folder (frmMain: Shop.Directories/Languages) with the auction description template
+			designer.Infrastructure.DesignerPaths.Languages = Path.Combine(DesignerFixture.Bin, "Languages");
+		}
+
+		public void Dispose()
+		{
+			designer.Close(AukroId);
+			relay.Dispose();
+		}
+
+		private AuctionProvider Provider(string password)
+		{
+			AuctionProvider provider = new AukroBaseModule(designer.Infrastructure.BusinessCore).GetAukroczProvider();
+			provider.UserName = "prodejce";
+			provider.UserPassword = password;
+			provider.WebAPIkey = "webapi-key";
+			provider.Save();
+			return provider;
+		}
+
+		private static TreeNode Node(TreeNodeCollection nodes, string text)
+		{
+			foreach (TreeNode node in nodes)
+			{
+				if (node.Text == text)
+					return node;
+				TreeNode found = Node(node.Nodes, text);
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
+		[Fact]
+		public void PortalCategoriesAreBroughtInWhenTheModuleOpens()
+		{
+			AuctionProvider provider = Provider("heslo");
+			UserControl view = null;
+			List<string> messages = WithModals(() => view = designer.Open(AukroId), form => form.Close());
+			Assert.Empty(messages);
+
+			provider = new AukroBaseModule(designer.Infrastructure.BusinessCore).GetAukroczProvider();
+			provider.Categories.Refresh();
+			Assert.Equal(4, provider.Categories.Count);
+			Assert.Equal("1.0", provider.CategoryVersion);
+			TreeView tree = MarketingDesigner.Descendants(view).OfType<TreeView>().Single(t => t.GetType().Name == "AukroCategoryTreeView");
+			Assert.NotNull(Node(tree.Nodes, "Notebooky"));
+		}
+
+		/// <summary>
+		/// The module makes the product's auction in the category Notebooky (the category dialog: Notebooky, OK; the
+		/// question whether to show the auctions: no), as the categories module hands it the products of a category.
+		/// </summary>
+		private ProductCollection AuctionedProduct(out List<string> dialogs)
+		{
+			Product product = new Product(designer.Infrastructure.BusinessCore);
+			product.CatalogueNumber = "NB-" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			product.AuctionTitle = "Notebook Z";
+			product.AuctionPrice = 12000;
+			product.Save();
+			ProductCollection products = new ProductCollection(designer.Infrastructure.BusinessCore, "products");
+			products.ManuallyFilled = true;
+			products.Add(product);
+			dialogs = WithModals(() => designer.Manager.InterModuleMethodInvoker.InvokeModuleMethod(AukroId, "CreateAuctions", products), form =>
+			{
+				TreeView categories = MarketingDesigner.Descendants(form).OfType<TreeView>().SingleOrDefault();
+				if (categories == null)
+				{
+					MarketingDesigner.Find<Button>(form, "noButton").PerformClick();
+					return;
+				}
+				categories.SelectedNode = Node(categories.Nodes, "Notebooky");
+				form.AcceptButton.PerformClick();
+			});
+			return products;
+		}
+
+		/// <summary>
+		/// The product's prepared auction and one of it in each further state (waiting, published, finished), with the
+		/// auctions codebook of the module opened afterwards (the other tests' auctions are in the same shop).
+		/// </summary>
+		private BaseCodebook AuctionsInEveryState(out Auction prepared)
+		{
+			Provider("heslo");
+			WithModals(() => designer.Open(AukroId), form => form.Close());
+			Product product = (Product)AuctionedProduct(out _)[0];
+			AuctionProvider provider = new AukroBaseModule(designer.Infrastructure.BusinessCore).GetAukroczProvider();
+			provider.Auctions.Refresh();
+			Auction auction = provider.Auctions.Cast<Auction>().Single(a => a.IDProduct == product.IDProduct);
+			prepared = auction;
+			foreach (AuctionProvider.AUCTIONSTATEENUM state in new[] { AuctionProvider.AUCTIONSTATEENUM.WAITING, AuctionProvider.AUCTIONSTATEENUM.PUBLISHED, AuctionProvider.AUCTIONSTATEENUM.DONE })
+			{
+				Auction other = auction.AuctionCategory.CreateNewAuction(product);
+				other.Status = (int)state;
+				other.Save();
+			}
+			designer.Close(AukroId);
+			return MarketingDesigner.Descendants(designer.Open(AukroId)).OfType<BaseCodebook>().First();
+		}
+
+		/// <summary>
+		/// The states of the product's auctions the codebook lists.
+		/// </summary>
+		private static List<int> Listed(BaseCodebook codebook, Auction prepared)
+		{
+			return Enumerable.Range(0, codebook.DataCollection.Count).Select(i => (Auction)codebook.DataCollection[i])
+				.Where(a => a.IDProduct == prepared.IDProduct).Select(a => a.Status).OrderBy(s => s).ToList();
+		}
+
+		/// <summary>
+		/// With the state buttons as the module starts them (prepared, waiting, published) the auctions of these states
+		/// are listed, again after the list is refreshed; "verify all" verifies the prepared one with the portal and lists
+		/// it with the portal's reason for refusing it.
+		/// </summary>
+		[Fact]
+		public void AuctionsToProcessAreListedAndTheNewOnesVerified()
+		{
+			BaseCodebook codebook = AuctionsInEveryState(out Auction prepared);
+			List<int> active = new List<int> { 0, 1, 2 };
+			Assert.Equal(active, Listed(codebook, prepared));
+			int rows = codebook.DataGrid.RowCount;
+			codebook.RefreshGrid();
+			codebook.RefreshGrid();
+			Assert.Equal(active, Listed(codebook, prepared));
+			Assert.Equal(rows, codebook.DataGrid.RowCount);
+
+			// the verification's list of the auctions the portal refused, with the reason (no city: the seller's default is empty)
+			ToolStripDropDownButton commands = (ToolStripDropDownButton)codebook.ToolStrip.Items["btnAuctions"];
+			List<Auction> refused = new List<Auction>();
+			WithModals(() => commands.DropDownItems[1].PerformClick(), form =>
+			{
+				BaseCodebook result = MarketingDesigner.Descendants(form).OfType<BaseCodebook>().FirstOrDefault();
+				for (int i = 0; result != null && i < result.DataCollection.Count; i++)
+					refused.Add((Auction)result.DataCollection[i]);
+				form.Close();
+			});
+			Auction mine = refused.Single(a => a.IDProduct == prepared.IDProduct);
+			Assert.Equal(prepared.IDAuction, mine.IDAuction);
+			Assert.Contains("fid: 11", mine.VerifyMessage);
+		}
+
+		/// <summary>
+		/// Each state button admits its own state: the preset "finished" lists the finished auction only, "only new" the
+		/// prepared one only.
+		/// </summary>
+		[Fact]
+		public void StateButtonsListTheirOwnStatesOnly()
+		{
+			BaseCodebook codebook = AuctionsInEveryState(out Auction prepared);
+			ToolStripComboBox presets = MarketingDesigner.Descendants(codebook).OfType<ToolStrip>().SelectMany(t => t.Items.OfType<ToolStripComboBox>()).Single(c => c.Items.Count == 4);
+			presets.SelectedIndex = 1;
+			Assert.Equal(new List<int> { 3 }, Listed(codebook, prepared));
+			presets.SelectedIndex = 2;
+			Assert.Equal(new List<int> { 0 }, Listed(codebook, prepared));
+		}
+
+		[Fact]
+		public void AuctionsOfProductsAreMadeInTheChosenCategory()
+		{
+			Provider("heslo");
+			WithModals(() => designer.Open(AukroId), form => form.Close());
+			ProductCollection products = AuctionedProduct(out List<string> dialogs);
+			Product product = (Product)products[0];
+			Assert.Equal(2, dialogs.Count);
+
+			AuctionProvider provider = new AukroBaseModule(designer.Infrastructure.BusinessCore).GetAukroczProvider();
+			provider.Auctions.Refresh();
+			Auction auction = provider.Auctions.Cast<Auction>().Single(a => a.IDProduct == product.IDProduct);
+			Assert.Equal("Počítače|Notebooky", auction.CategoryPath);
+			Assert.Equal("Notebook Z", auction.Title);
+			Assert.Contains("<h1>Notebook Z</h1>", auction.Description);
+			Assert.Equal((int)AuctionProvider.AUCTIONSTATEENUM.PREPARED, auction.Status);
+
+			// cancelled, the dialog makes none
+			int before = provider.Auctions.Count;
+			WithModals(() => designer.Manager.InterModuleMethodInvoker.InvokeModuleMethod(AukroId, "CreateAuctions", products), form => form.CancelButton.PerformClick());
+			provider.Auctions.Refresh();
+			Assert.Equal(before, provider.Auctions.Count);
+		}
+
+		/// <summary>
+		/// Without the seller's login the account settings open first: the login, the WebAPI key and an offered delivery
+		/// way with its price are saved into the provider, with which the portal's categories are then brought in.
+		/// </summary>
+		[Fact]
+		public void AccountWithoutLoginIsSetUpInTheSettingsFirst()
+		{
+			AuctionProvider provider = Provider("heslo");
+			provider.UserName = "";
+			provider.WebAPIkey = "";
+			provider.Save();
+			List<string> windows = WithModals(() => designer.Open(AukroId), form =>
+			{
+				MarketingDesigner.Find<TextBox>(form, "txUserName").Text = "prodejce2";
+				MarketingDesigner.Find<TextBox>(form, "txWebApiKey").Text = "webapi-key";
+				// the ordinary parcel offered for 89 the first piece
+				Control parcel = MarketingDesigner.Find<Control>(form, "psGeneralParcel");
+				MarketingDesigner.Find<CheckBox>(parcel, "cbEnabled").Checked = true;
+				MarketingDesigner.Find<TextBox>(parcel, "eFirstPrice").Text = "89";
+				Click(form, "btnSaveAndClose");
+			});
+			Assert.Single(windows);
+
+			provider = new AukroBaseModule(designer.Infrastructure.BusinessCore).GetAukroczProvider();
+			Assert.Equal("prodejce2", provider.UserName);
+			Assert.True(provider.GeneralParcel.Enabled);
+			Assert.Equal(89, provider.GeneralParcel.FirstPrice);
+			Assert.Equal(0, provider.GeneralParcel.NextPrice);
+			Assert.Equal(1, provider.GeneralParcel.PackingCount);
+			Assert.False(provider.EMS.Enabled);
+			provider.Categories.Refresh();
+			Assert.Equal(4, provider.Categories.Count);
+		}
+
+		[Fact]
+		public void LoginRefusedByThePortalIsReportedAndNothingIsBroughtIn()
+		{
+			// the seller registers with his first login; another password is refused afterwards
+			Provider("heslo");
+			WithModals(() => designer.Open(AukroId), form => form.Close());
+			designer.Close(AukroId);
+			Provider("jine");
+			List<string> messages = WithModals(() => designer.Open(AukroId), form => form.Close());
+			Assert.Single(messages);
+			Assert.Contains(designer.Infrastructure.LanguageManager.GetString(4279), messages[0]);
+		}
+	}
+}
