@@ -64,6 +64,10 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         MoreThan = HIGHER,
         LessThan = LESS,
 
+        // names the data protection wizard (085) uses
+        spcoIsNull = ISNULL,
+        spcoEqual = ISEQUAL,
+
         // names the auctions module (091) uses for the same operators
         IS = ISEQUAL,
         IS_NOT = NONEQUAL,

@@ -8,9 +8,13 @@ using Quaretix.InShop.ModuleObjects;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.GUI.BaseForms;
+using Image = System.Drawing.Image;
 
 namespace Quaretix.InShop.Designer.Modules.WizardModule
 {
+    // the layout model (061), not the namespace of the Designer's layout modules
+    using LayoutModule = Quaretix.InShop.LayoutModule;
+
     public partial class SelectSchema : UserControl, IWizardPage
     {
         public SelectSchema()
@@ -115,7 +119,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule
             get { return InstanceInfo.Infrastructure.LanguageManager.GetString(4520); /*Profil používaný v SHOPu a barevné schéma*/ }
         }
 
-        public Quaretix.InShop.Designer.GUI.BaseForms.DefaultWizard Wizard
+        public DefaultWizard Wizard
         {
             get { return _wizard; }
         	set { _wizard = value; }
