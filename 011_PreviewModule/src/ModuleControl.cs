@@ -441,10 +441,9 @@ namespace PreviewModule
             try
             {
                 curDir = Directory.GetCurrentDirectory();
-                // Cuts the path at its last "bin": "C:\App\bin\Debug" becomes "C:\App\config".
-                // Without "bin", LastIndexOf returns -1 and Remove throws. The catch below logs
-                // that.
-                configDir = curDir.Remove(curDir.LastIndexOf("bin")) + "config";
+                // The Designer's own config.xml (its shops' database and shop connection), in the
+                // Config folder of the application root where frmMain loads it from.
+                configDir = Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.Config, "Config");
                 string configPath = Path.Combine(configDir, "config.xml");
 
                 path = Path.Combine(Application.LocalUserAppDataPath, Path.Combine("LocalPreview", Path.Combine("inshop", Path.Combine("Layout", "Pages")))) + Path.DirectorySeparatorChar;

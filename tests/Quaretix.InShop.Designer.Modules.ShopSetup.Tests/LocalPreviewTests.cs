@@ -1,6 +1,7 @@
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
+using Stubs.ShopWebServices;
 using Xunit;
 
 namespace Quaretix.InShop.Designer.Modules.Tests
@@ -24,6 +25,56 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 
 		[Fact]
 		public void TheLocalSiteIsPreparedInTheUsersData()
+		{
+			string site = Open();
+			Assert.True(File.Exists(Path.Combine(Path.Combine(site, "Scripts"), "Shop.aspx")));
+			string bin = Path.Combine(Path.Combine(site, "Bin"), "Config");
+			Assert.True(File.Exists(Path.Combine(bin, "sqlquery_cfg.xml")));
+			XmlDocument written = new XmlDocument();
+			written.Load(Path.Combine(bin, "config.xml"));
+			Assert.Equal(designer.Infrastructure.DbEngine.ConnectionString,
+				written.SelectSingleNode("//Section[@Name='Shop.DatabaseLayer']/Value[@Key='SqlConnectionString']").InnerText);
+		}
+
+		/// <summary>
+		/// The shop's pages, downloaded through the exchange engine with the Designer's Config/config.xml from the shop's
+		/// exchange service into the local site's Layout/Pages.
+		/// </summary>
+		[Fact]
+		public void TheShopsPagesAreDownloadedThroughTheExchange()
+		{
+			string data = Path.Combine(Path.GetTempPath(), "PreviewPagesTest");
+			if (Directory.Exists(data))
+				Directory.Delete(data, true);
+			Directory.CreateDirectory(Path.Combine(data, "Config"));
+			Directory.CreateDirectory(Path.Combine(data, "store"));
+			const string pages = "<PAGES><PAGE Name=\"Shop.aspx\" /></PAGES>";
+			File.WriteAllText(Path.Combine(Path.Combine(data, "store"), "PAGES.xml"), pages);
+			DesignerInfrastructure infrastructure = designer.Infrastructure;
+			string root = infrastructure.DesignerPaths.Config;
+			using (ShopStandIn.Start(designer, new ExchangeService(data, "exchange", "vymena")))
+			{
+				infrastructure.ConfigManager.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "CS", infrastructure.DbEngine.ConnectionString);
+				infrastructure.ConfigManager.WriteValue("Shop.Directories.BusinessCore", "Config", Path.Combine(DesignerFixture.Bin, "BusinessConfig"));
+				infrastructure.ConfigManager.SaveConfig(Path.Combine(Path.Combine(data, "Config"), "config.xml"));
+				infrastructure.DesignerPaths.Config = data;
+				try
+				{
+					string downloaded = Path.Combine(Path.Combine(Path.Combine(Open(), "Layout"), "Pages"), "PAGES.xml");
+					Assert.Equal(pages, File.ReadAllText(downloaded));
+				}
+				finally
+				{
+					infrastructure.DesignerPaths.Config = root;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Opens the preview from its tree item in the application folder, over a local site beside it; gives the site
+		/// copied into the user's data.
+		/// </summary>
+		private string Open()
 		{
 			string application = Path.GetDirectoryName(DesignerFixture.Bin.TrimEnd(Path.DirectorySeparatorChar));
 			string scripts = Path.Combine(Path.Combine(Path.Combine(application, "LocalPreview"), "inshop"), "Scripts");
@@ -49,14 +100,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 				// the preview started the local web server's service (the stand-in of stubs/CassiniWebServer)
 				try { new System.Net.WebClient().DownloadString("http://127.0.0.1:7756/Stop"); } catch (System.Net.WebException) { }
 			}
-			string site = Path.Combine(local, "inshop");
-			Assert.True(File.Exists(Path.Combine(Path.Combine(site, "Scripts"), "Shop.aspx")));
-			string bin = Path.Combine(Path.Combine(site, "Bin"), "Config");
-			Assert.True(File.Exists(Path.Combine(bin, "sqlquery_cfg.xml")));
-			XmlDocument written = new XmlDocument();
-			written.Load(Path.Combine(bin, "config.xml"));
-			Assert.Equal(designer.Infrastructure.DbEngine.ConnectionString,
-				written.SelectSingleNode("//Section[@Name='Shop.DatabaseLayer']/Value[@Key='SqlConnectionString']").InnerText);
+			return Path.Combine(local, "inshop");
 		}
 	}
 }
