@@ -41,7 +41,10 @@ namespace Quaretix.InShop.Modules.Aukro
 
             // The cast with "as" yields null rather than throwing if GetView returns a view of
             // another type, so callers must check the result.
-            return this.GetView() as AuctionCollectionForProvider;
+            AuctionCollectionForProvider view = this.GetView() as AuctionCollectionForProvider;
+            // The view holds its own copy of the group; the provider's shared collection keeps none for the next list.
+            FilterOperator.Parent.RemoveFilterOperator(FilterOperator);
+            return view;
         }
 
         /// <summary>
@@ -64,7 +67,9 @@ namespace Quaretix.InShop.Modules.Aukro
             ValueField.Value = 2;
             ValueField.CompareOperator = EnumCompareOperator.EcoEqual;
 
-            return this.GetView() as AuctionCollectionForProvider;
+            AuctionCollectionForProvider view = this.GetView() as AuctionCollectionForProvider;
+            FilterOperator.Parent.RemoveFilterOperator(FilterOperator);
+            return view;
         }
     }
 }

@@ -23,12 +23,14 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Tests
 	{
 		private static readonly Guid AukroId = new Guid("{1D518F87-CD77-405d-97EE-C0621487B444}");
 		private readonly MarketingDesigner designer;
+		private readonly AukroService portal;
 		private readonly SoapListener relay;
 
 		public AukroModuleTests(MarketingDesigner designer)
 		{
 			this.designer = designer;
-			relay = ShopStandIn.Start(designer, new AukroService(Path.Combine(Path.GetTempPath(), "aukro-module-" + Guid.NewGuid().ToString("N"))));
+			portal = new AukroService(Path.Combine(Path.GetTempPath(), "aukro-module-" + Guid.NewGuid().ToString("N")));
+			relay = ShopStandIn.Start(designer, portal);
 			// the module keeps the shop's domain without a scheme (AuctionsCodebook.ValidDomain adds it)
 			string address = designer.Infrastructure.ConfigManager.ReadValue("Shop.Connection.0", "WWWAddress");
 			designer.Infrastructure.ConfigManager.WriteValue("Shop.Connection.0", "WWWAddress", address.Substring("http://".Length));
@@ -171,6 +173,30 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Tests
 			Auction mine = refused.Single(a => a.IDProduct == prepared.IDProduct);
 			Assert.Equal(prepared.IDAuction, mine.IDAuction);
 			Assert.Contains("fid: 11", mine.VerifyMessage);
+		}
+
+		/// <summary>
+		/// Publishing asks first with the count of the new auctions (answered No: the export's schema auctions.xml is not
+		/// among the parts; the auction is then set published with the portal's number, as the export leaves it); checking
+		/// the states of all published auctions afterwards, in the same session, asks the portal about it.
+		/// </summary>
+		[Fact]
+		public void AuctionPublishedInTheSessionIsCheckedWithThePublishedOnes()
+		{
+			BaseCodebook codebook = AuctionsInEveryState(out Auction prepared);
+			ToolStripDropDownButton commands = (ToolStripDropDownButton)codebook.ToolStrip.Items["btnAuctions"];
+			// the products are on the shop's server (publishing waits for that)
+			designer.Infrastructure.BusinessCore.DBEngineMod.ExecuteNonQuery(System.Data.CommandType.Text, "UPDATE ISObject SET datServerUpdating = GETDATE() WHERE intIDISObject IN (SELECT intIDISObject FROM Product)");
+			Assert.Single(WithModals(() => commands.DropDownItems[0].PerformClick(), form => MarketingDesigner.Find<Button>(form, "noButton").PerformClick()));
+			prepared.Status = (int)AuctionProvider.AUCTIONSTATEENUM.PUBLISHED;
+			prepared.IDProviderAuction = 7000000 + prepared.IDAuction;
+			prepared.Save();
+
+			List<string> asked = new List<string>();
+			Func<SoapRequest, object> update = portal.Operations["updateAuctionOnServer"];
+			portal.Operations["updateAuctionOnServer"] = request => { asked.Add(request.Text("itemId")); return update(request); };
+			WithModals(() => commands.DropDownItems[2].PerformClick(), form => form.Close());
+			Assert.Contains(prepared.IDProviderAuction.ToString(), asked);
 		}
 
 		/// <summary>
