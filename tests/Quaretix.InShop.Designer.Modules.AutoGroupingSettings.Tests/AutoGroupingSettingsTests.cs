@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Modules.Tests;
+using Quaretix.InShop.Tests;
 using Quaretix.InShop.Modules.Custom.AutoGrouping;
 using Xunit;
 using static Quaretix.InShop.Designer.Modules.Tests.DesignerWindow;
@@ -69,6 +70,51 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings.Tests
 			AllGroupingOptions stored = Stored();
 			Assert.True(stored.Enabled);
 			Assert.Equal("Velikosti", stored.GroupingRules[0].Name);
+		}
+
+		[Fact]
+		public void RuleMadeThroughTheWizardIsAddedToTheRulesAndSaved()
+		{
+			// the wizard's options page lists the shop's languages, headed by the default one
+			BusinessCore core = designer.Infrastructure.BusinessCore;
+			if (core.GetDefaultLanguage() == null)
+				ShopTestDatabase.AddCzechLanguageAndProfile(core.DBEngineMod);
+			int rows = -1;
+			ShowSettings("ShowWindow", form =>
+			{
+				if (form.Name == "FormAGSettings")
+					form.BeginInvoke(new Action(() =>
+					{
+						Click(form, "btnAddRule");
+						rows = Find<DataGridView>(form, "dgRules").Rows.Count;
+						Click(form, "btnSaveAndClose");
+					}));
+				else if (form.Name == "GroupingRuleWizard")
+				{
+					// the field of the common value; the main product offered: an existing one, found by Sign1
+					Find<ComboBox>(CurrentPage(form), "cbField").Text = "CatalogueNumber";
+					Click(form, "btnNext");
+					Click(form, "btnNext");
+					Find<ComboBox>(CurrentPage(form), "cbField").Text = "Sign1";
+					// conditions, property bindings and options as offered; the last Next finishes
+					for (int page = 0; page < 4; page++)
+						Click(form, "btnNext");
+				}
+				else
+					form.Close();
+			});
+
+			Assert.Equal(2, rows);
+			GroupingRule rule = Stored().GroupingRules[1];
+			Assert.Equal("Pravidlo 2", rule.Name);
+			Assert.Equal("CatalogueNumber", rule.GroupingValue.ValueField);
+			Assert.Equal("Sign1", rule.MainSetting.GroupingValueField.ValueField);
+		}
+
+		/// <summary>The wizard's page shown now (each page holds its own boxes of the same names).</summary>
+		private static Control CurrentPage(Form wizard)
+		{
+			return (Control)((WizardModule.DefaultWizard)wizard).CurrentPage;
 		}
 
 		[Fact]
