@@ -25,12 +25,15 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Tests
 		private readonly MarketingDesigner designer;
 		private readonly AukroService portal;
 		private readonly SoapListener relay;
+		private readonly ExchangeService shop;
+		private readonly string data = Path.Combine(Path.GetTempPath(), "aukro-module-" + Guid.NewGuid().ToString("N"));
 
 		public AukroModuleTests(MarketingDesigner designer)
 		{
 			this.designer = designer;
-			portal = new AukroService(Path.Combine(Path.GetTempPath(), "aukro-module-" + Guid.NewGuid().ToString("N")));
-			relay = ShopStandIn.Start(designer, portal);
+			portal = new AukroService(data);
+			shop = new ExchangeService(Path.Combine(data, "shop"), "exchange", "vymena");
+			relay = ShopStandIn.Start(designer, portal, shop);
 			// the module keeps the shop's domain without a scheme (AuctionsCodebook.ValidDomain adds it)
 			string address = designer.Infrastructure.ConfigManager.ReadValue("Shop.Connection.0", "WWWAddress");
 			designer.Infrastructure.ConfigManager.WriteValue("Shop.Connection.0", "WWWAddress", address.Substring("http://".Length));
@@ -42,6 +45,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Tests
 		{
 			designer.Close(AukroId);
 			relay.Dispose();
+			Directory.Delete(data, true);
 		}
 
 		private AuctionProvider Provider(string password)
@@ -176,22 +180,61 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Tests
 		}
 
 		/// <summary>
-		/// Publishing asks first with the count of the new auctions (answered No: the export's schema auctions.xml is not
-		/// among the parts; the auction is then set published with the portal's number, as the export leaves it); checking
-		/// the states of all published auctions afterwards, in the same session, asks the portal about it.
+		/// Publishing asks first with the count of the new auctions; answered Yes, the export runs to its end and the
+		/// shop's exchange service receives the auctions' package with the new auction (the export's schema is the one
+		/// the module ships, read from the ExchangeClient folder beside the program's folder: here the runner's, so the
+		/// test points the exchange at the shipped copy beside the tests as the service is first asked). Checking the
+		/// states of all published auctions afterwards, in the same session, asks the portal about the auction.
 		/// </summary>
 		[Fact]
 		public void AuctionPublishedInTheSessionIsCheckedWithThePublishedOnes()
 		{
 			BaseCodebook codebook = AuctionsInEveryState(out Auction prepared);
+			ShopStandIn.ConfigureExchange(designer, data);
 			ToolStripDropDownButton commands = (ToolStripDropDownButton)codebook.ToolStrip.Items["btnAuctions"];
 			// the products are on the shop's server (publishing waits for that)
 			designer.Infrastructure.BusinessCore.DBEngineMod.ExecuteNonQuery(System.Data.CommandType.Text, "UPDATE ISObject SET datServerUpdating = GETDATE() WHERE intIDISObject IN (SELECT intIDISObject FROM Product)");
-			Assert.Single(WithModals(() => commands.DropDownItems[0].PerformClick(), form => MarketingDesigner.Find<Button>(form, "noButton").PerformClick()));
+			string schema = null;
+			Func<SoapRequest, object> running = shop.Operations["GetRunningExchanges"];
+			shop.Operations["GetRunningExchanges"] = request =>
+			{
+				// the exchange's form and control, of the module folder's assemblies
+				Form form = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "ExchangeForm");
+				object exchange = form.GetType().GetProperty("ExchangeClientControl").GetValue(form);
+				System.Reflection.PropertyInfo export = exchange.GetType().GetProperty("ExportXmlSchema");
+				schema = (string)export.GetValue(exchange);
+				export.SetValue(exchange, Path.Combine(DesignerFixture.Bin, "ExchangeClient", "auctions.xml"));
+				return running(request);
+			};
+			int windows = 0;
+			List<string> seen = WithModals(() =>
+			{
+				commands.DropDownItems[0].PerformClick();
+				for (DateTime deadline = DateTime.Now.AddSeconds(40); windows < 2 && DateTime.Now < deadline; )
+				{
+					Application.DoEvents();
+					System.Threading.Thread.Sleep(20);
+				}
+			}, form =>
+			{
+				if (windows++ == 0)
+					MarketingDesigner.Find<Button>(form, "yesButton").PerformClick();
+				else
+					form.Close();
+			});
+			Assert.Equal(2, seen.Count);
+			Assert.EndsWith("/../ExchangeClient/auctions.xml", schema.Replace('\\', '/'));
+			// the last step, the shop's publishing, was asked for
+			Assert.Contains("PublishAuctions", File.ReadAllText(Path.Combine(data, "shop", "commands.log")));
+			string package = Directory.GetFiles(Path.Combine(data, "shop", "uploads"), "*.zip").Single();
+			using (System.IO.Compression.ZipArchive zip = System.IO.Compression.ZipFile.OpenRead(package))
+			using (StreamReader auctions = new StreamReader(zip.GetEntry("AUCTION.xml").Open()))
+				Assert.Contains(prepared.UniqueID, auctions.ReadToEnd());
+
+			// as the shop's publishing leaves it: published with the portal's number
 			prepared.Status = (int)AuctionProvider.AUCTIONSTATEENUM.PUBLISHED;
 			prepared.IDProviderAuction = 7000000 + prepared.IDAuction;
 			prepared.Save();
-
 			List<string> asked = new List<string>();
 			Func<SoapRequest, object> update = portal.Operations["updateAuctionOnServer"];
 			portal.Operations["updateAuctionOnServer"] = request => { asked.Add(request.Text("itemId")); return update(request); };

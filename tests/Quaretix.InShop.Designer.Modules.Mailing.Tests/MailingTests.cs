@@ -81,19 +81,7 @@ namespace Quaretix.InShop.Designer.Modules.Mailing.Tests
 		/// </summary>
 		private string ExchangeConfigured()
 		{
-			SqlConnectionStringBuilder server = new SqlConnectionStringBuilder(Environment.GetEnvironmentVariable("SHOP_TEST_CONNECTION"));
-			ConfigManager config = designer.Infrastructure.ConfigManager;
-			config.WriteValue("Shop.Directories.BusinessCore", "Config", Path.Combine(DesignerFixture.Bin, "BusinessConfig"));
-			config.WriteValue("Shop.Cache", "DiskImplementationName", "CacheInFileBlocks");
-			config.WriteValue("Shop.Cache", "MemoryImplementationName", "CacheInMemoryBase");
-			config.WriteValue("Shop.DatabaseLayer.Config", "CSCount", "1");
-			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "CS", "Data Source=%SQLSERVER%;Initial Catalog=%DATABASENAME%;User ID=%UID%;Password=%PWD%");
-			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "UID", server.UserID);
-			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "PWD", server.Password);
-			Directory.CreateDirectory(Path.Combine(data, "Config"));
-			config.SaveConfig(Path.Combine(data, "Config", "config.xml"));
-			designer.Infrastructure.DesignerPaths.Config = data;
-			designer.Infrastructure.DesignerPaths.LocalUser = data;
+			ShopStandIn.ConfigureExchange(designer, data);
 			return Path.Combine(data, "commands.log");
 		}
 

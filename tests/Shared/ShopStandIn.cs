@@ -1,3 +1,6 @@
+using System;
+using System.Data.SqlClient;
+using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using Quaretix.InShop.Designer.Modules.Tests;
@@ -26,6 +29,27 @@ namespace Stubs.ShopWebServices
 			designer.Infrastructure.ConfigManager.WriteValue("Shop.Connection.0", "ServerPassword", "vymena");
 			designer.Infrastructure.ShopInfoChanged();
 			return shop;
+		}
+
+		/// <summary>
+		/// The Designer's config file as the exchange (ExchangeForm) reads it again, saved into the folder data (its
+		/// Config/config.xml; data is also the Designer's LocalUser folder): the shop database and the shop's services.
+		/// </summary>
+		public static void ConfigureExchange(DesignerFixture designer, string data)
+		{
+			SqlConnectionStringBuilder server = new SqlConnectionStringBuilder(Environment.GetEnvironmentVariable("SHOP_TEST_CONNECTION"));
+			Quaretix.InShop.Misc.Configuration.ConfigManager config = designer.Infrastructure.ConfigManager;
+			config.WriteValue("Shop.Directories.BusinessCore", "Config", Path.Combine(DesignerFixture.Bin, "BusinessConfig"));
+			config.WriteValue("Shop.Cache", "DiskImplementationName", "CacheInFileBlocks");
+			config.WriteValue("Shop.Cache", "MemoryImplementationName", "CacheInMemoryBase");
+			config.WriteValue("Shop.DatabaseLayer.Config", "CSCount", "1");
+			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "CS", "Data Source=%SQLSERVER%;Initial Catalog=%DATABASENAME%;User ID=%UID%;Password=%PWD%");
+			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "UID", server.UserID);
+			config.WriteValue("Shop.DatabaseLayer.ConnectionString.0", "PWD", server.Password);
+			Directory.CreateDirectory(Path.Combine(data, "Config"));
+			config.SaveConfig(Path.Combine(data, "Config", "config.xml"));
+			designer.Infrastructure.DesignerPaths.Config = data;
+			designer.Infrastructure.DesignerPaths.LocalUser = data;
 		}
 	}
 }
