@@ -87,6 +87,12 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
             DownloadChangedText = InstanceInfo.Infrastructure.LanguageManager.GetString(4329);
             SynchronizationText = InstanceInfo.Infrastructure.LanguageManager.GetString(4330);
 
+            // the synchronization list downloads the deals by this codebook's own exchange
+            ToolStripDropDownButton dataExchangeStrip = (ToolStripDropDownButton)ToolStrip.Items["dataExchangeStrip"];
+            dataExchangeStrip.DropDownItems.Clear();
+            dataExchangeStrip.DropDownItems.Add(DownloadChangedText, null, DownloadChangedAuctionDealEvent);
+            dataExchangeStrip.DropDownItems.Add(DownloadAllText, null, DownloadAllAuctionDealEvent);
+
             btnAdd.Enabled = false;
         }
 

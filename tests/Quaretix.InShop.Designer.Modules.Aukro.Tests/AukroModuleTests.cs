@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Codebooks;
+using Quaretix.InShop.Designer.Modules.Menu;
 using Quaretix.InShop.Designer.Modules.Tests;
 using Quaretix.InShop.Modules.Aukro;
 using Stubs.ShopWebServices;
@@ -240,6 +241,56 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Tests
 			portal.Operations["updateAuctionOnServer"] = request => { asked.Add(request.Text("itemId")); return update(request); };
 			WithModals(() => commands.DropDownItems[2].PerformClick(), form => form.Close());
 			Assert.Contains(prepared.IDProviderAuction.ToString(), asked);
+		}
+
+		/// <summary>
+		/// Downloading all deals from the deals agenda (the synchronization list) brings the deal the shop's server holds
+		/// into the deal tables, joined to its auction by the auction's number on the portal, and the deals codebook lists
+		/// it (the download's schema pointed at the shipped copy beside the tests as in the publishing test).
+		/// </summary>
+		[Fact]
+		public void DealOnTheShopServerIsDownloadedAndListed()
+		{
+			AuctionsInEveryState(out Auction prepared);
+			prepared.Status = (int)AuctionProvider.AUCTIONSTATEENUM.DONE;
+			prepared.IDProviderAuction = 8000000 + prepared.IDAuction;
+			prepared.Save();
+			designer.Close(AukroId);
+			ShopStandIn.ConfigureExchange(designer, data);
+			AuctionProvider provider = new AukroBaseModule(designer.Infrastructure.BusinessCore).GetAukroczProvider();
+			string deal = Guid.NewGuid().ToString();
+			Directory.CreateDirectory(Path.Combine(data, "shop", "store"));
+			File.WriteAllText(Path.Combine(data, "shop", "store", "AUCTIONDEAL.xml"), "<AUCTIONDEAL Mode=\"changes\"><AUCTIONDEAL UniqueID=\"" + deal
+				+ "\" IDProviderAuction=\"" + prepared.IDProviderAuction + "\" IDProvider=\"" + provider.IDProvider + "\" BuyerAukroID=\"4711\" Count=\"2\" UnitPrice=\"12000\" Price=\"24000\" /></AUCTIONDEAL>");
+			Func<SoapRequest, object> running = shop.Operations["GetRunningExchanges"];
+			shop.Operations["GetRunningExchanges"] = request =>
+			{
+				Form form = Application.OpenForms.Cast<Form>().Last(f => f.GetType().Name == "ExchangeForm");
+				object exchange = form.GetType().GetProperty("ExchangeClientControl").GetValue(form);
+				exchange.GetType().GetProperty("ImportXmlSchema").SetValue(exchange, Path.Combine(DesignerFixture.Bin, "ExchangeClient", "auctiondeals.xml"));
+				return running(request);
+			};
+			// the deals agenda (tree item 151003 of the module)
+			TreeItemInfo item = designer.Manager.TreeItems.Items.Cast<TreeItemInfo>().First(t => t.ModuleID == AukroId && t.ItemID == 151003);
+			designer.Manager.ShowModule(AukroId, item);
+			BaseCodebook codebook = MarketingDesigner.Descendants(designer.Manager.GetModuleInfo(AukroId).ModuleInstance.ClientInstance).OfType<BaseCodebook>().First();
+			ToolStripDropDownButton synchronization = (ToolStripDropDownButton)codebook.ToolStrip.Items["dataExchangeStrip"];
+			int windows = 0;
+			List<string> seen = WithModals(() =>
+			{
+				synchronization.DropDownItems[1].PerformClick();
+				for (DateTime deadline = DateTime.Now.AddSeconds(40); windows < 1 && DateTime.Now < deadline; )
+				{
+					Application.DoEvents();
+					System.Threading.Thread.Sleep(20);
+				}
+			}, form => { windows++; form.Close(); });
+			Assert.Single(seen);
+			Assert.Contains(designer.Infrastructure.LanguageManager.GetString(4265), seen[0]);
+			AuctionDeal listed = Enumerable.Range(0, codebook.DataCollection.Count).Select(i => (AuctionDeal)codebook.DataCollection[i]).Single(d => d.UniqueID == deal);
+			Assert.Equal(prepared.IDAuction, listed.IDAuction);
+			Assert.Equal(2, listed.Count);
+			Assert.Equal(24000, listed.Price);
 		}
 
 		/// <summary>
