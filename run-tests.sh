@@ -39,6 +39,11 @@ for proj in $(grep -oE '"tests[\\/][^"]+\.Tests\.csproj"' Shop.sln | tr -d '"' |
 	dll="$(dirname "$proj")/bin/Debug/$(basename "$proj" .csproj).dll"
 	echo "== $dll"
 	out="$(mono "$runner" "$dll" -noshadow -nologo -noappdomain 2>&1)"; rc=$?
+	# a WinForms assembly that could not reach the X server (seen now and then on a busy machine) runs once more
+	if echo "$out" | grep -q "Could not open display"; then
+		echo "   (could not open the display: run again)"
+		out="$(mono "$runner" "$dll" -noshadow -nologo -noappdomain 2>&1)"; rc=$?
+	fi
 	echo "$out" | grep -E '\[FAIL\]|Total:|Error|Exception' | head -40
 	line="$(echo "$out" | grep -E '^\s*[^ ]+\s+Total: [0-9]+' | tail -1)"
 	if [ -z "$line" ]; then
