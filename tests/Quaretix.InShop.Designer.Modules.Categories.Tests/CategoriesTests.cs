@@ -35,43 +35,6 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			}
 		}
 
-		/// <summary>
-		/// Runs action while a timer answers the modal windows opening meanwhile, one answer each in turn; returns
-		/// the texts of the answered windows.
-		/// </summary>
-		private static List<string> AnswerModals(Action action, params Action<Form>[] answers)
-		{
-			List<string> texts = new List<string>();
-			Queue<Action<Form>> queue = new Queue<Action<Form>>(answers);
-			List<Form> answered = new List<Form>();
-			Timer timer = new Timer { Interval = 50 };
-			timer.Tick += (sender, e) =>
-			{
-				Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && !answered.Contains(f));
-				if (form == null || queue.Count == 0)
-					return;
-				answered.Add(form);
-				texts.Add(string.Join("\n", MarketingDesigner.Descendants(form).Select(c => c.Text)));
-				queue.Dequeue()(form);
-			};
-			timer.Start();
-			try
-			{
-				action();
-			}
-			finally
-			{
-				timer.Dispose();
-			}
-			Assert.Empty(queue);
-			return texts;
-		}
-
-		private static Action<Form> Press(string button)
-		{
-			return form => MarketingDesigner.Find<Button>(form, button).PerformClick();
-		}
-
 		private static TreeView Tree(UserControl view)
 		{
 			return MarketingDesigner.Descendants(view).OfType<TreeView>().Single(t => t.GetType().Name == "AVCategoryTreeView");
@@ -162,7 +125,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 				MarketingDesigner.FindItem(codebook, "btnAdd").PerformClick();
 				MasterEditForm editor = OpenedEditor();
 				TypeName(editor, "Potraviny");
-				AnswerModals(() => MarketingDesigner.FindItem(editor, "tsbAddLangAttr").PerformClick(), form =>
+				MarketingDesigner.AnswerModals(() => MarketingDesigner.FindItem(editor, "tsbAddLangAttr").PerformClick(), form =>
 				{
 					AVDataGrid grid = MarketingDesigner.Descendants(form).OfType<AVDataGrid>().Single();
 					grid.ClearSelection();
@@ -171,7 +134,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 					MarketingDesigner.Find<Button>(form, "btnOK").PerformClick();
 				});
 				TypeName(editor, "Groceries");
-				AnswerModals(() => MarketingDesigner.Find<Button>(editor, "btnOK").PerformClick(), Press("yesButton"));
+				MarketingDesigner.AnswerModals(() => MarketingDesigner.Find<Button>(editor, "btnOK").PerformClick(), MarketingDesigner.Press("yesButton"));
 				Assert.True(editor.IsDisposed);
 				TreeNode department = Node(tree, "Potraviny");
 				Assert.Same(tree.Nodes[0], department.Parent);
@@ -183,7 +146,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 					MarketingDesigner.FindItem(codebook, "btnAdd").PerformClick();
 					editor = OpenedEditor();
 					TypeName(editor, name);
-					AnswerModals(() => MarketingDesigner.Find<Button>(editor, "btnOK").PerformClick(), Press("yesButton"));
+					MarketingDesigner.AnswerModals(() => MarketingDesigner.Find<Button>(editor, "btnOK").PerformClick(), MarketingDesigner.Press("yesButton"));
 				}
 				TreeNode categorization = Node(tree, "Main categorization");
 				Assert.Equal(new[] { "Pečivo", "Mléko" }, categorization.Nodes.Cast<TreeNode>().Select(n => n.Text.Trim()));
@@ -231,7 +194,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			CategorySelectorHelper.Infrastructure = designer.Infrastructure;
 			bool departmentRefused = false;
 			Level chosen = null;
-			AnswerModals(() => chosen = CategorySelectorHelper.ShowDialog(null, tables, new List<EnumLevelType> { EnumLevelType.Department }), form =>
+			MarketingDesigner.AnswerModals(() => chosen = CategorySelectorHelper.ShowDialog(null, tables, new List<EnumLevelType> { EnumLevelType.Department }), form =>
 			{
 				TreeView tree = MarketingDesigner.Find<TreeView>(form, "treeView");
 				Button ok = MarketingDesigner.Find<Button>(form, "btnOK");
@@ -264,10 +227,10 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 				MarketingDesigner.FindItem(Codebook(view), "btnAdd").PerformClick();
 				MasterEditForm editor = OpenedEditor();
 				TypeName(editor, "   ");
-				List<string> messages = AnswerModals(() => MarketingDesigner.Find<Button>(editor, "btnOK").PerformClick(), Press("yesButton"), Press("okButton"));
+				List<string> messages = MarketingDesigner.AnswerModals(() => MarketingDesigner.Find<Button>(editor, "btnOK").PerformClick(), MarketingDesigner.Press("yesButton"), MarketingDesigner.Press("okButton"));
 				Assert.Contains("Enter the category name", messages[1]);
 				Assert.False(editor.IsDisposed);
-				AnswerModals(() => MarketingDesigner.Find<Button>(editor, "btnCancel").PerformClick(), Press("noButton"));
+				MarketingDesigner.AnswerModals(() => MarketingDesigner.Find<Button>(editor, "btnCancel").PerformClick(), MarketingDesigner.Press("noButton"));
 			}
 			finally
 			{
@@ -290,7 +253,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 				FullView(view);
 				TreeView tree = Tree(view);
 				tree.SelectedNode = Node(tree, "Zahrada - members");
-				List<string> messages = AnswerModals(() => MarketingDesigner.FindItem(view, "tsbDelete").PerformClick(), Press("yesButton"), Press("okButton"));
+				List<string> messages = MarketingDesigner.AnswerModals(() => MarketingDesigner.FindItem(view, "tsbDelete").PerformClick(), MarketingDesigner.Press("yesButton"), MarketingDesigner.Press("okButton"));
 				Assert.Contains("cannot remove categorization", messages[1]);
 				Assert.NotNull(Node(tree, "Zahrada - members"));
 			}
@@ -361,11 +324,11 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 				TypeName(editor, "Panenky");
 				MarketingDesigner.FindItem(editor, "btnAddRule").PerformClick();
 				MarketingDesigner.Find<AVLabeledEdit>(editor, "leOwnText1").Text = "Výprodej";
-				AnswerModals(() => MarketingDesigner.Find<Button>(editor, "btnOK").PerformClick(), Press("yesButton"));
+				MarketingDesigner.AnswerModals(() => MarketingDesigner.Find<Button>(editor, "btnOK").PerformClick(), MarketingDesigner.Press("yesButton"));
 				Assert.True(editor.IsDisposed);
 
 				tree.SelectedNode = Node(tree, "Panenky");
-				AnswerModals(() => MarketingDesigner.FindItem(view, "tsbDelete").PerformClick(), Press("yesButton"), Press("okButton"));
+				MarketingDesigner.AnswerModals(() => MarketingDesigner.FindItem(view, "tsbDelete").PerformClick(), MarketingDesigner.Press("yesButton"), MarketingDesigner.Press("okButton"));
 				Assert.NotNull(Node(tree, "Panenky"));
 			}
 			finally

@@ -95,6 +95,30 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 		protected virtual void LoggedIn()
 		{
 		}
+
+		/// <summary>
+		/// Logs in as a new operator with only the given rights (AccountRight); the returned action logs the administrator
+		/// back in.
+		/// </summary>
+		public Action LoginWithRights(params string[] functions)
+		{
+			BusinessCore core = Infrastructure.BusinessCore;
+			Account user = core.CreateAccount();
+			user.Username = "operator" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			user.Password = "Op3rator-pass";
+			user.IDRole = (int)EnumRole.Customer;
+			user.Save();
+			foreach (string function in functions)
+				core.DBEngineMod.ExecuteNonQuery(System.Data.CommandType.Text, "INSERT INTO AccountRight (intIDAccount, strFunctionClass) VALUES (@id, @f)",
+					new SqlParameter("@id", user.IDAccount), new SqlParameter("@f", function));
+			Infrastructure.Session = core.Login(user.Username, "Op3rator-pass");
+			Infrastructure.Session.UserNest = core.GetNest("Server");
+			return () =>
+			{
+				Infrastructure.Session = core.Login("admin", "S3cret-pass");
+				Infrastructure.Session.UserNest = core.GetNest("Server");
+			};
+		}
 	}
 
 	[CollectionDefinition("Designer")]

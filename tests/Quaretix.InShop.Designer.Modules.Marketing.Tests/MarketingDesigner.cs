@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
@@ -74,30 +75,6 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			Manager.DisposeModuleInstance(moduleId);
 		}
 
-		/// <summary>
-		/// Logs in as a new account of role with only the given rights (AccountRight); the returned action logs the
-		/// administrator back in.
-		/// </summary>
-		public Action LoginWithRights(params string[] functions)
-		{
-			BusinessCore core = Infrastructure.BusinessCore;
-			Account user = core.CreateAccount();
-			user.Username = "operator" + Guid.NewGuid().ToString("N").Substring(0, 6);
-			user.Password = "Op3rator-pass";
-			user.IDRole = (int)EnumRole.Customer;
-			user.Save();
-			foreach (string function in functions)
-				core.DBEngineMod.ExecuteNonQuery(System.Data.CommandType.Text, "INSERT INTO AccountRight (intIDAccount, strFunctionClass) VALUES (@id, @f)",
-					new System.Data.SqlClient.SqlParameter("@id", user.IDAccount), new System.Data.SqlClient.SqlParameter("@f", function));
-			Infrastructure.Session = core.Login(user.Username, "Op3rator-pass");
-			Infrastructure.Session.UserNest = core.GetNest("Server");
-			return () =>
-			{
-				Infrastructure.Session = core.Login("admin", "S3cret-pass");
-				Infrastructure.Session.UserNest = core.GetNest("Server");
-			};
-		}
-
 		public static T Find<T>(Control parent, string name) where T : Control
 		{
 			return (T)parent.Controls.Find(name, true).Single();
@@ -123,6 +100,43 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 				foreach (Control d in Descendants(c))
 					yield return d;
 			}
+		}
+
+		/// <summary>
+		/// Runs action while a timer answers the modal windows opening meanwhile, one answer each in turn; returns
+		/// the texts of the answered windows.
+		/// </summary>
+		public static List<string> AnswerModals(Action action, params Action<Form>[] answers)
+		{
+			List<string> texts = new List<string>();
+			Queue<Action<Form>> queue = new Queue<Action<Form>>(answers);
+			List<Form> answered = new List<Form>();
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += (sender, e) =>
+			{
+				Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && !answered.Contains(f));
+				if (form == null || queue.Count == 0)
+					return;
+				answered.Add(form);
+				texts.Add(string.Join("\n", Descendants(form).Select(c => c.Text)));
+				queue.Dequeue()(form);
+			};
+			timer.Start();
+			try
+			{
+				action();
+			}
+			finally
+			{
+				timer.Dispose();
+			}
+			Assert.Empty(queue);
+			return texts;
+		}
+
+		public static Action<Form> Press(string button)
+		{
+			return form => Find<Button>(form, button).PerformClick();
 		}
 	}
 

@@ -47,30 +47,6 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 		public readonly Country Country;
 
 		/// <summary>
-		/// Logs in as a new operator with only the given rights (AccountRight); the returned action logs the administrator
-		/// back in.
-		/// </summary>
-		public Action LoginWithRights(params string[] functions)
-		{
-			BusinessCore core = Infrastructure.BusinessCore;
-			Account user = core.CreateAccount();
-			user.Username = "operator" + Guid.NewGuid().ToString("N").Substring(0, 6);
-			user.Password = "Op3rator-pass";
-			user.IDRole = (int)EnumRole.Customer;
-			user.Save();
-			foreach (string function in functions)
-				core.DBEngineMod.ExecuteNonQuery(System.Data.CommandType.Text, "INSERT INTO AccountRight (intIDAccount, strFunctionClass) VALUES (@id, @f)",
-					new System.Data.SqlClient.SqlParameter("@id", user.IDAccount), new System.Data.SqlClient.SqlParameter("@f", function));
-			Infrastructure.Session = core.Login(user.Username, "Op3rator-pass");
-			Infrastructure.Session.UserNest = core.GetNest("Server");
-			return () =>
-			{
-				Infrastructure.Session = core.Login("admin", "S3cret-pass");
-				Infrastructure.Session.UserNest = core.GetNest("Server");
-			};
-		}
-
-		/// <summary>
 		/// Frees the module's instance, as the Designer does with agendas left behind; a changed page is not saved (the
 		/// question is answered No).
 		/// </summary>
