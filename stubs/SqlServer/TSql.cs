@@ -317,7 +317,6 @@ namespace Stubs.SqlServer
 			UpdateFrom(t);
 			DeleteFrom(t);
 			CompoundMembers(t);
-			UpdateFromJoin(t);
 			Top(t);
 			OffsetFetch(t);
 			return Expressions(t, ctx);
@@ -693,72 +692,6 @@ namespace Stubs.SqlServer
 				t.InsertRange(i, Lex("SELECT * FROM"));
 				i += 3;
 			}
-		}
-
-		// UPDATE X SET .. FROM X INNER JOIN A ON c1 [INNER JOIN B ON c2 ..] [WHERE w] -> UPDATE X SET .. FROM A, B WHERE (c1)
-		// AND (c2) [AND (w)]: SQLite's UPDATE .. FROM must not name the target again. Only inner joins of a target without
-		// an alias are rewritten.
-		static void UpdateFromJoin(List<Tok> t)
-		{
-			if (t.Count < 4 || !t[0].Is("UPDATE") || t[1].Type != T.Word) return;
-			int depth = 0, from = -1, end = t.Count;
-			for (int i = 2; i < t.Count; i++)
-			{
-				if (t[i].IsOp("(")) depth++;
-				else if (t[i].IsOp(")")) depth--;
-				else if (depth == 0 && t[i].IsOp(";")) { end = i; break; }
-				else if (depth == 0 && from < 0 && t[i].Is("FROM")) from = i;
-			}
-			if (from < 0 || from + 2 >= end || t[from + 1].Type != T.Word
-				|| !string.Equals(t[from + 1].Name, t[1].Name, StringComparison.OrdinalIgnoreCase)) return;
-			List<List<Tok>> tables = new List<List<Tok>>(), conditions = new List<List<Tok>>();
-			List<Tok> where = null;
-			int k = from + 2;
-			while (k < end)
-			{
-				if (t[k].Is("WHERE")) { where = t.GetRange(k + 1, end - k - 1); break; }
-				if (t[k].Is("INNER")) k++;
-				if (k >= end || !t[k].Is("JOIN")) return;
-				int on = -1;
-				depth = 0;
-				for (int j = k + 1; j < end && on < 0; j++)
-				{
-					if (t[j].IsOp("(")) depth++;
-					else if (t[j].IsOp(")")) depth--;
-					else if (depth == 0 && t[j].Is("ON")) on = j;
-				}
-				if (on < 0) return;
-				int next = end;
-				depth = 0;
-				for (int j = on + 1; j < end; j++)
-				{
-					if (t[j].IsOp("(")) depth++;
-					else if (t[j].IsOp(")")) depth--;
-					else if (depth == 0 && (t[j].Is("INNER") || t[j].Is("JOIN") || t[j].Is("WHERE"))) { next = j; break; }
-					else if (depth == 0 && (t[j].Is("LEFT") || t[j].Is("RIGHT") || t[j].Is("FULL") || t[j].Is("CROSS"))) return;
-				}
-				tables.Add(t.GetRange(k + 1, on - k - 1));
-				conditions.Add(t.GetRange(on + 1, next - on - 1));
-				k = next;
-			}
-			if (tables.Count == 0) return;
-			List<Tok> rewritten = new List<Tok> { Tok.W("FROM") };
-			for (int i = 0; i < tables.Count; i++)
-			{
-				if (i > 0) rewritten.Add(Tok.O(","));
-				rewritten.AddRange(tables[i]);
-			}
-			rewritten.Add(Tok.W("WHERE"));
-			if (where != null) conditions.Add(where);
-			for (int i = 0; i < conditions.Count; i++)
-			{
-				if (i > 0) rewritten.Add(Tok.W("AND"));
-				rewritten.Add(Tok.O("("));
-				rewritten.AddRange(conditions[i]);
-				rewritten.Add(Tok.O(")"));
-			}
-			t.RemoveRange(from, end - from);
-			t.InsertRange(from, rewritten);
 		}
 
 		// SELECT [DISTINCT] TOP (n) [PERCENT] ... -> SELECT ... LIMIT n, at the end of that SELECT's scope.
