@@ -21,10 +21,8 @@ namespace Quaretix.InShop.LayoutModule
         /// </summary>
         public ProfileLanguage FindBylanguage(int IDLanguage)
         {
-            for (int i = 0; i < Count; i++)
-                if (this[i].IDLanguage == IDLanguage)
-                    return this[i];
-            return null;
+            int index = IndexOf(IDLanguage);
+            return index < 0 ? null : this[index];
         }
 
         /// <summary>
