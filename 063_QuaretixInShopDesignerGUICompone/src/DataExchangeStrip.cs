@@ -198,7 +198,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
             
 
             if (structure.SyncEnabled)
-                DropDownItems.Add(tsUploadAll);
+                DropDownItems.Add(tsSync);
             if (structure.UploadChanges)
                 DropDownItems.Add(tsUploadChanges);
             if (structure.UploadAll)

@@ -1,3 +1,5 @@
+using System;
+using Quaretix.InShop.DataExchange;
 using Quaretix.InShop.Designer.Modules.Actions;
 using Quaretix.InShop.Designer.Modules.Menu;
 
@@ -16,6 +18,23 @@ namespace Quaretix.InShop.Designer.Modules.Orders
         {
             if (InstanceInfo.Instance != null)
                 InstanceInfo.Instance.RefreshAllData();
+        }
+
+        /// <summary>
+        /// Downloads the orders (with their customers) from the shop through the Exchange module, then shows them: the
+        /// list is read again and the orders agenda shown; done gets the exchange's result after that. showProgress
+        /// and showResult are the Exchange module's (exchange window, result told to the user).
+        /// </summary>
+        public void SynchronizeAndShow(EventHandler<TransferEventArgs> done, bool showProgress, bool showResult)
+        {
+            EventHandler<TransferEventArgs> downloaded = (sender, args) =>
+            {
+                Refresh();
+                InstanceInfo.Infrastructure.InterModuleMethodInvoker.InvokeModuleMethod("ContentPanel", "ShowFirstTreeItem", InstanceInfo.ModuleInstance.ModuleUniqueID);
+                if (done != null)
+                    done(sender, args);
+            };
+            InstanceInfo.Infrastructure.InterModuleMethodInvoker.InvokeModuleMethod("Exchange", "RunExchangeFromAgend", "ORDERS", false, EnumExchangeMethod.Receive, downloaded, showProgress, showResult);
         }
 
         /// <summary>

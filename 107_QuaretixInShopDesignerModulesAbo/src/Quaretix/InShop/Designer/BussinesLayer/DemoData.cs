@@ -24,7 +24,7 @@ namespace Quaretix.InShop.Designer.BussinesLayer
         public bool fillDemoData()
         {
             if (StandardHTMLDialog.Show(infrastructure.LanguageManager.GetString(0),
-                    getText("Confirm", "Naplnit obchod demodaty? Do katalogu se doplní ukázkové kategorie, zboží a nastavení."),
+                    getText("Confirm", "Naplnit obchod demodaty? Do obchodu se doplní ukázková měna a jazyk, výrobci a zboží."),
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                 return false;
 

@@ -1,0 +1,197 @@
+using System;
+using System.Windows.Forms;
+using Quaretix.InShop.DataExchange;
+using Quaretix.InShop.Designer.GUI.Dialogs;
+using Quaretix.InShop.Designer.Modules.Actions;
+using Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary;
+
+namespace Quaretix.InShop.Designer.Modules.Exchange
+{
+    /// <summary>
+    /// The calls of the other modules into the Exchange module. An agenda (the areas of the synchronization strips:
+    /// catalogue, customers, orders, settings, layout, webconfig) exchanges its configurations of the ExchangeClient
+    /// folder: &lt;agenda&gt;_cfg.xml uploaded, &lt;agenda&gt;_import_cfg.xml downloaded; the whole catalogue is the store
+    /// (uploadstore_cfg.xml) and orders come down with their customers.
+    /// </summary>
+    public class MethodInvoker : ModuleMethodInvoker
+    {
+        /// <summary>
+        /// The strips' commands: mode 0 synchronizes (changes up, then down), 1 uploads, 2 downloads; all false means
+        /// the changes only. The exchange window shows the progress, then the result is told.
+        /// </summary>
+        public void RunExchangeFromAgend(string area, bool all, int mode)
+        {
+            RunAgend(area, all, mode, null, true, true);
+        }
+
+        /// <summary>
+        /// An agenda's exchange by the engine's method (Send/Upload, Receive/Download, Synchronisation); done gets the
+        /// result (Finished, FinishedWithErrors, Cancelled, Failed); showProgress shows the exchange window, showResult
+        /// tells the result to the user.
+        /// </summary>
+        public void RunExchangeFromAgend(string area, bool all, EnumExchangeMethod method, EventHandler<TransferEventArgs> done, bool showProgress, bool showResult)
+        {
+            int mode = method == EnumExchangeMethod.Synchronisation ? 0 : method == EnumExchangeMethod.Download ? 2 : 1;
+            RunAgend(area, all, mode, done, showProgress, showResult);
+        }
+
+        /// <summary>
+        /// Downloads the agenda's data from the shop (all or only what the shop has not handed over yet) for the
+        /// records ids; the shop answers with the agenda's configuration, so the records come with the rest of it.
+        /// </summary>
+        public void DownloadSelectedData(string area, string[] ids, bool all, EventHandler<TransferEventArgs> done)
+        {
+            ExchangeRun run = new ExchangeRun(area.ToLower(), EnumExchangeMethod.Download);
+            run.Control.ImportXmlSchema = ImportConfig(area.ToLower());
+            run.Control.ExchangeMode = (int)(all ? EnumExchangeMode.Complete : EnumExchangeMode.OnlyChanges);
+            run.Control.ExchangeType = area.ToLower();
+            run.Done = done;
+            Start(run);
+        }
+
+        /// <summary>
+        /// Downloads the customers' password hashes from the shop into their accounts (accounts the shop has and this
+        /// database not are left out); done gets Completed, CompletedWithWarnings, Interrupted or Failed.
+        /// </summary>
+        public void DownloadPasswordHashes(EventHandler<TransferEventArgs> done)
+        {
+            ExchangeRun run = new ExchangeRun("passwordhashes", EnumExchangeMethod.DownloadPasswordHashes);
+            run.Control.ImportXmlSchema = ExchangeRun.ConfigFile("passwordhashes_import_cfg.xml");
+            run.Control.InsertImportDisabled = true;
+            run.Control.ExchangeMode = (int)EnumExchangeMode.Complete;
+            run.StatusOf = PasswordHashesStatus;
+            run.Done = done;
+            Start(run);
+        }
+
+        private static TransferStatus PasswordHashesStatus(EnumFinishState state)
+        {
+            switch (state)
+            {
+                case EnumFinishState.OK: return TransferStatus.Completed;
+                case EnumFinishState.MULTIPLE_ERROR: return TransferStatus.CompletedWithWarnings;
+                case EnumFinishState.StoppedByUser: return TransferStatus.Interrupted;
+                default: return TransferStatus.Failed;
+            }
+        }
+
+        /// <summary>
+        /// Tests the login to the shop's exchange service (phase TESTWEBSERVICE), then, where the shop's connection
+        /// sends files by FTP, the FTP (phase TESTFTP); done gets Finished or the failed phase with its error.
+        /// </summary>
+        public void TestConnectionToServer(EventHandler<TransferEventArgs> done)
+        {
+            ExchangeRun run = new ExchangeRun("TESTWEBSERVICE", EnumExchangeMethod.TestConnection);
+            run.ShowProgress = false;
+            run.Done = (sender, args) =>
+            {
+                if (args.Status == TransferStatus.Finished && FtpEnabled())
+                {
+                    ExchangeRun ftp = new ExchangeRun("TESTFTP", EnumExchangeMethod.TestFTPConnection);
+                    ftp.ShowProgress = false;
+                    ftp.Done = done;
+                    Start(ftp);
+                }
+                else if (done != null)
+                    done(sender, args);
+            };
+            Start(run);
+        }
+
+        /// <summary>
+        /// Tests the shop's FTP (without the exchange window when silent); another exchange running refuses it with
+        /// ERemoteExchangeRunning (ELocalExchangeRunning for one of this computer).
+        /// </summary>
+        public void TestFTP(bool silent, EventHandler<TransferEventArgs> done)
+        {
+            ExchangeRun run = new ExchangeRun("TESTFTP", EnumExchangeMethod.TestFTPConnection);
+            run.ShowProgress = !silent;
+            run.Done = done;
+            run.CheckNotRunning();
+            run.Start();
+        }
+
+        /// <summary>
+        /// Fills the shop database with the demo data (ExchangeClient/DemoData, demodata_cfg.xml) in the exchange
+        /// window; true when it succeeded.
+        /// </summary>
+        public bool FillDemoData()
+        {
+            ExchangeRun run = new ExchangeRun("demodata", EnumExchangeMethod.FillDemoData);
+            run.Control.ImportXmlSchema = ExchangeRun.ConfigFile("demodata_cfg.xml");
+            ResultData result = run.RunModal();
+            return result != null && result.Result == EnumFinishState.OK;
+        }
+
+        /// <summary>
+        /// Which parts of the catalogue its upload sends (the objects of catalogue_cfg.xml).
+        /// </summary>
+        public void SetupCatalogueUploadScheme()
+        {
+            using (UploadSchemeForm form = new UploadSchemeForm(ExchangeRun.ConfigFile("catalogue_cfg.xml")))
+                form.ShowDialog();
+        }
+
+        private void RunAgend(string area, bool all, int mode, EventHandler<TransferEventArgs> done, bool showProgress, bool showResult)
+        {
+            string agend = area.ToLower();
+            EnumExchangeMethod method = mode == 0 ? EnumExchangeMethod.Synchronisation : mode == 2 ? EnumExchangeMethod.Download
+                : all ? EnumExchangeMethod.UploadStoreToServer : EnumExchangeMethod.Upload;
+            ExchangeRun run = new ExchangeRun(agend, method);
+            if (mode != 2)
+                run.Control.ExportXmlSchema = ExchangeRun.ConfigFile(method == EnumExchangeMethod.UploadStoreToServer && agend == "catalogue" ? "uploadstore_cfg.xml" : agend + "_cfg.xml");
+            if (mode != 1)
+                run.Control.ImportXmlSchema = ImportConfig(agend);
+            run.Control.ExchangeMode = (int)(all ? EnumExchangeMode.Complete : EnumExchangeMode.OnlyChanges);
+            run.Control.ExchangeType = agend;
+            run.ShowProgress = showProgress;
+            run.ShowResult = showResult;
+            run.Done = done;
+            Start(run);
+        }
+
+        /// <summary>
+        /// The agenda's download configuration; the orders' one also brings their customers (PreExchange joins the
+        /// agendas' configurations).
+        /// </summary>
+        private static string ImportConfig(string agend)
+        {
+            if (agend != "orders")
+                return ExchangeRun.ConfigFile(agend + "_import_cfg.xml");
+            PreExchange preExchange = new PreExchange();
+            preExchange.ExchangeMethod = EnumExchangeMethod.Download;
+            preExchange.SyncAgend = (int)Sync.SyncCustomer | (int)Sync.SyncOrder;
+            preExchange.ExchangeDir = ExchangeRun.ConfigDir;
+            preExchange.PrepareExchange(InstanceInfo.Infrastructure.WarehouseIndex.ToString());
+            return preExchange.ImportTemplate;
+        }
+
+        /// <summary>
+        /// Starts the exchange; another exchange running is told to the user and handed to the caller as Failed.
+        /// </summary>
+        private static void Start(ExchangeRun run)
+        {
+            try
+            {
+                run.Start();
+            }
+            catch (UserMessageException error)
+            {
+                StandardHTMLDialog.Show(ExchangeRun.getText("ResultCaption", "Datová výměna"), error.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                if (run.Done != null)
+                    run.Done(run, new TransferEventArgs() { Status = TransferStatus.Failed, Phase = run.Phase, Error = error });
+            }
+        }
+
+        /// <summary>
+        /// The shop's connection sends the products' files by FTP (Shop.Connection of the warehouse).
+        /// </summary>
+        private static bool FtpEnabled()
+        {
+            string section = "Shop.Connection." + InstanceInfo.Infrastructure.WarehouseIndex;
+            return InstanceInfo.Infrastructure.ConfigManager.SectionExists(section)
+                && InstanceInfo.Infrastructure.ConfigManager.ReadValue(section, "FtpIsEnabled") == "1"
+                && !string.IsNullOrEmpty(InstanceInfo.Infrastructure.ConfigManager.ReadValue(section, "FtpAddress"));
+        }
+    }
+}
