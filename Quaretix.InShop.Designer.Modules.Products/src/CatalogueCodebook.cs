@@ -36,8 +36,8 @@ namespace Quaretix.InShop.Designer.Modules.Products
 
 		public CatalogueCodebook()
 		{
-			DataGrid.VisibleColumns = "CatalogueNumber;Name;ManagerEndPriceWithVat".Split(';');
-			DataGrid.ColumnHeaders = "Katalogové číslo;Název;Cena s DPH".Split(';');
+			DataGrid.VisibleColumns = "CatalogueNumber;Name;EndPriceValue;ManagerEndPriceWithVat".Split(';');
+			DataGrid.ColumnHeaders = "Katalogové číslo;Název;Cena;Cena s DPH".Split(';');
 			DragName = "PRODUCT";
 			SupportsPaging = true;
 		}
@@ -48,7 +48,7 @@ namespace Quaretix.InShop.Designer.Modules.Products
 			base.PrepareGUI();
 			HeaderText = InstanceInfo.GetText(661, "Zboží");
 			DataGrid.ColumnHeaders = new string[] { InstanceInfo.GetText(663, "Katalogové číslo"), InstanceInfo.GetText(664, "Název"),
-				InstanceInfo.GetText(668, "Cena s DPH") };
+				InstanceInfo.GetText(667, "Cena"), InstanceInfo.GetText(668, "Cena s DPH") };
 		}
 
 		/// <summary>

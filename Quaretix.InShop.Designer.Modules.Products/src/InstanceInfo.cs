@@ -20,6 +20,11 @@ namespace Quaretix.InShop.Designer.Modules.Products
 		public const string LastUsedItemsContext = "Catalogue";
 
 		/// <summary>
+		/// Domovska stranka (114), ktera naposledy pouzite polozky katalogu ukazuje ze sve kopie nastaveni.
+		/// </summary>
+		public static readonly Guid DashBoardModuleGuid = new Guid("{BD1E444F-3E8F-4637-88DF-8ACCA26E8AAA}");
+
+		/// <summary>
 		/// Zjisti nazev SQLConfigModuleSection (konfiguracni sekce modulu v DB), napr. "Modules.ProductsModule".
 		/// </summary>
 		public static string GetSQLConfigModuleSectionName()
@@ -48,12 +53,17 @@ namespace Quaretix.InShop.Designer.Modules.Products
 
 		/// <summary>
 		/// Zapamatuje si naposledy pouzitou polozku katalogu (LastAddedProduct, LastEditedProduct, LastOpenedCategory)
-		/// pro odkazy domovske stranky.
+		/// pro odkazy domovske stranky: ulozi ji do nastaveni uctu a bezici domovska stranka si nastaveni nacte znovu
+		/// (ReloadSQLConfig; pracuje s vlastni kopii infrastruktury).
 		/// </summary>
 		public static void SaveLastUsedItem(string name, int id)
 		{
-			if (Infrastructure != null && Infrastructure.FormPlacementManager != null)
-				Infrastructure.FormPlacementManager.saveProperty(null, LastUsedItemsContext, name, id);
+			if (Infrastructure == null || Infrastructure.FormPlacementManager == null || Infrastructure.SQLConfig == null)
+				return;
+			Infrastructure.FormPlacementManager.saveProperty(null, LastUsedItemsContext, name, id);
+			Infrastructure.SQLConfig.ApplyChanges();
+			if (Invoker != null)
+				Invoker.InvokeModuleMethod(DashBoardModuleGuid, false, "ReloadSQLConfig");
 		}
 	}
 }

@@ -1,4 +1,6 @@
+using System;
 using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.Modules.Actions;
 
 namespace Quaretix.InShop.Designer.Modules.Products
@@ -22,6 +24,18 @@ namespace Quaretix.InShop.Designer.Modules.Products
 			ModuleControl control = InstanceInfo.Instance;
 			if (control == null || string.IsNullOrEmpty(action))
 				return;
+			try
+			{
+				doAction(control, action);
+			}
+			catch (Exception exception)
+			{
+				ProtocolSender.Instance.LogException(exception, InstanceInfo.Infrastructure);
+			}
+		}
+
+		private static void doAction(ModuleControl control, string action)
+		{
 			control.LoadData();
 			foreach (string part in action.Split(';'))
 			{
