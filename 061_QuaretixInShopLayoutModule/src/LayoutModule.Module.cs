@@ -131,14 +131,14 @@ namespace Quaretix.InShop.LayoutModule
             tag.TagParameters.Add(new InShopModuleTagInfoParam("atstart", "Na začátek hlavičky", false, false));
             ret.Add(tag);
 
+            // the block (the tag's template, parameter Block) is not declared: a parameter without a default is
+            // registered as a number, to which the shop would convert the template
             tag = new InShopModuleTagInfo("DefineBlock", "Definuje pojmenovaný blok šablony.", InShopModuleTagType.Process);
             tag.TagParameters.Add(new InShopModuleTagInfoParam("BlockName", "Jméno bloku", string.Empty, true));
-            tag.TagParameters.Add(new InShopModuleTagInfoParam("Block", "Obsah bloku", null, true));
             ret.Add(tag);
 
             tag = new InShopModuleTagInfo("IncludeInBlock", "Přidá obsah do pojmenovaného bloku.", InShopModuleTagType.Process);
             tag.TagParameters.Add(new InShopModuleTagInfoParam("BlockName", "Jméno bloku", string.Empty, true));
-            tag.TagParameters.Add(new InShopModuleTagInfoParam("Block", "Obsah bloku", null, true));
             tag.TagParameters.Add(new InShopModuleTagInfoParam("atstart", "Na začátek bloku", false, false));
             ret.Add(tag);
 

@@ -55,9 +55,10 @@ namespace Quaretix.InShop.Modules
 
         /// <summary>
         /// Section of the shop configuration whose values fill the tag's properties that the
-        /// template leaves empty (ReadConfig).
+        /// template leaves empty (ReadConfig). Not an attribute of the markup: ASP.NET matches attributes ignoring
+        /// case, and the tag Config has its own attribute config.
         /// </summary>
-        public string Config { get; set; }
+        protected string Config { get; set; }
 
         /// <summary>
         /// The tag's own properties (declared by the tag classes, not by the web control it is
