@@ -1546,7 +1546,7 @@ namespace Quaretix.InShop.ShopManager
                         layOutPath = LayInfo.GetFirstTemplatePath();
                     if (string.IsNullOrEmpty(layOutPath) && LayInfo.LayoutIncluded) {
                         shopManager.DebugToDB("Layout Template is empty!!");
-                        layOutPath = "~\\layout\\templates\\default\\layout.ascx";
+                        layOutPath = "~/layout/templates/default/layout.ascx";
                     }
                     if (File.Exists(Server.MapPath(layOutPath))) {
                         shopManager.DebugToDB("loadTemplate " + layOutPath);
