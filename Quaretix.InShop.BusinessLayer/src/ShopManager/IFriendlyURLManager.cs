@@ -34,10 +34,15 @@ namespace Quaretix.InShop.ShopManager
 		bool IsRequiredHTTPS(string domain);
 
 		/// <summary>
-		/// Pratelske URL objektu (s parametry dotazu, v jazyce LanguageID nebo aktivnim); false, kdyz
-		/// objekt pratelske URL nema.
+		/// Pratelske URL objektu (s parametry dotazu, v jazyce LanguageID nebo aktivnim); kdyz objekt
+		/// pratelske URL nema, jeho nativni URL.
 		/// </summary>
 		bool CreateFriendlyURLForObject(ISObjectBase TranslatedObject, bool AbsoluteURL, Hashtable QueryStringParams, int? LanguageID, object Infrastructure, bool URLEncodeResult, out string FriendlyURL);
+
+		/// <summary>
+		/// Pratelske URL objektu; s RequireFriendlyUrl false, kdyz objekt pratelske URL nema.
+		/// </summary>
+		bool CreateFriendlyURLForObject(ISObjectBase TranslatedObject, bool AbsoluteURL, Hashtable QueryStringParams, int? LanguageID, object Infrastructure, bool URLEncodeResult, bool RequireFriendlyUrl, out string FriendlyURL);
 
 		/// <summary>
 		/// Pratelske URL pravidla akce (SEO nastaveni) s parametry dotazu; false, kdyz pravidlo neni.

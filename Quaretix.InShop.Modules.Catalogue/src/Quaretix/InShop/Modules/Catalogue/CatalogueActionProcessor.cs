@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.Misc.Exceptions;
 using Quaretix.InShop.ShopManager;
 
 namespace Quaretix.InShop.Modules.Catalogue
@@ -47,19 +48,12 @@ namespace Quaretix.InShop.Modules.Catalogue
 
         public InShopModuleActionProcessorResult ProcessAction(string actionName, InShopModuleParametersTable parameters)
         {
-            IBaseShopManager sm = _infrastructure.BaseShopManager;
             switch (actionName.ToLowerInvariant())
             {
                 case "dochangelevel":
-                    int idLevel = Convert.ToInt32(parameters["level"]);
-                    Level level = _infrastructure.BusinessCore.GetLevel(idLevel, false);
-                    sm.SetActualLevelID(level.IDLevel);
-                    return new InShopModuleActionProcessorResult(true, "productlist");
+                    return showLevel(existing(_infrastructure.BusinessCore.GetLevel(Convert.ToInt32(parameters["level"]), false), "level", parameters["level"]));
                 case "doviewproductdetail":
-                    int idProduct = Convert.ToInt32(parameters["ProductID"]);
-                    Product product = _infrastructure.BusinessCore.GetProduct(idProduct, false);
-                    sm.ActualSelectedProduct = new SelectedProduct(_infrastructure.BusinessCore, product);
-                    return new InShopModuleActionProcessorResult(true, "productdetail");
+                    return showProduct(existing(_infrastructure.BusinessCore.GetProduct(Convert.ToInt32(parameters["ProductID"]), false), "product", parameters["ProductID"]));
                 case "doredirecttofriendlyurl":
                     return redirectToFriendlyUrl(parameters);
                 default:
@@ -67,10 +61,33 @@ namespace Quaretix.InShop.Modules.Catalogue
             }
         }
 
+        private InShopModuleActionProcessorResult showLevel(Level level)
+        {
+            _infrastructure.BaseShopManager.SetActualLevelID(level.IDLevel);
+            return new InShopModuleActionProcessorResult(true, "productlist");
+        }
+
+        private InShopModuleActionProcessorResult showProduct(Product product)
+        {
+            _infrastructure.BaseShopManager.ActualSelectedProduct = new SelectedProduct(_infrastructure.BusinessCore, product);
+            return new InShopModuleActionProcessorResult(true, "productdetail");
+        }
+
+        /// <summary>
+        /// The level or product found; an unknown one is refused (the shop's error page).
+        /// </summary>
+        private static T existing<T>(T item, string type, object id) where T : class
+        {
+            if (item == null)
+                throw new EdbItmNotExists(type + " " + id);
+            return item;
+        }
+
         /// <summary>
         /// The friendly URL of the object with the request's other parameters (the native URL's
-        /// action, kept as oldaction, is the action of an action rule); no friendly URL: the
-        /// object's native page.
+        /// action, kept as oldaction, is the action of an action rule); a level or product without
+        /// a friendly URL is shown itself (its native URL would be sent here again), an unknown one
+        /// is refused.
         /// </summary>
         private InShopModuleActionProcessorResult redirectToFriendlyUrl(InShopModuleParametersTable parameters)
         {
@@ -95,6 +112,8 @@ namespace Quaretix.InShop.Modules.Catalogue
                         break;
                 }
             }
+            Level level = type == "level" ? existing(core.GetLevel(id, false), type, id) : null;
+            Product product = type == "product" ? existing(core.GetProduct(id, false), type, id) : null;
             string url = null;
             bool found = false;
             if (manager != null)
@@ -102,10 +121,10 @@ namespace Quaretix.InShop.Modules.Catalogue
                 switch (type)
                 {
                     case "level":
-                        found = manager.CreateFriendlyURLForObject(core.GetLevel(id, false), true, query, null, _infrastructure, true, out url);
+                        found = manager.CreateFriendlyURLForObject(level, true, query, null, _infrastructure, true, true, out url);
                         break;
                     case "product":
-                        found = manager.CreateFriendlyURLForObject(core.GetProduct(id, false), true, query, null, _infrastructure, true, out url);
+                        found = manager.CreateFriendlyURLForObject(product, true, query, null, _infrastructure, true, true, out url);
                         break;
                     case "actionrule":
                         found = manager.CreateFriendlyURLForAction(id, true, query, null, _infrastructure, true, false, out url);
@@ -116,7 +135,13 @@ namespace Quaretix.InShop.Modules.Catalogue
                 }
             }
             if (!found || string.IsNullOrEmpty(url))
-                url = type == "product" ? CatalogueTagProcessor.PageUrl("DoViewProductDetail", "ProductID", id) : CatalogueTagProcessor.PageUrl("DoChangeLevel", "level", id);
+            {
+                if (product != null)
+                    return showProduct(product);
+                if (level != null)
+                    return showLevel(level);
+                url = CatalogueTagProcessor.PageUrl("DoChangeLevel", "level", id);
+            }
             InShopModuleActionProcessorResult result = new InShopModuleActionProcessorResult(true, type == "product" ? "productdetail" : "productlist");
             result.Redirected = true;
             result.RedirectUrl = url;
