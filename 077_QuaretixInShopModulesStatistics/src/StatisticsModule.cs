@@ -9,8 +9,9 @@ namespace Quaretix.InShop.Modules.Statistics
     /// <summary>
     /// The statistics module of the shop: the action StatisticsReport runs a report (a row of STAT_Reports, named by
     /// the parameter report) for a period (from, and to or the period's type period: day, week, month, year) with
-    /// the SQL of CommandBuilder and gives its rows and totals as the DataSet ResultData["report"]; a report the shop
-    /// does not count raises EUnknownReport.
+    /// the SQL of CommandBuilder and gives its rows and totals as the DataSet ResultData["report"], shown by the
+    /// template set's templates layout and statistics (main bar); a report the shop does not count raises
+    /// EUnknownReport.
     /// </summary>
     public class StatisticsModule : IInShopModule, IInShopModuleActionProcessor
     {
@@ -132,6 +133,10 @@ namespace Quaretix.InShop.Modules.Statistics
             addPeriodParameters(sqlParameters, query.sql, "Days2", lastDays);
             result.ResultData["report"] = _Infrastructure.BusinessCore.DBEngineMod.ExecuteDataset(CommandType.Text, query.sql, sqlParameters.ToArray());
             result.PageIdentifier = "statistics";
+            // the page of the report: the template set's layout with its main bar "statistics"
+            result.TemplatesPath = new System.Collections.Hashtable();
+            result.TemplatesPath["layout"] = "layout.ascx";
+            result.TemplatesPath["mainbar"] = "statistics.ascx";
             result.Result = true;
             return result;
         }
