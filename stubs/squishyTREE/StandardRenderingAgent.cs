@@ -48,7 +48,7 @@ namespace squishyWARE.WebComponents.squishyTREE
                 writer.Write(classes.Count > 0 ? "<li class=\"" + string.Join(" ", classes) + "\">" : "<li>");
                 string image = node.Nodes.Count == 0 ? tree.NonFolderImage : (node.IsExpanded ? tree.ExpandedImage : tree.CollapsedImage);
                 if (!string.IsNullOrEmpty(image))
-                    writer.Write("<img src=\"" + HttpUtility.HtmlAttributeEncode(image) + "\" alt=\"\" />");
+                    writer.Write("<img src=\"" + HttpUtility.HtmlAttributeEncode(tree.ResolveUrl(image)) + "\" alt=\"\" />");
                 string text = HttpUtility.HtmlEncode(node.Text);
                 if (tree.ShowChildLevelsCount && node.ChildLevelsCount > 0)
                     text += " (" + node.ChildLevelsCount + ")";
