@@ -15,13 +15,15 @@ namespace Quaretix.InShop.ShopSite.Tests
 	/// <summary>
 	/// The shop site (a copy of the built ShopSite folder) at /inshop under the xsp4 stand-in, on a fresh shop database
 	/// with the site's start data and a small catalogue: the department Foto, its categorization Fotoaparáty and
-	/// category Kompakty with two cameras; the department Knihy, Odborné and Fotografie with a book.
+	/// category Kompakty with two cameras; the department Knihy, Odborné and Fotografie with a book; and an
+	/// administrator (create-admin.csx makes one for the shipped site).
 	/// </summary>
 	public class ShopSiteFixture : IDisposable
 	{
 		public readonly string SiteFolder;
 		public readonly string BaseUrl;
-		public readonly int IDKompakty, IDFotografie, IDOptio;
+		public const string AdminName = "spravce", AdminPassword = "Heslo-spravce-1";
+		public readonly int IDRoot, IDKompakty, IDFotografie, IDOptio;
 		private readonly Process _Server;
 
 		public ShopSiteFixture()
@@ -38,11 +40,17 @@ namespace Quaretix.InShop.ShopSite.Tests
 			core.ActiveLanguage = core.GetLanguage("CS");
 			Level kompakty = ShopTestSite.NewLevel(ShopTestSite.NewLevel(ShopTestSite.NewLevel(core.GetLevelRoot(), "Foto"), "Fotoaparáty"), "Kompakty");
 			Level fotografie = ShopTestSite.NewLevel(ShopTestSite.NewLevel(ShopTestSite.NewLevel(core.GetLevelRoot(), "Knihy"), "Odborné"), "Fotografie");
+			IDRoot = core.GetLevelRoot().IDLevel;
 			IDKompakty = kompakty.IDLevel;
 			IDFotografie = fotografie.IDLevel;
 			IDOptio = ShopTestSite.NewProduct(core, kompakty, "CAM-1", "Fotoaparát Optio");
 			ShopTestSite.NewProduct(core, kompakty, "CAM-2", "Kompakt Lumix");
 			ShopTestSite.NewProduct(core, fotografie, "BOOK-1", "Kniha o fotografii");
+			Account admin = core.CreateAccount();
+			admin.Username = AdminName;
+			admin.Password = AdminPassword;
+			admin.IDRole = (int)EnumRole.Administrator;
+			admin.Save();
 			// the site's process has the database to itself
 			db.Dispose();
 			System.Data.SqlClient.SqlConnection.ClearAllPools();
@@ -85,9 +93,27 @@ namespace Quaretix.InShop.ShopSite.Tests
 		/// </summary>
 		public HttpWebResponse Get(string path, out byte[] body)
 		{
+			return Send(path, null, null, out body);
+		}
+
+		/// <summary>
+		/// A request of the site as a visitor with the cookies (the shop's session): a GET, or a POST of the form
+		/// (name=value&amp;...) when given; redirects not followed.
+		/// </summary>
+		public HttpWebResponse Send(string path, string form, CookieContainer cookies, out byte[] body)
+		{
 			HttpWebRequest request = (HttpWebRequest)WebRequest.Create(BaseUrl + path);
 			request.AllowAutoRedirect = false;
 			request.Timeout = 120000;
+			request.CookieContainer = cookies;
+			if (form != null)
+			{
+				request.Method = "POST";
+				request.ContentType = "application/x-www-form-urlencoded";
+				byte[] data = System.Text.Encoding.UTF8.GetBytes(form);
+				using (Stream stream = request.GetRequestStream())
+					stream.Write(data, 0, data.Length);
+			}
 			HttpWebResponse response;
 			try
 			{
@@ -107,10 +133,10 @@ namespace Quaretix.InShop.ShopSite.Tests
 			return response;
 		}
 
-		public string GetHtml(string path)
+		public string GetHtml(string path, string form = null, CookieContainer cookies = null)
 		{
 			byte[] body;
-			Get(path, out body);
+			Send(path, form, cookies, out body);
 			return System.Text.Encoding.UTF8.GetString(body);
 		}
 

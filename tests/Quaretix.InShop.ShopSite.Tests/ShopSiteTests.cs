@@ -9,7 +9,9 @@ namespace Quaretix.InShop.ShopSite.Tests
 {
 	/// <summary>
 	/// The shop site under the xsp4 stand-in: its pages from the template set, friendly URLs both ways, the error page
-	/// of an unknown action, the captcha handler and the statistics page with its chart.
+	/// of an unknown action or object, the captcha handler, the statistics page with its chart, and the shop modules
+	/// of its modules folder: the poll, the product's discussion, the administration's sign-in and the statistics
+	/// report.
 	/// </summary>
 	public class ShopSiteTests : IClassFixture<ShopSiteFixture>
 	{
@@ -57,6 +59,86 @@ namespace Quaretix.InShop.ShopSite.Tests
 			Assert.Contains("<h1>Stránku nelze zobrazit</h1>", WebUtility.HtmlDecode(html));
 			Assert.Contains("EInShopModuleActionIsNotExists", html);
 			Assert.DoesNotContain("class=\"products\"", html);
+		}
+
+		[Fact]
+		public void UnknownProductGivesErrorPageWithoutRedirect()
+		{
+			byte[] body;
+			HttpWebResponse native = _Site.Get("/scripts/shop.aspx?action=DoViewProductDetail&ProductID=4711", out body);
+			Assert.Equal(HttpStatusCode.OK, native.StatusCode);
+			string html = WebUtility.HtmlDecode(System.Text.Encoding.UTF8.GetString(body));
+			Assert.Contains("<h1>Stránku nelze zobrazit</h1>", html);
+			Assert.Contains("product 4711", html);
+			// the root level has no friendly URL: its page itself, not a redirect to its native URL again
+			native = _Site.Get("/scripts/shop.aspx?action=DoChangeLevel&level=" + _Site.IDRoot, out body);
+			Assert.Equal(HttpStatusCode.OK, native.StatusCode);
+			Assert.Contains("<ul class=\"products\">", System.Text.Encoding.UTF8.GetString(body));
+		}
+
+		[Fact]
+		public void ConfigValueOfAPropertyWithItsDefaultIsRendered()
+		{
+			Assert.Contains("<div class=\"footer\">Kontakt: obchod@example.com</div>", _Site.GetHtml("/scripts/shop.aspx"));
+		}
+
+		[Fact]
+		public void VoteIsCountedAndShownOnTheHomePage()
+		{
+			CookieContainer visitor = new CookieContainer();
+			string html = _Site.GetHtml("/scripts/shop.aspx", null, visitor);
+			Match poll = Regex.Match(html, "<input type=\"hidden\" name=\"enquiryid\" value=\"(\\d+)\" />");
+			Assert.True(poll.Success, html);
+			Assert.Contains("Poštou</label> <span class=\"count\">0</span>", html);
+
+			html = _Site.GetHtml("/scripts/shop.aspx?action=EnquiryVote", "enquiryid=" + poll.Groups[1].Value + "&answer=2", visitor);
+			Assert.Contains("Poštou</label> <span class=\"count\">1</span>", html);
+			Assert.Contains("Kurýrem</label> <span class=\"count\">0</span>", html);
+		}
+
+		[Fact]
+		public void DiscussionPostIsListedOnTheProductPage()
+		{
+			CookieContainer visitor = new CookieContainer();
+			string product = _Site.GetHtml("/Kompakty/Fotoaparat-Optio.html", null, visitor);
+			Assert.Contains("<input type=\"hidden\" name=\"ProductID\" value=\"" + _Site.IDOptio + "\" />", product);
+
+			byte[] body;
+			HttpWebResponse posted = _Site.Send("/scripts/shop.aspx?action=AddItemToDiscussion", "ProductID=" + _Site.IDOptio
+				+ "&redirect=" + Uri.EscapeDataString("/inshop/Kompakty/Fotoaparat-Optio.html") + "&Name=Jana&Email=jana%40example.cz"
+				+ "&Subject=Objektiv&Body=" + Uri.EscapeDataString("Má stabilizaci?"), visitor, out body);
+			Assert.Equal(HttpStatusCode.Found, posted.StatusCode);
+			Assert.EndsWith("/inshop/Kompakty/Fotoaparat-Optio.html", posted.Headers["Location"]);
+			product = WebUtility.HtmlDecode(_Site.GetHtml("/Kompakty/Fotoaparat-Optio.html", null, visitor));
+			Assert.Contains("<li><strong>Objektiv</strong> (Jana): Má stabilizaci?</li>", product);
+		}
+
+		[Fact]
+		public void AdministratorSignsInToTheAdministrationAndAWrongPasswordIsRefused()
+		{
+			CookieContainer visitor = new CookieContainer();
+			string html = _Site.GetHtml("/scripts/shop.aspx?action=WebAdmin", null, visitor);
+			Assert.Contains("<form class=\"login\" method=\"post\" action=\"shop.aspx?action=DoLogin\">", html);
+
+			string signIn = "UserName=" + ShopSiteFixture.AdminName + "&Password=";
+			html = WebUtility.HtmlDecode(_Site.GetHtml("/scripts/shop.aspx?action=DoLogin", signIn + "wrong", visitor));
+			Assert.Contains("<h1>Stránku nelze zobrazit</h1>", html);
+			Assert.DoesNotContain("Vítejte v administraci obchodu", html);
+
+			// the sign-in runs the administration queued at its login page
+			html = _Site.GetHtml("/scripts/shop.aspx?action=DoLogin", signIn + ShopSiteFixture.AdminPassword, visitor);
+			Assert.Contains("<h2>Vítejte v administraci obchodu</h2>", html);
+			Assert.Contains("<h2>Ankety</h2>", _Site.GetHtml("/scripts/shop.aspx?action=WebAdmin&SubAction=EnquiryList", null, visitor));
+		}
+
+		[Fact]
+		public void StatisticsReportIsRenderedInTheShopsLayout()
+		{
+			string html = WebUtility.HtmlDecode(_Site.GetHtml("/scripts/shop.aspx?action=StatisticsReport&report=ItemVisits&from=2024-03-01&period=month"));
+			Assert.Contains("<title>Obchod s fotoaparáty</title>", html);
+			Assert.Contains("<h1>Statistika ItemVisits</h1>", html);
+			Assert.Contains("<tr><td>Fotoaparát Optio</td><td>" + _Site.IDOptio + "</td>", html);
+			Assert.Contains("<tr><th>VisitsCount</th><th>OrdersCount</th><th>OrdersPrice</th></tr>", html);
 		}
 
 		[Fact]
