@@ -103,6 +103,15 @@ namespace Quaretix.InShop.Designer.Tests
 		}
 
 		[Fact]
+		public void StatusBarShowsSignedInUserShopAndWarehouse()
+		{
+			List<string> status = Values(start.StartOutput, "STATUS ");
+			Assert.Contains("admin", status);
+			Assert.Contains("Test shop", status);
+			Assert.Contains(status, text => text.StartsWith(start.Server + "\\" + start.Database + " ("));
+		}
+
+		[Fact]
 		public void WrongPasswordIsRefusedWithLoginError()
 		{
 			string[] output = start.Start(start.Password + "x");

@@ -13,7 +13,8 @@ using Quaretix.InShop.Designer.Modules.Menu;
 /// <summary>
 /// Runs the Designer's start, Program.Main, in this process without a person. Every dialog the Designer shows is
 /// written out ("DIALOG type: texts") and cancelled. Once the main window is up, the nodes of the agenda tree
-/// ("NODE text") and the tree items the loaded modules registered ("ITEM text") are written, the About box is
+/// ("NODE text"), the tree items the loaded modules registered ("ITEM text") and the texts of its status bar ("STATUS
+/// text") are written, the About box is
 /// opened from its menu (the About module's menu item 20001) and written as a dialog, and the process ends; "SCHEDULER"
 /// tells whether the Designer's task service controller sees the scheduler service running.
 /// "END" marks a start that ended without the main window.
@@ -63,6 +64,10 @@ public static class DesignerHost
 				if (control is TreeView)
 					foreach (TreeNode node in (control as TreeView).Nodes)
 						WriteNodes(node);
+				else if (control is StatusStrip)
+					foreach (ToolStripItem item in (control as StatusStrip).Items)
+						if (!string.IsNullOrEmpty(item.Text))
+							Console.WriteLine("STATUS " + item.Text);
 			foreach (Quaretix.InShop.Designer.Modules.Menu.TreeItemInfo item in Designer.ModuleManager.TreeItems.Items)
 				if (!item.IsHidden && !item.ModuleHidden)
 					Console.WriteLine("ITEM " + item.Text);

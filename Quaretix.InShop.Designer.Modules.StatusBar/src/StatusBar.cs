@@ -1,0 +1,93 @@
+using System;
+using System.Windows.Forms;
+using Quaretix.InShop.Designer.Modules.Menu;
+
+namespace Quaretix.InShop.Designer.Modules.StatusBar
+{
+    /// <summary>
+    /// Modul stavoveho radku hlavniho okna ("StatusBar"): nacte se a zobrazi pri startu (ModuleManager.CreatePermanentModules)
+    /// na spodnim okraji klientske casti, kterou mu hlavni okno da; texty do nej hlavni okno posila metodami modulu
+    /// (MethodInvoker). Nema polozky menu, stromu ani nastroju.
+    /// </summary>
+    public class StatusBar : IDesignerModule
+    {
+        public Guid ModuleUniqueID
+        {
+            get { return new Guid("{6E0B3A52-8C41-4F7D-9D25-3B1A7C5E2F90}"); }
+        }
+
+        public string ModuleName
+        {
+            get { return GetType().Name; }
+        }
+
+        public DesignerModuleInstanceType InstanceType
+        {
+            get { return DesignerModuleInstanceType.PermanentModeAutoLoad; }
+        }
+
+        public DesignerModuleLayoutType LayoutType
+        {
+            get { return DesignerModuleLayoutType.StatusPanelBottom; }
+        }
+
+        public UserControl ClientInstance
+        {
+            get { return InstanceInfo.Instance; }
+        }
+
+        public bool CanDispose
+        {
+            get { return false; }
+        }
+
+        public void InitInfrastructure(DesignerInfrastructure infrastructure, IDesignerModule moduleInstance, InterModuleMethodInvoker invoker)
+        {
+            InstanceInfo.Infrastructure = infrastructure;
+            InstanceInfo.Invoker = invoker;
+            InstanceInfo.ModuleInstance = moduleInstance;
+        }
+
+        public void CreateMenuItems(MenuItems menuItems)
+        {
+        }
+
+        public void CreateTreeItems(TreeItems treeItems)
+        {
+        }
+
+        public void CreateToolBars(ToolBars toolBars)
+        {
+        }
+
+        public bool CreatingInstance()
+        {
+            InstanceInfo.Instance = new StatusBarControl();
+            return true;
+        }
+
+        /// <summary>
+        /// Stavovy radek se ukotvi na spodni okraj dane klientske casti hlavniho okna.
+        /// </summary>
+        public bool Show(ScrollableControl clientArea)
+        {
+            InstanceInfo.Instance.Dock = DockStyle.Bottom;
+            clientArea.Controls.Add(InstanceInfo.Instance);
+            return true;
+        }
+
+        public bool DisposingInstance()
+        {
+            if (InstanceInfo.Instance != null)
+                InstanceInfo.Instance.Dispose();
+            InstanceInfo.Instance = null;
+            return true;
+        }
+
+        public object InvokeMethod(string methodName, params object[] parameters)
+        {
+            MethodInvoker invoker = new MethodInvoker();
+            return invoker.InvokeMethod(methodName, parameters);
+        }
+    }
+}
