@@ -44,7 +44,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			return texts;
 		}
 
-		private static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
+		internal static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
 		{
 			foreach (Control c in parent.Controls)
 			{

@@ -55,11 +55,11 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 		[Fact]
 		public void LoadedModulesFillTheAgendaTree()
 		{
-			Assert.Equal(new[] { "AboutBox", "ContentPanel" }, designer.Manager.Modules.Select(m => m.ModuleName).OrderBy(n => n).ToArray());
+			Assert.Equal(new[] { "AboutBox", "CodebookContainer", "ContentPanel" }, designer.Manager.Modules.Select(m => m.ModuleName).OrderBy(n => n).ToArray());
 			Assert.Contains(designer.Manager.MenuItems.Items, m => m.ModuleID == AboutBoxId && m.ToolStripItem.Text == "About...");
 
 			TreeView tree = Tree(ShownPanel());
-			Assert.Equal(new[] { "Marketing", "Settings", "" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text.Trim()).ToArray());
+			Assert.Equal(new[] { "Marketing", "Settings", "Accounting systems" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text.Trim()).ToArray());
 			Assert.Equal(new[] { "Statistics" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
 			Assert.Equal(new[] { "Global settings" }, tree.Nodes[1].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
 		}

@@ -1,3 +1,5 @@
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.Designer.Modules;
 
 namespace Quaretix.InShop.Designer.Codebooks {
@@ -6,7 +8,7 @@ namespace Quaretix.InShop.Designer.Codebooks {
 
 	/// <summary>
 	/// Seznam vlastnosti (parametru) vyrobku pro vyber (kolekce Properties v aktivnim jazyce): nazev a
-	/// popis. Vlastnosti se tu neupravuji, jen vybiraji.
+	/// popis; s parametrem "PropertyTypes" jen vlastnosti danych typu. Vlastnosti se tu neupravuji, jen vybiraji.
 	/// </summary>
 	public class PropertiesCodebook : BaseCodebook {
 
@@ -16,6 +18,11 @@ namespace Quaretix.InShop.Designer.Codebooks {
 			HeaderText = "Vlastnosti";
 		}
 
+		/// <summary>
+		/// Typy nabizenych vlastnosti; null = vsechny.
+		/// </summary>
+		public EnumPropertyType[] PropertyTypes { get; set; }
+
 		public override void PrepareGUI() {
 			base.PrepareGUI();
 			HeaderText = getText("HeaderText", "Vlastnosti");
@@ -23,7 +30,16 @@ namespace Quaretix.InShop.Designer.Codebooks {
 		}
 
 		public override void PrepareData() {
-			DataCollection = new SortedCollection(Infrastructure.BusinessCore.GetProperties(true));
+			PropertyCollection properties = Infrastructure.BusinessCore.GetProperties(true);
+			if (PropertyTypes != null) {
+				FilterBindOperator types = properties.DynamicSql.FilterRoot.AddFilterOperator(EnumBindOperator.OR);
+				foreach (EnumPropertyType type in PropertyTypes) {
+					WhereFilterValue filter = types.AddFilterValue(Infrastructure.BusinessCore.Config.GetConstraint("PropertyType"));
+					filter.CompareOperator = EnumCompareOperator.ISEQUAL;
+					filter.Value = (int)type;
+				}
+			}
+			DataCollection = new SortedCollection(properties);
 		}
 
 		public override bool SupportAdd() {
