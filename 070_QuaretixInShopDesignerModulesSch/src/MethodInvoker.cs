@@ -214,6 +214,14 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
             return st;
         }
 
+        /// <summary>
+        /// Posledni chybny beh kterekoli ulohy od vcerejska, jinak null.
+        /// </summary>
+        public ScheduledTaskRun GetLastErrorRun()
+        {
+            return GetLastErrRun(null);
+        }
+
         public ScheduledTaskRun GetLastErrRun(TaskBase taskBase)
         {
             ScheduledTaskRun st = ModuleControl.GetLastErrRun(taskBase);

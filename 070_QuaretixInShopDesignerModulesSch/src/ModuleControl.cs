@@ -359,9 +359,8 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
     {
       BusinessCore bc = InstanceInfo.Infrastructure.BusinessCore;
       ScheduledTaskRunCollection runs = new ScheduledTaskRunCollection(bc, "LastRuns");
-      // The order of the returned runs comes from this TaskRunStart ordering. Both run lookups
-      // above rely on it when they take the first match.
-      runs.ViewFilter.Ordering.Add(new Ordering(bc.Config.GetConstraint("TaskRunStart")));
+      // Newest run first: both run lookups above take the first match as the last run.
+      runs.ViewFilter.Ordering.Add(new Ordering(bc.Config.GetConstraint("TaskRunStart"), true));
 
       //filtrace podle času
       FilterBindOperator andBind = runs.ViewFilter.FilterRoot.AddFilterOperator(EnumBindOperator.AND);

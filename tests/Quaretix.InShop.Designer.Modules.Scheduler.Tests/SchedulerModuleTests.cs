@@ -155,5 +155,25 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.Tests
 			Assert.Equal(before, TaskCount());
 			editor.ForceClose();
 		}
+
+		[Fact]
+		public void LastErrorRunIsTheNewestFailedRun()
+		{
+			ScheduledTask task = NewTask("Failing export");
+			ScheduledTaskRun newest = null;
+			foreach (int minutesAgo in new[] { 20, 10 })
+			{
+				ScheduledTaskRun run = new ScheduledTaskRun(designer.Infrastructure.BusinessCore);
+				run.IDScheduledTask = task.IDScheduledTask;
+				run.Run = run.Finish = DateTime.Now.AddMinutes(-minutesAgo);
+				run.TaskResult = TaskRunResultEnum.FAILED;
+				run.Save();
+				newest = run;
+			}
+
+			// as the home page's server widget (114) asks for it
+			ScheduledTaskRun lastError = (ScheduledTaskRun)designer.Manager.InvokeModuleMethod("SchedulerSettingsModule", true, false, "GetLastErrorRun");
+			Assert.Equal(newest.IDScheduledTaskRun, lastError.IDScheduledTaskRun);
+		}
 	}
 }
