@@ -35,8 +35,9 @@ namespace Quaretix.InShop.Designer.Modules.StatusBar
             lblLicence = createPanel("lblLicence");
             statusStrip.Items.AddRange(new ToolStripItem[] { lblInfo, lblUserName, lblShopName, lblWarehouse, lblVersion, lblLicence });
 
-            Controls.Add(statusStrip);
+            // the strip's own height, taken before it fills the control
             Height = statusStrip.Height;
+            Controls.Add(statusStrip);
         }
 
         private static ToolStripStatusLabel createPanel(string name)

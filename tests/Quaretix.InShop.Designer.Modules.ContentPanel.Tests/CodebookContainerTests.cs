@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
+using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.GUI.Components;
 using Xunit;
@@ -33,6 +35,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			IPropertySelector selector = (IPropertySelector)designer.Infrastructure.InterModuleMethodInvoker.InvokeModuleMethod("CodebookContainer", "GetPropertySelect");
 			List<string> shown = new List<string>();
 			Property chosen = null;
+			int okRight = 0, formWidth = 0;
 			// the dialog's rows are read, the weight selected and the dialog confirmed
 			DesignerWindow.WithModals(() => chosen = selector.ShowDialog(designer.Infrastructure, null, null, new[] { EnumPropertyType.TypeDouble, EnumPropertyType.TypeImage }), form =>
 			{
@@ -43,11 +46,16 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 					shown.Add(Convert.ToString(grid.Rows[row].Cells[0].Value));
 					grid.Rows[row].Selected = shown[row] == "Hmotnost";
 				}
-				DesignerWindow.Click(form, "btnOK");
+				Button ok = DesignerWindow.Find<Button>(form, "btnOK");
+				okRight = form.PointToClient(ok.PointToScreen(new Point(ok.Width, 0))).X;
+				formWidth = form.ClientSize.Width;
+				ok.PerformClick();
 			});
 
 			Assert.Equal(new[] { "Hmotnost" }, shown);
 			Assert.Equal(weight.IDProperty, chosen.IDProperty);
+			// the dialog's OK button stands inside the window
+			Assert.InRange(okRight, 1, formWidth);
 		}
 	}
 }

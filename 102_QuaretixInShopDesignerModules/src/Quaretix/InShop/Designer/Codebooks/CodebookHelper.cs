@@ -146,6 +146,8 @@ namespace Quaretix.InShop.Designer.Codebooks {
 				Panel buttons = new Panel();
 				buttons.Dock = DockStyle.Bottom;
 				buttons.Height = 36;
+				// the width it gets docked in the window, so that the buttons placed from the right stay in view
+				buttons.Width = ClientSize.Width;
 				Button ok = new Button();
 				ok.Name = "btnOK";
 				ok.Text = "OK";
