@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -286,7 +286,9 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Tests
 				}
 			}, form => { windows++; form.Close(); });
 			Assert.Single(seen);
-			Assert.Contains(designer.Infrastructure.LanguageManager.GetString(4265), seen[0]);
+			// the success box (a failure opens the result form, captioned with the product's name); Mono's message box
+			// draws its text itself, so its caption is what can be read
+			Assert.StartsWith(designer.Infrastructure.LanguageManager.GetString(2211) + ":", seen[0]);
 			AuctionDeal listed = Enumerable.Range(0, codebook.DataCollection.Count).Select(i => (AuctionDeal)codebook.DataCollection[i]).Single(d => d.UniqueID == deal);
 			Assert.Equal(prepared.IDAuction, listed.IDAuction);
 			Assert.Equal(2, listed.Count);
