@@ -192,8 +192,9 @@ namespace Quaretix.InShop.DataExchange
                     }
                 }
             }
-            // Pokud došlo chybě inicializace bylo pravděpodovně zobrazena jiná více informativní hláška.
-            if (!_InitializeResult)
+            // Pokud došlo chybě inicializace bylo pravděpodovně zobrazena jiná více informativní hláška;
+            // hlášky potlačuje i parametr suppresserrormessages příkazové řádky.
+            if (!_InitializeResult || _Params.SuppressErrorMessages)
                 Args.SuppressErrorMessage = true;
             #endregion
 

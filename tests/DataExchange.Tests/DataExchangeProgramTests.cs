@@ -58,6 +58,21 @@ namespace Quaretix.InShop.DataExchange.Tests
 		}
 
 		[Fact]
+		public void RefusedUploadOfTheChangedCatalogueEndsWithErrorWithoutWaitingForAClick()
+		{
+			using (ExchangeProgram program = new ExchangeProgram())
+			{
+				AddProduct(program, "P-310", "KAT-310", "Maslo");
+				string batch = program.WriteBatch("upload.osf", "Upload =3;Odeslani katalogu;1;http://shop/update_store.asp");
+
+				// the changed catalogue's upload asks the licence server first, which refuses; with suppresserrormessages
+				// (Run adds it) no message waits for a click, so the program ends by itself
+				Assert.Equal(2, program.Run(batch, "username=admin", "password=" + ExchangeProgram.AdminPassword, "storeroom=0"));
+				Assert.False(Directory.Exists(Path.Combine(program.ShopData, "uploads")));
+			}
+		}
+
+		[Fact]
 		public void DownloadOfTwoOrdersLandsInTheDatabase()
 		{
 			using (ExchangeProgram program = new ExchangeProgram())
