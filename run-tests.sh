@@ -9,6 +9,7 @@ export DOTNET_CLI_TELEMETRY_OPTOUT=1 DOTNET_NOLOGO=1
 need=""
 command -v mono >/dev/null 2>&1 || need="$need mono-complete"
 command -v xvfb-run >/dev/null 2>&1 || need="$need xvfb"
+command -v xdotool >/dev/null 2>&1 || need="$need xdotool"
 command -v xsp4 >/dev/null 2>&1 || need="$need mono-xsp4"
 ldconfig -p 2>/dev/null | grep -q "libsqlite3.so.0" || need="$need libsqlite3-0"
 if [ -n "$need" ]; then

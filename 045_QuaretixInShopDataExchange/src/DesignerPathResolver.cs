@@ -43,11 +43,12 @@ namespace Quaretix.InShop.DataExchange
         }
 
         /// <summary>
-        /// Normalises the path with GetFullPath before adding it. GetFullPath throws on an empty or
-        /// invalid path, so callers must pass a non-empty path.
+        /// Normalises the path with GetFullPath before adding it. An empty path (a special folder
+        /// the system does not have, as under Mono) is not added, since GetFullPath throws on it.
         /// </summary>
         private static void AddUniquePath(string PathToAdd, List<string> PathList)
         {
+            if (string.IsNullOrEmpty(PathToAdd)) return;
             string fullPath = Path.GetFullPath(PathToAdd);
             if (!PathList.Contains(PathToAdd)) PathList.Add(fullPath);
         }

@@ -90,7 +90,8 @@ namespace Quaretix.InShop.DataExchange
 					foreach (XmlNode child in schemaItem.ChildNodes)
 					{
 						XmlElement property = child as XmlElement;
-						if (property == null)
+						// vlastnost bez sloupce (jen DefaultValue) soubor nema
+						if (property == null || !property.HasAttribute("Column"))
 							continue;
 						string column = property.GetAttribute("Column");
 						int index;
@@ -209,7 +210,7 @@ namespace Quaretix.InShop.DataExchange
 				string value;
 				if (obj.Lookups.TryGetValue(property.Property, out lookup))
 				{
-					if (record.TryGetValue(lookup.Source, out value) && !string.IsNullOrEmpty(value))
+					if ((record.TryGetValue(lookup.Source, out value) || obj.Defaults.TryGetValue(property.Property, out value)) && !string.IsNullOrEmpty(value))
 						values[property] = LookupValue(lookup, value);
 				}
 				else if (record.TryGetValue(property.Property, out value) || obj.Defaults.TryGetValue(property.Property, out value))

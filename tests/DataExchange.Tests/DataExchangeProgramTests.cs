@@ -2,6 +2,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using Quaretix.InShop.Tests;
 using Xunit;
 
 // each test runs the program against its own database and shop; the runs are long, so one at a time
@@ -98,6 +99,40 @@ namespace Quaretix.InShop.DataExchange.Tests
 				Assert.True(File.Exists(Path.Combine(program.ShopData, "store", "confirmed", "ORDER.xml")));
 				// and the economic system gets them as text (the CSV export after the download)
 				Assert.Contains("2024002", File.ReadAllText(Path.Combine(program.ProgramDir, "Data", "In", "orders.txt")));
+			}
+		}
+
+		[Fact]
+		public void ImportFromInShop3BringsTheProductAndTheCustomerOfTheChosenFolder()
+		{
+			using (ExchangeProgram program = new ExchangeProgram())
+			{
+				// the shop as the Designer starts the import: its language, the economic system switched on, its session
+				ShopTestDatabase.AddCzechLanguageAndProfile(program.Db);
+				program.Db.ExecuteNonQuery(CommandType.Text, "INSERT INTO GlobalSettSection (strSectionCode) VALUES ('ESSETTINGS'); " +
+					"INSERT INTO GlobalSettSubSection (intIDGlobalSettSection, strSubSectionCode) VALUES (SCOPE_IDENTITY(), 'ESSETTINGS'); " +
+					"INSERT INTO GlobalSettValue (intIDGlobalSettSubSection, strKeyName, strValue) VALUES (SCOPE_IDENTITY(), 'ESEnabled', '1'); " +
+					"INSERT INTO [Session] (intIDAccount, datCreated) VALUES ((SELECT intIDAccount FROM Account WHERE strUsername = 'admin'), GETDATE())");
+				object session = program.Db.ExecuteScalar("", CommandType.Text, "SELECT MAX(intIDSession) FROM [Session]");
+				// the old Designer's folder with one shop and its export in Data/Out; the Designer itself (a Windows
+				// program) is not started. The folder last chosen is not a Designer's, so the dialog looks for one
+				string designer = Path.Combine(program.Root, "inshop3");
+				Directory.CreateDirectory(Path.Combine(designer, "Workspaces"));
+				Directory.CreateDirectory(Path.Combine(designer, "Data", "Out"));
+				File.WriteAllText(Path.Combine(designer, "inshop.exe"), "");
+				File.WriteAllText(Path.Combine(designer, "Workspaces", "Description.ini"), "[List]\n1=obchod3\n[obchod3]\nName=Obchod\n");
+				File.WriteAllText(Path.Combine(designer, "Data", "Out", "store.txt"), "UniqueID;Code;Name;AmountInStore\n\"I3-01\";\"I3-01\";\"Hrnek\";4\n");
+				File.WriteAllText(Path.Combine(designer, "Data", "Out", "customers.txt"), "Username\n\"novak@example.cz\"\n");
+				File.WriteAllText(Path.Combine(program.Root, "config", "DataExchangeSettings.ini"), "[SETTINGS]\nIgnoreDesignerVersionCheck=1\n" +
+					"[USER_PREFERENCES]\nSelectedDesignerPath=" + program.Root + "\nSelectedShopKey=obchod3\nImportOrders=0\n[ACTIONS]\nDesignerExport_Disabled=1\n");
+
+				// the folder is chosen in the dialog (typed on in its field) and confirmed
+				Assert.Equal(0, program.RunTyping(program.Root, "/inshop3", "importfrominshop3", "storeroom=0", "sessionid=" + session));
+
+				DataTable product = program.Query("SELECT pb.strCatalogueNumber, la.strName FROM Product p JOIN ProductBase pb ON pb.intIDProductBase = p.intIDProductBase " +
+					"JOIN ProductBaseLangAttrs la ON la.intIDProductBase = pb.intIDProductBase JOIN ISObject o ON o.intIDISObject = p.intIDISObject WHERE o.strUniqueID = 'I3-01'");
+				Assert.Equal("I3-01|Hrnek", string.Join("|", product.Rows.Cast<DataRow>().Single().ItemArray));
+				Assert.Single(program.Query("SELECT intIDAccount FROM Account WHERE strUsername = 'novak@example.cz'").Rows.Cast<DataRow>());
 			}
 		}
 

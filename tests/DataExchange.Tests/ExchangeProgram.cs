@@ -115,18 +115,51 @@ namespace Quaretix.InShop.DataExchange.Tests
 		/// </summary>
 		public int Run(params string[] arguments)
 		{
+			return RunTyping(null, null, arguments);
+		}
+
+		/// <summary>
+		/// Runs DataExchange.exe as Run does; once a field shows fieldText, types into it as its user does: a click
+		/// into it, the text typed at its end, Enter (xdotool on the tests' X server).
+		/// </summary>
+		public int RunTyping(string fieldText, string typed, params string[] arguments)
+		{
 			ProcessStartInfo start = new ProcessStartInfo("mono", "DataExchange.exe " + string.Join(" ", arguments) + " suppresserrormessages");
 			start.WorkingDirectory = ProgramDir;
 			start.UseShellExecute = false;
 			start.EnvironmentVariables["XDG_DATA_HOME"] = UserDataDir;
 			using (Process process = Process.Start(start))
 			{
+				string field = string.Empty;
+				while (fieldText != null && field.Length == 0 && !process.WaitForExit(1000))
+					field = Xdotool("search --name \"" + fieldText + "\"").Split('\n')[0].Trim();
+				// the window settles (its first focus) before the user types
+				if (field.Length > 0 && !process.WaitForExit(1000))
+				{
+					Xdotool("mousemove --window " + field + " 5 5 click 1");
+					Xdotool("key End");
+					Xdotool("type " + typed);
+					// Enter once the field has taken the text (again while the field stays open)
+					while (!process.WaitForExit(1000) && Xdotool("search --name \"" + fieldText + "\"").Trim().Length > 0)
+						Xdotool("key Return");
+				}
 				if (!process.WaitForExit(180000))
 				{
 					process.Kill();
 					throw new TimeoutException("DataExchange.exe did not end");
 				}
 				return process.ExitCode;
+			}
+		}
+
+		private static string Xdotool(string arguments)
+		{
+			ProcessStartInfo start = new ProcessStartInfo("xdotool", arguments) { UseShellExecute = false, RedirectStandardOutput = true };
+			using (Process process = Process.Start(start))
+			{
+				string output = process.StandardOutput.ReadToEnd();
+				process.WaitForExit();
+				return output;
 			}
 		}
 
