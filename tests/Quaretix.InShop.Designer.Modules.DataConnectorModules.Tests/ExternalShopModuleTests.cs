@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -36,9 +35,10 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 		[Fact]
 		public void TheWizardImportsTheGoodsOfTheShopsExportFile()
 		{
+			// the goods' fields as attributes or as child elements
 			string export = Path.Combine(designer.Root, "eshop-export.xml");
 			File.WriteAllText(export, "<shop><item code=\"ESR-01\" name=\"Lampa\" price=\"500\" priceVat=\"605\"/>" +
-				"<item code=\"ESR-02\" name=\"Koberec\" price=\"1000\" priceVat=\"1210\"/></shop>");
+				"<item><code>ESR-02</code><name>Koberec</name><price>1000</price><priceVat>1210</priceVat></item></shop>");
 			using (Form wizard = ExternalShopWizard.Open())
 			{
 				ExternalShopWizard.ChooseShop(wizard);
@@ -47,9 +47,11 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 				ExternalShopWizard.Next(wizard);
 				// the page that runs the exchange shows its result when the exchange has ended
 				Assert.True(ConnectorDesigner.WaitFor(() => ExternalShopWizard.ExchangeEnded(wizard), 120), "the exchange did not end");
+				// the page counts the goods imported
+				Assert.Contains(ExternalShopWizard.ResultLines(wizard), line => line.Trim().EndsWith(": 2/2"));
 			}
-			DataTable products = designer.Query("SELECT strCatalogueNumber FROM ProductBase WHERE strCatalogueNumber LIKE 'ESR-%' ORDER BY strCatalogueNumber");
-			Assert.Equal(new[] { "ESR-01", "ESR-02" }, products.Rows.Cast<DataRow>().Select(r => (string)r[0]).ToArray());
+			Quaretix.InShop.BusinessLayer.BusinessCore core = designer.Infrastructure.BusinessCore;
+			Assert.Equal(new[] { "Lampa", "Koberec" }, new[] { "ESR-01", "ESR-02" }.Select(code => core.GetProduct(code).Name).ToArray());
 		}
 
 		[Fact]
@@ -102,6 +104,12 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 		public static bool ValidateFiles(Form wizard)
 		{
 			return wizard.Controls.Find("GetFiles", true).OfType<ExternalShopConnectorModule.ExternalShop.EShopRychle.GetFiles>().Single().Validate().Result;
+		}
+
+		/// <summary>The lines of the result the page shows (one per kind of data, "Import ... : imported/all").</summary>
+		public static string[] ResultLines(Form wizard)
+		{
+			return wizard.Controls.Find("flpInfos", true).Single().Controls.Cast<Control>().Select(c => c.Text).ToArray();
 		}
 
 		public static bool ExchangeEnded(Form wizard)
