@@ -10,7 +10,6 @@ namespace Quaretix.InShop.Codebooks { }
 namespace Quaretix.InShop.Licence.Components { }
 namespace Quaretix.InShop.GlobalSettings { }
 namespace Quaretix.InShop.DataExchange.DataConnectors { }
-namespace Quaretix.InShop.Designer.Modules.UniversalXMLConnectorModule { }
 namespace Quaretix.InShop.DataExchange.ExportProtocols { }
 namespace Quaretix.InShop.Designer.Modules.Scheduler.Standard { }
 namespace Quaretix.InShop.Shared { }

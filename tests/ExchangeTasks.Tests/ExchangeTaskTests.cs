@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -8,7 +9,9 @@ using System.Net.Sockets;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.DataConnectors;
+using Quaretix.InShop.DataExchange.DataConnectors.MoneySx;
 using Quaretix.InShop.DataExchange.DataConnectors.Pohoda;
+using Quaretix.InShop.DataExchange.DataConnectors.UniversalXML;
 using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.Misc.Cache;
 using Quaretix.InShop.Misc.Logging;
@@ -19,37 +22,35 @@ using Quaretix.inShop.DatabaseLayer.DBEngine;
 using Stubs.ShopWebServices;
 using Xunit;
 
+// one scheduler service at a time: its remoting port (2233) is fixed
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 {
 	/// <summary>
-	/// A shop database with the scheduler's account, the settings of the Pohoda connector saved in it as the Pohoda module
-	/// saves them (a copy of the Pohoda stand-in with its accounting unit), two Pohoda exchange tasks due now (the first
-	/// without agendas), the shop web services stand-in as the shop's server, and the service started on it.
+	/// A shop database with the scheduler's account and the shop's Czech language, and the shop web services stand-in as
+	/// the shop's server; the fixtures of the connectors save their settings and tasks in it, then start the service on it.
 	/// </summary>
-	public class ScheduledPohodaExchange : SchedulerServiceHost
+	public abstract class ScheduledExchange : SchedulerServiceHost
 	{
 		public readonly BusinessCore Core;
 		public readonly DBEngine Db;
-		public readonly int NoAgendaTaskID, ImportTaskID;
+		public readonly string Connection;
 		public readonly string Data = Path.Combine(Path.GetTempPath(), "exchangetasks-" + Guid.NewGuid().ToString("N"));
 		private readonly SoapListener shop;
 
-		public ScheduledPohodaExchange()
+		protected ScheduledExchange()
 		{
 			// the connectors' documents (the local application data under Mono), which the service inherits
 			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Data, "userdata"));
-			string connection = ShopTestDatabase.Create("exchangetasks_");
-			Db = new DBEngine(connection);
+			Connection = ShopTestDatabase.Create("exchangetasks_");
+			Db = new DBEngine(Connection);
 			Hashtable settings = new Hashtable();
 			settings.Add("ConfigPath", Path.Combine(Root, "bin", "BusinessConfig"));
 			Core = new BusinessCore(Db, new LogObject(), new CacheManager("CacheEmpty", "CacheEmpty"), settings);
 			CreateServiceAccount(Core);
 			Core.Login(ServiceUser, ServicePassword);
 			ShopTestDatabase.AddCzechLanguageAndProfile(Db);
-			SavePohodaSettings();
-
-			NoAgendaTaskID = NewTask("Pohoda without agendas", string.Empty, -2);
-			ImportTaskID = NewTask("Pohoda import", "CATALOGUE_CUSTOMERS", -1);
 
 			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
 			free.Start();
@@ -59,7 +60,73 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 			shop.Add(new ExchangeService(Path.Combine(Data, "shop"), "exchange", "exchange"));
 			shop.Start();
 			ShopAddress = "http://127.0.0.1:" + port;
-			Start(connection);
+		}
+
+		/// <summary>The Designer's infrastructure on the settings of the service's account, where a connector module saves
+		/// its connector's settings.</summary>
+		protected DesignerInfrastructure ServiceAccountInfrastructure()
+		{
+			SQLConfig sqlConfig = new SQLConfig(Db);
+			sqlConfig.AccountID = ServiceAccountID;
+			sqlConfig.LoadConfig();
+			SqlSettingsProvider.SqlConfig = sqlConfig;
+			DesignerPaths paths = new DesignerPaths();
+			paths.Log = Data;
+			return new DesignerInfrastructure(Db, Core.LogModule, Core.Cache, Config, Core, null, paths, null, null, sqlConfig, null, null);
+		}
+
+		/// <summary>An import of the given agendas (ESTaskData: Str2 the agendas, Num2 bit 1 import, Num3 the mode), due in the
+		/// given minutes.</summary>
+		protected int NewTask(string name, string taskIdent, string agendas, int minutes)
+		{
+			ScheduledTask task = NewTaskDueIn(Core, name, taskIdent, minutes);
+			task.TaskBase.Str2 = agendas;
+			task.TaskBase.Num2 = 1;
+			task.TaskBase.Num3 = (int)Mode.All;
+			task.Save();
+			return task.IDScheduledTask;
+		}
+
+		public ScheduledTaskRun LastRun(int idScheduledTask)
+		{
+			return WaitFor(Core, idScheduledTask, TaskStateEnum.FINISHED).LastRun;
+		}
+
+		public string[] CatalogueNumbers()
+		{
+			return Db.ExecuteDataset(CommandType.Text, "SELECT strCatalogueNumber FROM ProductBase ORDER BY strCatalogueNumber").Tables[0]
+				.Rows.Cast<DataRow>().Select(r => (string)r[0]).ToArray();
+		}
+
+		public string[] Usernames()
+		{
+			return Db.ExecuteDataset(CommandType.Text, "SELECT strUsername FROM Account").Tables[0].Rows.Cast<DataRow>().Select(r => (string)r[0]).ToArray();
+		}
+
+		public override void Dispose()
+		{
+			base.Dispose();
+			shop.Dispose();
+			try { Directory.Delete(Data, true); } catch (IOException) { }
+		}
+	}
+
+	/// <summary>
+	/// The settings of the Pohoda connector saved as the Pohoda module saves them (a copy of the Pohoda stand-in with its
+	/// accounting unit), two Pohoda exchange tasks due now (the first without agendas) and a Money S4/S5 one, whose
+	/// connector has no settings here.
+	/// </summary>
+	public class ScheduledPohodaExchange : ScheduledExchange
+	{
+		public readonly int NoAgendaTaskID, ImportTaskID, NoMoneySxSettingsTaskID;
+
+		public ScheduledPohodaExchange()
+		{
+			SavePohodaSettings();
+			NoAgendaTaskID = NewTask("Pohoda without agendas", "PohodaExchange", string.Empty, -2);
+			ImportTaskID = NewTask("Pohoda import", "PohodaExchange", "CATALOGUE_CUSTOMERS", -1);
+			NoMoneySxSettingsTaskID = NewTask("Money S4/S5 without settings", "MoneySxExchange", "CATALOGUE_CUSTOMERS", -1);
+			Start(Connection);
 		}
 
 		/// <summary>
@@ -77,13 +144,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 				File.Copy(file, Path.Combine(pohoda, "Data", Path.GetFileName(file)));
 			File.WriteAllText(Path.Combine(pohoda, "PhDir.ini"), "[Dirs]\nData=" + Path.Combine(pohoda, "Data") + "\nLog=" + Path.Combine(pohoda, "Log") + "\n");
 
-			SQLConfig sqlConfig = new SQLConfig(Db);
-			sqlConfig.AccountID = ServiceAccountID;
-			sqlConfig.LoadConfig();
-			SqlSettingsProvider.SqlConfig = sqlConfig;
-			DesignerPaths paths = new DesignerPaths();
-			paths.Log = Data;
-			DesignerInfrastructure infrastructure = new DesignerInfrastructure(Db, Core.LogModule, Core.Cache, Config, Core, null, paths, null, null, sqlConfig, null, null);
+			DesignerInfrastructure infrastructure = ServiceAccountInfrastructure();
 			PohodaConnectorManagerSettings settings = new PohodaConnectorManager(infrastructure, "0").Settings;
 			settings.AppPath = Path.Combine(pohoda, "Pohoda.exe");
 			settings.DataFile = "StwPh_12345678_2024.xml";
@@ -94,30 +155,55 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 			settings.ProductImportRequestValue = "Sklad";
 			settings.HomeCurrency = "CZK";
 			settings.Save();
-			sqlConfig.ApplyChanges();
+			infrastructure.SQLConfig.ApplyChanges();
 		}
+	}
 
-		/// <summary>A Pohoda import of the given agendas (ESTaskData: Str2 the agendas, Num2 bit 1 import, Num3 the mode), due now.</summary>
-		private int NewTask(string name, string agendas, int minutes)
-		{
-			ScheduledTask task = NewTaskDueIn(Core, name, "PohodaExchange", minutes);
-			task.TaskBase.Str2 = agendas;
-			task.TaskBase.Num2 = 1;
-			task.TaskBase.Num3 = (int)Mode.All;
-			task.Save();
-			return task.IDScheduledTask;
-		}
+	/// <summary>
+	/// The settings of the Money S4/S5 connector (a fresh database of the Money S4/S5 stand-in, stubs/MoneySxDatabase, and
+	/// its e-shop) and of the universal XML connector (a local goods file) saved as their modules save them, and an import
+	/// task of each due now.
+	/// </summary>
+	public class ScheduledMoneySxAndUniversalXMLExchange : ScheduledExchange
+	{
+		public readonly int MoneySxTaskID, UniversalXMLTaskID;
 
-		public ScheduledTaskRun LastRun(int idScheduledTask)
+		public ScheduledMoneySxAndUniversalXMLExchange()
 		{
-			return WaitFor(Core, idScheduledTask, TaskStateEnum.FINISHED).LastRun;
-		}
+			DesignerInfrastructure infrastructure = ServiceAccountInfrastructure();
+			SqlConnectionStringBuilder money = new SqlConnectionStringBuilder(ShopTestDatabase.Create("MoneySx_", Path.Combine("stubs", "MoneySxDatabase")));
+			MoneySxConnectorManagerSettings moneySx = new MoneySxConnectorManager(infrastructure, "0").Settings;
+			moneySx.SQLServerName = money.DataSource;
+			moneySx.SQLInstanceName = string.Empty;
+			moneySx.SQLLocalAtribute = false;
+			moneySx.SQLAuthorization = true;
+			moneySx.SQLID = money.UserID;
+			moneySx.SQLPassword = money.Password;
+			moneySx.SQLDB = money.InitialCatalog;
+			moneySx.eShopGUID = "6f1d7e2a-3b4c-4d5e-8f90-a1b2c3d4e5f6";
+			moneySx.eShopName = "ESHOP";
+			moneySx.ExportUserID = "9a9b9c9d-0000-0000-0000-000000000001";
+			moneySx.ExportSchemaKodCustommer = "eshop_adr";
+			moneySx.ExportSchemaKodOrder = "eshop_obj";
+			moneySx.SourceFileLocationFromDB = Path.Combine(Data, "moneysx-files");
+			// the customers are not told apart by address keys
+			moneySx.UseAdrKeyCustomer = false;
+			moneySx.UseAdrKeySendNews = false;
+			moneySx.HomeCurrency = "CZK";
+			moneySx.Save();
 
-		public override void Dispose()
-		{
-			base.Dispose();
-			shop.Dispose();
-			try { Directory.Delete(Data, true); } catch (IOException) { }
+			string goods = Path.Combine(Data, "goods.xml");
+			Directory.CreateDirectory(Data);
+			File.WriteAllText(goods, "<products><product code=\"KRE-01\" name=\"Křeslo\"/><product code=\"LAV-01\" name=\"Lavice\"/></products>");
+			UniversalXMLConnectorManagerSettingsIndividual universalXML = new UniversalXMLConnectorManager(infrastructure, "0").Settings;
+			universalXML.Address = goods;
+			universalXML.HomeCurrency = "CZK";
+			universalXML.Save();
+			infrastructure.SQLConfig.ApplyChanges();
+
+			MoneySxTaskID = NewTask("Money S4/S5 import", "MoneySxExchange", "CATALOGUE_CUSTOMERS", -1);
+			UniversalXMLTaskID = NewTask("Universal XML import", "UniversalXMLExchange", "CATALOGUE", -1);
+			Start(Connection);
 		}
 	}
 
@@ -134,11 +220,10 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 		public void DuePohodaTaskIsRunByTheServiceThroughTheConnectorModuleAndImportsTheStorageAndTheAddressBook()
 		{
 			ScheduledTaskRun run = service.LastRun(service.ImportTaskID);
-			string[] numbers = service.Db.ExecuteDataset(CommandType.Text, "SELECT strCatalogueNumber FROM ProductBase ORDER BY strCatalogueNumber").Tables[0]
-				.Rows.Cast<DataRow>().Select(r => (string)r[0]).ToArray();
+			string[] numbers = service.CatalogueNumbers();
 			Assert.True(numbers.Contains("STL-01") && numbers.Contains("ZID-01"), run.TaskResult + " " + run.Phase + ": " + run.LastErrorDesc + "\n" + service.ServiceLog());
 			Assert.DoesNotContain("SRB-01", numbers);
-			Assert.Contains("jana@example.cz", service.Db.ExecuteDataset(CommandType.Text, "SELECT strUsername FROM Account").Tables[0].Rows.Cast<DataRow>().Select(r => (string)r[0]));
+			Assert.Contains("jana@example.cz", service.Usernames());
 			// the run's context is the connector's log folder of the run (ExchangeTasksModule.ShowTaskRunResult opens it)
 			Assert.True(Directory.Exists(Path.Combine(service.Data, "userdata", "InShop", "DataConnectors", "PohodaConnector", "Log", run.ResultContext)), run.ResultContext);
 			// the task sends the imported changes to the shop afterwards (AfterImportSendToServer): the upload checks the
@@ -153,6 +238,42 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 			ScheduledTaskRun run = service.LastRun(service.NoAgendaTaskID);
 			Assert.Equal(TaskRunResultEnum.MISCONFIGURED, run.TaskResult);
 			Assert.Contains("Není zvolena žádná agenda", run.LastErrorDesc);
+		}
+
+		[Fact]
+		public void MoneySxTaskWithoutItsConnectorSettingsEndsMisconfigured()
+		{
+			ScheduledTaskRun run = service.LastRun(service.NoMoneySxSettingsTaskID);
+			Assert.Equal(TaskRunResultEnum.MISCONFIGURED, run.TaskResult);
+			// the connector's setuper finds no database and no e-shop of Money in the configuration written from the settings
+			Assert.Contains("Nejsou nastaveny potřebné parametry pro spojení s ES", run.LastErrorDesc);
+		}
+	}
+
+	public class MoneySxAndUniversalXMLTaskTests : IClassFixture<ScheduledMoneySxAndUniversalXMLExchange>
+	{
+		private readonly ScheduledMoneySxAndUniversalXMLExchange service;
+
+		public MoneySxAndUniversalXMLTaskTests(ScheduledMoneySxAndUniversalXMLExchange service)
+		{
+			this.service = service;
+		}
+
+		[Fact]
+		public void DueMoneySxTaskIsRunByTheServiceThroughItsConnectorModuleAndImportsTheArticlesAndTheCustomerOfTheEShop()
+		{
+			ScheduledTaskRun run = service.LastRun(service.MoneySxTaskID);
+			string[] numbers = service.CatalogueNumbers();
+			Assert.True(numbers.Contains("STL-01") && numbers.Contains("ZID-01"), run.TaskResult + " " + run.Phase + ": " + run.LastErrorDesc + "\n" + service.ServiceLog());
+			Assert.Contains("jana@example.cz", service.Usernames());
+		}
+
+		[Fact]
+		public void DueUniversalXMLTaskImportsTheGoodsOfItsFile()
+		{
+			ScheduledTaskRun run = service.LastRun(service.UniversalXMLTaskID);
+			string[] numbers = service.CatalogueNumbers();
+			Assert.True(numbers.Contains("KRE-01") && numbers.Contains("LAV-01"), run.TaskResult + " " + run.Phase + ": " + run.LastErrorDesc + "\n" + service.ServiceLog());
 		}
 	}
 }

@@ -9,11 +9,15 @@ using static Quaretix.InShop.DataExchange.DataConnectors.SqlConnectorConfigurati
 namespace Quaretix.InShop.DataExchange.DataConnectors.MoneySx
 {
     /// <summary>
-    /// Spravce konektoru Money S4/S5 (006) pro ulohy planovace: spojeni s databazi Money a e-shop Money; entity
-    /// a sablony konektoru dodava jeho modul (ten mezi dily neni), bez nich konfigurace zadnou entitu nema.
+    /// Spravce konektoru Money S4/S5 (006) pro ulohy planovace: spojeni s databazi Money a e-shop Money; cte pohledy
+    /// e-shopu v databazi Money (CSW_EObchod_*) prubezne po zaznamech (artikly jako katalog, zakaznici) a objednavky
+    /// obchodu zapisuje jako prijate objednavky pod uzivatelem a schematem z nastaveni. Jmena entit a souboru jsou ta,
+    /// podle kterych je hleda ctecka a zapisovac konektoru (ImportCatalogue/PRODUCT, ImportCustomer/CUSTOMER,
+    /// ExportOrder/ORDER).
     /// </summary>
     public class MoneySxConnectorManager : DataConnectorManager
     {
+        private const string Changed = " WHERE Parent_ID = @eShopGUID AND Deleted = 0 AND Modify_Date >= @LastTransfer ORDER BY ID";
         private MoneySxConnectorManagerSettings settings;
 
         public MoneySxConnectorManager(DesignerInfrastructure infrastructure, string warehouseSubdir)
@@ -76,6 +80,13 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.MoneySx
                 channel.Binding.Parameters.Add(new Parameter("ExportSchemaKodCustommer", Settings.ExportSchemaKodCustommer ?? string.Empty));
                 channel.Binding.Parameters.Add(new Parameter("ExportSchemaKodOrder", Settings.ExportSchemaKodOrder ?? string.Empty));
             }
+            // docasny adresar souboru (obrazku) nactenych z databaze Money
+            configuration.Channels.Import.Locations.SourceFileLocationFromDB = Settings.SourceFileLocationFromDB;
+            configuration.Channels.Import.Entites.Add(Entity("ImportCatalogue", Read("PRODUCT", "SELECT {0} FROM CSW_EObchod_Artikl" + Changed, "ID, Kod, Nazev, Cena",
+                "ProductImportListTemplate.xslt", "ProductImportDataTemplate.xslt")));
+            configuration.Channels.Import.Entites.Add(Entity("ImportCustomer", Read("CUSTOMER", "SELECT {0} FROM CSW_EObchod_Zakaznik" + Changed, "ID, Nazev, Email",
+                "CustomerImportListTemplate.xslt", "CustomerImportDataTemplate.xslt")));
+            configuration.Channels.Export.Entites.Add(Entity("ExportOrder", Write("ORDER", "OrderExportDataTemplate.xslt")));
             return configuration;
         }
     }

@@ -5,7 +5,9 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.MoneySx
 {
     /// <summary>
     /// Nastaveni konektoru Money S4/S5 (006): databaze Money (server, instance, prihlaseni), e-shop Money a uzivatel
-    /// a schemata dokladu, pod kterymi se zakaznici a objednavky obchodu zapisuji.
+    /// a schemata dokladu, pod kterymi se zakaznici a objednavky obchodu zapisuji; docasny adresar souboru nactenych
+    /// z databaze Money; adresni klice zakazniku e-shopu a priznaku zasilani novinek (predvolby konektoru, ktere jeho
+    /// Setuper vyzaduje, jsou-li zapnute, jako konektor zapnute vychozi).
     /// </summary>
     [SettingsGroupName("MoneySxConnectorManagerSettings")]
     [SettingsProvider(typeof(SqlSettingsProvider))]
@@ -46,5 +48,22 @@ namespace Quaretix.InShop.DataExchange.DataConnectors.MoneySx
 
         [ApplicationScopedSetting]
         public string ExportSchemaKodOrder { get { return (string)this["ExportSchemaKodOrder"]; } set { this["ExportSchemaKodOrder"] = value; } }
+
+        [ApplicationScopedSetting]
+        public string SourceFileLocationFromDB { get { return (string)this["SourceFileLocationFromDB"]; } set { this["SourceFileLocationFromDB"] = value; } }
+
+        [ApplicationScopedSetting]
+        [DefaultSettingValue("True")]
+        public bool UseAdrKeyCustomer { get { return (bool)this["UseAdrKeyCustomer"]; } set { this["UseAdrKeyCustomer"] = value; } }
+
+        [ApplicationScopedSetting]
+        public string AdrKeyCustomer { get { return (string)this["AdrKeyCustomer"]; } set { this["AdrKeyCustomer"] = value; } }
+
+        [ApplicationScopedSetting]
+        [DefaultSettingValue("True")]
+        public bool UseAdrKeySendNews { get { return (bool)this["UseAdrKeySendNews"]; } set { this["UseAdrKeySendNews"] = value; } }
+
+        [ApplicationScopedSetting]
+        public string AdrKeySendNews { get { return (string)this["AdrKeySendNews"]; } set { this["AdrKeySendNews"] = value; } }
     }
 }

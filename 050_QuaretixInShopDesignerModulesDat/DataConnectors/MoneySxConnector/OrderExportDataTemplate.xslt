@@ -1,0 +1,19 @@
+<?xml version="1.0" encoding="utf-8"?>
+<!-- One order of the shop as a received order of Money S4/S5 (table ObjednavkaPrijata): its ID kept against the order,
+     its number, the e-shop, and the import schema and the Money user of the connector's settings. -->
+<xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:x="xslExtension" exclude-result-prefixes="x">
+  <xsl:template match="ORDER">
+    <Table Name="ObjednavkaPrijata">
+      <Command>INSERT INTO ObjednavkaPrijata (ID, Cislo, Obchod_ID, SchemaKod, Uzivatel_ID) VALUES (@ID, @Cislo, @Obchod, @Schema, @Uzivatel)</Command>
+      <Rows>
+        <Columns Name="r">
+          <Column Name="ID" Value="{x:TranslateInShopIDAsNewID(@UniqueID, 'Orders')}"/>
+          <Column Name="Cislo" Value="{@OrderNumber}"/>
+          <Column Name="Obchod" Value="{x:GetGUIDeShop()}"/>
+          <Column Name="Schema" Value="{x:GetExportSchemaKodOrder()}"/>
+          <Column Name="Uzivatel" Value="{x:GetExportUserID()}"/>
+        </Columns>
+      </Rows>
+    </Table>
+  </xsl:template>
+</xsl:stylesheet>
