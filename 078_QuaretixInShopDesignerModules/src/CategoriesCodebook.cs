@@ -201,9 +201,9 @@ namespace Quaretix.InShop.Designer.Modules
                 else
                 {
                     Quaretix.InShop.BusinessLayer.Level level = Infrastructure.BusinessCore.GetLevel(categoryTreeView.SelectedCategoryID, true);
-                    // If the selected category is not found, the collection is built from a null
-                    // list.
-                    DataCollection = new SortedCollection(level?.ChildLevels);
+                    // Without a categorization (a department without one, a new shop) the root stands for
+                    // the catalogue root, under which the editor adds a department (CreateNewItem).
+                    DataCollection = new SortedCollection((level ?? Infrastructure.BusinessCore.GetLevelRoot()).ChildLevels);
                 }
             }
             ShowCategoryDetail();

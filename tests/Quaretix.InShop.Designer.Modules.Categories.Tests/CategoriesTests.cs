@@ -173,6 +173,44 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			Assert.All(categories, l => Assert.Equal(Level.TYPE_LEVEL, l.Type));
 		}
 
+		/// <summary>
+		/// The compact view (the default) of a department without a categorization yet (as of a new shop, which has
+		/// none) lists the departments: one added there is saved and listed.
+		/// </summary>
+		[Fact]
+		public void CompactViewListsASavedDepartment()
+		{
+			BusinessCore core = designer.Infrastructure.BusinessCore;
+			core.ReleaseLevelRoot();
+			Level store = core.GetLevelRoot().CreateSubLevel();
+			store.Name = "Sklad";
+			store.Save();
+			core.ReleaseLevelRoot();
+			UserControl view = designer.Open(CategoriesId);
+			try
+			{
+				((ToolStripDropDownButton)MarketingDesigner.FindItem(view, "tsbView")).DropDownItems["tsbiCompact"].PerformClick();
+				ComboBox departments = MarketingDesigner.Find<ComboBox>(view, "cbDepartment");
+				departments.SelectedIndex = departments.Items.Cast<Level>().ToList().FindIndex(l => l.IDLevel == store.IDLevel);
+				TreeView tree = Tree(view);
+				tree.SelectedNode = tree.Nodes[0];
+				BaseCodebook codebook = Codebook(view);
+
+				MarketingDesigner.FindItem(codebook, "btnAdd").PerformClick();
+				MasterEditForm editor = OpenedEditor();
+				TypeName(editor, "Elektro");
+				MarketingDesigner.AnswerModals(() => MarketingDesigner.Find<Button>(editor, "btnOK").PerformClick(), MarketingDesigner.Press("yesButton"));
+				Assert.True(editor.IsDisposed);
+				Assert.Contains(Enumerable.Range(0, codebook.DataGrid.RowCount), i => ((Level)codebook.DataCollection[i]).Name == "Elektro");
+			}
+			finally
+			{
+				designer.Close(CategoriesId);
+			}
+			core.ReleaseLevelRoot();
+			Assert.Equal(Level.TYPE_DEPARTMENT, core.GetLevelRoot().ChildLevels.Cast<Level>().Single(l => l.Name == "Elektro").Type);
+		}
+
 		private static string Describe(TreeNodeCollection nodes, string indent)
 		{
 			string s = "";
