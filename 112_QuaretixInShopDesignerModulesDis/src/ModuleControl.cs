@@ -562,6 +562,10 @@ namespace Quaretix.InShop.Designer.Modules.Discounts
 			{
 				dgDiscounts.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.ForeColor = SystemColors.ControlText;
 				dgDiscounts.Rows[e.RowIndex].Cells[e.ColumnIndex].Style.BackColor = (e.RowIndex % 2 == 0) ? GUIComponents.ThemeColorManager.GetColorElementData(GUIComponents.ColorElement.GridCells).FirstColor : GUIComponents.ThemeColorManager.GetColorElementData(GUIComponents.ColorElement.GridAltCells).FirstColor;
+				// Mono's grid raises no CellParsing: the typed value, now in the cell, is taken here (taking it twice
+				// stores the same value)
+				DataGridViewCell cell = dgDiscounts.Rows[e.RowIndex].Cells[e.ColumnIndex];
+				dgDiscounts_CellParsing(sender, new DataGridViewCellParsingEventArgs(e.RowIndex, e.ColumnIndex, cell.Value, cell.ValueType, cell.InheritedStyle));
 				ShowDiscounts();
 
 				btnDelete.Enabled = btnAdd.Enabled = true;

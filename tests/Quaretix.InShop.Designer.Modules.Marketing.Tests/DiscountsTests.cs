@@ -20,6 +20,16 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			this.designer = designer;
 		}
 
+		/// <summary>Types into a cell of the grid and leaves it, as the user does.</summary>
+		private static void Type(DataGridView grid, int row, int column, string text)
+		{
+			grid.CurrentCell = grid.Rows[row].Cells[column];
+			grid.BeginEdit(true);
+			grid.EditingControl.Text = text;
+			grid.CurrentCell = grid.Rows[row].Cells[0];
+			Application.DoEvents();
+		}
+
 		[Fact]
 		public void AddedTiersAndRestrictionsAreSaved()
 		{
@@ -28,6 +38,10 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			{
 				MarketingDesigner.FindItem(view, "btnAdd").PerformClick();
 				MarketingDesigner.FindItem(view, "btnAdd").PerformClick();
+				// the first tier typed in: "Price less than" 2000, "Discount" 7
+				DataGridView grid = MarketingDesigner.Find<DataGridView>(view, "dgDiscounts");
+				Type(grid, 0, 1, "2000");
+				Type(grid, 0, 2, "7");
 				MarketingDesigner.Find<CheckBox>(view, "chkIsDealer").Checked = true;
 				ToolStripItem save = MarketingDesigner.FindItem(view, "btnSaveChanges");
 				Assert.True(save.Enabled);
@@ -42,8 +56,9 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			DiscountCollection tiers = designer.Infrastructure.BusinessCore.GetVolumeDiscounts();
 			Assert.Equal(2, tiers.Count);
 			Assert.Equal(0, tiers[0].MinimumPrice);
-			Assert.Equal(1, tiers[0].MaximumPrice);
-			Assert.Equal(1, tiers[1].MinimumPrice);
+			Assert.Equal(2000, tiers[0].MaximumPrice);
+			Assert.Equal(7, tiers[0].Value);
+			Assert.Equal(2000, tiers[1].MinimumPrice);
 			Assert.Equal(double.MaxValue, tiers[1].MaximumPrice);
 			GlobalSettSection section = designer.Infrastructure.BusinessCore.GetGlobalSettSection("VOLUMEDISCOUNT");
 			Assert.Equal(true, section.FindValue("RESTRICTIONS", "ISDEALER", false));
