@@ -40,6 +40,9 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
     {
       InitializeComponent();
 
+      // The columns CellValueNeeded fills, named as it compares them.
+      DataGrid.VisibleColumns = new string[] { "textid", "isabsolute", "value", "valuewithvat" };
+
       lbExtraPaysGroups = new ToolStripLabel();
 
       cbExtraPaysGroups = new ToolStripComboBox();
@@ -173,6 +176,8 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
 
       base.PrepareGUI();
       base.HeaderText = Infrastructure.LanguageManager.GetString(2464);
+      DataGrid.ColumnHeaders = new string[] { Infrastructure.LanguageManager.GetString(2467), Infrastructure.LanguageManager.GetString(2469),
+        Infrastructure.LanguageManager.GetString(2476), Infrastructure.LanguageManager.GetString(2477) };
 
       // Replaces the button caption set in the constructor.
       cbExtraPaysSetting.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(2501);

@@ -40,6 +40,8 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
             stateImages.Images.Add(Properties.Resources.stateRunning);
 
             DataGrid.OnPaintCellBitmap += new AVDataGrid.PaintCellBitmap(DataGrid_OnPaintCellBitmap);
+            // The columns CellValueNeeded fills; the state, with its icon, is the first.
+            DataGrid.VisibleColumns = "State;Description;TaskIdent;TaskTiming;NextPlannedTime;LastRun;LastResult;LastError".Split(';');
             btnServiceStatus = new ServiceStatusButton();
             lblServiceStatus = new ServiceStatusLabel();
 
@@ -231,6 +233,9 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
         {
             base.PrepareGUI();
             HeaderText = getText("MainCaption");
+            DataGrid.ColumnHeaders = new string[] { getText("Grid.colState", "Stav"), getText("Grid.colDescription", "Název"), getText("Grid.colTaskIdent", "Typ úlohy"),
+                getText("Grid.colTaskTiming", "Časování"), getText("Grid.colNextPlannedTime", "Příští spuštění"), getText("Grid.colLastRun", "Poslední spuštění"),
+                getText("Grid.colLastResult", "Výsledek"), getText("Grid.colLastError", "Poslední chyba") };
             // Users without the MANAGER.SETTING.CHANGE right get a read-only view, which also
             // blocks the service button and disabling tasks.
             ReadOnly = !Infrastructure.IsAccessGranted("MANAGER.SETTING.CHANGE");

@@ -98,6 +98,9 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 				Assert.False(saved.IsAbsolute);
 				Assert.Equal("Recyklační poplatek", saved.ISObject.TextID);
 				Assert.Equal(1, codebook.DataGrid.RowCount);
+				// listed in the fee's columns: its description, its kind and its value (a percentage in both values)
+				Assert.Equal(new[] { "Recyklační poplatek", designer.Infrastructure.LanguageManager.GetString(2471), "5 %", "5 %" },
+					codebook.DataGrid.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.FormattedValue).Trim()));
 
 				// the settings of the group, saved in its subsection of EXTRAPAY
 				Timer timer = new Timer { Interval = 50 };

@@ -84,6 +84,12 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.Tests
 			ScheduledTask listed = (ScheduledTask)control.CodeBook.GetSelectedObject();
 			Assert.Equal("Nightly export", listed.Name);
 			Assert.Equal("TestTask", listed.TaskIdent);
+			// the row shows the task's columns: state, name, ..., next run, last run (none yet)
+			string[] cells = control.CodeBook.DataGrid.SelectedRows[0].Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.FormattedValue)).ToArray();
+			Assert.Equal(8, cells.Length);
+			Assert.Equal("Nightly export", cells[1]);
+			Assert.EndsWith(listed.NextPlannedTime.ToString("HH:mm"), cells[4]);
+			Assert.Equal("—", cells[5]);
 		}
 
 		internal static T Find<T>(Control parent, string name) where T : Control
