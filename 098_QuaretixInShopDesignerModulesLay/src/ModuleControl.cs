@@ -778,8 +778,8 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
         foreach (UserText ut in texts)
         {
           int utPriority = ut.Category;
-          // Texts with no category (int.MinValue) count as merchant texts.
-          if (utPriority == int.MinValue)
+          // Texts with no category (int.MinValue, or 0 as the shop's database keeps it) count as merchant texts.
+          if (utPriority == int.MinValue || utPriority == 0)
             utPriority = (int)UserText.TextCategory.MerchantLabel;
           if (utPriority == checkedPriority && this.isTextVisible(ut))
           {

@@ -78,6 +78,26 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			Assert.Equal("Hello<br />and welcome", saved.Text);
 		}
 
+		/// <summary>
+		/// A group the shop's database ships (the polls' texts, without a wording of the profile and language yet) lists
+		/// its texts.
+		/// </summary>
+		[Fact]
+		public void TheTextsOfAShippedGroupAreListed()
+		{
+			UserControl control = designer.ShowFromTree("LayoutModuleConfigTexts", UserTextsTreeItem);
+			try
+			{
+				TreeView tree = ModulesFixture.Find<TreeView>(control, "tvTexts");
+				TreeNode group = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Enquiry_Texts");
+				Assert.Contains(group.Nodes.Cast<TreeNode>(), n => n.Text == "Thanks for a vote");
+			}
+			finally
+			{
+				designer.Close("LayoutModuleConfigTexts");
+			}
+		}
+
 		[Fact]
 		public void ATextWithoutItsNameIsNotSaved()
 		{
