@@ -1,11 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Codebooks;
+using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Modules.Menu;
 using Quaretix.InShop.Designer.Modules.Tests;
 using Stubs.ShopWebServices;
@@ -55,6 +57,16 @@ namespace Quaretix.InShop.Designer.Modules.Accounts.Tests
 			return designer.Infrastructure.DbEngine.ExecuteScalar(CommandType.Text, string.Format(sql, args));
 		}
 
+		/// <summary>Whether the whole control lies within what each of its containers shows.</summary>
+		private static bool Reachable(Control control)
+		{
+			Rectangle bounds = control.RectangleToScreen(control.ClientRectangle);
+			for (Control parent = control.Parent; parent != null; parent = parent.Parent)
+				if (!parent.RectangleToScreen(parent.ClientRectangle).Contains(bounds))
+					return false;
+			return true;
+		}
+
 		/// <summary>Answers Yes to the editor's questions (save the changes? assign the missing reasons?).</summary>
 		private static void AnswerYes(Form form)
 		{
@@ -68,11 +80,14 @@ namespace Quaretix.InShop.Designer.Modules.Accounts.Tests
 		public void NewPersonWithAddressIsSavedThroughTheEditor()
 		{
 			AccountsModuleControl book = ShownAddressBook();
+			// the list loaded without an error shown above it
+			Assert.Empty(book.Controls.OfType<WarningPanel>().Single().Items);
 			ToolStripDropDownButton add = (ToolStripDropDownButton)book.ToolStrip.Items["btnAddCombo"];
 			string login = "novak" + Guid.NewGuid().ToString("N").Substring(0, 6);
 
-			// the editor of a new person: login, contact address, password, then OK
+			// the editor of a new person, wide enough to show its "Change password": login, contact address, password, then OK
 			MasterEditForm editor = OpenedEditor(() => add.DropDownItems[0].PerformClick());
+			Assert.True(Reachable(Find<Button>(editor, "btnChagnePassword")));
 			Type(editor, "tbLogin", login);
 			Type(editor, "tbFirstname", "Jan");
 			Type(editor, "tbSurname", "Novák");

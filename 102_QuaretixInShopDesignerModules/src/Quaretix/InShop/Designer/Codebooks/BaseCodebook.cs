@@ -195,7 +195,8 @@ namespace Quaretix.InShop.Designer.Codebooks {
 			filterToolbarControl.Dock = DockStyle.Top;
 			filterToolbarControl.OnGridRefreshClicked += (sender, e) => safeCall(RefreshGrid);
 			filterToolbarControl.OnFastFilterChanged += (sender, e) => safeCall(reloadData);
-			filterToolbarControl.OnFilterChanged += (sender, e) => safeCall(reloadData);
+			// jiny vybrany filtr meni seznam, jen je-li filtr zapnuty
+			filterToolbarControl.OnFilterChanged += (sender, e) => { if (filterToolbarControl.ActivateFilterButtonState) safeCall(reloadData); };
 			filterToolbarControl.OnSearchClick += (sender, e) => search(((FilterToolbarControl.SearchEventArgs)e).SearchText);
 
 			warningPanel.Dock = DockStyle.Top;

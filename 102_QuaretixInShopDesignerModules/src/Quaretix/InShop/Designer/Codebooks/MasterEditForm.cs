@@ -225,9 +225,10 @@ namespace Quaretix.InShop.Designer.Codebooks {
 				client.EditorMode = editorMode;
 				if (actualItem != null)
 					client.ActualItem = actualItem;
+				// the editor's own size, before the fill dock sizes it to the panel
+				Size preferred = value.Size;
 				value.Dock = DockStyle.Fill;
 				clientPanel.Controls.Add(value);
-				Size preferred = value.Size;
 				ClientSize = new Size(Math.Max(ClientSize.Width, preferred.Width),
 					Math.Max(ClientSize.Height, preferred.Height + headerPanel.Height + buttonPanel.Height));
 				if (loaded)
