@@ -1131,5 +1131,37 @@ namespace Quaretix.InShop.Designer
 		}
 
 		#endregion
+
+		#region Filter editor
+
+		/// <summary>
+		/// Opens the filter in the simple editor (SimpleFilterConstructor) in a window of its own, as a codebook's
+		/// "New filter" asks; OK saves it. Returns true when it was saved.
+		/// </summary>
+		public bool EditFilter(Filter filter, IWin32Window owner)
+		{
+			using (Form dialog = new Form())
+			{
+				SimpleFilterConstructor editor = new SimpleFilterConstructor(infrastructure, filter.ModuleID, filter);
+				editor.Dock = DockStyle.Fill;
+				Button ok = new Button { Name = "btnOK", Text = infrastructure.LanguageManager.GetString(10), DialogResult = DialogResult.OK };
+				Button cancel = new Button { Name = "btnCancel", Text = infrastructure.LanguageManager.GetString(13), DialogResult = DialogResult.Cancel };
+				FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, AutoSize = true };
+				buttons.Controls.AddRange(new Control[] { cancel, ok });
+				dialog.Text = infrastructure.LanguageManager.GetString(176);
+				dialog.StartPosition = FormStartPosition.CenterParent;
+				dialog.ClientSize = new System.Drawing.Size(editor.Width, editor.Height + ok.Height + 12);
+				dialog.Controls.Add(editor);
+				dialog.Controls.Add(buttons);
+				dialog.AcceptButton = ok;
+				dialog.CancelButton = cancel;
+				if (dialog.ShowDialog(owner) != DialogResult.OK)
+					return false;
+				SaveFilter(filter);
+				return filter.ID >= 0;
+			}
+		}
+
+		#endregion
 	}
 }

@@ -132,3 +132,8 @@ CREATE PROCEDURE DSG_Filters_DeleteFilter @intFilterID int AS
 	EXEC DSG_Filters_DeleteLevelsTree @intFilterID
 	DELETE FROM DSG_Filters WHERE intID = @intFilterID
 GO
+-- The searchable fields of the order list (Orders module, 086): the order's state (EnumOrderState).
+INSERT INTO DSG_Filters_Constraints (guidModuleID, strConstraint, strConstraintDescription, strDataType, strPossibleValues, strPossibleValuesDescription)
+	VALUES ('BD1E444F-3E8F-4637-88DF-8ACCA26E8DE9', 'OrderState', 'State', 'System.Int32', '1|2|3|4|5|6|7|8|9|10|11|12|13',
+	'Accepted by dealer|Canceled|Completely executed|Accepted by warehouse|Partially executed|Executing|Shipped|Dropped|Reaction|Successfully delivered|Undelivered|Returned in trial period|Returned as complaint')
+GO

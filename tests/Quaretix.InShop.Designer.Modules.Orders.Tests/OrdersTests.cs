@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.Modules.Menu;
+using Quaretix.InShop.Designer.SettingControls;
 using Quaretix.InShop.Designer.Modules.Tests;
 using Xunit;
 using static Quaretix.InShop.Designer.Modules.Tests.DesignerWindow;
@@ -26,6 +27,8 @@ namespace Quaretix.InShop.Designer.Modules.Orders.Tests
 		public OrdersTests(DesignerFixture designer)
 		{
 			this.designer = designer;
+			// the user filters' manager the Designer keeps for the modules (frmMain)
+			designer.Infrastructure.SetObjectToHashtable(DesignerInfrastructure.ObjectIdentifier.FilterManager, new FilterManager(designer.Infrastructure));
 		}
 
 		/// <summary>
@@ -71,6 +74,31 @@ namespace Quaretix.InShop.Designer.Modules.Orders.Tests
 			order.DeliveryAddress.Save();
 			order.Save();
 			return order;
+		}
+
+		[Fact]
+		public void NewUserFilterIsSavedAndNarrowsTheOrderList()
+		{
+			Order shipped = NewOrder("OBJ-" + Guid.NewGuid().ToString("N").Substring(0, 6));
+			shipped.State = (short)EnumOrderState.Shipped;
+			shipped.Save();
+			Order accepted = NewOrder("OBJ-" + Guid.NewGuid().ToString("N").Substring(0, 6));
+			OrdersCodebook orders = ShownOrders(null);
+
+			// "New filter" of the list's filter bar: the editor's first condition "State = Shipped", then OK
+			WithModals(() => orders.FilterToolbarControl.ToolBar.Items["tsbAddFilter"].PerformClick(), form =>
+			{
+				FilterConditionRow row = Find<FilterConditionGrid>(form, "filterConditionGrid").Rows.Single();
+				row.Constraints.SelectedIndex = 0;
+				((Control)row.ValueComponent.Control).Controls.OfType<ComboBox>().Single().SelectedItem = (int)EnumOrderState.Shipped;
+				Click(form, "btnOK");
+			});
+
+			// saved for the module and applied: the shipped order is listed, the accepted one not
+			Assert.Equal(1, Convert.ToInt32(designer.Infrastructure.DbEngine.ExecuteScalar(CommandType.Text, "SELECT COUNT(*) FROM DSG_Filters WHERE guidModuleID = '" + OrdersId + "'")));
+			List<int> listed = Enumerable.Range(0, orders.DataCollection.Count).Select(i => ((Order)orders.DataCollection[i]).IDOrder).ToList();
+			Assert.Contains(shipped.IDOrder, listed);
+			Assert.DoesNotContain(accepted.IDOrder, listed);
 		}
 
 		[Fact]

@@ -122,6 +122,11 @@ namespace Quaretix.InShop.Designer.Codebooks {
 		private Point dragStart = Point.Empty;
 
 		/// <summary>
+		/// Ulozene uzivatelske filtry modulu v poradi seznamu filtru nastrojove listy (jen jmena a ID).
+		/// </summary>
+		private List<Filter> userFilters = new List<Filter>();
+
+		/// <summary>
 		/// Nastaveni synchronizace agendy pro listu synchronizace (SetSyncStructure).
 		/// </summary>
 		protected DataExchangeStrip.SyncStructure syncStructure;
@@ -197,6 +202,8 @@ namespace Quaretix.InShop.Designer.Codebooks {
 			filterToolbarControl.OnFastFilterChanged += (sender, e) => safeCall(reloadData);
 			// jiny vybrany filtr meni seznam, jen je-li filtr zapnuty
 			filterToolbarControl.OnFilterChanged += (sender, e) => { if (filterToolbarControl.ActivateFilterButtonState) safeCall(reloadData); };
+			filterToolbarControl.OnActivateFilterClicked += (sender, active) => safeCall(reloadData);
+			filterToolbarControl.OnNewFilterClicked += (sender, e) => safeCall(newUserFilter);
 			filterToolbarControl.OnSearchClick += (sender, e) => search(((FilterToolbarControl.SearchEventArgs)e).SearchText);
 
 			warningPanel.Dock = DockStyle.Top;
@@ -606,6 +613,7 @@ namespace Quaretix.InShop.Designer.Codebooks {
 				dataExchangeStrip.Visible = false;
 
 			filterToolbarControl.PrepareGUI();
+			loadUserFilters();
 			if (!ContextMenuUpdated)
 				UpdateContextMenu();
 			UpdateButtons();
@@ -684,6 +692,11 @@ namespace Quaretix.InShop.Designer.Codebooks {
 				filter.ApplyFilter(collection.BasicCollection, infrastructure.BusinessCore);
 				filtered = true;
 			}
+			Filter userFilter = activeUserFilter();
+			if (userFilter != null) {
+				userFilter.ApplyFilter(collection.BasicCollection, infrastructure.BusinessCore);
+				filtered = true;
+			}
 			if (ApplyOtherFilters())
 				filtered = true;
 			collection.IsFiltered = filtered;
@@ -732,6 +745,55 @@ namespace Quaretix.InShop.Designer.Codebooks {
 				}
 			}
 			collection.BasicCollection.Refresh();
+		}
+
+		#endregion
+
+		#region Uzivatelske filtry
+
+		/// <summary>
+		/// Spravce uzivatelskych filtru (FilterManager), ktery designer drzi v infrastrukture; jeho sestava
+		/// ciselniky nezna, proto se vola pozdne vazane.
+		/// </summary>
+		private dynamic filterManager {
+			get { return infrastructure != null ? infrastructure.GetObjectFromHashtable(DesignerInfrastructure.ObjectIdentifier.FilterManager) : null; }
+		}
+
+		/// <summary>
+		/// Nacte ulozene filtry modulu do seznamu filtru nastrojove listy.
+		/// </summary>
+		private void loadUserFilters() {
+			dynamic manager = filterManager;
+			if (manager == null)
+				return;
+			userFilters = manager.GetFilters(ModuleID);
+			filterToolbarControl.Filters = userFilters.Count > 0 ? userFilters.ConvertAll(f => f.Name) : null;
+		}
+
+		/// <summary>
+		/// Novy filtr v editoru filtru (FilterManager.EditFilter); ulozeny se vybere v seznamu, zapne a omezi seznam.
+		/// </summary>
+		private void newUserFilter() {
+			dynamic manager = filterManager;
+			if (manager == null)
+				return;
+			Filter filter = new Filter { ModuleID = ModuleID, AccountID = infrastructure.BusinessCore.UserSession.IDAccount };
+			if (!manager.EditFilter(filter, this))
+				return;
+			loadUserFilters();
+			filterToolbarControl.SelectedFilter = userFilters.FindIndex(f => f.ID == filter.ID);
+			filterToolbarControl.ActivateFilterButtonState = true;
+			reloadData();
+		}
+
+		/// <summary>
+		/// Zapnuty filtr vybrany v seznamu, cely s podminkami; null, neni-li zadny zapnuty.
+		/// </summary>
+		private Filter activeUserFilter() {
+			int index = filterToolbarControl.SelectedFilter;
+			if (!filterToolbarControl.ActivateFilterButtonState || index < 0 || index >= userFilters.Count)
+				return null;
+			return filterManager.GetFilter(userFilters[index].ID);
 		}
 
 		#endregion
