@@ -40,9 +40,10 @@ namespace Quaretix.InShop.Designer.GUI.Components
         }
 
         /// <param name="onlySize">true: only the size is restored, the form keeps its own start position.</param>
-        public void LoadFormPlacement(Form form, int idAccount, bool onlySize)
+        /// <param name="context">kept apart from the form type's other uses (RegisterForm)</param>
+        public void LoadFormPlacement(Form form, int idAccount, bool onlySize, string context = null)
         {
-            string section = formSection(form, idAccount);
+            string section = formSection(form, idAccount, context);
             string bounds = loadValue(section, "Bounds") as string;
             if (string.IsNullOrEmpty(bounds)) return;
 
@@ -63,21 +64,22 @@ namespace Quaretix.InShop.Designer.GUI.Components
         /// <summary>
         /// Saves the size, position and window state of the form under its type (its normal bounds when maximized).
         /// </summary>
-        public void SaveFormPlacement(Form form, int idAccount)
+        public void SaveFormPlacement(Form form, int idAccount, string context = null)
         {
-            string section = formSection(form, idAccount);
+            string section = formSection(form, idAccount, context);
             Rectangle rect = form.WindowState == FormWindowState.Normal ? form.Bounds : form.RestoreBounds;
             saveValue(section, "Bounds", TypeDescriptor.GetConverter(typeof(Rectangle)).ConvertToInvariantString(rect));
             saveValue(section, "WindowState", form.WindowState == FormWindowState.Minimized ? FormWindowState.Normal.ToString() : form.WindowState.ToString());
         }
 
         /// <summary>
-        /// The form's placement is restored when it loads and saved when it closes, for the logged-in account.
+        /// The form's placement is restored when it loads and saved when it closes, for the logged-in account, apart
+        /// for each context (e.g. each codebook's MasterEditForm).
         /// </summary>
         public void RegisterForm(Form form, string context)
         {
-            form.Load += delegate { LoadFormPlacement(form, accountID()); };
-            form.FormClosing += delegate { SaveFormPlacement(form, accountID()); };
+            form.Load += delegate { LoadFormPlacement(form, accountID(), false, context); };
+            form.FormClosing += delegate { SaveFormPlacement(form, accountID(), context); };
         }
 
         #endregion
@@ -191,9 +193,10 @@ namespace Quaretix.InShop.Designer.GUI.Components
             return SQLConfig == null ? 0 : SQLConfig.AccountID;
         }
 
-        private static string formSection(Form form, int idAccount)
+        private static string formSection(Form form, int idAccount, string context)
         {
-            return section(form.GetType().FullName, idAccount.ToString(CultureInfo.InvariantCulture));
+            string owner = string.IsNullOrEmpty(context) ? form.GetType().FullName : form.GetType().FullName + "." + context;
+            return section(owner, idAccount.ToString(CultureInfo.InvariantCulture));
         }
 
         private static string getSection(Control control, string context)
