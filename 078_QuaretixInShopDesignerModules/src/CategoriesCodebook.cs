@@ -166,10 +166,11 @@ namespace Quaretix.InShop.Designer.Modules
                 InstanceInfo.Infrastructure.CacheManager.ClearCache();	
             
 				// InstanceInfo.Instance can be null here, so the tree refresh is skipped rather
-				// than failing the grid refresh.
+				// than failing the grid refresh. With the cache the compact view's department list
+				// is reloaded too (a department added meanwhile is offered).
 				if (InstanceInfo.Instance != null) 
 				{
-				    InstanceInfo.Instance.CategoryTreeViewControl.CategoryTreeView.RefreshTree(true);
+				    InstanceInfo.Instance.CategoryTreeViewControl.RefreshTree(true);
 				}
 			
                 base.Refresh();

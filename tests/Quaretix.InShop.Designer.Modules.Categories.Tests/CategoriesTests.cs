@@ -148,12 +148,12 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 					TypeName(editor, name);
 					MarketingDesigner.AnswerModals(() => MarketingDesigner.Find<Button>(editor, "btnOK").PerformClick(), MarketingDesigner.Press("yesButton"));
 				}
-				TreeNode categorization = Node(tree, "Main categorization");
+				TreeNode categorization = Node(tree, "Potraviny").Nodes[0];
 				Assert.Equal(new[] { "Pečivo", "Mléko" }, categorization.Nodes.Cast<TreeNode>().Select(n => n.Text.Trim()));
 				Assert.Equal(2, codebook.DataGrid.RowCount);
 				tree.SelectedNode = Node(tree, "Mléko");
 				MarketingDesigner.FindItem(view, "tsbUp").PerformClick();
-				Assert.Equal(new[] { "Mléko", "Pečivo" }, Node(tree, "Main categorization").Nodes.Cast<TreeNode>().Select(n => n.Text.Trim()));
+				Assert.Equal(new[] { "Mléko", "Pečivo" }, Node(tree, "Potraviny").Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text.Trim()));
 			}
 			finally
 			{
