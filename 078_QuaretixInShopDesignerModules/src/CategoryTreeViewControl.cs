@@ -1304,6 +1304,8 @@ namespace Quaretix.InShop.Designer.Modules
           // before it refreshes.
           if (clearCache)
           {
+            // the departments come from the level root, read again from the database
+            InstanceInfo.Infrastructure.BusinessCore.ReleaseLevelRoot();
             LoadAvailableDepartments();
             Level l = GetSelectedDepartment();
             categoryTreeView.SelectedDepartmentID = l != null ? l.IDLevel : -1;

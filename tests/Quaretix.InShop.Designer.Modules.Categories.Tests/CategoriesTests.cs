@@ -175,7 +175,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 
 		/// <summary>
 		/// The compact view (the default) of a department without a categorization yet (as of a new shop, which has
-		/// none) lists the departments: one added there is saved and listed.
+		/// none) lists the departments: one added there is saved, listed and offered in the view's departments.
 		/// </summary>
 		[Fact]
 		public void CompactViewListsASavedDepartment()
@@ -202,6 +202,8 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 				MarketingDesigner.AnswerModals(() => MarketingDesigner.Find<Button>(editor, "btnOK").PerformClick(), MarketingDesigner.Press("yesButton"));
 				Assert.True(editor.IsDisposed);
 				Assert.Contains(Enumerable.Range(0, codebook.DataGrid.RowCount), i => ((Level)codebook.DataCollection[i]).Name == "Elektro");
+				// and offered among the departments
+				Assert.Contains(departments.Items.Cast<Level>(), l => l.Name == "Elektro");
 			}
 			finally
 			{
