@@ -166,10 +166,11 @@ namespace Quaretix.InShop.Designer.Modules
                 InstanceInfo.Infrastructure.CacheManager.ClearCache();	
             
 				// InstanceInfo.Instance can be null here, so the tree refresh is skipped rather
-				// than failing the grid refresh.
+				// than failing the grid refresh. With the cache the compact view's department list
+				// is reloaded too (a department added meanwhile is offered).
 				if (InstanceInfo.Instance != null) 
 				{
-				    InstanceInfo.Instance.CategoryTreeViewControl.CategoryTreeView.RefreshTree(true);
+				    InstanceInfo.Instance.CategoryTreeViewControl.RefreshTree(true);
 				}
 			
                 base.Refresh();
@@ -201,9 +202,9 @@ namespace Quaretix.InShop.Designer.Modules
                 else
                 {
                     Quaretix.InShop.BusinessLayer.Level level = Infrastructure.BusinessCore.GetLevel(categoryTreeView.SelectedCategoryID, true);
-                    // If the selected category is not found, the collection is built from a null
-                    // list.
-                    DataCollection = new SortedCollection(level?.ChildLevels);
+                    // Without a categorization (a department without one, a new shop) the root stands for
+                    // the catalogue root, under which the editor adds a department (CreateNewItem).
+                    DataCollection = new SortedCollection((level ?? Infrastructure.BusinessCore.GetLevelRoot()).ChildLevels);
                 }
             }
             ShowCategoryDetail();

@@ -148,12 +148,12 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 					TypeName(editor, name);
 					MarketingDesigner.AnswerModals(() => MarketingDesigner.Find<Button>(editor, "btnOK").PerformClick(), MarketingDesigner.Press("yesButton"));
 				}
-				TreeNode categorization = Node(tree, "Main categorization");
+				TreeNode categorization = Node(tree, "Potraviny").Nodes[0];
 				Assert.Equal(new[] { "Pečivo", "Mléko" }, categorization.Nodes.Cast<TreeNode>().Select(n => n.Text.Trim()));
 				Assert.Equal(2, codebook.DataGrid.RowCount);
 				tree.SelectedNode = Node(tree, "Mléko");
 				MarketingDesigner.FindItem(view, "tsbUp").PerformClick();
-				Assert.Equal(new[] { "Mléko", "Pečivo" }, Node(tree, "Main categorization").Nodes.Cast<TreeNode>().Select(n => n.Text.Trim()));
+				Assert.Equal(new[] { "Mléko", "Pečivo" }, Node(tree, "Potraviny").Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text.Trim()));
 			}
 			finally
 			{
@@ -171,6 +171,46 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			List<Level> categories = savedCategorization.ChildLevels.Cast<Level>().OrderBy(l => l.Ordering).ToList();
 			Assert.Equal(new[] { "Mléko", "Pečivo" }, categories.Select(l => l.Name));
 			Assert.All(categories, l => Assert.Equal(Level.TYPE_LEVEL, l.Type));
+		}
+
+		/// <summary>
+		/// The compact view (the default) of a department without a categorization yet (as of a new shop, which has
+		/// none) lists the departments: one added there is saved, listed and offered in the view's departments.
+		/// </summary>
+		[Fact]
+		public void CompactViewListsASavedDepartment()
+		{
+			BusinessCore core = designer.Infrastructure.BusinessCore;
+			core.ReleaseLevelRoot();
+			Level store = core.GetLevelRoot().CreateSubLevel();
+			store.Name = "Sklad";
+			store.Save();
+			core.ReleaseLevelRoot();
+			UserControl view = designer.Open(CategoriesId);
+			try
+			{
+				((ToolStripDropDownButton)MarketingDesigner.FindItem(view, "tsbView")).DropDownItems["tsbiCompact"].PerformClick();
+				ComboBox departments = MarketingDesigner.Find<ComboBox>(view, "cbDepartment");
+				departments.SelectedIndex = departments.Items.Cast<Level>().ToList().FindIndex(l => l.IDLevel == store.IDLevel);
+				TreeView tree = Tree(view);
+				tree.SelectedNode = tree.Nodes[0];
+				BaseCodebook codebook = Codebook(view);
+
+				MarketingDesigner.FindItem(codebook, "btnAdd").PerformClick();
+				MasterEditForm editor = OpenedEditor();
+				TypeName(editor, "Elektro");
+				MarketingDesigner.AnswerModals(() => MarketingDesigner.Find<Button>(editor, "btnOK").PerformClick(), MarketingDesigner.Press("yesButton"));
+				Assert.True(editor.IsDisposed);
+				Assert.Contains(Enumerable.Range(0, codebook.DataGrid.RowCount), i => ((Level)codebook.DataCollection[i]).Name == "Elektro");
+				// and offered among the departments
+				Assert.Contains(departments.Items.Cast<Level>(), l => l.Name == "Elektro");
+			}
+			finally
+			{
+				designer.Close(CategoriesId);
+			}
+			core.ReleaseLevelRoot();
+			Assert.Equal(Level.TYPE_DEPARTMENT, core.GetLevelRoot().ChildLevels.Cast<Level>().Single(l => l.Name == "Elektro").Type);
 		}
 
 		private static string Describe(TreeNodeCollection nodes, string indent)
