@@ -291,6 +291,7 @@ namespace Stubs.SqlServer
 
 		public void Close()
 		{
+			ForgetKeys();
 			foreach (SqliteConnection c in conns.Values) c.Dispose();
 			conns.Clear();
 		}
@@ -375,8 +376,8 @@ namespace Stubs.SqlServer
 				case "RESTORE": Restore(t); return;
 				case "WAITFOR": case "DBCC": case "GRANT": case "DENY": case "REVOKE": return;
 				case "OPEN": case "CLOSE":
-					// OPEN/CLOSE SYMMETRIC KEY (the business layer's personal-data key): the stand-in keeps no encrypted columns
-					if (t.Count > 1 && t[1].Is("SYMMETRIC")) return;
+					// OPEN/CLOSE SYMMETRIC KEY (the business layer's personal-data key): Keys.cs
+					if (t.Count > 2 && (t[1].Is("SYMMETRIC") || (t[1].Is("ALL") && t[2].Is("SYMMETRIC")))) { SymmetricKey(t); return; }
 					throw new SqlError(40000, k + " is not supported by the SQL Server stand-in.");
 				case "MERGE": case "FETCH": case "DEALLOCATE":
 					throw new SqlError(40000, k + " is not supported by the SQL Server stand-in.");
@@ -831,6 +832,8 @@ namespace Stubs.SqlServer
 					if (server.Exists(t[2].Name)) throw new SqlError(1801, "Database '" + t[2].Name + "' already exists.");
 					server.Get(t[2].Name).Open().Dispose();
 					return;
+				case "CERTIFICATE": CreateCertificate(t); return;
+				case "SYMMETRIC": CreateSymmetricKey(t); return;
 				case "PROC": case "PROCEDURE": case "VIEW":
 					throw new SqlError(111, "'CREATE " + t[k].U + "' must be the first statement in a query batch.");
 				default: throw new SqlError(40000, "CREATE " + t[k].U + " is not supported by the SQL Server stand-in.");
@@ -928,7 +931,7 @@ namespace Stubs.SqlServer
 	}
 
 	/// <summary>T-SQL functions SQLite lacks, registered for every connection.</summary>
-	public static class Functions
+	public static partial class Functions
 	{
 		static DateTime? Date(object v)
 		{

@@ -834,6 +834,9 @@ namespace Stubs.SqlServer
 					object e = ctx.SystemValue(f);
 					s = e == null ? "NULL" : e is string ? Tok.S((string)e).Text : Convert.ToString(e, CultureInfo.InvariantCulture);
 					break;
+				case "KEY_GUID": s = "T_KEY_GUID(" + ctx.SystemValue("@@SPID") + ", " + a(0) + ")"; break;   // keys: Keys.cs
+				case "ENCRYPTBYKEY": if (raw.Count != 2) return null; s = "T_ENCRYPTBYKEY(" + ctx.SystemValue("@@SPID") + ", " + a(0) + ", " + a(1) + ")"; break;
+				case "DECRYPTBYKEY": s = "T_DECRYPTBYKEY(" + ctx.SystemValue("@@SPID") + ", " + a(0) + ")"; break;
 				case "YEAR": case "MONTH": case "DAY": s = "T_DATEPART('" + f + "', " + a(0) + ")"; break;
 				case "DATEPART": if (part == null) return null; s = "T_DATEPART(" + part + ", " + a(1) + ")"; break;
 				case "DATEADD": if (part == null) return null; s = "T_DATEADD(" + part + ", " + a(1) + ", " + a(2) + ")"; break;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -10,9 +11,10 @@ using Xunit;
 namespace Quaretix.InShop.Designer.Modules.Tests
 {
 	/// <summary>
-	/// The Designer after login (MarketingDesigner) with the shop's default profile in Czech as the active profile, as
-	/// the setup gives a new shop one, and the folder of the Designer's config (DesignerPaths.Config). Start runs
-	/// ModuleManager.CreatePermanentModules as frmMain.CreateUI does, before the main window is shown.
+	/// The Designer after login (MarketingDesigner) with the shop's default profile in Czech as the active profile and
+	/// the personal data key (UpgradeDB/installdbkeys.sql, its password the shop's), as the setup gives a new shop them,
+	/// and the folder of the Designer's config (DesignerPaths.Config). Start runs ModuleManager.CreatePermanentModules
+	/// as frmMain.CreateUI does, before the main window is shown.
 	/// </summary>
 	public class WizardDesigner : MarketingDesigner
 	{
@@ -20,6 +22,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 		public const string FirstRunSection = "Modules.WizardModule.FirstRunWizard";
 		public readonly string DontShowAgainKey = string.Format("DontShowFirstRunWizardAgain.{0}.{1}", Environment.MachineName, Environment.UserName);
 		public readonly Profile Profile;
+		public readonly string PersonalDataKeyPassword = "Klic-" + Guid.NewGuid().ToString("N");
 
 		public WizardDesigner()
 		{
@@ -35,6 +38,17 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			language.IsDefault = true;
 			language.Save();
 			core.ActiveProfile = Profile;
+
+			// as the setup wizard's WizardPage7.CreateEncryptionKeys
+			SqlConnectionStringBuilder server = new SqlConnectionStringBuilder(Infrastructure.DbEngine.ConnectionString);
+			CommandExecutor keys = new CommandExecutor();
+			keys.LoadCommandsFromFile(Path.Combine(Path.GetDirectoryName(Bin), "UpgradeDB", "installdbkeys.sql"));
+			keys.ReplaceTable["<DBNAME>"] = server.InitialCatalog;
+			keys.ReplaceTable["<PERSONALDATAKEYPASSWORD>"] = PersonalDataKeyPassword;
+			server.Remove("Initial Catalog");
+			keys.ConnectionString = server.ConnectionString;
+			keys.ExecuteCommands();
+			core.PersonalDataKeyPassword = PersonalDataKeyPassword;
 
 			Infrastructure.DesignerPaths.Config = Path.Combine(Path.GetTempPath(), "WizardModuleTests_" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Path.Combine(Infrastructure.DesignerPaths.Config, "Config"));

@@ -6,9 +6,10 @@ namespace Quaretix.InShop.BusinessLayer
 {
 	/// <summary>
 	/// Adresa (tabulka Address): jmeno s tituly, ulice s cisly, mesto, PSC, stat a zeme, kontakty, firma s DIC
-	/// a jeho overenim (TaxPayerVerification je EnumTaxPayerVerificationLevel).
+	/// a jeho overenim (TaxPayerVerification je EnumTaxPayerVerificationLevel). Ma svuj ISObject (smazani, pruvodce
+	/// ochranou dat sifruje adresy nesmazanych ISObjectu).
 	/// </summary>
-	public class Address : BaseBusinessObject
+	public class Address : ISObjectBase
 	{
 		private AddressAttributes _Attributes = new AddressAttributes();
 		private Country _Country = null;

@@ -5,7 +5,7 @@ using Quaretix.InShop.MicroCore;
 namespace Quaretix.InShop.BusinessLayer
 {
 	[Serializable]
-	public class AddressAttributes : BaseAttributes
+	public class AddressAttributes : ISObjectBaseAttributes
 	{
 		public int IDAddress = int.MinValue;
 		public string FirstName = string.Empty;

@@ -36,6 +36,8 @@ namespace Quaretix.InShop.BusinessLayer
 		private bool _IsChanged = false;
 		private bool _SignedAsDeleted = false;
 		private bool _ForceDelete = false;
+		/// <summary>Radek objektu ma osobni udaje zasifrovane (bitEncrypted): cte je a zapisuje v [sloupec]_Enc.</summary>
+		private bool _Encrypted = false;
 		private HashSet<string> _MissingProperties;
 
 		private static readonly Dictionary<string, FieldInfo> _FieldCache = new Dictionary<string, FieldInfo>();
@@ -193,15 +195,19 @@ namespace Quaretix.InShop.BusinessLayer
 
 		#region Reading
 
-		private string ColumnList(BusinessObjectConfig cfg)
+		/// <summary>
+		/// Jmeno, pod kterym data nesou hodnotu sloupce: u zasifrovaneho radku sloupec osobnich udaju
+		/// (PERSONALDATA) desifrovany z [sloupec]_Enc jako sloupec_Decrypted (SelectedTable.GenerateFields),
+		/// jinak sloupec sam.
+		/// </summary>
+		private string DataName(MappedColumn col)
 		{
-			StringBuilder sb = new StringBuilder();
-			foreach (MappedColumn col in cfg.MappedColumns)
-			{
-				if (sb.Length > 0) sb.Append(", ");
-				sb.Append("[" + col.Name + "]");
-			}
-			return sb.ToString();
+			return _Encrypted && col.Protection == EnumDataProtection.PERSONALDATA ? col.Name + "_Decrypted" : col.Name;
+		}
+
+		private static bool IsTrue(object value)
+		{
+			return value != null && !(value is DBNull) && Convert.ToBoolean(value);
 		}
 
 		/// <summary>
@@ -219,13 +225,14 @@ namespace Quaretix.InShop.BusinessLayer
 		private void LoadWhere(string Where, SqlParameter[] Parameters, string Description)
 		{
 			BusinessObjectConfig cfg = ObjectConfig;
-			string sql = "SELECT " + ColumnList(cfg) + " FROM [" + cfg.SqlTable + "] WHERE " + Where;
+			string sql = "SELECT " + new SelectedTable().GenerateFields(cfg) + " FROM [" + cfg.SqlTable + "] WHERE " + Where;
 			using (SqlDataReader reader = _BusinessCore.DBEngineMod.ExecuteReader(CommandType.Text, sql, Parameters))
 			{
 				if (!reader.Read())
 					throw new EdbItmNotExists(string.Format("{0} with {1} does not exist", cfg.Name, Description));
-				for (int i = 0; i < cfg.MappedColumns.Count; i++)
-					SetAttributeValue(cfg.MappedColumns[i], reader.IsDBNull(i) ? null : reader.GetValue(i));
+				_Encrypted = cfg.UsesDataEncryption && IsTrue(reader["bitEncrypted"]);
+				foreach (MappedColumn col in cfg.MappedColumns)
+					SetAttributeValue(col, reader[DataName(col)]);
 			}
 			_IsNew = false;
 			_IsLoaded = true;
@@ -240,10 +247,12 @@ namespace Quaretix.InShop.BusinessLayer
 		private void ReadFromData(ObjectData Data, string Prefix)
 		{
 			string p = string.IsNullOrEmpty(Prefix) ? string.Empty : Prefix + "_";
+			object encrypted;
+			_Encrypted = ObjectConfig.UsesDataEncryption && Data.TryGetValue(p + "bitEncrypted", out encrypted) && IsTrue(encrypted);
 			foreach (MappedColumn col in ObjectConfig.MappedColumns)
 			{
 				object value;
-				if (Data.TryGetValue(p + col.Name, out value))
+				if (Data.TryGetValue(p + DataName(col), out value))
 					SetAttributeValue(col, value);
 				else
 				{
@@ -627,7 +636,9 @@ namespace Quaretix.InShop.BusinessLayer
 
 		/// <summary>
 		/// UPDATE zmenenych sloupcu. Ma-li objekt verzi radku, zvysi ji o jedna; s CheckVersion se
-		/// zapise jen radek s verzi, ze ktere byl objekt nacten, jinak EObjectOldVersion.
+		/// zapise jen radek s verzi, ze ktere byl objekt nacten, jinak EObjectOldVersion. Osobni udaje
+		/// zasifrovaneho radku se zapisi zasifrovane klicem osobnich udaju (musi byt otevren, BusinessCore.OpenKey)
+		/// do [sloupec]_Enc, sloupec sam zustane prazdny.
 		/// </summary>
 		private void Update(BusinessObjectConfig cfg, bool CheckVersion)
 		{
@@ -640,11 +651,16 @@ namespace Quaretix.InShop.BusinessLayer
 					continue;
 				string p = "@p" + parameters.Count;
 				if (set.Length > 0) set.Append(", ");
-				set.Append("[" + col.Name + "] = " + p);
+				if (_Encrypted && col.Protection == EnumDataProtection.PERSONALDATA)
+					set.Append("[" + col.Name + "] = NULL, [" + col.Name + "_Enc] = EncryptByKey(Key_GUID(@KeyName), " + p + ")");
+				else
+					set.Append("[" + col.Name + "] = " + p);
 				parameters.Add(new SqlParameter(p, ToDbValue(GetAttributeValue(col))));
 			}
 			if (set.Length == 0)
 				return;
+			if (_Encrypted)
+				parameters.Add(new SqlParameter("@KeyName", BusinessCore.PERSONAL_DATA_KEY));
 			parameters.Add(new SqlParameter("@PrimaryKey", PrimaryKey));
 			string where = "[" + PrimaryKeyColumn.Name + "] = @PrimaryKey";
 			int loaded = 0;

@@ -9,6 +9,12 @@ namespace Quaretix.InShop.BusinessLayer
 	/// </summary>
 	public partial class BusinessCore
 	{
+		/// <summary>
+		/// Symetricky klic osobnich udaju (OpenKey("PersonalDataKey", "PersonalDataCert", PersonalDataKeyPassword)), kterym
+		/// jsou sifrovane sloupce [sloupec]_Enc osobnich udaju (PERSONALDATA).
+		/// </summary>
+		internal const string PERSONAL_DATA_KEY = "PersonalDataKey";
+
 		public bool IsDataEncrypted
 		{
 			get { return readEncryptionStatusFlag("bitDataEncrypted"); }

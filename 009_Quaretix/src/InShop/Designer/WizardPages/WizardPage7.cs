@@ -372,13 +372,9 @@ namespace Quaretix.InShop.Designer.WizardPages
 				// vykonání příkazů
 				this.commandExecutor.ExecuteCommands();
                     
-				// The password is stored in the parameters before SaveWarehouseToConfig, which
-				// reads it back from there.
-				string password = wizard.GeneratePassword();
-				wizard.AddToInternalParameters("PersonalDataKeyPassword", password);
-
-				// uložení skladu do konfigurace aplikace
-				SaveWarehouseToConfig();
+				// The personal data key is created in the new database with a new password, which
+				// is stored in the parameters before SaveWarehouseToConfig reads it back from there.
+				CreateEncryptionKeys();
 
 				wizard.UpdateWizardButtons(true, false, false);
 				wizard.DialogResult = DialogResult.OK;
