@@ -11,15 +11,15 @@ namespace Quaretix.InShop.Tests
 {
 	/// <summary>
 	/// The scheduler service (InshopSchedulerService.exe) under mono-service on one shop database: its account in the
-	/// shop, the shop in the config of the tests' application root (bin/Debug/Scheduler next to the tests, where the
-	/// test project lays out bin/ with the service and Modules/ with the task modules); stopped again (SIGTERM, as
-	/// mono-service is told to stop) by Dispose.
+	/// shop, the shop in the config of the tests' application root (bin/Debug/Scheduler/bin next to the tests, named
+	/// bin as the Designer's is, where the test project lays out bin/ with the service and Modules/ with the task
+	/// modules); stopped again (SIGTERM, as mono-service is told to stop) by Dispose.
 	/// </summary>
 	public class SchedulerServiceHost : IDisposable
 	{
 		// the account and password the service signs in to every shop with (Infrastructures.isTaskSupportInWarehouse)
 		public const string ServiceUser = "shopadmin", ServicePassword = "<ZSS_PASSWORD>";
-		public readonly string Root = Path.Combine(Path.GetDirectoryName(typeof(SchedulerServiceHost).Assembly.Location), "Scheduler");
+		public readonly string Root = Path.Combine(Path.GetDirectoryName(typeof(SchedulerServiceHost).Assembly.Location), "Scheduler", "bin");
 		public readonly ConfigManager Config = new ConfigManager();
 		/// <summary>WWW address of the shop (its web services, e.g. the stand-in's http://127.0.0.1:port); empty: none.</summary>
 		public string ShopAddress = string.Empty;

@@ -344,9 +344,10 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
         {
             DesignerPaths paths = new DesignerPaths();
             string CurrentPath = AppDomain.CurrentDomain.BaseDirectory;
-            // GetDirectoryName on a base directory ending in "\" only drops that separator:
-            // "C:\Shop\bin\" becomes "C:\Shop\bin", then the bin strip gives "C:\Shop".
-            paths.ApplicationRoot = Path.GetDirectoryName(CurrentPath);
+            // The base directory ends in a separator under Windows' service host, not under
+            // mono-service: dropping it gives "C:\Shop\bin" (or "/shop/bin"), then the bin strip
+            // gives "C:\Shop".
+            paths.ApplicationRoot = CurrentPath.TrimEnd(Path.DirectorySeparatorChar);
 
             if (paths.ApplicationRoot.EndsWith(Path.DirectorySeparatorChar + "bin") || paths.ApplicationRoot.EndsWith(Path.DirectorySeparatorChar + "Bin"))
                 paths.ApplicationRoot = paths.ApplicationRoot.Substring(0, paths.ApplicationRoot.Length - 4);
