@@ -744,7 +744,6 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
                                 {
                                     LogMemory();
                                     _currentTaskExecutor = null;
-                                    taskExecutor = null;
                                 }
                             }
                             catch (Exception exc)

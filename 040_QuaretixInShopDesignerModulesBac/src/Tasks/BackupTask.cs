@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Threading;
@@ -75,9 +77,12 @@ namespace Quaretix.InShop.Designer.Modules.BackupRestore.Tasks
 
             _backupSucceeded = false;
             _backupFinished = new ManualResetEvent(false);
-            // uloha na zalohu ceka v tomto vlakne, proto udalosti zalohy nesmi jit pres jeho SynchronizationContext
+            // udalosti zalohy (prubeh, dokonceni) jdou do fronty tohoto vlakna a uloha je vyvola sama, v poradi, v jakem
+            // prisly, a vsechny pred svym koncem: planovac z OnProgress uklada beh na svem spojeni, ktere po konci ulohy
+            // hned pouziva sam
+            TaskThreadContext taskContext = new TaskThreadContext();
             SynchronizationContext context = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(null);
+            SynchronizationContext.SetSynchronizationContext(taskContext);
             try
             {
                 backup.RunBackupAsync(backup_RunWorkerCompleted, backup_ProgressChanged, new SqlBackupRestoreQuietMode(true, log));
@@ -86,7 +91,7 @@ namespace Quaretix.InShop.Designer.Modules.BackupRestore.Tasks
             {
                 SynchronizationContext.SetSynchronizationContext(context);
             }
-            _backupFinished.WaitOne();
+            taskContext.RunUntil(_backupFinished);
 
             if (!_backupSucceeded)
                 return TaskRunResultEnum.FAILED;
@@ -121,6 +126,29 @@ namespace Quaretix.InShop.Designer.Modules.BackupRestore.Tasks
             if (e.Error != null)
                 _lastException = e.Error;
             _backupFinished.Set();
+        }
+
+        /// <summary>
+        /// Fronta udalosti zalohy pro vlakno ulohy: BackgroundWorker zalohy do ni posila prubeh a dokonceni, RunUntil je
+        /// vyvolava ve vlakne ulohy, dokud neskonci zaloha.
+        /// </summary>
+        private class TaskThreadContext : SynchronizationContext
+        {
+            private readonly BlockingCollection<KeyValuePair<SendOrPostCallback, object>> _posted = new BlockingCollection<KeyValuePair<SendOrPostCallback, object>>();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                _posted.Add(new KeyValuePair<SendOrPostCallback, object>(d, state));
+            }
+
+            public void RunUntil(WaitHandle finished)
+            {
+                while (!finished.WaitOne(0))
+                {
+                    KeyValuePair<SendOrPostCallback, object> posted = _posted.Take();
+                    posted.Key(posted.Value);
+                }
+            }
         }
     }
 }
