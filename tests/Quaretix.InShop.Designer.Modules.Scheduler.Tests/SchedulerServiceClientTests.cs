@@ -43,14 +43,14 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.Tests
 			service.Start(designer.Infrastructure.DbEngine.ConnectionString);
 			service.WaitFor(designer.Infrastructure.BusinessCore, task.IDScheduledTask, TaskStateEnum.EXECUTING);
 
-			TaskServiceController controller = SchedulerModuleTests.Controller(designer);
+			// the client's channel, as the Designer has SchedulerClient.config beside itself; the client polls the service
+			// manager's answer (stubs/SchedulerServiceManager) until it says the service runs, then connects to it
 			RemotingConfiguration.Configure(Path.Combine(Path.GetDirectoryName(typeof(TaskServiceController).Assembly.Location), "SchedulerClient.config"), false);
-			// Mono's ServiceController has no service manager to ask whether the service runs (NotImplementedException),
-			// so the connection the controller makes once the service manager reports it running is handed to it here,
-			// and its polling of the service manager, which would drop the connection again, is stopped
-			typeof(TaskServiceController).GetField("_service", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(controller,
-				Activator.GetObject(typeof(ISchedulerServiceServer), "tcp://localhost:2233/InshopSchedulerService.rem"));
-			((Timer)typeof(TaskServiceController).GetField("serviceTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(controller)).Enabled = false;
+			TaskServiceController controller = SchedulerModuleTests.Controller(designer);
+			DateTime connected = DateTime.Now.AddSeconds(60);
+			while (controller.ServiceStatus != ServiceStatusEnum.OK && DateTime.Now < connected)
+				Application.DoEvents();
+			Assert.Equal(ServiceStatusEnum.OK, controller.ServiceStatus);
 
 			// the module shown anew subscribes to the task progress, which the connected client relays from the service
 			designer.Manager.DisposeModuleInstance(SchedulerModuleTests.SchedulerId);
