@@ -7,6 +7,7 @@
 // stop what mono-service hosts: those requests are refused (start it with the README's mono-service command, stop it
 // by its lock file).
 using System;
+using System.IO;
 using System.Net.Sockets;
 using System.ServiceProcess;
 using System.Threading;
@@ -36,6 +37,37 @@ namespace Stubs.SchedulerServiceManager
 			{
 				return false;
 			}
+		}
+
+		/// <summary>The account the service runs under: the owner of the socket listening on its remoting port
+		/// (/proc/net/tcp, /proc/net/tcp6), by its name in /etc/passwd; null while nothing listens there.</summary>
+		public static string Account()
+		{
+			string port = ":" + RemotingPort.ToString("X4");
+			foreach (string table in new[] { "/proc/net/tcp", "/proc/net/tcp6" })
+			{
+				if (!File.Exists(table))
+					continue;
+				foreach (string line in File.ReadAllLines(table))
+				{
+					// sl local_address rem_address st ... uid: a listening socket has the state 0A
+					string[] fields = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+					if (fields.Length > 7 && fields[1].EndsWith(port) && fields[3] == "0A")
+						return UserName(fields[7]);
+				}
+			}
+			return null;
+		}
+
+		private static string UserName(string uid)
+		{
+			foreach (string entry in File.ReadAllLines("/etc/passwd"))
+			{
+				string[] fields = entry.Split(':');
+				if (fields.Length > 2 && fields[2] == uid)
+					return fields[0];
+			}
+			return uid;
 		}
 
 		/// <summary>The status of the named service; InvalidOperationException, as Windows' ServiceController throws, for

@@ -50,7 +50,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.Tests
 			DateTime connected = DateTime.Now.AddSeconds(60);
 			while (controller.ServiceStatus != ServiceStatusEnum.OK && DateTime.Now < connected)
 				Application.DoEvents();
-			Assert.Equal(ServiceStatusEnum.OK, controller.ServiceStatus);
+			Assert.True(controller.ServiceStatus == ServiceStatusEnum.OK, controller.ServiceStatus + " " + controller.LastError);
 
 			// the module shown anew subscribes to the task progress, which the connected client relays from the service
 			designer.Manager.DisposeModuleInstance(SchedulerModuleTests.SchedulerId);
