@@ -22,15 +22,16 @@ using Xunit;
 namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 {
 	/// <summary>
-	/// A shop database with the scheduler's account, the settings of the Pohoda connector saved in it as the Pohoda module
-	/// saves them (a copy of the Pohoda stand-in with its accounting unit), two Pohoda exchange tasks due now (the first
-	/// without agendas), the shop web services stand-in as the shop's server, and the service started on it.
+	/// A shop made by the installer's script (InstalledShop) with the scheduler's account, the settings of the Pohoda
+	/// connector saved in it as the Pohoda module saves them (a copy of the Pohoda stand-in with its accounting unit), two
+	/// Pohoda exchange tasks due now (the first without agendas) and a backup task due after them, the shop web services
+	/// stand-in as the shop's server, and the service started on it.
 	/// </summary>
 	public class ScheduledPohodaExchange : SchedulerServiceHost
 	{
 		public readonly BusinessCore Core;
 		public readonly DBEngine Db;
-		public readonly int NoAgendaTaskID, ImportTaskID;
+		public readonly int NoAgendaTaskID, ImportTaskID, BackupTaskID;
 		public readonly string Data = Path.Combine(Path.GetTempPath(), "exchangetasks-" + Guid.NewGuid().ToString("N"));
 		private readonly SoapListener shop;
 
@@ -38,18 +39,22 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 		{
 			// the connectors' documents (the local application data under Mono), which the service inherits
 			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Data, "userdata"));
-			string connection = ShopTestDatabase.Create("exchangetasks_");
+			string connection = InstalledShop.Create("exchangetasks_");
 			Db = new DBEngine(connection);
 			Hashtable settings = new Hashtable();
 			settings.Add("ConfigPath", Path.Combine(Root, "bin", "BusinessConfig"));
 			Core = new BusinessCore(Db, new LogObject(), new CacheManager("CacheEmpty", "CacheEmpty"), settings);
 			CreateServiceAccount(Core);
 			Core.Login(ServiceUser, ServicePassword);
-			ShopTestDatabase.AddCzechLanguageAndProfile(Db);
 			SavePohodaSettings();
 
 			NoAgendaTaskID = NewTask("Pohoda without agendas", string.Empty, -2);
 			ImportTaskID = NewTask("Pohoda import", "CATALOGUE_CUSTOMERS", -1);
+			Directory.CreateDirectory(Path.Combine(Data, "backups"));
+			ScheduledTask backup = NewTaskDueIn(Core, "backup after the import", "BackupTask", 0);
+			backup.TaskBase.Str1 = Path.Combine(Data, "backups");
+			backup.Save();
+			BackupTaskID = backup.IDScheduledTask;
 
 			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
 			free.Start();
@@ -145,6 +150,15 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 			// shop's licence, which can't be had here, so it is refused and the run ends with that refusal, unmapped
 			Assert.Equal(TaskRunResultEnum.NOT_SET, run.TaskResult);
 			Assert.Contains("pokus o odeslání dat na server zamítnut", run.LastErrorDesc);
+		}
+
+		[Fact]
+		public void TaskDueAfterTheImportWhoseUploadIsRefusedStillRuns()
+		{
+			Assert.Contains("pokus o odeslání dat na server zamítnut", service.LastRun(service.ImportTaskID).LastErrorDesc);
+			ScheduledTaskRun run = service.LastRun(service.BackupTaskID);
+			Assert.Equal(TaskRunResultEnum.SUCCESS, run.TaskResult);
+			Assert.True(File.Exists(run.Phase), run.Phase);
 		}
 
 		[Fact]
