@@ -7,7 +7,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Runtime.Remoting;
 using System.Threading;
 using Quaretix.InShop.BusinessLayer;
