@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections;
 using System.Data;
 using System.Data.SqlClient;
@@ -28,8 +28,9 @@ using Xunit;
 namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 {
 	/// <summary>
-	/// A shop database with the scheduler's account and the shop's Czech language, and the shop web services stand-in as
-	/// the shop's server; the fixtures of the connectors save their settings and tasks in it, then start the service on it.
+	/// A shop made by the installer's script (InstalledShop) with the scheduler's account, and the shop web services
+	/// stand-in as the shop's server; the fixtures of the connectors save their settings and tasks in it, then start the
+	/// service on it.
 	/// </summary>
 	public abstract class ScheduledExchange : SchedulerServiceHost
 	{
@@ -43,14 +44,13 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 		{
 			// the connectors' documents (the local application data under Mono), which the service inherits
 			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Data, "userdata"));
-			Connection = ShopTestDatabase.Create("exchangetasks_");
+			Connection = InstalledShop.Create("exchangetasks_");
 			Db = new DBEngine(Connection);
 			Hashtable settings = new Hashtable();
 			settings.Add("ConfigPath", Path.Combine(Root, "bin", "BusinessConfig"));
 			Core = new BusinessCore(Db, new LogObject(), new CacheManager("CacheEmpty", "CacheEmpty"), settings);
 			CreateServiceAccount(Core);
 			Core.Login(ServiceUser, ServicePassword);
-			ShopTestDatabase.AddCzechLanguageAndProfile(Db);
 
 			TcpListener free = new TcpListener(IPAddress.Loopback, 0);
 			free.Start();
@@ -113,12 +113,12 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 
 	/// <summary>
 	/// The settings of the Pohoda connector saved as the Pohoda module saves them (a copy of the Pohoda stand-in with its
-	/// accounting unit), two Pohoda exchange tasks due now (the first without agendas) and a Money S4/S5 one, whose
-	/// connector has no settings here.
+	/// accounting unit), two Pohoda exchange tasks due now (the first without agendas), a Money S4/S5 one, whose
+	/// connector has no settings here, and a backup task due after them.
 	/// </summary>
 	public class ScheduledPohodaExchange : ScheduledExchange
 	{
-		public readonly int NoAgendaTaskID, ImportTaskID, NoMoneySxSettingsTaskID;
+		public readonly int NoAgendaTaskID, ImportTaskID, NoMoneySxSettingsTaskID, BackupTaskID;
 
 		public ScheduledPohodaExchange()
 		{
@@ -126,6 +126,11 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 			NoAgendaTaskID = NewTask("Pohoda without agendas", "PohodaExchange", string.Empty, -2);
 			ImportTaskID = NewTask("Pohoda import", "PohodaExchange", "CATALOGUE_CUSTOMERS", -1);
 			NoMoneySxSettingsTaskID = NewTask("Money S4/S5 without settings", "MoneySxExchange", "CATALOGUE_CUSTOMERS", -1);
+			Directory.CreateDirectory(Path.Combine(Data, "backups"));
+			ScheduledTask backup = NewTaskDueIn(Core, "backup after the import", "BackupTask", 0);
+			backup.TaskBase.Str1 = Path.Combine(Data, "backups");
+			backup.Save();
+			BackupTaskID = backup.IDScheduledTask;
 			Start(Connection);
 		}
 
@@ -230,6 +235,24 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 			// shop's licence, which can't be had here, so it is refused and the run ends with that refusal, unmapped
 			Assert.Equal(TaskRunResultEnum.NOT_SET, run.TaskResult);
 			Assert.Contains("pokus o odeslání dat na server zamítnut", run.LastErrorDesc);
+		}
+
+		[Fact]
+		public void TaskDueAfterTheImportWhoseUploadIsRefusedStillRuns()
+		{
+			Assert.Contains("pokus o odeslání dat na server zamítnut", service.LastRun(service.ImportTaskID).LastErrorDesc);
+			ScheduledTaskRun run = service.LastRun(service.BackupTaskID);
+			Assert.Equal(TaskRunResultEnum.SUCCESS, run.TaskResult);
+			Assert.True(File.Exists(run.Phase), run.Phase);
+		}
+
+		[Fact]
+		public void TaskDueAfterTheImportWhoseUploadIsRefusedStillRuns()
+		{
+			Assert.Contains("pokus o odeslání dat na server zamítnut", service.LastRun(service.ImportTaskID).LastErrorDesc);
+			ScheduledTaskRun run = service.LastRun(service.BackupTaskID);
+			Assert.Equal(TaskRunResultEnum.SUCCESS, run.TaskResult);
+			Assert.True(File.Exists(run.Phase), run.Phase);
 		}
 
 		[Fact]
