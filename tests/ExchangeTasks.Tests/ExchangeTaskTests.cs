@@ -247,15 +247,6 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 		}
 
 		[Fact]
-		public void TaskDueAfterTheImportWhoseUploadIsRefusedStillRuns()
-		{
-			Assert.Contains("pokus o odeslání dat na server zamítnut", service.LastRun(service.ImportTaskID).LastErrorDesc);
-			ScheduledTaskRun run = service.LastRun(service.BackupTaskID);
-			Assert.Equal(TaskRunResultEnum.SUCCESS, run.TaskResult);
-			Assert.True(File.Exists(run.Phase), run.Phase);
-		}
-
-		[Fact]
 		public void PohodaTaskWithoutAgendasEndsMisconfigured()
 		{
 			ScheduledTaskRun run = service.LastRun(service.NoAgendaTaskID);

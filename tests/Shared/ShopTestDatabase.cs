@@ -43,5 +43,18 @@ namespace Quaretix.InShop.Tests
 				}
 			return builder.ConnectionString;
 		}
+
+		/// <summary>The shop's language Czech with its currency CZK, the default profile in it (as a shop set up by the
+		/// Designer has them).</summary>
+		public static void AddCzechLanguageAndProfile(DBEngine db)
+		{
+			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO ISObject (strExternalID, strUniqueID) VALUES ('CZK', 'CZK'); " +
+				"INSERT INTO Currency (intIDISObject, strCode, strSymbol, bitIsRoot) VALUES (SCOPE_IDENTITY(), 'CZK', 'Kč', 1); " +
+				"INSERT INTO ISObject (strExternalID, strUniqueID) VALUES ('CS', 'CS'); " +
+				"INSERT INTO [Language] (intIDISObject, strName, intIDCurrency, bitIsDefault) VALUES (SCOPE_IDENTITY(), 'Čeština', (SELECT MAX(intIDCurrency) FROM Currency), 1); " +
+				"INSERT INTO ISObject (strExternalID, strUniqueID) VALUES ('Obchod', 'Obchod'); " +
+				"INSERT INTO LAY_Profile (intIDISObject, strName, bitIsDefault) VALUES (SCOPE_IDENTITY(), 'Obchod', 1); " +
+				"INSERT INTO LAY_ProfileLanguage (intIDProfile, intIDLanguage, bitIsDefault) VALUES ((SELECT MAX(intIDProfile) FROM LAY_Profile), (SELECT MAX(intIDLanguage) FROM [Language]), 1)");
+		}
 	}
 }
