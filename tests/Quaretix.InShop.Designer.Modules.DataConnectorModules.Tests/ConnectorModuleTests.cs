@@ -36,12 +36,13 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 		}
 
 		/// <summary>
-		/// The three programs' address books hold the same customer (her e-mail the account's unique user name): each
-		/// test imports into a shop without customers.
+		/// The three programs' address books hold the same customer (her e-mail the account's unique user name) and the
+		/// same goods: each test imports into a shop without customers and without the goods' names.
 		/// </summary>
 		private void RemoveCustomers()
 		{
 			designer.Infrastructure.DbEngine.ExecuteNonQuery(CommandType.Text, "DELETE FROM Account WHERE intIDRole = " + (int)EnumRole.Customer);
+			designer.Infrastructure.DbEngine.ExecuteNonQuery(CommandType.Text, "DELETE FROM ProductBaseLangAttrs");
 		}
 
 		private string[] CatalogueNumbers()
@@ -67,12 +68,14 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 			Assert.Contains(100512, items);
 		}
 
-		/// <summary>The import ended well and brought the two goods and the customer of the stand-in.</summary>
+		/// <summary>The import ended well and brought the two goods with their names and the customer of the stand-in.</summary>
 		private void AssertImported(ResultData result)
 		{
 			Assert.True(result.Result == EnumFinishState.OK, result.Result + ": " + result.Error + string.Join(" | ", result.Errors.Select(e => e.Message)));
 			Assert.Contains("STL-01", CatalogueNumbers());
 			Assert.Contains("ZID-01", CatalogueNumbers());
+			// the goods' name where the product keeps it
+			Assert.Equal("Stůl", designer.Infrastructure.BusinessCore.GetProduct("STL-01").Name);
 			Assert.Contains("jana@example.cz", Usernames());
 		}
 
