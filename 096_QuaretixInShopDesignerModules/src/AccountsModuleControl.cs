@@ -57,6 +57,9 @@ namespace Quaretix.InShop.Designer.Modules
 			// column name and the dotted property path are listed for each sortable column.
 			this.PagingSortableColumns = @"AccountUserName;Username;FirstName;Subject.ContactAddress.FirstName;Subject.Firm.CompanyName;LastName;Subject.ContactAddress.LastName;Subject.ContactAddress.Surname;Firmname;RegistrationDate;Subject.ContactAddress.Phone;ContactPhone;Subject.ContactAddress.City;ContactCity;Subject.ContactAddress.Email;ContactEmail;Subject.ContactAddress.ZipCode;ContactZipCode;Subject.ContactAddress.State;State;Subject.Firm.CompanyID;Subject.Firm.TaxID;subject.contactaddress.country.isobject.textid;contactcountrycode".ToUpper().Split(';');
 
+			// The columns: the sortable ones by their property paths, the ones CellValueNeeded fills by its names.
+			this.DataGrid.VisibleColumns = "username;subject.contactaddress.firstname;subject.contactaddress.surname;subject.firm.companyname;subjectstreet;subjectcity;subject.contactaddress.email;subject.contactaddress.phone;lastaccess;accountgroups".Split(';');
+
 			// These names are persisted with the module settings, so renaming the properties
 			// breaks restoring saved paging preferences.
 			this.PropertiesForSaving.Add("PagingMode");
@@ -452,6 +455,7 @@ namespace Quaretix.InShop.Designer.Modules
 
 			// ---------------------------------
 			this.HeaderText = this.Infrastructure.LanguageManager.GetString(100);
+			this.DataGrid.ColumnHeaders = new int[] { 101, 102, 104, 106, 107, 124, 144, 145, 217, 1446 }.Select(id => this.Infrastructure.LanguageManager.GetString(id)).ToArray();
 
 			// ---------------------------------
 			this.ImageList.Images.Add(Properties.Resources.kostka);

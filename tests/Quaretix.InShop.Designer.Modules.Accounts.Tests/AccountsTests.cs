@@ -112,8 +112,10 @@ namespace Quaretix.InShop.Designer.Modules.Accounts.Tests
 			Assert.True(account.CheckPassword("Heslo-123"));
 			// the registration reason was assigned when asked before saving
 			Assert.True(account.PersonalDataHolder.FindReason("ACCOUNT_CONTRACT").IsValid);
-			// the address book lists the new account
-			Assert.Contains(Enumerable.Range(0, book.DataCollection.Count), i => ((Account)book.DataCollection[i]).Username == login);
+			// the address book lists the new account in its columns: login, first name, surname, firm, street, city
+			int row = Enumerable.Range(0, book.DataCollection.Count).Single(i => ((Account)book.DataCollection[i]).Username == login);
+			Assert.Equal(new[] { login, "Jan", "Novák", "", "Hlavní 12", "60200 Brno" },
+				book.DataGrid.Rows[row].Cells.Cast<DataGridViewCell>().Take(6).Select(c => Convert.ToString(c.FormattedValue).Trim()));
 		}
 
 		[Fact]
