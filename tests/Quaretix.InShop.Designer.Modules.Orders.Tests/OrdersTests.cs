@@ -1,12 +1,16 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.Modules.Menu;
 using Quaretix.InShop.Designer.SettingControls;
+using Quaretix.InShop.Misc.Cache;
+using Quaretix.InShop.Misc.Logging;
 using Quaretix.InShop.Designer.Modules.Tests;
 using Xunit;
 using static Quaretix.InShop.Designer.Modules.Tests.DesignerWindow;
@@ -46,10 +50,11 @@ namespace Quaretix.InShop.Designer.Modules.Orders.Tests
 			Application.DoEvents();
 		}
 
-		/// <summary>An order of a customer with a delivery address and two products, created a few days ago.</summary>
-		private Order NewOrder(string number)
+		/// <summary>An order of a customer with a delivery address and two products, created a few days ago (by the Designer's
+		/// business core unless another is given).</summary>
+		private Order NewOrder(string number, BusinessCore core = null)
 		{
-			BusinessCore core = designer.Infrastructure.BusinessCore;
+			core = core ?? designer.Infrastructure.BusinessCore;
 			Account customer = core.CreateAccount();
 			customer.Username = "kupec" + Guid.NewGuid().ToString("N").Substring(0, 6);
 			customer.CreateNewSubject().ContactAddress.Surname = "Kupec";
@@ -74,6 +79,29 @@ namespace Quaretix.InShop.Designer.Modules.Orders.Tests
 			order.DeliveryAddress.Save();
 			order.Save();
 			return order;
+		}
+
+		[Fact]
+		public void OrderSavedByAnotherProgramAfterTheListLoadedIsListedOnRefresh()
+		{
+			BusinessCore core = designer.Infrastructure.BusinessCore;
+			CacheManager fixtureCache = core.Cache;
+			// the collections' cache in memory, as the Designer's config.xml (Shop.Cache) has it
+			core.Cache = new CacheManager("CacheEmpty", "CacheInMemoryBase");
+			try
+			{
+				OrdersCodebook orders = ShownOrders(null);
+				// an order the orders' download writes meanwhile (DataExchange: its own business core), then "Refresh"
+				Hashtable settings = new Hashtable { { "ConfigPath", Path.Combine(DesignerFixture.Bin, "BusinessConfig") } };
+				Order order = NewOrder("OBJ-" + Guid.NewGuid().ToString("N").Substring(0, 6),
+					new BusinessCore(designer.Infrastructure.DbEngine, new LogObject(), new CacheManager("CacheEmpty", "CacheEmpty"), settings));
+				orders.ToolStrip.Items["btnRefresh"].PerformClick();
+				Assert.Contains(Enumerable.Range(0, orders.DataCollection.Count), i => ((Order)orders.DataCollection[i]).IDOrder == order.IDOrder);
+			}
+			finally
+			{
+				core.Cache = fixtureCache;
+			}
 		}
 
 		[Fact]

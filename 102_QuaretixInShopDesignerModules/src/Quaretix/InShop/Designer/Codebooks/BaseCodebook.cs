@@ -809,6 +809,8 @@ namespace Quaretix.InShop.Designer.Codebooks {
 				return;
 			}
 			int? selected = selectedPrimaryKey();
+			// z databaze, ne z cache (zaznamy jinych programu, napr. stazene objednavky, ji nezneplatni)
+			dataCollection.BasicCollection.CacheExpirationTime = DateTime.Now;
 			dataCollection.Refresh();
 			bindGrid(false);
 			if (selected.HasValue)
