@@ -103,6 +103,20 @@ namespace Quaretix.InShop.Designer.Tests
 		}
 
 		[Fact]
+		public void EveryAgendaTreeItemAndMenuItemHasText()
+		{
+			// the English pack (071) gives the texts the modules ask for by number and by key; an item without text
+			// can't be found in the Sections tree or clicked under Mono
+			string[] output = start.StartOutput;
+			List<string> items = output.Where(line => line.StartsWith("AGENDA ") || line.StartsWith("MENU ")).ToList();
+			Assert.Contains(items, line => line.StartsWith("AGENDA "));
+			Assert.Contains(items, line => line.StartsWith("MENU "));
+			List<string> empty = items.Where(line => line.Substring(line.IndexOf(": ") + 2).Trim().Length == 0).ToList();
+			Assert.True(empty.Count == 0, "without text:\n" + string.Join("\n", empty));
+			Assert.DoesNotContain(string.Empty, Values(output, "NODE "));
+		}
+
+		[Fact]
 		public void WrongPasswordIsRefusedWithLoginError()
 		{
 			string[] output = start.Start(start.Password + "x");

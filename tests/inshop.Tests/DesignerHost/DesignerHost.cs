@@ -13,9 +13,10 @@ using Quaretix.InShop.Designer.Modules.Menu;
 /// <summary>
 /// Runs the Designer's start, Program.Main, in this process without a person. Every dialog the Designer shows is
 /// written out ("DIALOG type: texts") and cancelled. Once the main window is up, the nodes of the agenda tree
-/// ("NODE text") and the tree items the loaded modules registered ("ITEM text") are written, the About box is
-/// opened from its menu (the About module's menu item 20001) and written as a dialog, and the process ends; "SCHEDULER"
-/// tells whether the Designer's task service controller sees the scheduler service running.
+/// ("NODE text"), the tree items the loaded modules registered ("ITEM text" and "AGENDA module/item: text") and the
+/// menu items the core and the modules registered in the main window's menu ("MENU number: text") are written, the
+/// About box is opened from its menu (the About module's menu item 20001) and written as a dialog, and the process
+/// ends; "SCHEDULER" tells whether the Designer's task service controller sees the scheduler service running.
 /// "END" marks a start that ended without the main window.
 /// </summary>
 public static class DesignerHost
@@ -65,7 +66,13 @@ public static class DesignerHost
 						WriteNodes(node);
 			foreach (Quaretix.InShop.Designer.Modules.Menu.TreeItemInfo item in Designer.ModuleManager.TreeItems.Items)
 				if (!item.IsHidden && !item.ModuleHidden)
+				{
 					Console.WriteLine("ITEM " + item.Text);
+					Console.WriteLine("AGENDA " + Designer.ModuleManager.GetModuleInfo(item.ModuleID).ModuleName + "/" + item.ItemID + ": " + item.Text);
+				}
+			foreach (Control control in All(main))
+				if (control is MenuStrip)
+					WriteMenuItems((control as MenuStrip).Items);
 			MenuItemInfo about = Designer.ModuleManager.MenuItems.Items.Find(delegate(MenuItemInfo mi) { return mi.MenuItemID == ABOUTBOX_MENU_ITEM; });
 			if (about != null)
 			{
@@ -86,6 +93,21 @@ public static class DesignerHost
 			if (form.Modal && form.Visible)
 				return false;
 		return true;
+	}
+
+	private static void WriteMenuItems(ToolStripItemCollection items)
+	{
+		foreach (ToolStripItem item in items)
+		{
+			// the menu items the core and the modules registered (the window list's entries are the open forms' captions)
+			MenuItemInfo info = item.Tag as MenuItemInfo;
+			if (info == null || item is ToolStripSeparator || !item.Available)
+				continue;
+			Console.WriteLine("MENU " + info.MenuItemID + ": " + item.Text);
+			ToolStripDropDownItem dropDown = item as ToolStripDropDownItem;
+			if (dropDown != null)
+				WriteMenuItems(dropDown.DropDownItems);
+		}
 	}
 
 	private static void WriteNodes(TreeNode node)
