@@ -53,10 +53,10 @@ namespace Quaretix.InShop.Designer.GUI.Tests
                 ListView list = UI.Find<ListView>(form, "listView1");
                 string[] rows = list.Items.Cast<ListViewItem>().Select(item => item.Text.Trim() + "=" + (item.SubItems.Count > 1 ? item.SubItems[1].Text : "")).ToArray();
                 // first error with its tip, the phases and the count of erroneous items
-                Assert.Contains("=Záznam se stejným klíčem již existuje", rows);
-                Assert.Contains("=Odeslání dat na server", rows);
-                Assert.Contains("Stažení dat (server -> Manager)=", rows);
-                Assert.Contains("=1", rows);
+                Assert.Contains("First error:=Záznam se stejným klíčem již existuje", rows);
+                Assert.Contains("In action:=Odeslání dat na server", rows);
+                Assert.Contains("Stažení dat (server -> Manager)=Finished with errors", rows);
+                Assert.Contains("Number of items with errors:=1", rows);
                 form.Close();
             }
         }

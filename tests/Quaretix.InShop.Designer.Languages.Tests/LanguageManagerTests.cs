@@ -47,7 +47,7 @@ namespace Quaretix.InShop.Designer.Languages.Tests
             manager.SelectLanguage("en-US");
             Assert.Equal("&Yes", manager.GetString("legacy", "00011"));
             // a missing table or key gives an empty string, so callers fall back to their own texts
-            Assert.Equal(string.Empty, manager.GetString("ScheduledTasks", "TaskBaseEdit.Caption"));
+            Assert.Equal(string.Empty, manager.GetString("Missing", "TaskBaseEdit.Caption"));
             Assert.Equal(string.Empty, manager.GetString("legacy", "99999"));
             Assert.Equal(string.Empty, manager.GetString(new OkPanel(), "Missing"));
         }

@@ -154,7 +154,7 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings.Tests
 				}));
 			});
 
-			Assert.Contains(seen, text => text.Contains("odesláno"));
+			Assert.Contains(seen, text => text.Contains("have not been sent"));
 			Assert.True(Stored().Enabled);
 			Assert.True(designer.Infrastructure.BusinessCore.GetGlobalSettSection("Autogrouping").ChangedAndNotSend);
 		}
