@@ -36,7 +36,7 @@ namespace Quaretix.InShop.Designer.Languages
             "Cannot connect to SQL server '{0}'.\r\n\r\nError:\r\n{1}",
             "&OK",
             "&Yes",
-            "&Ne",
+            "&No",
             "&Cancel",
             "&Cancel",
             "&Redo",
