@@ -44,11 +44,17 @@ namespace Quaretix.InShop.Designer.Tests
 					"ShopName", "Test shop", "BusinessLayerUID", "admin", "BusinessLayerPWD", password));
 			config.Save(Path.Combine(Root, "Config", "config.xml"));
 
-			ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(Root, "Debug", "DesignerHost.exe") + "\"")
+			return RunHost(Root, string.Empty);
+		}
+
+		/// <summary>Runs DesignerHost.exe of the Designer's application root with the arguments; its output lines.</summary>
+		public static string[] RunHost(string root, string arguments)
+		{
+			ProcessStartInfo info = new ProcessStartInfo("mono", "\"" + Path.Combine(root, "Debug", "DesignerHost.exe") + "\" " + arguments)
 			{
 				UseShellExecute = false,
 				RedirectStandardOutput = true,
-				WorkingDirectory = Path.Combine(Root, "Debug"),
+				WorkingDirectory = Path.Combine(root, "Debug"),
 			};
 			info.EnvironmentVariables["MONO_IOMAP"] = "all";
 			using (Process process = Process.Start(info))
@@ -108,6 +114,22 @@ namespace Quaretix.InShop.Designer.Tests
 			string[] output = start.Start(start.Password + "x");
 			Assert.DoesNotContain(output, line => line.StartsWith("MAINWINDOW "));
 			Assert.Contains("The password you entered is in error", output.First(line => line.StartsWith("DIALOG ")));
+		}
+	}
+
+	public class ModulesFolderTests
+	{
+		/// <summary>
+		/// Every DLL of the Designer's Modules/ loads as ModuleManager loads it and every type it names resolves from the
+		/// Designer's layout (beside the exe or in Modules/), so no module ends in a TypeLoadException when it opens.
+		/// </summary>
+		[Fact]
+		public void EveryAssemblyOfTheModulesFolderResolvesAllTheTypesItNames()
+		{
+			string root = Path.Combine(Path.GetDirectoryName(typeof(ModulesFolderTests).Assembly.Location), "Designer");
+			List<string> modules = DesignerStart.RunHost(root, "/ResolveModules").Where(line => line.StartsWith("MODULE ")).ToList();
+			Assert.Contains("MODULE Quaretix.InShop.Designer.Modules.EnquiryModule.dll: OK", modules);
+			Assert.Empty(modules.Where(line => !line.EndsWith(": OK")));
 		}
 	}
 }

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 
@@ -17,6 +19,9 @@ using Quaretix.InShop.Designer.Modules.Menu;
 /// opened from its menu (the About module's menu item 20001) and written as a dialog, and the process ends; "SCHEDULER"
 /// tells whether the Designer's task service controller sees the scheduler service running.
 /// "END" marks a start that ended without the main window.
+/// With "/ResolveModules" it starts nothing: every DLL of the Designer's modules folder is loaded as
+/// ModuleManager.LoadModules loads it (Assembly.LoadFrom, GetTypes) and every type it names (its TypeRef table) is
+/// resolved, as the runtime resolves them when the module runs; "MODULE file: OK" or the first error.
 /// </summary>
 public static class DesignerHost
 {
@@ -27,8 +32,13 @@ public static class DesignerHost
 	private static bool aboutOpened;
 
 	[STAThread]
-	public static void Main()
+	public static void Main(string[] args)
 	{
+		if (args.Length == 1 && args[0] == "/ResolveModules")
+		{
+			ResolveModules(Path.Combine(Path.GetDirectoryName(Path.GetDirectoryName(Application.ExecutablePath)), "Modules"));
+			return;
+		}
 		Timer timer = new Timer();
 		timer.Interval = 200;
 		timer.Tick += new EventHandler(timer_Tick);
@@ -77,6 +87,37 @@ public static class DesignerHost
 		{
 			Console.Out.Flush();
 			Environment.Exit(0);
+		}
+	}
+
+	private static void ResolveModules(string folder)
+	{
+		foreach (string file in Directory.GetFiles(folder, "*.dll"))
+		{
+			string result = "OK";
+			try
+			{
+				Assembly assembly = Assembly.LoadFrom(file);
+				assembly.GetTypes();
+				foreach (Module module in assembly.GetModules())
+					for (int row = 1; ; row++)
+					{
+						try
+						{
+							module.ResolveType(0x01000000 | row);
+						}
+						catch (ArgumentOutOfRangeException)
+						{
+							// past the last row of the TypeRef table
+							break;
+						}
+					}
+			}
+			catch (Exception ex)
+			{
+				result = ex.GetType().Name + ": " + ex.Message.Replace("\r", " ").Replace("\n", " ");
+			}
+			Console.WriteLine("MODULE " + Path.GetFileName(file) + ": " + result);
 		}
 	}
 
