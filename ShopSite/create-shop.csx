@@ -1,6 +1,7 @@
-// Creates the shop database of the site when it is missing: the schema Database/Shop/*.sql, what the site needs to
-// start (Database/ShopSite/StartData.sql: language, currency, default profile, skin with the template set "default",
-// the visitors' account Guest) and a small catalogue through the business layer (the department Foto, its
+// Creates the shop database of the site when it is missing: the schema Database/Shop/*.sql, the shop's start data
+// (Database/StartData/StartData.sql: language, currency, country, default profile, skin with the template set
+// "default"), what the site needs to start (Database/ShopSite/StartData.sql: its texts, friendly URLs, the visitors'
+// account Guest) and a small catalogue through the business layer (the department Foto, its
 // categorization Fotoaparáty and category Kompakty with two cameras; the department Knihy, Odborné and Fotografie with
 // a book), whose friendly names the site generates at its start (StartData.sql asks for them). Run by ShopSite/start.sh from ShopSite/bin with Mono's C# shell:
 //   SHOP_CONNECTION='Data Source=127.0.0.1,1433;User ID=sa;Password=<any>;Initial Catalog=shop' csharp <references> ../create-shop.csx
@@ -31,7 +32,7 @@ if (accounts != null && !(accounts is DBNull))
 // one statement: Mono's C# shell goes on after a failed statement, a failure here ends the script with its error
 try
 {
-	foreach (string folder in new string[] { "../../Database/Shop", "../../Database/ShopSite" })
+	foreach (string folder in new string[] { "../../Database/Shop", "../../Database/StartData", "../../Database/ShopSite" })
 	{
 		string[] scripts = Directory.GetFiles(folder, "*.sql");
 		Array.Sort(scripts, StringComparer.Ordinal);

@@ -1,7 +1,10 @@
 -- Layout settings the Designer's modules read and do not create themselves: the tag group and tag "Heureka" with the
 -- typed properties of the Heureka module (021+097; the server heureka.cz by default), the text group "Heureka" with its
--- texts per language, and the text group "SMSSender_InfoMail" that the SMS sender (003) fills with the texts of its
--- order states. The objects are found by their ISObject's UniqueID/ExternalID.
+-- texts per language, the text group "SMSSender_InfoMail" that the SMS sender (003) fills with the texts of its
+-- order states, the tag group of the shop's mails (UniqueID E3B725FC-...) with the tag "MailChangeOrderStateToCustomer",
+-- whose property per order state the order states' settings (049) and the SMS sender set, and the tag group of the
+-- main page (UniqueID FBBA2CED-..., ExternalID MainPageUI) with the tag "Slider" and the texts of its ten slides, which
+-- the slider (108) and the skins (051) read. The objects are found by their ISObject's UniqueID/ExternalID.
 INSERT INTO ISObject (strTextID, strExternalID) VALUES ('Heureka', 'Heureka')
 GO
 INSERT INTO TagGroups (intIDISObject, strName, strDescription) SELECT MAX(intIDISObject), N'Heureka', N'Heureka.cz' FROM ISObject
@@ -69,4 +72,84 @@ GO
 INSERT INTO ISObject (strTextID, strExternalID, strUniqueID) VALUES (N'SMS sender', 'SMSSender_InfoMail', 'SMSSender_InfoMail')
 GO
 INSERT INTO TextGroup (intIDISObject, strName) SELECT MAX(intIDISObject), N'SMSSender_InfoMail' FROM ISObject
+GO
+INSERT INTO ISObject (strTextID, strExternalID, strUniqueID) VALUES ('MailSetting', 'MailSetting', 'E3B725FC-3476-4C6D-B6AB-17559C01321C')
+GO
+INSERT INTO TagGroups (intIDISObject, strName, strDescription) SELECT MAX(intIDISObject), N'MailSetting', N'E-maily obchodu' FROM ISObject
+GO
+INSERT INTO Tag (intIDTagGroups, strName, strDescription) SELECT MAX(intIDTagGroups), N'MailChangeOrderStateToCustomer', N'E-mail zákazníkovi při změně stavu objednávky' FROM TagGroups
+GO
+INSERT INTO ISObject (strTextID, strExternalID, strUniqueID) VALUES ('MainPageUI', 'MainPageUI', 'FBBA2CED-FABC-4640-B2DE-0B37D9A4741D')
+GO
+INSERT INTO TagGroups (intIDISObject, strName, strDescription) SELECT MAX(intIDISObject), N'MainPageUI', N'Úvodní stránka' FROM ISObject
+GO
+INSERT INTO Tag (intIDTagGroups, strName, strDescription) SELECT MAX(intIDTagGroups), N'Slider', N'Slider' FROM TagGroups
+GO
+INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'Enabled', N'The slider is shown', N'System.Boolean', N'False', N'Enabled' FROM Tag
+GO
+INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'AutomaticSlide', N'The slides change by themselves', N'System.Boolean', N'True', N'AutomaticSlide' FROM Tag
+GO
+INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'SLIDECOUNT', N'Number of slides', N'System.Int32', N'0', N'SLIDECOUNT' FROM Tag
+GO
+INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID) SELECT MAX(intIDTag), N'ShowNavigateTools', N'The navigation of the slides is shown', N'System.Boolean', N'True', N'ShowNavigateTools' FROM Tag
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider1_label', N'Slider1_label'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider1_label')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider1_description', N'Slider1_description'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider1_description')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider1_link', N'Slider1_link'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider1_link')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider2_label', N'Slider2_label'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider2_label')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider2_description', N'Slider2_description'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider2_description')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider2_link', N'Slider2_link'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider2_link')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider3_label', N'Slider3_label'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider3_label')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider3_description', N'Slider3_description'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider3_description')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider3_link', N'Slider3_link'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider3_link')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider4_label', N'Slider4_label'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider4_label')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider4_description', N'Slider4_description'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider4_description')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider4_link', N'Slider4_link'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider4_link')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider5_label', N'Slider5_label'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider5_label')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider5_description', N'Slider5_description'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider5_description')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider5_link', N'Slider5_link'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider5_link')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider6_label', N'Slider6_label'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider6_label')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider6_description', N'Slider6_description'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider6_description')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider6_link', N'Slider6_link'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider6_link')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider7_label', N'Slider7_label'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider7_label')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider7_description', N'Slider7_description'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider7_description')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider7_link', N'Slider7_link'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider7_link')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider8_label', N'Slider8_label'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider8_label')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider8_description', N'Slider8_description'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider8_description')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider8_link', N'Slider8_link'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider8_link')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider9_label', N'Slider9_label'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider9_label')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider9_description', N'Slider9_description'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider9_description')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider9_link', N'Slider9_link'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider9_link')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider10_label', N'Slider10_label'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider10_label')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider10_description', N'Slider10_description'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider10_description')
+GO
+INSERT INTO ISObject (strTextID, strUniqueID) VALUES (N'Slider10_link', N'Slider10_link'); INSERT INTO UserText (intIDISObject, strUserTextIdentifier) VALUES (SCOPE_IDENTITY(), N'Slider10_link')
 GO

@@ -1,44 +1,8 @@
--- What the shop web site (ShopSite) needs in a shop database made from Database/Shop/*.sql to start: Czech with the
--- crown as the default language of the default profile, the template set "default" (ShopSite/layout/templates/default)
--- with its page templates and the graphic scheme "default" in the default skin of the profile, and the visitors'
--- account Guest (password "guest", which the shop manager logs visitors in with; only its PBKDF2 hash is stored).
--- Run after Database/Shop/*.sql by ShopSite/create-shop.csx (and the site's tests).
-INSERT INTO ISObject (strTextID) VALUES ('CZK')
-GO
-INSERT INTO Currency (intIDISObject, strCode, strSymbol, bitIsRoot) SELECT MAX(intIDISObject), N'CZK', N'Kč', 1 FROM ISObject
-GO
-INSERT INTO ISObject (strTextID, strExternalID) VALUES ('CS', 'CS')
-GO
-INSERT INTO [Language] (intIDISObject, strName, intIDCurrency, bitIsDefault) SELECT MAX(I.intIDISObject), N'Čeština', MAX(C.intIDCurrency), 1 FROM ISObject I, Currency C
-GO
-INSERT INTO ISObject (strTextID) VALUES ('DEFAULT')
-GO
-INSERT INTO LAY_Profile (intIDISObject, strName, bitIsDefault) SELECT MAX(intIDISObject), N'Výchozí profil', 1 FROM ISObject
-GO
-INSERT INTO LAY_ProfileLanguage (intIDProfile, intIDLanguage, bitIsDefault) SELECT MAX(P.intIDProfile), MAX(L.intIDLanguage), 1 FROM LAY_Profile P, [Language] L
-GO
-INSERT INTO TemplateSet (strName, strDirectory) VALUES (N'Výchozí', N'default')
-GO
-INSERT INTO [Schema] (strName, strDirectory) VALUES (N'Výchozí', N'default')
-GO
-INSERT INTO SchemaForTemplateSet (intIDTemplateSet, intIDSchema) SELECT MAX(T.intIDTemplateSet), MAX(S.intIDSchema) FROM TemplateSet T, [Schema] S
-GO
-INSERT INTO Skin (strName, intIDTemplateSet, intIDSchema) SELECT N'Výchozí', MAX(T.intIDTemplateSet), MAX(S.intIDSchema) FROM TemplateSet T, [Schema] S
-GO
-INSERT INTO SkinUsageCondition (intIDSkin, intIDProfile, bitIsDefault) SELECT MAX(S.intIDSkin), MAX(P.intIDProfile), 1 FROM Skin S, LAY_Profile P
-GO
--- The pages' templates: the layout of every page, its main bar per page (welcome, products of a level, product
--- detail, error).
-INSERT INTO LAY_Template (intIDTemplateSet, strPageIdentifier, strUsageType, strPath) SELECT MAX(intIDTemplateSet), 'default', 'layout', 'layout.ascx' FROM TemplateSet
-GO
-INSERT INTO LAY_Template (intIDTemplateSet, strPageIdentifier, strUsageType, strPath) SELECT MAX(intIDTemplateSet), 'welcome', 'mainbar', 'welcome.ascx' FROM TemplateSet
-GO
-INSERT INTO LAY_Template (intIDTemplateSet, strPageIdentifier, strUsageType, strPath) SELECT MAX(intIDTemplateSet), 'productlist', 'mainbar', 'productlist.ascx' FROM TemplateSet
-GO
-INSERT INTO LAY_Template (intIDTemplateSet, strPageIdentifier, strUsageType, strPath) SELECT MAX(intIDTemplateSet), 'productdetail', 'mainbar', 'productdetail.ascx' FROM TemplateSet
-GO
-INSERT INTO LAY_Template (intIDTemplateSet, strPageIdentifier, strUsageType, strPath) SELECT MAX(intIDTemplateSet), 'error', 'mainbar', 'error.ascx' FROM TemplateSet
-GO
+-- What the shop web site (ShopSite) needs in a shop database made from Database/Shop/*.sql and the start data
+-- Database/StartData/StartData.sql (language, currency, country, default profile, the skin with the template set
+-- "default" and its page templates) to start: the texts of its templates, its friendly URLs, and the visitors' account
+-- Guest (password "guest", which the shop manager logs visitors in with; only its PBKDF2 hash is stored).
+-- Run after them by ShopSite/create-shop.csx (and the site's tests).
 -- The texts of the templates (shop:GetText) in the default profile, in Czech.
 INSERT INTO ISObject (strTextID) VALUES ('ShopTitle')
 INSERT INTO UserText (intIDISObject, strUserTextIdentifier, intCategory) VALUES (SCOPE_IDENTITY(), 'ShopTitle', 0)

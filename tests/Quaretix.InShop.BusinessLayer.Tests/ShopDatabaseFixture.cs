@@ -27,7 +27,13 @@ namespace Quaretix.InShop.BusinessLayer.Tests
 
 		public BusinessCore CreateCore()
 		{
-			DBEngine db = new DBEngine(ConnectionString);
+			return CreateCore(ConnectionString);
+		}
+
+		/// <summary>The same over another shop database.</summary>
+		public BusinessCore CreateCore(string connectionString)
+		{
+			DBEngine db = new DBEngine(connectionString);
 			SqlSettingsProvider.SqlConfig = new SQLConfig(db);
 			Hashtable settings = new Hashtable();
 			settings.Add("ConfigPath", _ConfigPath);

@@ -35,7 +35,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 
 		public DesignerFixture()
 		{
-			SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder(ShopTestDatabase.Create("DesignerContentPanelTest_"));
+			SqlConnectionStringBuilder builder = new SqlConnectionStringBuilder(CreateShopDatabase());
 			DBEngine db = new DBEngine(builder.ConnectionString);
 
 			Hashtable settings = new Hashtable();
@@ -87,6 +87,14 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 
 			LoggedIn();
 			Manager.LoadModules();
+		}
+
+		/// <summary>
+		/// The shop database; gives its connection string.
+		/// </summary>
+		protected virtual string CreateShopDatabase()
+		{
+			return ShopTestDatabase.Create("DesignerContentPanelTest_");
 		}
 
 		/// <summary>

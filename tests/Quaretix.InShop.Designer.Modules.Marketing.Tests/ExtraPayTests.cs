@@ -54,7 +54,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 		}
 
 		/// <summary>
-		/// The shop's default profile in the Designer's language, as the setup gives a new shop one (installdb.tail.sql):
+		/// The shop's default profile in the Designer's language, as the setup gives a new shop one (Database/StartData/StartData.sql):
 		/// the group's label is kept per profile and language.
 		/// </summary>
 		private void DefaultProfile()

@@ -13,6 +13,7 @@ using Quaretix.InShop.Designer.Modules;
 using Quaretix.InShop.Designer.SQLFS;
 using Quaretix.InShop.LayoutModule;
 using Quaretix.InShop.Misc.General;
+using Quaretix.InShop.Tests;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -90,6 +91,36 @@ namespace Quaretix.InShop.Designer.UrlReferences.Tests
 			string dir = Path.Combine(Path.GetTempPath(), "UrlReferencesTest_" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
 			return dir;
+		}
+
+		/// <summary>
+		/// The slider of the home page (the profile's home page settings open it) on a shop made by the setup's
+		/// installer: it finds its tag "Slider" with the texts of its slides among the start data and saves the slider
+		/// switched on.
+		/// </summary>
+		[Fact]
+		public void TheSliderOpensAndSavesOnAShopMadeByTheInstaller()
+		{
+			string connection = ShopInstall.Create("SliderInstalledShop_");
+			BusinessCore core = _Db.CreateCore(connection);
+			Quaretix.InShop.LayoutModule.LayoutModule layout = new Quaretix.InShop.LayoutModule.LayoutModule(core.DBEngineMod, core.LogModule, core.Cache, core);
+			core.ActiveProfile = layout.GetProfiles().Cast<Profile>().Single(p => p.IsDefault);
+			using (Form form = new Form())
+			{
+				Slider slider = new Slider { Dock = DockStyle.Fill };
+				form.Controls.Add(slider);
+				form.Show();
+				slider.LoadSettings(Infrastructure(core), layout);
+				CheckBox enabled = Field<CheckBox>(slider, "chbSliderEnabled");
+				enabled.Checked = true;
+				enabled.DataBindings["Checked"].WriteValue();
+				slider.SaveSlider();
+			}
+
+			BusinessCore reloaded = _Db.CreateCore(connection);
+			layout = new Quaretix.InShop.LayoutModule.LayoutModule(reloaded.DBEngineMod, reloaded.LogModule, reloaded.Cache, reloaded);
+			reloaded.ActiveProfile = layout.GetProfiles().Cast<Profile>().Single(p => p.IsDefault);
+			Assert.Equal(true, layout.GetTagGroups("MainPageUI").Tags.FindTag("Slider").GetTagValue("Enabled"));
 		}
 
 		[Fact]

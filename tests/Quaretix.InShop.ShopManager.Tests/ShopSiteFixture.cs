@@ -54,7 +54,7 @@ namespace Quaretix.InShop.ShopManager.Tests
 			cs.IsDefault = true;
 			cs.Save();
 			core.ActiveLanguage = core.GetLanguage("CS");
-			// the shop's default profile in Czech, as the installer makes it (009 installdb.tail.sql)
+			// the shop's default profile in Czech, as the installer makes it (Database/StartData/StartData.sql)
 			DBEngine db = core.DBEngineMod;
 			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO ISObject (strTextID) VALUES ('DEFAULT')");
 			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO LAY_Profile (intIDISObject, strName, bitIsDefault) SELECT MAX(intIDISObject), N'Výchozí profil', 1 FROM ISObject");

@@ -26,7 +26,7 @@ namespace Quaretix.InShop.ShopSite.Tests
 
 		public ShopSiteFixture()
 		{
-			string connection = ShopTestDatabase.Create("ShopSiteWeb_", Path.Combine("Database", "Shop"), Path.Combine("Database", "ShopSite"));
+			string connection = ShopTestDatabase.Create("ShopSiteWeb_", Path.Combine("Database", "Shop"), Path.Combine("Database", "StartData"), Path.Combine("Database", "ShopSite"));
 			string root = Path.GetDirectoryName(typeof(ShopSiteFixture).Assembly.Location);
 			while (!Directory.Exists(Path.Combine(root, "ShopSite", "bin")))
 				root = Path.GetDirectoryName(root);
