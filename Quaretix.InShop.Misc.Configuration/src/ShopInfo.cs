@@ -120,11 +120,11 @@ namespace Quaretix.InShop.Misc.Configuration
 
     #region urls
     /// <summary>
-    /// Adresa stranky obchodu: "http(s)://domena" + path.
+    /// Adresa stranky obchodu: "http(s)://" + host (s portem) z WWW adresy + path.
     /// </summary>
     public string getUrl(string path)
     {
-      return (HTTPSIsEnabled ? "https://" : "http://") + _domain + path;
+      return (HTTPSIsEnabled ? "https://" : "http://") + getHost(_wwwServer) + path;
     }
 
     /// <summary>
@@ -136,10 +136,20 @@ namespace Quaretix.InShop.Misc.Configuration
     }
 
     /// <summary>
-    /// Domena (host, pripadne s portem) z WWW adresy: bez protokolu, cesty a mezer;
-    /// "http://www.obchod.cz/cz/" da "www.obchod.cz". Prazdna adresa da prazdny retezec.
+    /// Domena (host) z WWW adresy: bez protokolu, portu, cesty a mezer;
+    /// "http://www.obchod.cz:8080/cz/" da "www.obchod.cz". Prazdna adresa da prazdny retezec.
     /// </summary>
     public static string getDomain(string address)
+    {
+      string host = getHost(address);
+      int port = host.IndexOf(':');
+      return port >= 0 ? host.Substring(0, port) : host;
+    }
+
+    /// <summary>
+    /// Host s pripadnym portem z WWW adresy ("http://127.0.0.1:8110/cz/" da "127.0.0.1:8110").
+    /// </summary>
+    private static string getHost(string address)
     {
       if (string.IsNullOrEmpty(address)) return string.Empty;
       string domain = address.Trim();

@@ -62,6 +62,18 @@ namespace Quaretix.InShop.Misc.Configuration.Tests
             Assert.Equal(string.Empty, optional.ReadValue("Shop.Application", "DefaultCurrency"));
         }
 
+        /// <summary>
+        /// The shop's domain (the home page looks it up in the DNS) is the host of an address with a port; the shop's
+        /// web services stay on that port.
+        /// </summary>
+        [Fact]
+        public void DomainOfAnAddressWithAPortIsItsHostAndTheServicesKeepThePort()
+        {
+            ShopInfo shop = new ShopInfo(0, "http://127.0.0.1:8110", string.Empty, string.Empty, string.Empty, "user", "pwd");
+            Assert.Equal("127.0.0.1", ShopInfo.getDomain(shop.WWWServer));
+            Assert.Equal("http://127.0.0.1:8110/inshop/webservices/DashBoardServices.asmx", shop.getWebServiceUrl("DashBoardServices.asmx"));
+        }
+
         [Fact]
         public void ShopInfoBuildsServiceUrlsFromDomainAndWarehousesCompareByDatabase()
         {
