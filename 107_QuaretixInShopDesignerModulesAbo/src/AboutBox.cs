@@ -55,6 +55,7 @@ namespace Quaretix.InShop.Designer.Modules.AboutBox
     private const int AGENT_MANAGER_STATS_ID = 11006;
     private const int OSSET_ID = 2000;
     private const int OSSET_NAST_ID = 10002;
+    private const int OSSET_ORDERS_ID = 600000300;
     private const int AGENT_ES_MODULE_ID = 100501;
 
 
@@ -407,6 +408,22 @@ namespace Quaretix.InShop.Designer.Modules.AboutBox
                         OSSET_ID,                     // parent item id
                         900,                    // position in parent item
                         InstanceInfo.Infrastructure.LanguageManager.GetString(2230),  // Globalni nastaveni
+                        tooltip,                      // tree item's tooltip 
+                        keywords,                           // tree item's keywords
+                        Properties.Resources.globalni_nastaveni_strom
+                        ));
+
+        // nastaveni objednavek (cislovani, rezervace, SMS, darky)
+        key = "AboutBox.AgendTreeItem.OrderSettings";
+        tooltip = InstanceInfo.Infrastructure.LanguageManager.GetString(key + ".ToolTip");
+        keywords = this.getKeywords(key);
+
+        treeItems.Items.Add(new TreeItemInfo(
+                        InstanceInfo.ModuleInstance.ModuleUniqueID,   // module's unique id
+                        OSSET_ORDERS_ID,                   // tree item id
+                        OSSET_ID,                     // parent item id
+                        910,                    // position in parent item
+                        InstanceInfo.Infrastructure.LanguageManager.GetString(2231),  // Nastaveni objednavek
                         tooltip,                      // tree item's tooltip 
                         keywords,                           // tree item's keywords
                         Properties.Resources.globalni_nastaveni_strom
