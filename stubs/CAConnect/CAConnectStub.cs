@@ -1,7 +1,8 @@
 // Stand-in for the shop's CAConnect web service (not among the parts): a plain HTTP listener on
 // 127.0.0.1 that answers /inshop/caconnect/service.asmx and /inshop/webservices/caconnect/service.asmx the way the ASMX service answers, namespace
 // Quaretix.InShop.CAConnect:
-//  - HTTP POST .../GetMainDomain: the main domains given to it at start (string[]);
+//  - HTTP POST .../GetMainDomain: the main domains given to it at start (string[]), their host names (a port only
+//    tells where this stand-in's shop is reached, as the Designer's ShopInfo.getDomain takes the host);
 //  - SOAP GetAliases(userName, password): the shop's aliases, "http://<domain>" for each main domain, status OK;
 //  - SOAP GetSettingDomain / GetDomainRedirection(userName, password, domain): the start settings and redirections
 //    of the domains it was sent (all domains for an empty domain);
@@ -104,7 +105,7 @@ namespace Stubs.CAConnect
 			{
 				StringBuilder xml = new StringBuilder("<?xml version=\"1.0\" encoding=\"utf-8\"?>\r\n<ArrayOfString xmlns:xsi=\"http://www.w3.org/2001/XMLSchema-instance\" xmlns:xsd=\"http://www.w3.org/2001/XMLSchema\" xmlns=\"Quaretix.InShop.CAConnect\">");
 				foreach (string domain in domains)
-					xml.Append("\r\n  <string>").Append(SecurityElement.Escape(domain)).Append("</string>");
+					xml.Append("\r\n  <string>").Append(SecurityElement.Escape(domain.Split(':')[0])).Append("</string>");
 				xml.Append("\r\n</ArrayOfString>");
 				answer = xml.ToString();
 			}

@@ -14,11 +14,11 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 {
 	/// <summary>
 	/// The Designer after login (MarketingDesigner) with the shop's default profile in Czech as the active profile, as
-	/// the setup gives a new shop one (Database/StartData/StartData.sql) and frmMain makes it active, with its default skin, and the
-	/// shop's services on one port of 127.0.0.1: the CAConnect stand-in (main domain 127.0.0.1:port, so the shop's one
-	/// alias is http://127.0.0.1:port) and the shop web services stand-in (exchange, dashboard), both with the exchange
-	/// account of the warehouse's connection. The domain checker (113) lies beside the tests, on PATH as the module needs
-	/// it.
+	/// the setup gives a new shop one (Database/StartData/StartData.sql) and frmMain makes it active, with its default
+	/// skin, and the shop's services on one port of 127.0.0.1: the CAConnect stand-in (domain 127.0.0.1:port: the
+	/// shop's one alias is http://127.0.0.1:port, its main domain 127.0.0.1) and the shop web services stand-in
+	/// (exchange, dashboard), both with the exchange account of the warehouse's connection. The domain checker (113)
+	/// lies beside the tests, on PATH as the module needs it.
 	/// </summary>
 	public class LayoutDesigner : MarketingDesigner, IDisposable
 	{
