@@ -73,9 +73,9 @@ INSERT INTO ISObject (strTextID, strExternalID, strUniqueID) VALUES (N'SMS sende
 GO
 INSERT INTO TextGroup (intIDISObject, strName) SELECT MAX(intIDISObject), N'SMSSender_InfoMail' FROM ISObject
 GO
-INSERT INTO ISObject (strTextID, strExternalID, strUniqueID) VALUES ('MailSetting', 'MailSetting', 'E3B725FC-3476-4C6D-B6AB-17559C01321C')
+INSERT INTO ISObject (strTextID, strExternalID, strUniqueID) VALUES ('OrderStateMails', 'OrderStateMails', 'E3B725FC-3476-4C6D-B6AB-17559C01321C')
 GO
-INSERT INTO TagGroups (intIDISObject, strName, strDescription) SELECT MAX(intIDISObject), N'MailSetting', N'E-maily obchodu' FROM ISObject
+INSERT INTO TagGroups (intIDISObject, strName, strDescription) SELECT MAX(intIDISObject), N'OrderStateMails', N'E-maily o stavu objednávky' FROM ISObject
 GO
 INSERT INTO Tag (intIDTagGroups, strName, strDescription) SELECT MAX(intIDTagGroups), N'MailChangeOrderStateToCustomer', N'E-mail zákazníkovi při změně stavu objednávky' FROM TagGroups
 GO

@@ -1,16 +1,16 @@
--- The start data of a new shop database, run after the schema Database/Shop/*.sql: Czech (TextID and ExternalID CS)
--- with the crown as the default language, the Czech Republic (ExternalID CZ) as the shop's country (price settings,
--- subsection BASIC, key DEFAULTCOUNTRY), the default profile in Czech, and the template set "default" (the shop
--- site's layout/templates/default) with its page templates and the graphic scheme "default" in the default skin of
--- the profile. The layout tags and text groups the Designer's modules look up by name and do not create themselves
--- stand with the schema (LAY_ModuleSettings.sql, LAY_ShopProfile.sql, SET_Settings.sql, SHOPMOD_*.sql). The Designer's
--- setup runs it within UpgradeDB/installdb.sql (009 builds it in), the shop site's creation (ShopSite/create-shop.csx)
--- after the schema.
-INSERT INTO ISObject (strTextID) VALUES ('CZK')
+-- The start data of a new shop database, run after the schema Database/Shop/*.sql: Czech (TextID, ExternalID and
+-- UniqueID CS) with the crown (CZK) as the default language, the Czech Republic (ExternalID CZ) as the shop's country
+-- (price settings, subsection BASIC, key DEFAULTCOUNTRY), the default profile in Czech, and the template set "default"
+-- (the shop site's layout/templates/default) with its page templates and the graphic scheme "default" in the default
+-- skin of the profile. The layout tags and text groups the Designer's modules look up by name and do not create
+-- themselves stand with the schema (LAY_ModuleSettings.sql, LAY_ShopProfile.sql, SET_Settings.sql, SHOPMOD_*.sql).
+-- The Designer's setup runs it within UpgradeDB/installdb.sql (009 builds it in), the shop site's creation
+-- (ShopSite/create-shop.csx) after the schema.
+INSERT INTO ISObject (strTextID, strExternalID, strUniqueID) VALUES ('CZK', 'CZK', 'CZK')
 GO
-INSERT INTO Currency (intIDISObject, strCode, strSymbol, bitIsRoot) SELECT MAX(intIDISObject), N'CZK', N'Kč', 1 FROM ISObject
+INSERT INTO Currency (intIDISObject, strCode, strSymbol, strName, bitIsRoot, decRootCurrencyExchangeRate) SELECT MAX(intIDISObject), N'CZK', N'Kč', N'Koruna česká', 1, 1 FROM ISObject
 GO
-INSERT INTO ISObject (strTextID, strExternalID) VALUES ('CS', 'CS')
+INSERT INTO ISObject (strTextID, strExternalID, strUniqueID) VALUES ('CS', 'CS', 'CS')
 GO
 INSERT INTO [Language] (intIDISObject, strName, intIDCurrency, bitIsDefault) SELECT MAX(I.intIDISObject), N'Čeština', MAX(C.intIDCurrency), 1 FROM ISObject I, Currency C
 GO

@@ -61,7 +61,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			TreeView tree = Tree(ShownPanel());
 			Assert.Equal(new[] { "Marketing", "Settings", "" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text.Trim()).ToArray());
 			Assert.Equal(new[] { "Statistics" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
-			Assert.Equal(new[] { "Global settings" }, tree.Nodes[1].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+			Assert.Equal(new[] { "Global settings", "Order settings" }, tree.Nodes[1].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
 		}
 
 		[Fact]
