@@ -590,7 +590,9 @@ namespace PreviewModule
                 string targetDirUserApplicationData = Path.Combine(Application.LocalUserAppDataPath, "LocalPreview");
                 CopyDirectory(sourceDir, targetDirUserApplicationData);
 
-                string configPath = Path.Combine(directory.Remove(directory.LastIndexOf(Path.DirectorySeparatorChar)), "config") + Path.DirectorySeparatorChar;
+                // The application root's Config folder (with the Designer's config.xml; "config" names it where names
+                // ignore case).
+                string configPath = Path.Combine(directory.Remove(directory.LastIndexOf(Path.DirectorySeparatorChar)), "Config") + Path.DirectorySeparatorChar;
                
                 string localConfigPath = Path.Combine(targetDirUserApplicationData, Path.Combine("inshop", Path.Combine("Bin", "Config"))) + Path.DirectorySeparatorChar;
                 if (!Directory.Exists(localConfigPath)) Directory.CreateDirectory(localConfigPath);

@@ -80,7 +80,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			string scripts = Path.Combine(Path.Combine(Path.Combine(application, "LocalPreview"), "inshop"), "Scripts");
 			Directory.CreateDirectory(scripts);
 			File.WriteAllText(Path.Combine(scripts, "Shop.aspx"), "<%@ Page Language=\"C#\" %>shop");
-			string config = Path.Combine(application, "config");
+			string config = Path.Combine(application, "Config");
 			Directory.CreateDirectory(config);
 			foreach (string name in new[] { "businesscollections_cfg.xml", "businessobject_cfg.xml", "constraint_cfg.xml", "sqlquery_cfg.xml" })
 				File.Copy(Path.Combine(Path.Combine(DesignerFixture.Bin, "BusinessConfig"), name), Path.Combine(config, name), true);
