@@ -17,7 +17,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Tests
 	{
 		protected override string CreateShopDatabase()
 		{
-			return ShopInstall.Create("DesignerInstalledShop_");
+			return InstalledShop.Create("DesignerInstalledShop_");
 		}
 
 		protected override void LoggedIn()

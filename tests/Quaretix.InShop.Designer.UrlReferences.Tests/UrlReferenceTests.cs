@@ -101,7 +101,7 @@ namespace Quaretix.InShop.Designer.UrlReferences.Tests
 		[Fact]
 		public void TheSliderOpensAndSavesOnAShopMadeByTheInstaller()
 		{
-			string connection = ShopInstall.Create("SliderInstalledShop_");
+			string connection = InstalledShop.Create("SliderInstalledShop_");
 			BusinessCore core = _Db.CreateCore(connection);
 			Quaretix.InShop.LayoutModule.LayoutModule layout = new Quaretix.InShop.LayoutModule.LayoutModule(core.DBEngineMod, core.LogModule, core.Cache, core);
 			core.ActiveProfile = layout.GetProfiles().Cast<Profile>().Single(p => p.IsDefault);
