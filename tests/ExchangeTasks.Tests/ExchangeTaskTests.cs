@@ -279,6 +279,8 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 			ScheduledTaskRun run = service.LastRun(service.MoneySxTaskID);
 			string[] numbers = service.CatalogueNumbers();
 			Assert.True(numbers.Contains("STL-01") && numbers.Contains("ZID-01"), run.TaskResult + " " + run.Phase + ": " + run.LastErrorDesc + "\n" + service.ServiceLog());
+			// the article's name where the product keeps it
+			Assert.Equal("Stůl", service.Core.GetProduct("STL-01").Name);
 			Assert.Contains("jana@example.cz", service.Usernames());
 		}
 
@@ -288,6 +290,8 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 			ScheduledTaskRun run = service.LastRun(service.UniversalXMLTaskID);
 			string[] numbers = service.CatalogueNumbers();
 			Assert.True(numbers.Contains("KRE-01") && numbers.Contains("LAV-01"), run.TaskResult + " " + run.Phase + ": " + run.LastErrorDesc + "\n" + service.ServiceLog());
+			// the goods' name where the product keeps it
+			Assert.Equal("Křeslo", service.Core.GetProduct("KRE-01").Name);
 		}
 	}
 }

@@ -1,13 +1,14 @@
 <?xml version="1.0" encoding="utf-8"?>
 <!-- The goods file fetched by the universal XML connector (Zbozi.xml: /products/product with code and name) as the
-     shop's catalogue: a product base by its catalogue number and a product per item, its shop ID kept against the
-     code. -->
+     shop's catalogue: a product base by its catalogue number, its name and a product per item, its shop ID kept
+     against the code. -->
 <xsl:stylesheet version="1.0" xmlns:xsl="http://www.w3.org/1999/XSL/Transform" xmlns:x="xslExtension" exclude-result-prefixes="x">
   <xsl:template match="/">
     <CATALOGUE>
       <xsl:for-each select="/products/product">
         <PRODUCTBASE CatalogueNumber="{@code}"/>
-        <PRODUCT UniqueID="{x:TranslateExternalID(@code)}" CatalogueNumber="{@code}" Name="{@name}"/>
+        <PRODUCTTEXTS CatalogueNumber="{@code}" Name="{@name}"/>
+        <PRODUCT UniqueID="{x:TranslateExternalID(@code)}" CatalogueNumber="{@code}"/>
       </xsl:for-each>
     </CATALOGUE>
   </xsl:template>
