@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Codebooks;
@@ -18,6 +19,9 @@ namespace Quaretix.InShop.Designer.Modules.Orders
         {
             HelpTopic = @"objednavky\objednavky.htm";
             SupportsPaging = true;
+            // The columns: the order's values by their properties, its state, customer and delivery address as
+            // CellValueNeeded fills them.
+            DataGrid.VisibleColumns = "OrderNumber;CreatedOn;State;Customer;DeliveryAddress;OrderedItemsPriceWithVat".Split(';');
         }
 
         /// <summary>
@@ -30,8 +34,29 @@ namespace Quaretix.InShop.Designer.Modules.Orders
             ReadOnly = !Infrastructure.IsAccessGranted("MANAGER.ORDERS.CHANGE");
             base.PrepareGUI();
             HeaderText = Infrastructure.LanguageManager.GetString(1303);
+            DataGrid.ColumnHeaders = new int[] { 1304, 1305, 1308, 1309, 1310, 1314 }.Select(id => Infrastructure.LanguageManager.GetString(id)).ToArray();
             if (Account != null)
                 HeaderSubtitle = Account.Username;
+        }
+
+        protected override void CellValueNeeded(object sender, DataGridViewCellValueEventArgs e)
+        {
+            Order order = GetItemFromCollection(e.RowIndex) as Order;
+            string column = DataGrid.GridDefinition.Columns[e.ColumnIndex].Name;
+            if (order != null && column == "State")
+                e.Value = OrdersCodebookEdit.stateName(Infrastructure.BusinessCore.GetOrderStateMappings(), order.State);
+            else if (order != null && column == "Customer")
+            {
+                if (order.Account != null && order.Account.Subject != null && order.Account.Subject.ContactAddress != null)
+                    e.Value = order.Account.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.LastNameFirstName);
+            }
+            else if (order != null && column == "DeliveryAddress")
+            {
+                if (order.DeliveryAddress != null)
+                    e.Value = order.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.CompleteHorizontal);
+            }
+            else
+                base.CellValueNeeded(sender, e);
         }
 
         public override void PrepareData()

@@ -435,9 +435,9 @@ namespace Quaretix.InShop.Designer.Modules.Orders
     }
 
     /// <summary>
-    /// The state's name: a custom state of the shop by its mapping, a built-in one by its text.
+    /// The state's name: a custom state of the shop by its mapping, a built-in one by its text (also the order list's).
     /// </summary>
-    private string stateName(object item)
+    internal static string stateName(OrderStateMappings stateMappings, object item)
     {
       if (!(item is short))
         return string.Empty;
@@ -460,7 +460,7 @@ namespace Quaretix.InShop.Designer.Modules.Orders
 
     private void cbStatus_DrawItem(object sender, DrawItemEventArgs e)
     {
-      drawComboItem(cbStatus, e, e.Index >= 0 ? stateName(cbStatus.Items[e.Index]) : string.Empty);
+      drawComboItem(cbStatus, e, e.Index >= 0 ? stateName(stateMappings, cbStatus.Items[e.Index]) : string.Empty);
     }
 
     private void cbStatus_SelectedIndexChanged(object sender, EventArgs e)

@@ -140,6 +140,9 @@ namespace Quaretix.InShop.Designer.Modules.Orders.Tests
 			// the list shows the order's period and the order is selected
 			Assert.True(orders.FilterToolbarControl.IsDateFilterActive);
 			Assert.Equal(order.IDOrder, ((Order)orders.GetItemFromCollection(orders.DataGrid.SelectedRows[0].Index)).IDOrder);
+			// in the list's columns: number, creation, state, customer, delivery address, price of the products with VAT
+			Assert.Equal(new[] { order.OrderNumber, order.CreatedOn.ToString(), "AcceptedByDealer", "Kupec", "Eva Nová, Polní, 77900 Olomouc", "484" },
+				orders.DataGrid.SelectedRows[0].Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.FormattedValue)));
 
 			MasterEditForm editor = OpenedEditor(() => orders.EditItem());
 			OrdersCodebookEdit edit = (OrdersCodebookEdit)editor.ClientUserControl;
