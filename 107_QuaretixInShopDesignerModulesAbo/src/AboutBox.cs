@@ -56,6 +56,7 @@ namespace Quaretix.InShop.Designer.Modules.AboutBox
     private const int OSSET_ID = 2000;
     private const int OSSET_NAST_ID = 10002;
     private const int OSSET_ORDERS_ID = 600000300;
+    private const int OSSET_EXCHANGE_ID = 990;
     private const int AGENT_ES_MODULE_ID = 100501;
 
 
@@ -427,6 +428,23 @@ namespace Quaretix.InShop.Designer.Modules.AboutBox
                         tooltip,                      // tree item's tooltip 
                         keywords,                           // tree item's keywords
                         Properties.Resources.globalni_nastaveni_strom
+                        ));
+
+        // root item ID=990 datova vymena (komunikace se serverem, nastaveni datove vymeny); on top level, because
+        // the tree places the items of parent 990 before those of Settings (2000)
+        key = "AboutBox.AgendTreeItem.DataExchange";
+        tooltip = InstanceInfo.Infrastructure.LanguageManager.GetString(key + ".ToolTip");
+        keywords = this.getKeywords(key);
+
+        treeItems.Items.Add(new TreeItemInfo(
+                        InstanceInfo.ModuleInstance.ModuleUniqueID,   // module's unique id
+                        OSSET_EXCHANGE_ID,                   // tree item id
+                        -1,                     // parent item id (item will be on top level)
+                        990,                    // position in parent item
+                        InstanceInfo.Infrastructure.LanguageManager.GetString(1175),  // Datova vymena
+                        tooltip,                      // tree item's tooltip 
+                        keywords,                           // tree item's keywords
+                        Properties.Resources.nastaveni_strom
                         ));
       }
 

@@ -59,7 +59,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			Assert.Contains(designer.Manager.MenuItems.Items, m => m.ModuleID == AboutBoxId && m.ToolStripItem.Text == "About...");
 
 			TreeView tree = Tree(ShownPanel());
-			Assert.Equal(new[] { "Marketing", "Settings", "Accounting systems" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text.Trim()).ToArray());
+			Assert.Equal(new[] { "Marketing", "Settings", "Accounting systems", "Data exchange" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text.Trim()).ToArray());
 			Assert.Equal(new[] { "Statistics" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
 			Assert.Equal(new[] { "Global settings", "Order settings" }, tree.Nodes[1].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
 		}
