@@ -906,7 +906,20 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
             if (import && afterImportSendToServer)
             {
                 Debug("clientControl_OnCompletedESAction: calling UpdateDataToServer()");
-                UpdateDataToServer();
+                try
+                {
+                    UpdateDataToServer();
+                }
+                catch (Exception ex)
+                {
+                    // The upload did not start, so no upload handler ends the run: its failure is
+                    // the run's result.
+                    args.Result = EnumFinishState.FSTAT_ErrorLocal;
+                    args.Phase = _runningPhase;
+                    args.Error = ex;
+                    if (ExchangeCompleted != null)
+                        ExchangeCompleted(args);
+                }
             }
             else
             {

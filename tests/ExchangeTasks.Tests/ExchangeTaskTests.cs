@@ -113,18 +113,24 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 
 	/// <summary>
 	/// The settings of the Pohoda connector saved as the Pohoda module saves them (a copy of the Pohoda stand-in with its
-	/// accounting unit), two Pohoda exchange tasks due now (the first without agendas), a Money S4/S5 one, whose
-	/// connector has no settings here, and a backup task due after them.
+	/// accounting unit), three Pohoda exchange tasks due now (the first without agendas, the last an import of orders whose
+	/// upload finds no configuration of the orders in the service's ExchangeClient/), a Money S4/S5 one, whose connector
+	/// has no settings here, and a backup task due after them.
 	/// </summary>
 	public class ScheduledPohodaExchange : ScheduledExchange
 	{
-		public readonly int NoAgendaTaskID, ImportTaskID, NoMoneySxSettingsTaskID, BackupTaskID;
+		public readonly int NoAgendaTaskID, ImportTaskID, NoUploadConfigTaskID, NoMoneySxSettingsTaskID, BackupTaskID;
+		private readonly string ordersUploadConfig;
 
 		public ScheduledPohodaExchange()
 		{
 			SavePohodaSettings();
 			NoAgendaTaskID = NewTask("Pohoda without agendas", "PohodaExchange", string.Empty, -2);
 			ImportTaskID = NewTask("Pohoda import", "PohodaExchange", "CATALOGUE_CUSTOMERS", -1);
+			ordersUploadConfig = Path.Combine(Root, "ExchangeClient", "orders_cfg.xml");
+			File.Copy(ordersUploadConfig, ordersUploadConfig + ".away", true);
+			File.Delete(ordersUploadConfig);
+			NoUploadConfigTaskID = NewTask("Pohoda import of orders", "PohodaExchange", "ORDERS", -1);
 			NoMoneySxSettingsTaskID = NewTask("Money S4/S5 without settings", "MoneySxExchange", "CATALOGUE_CUSTOMERS", -1);
 			Directory.CreateDirectory(Path.Combine(Data, "backups"));
 			ScheduledTask backup = NewTaskDueIn(Core, "backup after the import", "BackupTask", 0);
@@ -132,6 +138,13 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 			backup.Save();
 			BackupTaskID = backup.IDScheduledTask;
 			Start(Connection);
+		}
+
+		public override void Dispose()
+		{
+			base.Dispose();
+			File.Copy(ordersUploadConfig + ".away", ordersUploadConfig, true);
+			File.Delete(ordersUploadConfig + ".away");
 		}
 
 		/// <summary>
@@ -244,6 +257,15 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 			ScheduledTaskRun run = service.LastRun(service.BackupTaskID);
 			Assert.Equal(TaskRunResultEnum.SUCCESS, run.TaskResult);
 			Assert.True(File.Exists(run.Phase), run.Phase);
+		}
+
+		[Fact]
+		public void PohodaImportWhoseUploadFailsToStartEndsWithThatFailure()
+		{
+			ScheduledTaskRun run = service.LastRun(service.NoUploadConfigTaskID);
+			Assert.Equal(TaskRunResultEnum.FAILED, run.TaskResult);
+			Assert.Contains("orders_cfg.xml", run.LastErrorDesc);
+			Assert.Equal(TaskRunResultEnum.SUCCESS, service.LastRun(service.BackupTaskID).TaskResult);
 		}
 
 		[Fact]
