@@ -696,7 +696,20 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
             // when that upload finishes, so subscribers see one completion for the whole chain.
             if (import && afterImportSendToServer)
             {
-                UpdateDataToServer();
+                try
+                {
+                    UpdateDataToServer();
+                }
+                catch (Exception exc)
+                {
+                    // The upload did not start, so no upload handler ends the run: its failure is
+                    // the run's result.
+                    args.Result = EnumFinishState.COMMAND_FAILURE;
+                    args.Phase = _runningPhase;
+                    args.Error = exc;
+                    if (ExchangeCompleted != null)
+                        ExchangeCompleted(args);
+                }
             }
             else
             {

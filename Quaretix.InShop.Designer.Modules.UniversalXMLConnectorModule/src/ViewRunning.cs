@@ -546,7 +546,19 @@ namespace Quaretix.InShop.Designer.Modules.UniversalXMLConnectorModule
 
             if (import && afterImportSendToServer)
             {
-                RunServerExchange(true);
+                try
+                {
+                    RunServerExchange(true);
+                }
+                catch (Exception ex)
+                {
+                    // The upload did not start, so no upload handler ends the run: its failure is the run's result.
+                    args.Result = EnumFinishState.FSTAT_ErrorLocal;
+                    args.Phase = _runningPhase;
+                    args.Error = ex;
+                    if (ExchangeCompleted != null)
+                        ExchangeCompleted(args);
+                }
             }
             else
             {
