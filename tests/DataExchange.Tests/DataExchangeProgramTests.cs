@@ -1,7 +1,12 @@
+using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
+using Quaretix.InShop.Designer.Languages;
 using Quaretix.InShop.Tests;
 using Xunit;
 
@@ -144,6 +149,46 @@ namespace Quaretix.InShop.DataExchange.Tests
 				string batch = program.WriteBatch("pause.osf", "Pause =4;Pauza;1;");
 				Assert.Equal(4, program.Run(batch, "username=admin", "password=" + ExchangeProgram.AdminPassword, "storeroom=0"));
 			}
+		}
+
+		[Fact]
+		public void EveryNumberedTextTheProgramAsksForIsInItsCzechPack()
+		{
+			// the numbers DataExchange.exe passes to LanguageManager.GetString(int) (literals and StringId/LangID alike): the constant loaded just before the call
+			string root = Path.Combine(ExchangeProgram.RepositoryRoot(), "045_QuaretixInShopDataExchange", "bin");
+			Assembly program = Assembly.LoadFrom(Path.Combine(root, "Debug", "DataExchange.exe"));
+			Dictionary<short, OpCode> opCodes = typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static).Select(f => (OpCode)f.GetValue(null)).ToDictionary(o => o.Value);
+			SortedSet<int> numbers = new SortedSet<int>();
+			foreach (Type type in program.GetTypes())
+				foreach (MethodBase method in type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly).Cast<MethodBase>()
+					.Concat(type.GetConstructors(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static)))
+				{
+					byte[] il = method.GetMethodBody()?.GetILAsByteArray() ?? new byte[0];
+					int? constant = null;
+					for (int i = 0; i < il.Length; )
+					{
+						OpCode op = opCodes[il[i] == 0xFE ? unchecked((short)(0xFE00 | il[i + 1])) : il[i]];
+						i += op.Size;
+						int operand = op.OperandType == OperandType.InlineNone ? 0 : op.OperandType == OperandType.ShortInlineBrTarget || op.OperandType == OperandType.ShortInlineI || op.OperandType == OperandType.ShortInlineVar ? 1
+							: op.OperandType == OperandType.InlineVar ? 2 : op.OperandType == OperandType.InlineI8 || op.OperandType == OperandType.InlineR ? 8 : op.OperandType == OperandType.InlineSwitch ? 4 + 4 * BitConverter.ToInt32(il, i) : 4;
+						if ((op == OpCodes.Call || op == OpCodes.Callvirt) && constant.HasValue)
+						{
+							MethodBase called = program.ManifestModule.ResolveMethod(BitConverter.ToInt32(il, i), type.IsGenericType ? type.GetGenericArguments() : null, method.IsGenericMethod ? method.GetGenericArguments() : null);
+							if (called.DeclaringType == typeof(LanguageManager) && called.Name == "GetString" && called.GetParameters().Single().ParameterType == typeof(int))
+								numbers.Add(constant.Value);
+						}
+						constant = op == OpCodes.Ldc_I4 ? BitConverter.ToInt32(il, i) : op == OpCodes.Ldc_I4_S ? (sbyte)il[i] : op.Name.StartsWith("ldc.i4.") ? (op == OpCodes.Ldc_I4_M1 ? -1 : op.Name[7] - '0') : (int?)null;
+						i += operand;
+					}
+				}
+			Assert.Contains(3847, numbers);
+
+			// the Czech pack as the program selects it from its languages folder
+			LanguageManager languages = new LanguageManager();
+			languages.LanguageDirectory = Path.Combine(root, "languages");
+			languages.LoadLanguages();
+			Assert.True(languages.SelectLanguage("cs-CZ"));
+			Assert.Empty(numbers.Where(n => languages.GetString(n) == string.Empty));
 		}
 
 		[Fact]

@@ -60,7 +60,7 @@ namespace Quaretix.InShop.DataExchange.Tests
 			File.WriteAllText(Path.Combine(Root, "Config", "config.xml"), config);
 		}
 
-		private static string RepositoryRoot()
+		internal static string RepositoryRoot()
 		{
 			DirectoryInfo dir = new DirectoryInfo(Path.GetDirectoryName(typeof(ExchangeProgram).Assembly.Location));
 			while (!Directory.Exists(Path.Combine(dir.FullName, "045_QuaretixInShopDataExchange")))
