@@ -39,7 +39,7 @@ namespace PreviewModule
 
         private StringBuilder processOutput;
         /// <summary>
-        /// Copied from the program's config folder into the profile's inshop\Bin\Config on every
+        /// Copied from the program's config folder into the profile's inshop\bin\config on every
         /// start.
         /// </summary>
         private readonly string[] CONFIG_FILES = new string[] {
@@ -107,7 +107,7 @@ namespace PreviewModule
                     WaitWhileIsAlive(t5);
                     waitForm.IncreaseProgressBarValue(10);
 
-                    // Runs on the UI thread after all workers. It needs Shop.aspx, which only
+                    // Runs on the UI thread after all workers. It needs shop.aspx, which only
                     // exists in the profile after the copy step.
                     RegisterAndStartShop();
 
@@ -221,21 +221,21 @@ namespace PreviewModule
                 }
 
                 StringBuilder sb;
-                string registratorPath = Path.Combine(Application.LocalUserAppDataPath, Path.Combine("LocalPreview", Path.Combine("inshop", "Scripts")));
+                string registratorPath = Path.Combine(Application.LocalUserAppDataPath, Path.Combine("LocalPreview", Path.Combine("inshop", "scripts")));
 
-                // Registration needs Shop.aspx in the profile's Scripts folder, which the copy
+                // Registration needs shop.aspx in the profile's scripts folder, which the copy
                 // step provides.
-                if (File.Exists(Path.Combine(registratorPath, "Shop.aspx"))
+                if (File.Exists(Path.Combine(registratorPath, "shop.aspx"))
                     && !string.IsNullOrEmpty(cassiniServer)
                     && File.Exists(cassiniServer))
                 {
                     sb = new StringBuilder();
-                    // Gives e.g. ` /register "<profile>\LocalPreview\inshop\Scripts" ce760cb0-...
-                    // Shop.aspx`. The GUID here must match the AppID used in OpenWebInCassini.
+                    // Gives e.g. ` /register "<profile>\LocalPreview\inshop\scripts" ce760cb0-...
+                    // shop.aspx`. The GUID here must match the AppID used in OpenWebInCassini.
                     sb.Append(" /register");
                     sb.Append(" \"" + registratorPath + "\" ");
                     sb.Append(APPLICATION_GUID);
-                    sb.Append(" " + "Shop.aspx");
+                    sb.Append(" " + "shop.aspx");
 
                     if (RegisterWebAplication(cassiniServer, sb))
                     {
@@ -446,7 +446,7 @@ namespace PreviewModule
                 configDir = Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.Config, "Config");
                 string configPath = Path.Combine(configDir, "config.xml");
 
-                path = Path.Combine(Application.LocalUserAppDataPath, Path.Combine("LocalPreview", Path.Combine("inshop", Path.Combine("Layout", "Pages")))) + Path.DirectorySeparatorChar;
+                path = Path.Combine(Application.LocalUserAppDataPath, Path.Combine("LocalPreview", Path.Combine("inshop", Path.Combine("layout", "pages")))) + Path.DirectorySeparatorChar;
 
                 MainExchanger main = new MainExchanger(configPath,
                     InstanceInfo.Infrastructure.WarehouseIndex.ToString(),
@@ -504,7 +504,7 @@ namespace PreviewModule
 
         /// <summary>
         /// Fills the embedded config template with values from the running instance and writes it
-        /// into the profile's inshop\Bin\Config. Three keys are set: the SQL connection string, the
+        /// into the profile's inshop\bin\config. Three keys are set: the SQL connection string, the
         /// cache directory, and the shop name, which is taken from WWWAddress in section
         /// "Shop.Connection.&lt;warehouse index&gt;".
         /// </summary>
@@ -565,7 +565,7 @@ namespace PreviewModule
                 }
 
                 string localConfigDir = Path.Combine(Application.LocalUserAppDataPath, "LocalPreview");
-                string localConfigXmlPath = Path.Combine(localConfigDir, Path.Combine("inshop", Path.Combine("Bin", "Config"))) + Path.DirectorySeparatorChar;
+                string localConfigXmlPath = Path.Combine(localConfigDir, Path.Combine("inshop", Path.Combine("bin", "config"))) + Path.DirectorySeparatorChar;
                 if (File.Exists(localConfigXmlPath + "config.xml"))
                     File.Delete(localConfigXmlPath + "config.xml");
                 if (!Directory.Exists(localConfigXmlPath)) Directory.CreateDirectory(localConfigXmlPath);
@@ -594,7 +594,7 @@ namespace PreviewModule
                 // ignore case).
                 string configPath = Path.Combine(directory.Remove(directory.LastIndexOf(Path.DirectorySeparatorChar)), "Config") + Path.DirectorySeparatorChar;
                
-                string localConfigPath = Path.Combine(targetDirUserApplicationData, Path.Combine("inshop", Path.Combine("Bin", "Config"))) + Path.DirectorySeparatorChar;
+                string localConfigPath = Path.Combine(targetDirUserApplicationData, Path.Combine("inshop", Path.Combine("bin", "config"))) + Path.DirectorySeparatorChar;
                 if (!Directory.Exists(localConfigPath)) Directory.CreateDirectory(localConfigPath);
 
                 foreach (string name in CONFIG_FILES)

@@ -5,8 +5,10 @@
 //       is refused with "VerifyFolder", a missing default document with "VerifyDefaultDoc" (the preview reads these).
 //   UltiDevCassinWebServer2.exe /service
 //       the service: the explorer on http://localhost:7756/, whose GoToApplication.aspx?AppID=<AppID> starts the xsp4
-//       stand-in (Xsp4StandIn.exe beside this program) on the application's folder on a free port and redirects to
-//       the application's default document there. GET /Stop ends the service and its web servers.
+//       stand-in (Xsp4StandIn.exe beside this program) on a free port with the ASP.NET application the registered
+//       folder belongs to (the nearest folder upward holding web.config, else the folder itself, served as /<its name>)
+//       and redirects to the default document in the registered folder there. GET /Stop ends the service and its web
+//       servers.
 //   UltiDevCassinWebServer2.exe /stop
 //       asks the running service to stop.
 using System;
@@ -31,7 +33,8 @@ namespace Stubs.CassiniWebServer
 		private class Application
 		{
 			public string Folder;
-			public string DefaultDocument;
+			/// <summary>The address path of the default document in the registered folder.</summary>
+			public string Page;
 			public int Port;
 			public Process Server;
 		}
@@ -143,7 +146,7 @@ namespace Stubs.CassiniWebServer
 					return;
 				}
 				Application application = start(appId, registered[1], registered[2]);
-				answer(context, 302, "", "http://127.0.0.1:" + application.Port + "/" + application.DefaultDocument);
+				answer(context, 302, "", "http://127.0.0.1:" + application.Port + application.Page);
 			}
 			catch (Exception ex)
 			{
@@ -156,6 +159,10 @@ namespace Stubs.CassiniWebServer
 		/// </summary>
 		private static Application start(string appId, string folder, string defaultDocument)
 		{
+			string site = folder;
+			for (string up = folder; up != null; up = Path.GetDirectoryName(up))
+				if (File.Exists(Path.Combine(up, "web.config"))) { site = up; break; }
+			string vpath = "/" + Path.GetFileName(site);
 			lock (running)
 			{
 				Application application;
@@ -166,15 +173,15 @@ namespace Stubs.CassiniWebServer
 				}
 				if (application == null)
 				{
-					application = new Application { Folder = folder, DefaultDocument = defaultDocument, Port = freePort() };
-					ProcessStartInfo info = new ProcessStartInfo("mono", string.Format("\"{0}\" --port {1} --address 127.0.0.1 --root \"{2}\" --nonstop",
-						Path.Combine(ProgramFolder, "Xsp4StandIn.exe"), application.Port, folder));
+					application = new Application { Folder = folder, Port = freePort() };
+					ProcessStartInfo info = new ProcessStartInfo("mono", string.Format("\"{0}\" --port {1} --address 127.0.0.1 --applications \"{2}:{3}\" --nonstop",
+						Path.Combine(ProgramFolder, "Xsp4StandIn.exe"), application.Port, vpath, site));
 					info.UseShellExecute = false;
 					info.EnvironmentVariables["MONO_PATH"] = ProgramFolder;
 					application.Server = Process.Start(info);
 					running[appId] = application;
 				}
-				application.DefaultDocument = defaultDocument;
+				application.Page = vpath + folder.Substring(site.Length).Replace(Path.DirectorySeparatorChar, '/') + "/" + defaultDocument;
 				waitForPort(application);
 				return application;
 			}

@@ -1,15 +1,21 @@
+using System;
 using System.IO;
+using System.Linq;
+using System.Net;
 using System.Windows.Forms;
 using System.Xml;
+using Quaretix.InShop.DatabaseLayer;
+using Quaretix.InShop.Tests;
 using Stubs.ShopWebServices;
 using Xunit;
 
 namespace Quaretix.InShop.Designer.Modules.Tests
 {
 	/// <summary>
-	/// The local preview (011) from its tree item, started in its application folder as the Designer is: the local site
-	/// (LocalPreview beside the program's folder) copied into the user's data with the business configuration, and its
-	/// config.xml filled in with the Designer's database.
+	/// The local preview (011) from its tree item, started in the Designer's program folder as the Designer is: the local
+	/// site the build lays out beside it (LocalPreview, the shop site) copied into the user's data with the business
+	/// configuration, its config.xml filled in with the Designer's database, and the site registered with the local web
+	/// server (the stand-in's program picked when the preview asks for it), which serves the shop's page.
 	/// </summary>
 	[Collection("SetupModules")]
 	public class LocalPreviewTests
@@ -24,21 +30,49 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 		}
 
 		[Fact]
-		public void TheLocalSiteIsPreparedInTheUsersData()
+		public void TheLocalSiteIsPreparedInTheUsersDataAndServed()
 		{
-			string site = Open();
-			Assert.True(File.Exists(Path.Combine(Path.Combine(site, "Scripts"), "Shop.aspx")));
-			string bin = Path.Combine(Path.Combine(site, "Bin"), "Config");
+			// the Designer's database is the shop's: here one with what the site needs to start (as create-shop.csx makes it)
+			DBEngine designers = designer.Infrastructure.DbEngine;
+			string connection = ShopTestDatabase.Create("LocalPreviewTest_", Path.Combine("Database", "Shop"),
+				Path.Combine("Database", "StartData"), Path.Combine("Database", "ShopSite"));
+			designer.Infrastructure.DbEngine = new DBEngine(connection);
+			HttpStatusCode status = 0;
+			string site, address = null, page = null;
+			try
+			{
+				site = Open(() =>
+				{
+					// the address the preview opens; the stand-in sends it on to the site's page under the xsp4 stand-in
+					HttpWebRequest request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:7756/GoToApplication.aspx?AppID=ce760cb0-df34-11de-8a39-0800200c9a66");
+					request.Timeout = 120000;
+					using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+					using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+					{
+						status = response.StatusCode;
+						address = response.ResponseUri.AbsolutePath;
+						page = reader.ReadToEnd();
+					}
+				});
+			}
+			finally
+			{
+				designer.Infrastructure.DbEngine = designers;
+			}
+			Assert.Equal(HttpStatusCode.OK, status);
+			Assert.Equal("/inshop/scripts/shop.aspx", address);
+			Assert.Contains("<title>Obchod s fotoaparáty</title>", WebUtility.HtmlDecode(page));
+			Assert.True(File.Exists(Path.Combine(Path.Combine(site, "scripts"), "shop.aspx")));
+			string bin = Path.Combine(Path.Combine(site, "bin"), "config");
 			Assert.True(File.Exists(Path.Combine(bin, "sqlquery_cfg.xml")));
 			XmlDocument written = new XmlDocument();
 			written.Load(Path.Combine(bin, "config.xml"));
-			Assert.Equal(designer.Infrastructure.DbEngine.ConnectionString,
-				written.SelectSingleNode("//Section[@Name='Shop.DatabaseLayer']/Value[@Key='SqlConnectionString']").InnerText);
+			Assert.Equal(connection, written.SelectSingleNode("//Section[@Name='Shop.DatabaseLayer']/Value[@Key='SqlConnectionString']").InnerText);
 		}
 
 		/// <summary>
 		/// The shop's pages, downloaded through the exchange engine with the Designer's Config/config.xml from the shop's
-		/// exchange service into the local site's Layout/Pages.
+		/// exchange service into the local site's layout/pages.
 		/// </summary>
 		[Fact]
 		public void TheShopsPagesAreDownloadedThroughTheExchange()
@@ -60,7 +94,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 				infrastructure.DesignerPaths.Config = data;
 				try
 				{
-					string downloaded = Path.Combine(Path.Combine(Path.Combine(Open(), "Layout"), "Pages"), "PAGES.xml");
+					string downloaded = Path.Combine(Path.Combine(Path.Combine(Open(), "layout"), "pages"), "PAGES.xml");
 					Assert.Equal(pages, File.ReadAllText(downloaded));
 				}
 				finally
@@ -71,33 +105,52 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 		}
 
 		/// <summary>
-		/// Opens the preview from its tree item in the application folder, over a local site beside it; gives the site
-		/// copied into the user's data.
+		/// Opens the preview from its tree item in the Designer's program folder (084_QuaretixInShopDesigner/bin/Debug), over
+		/// the local site and business configuration the build lays out beside it, answering its question for the web
+		/// server with Yes and the stand-in's program (the one whose service the preview starts); runs whileRunning before
+		/// the web server is stopped; gives the site copied into the user's data.
 		/// </summary>
-		private string Open()
+		private string Open(Action whileRunning = null)
 		{
-			string application = Path.GetDirectoryName(DesignerFixture.Bin.TrimEnd(Path.DirectorySeparatorChar));
-			string scripts = Path.Combine(Path.Combine(Path.Combine(application, "LocalPreview"), "inshop"), "Scripts");
-			Directory.CreateDirectory(scripts);
-			File.WriteAllText(Path.Combine(scripts, "Shop.aspx"), "<%@ Page Language=\"C#\" %>shop");
-			string config = Path.Combine(application, "Config");
-			Directory.CreateDirectory(config);
-			foreach (string name in new[] { "businesscollections_cfg.xml", "businessobject_cfg.xml", "constraint_cfg.xml", "sqlquery_cfg.xml" })
-				File.Copy(Path.Combine(Path.Combine(DesignerFixture.Bin, "BusinessConfig"), name), Path.Combine(config, name), true);
+			string program = Path.GetFullPath(Path.Combine(DesignerFixture.Bin, "../../../../084_QuaretixInShopDesigner/bin/Debug"));
+			Directory.CreateDirectory(program);
 			string local = Path.Combine(Application.LocalUserAppDataPath, "LocalPreview");
 			if (Directory.Exists(local))
 				Directory.Delete(local, true);
 			string current = Directory.GetCurrentDirectory();
-			Directory.SetCurrentDirectory(DesignerFixture.Bin);
+			Directory.SetCurrentDirectory(program);
+			Form question = null, picker = null;
+			Timer timer = new Timer { Interval = 50 };
+			timer.Tick += (sender, e) =>
+			{
+				Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal && f != question);
+				if (form == null || picker != null)
+					return;
+				if (question == null)
+					ModulesFixture.Find<Button>(question = form, "yesButton").PerformClick();
+				else
+				{
+					picker = form;
+					// Mono's file dialog: the file name box and its Open button
+					ModulesFixture.Descendants(form).OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text =
+						Path.Combine(DesignerFixture.Bin, "UltiDevCassinWebServer2.exe");
+					ModulesFixture.Descendants(form).OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+				}
+			};
+			timer.Start();
 			try
 			{
-				ModulesFixture.ModalTexts(() => designer.ShowFromTree(Module, TreeItem));
+				designer.ShowFromTree(Module, TreeItem);
+				if (whileRunning != null)
+					whileRunning();
 			}
 			finally
 			{
+				timer.Dispose();
 				Directory.SetCurrentDirectory(current);
 				designer.Close(Module);
-				// the preview started the local web server's service (the stand-in of stubs/CassiniWebServer)
+				// the preview started the local web server's service (the stand-in of stubs/CassiniWebServer) on its port
+				// 7756; stopping it ends the site's web server too
 				try { new System.Net.WebClient().DownloadString("http://127.0.0.1:7756/Stop"); } catch (System.Net.WebException) { }
 			}
 			return Path.Combine(local, "inshop");
