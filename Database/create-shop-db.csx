@@ -19,7 +19,8 @@ if (string.IsNullOrEmpty(connection))
 	Environment.Exit(2);
 }
 // SCRIPT_FOLDER names another folder of scripts (e.g. ../../../stubs/MoneySxDatabase, the Money S4/S5 stand-in); the
-// shop's are the schema and then its start data (language, currency, country, default profile, skin)
+// shop's are the schema and then its start data (language, currency, country, default profile, skin, the visitors'
+// account Guest)
 string folder = Environment.GetEnvironmentVariable("SCRIPT_FOLDER");
 List<string> scripts = new List<string>();
 foreach (string scriptFolder in folder != null ? new string[] { folder } : new string[] { "../../../Database/Shop", "../../../Database/StartData" })

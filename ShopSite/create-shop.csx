@@ -1,7 +1,7 @@
 // Creates the shop database of the site when it is missing: the schema Database/Shop/*.sql, the shop's start data
 // (Database/StartData/StartData.sql: language, currency, country, default profile, skin with the template set
-// "default"), what the site needs to start (Database/ShopSite/StartData.sql: its texts, friendly URLs, the visitors'
-// account Guest) and a small catalogue through the business layer (the department Foto, its
+// "default", the visitors' account Guest), what the site adds (Database/ShopSite/StartData.sql: its texts, friendly
+// URLs) and a small catalogue through the business layer (the department Foto, its
 // categorization Fotoaparáty and category Kompakty with two cameras; the department Knihy, Odborné and Fotografie with
 // a book), whose friendly names the site generates at its start (StartData.sql asks for them). Run by ShopSite/start.sh from ShopSite/bin with Mono's C# shell:
 //   SHOP_CONNECTION='Data Source=127.0.0.1,1433;User ID=sa;Password=<any>;Initial Catalog=shop' csharp <references> ../create-shop.csx

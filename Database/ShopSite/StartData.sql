@@ -1,7 +1,6 @@
--- What the shop web site (ShopSite) needs in a shop database made from Database/Shop/*.sql and the start data
+-- What the shop web site (ShopSite) adds to a shop database made from Database/Shop/*.sql and the start data
 -- Database/StartData/StartData.sql (language, currency, country, default profile, the skin with the template set
--- "default" and its page templates) to start: the texts of its templates, its friendly URLs, and the visitors' account
--- Guest (password "guest", which the shop manager logs visitors in with; only its PBKDF2 hash is stored).
+-- "default" and its page templates, the visitors' account Guest): the texts of its templates and its friendly URLs.
 -- Run after them by ShopSite/create-shop.csx (and the site's tests).
 -- The texts of the templates (shop:GetText) in the default profile, in Czech.
 INSERT INTO ISObject (strTextID) VALUES ('ShopTitle')
@@ -24,6 +23,4 @@ GO
 -- The friendly names of the catalogue are to be generated (FRIENDLYURLGENERATE 1: the friendly-URL module's state
 -- GenerateFriendlyNames); the site generates them at its start.
 INSERT INTO SVR_Garbage (strKey, strValue) VALUES ('FRIENDLYURLGENERATE', '1')
-GO
-INSERT INTO Account (strUsername, strHashPassword, bitDisabled, bitIsAnonymous, intIDRole) VALUES (N'Guest', N'PBKDF2$10000$gG7avksTEgrE/Jl3Vj18jw==$fm+qbyLHvAiQGQsBAS3NneFLYh1lQNeUu5Efej3ViCI=', 0, 0, 1)
 GO

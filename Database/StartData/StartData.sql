@@ -1,9 +1,10 @@
 -- The start data of a new shop database, run after the schema Database/Shop/*.sql: Czech (TextID, ExternalID and
 -- UniqueID CS) with the crown (CZK) as the default language, the Czech Republic (ExternalID CZ) as the shop's country
--- (price settings, subsection BASIC, key DEFAULTCOUNTRY), the default profile in Czech, and the template set "default"
+-- (price settings, subsection BASIC, key DEFAULTCOUNTRY), the default profile in Czech, the template set "default"
 -- (the shop site's layout/templates/default) with its page templates and the graphic scheme "default" in the default
--- skin of the profile. The layout tags and text groups the Designer's modules look up by name and do not create
--- themselves stand with the schema (LAY_ModuleSettings.sql, LAY_ShopProfile.sql, SET_Settings.sql, SHOPMOD_*.sql).
+-- skin of the profile, and the visitors' account Guest, which the shop's pages log visitors in with. The layout tags
+-- and text groups the Designer's modules look up by name and do not create themselves stand with the schema
+-- (LAY_ModuleSettings.sql, LAY_ShopProfile.sql, SET_Settings.sql, SHOPMOD_*.sql).
 -- The Designer's setup runs it within UpgradeDB/installdb.sql (009 builds it in), the shop site's creation
 -- (ShopSite/create-shop.csx) after the schema.
 INSERT INTO ISObject (strTextID, strExternalID, strUniqueID) VALUES ('CZK', 'CZK', 'CZK')
@@ -55,4 +56,8 @@ GO
 INSERT INTO LAY_Template (intIDTemplateSet, strPageIdentifier, strUsageType, strPath) SELECT MAX(intIDTemplateSet), 'productdetail', 'mainbar', 'productdetail.ascx' FROM TemplateSet
 GO
 INSERT INTO LAY_Template (intIDTemplateSet, strPageIdentifier, strUsageType, strPath) SELECT MAX(intIDTemplateSet), 'error', 'mainbar', 'error.ascx' FROM TemplateSet
+GO
+-- The visitors' account Guest (password "guest", which the shop manager logs visitors in with; only its PBKDF2 hash
+-- is stored).
+INSERT INTO Account (strUsername, strHashPassword, bitDisabled, bitIsAnonymous, intIDRole) VALUES (N'Guest', N'PBKDF2$10000$gG7avksTEgrE/Jl3Vj18jw==$fm+qbyLHvAiQGQsBAS3NneFLYh1lQNeUu5Efej3ViCI=', 0, 0, 1)
 GO

@@ -4,8 +4,6 @@ using System.Linq;
 using System.Net;
 using System.Windows.Forms;
 using System.Xml;
-using Quaretix.InShop.DatabaseLayer;
-using Quaretix.InShop.Tests;
 using Stubs.ShopWebServices;
 using Xunit;
 
@@ -14,8 +12,9 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 	/// <summary>
 	/// The local preview (011) from its tree item, started in the Designer's program folder as the Designer is: the local
 	/// site the build lays out beside it (LocalPreview, the shop site) copied into the user's data with the business
-	/// configuration, its config.xml filled in with the Designer's database, and the site registered with the local web
-	/// server (the stand-in's program picked when the preview asks for it), which serves the shop's page.
+	/// configuration, its config.xml filled in with the Designer's database (a shop made by the setup wizard), and the
+	/// site registered with the local web server (the stand-in's program picked when the preview asks for it), which
+	/// serves the shop's page.
 	/// </summary>
 	[Collection("SetupModules")]
 	public class LocalPreviewTests
@@ -32,42 +31,32 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 		[Fact]
 		public void TheLocalSiteIsPreparedInTheUsersDataAndServed()
 		{
-			// the Designer's database is the shop's: here one with what the site needs to start (as create-shop.csx makes it)
-			DBEngine designers = designer.Infrastructure.DbEngine;
-			string connection = ShopTestDatabase.Create("LocalPreviewTest_", Path.Combine("Database", "Shop"),
-				Path.Combine("Database", "StartData"), Path.Combine("Database", "ShopSite"));
-			designer.Infrastructure.DbEngine = new DBEngine(connection);
 			HttpStatusCode status = 0;
-			string site, address = null, page = null;
-			try
+			string address = null, page = null;
+			string site = Open(() =>
 			{
-				site = Open(() =>
+				// the address the preview opens; the stand-in sends it on to the site's page under the xsp4 stand-in
+				HttpWebRequest request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:7756/GoToApplication.aspx?AppID=ce760cb0-df34-11de-8a39-0800200c9a66");
+				request.Timeout = 120000;
+				using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+				using (StreamReader reader = new StreamReader(response.GetResponseStream()))
 				{
-					// the address the preview opens; the stand-in sends it on to the site's page under the xsp4 stand-in
-					HttpWebRequest request = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:7756/GoToApplication.aspx?AppID=ce760cb0-df34-11de-8a39-0800200c9a66");
-					request.Timeout = 120000;
-					using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
-					using (StreamReader reader = new StreamReader(response.GetResponseStream()))
-					{
-						status = response.StatusCode;
-						address = response.ResponseUri.AbsolutePath;
-						page = reader.ReadToEnd();
-					}
-				});
-			}
-			finally
-			{
-				designer.Infrastructure.DbEngine = designers;
-			}
+					status = response.StatusCode;
+					address = response.ResponseUri.AbsolutePath;
+					page = reader.ReadToEnd();
+				}
+			});
 			Assert.Equal(HttpStatusCode.OK, status);
 			Assert.Equal("/inshop/scripts/shop.aspx", address);
-			Assert.Contains("<title>Obchod s fotoaparáty</title>", WebUtility.HtmlDecode(page));
+			// the shop's layout with its welcome page, not its error page (no texts of the templates in the start data)
+			Assert.Contains("<div class=\"header\">", page);
+			Assert.DoesNotContain("class=\"error\"", page);
 			Assert.True(File.Exists(Path.Combine(Path.Combine(site, "scripts"), "shop.aspx")));
 			string bin = Path.Combine(Path.Combine(site, "bin"), "config");
 			Assert.True(File.Exists(Path.Combine(bin, "sqlquery_cfg.xml")));
 			XmlDocument written = new XmlDocument();
 			written.Load(Path.Combine(bin, "config.xml"));
-			Assert.Equal(connection, written.SelectSingleNode("//Section[@Name='Shop.DatabaseLayer']/Value[@Key='SqlConnectionString']").InnerText);
+			Assert.Equal(designer.Infrastructure.DbEngine.ConnectionString, written.SelectSingleNode("//Section[@Name='Shop.DatabaseLayer']/Value[@Key='SqlConnectionString']").InnerText);
 		}
 
 		/// <summary>
@@ -114,6 +103,8 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 		{
 			string program = Path.GetFullPath(Path.Combine(DesignerFixture.Bin, "../../../../084_QuaretixInShopDesigner/bin/Debug"));
 			Directory.CreateDirectory(program);
+			// Mono's file dialog opens on the desktop folder when the preview's c:\ and the dialog's last folder are missing
+			Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
 			string local = Path.Combine(Application.LocalUserAppDataPath, "LocalPreview");
 			if (Directory.Exists(local))
 				Directory.Delete(local, true);

@@ -5,22 +5,32 @@ using System.Linq;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Modules.Scheduler;
+using Quaretix.InShop.Tests;
 using Xunit;
 
 namespace Quaretix.InShop.Designer.Modules.Tests
 {
 	/// <summary>
-	/// The Designer of ModulesFixture over the setup modules (with the scheduler's client), with a login of an operator who holds only the given rights.
+	/// The Designer of ModulesFixture over the setup modules (with the scheduler's client) on a shop made by the setup
+	/// wizard (InstalledShop: UpgradeDB/installdb.sql with the shop's start data), with a login of an operator who holds
+	/// only the given rights.
 	/// </summary>
 	public class SetupModulesFixture : ModulesFixture
 	{
-		/// <summary>The shop's language, profile and currency, then the scheduler's client, as frmMain hands them to the modules.</summary>
+		protected override string CreateShopDatabase()
+		{
+			return InstalledShop.Create("DesignerSetupModules_");
+		}
+
+		/// <summary>The shop's default profile, its language and currency, then the scheduler's client, as frmMain hands them to the modules.</summary>
 		protected override void LoggedIn()
 		{
-			base.LoggedIn();
-			Currency czk = new Currency(Infrastructure.BusinessCore) { Code = "CZK", Symbol = "Kč", IsRoot = true };
-			czk.Save();
-			Infrastructure.DefaultCurrency = czk;
+			BusinessCore core = Infrastructure.BusinessCore;
+			Quaretix.InShop.LayoutModule.Profile profile = new Quaretix.InShop.LayoutModule.LayoutModule(core.DBEngineMod, core.LogModule, core.Cache, core)
+				.GetProfiles().Cast<Quaretix.InShop.LayoutModule.Profile>().Single(p => p.IsDefault);
+			core.ActiveProfile = profile;
+			Infrastructure.DefaultLanguage = Infrastructure.ActiveLanguage = profile.ProfileLanguages[0].Language;
+			Infrastructure.DefaultCurrency = core.GetCurrency("CZK");
 			Infrastructure.DesignerPaths.Languages = System.IO.Path.Combine(Bin, "Languages");
 			Infrastructure.TaskServiceController = new TaskServiceController();
 			Infrastructure.TaskServiceController.Init(Infrastructure);

@@ -99,7 +99,8 @@ namespace Quaretix.InShop.Designer.Tests
 			Assert.Equal(Server.DataSource, saved.ReadValue("Shop.DatabaseLayer.ConnectionString.0", "SQLSERVER"));
 			Assert.Equal("Wizard test " + suffix, saved.ReadValue("Shop.DatabaseLayer.ConnectionString.0", "ShopName"));
 			Assert.Equal(1, Convert.ToInt32(Scalar(database, "SELECT COUNT(*) FROM APP_Version WHERE strKey = 'DB'")));
-			Assert.Equal(0, Convert.ToInt32(Scalar(database, "SELECT COUNT(*) FROM Account WHERE bitIsAnonymous = 0")));
+			// no account but the visitors' Guest of the start data
+			Assert.Equal(0, Convert.ToInt32(Scalar(database, "SELECT COUNT(*) FROM Account WHERE bitIsAnonymous = 0 AND strUsername <> N'Guest'")));
 		}
 
 		[Fact]
