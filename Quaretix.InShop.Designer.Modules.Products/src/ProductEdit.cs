@@ -245,6 +245,7 @@ namespace Quaretix.InShop.Designer.Modules.Products
 			tpCategories.Text = InstanceInfo.GetText(2718, tpCategories.Text);
 			btnAddCategory.Text = text("btnAddCategory", btnAddCategory.Text);
 			btnRemoveCategory.Text = text("btnRemoveCategory", btnRemoveCategory.Text);
+			dgCategories.Columns["colLevel"].HeaderText = text("colLevel", dgCategories.Columns["colLevel"].HeaderText);
 			dgCategories.Columns["colHidden"].HeaderText = InstanceInfo.GetText(672, dgCategories.Columns["colHidden"].HeaderText);
 			if (masterEditForm != null)
 				masterEditForm.HeaderText = InstanceInfo.GetText(2777, "Výrobek");

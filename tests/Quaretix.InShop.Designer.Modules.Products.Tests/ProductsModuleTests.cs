@@ -124,7 +124,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 				MarketingDesigner.Find<AVLabeledEdit>(editor, "edtCatalogueNumber").Text = "BEZ-NAZVU";
 				MarketingDesigner.Find<Button>(editor, "btnOK").PerformClick();
 				Assert.False(editor.IsDisposed);
-				Assert.Contains(editor.WarningPanel.Items, item => item.Category == "check" && item.Text.Contains("Vyplňte název"));
+				Assert.Contains(editor.WarningPanel.Items, item => item.Category == "check" && item.Text.Contains("Fill in the product's name"));
 				MarketingDesigner.AnswerModals(() => MarketingDesigner.Find<Button>(editor, "btnCancel").PerformClick(), MarketingDesigner.Press("noButton"));
 				Assert.True(editor.IsDisposed);
 			}
