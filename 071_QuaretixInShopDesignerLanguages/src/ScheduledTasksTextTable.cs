@@ -38,6 +38,8 @@ namespace Quaretix.InShop.Designer.Languages
             "[CodeBookEdit.lbTaskName]=Task name:",
             "[CodeBookEdit.SelectTaskType]=Select the task type:",
             "[CodeBookEdit.taskHasNotAnyParameters]=The task has no parameters to set.",
+            "[ErrorsControl.btnSetRecipient]=Address settings",
+            "[ErrorsControl.checkSendMail]=Send an e-mail on an error",
             "[FormDCExchangeResult.btnClose]=Close",
             "[FormDCExchangeResult.MainCaption]=Result of the exchange with the accounting system",
             "[lblServiceStatus.Error]=The scheduler service reports an error.",
