@@ -20,7 +20,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
         {
             if (args.Length == 2)
             {
-               System.ServiceProcess.ServiceController psc = new ServiceController(args[1]);
+               ServiceController psc = new ServiceController(args[1]);
 
                 // Reaching this branch with a service name, a null check here would only exit with
                 // -2.

@@ -1,6 +1,6 @@
 // Part of the service manager's stand-in for the scheduler service (stubs/SchedulerServiceManager): the scheduler's
 // installer (026, ServiceManipulate) asks it through this class of its namespace, with the members the installer
-// calls, whether the service is installed and running (/ServiceStateRequired) and to start or stop it.
+// calls, whether the service is installed and running (/ServiceStateRequired), and starts or stops it.
 using System;
 using System.ServiceProcess;
 using Stubs.SchedulerServiceManager;
@@ -32,12 +32,12 @@ namespace Quaretix.InShop.Modules.Scheduler.Installer
 
 		public void Start()
 		{
-			SchedulerService.Refuse("start", name);
+			SchedulerService.Start(name);
 		}
 
 		public void Stop()
 		{
-			SchedulerService.Refuse("stop", name);
+			SchedulerService.Stop(name);
 		}
 
 		public void WaitForStatus(ServiceControllerStatus desiredStatus, TimeSpan timeout)

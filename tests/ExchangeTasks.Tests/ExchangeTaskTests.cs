@@ -42,8 +42,8 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 
 		protected ScheduledExchange()
 		{
-			// the connectors' documents (the local application data under Mono), which the service inherits
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Data, "userdata"));
+			// the connectors' documents (the common documents of the registry, which the service inherits)
+			CommonDocumentsFolder.Set(Path.Combine(Root, "registry"), Path.Combine(Data, "common"));
 			Connection = InstalledShop.Create("exchangetasks_");
 			Db = new DBEngine(Connection);
 			Hashtable settings = new Hashtable();
@@ -119,7 +119,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 	/// </summary>
 	public class ScheduledPohodaExchange : ScheduledExchange
 	{
-		public readonly int NoAgendaTaskID, ImportTaskID, NoUploadConfigTaskID, NoMoneySxSettingsTaskID, BackupTaskID;
+		public readonly int NoAgendaTaskID, ImportTaskID, NoUploadConfigTaskID, NoMoneySxSettingsTaskID, BackupTaskID, SortTaskID;
 		private readonly string ordersUploadConfig;
 
 		public ScheduledPohodaExchange()
@@ -137,6 +137,10 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 			backup.TaskBase.Str1 = Path.Combine(Data, "backups");
 			backup.Save();
 			BackupTaskID = backup.IDScheduledTask;
+			ScheduledTask sort = NewTaskDueIn(Core, "Pohoda's logs into month folders", "SortExchangeData", 0);
+			sort.TaskBase.Str1 = "Pohoda";
+			sort.Save();
+			SortTaskID = sort.IDScheduledTask;
 			Start(Connection);
 		}
 
@@ -242,8 +246,6 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 			Assert.True(numbers.Contains("STL-01") && numbers.Contains("ZID-01"), run.TaskResult + " " + run.Phase + ": " + run.LastErrorDesc + "\n" + service.ServiceLog());
 			Assert.DoesNotContain("SRB-01", numbers);
 			Assert.Contains("jana@example.cz", service.Usernames());
-			// the run's context is the connector's log folder of the run (ExchangeTasksModule.ShowTaskRunResult opens it)
-			Assert.True(Directory.Exists(Path.Combine(service.Data, "userdata", "InShop", "DataConnectors", "PohodaConnector", "Log", run.ResultContext)), run.ResultContext);
 			// the task sends the imported changes to the shop afterwards (AfterImportSendToServer): the upload checks the
 			// shop's licence, which can't be had here, so it is refused and the run ends with that refusal, unmapped
 			Assert.Equal(TaskRunResultEnum.NOT_SET, run.TaskResult);
@@ -257,6 +259,19 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 			ScheduledTaskRun run = service.LastRun(service.BackupTaskID);
 			Assert.Equal(TaskRunResultEnum.SUCCESS, run.TaskResult);
 			Assert.True(File.Exists(run.Phase), run.Phase);
+		}
+
+		[Fact]
+		public void SortExchangeDataDueAfterTheImportMovesTheImportsLogFolderIntoItsMonthFolder()
+		{
+			// the run's context is the connector's log folder of the run (dd-MM-yyyy-HH-mm-ss), which the sort moves
+			string context = service.LastRun(service.ImportTaskID).ResultContext;
+			ScheduledTaskRun sort = service.LastRun(service.SortTaskID);
+			Assert.Equal(TaskRunResultEnum.SUCCESS, sort.TaskResult);
+			string logs = Path.Combine(service.Data, "common", "InShop4", "Datové konektory", "PohodaConnector", "Logovací služba");
+			string[] parts = context.Split('-');
+			Assert.True(Directory.Exists(Path.Combine(logs, parts[1] + "-" + parts[2], context)), context);
+			Assert.False(Directory.Exists(Path.Combine(logs, context)));
 		}
 
 		[Fact]

@@ -29,7 +29,7 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 	/// The Designer as frmMain builds it (DesignerFixture of the ContentPanel tests), laid out as installed: the tests'
 	/// folder (bin/Debug) is its exe's, bin/ its application root with Modules/ (the connector modules, their library,
 	/// the connectors, DataExchange.exe), DataConnectors/, ExchangeClient/ and languages/; its user folders (Config/config.xml, LocalUser, Temp) and the connectors'
-	/// documents ($XDG_DATA_HOME) in a folder of its own. A fresh shop database on the SQL Server stand-in with an
+	/// documents (the registry's common documents) in a folder of its own. A fresh shop database on the SQL Server stand-in with an
 	/// administrator logged in, English texts, SQLConfig, and the shop web services stand-in named in config.xml.
 	/// </summary>
 	public class ConnectorDesigner : IDisposable
@@ -51,8 +51,8 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 			Root = Path.Combine(Path.GetTempPath(), "connmodules-" + Guid.NewGuid().ToString("N"));
 			ShopData = Path.Combine(Root, "shop-data");
 			Directory.CreateDirectory(Path.Combine(Root, "Config"));
-			// the connectors' documents (the user's local application data under Mono)
-			Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Root, "userdata"));
+			// the connectors' documents (the common documents of the registry)
+			CommonDocumentsFolder.Set(Path.Combine(Bin, "registry"), Path.Combine(Root, "common"));
 			// the working folder, where Money S3's connector and its reader helper keep InShop4\AgendaInfo.txt (their
 			// common documents under Mono)
 			_previousDirectory = Environment.CurrentDirectory;

@@ -92,6 +92,26 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.Tests
 			Assert.Equal("—", cells[5]);
 		}
 
+		[Fact]
+		public void CodebookShowsTheResultTextOfAFinishedTask()
+		{
+			ScheduledTask task = NewTask("Finished export");
+			// the run as the service saves it: finished with its result, the task's last run
+			ScheduledTaskRun run = new ScheduledTaskRun(designer.Infrastructure.BusinessCore);
+			run.IDScheduledTask = task.IDScheduledTask;
+			run.Run = run.Finish = DateTime.Now.AddMinutes(-5);
+			run.TaskResult = TaskRunResultEnum.SUCCESS;
+			run.Save();
+			task.LastRun = run;
+			task.Save();
+
+			ModuleControl control = ShownModule(designer);
+			control.CodeBook.RefreshGrid();
+			Assert.True(control.CodeBook.SelectItem(task.IDScheduledTask));
+			// the result column (ScheduledTaskCodeBook.getTaskResultText) in the English texts
+			Assert.Equal("success", Convert.ToString(control.CodeBook.DataGrid.SelectedRows[0].Cells[6].FormattedValue));
+		}
+
 		internal static T Find<T>(Control parent, string name) where T : Control
 		{
 			return (T)parent.Controls.Find(name, true).Single();

@@ -1,20 +1,24 @@
 using System;
 using System.IO;
+using Microsoft.Win32;
 using Quaretix.InShop.DataConnectors.Configurations;
 
 namespace Quaretix.InShop.DataExchange.DataConnectors
 {
     /// <summary>
     /// Umisteni dat datovych konektoru: dokumenty konektoru (konfigurace, sablony, pozadavky, data a logy) ve
-    /// spolecnych dokumentech (InShop\DataConnectors\&lt;konektor&gt;[\&lt;sklad&gt;]; kde system spolecne dokumenty nema,
-    /// v lokalnich datech aplikaci uzivatele, pod Monem $XDG_DATA_HOME), starsi logy v dokumentech uzivatele a vychozi sablony konektoru dodane
+    /// spolecnych dokumentech (InShop4\Datové konektory\&lt;konektor&gt;[\&lt;sklad&gt;]; spolecne dokumenty podle registru
+    /// "Common Documents", kde chybi, spolecna data aplikaci, pod Monem /usr/share), kde je ctou i transformator (vychozi
+    /// sablony) a ulohy planovace (logy), starsi logy v dokumentech uzivatele a vychozi sablony konektoru dodane
     /// s aplikaci (DataConnectors\&lt;konektor&gt; v koreni aplikace), ktere se do dokumentu konektoru rozmisti.
     /// </summary>
     public static class DataConnectorDeployer
     {
         private const string DataConnectorsFolder = "DataConnectors";
-        private const string LogFolder = "Log";
-        public const string StylesheetsFolder = "Stylesheets";
+        private static readonly string DocumentsFolder = Path.Combine("InShop4", "Datové konektory");
+        private const string LogFolder = "Logovací služba";
+        public static readonly string StylesheetsFolder = Path.Combine("Šablony", "Výchozí šablony");
+        private const string RegShellPath = @"Software\Microsoft\Windows\CurrentVersion\Explorer\Shell Folders";
 
         /// <summary>
         /// Jmeno konektoru podle jeho tridy (PohodaConnector, MoneyConnector...).
@@ -28,10 +32,17 @@ namespace Quaretix.InShop.DataExchange.DataConnectors
         {
             get
             {
-                string common = Environment.GetFolderPath(Environment.SpecialFolder.CommonDocuments);
+                string common = null;
+                try
+                {
+                    common = Registry.LocalMachine.OpenSubKey(RegShellPath).GetValue("Common Documents") as string;
+                }
+                catch (Exception)
+                {
+                }
                 if (string.IsNullOrEmpty(common))
-                    common = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
-                return Path.Combine(Path.Combine(common, "InShop"), DataConnectorsFolder);
+                    common = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+                return Path.Combine(common, DocumentsFolder);
             }
         }
 
@@ -73,7 +84,7 @@ namespace Quaretix.InShop.DataExchange.DataConnectors
         public static string GetOldRootLogFolder(Type connectorType)
         {
             string personal = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-            return Path.Combine(Path.Combine(Path.Combine(Path.Combine(personal, "InShop"), DataConnectorsFolder), GetConnectorName(connectorType)), LogFolder);
+            return Path.Combine(Path.Combine(Path.Combine(personal, DocumentsFolder), GetConnectorName(connectorType)), LogFolder);
         }
 
         /// <summary>
