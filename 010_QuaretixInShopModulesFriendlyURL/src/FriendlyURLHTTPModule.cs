@@ -352,10 +352,11 @@ namespace Quaretix.InShop.Modules.FriendlyURL
                 }
                 catch { }
             }
-            if (!SkipProcessingFurther && !RequestChanged && !File.Exists(System.Web.HttpContext.Current.Request.PhysicalPath))
+            if (!SkipProcessingFurther && !RequestChanged && !File.Exists(System.Web.HttpContext.Current.Request.PhysicalPath)
+                && !System.Web.HttpContext.Current.Request.Path.EndsWith(".axd", StringComparison.OrdinalIgnoreCase))
             {
                 // Pokud submodul nezpracoval odchycenou pozadovanou URL a nejde ani o existujici fyzicky soubor
-                // tak je pozadovana URL neplatna - necham ji zpracovat ASP.NETem a dostanu HTTP 404
+                // ani o handler ASP.NETu (WebResource.axd) tak je pozadovana URL neplatna - necham ji zpracovat ASP.NETem a dostanu HTTP 404
                 Redirect_RewritePath(VirtualPathBuilder.CombineVirtualPaths(LocalManager.VirtualAppPath, "/scripts/page404.aspx"), string.Empty, string.Empty);
                 GlobalStats._Stats.Page404Requests.Inc();
             }

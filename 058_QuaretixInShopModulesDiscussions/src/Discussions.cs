@@ -752,9 +752,9 @@ namespace Quaretix.InShop.Modules.Discussions
 		public DiscussionsCollection GetDiscCollection(Discussions DiscItem, int Forum)
 		{
 			DiscussionsCollection col = null;
-			// ChildDiscussionsCollection holds the replies under the given post, still typed as
-			// the base collection.
-			col = new ChildDiscussionsCollection(myBusinessCore, "Disc", DiscItem);
+			// ChildDiscussionsCollection holds the replies under the given post (the collection of
+			// a post's replies, as DiscussionsCollection of the post), still typed as the base collection.
+			col = new ChildDiscussionsCollection(myBusinessCore, "DiscussionTree", DiscItem);
 			col.IDForum = Forum;
 			return col;
 		}

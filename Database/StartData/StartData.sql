@@ -58,6 +58,6 @@ GO
 INSERT INTO LAY_Template (intIDTemplateSet, strPageIdentifier, strUsageType, strPath) SELECT MAX(intIDTemplateSet), 'error', 'mainbar', 'error.ascx' FROM TemplateSet
 GO
 -- The visitors' account Guest (password "guest", which the shop manager logs visitors in with; only its PBKDF2 hash
--- is stored).
-INSERT INTO Account (strUsername, strHashPassword, bitDisabled, bitIsAnonymous, intIDRole) VALUES (N'Guest', N'PBKDF2$10000$gG7avksTEgrE/Jl3Vj18jw==$fm+qbyLHvAiQGQsBAS3NneFLYh1lQNeUu5Efej3ViCI=', 0, 0, 1)
+-- is stored) is the schema's anonymous account, the one the modules know visitors by (BusinessCore.GetAnonymousAccount).
+UPDATE Account SET strUsername = N'Guest', strHashPassword = N'PBKDF2$10000$gG7avksTEgrE/Jl3Vj18jw==$fm+qbyLHvAiQGQsBAS3NneFLYh1lQNeUu5Efej3ViCI=', intIDRole = 1 WHERE bitIsAnonymous = 1
 GO

@@ -53,8 +53,9 @@ namespace Quaretix.InShop.Modules.WebAdmin
             // page size before page index.
             this.SetColumn(myDataTable, DataField);
             this.SetRows(myDataTable, collection, DataField, rowHandler, PageSize, PageIndex);
+            // The filter gives a new table of the matching rows, which is returned.
             if (strFilterData != String.Empty)
-                HelperMethods.FilterDataTable(myDataTable, strFilterData);
+                myDataTable = HelperMethods.FilterDataTable(myDataTable, strFilterData);
             return myDataTable;
         }
 

@@ -220,7 +220,7 @@ namespace Quaretix.InShop.Modules.WebAdmin {
        DataMining dm = new DataMining();
 
        string GiveMeFields = String.Format("Count10,Answer10,Count9,Answer9,Count8,Answer8,Count7,Answer7,Count6,Answer6,Count5,Answer5,Count4,Answer4,Count3,Answer3,Count2,Answer2,Count1,Answer1,Question,IDEnquiry");
-       dm.PrepareData(dt, 6010, GiveMeFields, "IDEnquiry = " + HelperMethods.GetObjectIDByParameter("ide"));
+       dt = dm.PrepareData(dt, 6010, GiveMeFields, "IDEnquiry = " + HelperMethods.GetObjectIDByParameter("ide"));
 
        int AnsCount = 1;
        string StrKeys = string.Empty;
@@ -230,7 +230,7 @@ namespace Quaretix.InShop.Modules.WebAdmin {
          if ( dt.Rows[0]["Answer"+ i.ToString()].ToString() != "")
          {
             StrKeys = StrKeys + dt.Rows[0]["Answer" + i.ToString()].ToString() + "|";
-            StrKeysBeforeConv = StrKeysBeforeConv + dt.Rows[1]["Answer" + i.ToString()].ToString() + "|";
+            StrKeysBeforeConv = StrKeysBeforeConv + dt.Rows[0]["Answer" + i.ToString()].ToString() + "|";
             AnsCount++;
          }
        }

@@ -49,14 +49,19 @@ namespace Quaretix.InShop.BusinessLayer
 
 		/// <summary>
 		/// Kolekce vsech objektu typu ISObjectu (kolekce konfigurace, jejiz polozky jsou business objektem
-		/// toho typu), napr. ankety pro mrizky webove administrace.
+		/// toho typu), napr. ankety pro mrizky webove administrace; kurzor stoji na prvni polozce (mrizky
+		/// ctou polozky od kurzoru, CurrentItem a Next).
 		/// </summary>
 		public BasicCollection GetCollectionByISObjectType(int IDISObjectType)
 		{
 			BusinessObjectConfig objectConfig = (BusinessObjectConfig)_Config.BusinessObjects[GetISObjectType(IDISObjectType).ConfigName];
 			foreach (BusinessCollectionConfig collectionConfig in _Config.Collections.Values)
 				if (collectionConfig.SubItemConfig == objectConfig)
-					return new BasicCollection(this, collectionConfig.Name);
+				{
+					BasicCollection collection = new BasicCollection(this, collectionConfig.Name);
+					collection.First();
+					return collection;
+				}
 			throw new ArgumentException("No collection of ISObject type " + IDISObjectType);
 		}
 
