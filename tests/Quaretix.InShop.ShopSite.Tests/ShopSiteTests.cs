@@ -74,6 +74,9 @@ namespace Quaretix.InShop.ShopSite.Tests
 			native = _Site.Get("/scripts/shop.aspx?action=DoChangeLevel&level=" + _Site.IDRoot, out body);
 			Assert.Equal(HttpStatusCode.OK, native.StatusCode);
 			Assert.Contains("<ul class=\"products\">", System.Text.Encoding.UTF8.GetString(body));
+			// an address that is neither a friendly URL nor a file: the site's page404.aspx
+			Assert.Equal(HttpStatusCode.NotFound, _Site.Get("/Neznamo/Nic.html", out body).StatusCode);
+			Assert.Contains("<h1>Stránka nenalezena</h1>", System.Text.Encoding.UTF8.GetString(body));
 		}
 
 		[Fact]
@@ -94,12 +97,18 @@ namespace Quaretix.InShop.ShopSite.Tests
 			html = _Site.GetHtml("/scripts/shop.aspx?action=EnquiryVote", "enquiryid=" + poll.Groups[1].Value + "&answer=2", visitor);
 			Assert.Contains("Poštou</label> <span class=\"count\">1</span>", html);
 			Assert.Contains("Kurýrem</label> <span class=\"count\">0</span>", html);
+			Assert.Contains("<span class=\"message\">Děkujeme za váš hlas.</span>", html);
+
+			// a visitor (the anonymous account Guest) may not reset the poll's counts
+			_Site.GetHtml("/scripts/shop.aspx?action=ResetCount&ide=" + poll.Groups[1].Value, null, visitor);
+			Assert.Contains("Poštou</label> <span class=\"count\">1</span>", _Site.GetHtml("/scripts/shop.aspx", null, visitor));
 		}
 
 		[Fact]
 		public void DiscussionPostIsListedOnTheProductPage()
 		{
 			CookieContainer visitor = new CookieContainer();
+			Assert.Contains("Kompakt-Lumix.html", _Site.GetHtml("/Kompakty/", null, visitor));
 			string product = _Site.GetHtml("/Kompakty/Fotoaparat-Optio.html", null, visitor);
 			Assert.Contains("<input type=\"hidden\" name=\"ProductID\" value=\"" + _Site.IDOptio + "\" />", product);
 
@@ -111,6 +120,19 @@ namespace Quaretix.InShop.ShopSite.Tests
 			Assert.EndsWith("/inshop/Kompakty/Fotoaparat-Optio.html", posted.Headers["Location"]);
 			product = WebUtility.HtmlDecode(_Site.GetHtml("/Kompakty/Fotoaparat-Optio.html", null, visitor));
 			Assert.Contains("<li><strong>Objektiv</strong> (Jana): Má stabilizaci?</li>", product);
+			// the category's cached product list after the post
+			byte[] category;
+			Assert.Equal(HttpStatusCode.OK, _Site.Send("/Kompakty/", null, visitor, out category).StatusCode);
+			Assert.Contains("Kompakt-Lumix.html", System.Text.Encoding.UTF8.GetString(category));
+		}
+
+		[Fact]
+		public void DiscussionPostWithAWrongEmailIsRefusedWithTheShopsText()
+		{
+			CookieContainer visitor = new CookieContainer();
+			string html = WebUtility.HtmlDecode(_Site.GetHtml("/scripts/shop.aspx?action=AddItemToDiscussion", "ProductID=" + _Site.IDOptio
+				+ "&Name=Jana&Email=jana-example.cz&Subject=Objektiv&Body=Text", visitor));
+			Assert.Contains("<p class=\"message\">E-mailová adresa jana-example.cz není platná.</p>", html);
 		}
 
 		[Fact]
@@ -128,7 +150,13 @@ namespace Quaretix.InShop.ShopSite.Tests
 			// the sign-in runs the administration queued at its login page
 			html = _Site.GetHtml("/scripts/shop.aspx?action=DoLogin", signIn + ShopSiteFixture.AdminPassword, visitor);
 			Assert.Contains("<h2>Vítejte v administraci obchodu</h2>", html);
-			Assert.Contains("<h2>Ankety</h2>", _Site.GetHtml("/scripts/shop.aspx?action=WebAdmin&SubAction=EnquiryList", null, visitor));
+			html = WebUtility.HtmlDecode(_Site.GetHtml("/scripts/shop.aspx?action=WebAdmin&SubAction=EnquiryList", null, visitor));
+			Assert.Contains("<h2>Ankety</h2>", html);
+			Match detail = Regex.Match(html, "<td>Jak chcete zboží doručit\\?</td><td><a href=\"(shop.aspx\\?action=WebAdmin&SubAction=EnquiryDetail&ide=\\d+)\">Výsledky</a></td>");
+			Assert.True(detail.Success, html);
+			html = WebUtility.HtmlDecode(_Site.GetHtml("/scripts/" + detail.Groups[1].Value, null, visitor));
+			Assert.Contains("<td>Answer1</td><td>Kurýrem</td>", html);
+			Assert.Matches("<td>Count2</td><td>\\d+</td>", html);
 		}
 
 		[Fact]
