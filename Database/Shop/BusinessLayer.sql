@@ -79,7 +79,8 @@ CREATE TABLE SVR_Garbage (
 	strValue nvarchar(max) NULL
 )
 GO
--- The account of visitors who are not logged in; it has no password, so nobody can log in with it.
+-- The account of visitors who are not logged in; it has no password, so nobody can log in with it (the start data
+-- makes it the visitors' Guest, which the shop manager logs visitors in with).
 INSERT INTO Account (strUsername, bitIsAnonymous, intIDRole) VALUES ('anonymous', 1, 0)
 GO
 -- Rights to Designer functions (e.g. MANAGER.SETTING): given to one account or to an access group (Account.intIDAccessGroup).
