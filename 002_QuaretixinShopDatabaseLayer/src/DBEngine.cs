@@ -171,6 +171,11 @@ public class DBEngine : IDisposable
     private QueriesLog _longQueries = new QueriesLog();
     private bool _LogFullLongQuery = false;
     private string personalDataKeyPassword;
+    /// <summary>
+    /// Klic osobnich udaju je v session spojeni otevren (OpenPersonalDataKey); nove spojeni, nove heslo
+    /// a zavreni klice (PersonalDataKeyClosed) ho nuluji.
+    /// </summary>
+    private bool personalDataKeyOpened = false;
     private string _creationReason = String.Empty;
     #endregion
 
@@ -686,6 +691,39 @@ public class DBEngine : IDisposable
                     logObject.FinishAction(logActionID);
             }            
         }
+        OpenPersonalDataKey();
+    }
+
+    /// <summary>
+    /// Zna-li engine heslo klice osobnich udaju, otevre klic PersonalDataKey (certifikat PersonalDataCert) v session
+    /// sveho spojeni, jednou za spojeni: cteni business vrstvy (DecryptByKey) i zapis (EncryptByKey) sifrovanych
+    /// osobnich udaju ho potrebuji. Databaze bez klice nebo spatne heslo: cte se dal bez nej.
+    /// </summary>
+    private void OpenPersonalDataKey()
+    {
+        if (personalDataKeyOpened || String.IsNullOrEmpty(personalDataKeyPassword) || _sqlConnection == null || _sqlConnection.State != ConnectionState.Open)
+            return;
+        personalDataKeyOpened = true;
+        using (SqlCommand command = new SqlCommand("OPEN SYMMETRIC KEY [PersonalDataKey] DECRYPTION BY CERTIFICATE [PersonalDataCert] WITH PASSWORD = N'"
+            + personalDataKeyPassword.Replace("'", "''") + "'", _sqlConnection, sqlTransaction))
+        {
+            try
+            {
+                command.ExecuteNonQuery();
+            }
+            catch (SqlException)
+            {
+            }
+        }
+    }
+
+    /// <summary>
+    /// Klic osobnich udaju byl v session zavren (BusinessCore.CloseKey po praci, kolem ktere si ho volajici otevrel):
+    /// dalsi prikaz ho otevre znovu.
+    /// </summary>
+    public void PersonalDataKeyClosed()
+    {
+        personalDataKeyOpened = false;
     }
 
     /// <summary>
@@ -694,6 +732,7 @@ public class DBEngine : IDisposable
     /// </summary>
     private void ConnectionOpened()
     {
+        personalDataKeyOpened = false;
         SqlConnectionProfiler.Start(_guid, _creationReason);
         _openCount++;
     }
@@ -750,6 +789,7 @@ public class DBEngine : IDisposable
                     logObject.FinishAction(actionID);
             }
         }
+        OpenPersonalDataKey();
     }
     #endregion
 
@@ -2168,11 +2208,11 @@ public class DBEngine : IDisposable
     #endregion
     #endregion
     /// <summary>
-    /// Kept alongside the engine for callers; nothing in this class reads it.
+    /// Heslo klice osobnich udaju, se kterym engine otevira klic v session sveho spojeni (OpenPersonalDataKey).
     /// </summary>
     public string PersonalDataKeyPassword
     {
         get { return personalDataKeyPassword; }
-        set { personalDataKeyPassword = value; }
+        set { personalDataKeyPassword = value; personalDataKeyOpened = false; }
     }
 }

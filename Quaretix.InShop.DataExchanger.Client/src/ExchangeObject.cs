@@ -13,7 +13,7 @@ namespace Quaretix.InShop.DataExchange
 	/// klic zaznamu jsou vlastnosti v Keys (jinak UniqueID, ma-li objekt zaznam ISObject, jinak primarni klic);
 	/// podrizene prvky omezuji vymenu na jmenovane vlastnosti, jejich atribut Lookup="OBJEKT.Vlastnost"
 	/// s Source="atribut" dohleda cizi klic podle hodnoty jineho objektu, DefaultValue doplni hodnotu, kterou
-	/// zaznam importu nema.
+	/// zaznam importu nema. Objekt se subjektem (ucet) ma i udaje kontaktni adresy subjektu (jmeno, prijmeni, ...).
 	/// </summary>
 	public class ExchangeObject
 	{
@@ -27,6 +27,8 @@ namespace Quaretix.InShop.DataExchange
 		/// <summary>hodnoty vlastnosti (DefaultValue podrizeneho prvku) pro zaznamy importu, ktere je nemaji</summary>
 		public Dictionary<string, string> Defaults = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 		public string RemoteImportMode;
+		/// <summary>adresa (business objekt Address), jejiz udaje ma objekt se subjektem v kontaktni adrese subjektu</summary>
+		public BusinessObjectConfig ContactAddress;
 
 		/// <summary>
 		/// Cizi klic zadany hodnotou jineho objektu: sloupec Column se naplni primarnim klicem zaznamu
@@ -67,6 +69,14 @@ namespace Quaretix.InShop.DataExchange
 						+ " LEFT JOIN ISObjectLanguageAttrs la ON la.intIDLanguageAttrs = (SELECT MIN(l2.intIDLanguageAttrs) FROM ISObjectLanguageAttrs l2 WHERE l2.intIDISObject = t.[" + isObject.Name + "])";
 				return from;
 			}
+		}
+
+		/// <summary>
+		/// Sloupec odkazu na subjekt (vlastnost IDSubject); null, nema-li ho objekt.
+		/// </summary>
+		public MappedColumn SubjectColumn
+		{
+			get { return BusinessObject.MappedColumns.Find(c => string.Equals(c.Property, "IDSubject", StringComparison.OrdinalIgnoreCase)); }
 		}
 
 		public MappedColumn Identity
@@ -110,6 +120,8 @@ namespace Quaretix.InShop.DataExchange
 			BusinessObject = businessConfig.BusinessObjects[config.ISObjectType] as BusinessObjectConfig;
 			if (BusinessObject == null)
 				throw new UserMessageException(string.Format("Objekt {0} konfigurace vymeny odkazuje na neznamy business objekt {1}.", Name, config.ISObjectType));
+			if (SubjectColumn != null)
+				ContactAddress = businessConfig.BusinessObjects["Address"] as BusinessObjectConfig;
 
 			foreach (XmlNode child in node.ChildNodes)
 			{
@@ -167,6 +179,9 @@ namespace Quaretix.InShop.DataExchange
 					case "externalid": return new ExchangeProperty("ExternalID", ExchangeProperty.EnumSource.ISObject, "strExternalID");
 					case "name": return new ExchangeProperty("Name", ExchangeProperty.EnumSource.LanguageName, null);
 				}
+			MappedColumn address = ContactAddress == null ? null : ContactAddress.MappedColumns.Find(c => string.Equals(c.Property, property, StringComparison.OrdinalIgnoreCase));
+			if (address != null)
+				return new ExchangeProperty(address, ExchangeProperty.EnumSource.ContactAddress);
 			return new ExchangeProperty(FindColumn(BusinessObject, property));
 		}
 

@@ -5,15 +5,15 @@ namespace Quaretix.InShop.DataExchange
 	/// <summary>
 	/// Vlastnost objektu vymeny: sloupec tabulky business objektu, nebo udaj jeho zaznamu ISObject
 	/// (UniqueID, TextID, ExternalID) ci nazev v jazyce (Name, tabulka ISObjectLanguageAttrs), ma-li objekt
-	/// sloupec IDISObject.
+	/// sloupec IDISObject, nebo udaj kontaktni adresy jeho subjektu (FirstName, Surname, ...), ma-li sloupec IDSubject.
 	/// </summary>
 	public class ExchangeProperty
 	{
-		public enum EnumSource { Table, ISObject, LanguageName }
+		public enum EnumSource { Table, ISObject, LanguageName, ContactAddress }
 
 		public string Property;
 		public EnumSource Source;
-		/// <summary>sloupec tabulky objektu (Table), jinak null</summary>
+		/// <summary>sloupec tabulky objektu (Table) nebo adresy (ContactAddress), jinak null</summary>
 		public MappedColumn Column;
 		/// <summary>sloupec tabulky ISObject (ISObject)</summary>
 		public string ISObjectColumn;
@@ -23,6 +23,12 @@ namespace Quaretix.InShop.DataExchange
 			Property = column.Property;
 			Source = EnumSource.Table;
 			Column = column;
+		}
+
+		public ExchangeProperty(MappedColumn column, EnumSource source)
+			: this(column)
+		{
+			Source = source;
 		}
 
 		public ExchangeProperty(string property, EnumSource source, string isObjectColumn)

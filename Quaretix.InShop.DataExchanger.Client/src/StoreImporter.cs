@@ -185,6 +185,7 @@ namespace Quaretix.InShop.DataExchange
 			{
 				case ExchangeProperty.EnumSource.ISObject: return ToColumnValue("ISObject", property.ISObjectColumn, value);
 				case ExchangeProperty.EnumSource.LanguageName: return value == null ? (object)DBNull.Value : value;
+				case ExchangeProperty.EnumSource.ContactAddress: return ToColumnValue(obj.ContactAddress.SqlTable, property.Column.Name, value);
 				default: return ToColumnValue(obj.Table, property.Column.Name, value);
 			}
 		}
@@ -343,6 +344,44 @@ namespace Quaretix.InShop.DataExchange
 				if (isObject != null && !(isObject is DBNull))
 					WriteISObject(obj, values, isObject);
 			}
+			if (obj.Identity != null)
+				WriteContactAddress(obj, values, id);
+		}
+
+		/// <summary>
+		/// Udaje kontaktni adresy subjektu zaznamu (objekt se subjektem, napr. ucet): nema-li zaznam subjekt nebo subjekt
+		/// kontaktni adresu, vytvori se (adresa se svym ISObject, jako ji uklada business vrstva).
+		/// </summary>
+		private void WriteContactAddress(ExchangeObject obj, Dictionary<ExchangeProperty, object> values, object id)
+		{
+			List<string> set = new List<string>();
+			List<SqlParameter> parameters = new List<SqlParameter>();
+			foreach (KeyValuePair<ExchangeProperty, object> value in values)
+				if (value.Key.Source == ExchangeProperty.EnumSource.ContactAddress)
+				{
+					set.Add("[" + value.Key.Column.Name + "] = @v" + set.Count);
+					parameters.Add(new SqlParameter("@v" + (set.Count - 1), value.Value));
+				}
+			if (set.Count == 0)
+				return;
+			string table = obj.ContactAddress.SqlTable, identity = obj.ContactAddress.GetIdentity().Name;
+			object subject = _DB.ExecuteScalar("", CommandType.Text, "SELECT [" + obj.SubjectColumn.Name + "] FROM [" + obj.Table + "] WHERE [" + obj.Identity.Name + "] = @id", new SqlParameter("@id", id));
+			bool noSubject = subject == null || subject is DBNull;
+			object address = noSubject ? null : _DB.ExecuteScalar("", CommandType.Text, "SELECT intIDContactAddress FROM Subject WHERE intIDSubject = @subject", new SqlParameter("@subject", subject));
+			if (address == null || address is DBNull)
+			{
+				object isObject = _DB.ExecuteScalar("", CommandType.Text, "INSERT INTO ISObject (intIDISObjectType) VALUES (NULL); SELECT SCOPE_IDENTITY()");
+				address = _DB.ExecuteScalar("", CommandType.Text, "INSERT INTO [" + table + "] (intIDISObject) VALUES (@io); SELECT SCOPE_IDENTITY()", new SqlParameter("@io", isObject));
+				if (noSubject)
+				{
+					subject = _DB.ExecuteScalar("", CommandType.Text, "INSERT INTO Subject (intIDContactAddress) VALUES (@address); SELECT SCOPE_IDENTITY()", new SqlParameter("@address", address));
+					_DB.ExecuteNonQuery(CommandType.Text, "UPDATE [" + obj.Table + "] SET [" + obj.SubjectColumn.Name + "] = @subject WHERE [" + obj.Identity.Name + "] = @id", new SqlParameter("@subject", subject), new SqlParameter("@id", id));
+				}
+				else
+					_DB.ExecuteNonQuery(CommandType.Text, "UPDATE Subject SET intIDContactAddress = @address WHERE intIDSubject = @subject", new SqlParameter("@address", address), new SqlParameter("@subject", subject));
+			}
+			parameters.Add(new SqlParameter("@address", address));
+			_DB.ExecuteNonQuery(CommandType.Text, "UPDATE [" + table + "] SET " + string.Join(", ", set.ToArray()) + " WHERE [" + identity + "] = @address", parameters.ToArray());
 		}
 
 		/// <summary>
@@ -401,6 +440,8 @@ namespace Quaretix.InShop.DataExchange
 				_DB.ExecuteNonQuery(CommandType.Text, sql, parameters.ToArray());
 			if (isObject != null)
 				WriteISObject(obj, values, isObject);
+			if (id != null)
+				WriteContactAddress(obj, values, id);
 			return id;
 		}
 		#endregion

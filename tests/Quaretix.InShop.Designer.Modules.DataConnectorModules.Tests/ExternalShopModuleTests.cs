@@ -55,6 +55,24 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 		}
 
 		[Fact]
+		public void TheWizardImportsTheCustomersOfTheShopsExportFileWithTheirNames()
+		{
+			string export = Path.Combine(designer.Root, "eshop-customers.xml");
+			File.WriteAllText(export, "<customers><customer name=\"Eva Svobodová\" email=\"eva.svobodova@example.cz\"/></customers>");
+			using (Form wizard = ExternalShopWizard.Open())
+			{
+				ExternalShopWizard.ChooseShop(wizard);
+				ExternalShopWizard.Control(wizard, "cbImportAccounts", c => ((CheckBox)c).Checked = true);
+				ExternalShopWizard.Control(wizard, "txbCustomerPath", c => c.Text = export);
+				ExternalShopWizard.Next(wizard);
+				Assert.True(ConnectorDesigner.WaitFor(() => ExternalShopWizard.ExchangeEnded(wizard), 120), "the exchange did not end");
+			}
+			// the account's names are those of its subject's contact address
+			Quaretix.InShop.BusinessLayer.Address address = designer.Infrastructure.BusinessCore.GetAccount("eva.svobodova@example.cz").Subject.ContactAddress;
+			Assert.Equal("Eva Svobodová", address.FirstName + " " + address.Surname);
+		}
+
+		[Fact]
 		public void AnExportFileThatDoesNotExistFailsTheCheckOfThePageOfTheFiles()
 		{
 			string missing = Path.Combine(designer.Root, "no-such-export.xml");

@@ -13,7 +13,8 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 	/// <summary>
 	/// The data protection wizard of the wizard module (085) as the Designer's start agenda asks for it (the broadcast
 	/// StartupAgendaShown of the content panel): with the data not encrypted yet it opens whole, and its encryption page
-	/// encrypts customers' personal data, which the business layer reads back with the key open; with the data encrypted
+	/// encrypts customers' personal data, which the business layer reads back and writes encrypted with the key's password
+	/// known (as the Designer hands it to its engine); with the data encrypted
 	/// and the password hashes downloaded, customers' password hashes of older versions (MD5, at most 30 characters) open
 	/// the wizard on its password hashing page, whose run rehashes them so that the old passwords still sign in;
 	/// customers' accounts and orders kept before personal data were (without a personal data holder) open it on the page
@@ -107,13 +108,20 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 		}
 
 		[Fact]
-		public void EncryptionPageEncryptsCustomersPersonalDataWhichReadsBackWithTheKeyOpen()
+		public void EncryptionPageEncryptsCustomersPersonalDataWhichTheBusinessLayerReadsAndWritesWithThePasswordKnown()
 		{
 			BusinessCore core = designer.Infrastructure.BusinessCore;
 			core.DBEngineMod.ExecuteNonQuery(CommandType.Text,
 				"UPDATE EncryptionStatus SET bitDataEncrypted = 0, bitEncryptionFinished = 0, intStatus = 0 WHERE intID = 1");
 			Account jana = Customer(core, "jana.kratka", "Jana", "Krátká", "Dlouhá 5", "Brno");
 			Customer(core, "petr.maly", "Petr", "Malý", "Polní 12", "Olomouc");
+			Order order = new Order(core);
+			order.OrderNumber = "2026000045";
+			order.Account = jana;
+			order.CreatedOn = DateTime.Now;
+			order.DeliveryAddress = new Address(core) { FirstName = "Eva", Surname = "Nová", Street = "Polní 3", City = "Olomouc" };
+			order.DeliveryAddress.Save();
+			order.Save();
 
 			string page = null;
 			UseDataProtectionWizard(wizard =>
@@ -157,19 +165,30 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 				}
 			}
 
-			core.OpenKey("PersonalDataKey", "PersonalDataCert", core.PersonalDataKeyPassword);
+			// read back (the wizard's page having opened and closed the key around its work), edited and saved
+			Account read = core.GetAccount(jana.IDAccount);
+			Assert.Equal("Volat po 17. hodině", read.Note);
+			Assert.Equal("Jana Krátká, Dlouhá 5, Brno", read.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.CompleteHorizontal));
+			Order readOrder = new Order(core, order.IDOrder);
+			Assert.Equal("Jana Krátká", readOrder.Account.Subject.ContactAddress.FirstName + " " + readOrder.Account.Subject.ContactAddress.Surname);
+			Assert.Equal("Eva Nová, Polní 3, Olomouc", readOrder.DeliveryAddress.GetFormatAddress(Address.FormatAddressType.CompleteHorizontal));
+			read.Subject.ContactAddress.City = "Praha";
+			read.Save();
+			Assert.Equal(DBNull.Value, core.DBEngineMod.ExecuteScalar(CommandType.Text, "SELECT strCity FROM Address WHERE intIDAddress = @address", new SqlParameter("@address", address)));
+			Assert.Equal("Jana Krátká, Dlouhá 5, Praha", core.GetAccount(jana.IDAccount).Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.CompleteHorizontal));
+
+			// without the password known, a wrong one refused
+			core.PersonalDataKeyPassword = null;
 			try
 			{
-				Account read = core.GetAccount(jana.IDAccount);
-				Assert.Equal("Volat po 17. hodině", read.Note);
-				Assert.Equal("Jana Krátká, Dlouhá 5, Brno", read.Subject.ContactAddress.GetFormatAddress(Address.FormatAddressType.CompleteHorizontal));
+				core.CloseKey("PersonalDataKey");
+				SqlException refused = Assert.Throws<SqlException>(() => core.OpenKey("PersonalDataKey", "PersonalDataCert", "Klic-spatne"));
+				Assert.Equal(15466, refused.Number);
 			}
 			finally
 			{
-				core.CloseKey("PersonalDataKey");
+				core.PersonalDataKeyPassword = designer.PersonalDataKeyPassword;
 			}
-			SqlException refused = Assert.Throws<SqlException>(() => core.OpenKey("PersonalDataKey", "PersonalDataCert", "Klic-spatne"));
-			Assert.Equal(15466, refused.Number);
 		}
 
 		[Fact]

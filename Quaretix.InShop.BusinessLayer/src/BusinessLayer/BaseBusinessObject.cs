@@ -637,7 +637,7 @@ namespace Quaretix.InShop.BusinessLayer
 		/// <summary>
 		/// UPDATE zmenenych sloupcu. Ma-li objekt verzi radku, zvysi ji o jedna; s CheckVersion se
 		/// zapise jen radek s verzi, ze ktere byl objekt nacten, jinak EObjectOldVersion. Osobni udaje
-		/// zasifrovaneho radku se zapisi zasifrovane klicem osobnich udaju (musi byt otevren, BusinessCore.OpenKey)
+		/// zasifrovaneho radku se zapisi zasifrovane klicem osobnich udaju (otevira ho DBEngine, zna-li heslo)
 		/// do [sloupec]_Enc, sloupec sam zustane prazdny.
 		/// </summary>
 		private void Update(BusinessObjectConfig cfg, bool CheckVersion)

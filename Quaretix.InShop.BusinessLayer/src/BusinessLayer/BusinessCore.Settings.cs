@@ -52,7 +52,8 @@ namespace Quaretix.InShop.BusinessLayer
 		/// <summary>
 		/// Otevre symetricky klic databaze (pro zapis sifrovanych osobnich udaju) desifrovany certifikatem
 		/// chranenym heslem; zavre ho CloseKey. Jmena klice a certifikatu jsou identifikatory, heslo literal
-		/// (OPEN SYMMETRIC KEY parametr neprijme).
+		/// (OPEN SYMMETRIC KEY parametr neprijme). Zna-li DBEngine heslo klice osobnich udaju, ma klic otevren sam
+		/// (otevreni je pak bez ucinku) a po CloseKey ho dalsim prikazem otevre znovu.
 		/// </summary>
 		public void OpenKey(string KeyName, string CertificateName, string Password)
 		{
@@ -63,6 +64,7 @@ namespace Quaretix.InShop.BusinessLayer
 		public void CloseKey(string KeyName)
 		{
 			_DBEngine.ExecuteNonQuery(CommandType.Text, "CLOSE SYMMETRIC KEY " + QuoteName(KeyName));
+			_DBEngine.PersonalDataKeyClosed();
 		}
 
 		private static string QuoteName(string name)
