@@ -137,3 +137,21 @@ INSERT INTO DSG_Filters_Constraints (guidModuleID, strConstraint, strConstraintD
 	VALUES ('BD1E444F-3E8F-4637-88DF-8ACCA26E8DE9', 'OrderState', 'State', 'System.Int32', '1|2|3|4|5|6|7|8|9|10|11|12|13',
 	'Accepted by dealer|Canceled|Completely executed|Accepted by warehouse|Partially executed|Executing|Shipped|Dropped|Reaction|Successfully delivered|Undelivered|Returned in trial period|Returned as complaint')
 GO
+-- The other fields of the lists that show the filter bar, as their columns: the order list's number and creation time,
+-- the accounts list (Accounts module, 096) and the goods list (Products module); the names are the business layer's
+-- constraints (constraint_cfg.xml) over the lists' queries.
+INSERT INTO DSG_Filters_Constraints (guidModuleID, strConstraint, strConstraintDescription, strDataType) VALUES
+	('BD1E444F-3E8F-4637-88DF-8ACCA26E8DE9', 'OrderNumber', 'Order number', 'System.String'),
+	('BD1E444F-3E8F-4637-88DF-8ACCA26E8DE9', 'OrderCreatedOn', 'Created on', 'System.DateTime'),
+	('7B5C485D-35E2-437B-96D9-74874800D58E', 'AccountUsername', 'User name', 'System.String'),
+	('7B5C485D-35E2-437B-96D9-74874800D58E', 'FirstName', 'First name', 'System.String'),
+	('7B5C485D-35E2-437B-96D9-74874800D58E', 'LastName', 'Surname', 'System.String'),
+	('7B5C485D-35E2-437B-96D9-74874800D58E', 'FirmName', 'Company', 'System.String'),
+	('7B5C485D-35E2-437B-96D9-74874800D58E', 'SubjectStreet', 'Street', 'System.String'),
+	('7B5C485D-35E2-437B-96D9-74874800D58E', 'ContactCity', 'City', 'System.String'),
+	('7B5C485D-35E2-437B-96D9-74874800D58E', 'ContactEmail', 'E-mail', 'System.String'),
+	('7B5C485D-35E2-437B-96D9-74874800D58E', 'ContactPhone', 'Phone', 'System.String'),
+	('7B5C485D-35E2-437B-96D9-74874800D58E', 'LastAccess', 'Last access', 'System.DateTime'),
+	('1D518F87-CD77-405D-97EE-C0621487B75A', 'CatalogueNumber', 'Catalogue number', 'System.String'),
+	('1D518F87-CD77-405D-97EE-C0621487B75A', 'ProductName', 'Name', 'System.String')
+GO

@@ -8,14 +8,14 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
 {
     /// <summary>
     /// The Exchange module: the Designer's exchange with the shop server, which the other modules call by its name
-    /// ("Exchange", MethodInvoker). It has no menu, tree item or control of its own; each exchange runs in the exchange
+    /// ("Exchange") or by its GUID (the settings and the shop texts, MethodInvoker). It has no menu, tree item or control of its own; each exchange runs in the exchange
     /// window (ExchangeForm) signed in with the Designer's session.
     /// </summary>
     public class Exchange : IDesignerModule
     {
         public Guid ModuleUniqueID
         {
-            get { return new Guid("{FCD3BF06-7A3F-4602-AD25-D8777824777E}"); }
+            get { return new Guid("{7A95AC5A-FF04-47c9-87EE-EC47F435BBCF}"); }
         }
 
         public string ModuleName

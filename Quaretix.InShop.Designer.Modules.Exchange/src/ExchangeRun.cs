@@ -24,7 +24,7 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
             StatusOf = FinishedStatus;
             form = new ExchangeForm(InstanceInfo.Infrastructure);
             form.ExchangeClientControl.ExchangeMethod = method;
-            form.ExchangeClientControl.ProtocolPath = Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.LocalUser, "ExchangeProtocol.xml");
+            form.ExchangeClientControl.ProtocolPath = ProtocolFile;
             form.ExchangeClientControl.OnCompletedAction += Completed;
         }
 
@@ -34,6 +34,14 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
         public static string ConfigDir
         {
             get { return Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.ApplicationRoot, "ExchangeClient"); }
+        }
+
+        /// <summary>
+        /// The protocol of the last exchange (in the user's local folder).
+        /// </summary>
+        public static string ProtocolFile
+        {
+            get { return Path.Combine(InstanceInfo.Infrastructure.DesignerPaths.LocalUser, "ExchangeProtocol.xml"); }
         }
 
         public static string ConfigFile(string fileName)

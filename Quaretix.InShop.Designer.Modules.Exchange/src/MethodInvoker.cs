@@ -99,6 +99,36 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
         }
 
         /// <summary>
+        /// The server settings' connection test: as TestConnectionToServer(done), the result told by the settings module
+        /// (ShowTestConnectionResult: completed, cancelled, else failed with the offer of the protocol).
+        /// </summary>
+        public void TestConnectionToServer()
+        {
+            TestConnectionToServer((sender, args) => InstanceInfo.Infrastructure.InterModuleMethodInvoker.InvokeModuleMethod("Settings", "ShowTestConnectionResult",
+                args.Status == TransferStatus.Finished, args.Status == TransferStatus.Cancelled));
+        }
+
+        /// <summary>
+        /// Shows the protocol of the last exchange (ProtocolForm of the exchange engine).
+        /// </summary>
+        public void ShowProtocol()
+        {
+            using (ProtocolForm form = new ProtocolForm(InstanceInfo.Infrastructure.LanguageManager))
+            {
+                form.ProtocolFile = ExchangeRun.ProtocolFile;
+                form.ShowDialog();
+            }
+        }
+
+        /// <summary>
+        /// The data exchange settings were saved; each exchange reads the settings when it starts, so the module keeps
+        /// nothing to refresh.
+        /// </summary>
+        public void OnSettingsChanged()
+        {
+        }
+
+        /// <summary>
         /// Tests the shop's FTP (without the exchange window when silent); another exchange running refuses it with
         /// ERemoteExchangeRunning (ELocalExchangeRunning for one of this computer).
         /// </summary>

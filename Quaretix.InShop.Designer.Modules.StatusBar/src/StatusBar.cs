@@ -6,14 +6,14 @@ namespace Quaretix.InShop.Designer.Modules.StatusBar
 {
     /// <summary>
     /// Modul stavoveho radku hlavniho okna ("StatusBar"): nacte se a zobrazi pri startu (ModuleManager.CreatePermanentModules)
-    /// na spodnim okraji klientske casti, kterou mu hlavni okno da; texty do nej hlavni okno posila metodami modulu
-    /// (MethodInvoker). Nema polozky menu, stromu ani nastroju.
+    /// na spodnim okraji klientske casti, kterou mu hlavni okno da; texty do nej posila metodami modulu (MethodInvoker)
+    /// hlavni okno jmenem modulu, lista filtru a razeni seznamu (UpdateStatusLabelInfo) jeho GUID. Nema polozky menu, stromu ani nastroju.
     /// </summary>
     public class StatusBar : IDesignerModule
     {
         public Guid ModuleUniqueID
         {
-            get { return new Guid("{6E0B3A52-8C41-4F7D-9D25-3B1A7C5E2F90}"); }
+            get { return new Guid("{C24814E8-9D31-457d-9C64-5C9665ADB07E}"); }
         }
 
         public string ModuleName
