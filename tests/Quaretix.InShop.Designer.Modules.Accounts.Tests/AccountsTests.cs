@@ -10,6 +10,7 @@ using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Modules.Menu;
 using Quaretix.InShop.Designer.Modules.Tests;
+using Quaretix.InShop.Designer.SettingControls;
 using Stubs.ShopWebServices;
 using Xunit;
 using static Quaretix.InShop.Designer.Modules.Tests.DesignerWindow;
@@ -198,6 +199,65 @@ namespace Quaretix.InShop.Designer.Modules.Accounts.Tests
 				Assert.Single(seen);
 				Assert.Equal("Alza.cz a.s.", Find<TextBox>(editor, "tbName").Text);
 			}
+		}
+
+		[Fact]
+		public void UserFilterOnTheSurnameNarrowsTheAddressBook()
+		{
+			BusinessCore core = designer.Infrastructure.BusinessCore;
+			string surname = "Filtr" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			Account found = core.CreateAccount();
+			found.Username = "hledany" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			found.CreateNewSubject().ContactAddress.Surname = surname;
+			found.Save();
+			Account other = core.CreateAccount();
+			other.Username = "jiny" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			other.CreateNewSubject().ContactAddress.Surname = "Jiny";
+			other.Save();
+			// the user filters' manager the Designer keeps for the modules (frmMain)
+			designer.Infrastructure.SetObjectToHashtable(DesignerInfrastructure.ObjectIdentifier.FilterManager, new FilterManager(designer.Infrastructure));
+			AccountsModuleControl book = ShownAddressBook();
+
+			// "New filter" of the list's filter bar: the editor offers the list's fields; "Surname = ...", then OK
+			WithModals(() => book.FilterToolbarControl.ToolBar.Items["tsbAddFilter"].PerformClick(), form =>
+			{
+				FilterConditionRow row = Find<FilterConditionGrid>(form, "filterConditionGrid").Rows.Single();
+				row.Constraints.SelectedItem = row.Constraints.Items.Cast<Quaretix.InShop.UserFilters.Constraint>().Single(c => c.ConstraintName == "LastName");
+				((Control)row.ValueComponent.Control).Controls.OfType<TextBox>().Single().Text = surname;
+				Click(form, "btnOK");
+			});
+
+			List<int> listed = Enumerable.Range(0, book.DataCollection.Count).Select(i => ((Account)book.DataCollection[i]).IDAccount).ToList();
+			Assert.Equal(new[] { found.IDAccount }, listed);
+		}
+
+		[Fact]
+		public void InvalidValueOfAFastFilterIsToldInTheStatusBar()
+		{
+			AccountsModuleControl book = ShownAddressBook();
+			// a fast filter on the last access: the value typed into the filter bar's box goes into its condition
+			Quaretix.InShop.UserFilters.Constraint lastAccess = new FilterManager(designer.Infrastructure).GetConstraints(AccountsId).Single(c => c.ConstraintName == "LastAccess");
+			Quaretix.InShop.UserFilters.FilterLevel level = new Quaretix.InShop.UserFilters.FilterLevel();
+			level.SelectConditions.Add(new Quaretix.InShop.UserFilters.SelectCondition { Constraint = lastAccess, SearchOperator = Quaretix.InShop.UserFilters.EnumSearchOperator.ISEQUAL });
+			Quaretix.InShop.UserFilters.Filter filter = new Quaretix.InShop.UserFilters.Filter { Name = "Last access", ModuleID = AccountsId };
+			filter.Levels.Add(level);
+			book.FastFilters = new List<FastFilter> { new FastFilter(filter, "Last access") };
+			ToolStripSplitButton fastFilter = (ToolStripSplitButton)book.FilterToolbarControl.ToolBar.Items["tsFastFilter"];
+			fastFilter.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Last access").PerformClick();
+
+			book.FilterToolbarControl.ToolBar.Items["edtSearch"].Text = "not a date";
+
+			// the status bar module (by the GUID the filter bar calls) shows why nothing was filtered
+			string expected = designer.Infrastructure.LanguageManager.GetString("Normal", "FilterToolbarControl.FastFilter.InvalidValueFormat");
+			Func<string> info = () =>
+			{
+				UserControl bar = designer.Manager.GetModuleInfo(new Guid("{C24814E8-9D31-457d-9C64-5C9665ADB07E}"))?.ModuleInstance?.ClientInstance;
+				return bar == null ? null : ((StatusStrip)bar.Controls["statusStrip"]).Items["lblInfo"].Text;
+			};
+			for (DateTime deadline = DateTime.Now.AddSeconds(10); info() != expected && DateTime.Now < deadline; )
+				Application.DoEvents();
+			Assert.False(string.IsNullOrEmpty(expected));
+			Assert.Equal(expected, info());
 		}
 
 		[Fact]

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Misc.Cache;
+using Stubs.ShopWebServices;
 using Xunit;
 
 namespace Quaretix.InShop.Designer.Modules.Tests
@@ -36,6 +37,36 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 				Assert.True(page != null && page.GetType().GetInterface("ISettingsInterface") != null, "no page for " + item);
 			}
 			designer.Close(SettingsDesigner.SettingsId);
+		}
+
+		[Fact]
+		public void ConnectionTestOfTheServerSettingsReachesTheShop()
+		{
+			// the shop's exchange service (stand-in) with the exchange account of the server settings
+			string data = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "ConnectionTest_" + Guid.NewGuid().ToString("N"));
+			List<string> told = new List<string>();
+			using (ShopStandIn.Start(designer, new ExchangeService(data, "exchange", "vymena")))
+			{
+				ShopStandIn.ConfigureExchange(designer, data);
+				List<string> modals;
+				UserControl page = designer.ShowPage<UserControl>(SettingsDesigner.SettingsId, 900100, out modals);
+
+				// "Verify connection with server": the Exchange module (by the GUID the page calls) logs in to the shop,
+				// the settings module tells the result
+				DesignerWindow.WithModals(() =>
+				{
+					DesignerWindow.Find<Button>(page, "btnTestConnection").PerformClick();
+					for (DateTime deadline = DateTime.Now.AddSeconds(60); told.Count == 0 && DateTime.Now < deadline; )
+						Application.DoEvents();
+				}, form =>
+				{
+					told.Add(string.Join(" ", SettingsDesigner.Descendants(form).Select(c => c.Text)));
+					form.Close();
+				});
+				designer.Close(SettingsDesigner.SettingsId);
+			}
+
+			Assert.Contains(designer.Infrastructure.LanguageManager.GetString(1811), Assert.Single(told));
 		}
 
 		[Fact]
