@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
+using System.Xml;
 using Quaretix.InShop.DataExchange;
 using Quaretix.InShop.Designer.GUI.Dialogs;
 using Quaretix.InShop.Designer.Modules.Actions;
@@ -151,6 +153,93 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
             run.Control.ImportXmlSchema = ExchangeRun.ConfigFile("demodata_cfg.xml");
             ResultData result = run.RunModal();
             return result != null && result.Result == EnumFinishState.OK;
+        }
+
+        /// <summary>
+        /// Exports the area's records (the shop texts: "UserText", usertext_cfg.xml) into an XML file the user names, the
+        /// file ImportXMLData takes back; the exchange window shows the progress, then the result is told. moduleId is the
+        /// calling module's.
+        /// </summary>
+        public void ExportData(string area, string moduleId)
+        {
+            string agend = area.ToLower();
+            using (SaveFileDialog dialog = new SaveFileDialog())
+            {
+                dialog.Filter = "XML (*.xml)|*.xml";
+                dialog.FileName = agend + ".xml";
+                if (dialog.ShowDialog() != DialogResult.OK)
+                    return;
+                string dir = FileRunDir();
+                ExchangeRun run = new ExchangeRun(agend, EnumExchangeMethod.First);
+                run.Control.ExportXmlSchema = ExchangeRun.ConfigFile(agend + "_cfg.xml");
+                run.Control.ExchangeMode = (int)EnumExchangeMode.Complete;
+                run.Control.ExchangeType = agend;
+                run.Control.DestDir = dir;
+                run.ShowResult = true;
+                ResultData result = run.RunModal();
+                if (result != null && result.Result == EnumFinishState.OK)
+                    File.Copy(Directory.GetFiles(dir, "*.xml")[0], dialog.FileName, true);
+                Directory.Delete(dir, true);
+            }
+        }
+
+        /// <summary>
+        /// Imports an XML file the user picks (as ExportData writes it) into the area's records by its download
+        /// configuration (&lt;area&gt;_import_cfg.xml); returns when the import has ended.
+        /// </summary>
+        public void ImportXMLData(string area)
+        {
+            string agend = area.ToLower();
+            XmlDocument config = new XmlDocument();
+            config.Load(ExchangeRun.ConfigFile(agend + "_import_cfg.xml"));
+            ImportFile(agend, "XML (*.xml)|*.xml", config.DocumentElement.FirstChild.Name + ".xml", run =>
+                run.Control.ImportXmlSchema = ExchangeRun.ConfigFile(agend + "_import_cfg.xml"));
+        }
+
+        /// <summary>
+        /// Imports a CSV file the user picks (a header line naming the columns of &lt;area&gt;_import_csv_cfg.xml) into the
+        /// area's records; returns when the import has ended.
+        /// </summary>
+        public void ImportCSVData(string area)
+        {
+            string agend = area.ToLower();
+            XmlDocument schema = new XmlDocument();
+            schema.Load(ExchangeRun.ConfigFile(agend + "_import_csv_cfg.xml"));
+            ImportFile(agend, "CSV (*.csv)|*.csv", ((XmlElement)schema.DocumentElement.FirstChild).GetAttribute("File"), run =>
+            {
+                run.Control.ExportTypeFile = EnumExchangeFile.CSV;
+                run.Control.ImportCSVSchema = schema;
+            });
+        }
+
+        /// <summary>
+        /// The file the user picks, under the name its configuration reads, imported from a folder of its own in the
+        /// exchange window (modal).
+        /// </summary>
+        private static void ImportFile(string agend, string filter, string fileName, Action<ExchangeRun> configure)
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog())
+            {
+                dialog.Filter = filter;
+                if (dialog.ShowDialog() != DialogResult.OK)
+                    return;
+                string dir = FileRunDir();
+                File.Copy(dialog.FileName, Path.Combine(dir, fileName));
+                ExchangeRun run = new ExchangeRun(agend, EnumExchangeMethod.Second);
+                configure(run);
+                run.Control.ExchangeType = agend;
+                run.Control.InputDir = dir;
+                run.ShowResult = true;
+                run.RunModal();
+                Directory.Delete(dir, true);
+            }
+        }
+
+        private static string FileRunDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "InShopExchange_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
         }
 
         /// <summary>

@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.GUI.Components;
@@ -96,6 +99,58 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			{
 				designer.Close("LayoutModuleConfigTexts");
 			}
+		}
+
+		/// <summary>
+		/// Answers the file dialog with the file, leaves the exchange window to close itself and closes its result.
+		/// </summary>
+		private static Action<Form> FileAnswer(string file)
+		{
+			return form =>
+			{
+				if (form.GetType().Name == "DialogForm")
+				{
+					form.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+					form.Controls.OfType<Button>().Single(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+				}
+				else if (form.GetType().Name != "ExchangeForm")
+					form.Close();
+			};
+		}
+
+		[Fact]
+		public void ExportedTextsAreTakenBackByTheXmlImport()
+		{
+			NewText("Export", "Shop_Export");
+			string data = Path.Combine(Path.GetTempPath(), "ShopTextsExport_" + Guid.NewGuid().ToString("N"));
+			string localUser = designer.Infrastructure.DesignerPaths.LocalUser, config = designer.Infrastructure.DesignerPaths.Config;
+			Stubs.ShopWebServices.ShopStandIn.ConfigureExchange(designer, data);
+			UserControl control = designer.ShowFromTree("LayoutModuleConfigTexts", UserTextsTreeItem);
+			string file = Path.Combine(data, "texts.xml");
+			List<string> told;
+			try
+			{
+				// the texts' export button: the Exchange module (by the GUID the module calls) writes them into the file
+				ToolStripItem export = ModulesFixture.Descendants(control).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Name == "btnExportData");
+				DesignerWindow.WithModals(export.PerformClick, FileAnswer(file));
+				string exported = File.ReadAllText(file);
+				Assert.Contains("Welcome to the shop", exported);
+
+				// the text changed in the file comes back through the XML import
+				File.WriteAllText(file, exported.Replace("Text=\"\"", "Text=\"Imported welcome\"").Replace("UseUserText=\"0\"", "UseUserText=\"1\"")
+					.Replace("UseUserText=\"False\"", "UseUserText=\"True\""));
+				ToolStripDropDownButton import = (ToolStripDropDownButton)ModulesFixture.Descendants(control).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Name == "btnImportData");
+				told = DesignerWindow.WithModals(import.DropDownItems["btnImportXmlData"].PerformClick, FileAnswer(file));
+			}
+			finally
+			{
+				designer.Close("LayoutModuleConfigTexts");
+				designer.Infrastructure.DesignerPaths.LocalUser = localUser;
+				designer.Infrastructure.DesignerPaths.Config = config;
+			}
+			UserLanguageText saved = Saved("Shop_Export");
+			Assert.True("Imported welcome" == saved.Text, string.Join("\n", told));
+			Assert.True(saved.UseUserText);
 		}
 
 		[Fact]
