@@ -154,6 +154,35 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 		}
 
 		[Fact]
+		public void TextsOfACsvFileAreImported()
+		{
+			NewText("Import", "Shop_CsvImport");
+			int idUserText = new UserText(designer.Infrastructure.BusinessCore, "Shop_CsvImport").IDUserText;
+			string data = Path.Combine(Path.GetTempPath(), "ShopTextsCsv_" + Guid.NewGuid().ToString("N"));
+			string localUser = designer.Infrastructure.DesignerPaths.LocalUser, config = designer.Infrastructure.DesignerPaths.Config;
+			Stubs.ShopWebServices.ShopStandIn.ConfigureExchange(designer, data);
+			string file = Path.Combine(data, "texts.csv");
+			File.WriteAllText(file, "IDUserText;IDProfile;IDLanguage;Text;UseUserText\r\n" + idUserText + ";" + designer.Profile.IDProfile + ";"
+				+ designer.Czech.IDLanguage + ";Vítejte v obchodě;1\r\n");
+			UserControl control = designer.ShowFromTree("LayoutModuleConfigTexts", UserTextsTreeItem);
+			List<string> told;
+			try
+			{
+				ToolStripDropDownButton import = (ToolStripDropDownButton)ModulesFixture.Descendants(control).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Name == "btnImportData");
+				told = DesignerWindow.WithModals(import.DropDownItems["btnImportCSVData"].PerformClick, FileAnswer(file));
+			}
+			finally
+			{
+				designer.Close("LayoutModuleConfigTexts");
+				designer.Infrastructure.DesignerPaths.LocalUser = localUser;
+				designer.Infrastructure.DesignerPaths.Config = config;
+			}
+			UserLanguageText saved = Saved("Shop_CsvImport");
+			Assert.True("Vítejte v obchodě" == saved.Text, string.Join("\n", told));
+			Assert.True(saved.UseUserText);
+		}
+
+		[Fact]
 		public void ATextWithoutItsNameIsNotSaved()
 		{
 			NewText("Košík", "Shop_Cart");
