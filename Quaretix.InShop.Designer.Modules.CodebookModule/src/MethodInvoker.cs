@@ -1,4 +1,5 @@
 using Quaretix.InShop.Designer.Modules.Actions;
+using Quaretix.InShop.Designer.Modules.Menu;
 
 namespace Quaretix.InShop.Designer.Modules.CodebookModule
 {
@@ -13,6 +14,24 @@ namespace Quaretix.InShop.Designer.Modules.CodebookModule
         public IPropertySelector GetPropertySelect()
         {
             return new PropertySelector();
+        }
+
+        /// <summary>
+        /// Polozka stromu agend vybrana uzivatelem nebo odkazem: ukaze se jeji agenda.
+        /// </summary>
+        public void ContentTreeNodeSelected(TreeItemInfo treeItemInfo)
+        {
+            if (InstanceInfo.Instance != null && treeItemInfo != null)
+                InstanceInfo.Instance.ShowAgenda(treeItemInfo.ItemID);
+        }
+
+        /// <summary>
+        /// Po zmene ciselniku jinde (import konektoru) nacte jmenovane ciselniky znovu, napr. "Manufacturers,Properties".
+        /// </summary>
+        public void Refresh(string codebooks)
+        {
+            if (InstanceInfo.Instance != null)
+                InstanceInfo.Instance.RefreshCodebooks(codebooks);
         }
     }
 }

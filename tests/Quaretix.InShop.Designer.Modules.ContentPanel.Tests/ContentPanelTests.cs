@@ -61,7 +61,12 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			TreeView tree = Tree(ShownPanel());
 			Assert.Equal(new[] { "Marketing", "Settings", "Accounting systems", "Data exchange" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text.Trim()).ToArray());
 			Assert.Equal(new[] { "Statistics" }, tree.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
-			Assert.Equal(new[] { "Global settings", "Order settings" }, tree.Nodes[1].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+			// the codebooks' agendas (CodebookContainer) beside AboutBox's groups, the processing reasons in the GDPR group
+			Assert.Equal(new[] { "Languages", "Country list", "Currencies", "Manufacturers", "Suppliers", "Product properties", "Rates for sales tax (VAT)",
+				"Global settings", "Order settings", "GDPR" }, tree.Nodes[1].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+			Assert.Equal(new[] { "Price lists" }, tree.Nodes[1].Nodes[7].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+			Assert.Equal(new[] { "Payment methods", "Delivery methods" }, tree.Nodes[1].Nodes[8].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+			Assert.Equal(new[] { "Processing reasons of personal data" }, tree.Nodes[1].Nodes[9].Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
 		}
 
 		[Fact]
