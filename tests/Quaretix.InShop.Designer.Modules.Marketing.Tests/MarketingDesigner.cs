@@ -92,6 +92,30 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			throw new InvalidOperationException("No tool strip item " + name);
 		}
 
+		/// <summary>
+		/// Shows the module's tree item with the action, as frmMain activates a module for the content panel's
+		/// ShowTreeItem (ModuleManager.ShowModule with the item's TempAction), and returns its view once it is placed.
+		/// </summary>
+		public UserControl ShowTreeItem(Guid moduleId, int itemId, string action)
+		{
+			TreeItemInfo item = Manager.TreeItems.Items.Cast<TreeItemInfo>().Single(t => t.ModuleID == moduleId && t.ItemID == itemId);
+			item.TempAction = action;
+			try
+			{
+				Manager.ShowModule(moduleId, item);
+			}
+			finally
+			{
+				item.TempAction = null;
+			}
+			UserControl view = Manager.GetModuleInfo(moduleId).ModuleInstance.ClientInstance;
+			DateTime deadline = DateTime.Now.AddSeconds(10);
+			while (view.Parent != ClientArea && DateTime.Now < deadline)
+				Application.DoEvents();
+			Assert.Same(ClientArea, view.Parent);
+			return view;
+		}
+
 		public static System.Collections.Generic.IEnumerable<Control> Descendants(Control parent)
 		{
 			foreach (Control c in parent.Controls)

@@ -25,27 +25,11 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 		}
 
 		/// <summary>
-		/// Selects the tree item as frmMain activates a module for the content panel (ModuleManager.ShowModule) and
-		/// returns the agenda's list once the module's view is placed.
+		/// Selects the tree item as frmMain activates a module for the content panel and returns the agenda's list.
 		/// </summary>
 		private BaseCodebook Show(Guid moduleId, int itemId, string action)
 		{
-			TreeItemInfo item = designer.Manager.TreeItems.Items.Cast<TreeItemInfo>().Single(t => t.ModuleID == moduleId && t.ItemID == itemId);
-			item.TempAction = action;
-			try
-			{
-				designer.Manager.ShowModule(moduleId, item);
-			}
-			finally
-			{
-				item.TempAction = null;
-			}
-			UserControl view = designer.Manager.GetModuleInfo(moduleId).ModuleInstance.ClientInstance;
-			DateTime deadline = DateTime.Now.AddSeconds(10);
-			while (view.Parent != designer.ClientArea && DateTime.Now < deadline)
-				Application.DoEvents();
-			Assert.Same(designer.ClientArea, view.Parent);
-			return MarketingDesigner.Descendants(view).OfType<BaseCodebook>().Single();
+			return MarketingDesigner.Descendants(designer.ShowTreeItem(moduleId, itemId, action)).OfType<BaseCodebook>().Single();
 		}
 
 		private static MasterEditForm OpenedEditor()

@@ -25,28 +25,9 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			this.designer = designer;
 		}
 
-		/// <summary>
-		/// Shows the module's tree item with the action, as frmMain activates a module for the content panel's
-		/// ShowTreeItem (ModuleManager.ShowModule with the item's TempAction), and returns its view once it is placed.
-		/// </summary>
 		private UserControl Show(string action)
 		{
-			TreeItemInfo item = designer.Manager.TreeItems.Items.Cast<TreeItemInfo>().Single(t => t.ModuleID == ProductsId && t.ItemID == 111003);
-			item.TempAction = action;
-			try
-			{
-				designer.Manager.ShowModule(ProductsId, item);
-			}
-			finally
-			{
-				item.TempAction = null;
-			}
-			UserControl view = designer.Manager.GetModuleInfo(ProductsId).ModuleInstance.ClientInstance;
-			DateTime deadline = DateTime.Now.AddSeconds(10);
-			while (view.Parent != designer.ClientArea && DateTime.Now < deadline)
-				Application.DoEvents();
-			Assert.Same(designer.ClientArea, view.Parent);
-			return view;
+			return designer.ShowTreeItem(ProductsId, 111003, action);
 		}
 
 		private static MasterEditForm OpenedEditor()
