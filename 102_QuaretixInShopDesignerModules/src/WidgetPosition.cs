@@ -18,8 +18,9 @@ namespace Quaretix.InShop.Designer.Modules
     /// </summary>
     Bottom,
 
-    // column names used for the zones above
-    Left = Top,
+    // the places the home page (114) lays out: Top its top strip, Left a row in its middle, Right the row at its
+    // bottom (C2_01 its second column)
+    Left,
     Right = Main,
     C2_01 = Main
   }

@@ -351,6 +351,21 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
             }
         }
 
+        /// <summary>
+        /// As on Windows, false when neither the widget nor a parent has a window (a widget not placed on the page, or
+        /// disposed), which is then called directly: Mono's answers true on another thread even then, and its Invoke
+        /// would throw on the service's thread.
+        /// </summary>
+        public new bool InvokeRequired
+        {
+            get
+            {
+                for (Control control = this; control != null; control = control.Parent)
+                    if (control.IsHandleCreated) return base.InvokeRequired;
+                return false;
+            }
+        }
+
         private void setLoadingVisible()
         {
             if (this.InvokeRequired)
@@ -619,6 +634,14 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
         /// <param name="result"></param>        
         private void dnsLookupCompleeted(IAsyncResult result)
         {
+            // The login is started on the widget's window thread: the service's answers come in the synchronization
+            // context the call is started in, so the widgets' handlers run there (Mono's controls take no calls from
+            // other threads).
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new AsyncCallback(dnsLookupCompleeted), result);
+                return;
+            }
             debug("dnsLookupCompleeted");
             bool isCheck = false;
             string domain = string.Empty;
@@ -656,11 +679,11 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
             }
             catch (Exception ex)
             {
-                // This catch runs on the DNS callback thread. Invoke moves error handling onto the
-                // UI thread. isCheck and domain were copied out of the LoginState before the first
+                // This catch runs on the UI thread (a widget without a window: on the DNS callback
+                // thread). isCheck and domain were copied out of the LoginState before the first
                 // step that can throw. That way the error title can still name the domain when
                 // EndGetHostEntry fails.
-                this.Invoke(new ErrorDelegate(DnsLookupFailed), isCheck, domain, ex);
+                DnsLookupFailed(isCheck, domain, ex);
             }
         }
 
@@ -851,7 +874,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
         {
             if (_StandardErrorDisplay)
             {
-                if (lblMainError.InvokeRequired)
+                if (this.InvokeRequired)
                 {
                     this.Invoke(new Action<string, ServicePhaseEnum, object[]>(showError), error, phase, args);
                 }

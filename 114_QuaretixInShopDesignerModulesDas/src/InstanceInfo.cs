@@ -107,7 +107,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
             try
             {
                 object state = null;
-                IAsyncResult result = Dns.BeginGetHostEntry("www.google.com", googleTranslationFinished, state);
+                IAsyncResult result = Dns.BeginGetHostEntry(DashBoardSettings.Read("InternetCheckHost", "www.google.com"), googleTranslationFinished, state);
             }
             catch (Exception)
             {

@@ -203,7 +203,13 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
                 {
                     flColTop.Dock = DockStyle.Fill;
                 }
-                if (flColBottom != null) flColBottom.Dock = DockStyle.Fill;
+                // Docking lays out the last added first: brought to the front, the Fill widget is laid out
+                // last and takes the rest of the row instead of lying beneath the others.
+                if (flColBottom != null)
+                {
+                    flColBottom.Dock = DockStyle.Fill;
+                    flColBottom.BringToFront();
+                }
                 foreach (DashBoardWidgetEnv item in HractiValues)
                 {
                     if (item.Height < hmin) item.Height = hmin;

@@ -787,7 +787,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
         private void showEETData()
         {
             // The method re-invokes itself on the UI thread when called from another thread.
-            if (linkLblSetupEET.InvokeRequired)
+            if (InvokeRequired)
                 this.Invoke(new Action(showEETData));
             else if (_eetData != null)
             {

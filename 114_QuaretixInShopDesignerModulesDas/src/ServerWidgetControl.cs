@@ -510,7 +510,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
             InstanceInfo.Infrastructure.ShopConnectionStateChanged(ConnectionState);
             
             string state = string.Empty;
-            if (pnlSettingsMissing.InvokeRequired) {
+            if (InvokeRequired) {
                 pnlSettingsMissing.Invoke((Action)(() => pnlSettingsMissing.Visible = ConnectionState == ServiceConnectionStateEnum.SettingMissing));
             } else {
                 pnlSettingsMissing.Visible = ConnectionState == ServiceConnectionStateEnum.SettingMissing;

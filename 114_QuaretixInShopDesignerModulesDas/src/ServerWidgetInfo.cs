@@ -50,7 +50,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
 
 		public WidgetPosition Position
 		{
-			get { return WidgetPosition.Right; }
+			get { return WidgetPosition.Top; }
 		}
 
 		public bool CaptionBarEnabled

@@ -1,9 +1,12 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
+using Stubs.ShopWebServices;
 using Xunit;
 
 namespace Quaretix.InShop.Designer.Modules.Tests
@@ -85,6 +88,69 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			finally
 			{
 				designer.Close(Module);
+			}
+		}
+
+		/// <summary>
+		/// On a shop whose services answer (dashboard and exchange services of the stand-in, an order with its customer
+		/// waiting there), the orders widget stands in the bottom row uncovered by the others, offers the new order for
+		/// download, and its command downloads it through the Orders module (SynchronizeAndShow).
+		/// </summary>
+		[Fact]
+		public void TheOrdersWidgetDownloadsTheShopsNewOrder()
+		{
+			string data = Path.Combine(Path.GetTempPath(), "DashBoardOrders_" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(data, "store"));
+			File.WriteAllText(Path.Combine(data, "store", "CUSTOMER.xml"),
+				"<CUSTOMER Mode=\"changes\"><CUSTOMER Username=\"dvorak@example.cz\" Disabled=\"0\" /></CUSTOMER>");
+			File.WriteAllText(Path.Combine(data, "store", "ORDER.xml"),
+				"<ORDER Mode=\"changes\"><ORDER UniqueID=\"O-DASH-1\" OrderNumber=\"2024301\" Customer=\"dvorak@example.cz\" State=\"1\" CreatedOn=\"2024-06-01T09:00:00\" /></ORDER>");
+			Quaretix.InShop.Misc.Configuration.ConfigManager config = designer.Infrastructure.ConfigManager;
+			string[] keys = { "WWWAddress", "ServerUser", "ServerPassword" };
+			string[] connection = keys.Select(k => config.ReadValue("Shop.Connection.0", k)).ToArray();
+			string configFolder = designer.Infrastructure.DesignerPaths.Config, localUser = designer.Infrastructure.DesignerPaths.LocalUser;
+			SoapListener shop = ShopStandIn.Start(designer, new DashBoardService(data, "exchange", "vymena"), new ExchangeService(data, "exchange", "vymena"));
+			ShopStandIn.ConfigureExchange(designer, data);
+			UserControl control = designer.ShowFromTree(Module, TreeItem);
+			try
+			{
+				Control orders = ModulesFixture.Descendants(control).Single(c => c.GetType().Name == "OrdersWidgetControl");
+				Control env = orders.Parent.GetType().Name == "DashBoardWidgetEnv" ? orders.Parent : orders.Parent.Parent;
+				Assert.True(orders.Visible);
+				Assert.DoesNotContain(env.Parent.Controls.Cast<Control>(), c => c != env && c.Visible && c.Bounds.IntersectsWith(env.Bounds));
+
+				// the new order offered for download once the shop's services answered and the server widget's own
+				// exchange (its FTP test; one exchange at a time) is over: both for 3 s
+				LinkLabel download = ModulesFixture.Find<LinkLabel>(orders, "linkLblDownload");
+				Control server = ModulesFixture.Descendants(control).Single(c => c.GetType().Name == "ServerWidgetControl");
+				Func<bool> ready = () => download.Enabled && !(bool)server.GetType().GetProperty("Loading").GetValue(server);
+				DateTime? readySince = null;
+				for (DateTime deadline = DateTime.Now.AddSeconds(90); DateTime.Now < deadline && (readySince == null || DateTime.Now < readySince.Value.AddSeconds(3)); )
+				{
+					Application.DoEvents();
+					readySince = !ready() ? null : readySince ?? DateTime.Now;
+				}
+				Assert.True(ready());
+				Assert.Equal("1", ModulesFixture.Find<Label>(orders, "lblNewOrdersCount").Text);
+
+				typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.NonPublic | BindingFlags.Instance)
+					.Invoke(download, new object[] { new LinkLabelLinkClickedEventArgs(download.Links[0]) });
+				Func<object> downloaded = () => designer.Infrastructure.DbEngine.ExecuteScalar("", CommandType.Text,
+					"SELECT a.strUsername FROM [Order] o JOIN Account a ON a.intIDAccount = o.intIDAccount WHERE o.strOrderNumber = '2024301'");
+				for (DateTime deadline = DateTime.Now.AddSeconds(60); downloaded() == null && DateTime.Now < deadline; )
+					Application.DoEvents();
+				Assert.Equal("dvorak@example.cz", downloaded());
+			}
+			finally
+			{
+				designer.Close(Module);
+				shop.Dispose();
+				for (int i = 0; i < keys.Length; i++)
+					config.WriteValue("Shop.Connection.0", keys[i], connection[i]);
+				designer.Infrastructure.DesignerPaths.Config = configFolder;
+				designer.Infrastructure.DesignerPaths.LocalUser = localUser;
+				designer.Infrastructure.ShopInfoChanged();
+				Directory.Delete(data, true);
 			}
 		}
 	}

@@ -34,6 +34,8 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			Infrastructure.DesignerPaths.Languages = System.IO.Path.Combine(Bin, "Languages");
 			Infrastructure.TaskServiceController = new TaskServiceController();
 			Infrastructure.TaskServiceController.Init(Infrastructure);
+			// the home page's internet check looks up this machine (no outside names resolve here), as in the README's run
+			Infrastructure.ConfigManager.WriteValue("DashBoard", "InternetCheckHost", "localhost");
 		}
 
 		/// <summary>Runs the action signed in as a new operator who has only the given rights.</summary>
