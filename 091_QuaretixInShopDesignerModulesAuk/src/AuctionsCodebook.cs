@@ -1107,7 +1107,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
 
         public static bool ValidDomain(String url)
         {
-            // Domains are stored without a scheme, so one is added only for this check.
+            // The domain comes without a scheme (GetShopDomain), so one is added only for this check.
             return Uri.IsWellFormedUriString("http://" + url, UriKind.Absolute);
         }
 
@@ -1772,7 +1772,9 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
             {
                 retVal = InstanceInfo.Infrastructure.ConfigManager.ReadValue(section, "WWWAddress");
             }
-            return retVal;
+            // The address is kept with its scheme (the first-run wizard, the server connection settings); the relay's
+            // url and ValidDomain take the domain alone, with its port.
+            return Quaretix.InShop.Misc.Configuration.ShopInfo.getHost(retVal);
         }
 
         /// <summary>

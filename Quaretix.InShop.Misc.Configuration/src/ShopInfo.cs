@@ -149,7 +149,7 @@ namespace Quaretix.InShop.Misc.Configuration
     /// <summary>
     /// Host s pripadnym portem z WWW adresy ("http://127.0.0.1:8110/cz/" da "127.0.0.1:8110").
     /// </summary>
-    private static string getHost(string address)
+    public static string getHost(string address)
     {
       if (string.IsNullOrEmpty(address)) return string.Empty;
       string domain = address.Trim();

@@ -35,9 +35,9 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Tests
 			portal = new AukroService(data);
 			shop = new ExchangeService(Path.Combine(data, "shop"), "exchange", "vymena");
 			relay = ShopStandIn.Start(designer, portal, shop);
-			// the module keeps the shop's domain without a scheme (AuctionsCodebook.ValidDomain adds it)
+			// the shop's address as the first-run wizard keeps it: with its scheme and a closing slash
 			string address = designer.Infrastructure.ConfigManager.ReadValue("Shop.Connection.0", "WWWAddress");
-			designer.Infrastructure.ConfigManager.WriteValue("Shop.Connection.0", "WWWAddress", address.Substring("http://".Length));
+			designer.Infrastructure.ConfigManager.WriteValue("Shop.Connection.0", "WWWAddress", address + "/");
 			// the Designer's languages folder (frmMain: Shop.Directories/Languages) with the auction description template
 			designer.Infrastructure.DesignerPaths.Languages = Path.Combine(DesignerFixture.Bin, "Languages");
 		}
@@ -366,6 +366,35 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Tests
 			Assert.False(provider.EMS.Enabled);
 			provider.Categories.Refresh();
 			Assert.Equal(4, provider.Categories.Count);
+		}
+
+		/// <summary>
+		/// The account settings' connection test reaches the relay at the shop's address: the seller's login is
+		/// answered with the settings' success text.
+		/// </summary>
+		[Fact]
+		public void ConnectionTestOfTheAccountSettingsReachesTheRelay()
+		{
+			AuctionProvider provider = Provider("heslo");
+			provider.UserName = "";
+			provider.Save();
+			List<string> windows = WithModals(() => designer.Open(AukroId), form =>
+			{
+				if (form.Controls.Find("btnTestConnection", true).Length == 0)
+				{
+					form.Close();
+					return;
+				}
+				MarketingDesigner.Find<TextBox>(form, "txUserName").Text = "prodejce";
+				// clicked after this answer, so that the test's result window is answered too
+				form.BeginInvoke((Action)(() =>
+				{
+					Click(form, "btnTestConnection");
+					Click(form, "btnSaveAndClose");
+				}));
+			});
+			Assert.Equal(2, windows.Count);
+			Assert.Contains(designer.Infrastructure.LanguageManager.GetString("LoginLink"), windows[1]);
 		}
 
 		[Fact]
