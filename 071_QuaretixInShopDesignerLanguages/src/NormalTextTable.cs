@@ -1200,7 +1200,7 @@ namespace Quaretix.InShop.Designer.Languages
             "[LiveChatSetting.lblKey]=Key:",
             "[LiveChatSetting.lblKey.Zopim]=Zopim key:",
             "[LiveChatSetting.lblSelectService]=Choose the service you want to use:",
-            "[LoginLink]=Login",
+            "[LoginLink]=The login to the auction portal succeeded.",
             "[LogProtocolExplorer.Aborted]=The exchange was interrupted.",
             "[LogProtocolExplorer.End]=End",
             "[LogProtocolExplorer.Error]=The exchange ended with an error",
