@@ -190,10 +190,11 @@ namespace Quaretix.InShop.Designer.Modules.Exchange
         public void ImportXMLData(string area)
         {
             string agend = area.ToLower();
+            string configFile = ExchangeRun.ConfigFile(agend + "_import_cfg.xml");
             XmlDocument config = new XmlDocument();
-            config.Load(ExchangeRun.ConfigFile(agend + "_import_cfg.xml"));
+            config.Load(configFile);
             ImportFile(agend, "XML (*.xml)|*.xml", config.DocumentElement.FirstChild.Name + ".xml", run =>
-                run.Control.ImportXmlSchema = ExchangeRun.ConfigFile(agend + "_import_cfg.xml"));
+                run.Control.ImportXmlSchema = configFile);
         }
 
         /// <summary>
