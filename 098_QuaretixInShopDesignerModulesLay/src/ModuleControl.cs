@@ -1561,7 +1561,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
       InstanceInfo.Infrastructure.InterModuleMethodInvoker.InvokeModuleMethod(new Guid("{7A95AC5A-FF04-47c9-87EE-EC47F435BBCF}"),
         "ImportXMLData", new object[] { "UserText"});
-      // UpdateTexts recolours existing nodes only; it does not rebuild the tree.
+      ReloadImportedTexts();
       UpdateTexts();
     }
 
@@ -1572,7 +1572,19 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
       InstanceInfo.Infrastructure.InterModuleMethodInvoker.InvokeModuleMethod(new Guid("{7A95AC5A-FF04-47c9-87EE-EC47F435BBCF}"),
         "ImportCSVData", new object[] { "UserText"});
+      ReloadImportedTexts();
       UpdateTexts();
+    }
+
+    /// <summary>
+    /// The import writes the texts past this business core: the cached results of its text collections are dropped
+    /// and the tree is built anew, so that its texts are read from the database.
+    /// </summary>
+    private void ReloadImportedTexts()
+    {
+      InstanceInfo.Infrastructure.BusinessCore.InvalidateCollections("UserText");
+      InstanceInfo.Infrastructure.BusinessCore.InvalidateCollections("UserLanguageText");
+      LoadTexts();
     }
 
     private void toolStrip2_ItemClicked(object sender, ToolStripItemClickedEventArgs e)

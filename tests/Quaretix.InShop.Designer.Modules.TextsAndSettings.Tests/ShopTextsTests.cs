@@ -130,6 +130,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			List<string> told;
 			try
 			{
+				SelectText(control, "Export", "Shop_Export");
 				// the texts' export button: the Exchange module (by the GUID the module calls) writes them into the file
 				ToolStripItem export = ModulesFixture.Descendants(control).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Name == "btnExportData");
 				DesignerWindow.WithModals(export.PerformClick, FileAnswer(file));
@@ -141,6 +142,9 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 					.Replace("UseUserText=\"False\"", "UseUserText=\"True\""));
 				ToolStripDropDownButton import = (ToolStripDropDownButton)ModulesFixture.Descendants(control).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Name == "btnImportData");
 				told = DesignerWindow.WithModals(import.DropDownItems["btnImportXmlData"].PerformClick, FileAnswer(file));
+				// the agenda shows the imported text right after the import
+				SelectText(control, "Export", "Shop_Export");
+				Assert.Equal("Imported welcome", ModulesFixture.Find<MKHtmlTextBox>(control, "tbText").HtmlText);
 			}
 			finally
 			{
