@@ -83,6 +83,8 @@ namespace Quaretix.InShop.DataExchange.Tests
 		{
 			using (ExchangeProgram program = new ExchangeProgram())
 			{
+				AddProduct(program, "P-401", "KAT-401", "Hrnek");
+				AddProduct(program, "P-402", "KAT-402", "Talir");
 				Directory.CreateDirectory(Path.Combine(program.ShopData, "store"));
 				File.WriteAllText(Path.Combine(program.ShopData, "store", "CUSTOMER.xml"),
 					"<CUSTOMER Mode=\"changes\"><CUSTOMER Username=\"novak@example.cz\" Disabled=\"0\" /></CUSTOMER>");
@@ -91,6 +93,12 @@ namespace Quaretix.InShop.DataExchange.Tests
 					"<ORDER UniqueID=\"O-1\" OrderNumber=\"2024001\" Customer=\"novak@example.cz\" State=\"1\" CreatedOn=\"2024-05-20T10:00:00\" Note=\"rychle\" />" +
 					"<ORDER UniqueID=\"O-2\" OrderNumber=\"2024002\" Customer=\"novak@example.cz\" State=\"1\" CreatedOn=\"2024-05-21T11:30:00\" />" +
 					"</ORDER>");
+				// the first order's two products, joined to it by its number
+				File.WriteAllText(Path.Combine(program.ShopData, "store", "ORDEREDPRODUCT.xml"),
+					"<ORDEREDPRODUCT Mode=\"changes\">" +
+					"<ORDEREDPRODUCT OrderNumber=\"2024001\" IDProduct=\"1\" Pieces=\"2\" PiecePrice=\"100\" PiecePriceWithVAT=\"121\" VATRateValue=\"21\" ProductNameForCust=\"Hrnek\" ProductNameForMerch=\"Hrnek\" />" +
+					"<ORDEREDPRODUCT OrderNumber=\"2024001\" IDProduct=\"2\" Pieces=\"3\" PiecePrice=\"50\" PiecePriceWithVAT=\"56\" VATRateValue=\"12\" ProductNameForCust=\"Talir\" ProductNameForMerch=\"Talir\" />" +
+					"</ORDEREDPRODUCT>");
 				string batch = program.WriteBatch("download.osf",
 					"Customers =3;Stazeni zakazniku;1;http://shop/customers/select.asp",
 					"Orders =3;Stazeni objednavek;1;http://shop/orders/select.asp");
@@ -100,6 +108,10 @@ namespace Quaretix.InShop.DataExchange.Tests
 				DataTable orders = program.Query("SELECT o.strOrderNumber, a.strUsername FROM [Order] o JOIN Account a ON a.intIDAccount = o.intIDAccount ORDER BY o.strOrderNumber");
 				Assert.Equal(new[] { "2024001", "2024002" }, orders.Rows.Cast<DataRow>().Select(r => (string)r[0]));
 				Assert.All(orders.Rows.Cast<DataRow>(), r => Assert.Equal("novak@example.cz", r[1]));
+				DataTable products = program.Query("SELECT pb.strCatalogueNumber, op.numPieces, op.numPiecePrice, op.numPiecePriceWithVAT, op.numVATRateValue, op.strProductNameForMerch " +
+					"FROM OrderedProduct op JOIN [Order] o ON o.intIDOrder = op.intIDOrder JOIN Product p ON p.intIDProduct = op.intIDProduct " +
+					"JOIN ProductBase pb ON pb.intIDProductBase = p.intIDProductBase WHERE o.strOrderNumber = '2024001' ORDER BY pb.strCatalogueNumber");
+				Assert.Equal(new[] { "KAT-401|2|100|121|21|Hrnek", "KAT-402|3|50|56|12|Talir" }, products.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)));
 				// confirmed downloads are not offered again
 				Assert.True(File.Exists(Path.Combine(program.ShopData, "store", "confirmed", "ORDER.xml")));
 				// and the economic system gets them as text (the CSV export after the download)

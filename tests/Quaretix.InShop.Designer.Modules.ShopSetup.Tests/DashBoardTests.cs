@@ -93,8 +93,8 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 
 		/// <summary>
 		/// On a shop whose services answer (dashboard and exchange services of the stand-in, an order with its customer
-		/// waiting there), the orders widget stands in the bottom row uncovered by the others, offers the new order for
-		/// download, and its command downloads it through the Orders module (SynchronizeAndShow).
+		/// and its two products waiting there), the orders widget stands in the bottom row uncovered by the others, offers
+		/// the new order for download, and its command downloads it with its products through the Orders module (SynchronizeAndShow).
 		/// </summary>
 		[Fact]
 		public void TheOrdersWidgetDownloadsTheShopsNewOrder()
@@ -105,6 +105,9 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 				"<CUSTOMER Mode=\"changes\"><CUSTOMER Username=\"dvorak@example.cz\" Disabled=\"0\" /></CUSTOMER>");
 			File.WriteAllText(Path.Combine(data, "store", "ORDER.xml"),
 				"<ORDER Mode=\"changes\"><ORDER UniqueID=\"O-DASH-1\" OrderNumber=\"2024301\" Customer=\"dvorak@example.cz\" State=\"1\" CreatedOn=\"2024-06-01T09:00:00\" /></ORDER>");
+			File.WriteAllText(Path.Combine(data, "store", "ORDEREDPRODUCT.xml"), "<ORDEREDPRODUCT Mode=\"changes\">" +
+				"<ORDEREDPRODUCT OrderNumber=\"2024301\" IDProduct=\"1\" Pieces=\"1\" PiecePrice=\"100\" PiecePriceWithVAT=\"121\" VATRateValue=\"21\" ProductNameForMerch=\"Hrnek\" />" +
+				"<ORDEREDPRODUCT OrderNumber=\"2024301\" IDProduct=\"2\" Pieces=\"4\" PiecePrice=\"50\" PiecePriceWithVAT=\"56\" VATRateValue=\"12\" ProductNameForMerch=\"Talir\" /></ORDEREDPRODUCT>");
 			Quaretix.InShop.Misc.Configuration.ConfigManager config = designer.Infrastructure.ConfigManager;
 			string[] keys = { "WWWAddress", "ServerUser", "ServerPassword" };
 			string[] connection = keys.Select(k => config.ReadValue("Shop.Connection.0", k)).ToArray();
@@ -137,9 +140,12 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 					.Invoke(download, new object[] { new LinkLabelLinkClickedEventArgs(download.Links[0]) });
 				Func<object> downloaded = () => designer.Infrastructure.DbEngine.ExecuteScalar("", CommandType.Text,
 					"SELECT a.strUsername FROM [Order] o JOIN Account a ON a.intIDAccount = o.intIDAccount WHERE o.strOrderNumber = '2024301'");
-				for (DateTime deadline = DateTime.Now.AddSeconds(60); downloaded() == null && DateTime.Now < deadline; )
+				Func<int> products = () => Convert.ToInt32(designer.Infrastructure.DbEngine.ExecuteScalar("", CommandType.Text,
+					"SELECT COUNT(*) FROM OrderedProduct op JOIN [Order] o ON o.intIDOrder = op.intIDOrder WHERE o.strOrderNumber = '2024301'"));
+				for (DateTime deadline = DateTime.Now.AddSeconds(60); (downloaded() == null || products() < 2) && DateTime.Now < deadline; )
 					Application.DoEvents();
 				Assert.Equal("dvorak@example.cz", downloaded());
+				Assert.Equal(2, products());
 			}
 			finally
 			{
