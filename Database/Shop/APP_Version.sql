@@ -8,5 +8,5 @@ CREATE TABLE APP_Version (
 	bitIsServer bit NOT NULL DEFAULT 0
 );
 GO
-INSERT INTO APP_Version (strKey, intMajorVersion, intMinorVersion, intBuild, bitIsServer) VALUES ('DB', 4, 0, 0, 0);
+INSERT INTO APP_Version (strKey, intMajorVersion, intMinorVersion, intBuild, bitIsServer) VALUES ('DB', 4, 7, 10, 0);
 GO

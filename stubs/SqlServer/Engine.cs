@@ -1086,6 +1086,18 @@ namespace Stubs.SqlServer
 			}
 		}
 
+		/// <summary>QUOTENAME(s, q): s between the quote character ([, ' or "), its closing one doubled.</summary>
+		[SqliteFunction(Name = "T_QUOTENAME", Arguments = 2, FuncType = FunctionType.Scalar)]
+		public class QuoteName : SqliteFunction
+		{
+			public override object Invoke(object[] a)
+			{
+				if (a[0] is DBNull || a[1] is DBNull) return null;
+				string q = Convert.ToString(a[1], CultureInfo.InvariantCulture), close = q == "[" ? "]" : q;
+				return q + Convert.ToString(a[0], CultureInfo.InvariantCulture).Replace(close, close + close) + close;
+			}
+		}
+
 		[SqliteFunction(Name = "T_ISNUMERIC", Arguments = 1, FuncType = FunctionType.Scalar)]
 		public class IsNumeric : SqliteFunction
 		{

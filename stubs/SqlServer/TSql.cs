@@ -812,6 +812,7 @@ namespace Stubs.SqlServer
 				case "CHARINDEX": s = raw.Count > 2 ? "T_CHARINDEX(" + a(0) + ", " + a(1) + ", " + a(2) + ")" : "instr(" + a(1) + ", " + a(0) + ")"; break;
 				case "SPACE": s = "T_REPLICATE(' ', " + a(0) + ")"; break;
 				case "REPLICATE": s = "T_REPLICATE(" + a(0) + ", " + a(1) + ")"; break;
+				case "QUOTENAME": s = "T_QUOTENAME(" + a(0) + ", " + (raw.Count > 1 ? a(1) : "'['") + ")"; break;
 				case "STR": s = "CAST(" + a(0) + " AS TEXT)"; break;
 				case "CONCAT": s = "(" + string.Join(" || ", Enumerable.Range(0, raw.Count).Select(n => "IFNULL(" + a(n) + ", '')")) + ")"; break;
 				case "ISNUMERIC": s = "T_ISNUMERIC(" + a(0) + ")"; break;

@@ -3,7 +3,9 @@ using System.Collections;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
+using System.Xml.Linq;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DataExchange;
 using Quaretix.InShop.DatabaseLayer;
@@ -101,6 +103,21 @@ namespace Quaretix.InShop.Designer.Tests
 			Assert.Equal(1, Convert.ToInt32(Scalar(database, "SELECT COUNT(*) FROM APP_Version WHERE strKey = 'DB'")));
 			// no account but the visitors' Guest of the start data
 			Assert.Equal(0, Convert.ToInt32(Scalar(database, "SELECT COUNT(*) FROM Account WHERE bitIsAnonymous = 0 AND strUsername <> N'Guest'")));
+
+			// the Designer's start on it (frmMain.CheckVersion): up to date for the Designer's version, and the database holds
+			// the personal data key, so with the key's password gone from the config the check answers missing (the
+			// Designer asks for it) and a wrong one invalid
+			string configPath = Path.Combine(paths.Config, "Config", "config.xml");
+			XDocument config = XDocument.Load(configPath);
+			config.Descendants("Value").Where(value => (string)value.Attribute("Key") == "PersonalDataKeyPassword").Remove();
+			config.Save(configPath);
+			InshopInstaller installer = new InshopInstaller(configPath, "0", null, null);
+			Version designer = AssemblyName.GetAssemblyName(Path.Combine(Bin, "..", "..", "..", "..", "084_QuaretixInShopDesigner", "bin", "Debug", "inshop.exe")).Version;
+			InshopInstaller.VersionInfo version = default(InshopInstaller.VersionInfo);
+			Assert.Equal(EnumVersionStatus.UpToDate, installer.CheckVersion(designer.Major, designer.Minor, designer.Build, ref version));
+			Assert.Equal(EnumCheckPersonalDataKeyPassword.Missing, installer.CheckPersonalDataKeyPassword(installer.PersonalDataKeyPassword));
+			Assert.Equal(EnumCheckPersonalDataKeyPassword.Invalid, installer.CheckPersonalDataKeyPassword("wrong"));
+			Assert.Equal(EnumCheckPersonalDataKeyPassword.Valid, installer.CheckPersonalDataKeyPassword(saved.ReadValue("Shop.DatabaseLayer.ConnectionString.0", "PersonalDataKeyPassword")));
 		}
 
 		[Fact]

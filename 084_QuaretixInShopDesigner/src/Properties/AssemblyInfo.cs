@@ -8,6 +8,7 @@ using System.Runtime.InteropServices;
 [assembly: ComVisible(false)]
 
 // major.minor.build se musi shodovat s verzi konfigurace business vrstvy (BusinessConfig/*.xml,
-// BusinessCore.CheckConfigVersion) a s verzi databaze, kterou zaklada installdb.sql (InshopInstaller.CheckVersion)
-[assembly: AssemblyVersion("4.0.0.0")]
-[assembly: AssemblyFileVersion("4.0.0.0")]
+// BusinessCore.CheckConfigVersion) a s verzi databaze, kterou zaklada installdb.sql (Database/Shop/APP_Version.sql,
+// InshopInstaller.CheckVersion); od 4.7.10 ma databaze klic osobnich udaju a Designer se pta na jeho heslo
+[assembly: AssemblyVersion("4.7.10.0")]
+[assembly: AssemblyFileVersion("4.7.10.0")]

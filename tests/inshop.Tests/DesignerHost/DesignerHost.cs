@@ -10,7 +10,7 @@ using Quaretix.InShop.Designer.Modules.Menu;
 
 // frmMain checks the version of the running executable against the business configuration: the host carries the
 // Designer's version
-[assembly: System.Reflection.AssemblyVersion("4.0.0.0")]
+[assembly: System.Reflection.AssemblyVersion("4.7.10.0")]
 
 /// <summary>
 /// Runs the Designer's start, Program.Main, in this process without a person. Every dialog the Designer shows is

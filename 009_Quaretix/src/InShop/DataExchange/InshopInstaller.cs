@@ -397,7 +397,8 @@ namespace Quaretix.InShop.DataExchange
 		}
 
 		/// <summary>
-		/// Overi heslo klice osobnich udaju. Databaze starsi nez 4.7.10 klic jeste nema: heslo je pak vzdy platne.
+		/// Overi heslo klice osobnich udaju. Databaze starsi nez 4.7.10 klic jeste nema: heslo je pak vzdy platne, stejne
+		/// jako u databaze bez klice.
 		/// </summary>
 		public EnumCheckPersonalDataKeyPassword CheckPersonalDataKeyPassword(string password)
 		{
@@ -405,20 +406,23 @@ namespace Quaretix.InShop.DataExchange
 			CheckVersion(0, 0, 0, ref dbVersion);
 			if (dbVersion.CompareTo(new VersionInfo(4, 7, 10)) < 0)
 				return EnumCheckPersonalDataKeyPassword.Valid;
-			if (string.IsNullOrEmpty(password))
-				return EnumCheckPersonalDataKeyPassword.Missing;
 			using (SqlConnection connection = new SqlConnection(connectionString))
 			using (SqlCommand command = new SqlCommand("DECLARE @sql nvarchar(max) = N'OPEN SYMMETRIC KEY PersonalDataKey DECRYPTION BY CERTIFICATE PersonalDataCert WITH PASSWORD = ' + QUOTENAME(@password, ''''); EXEC (@sql); CLOSE SYMMETRIC KEY PersonalDataKey", connection))
 			{
-				command.Parameters.AddWithValue("@password", password);
+				command.Parameters.AddWithValue("@password", password ?? string.Empty);
 				connection.Open();
 				try
 				{
 					command.ExecuteNonQuery();
 					return EnumCheckPersonalDataKeyPassword.Valid;
 				}
-				catch (SqlException)
+				catch (SqlException exception)
 				{
+					// 15151: databaze klic nema (installdb.sql bez installdbkeys.sql, RunInstall), neni co odemykat
+					if (exception.Number == 15151)
+						return EnumCheckPersonalDataKeyPassword.Valid;
+					if (string.IsNullOrEmpty(password))
+						return EnumCheckPersonalDataKeyPassword.Missing;
 					return EnumCheckPersonalDataKeyPassword.Invalid;
 				}
 			}
