@@ -32,6 +32,7 @@ namespace Quaretix.InShop.Designer.Codebooks {
 			cbCurrency.DropDownStyle = ComboBoxStyle.DropDownList;
 			cbCurrency.Location = new Point(110, 104);
 			cbCurrency.Width = 120;
+			cbCurrency.FormattingEnabled = true;
 			cbCurrency.Format += (sender, e) => { Currency currency = e.ListItem as Currency; if (currency != null) e.Value = currency.Code; };
 			cbCurrency.SelectedIndexChanged += (sender, e) => DataChanged();
 			Controls.AddRange(new Control[] { lblCurrency, cbCurrency });
