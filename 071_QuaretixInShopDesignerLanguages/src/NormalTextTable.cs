@@ -540,6 +540,8 @@ namespace Quaretix.InShop.Designer.Languages
             "[EnquiryModule.AgendTreeItem1.ToolTip]=Polls in the shop",
             "[EnquiryModule.Keywords]=polls, enquiries, surveys, votes",
             "[errDataConversionNotFinished]=The data conversion has not been finished.",
+            "[errPersonalDataKeyPasswordinvalid]=The password of the personal data encryption key is not valid.",
+            "[errPersonalDataKeyPasswordmissing]=The password of the personal data encryption key is missing.",
             "[ErrString]=Error",
             "[errUpgradeRequiresRightsElevation]=The upgrade of the database requires administrator rights. Run the program as administrator.",
             "[ESSetting.HeaderSubtitle]=Settings for accounting systems",
