@@ -18,6 +18,10 @@ SELECT MAX(E.intIDEnquiry), MAX(L.intIDLanguage), N'Doprava', N'Jak chcete zbož
 GO
 INSERT INTO LAY_Template (intIDTemplateSet, strPageIdentifier, strUsageType, strPath) SELECT MAX(intIDTemplateSet), 'discform', 'mainbar', 'error.ascx' FROM TemplateSet
 GO
+-- The sign-in of a visitor whom the polls' or discussions' action asks to sign in first (login_request; the action
+-- runs after the sign-in). The polls' administration's main bar EnquiryAdministration is a file of the template set.
+INSERT INTO LAY_Template (intIDTemplateSet, strPageIdentifier, strUsageType, strPath) SELECT MAX(intIDTemplateSet), 'login_request', 'mainbar', 'login_request.ascx' FROM TemplateSet
+GO
 INSERT INTO UserLanguageText (intIDUserText, intIDProfile, intIDLanguage, strDefaultText) SELECT MAX(U.intIDUserText), MAX(P.intIDProfile), MAX(L.intIDLanguage), N'E-mailová adresa {0} není platná.' FROM UserText U, LAY_Profile P, [Language] L WHERE U.strUserTextIdentifier = 'Disc_InvalidEmail'
 INSERT INTO UserLanguageText (intIDUserText, intIDProfile, intIDLanguage, strDefaultText) SELECT MAX(U.intIDUserText), MAX(P.intIDProfile), MAX(L.intIDLanguage), N'Webová adresa {0} není platná.' FROM UserText U, LAY_Profile P, [Language] L WHERE U.strUserTextIdentifier = 'Disc_InvalidWWW'
 INSERT INTO UserLanguageText (intIDUserText, intIDProfile, intIDLanguage, strDefaultText) SELECT MAX(U.intIDUserText), MAX(P.intIDProfile), MAX(L.intIDLanguage), N'Odběr odpovědí na příspěvek je zrušen.' FROM UserText U, LAY_Profile P, [Language] L WHERE U.strUserTextIdentifier = 'Disc_SuccessUnsubscribe'

@@ -46,7 +46,9 @@ namespace Quaretix.InShop.Modules
                 Quaretix.InShop.ShopManager.ShopBasePage page = Page as Quaretix.InShop.ShopManager.ShopBasePage;
                 if (page == null || page.LayInfo == null)
                     return string.Empty;
-                return page.LayInfo.GetTemplatePathByPosition(TemplatePosition);
+                path = page.LayInfo.GetTemplatePathByPosition(TemplatePosition);
+                // a template an action names without its extension (the polls' EnquiryAdministration)
+                return string.IsNullOrEmpty(path) || Path.GetExtension(path) != string.Empty ? path : path + ".ascx";
             }
             if (Path.GetExtension(path) == string.Empty)
                 path += ".ascx";

@@ -160,6 +160,25 @@ namespace Quaretix.InShop.ShopSite.Tests
 		}
 
 		[Fact]
+		public void VisitorsPollResetAsksToSignInAndTheSignInRunsThePollAdministration()
+		{
+			CookieContainer visitor = new CookieContainer();
+			string home = _Site.GetHtml("/scripts/shop.aspx", null, visitor);
+			string poll = Regex.Match(home, "name=\"enquiryid\" value=\"(\\d+)\"").Groups[1].Value;
+			string posted = Regex.Match(home, "Poštou</label> <span class=\"count\">(\\d+)</span>").Groups[1].Value;
+			string html = _Site.GetHtml("/scripts/shop.aspx?action=ResetCount&ide=" + poll, null, visitor);
+			Assert.Contains("<form class=\"login\" method=\"post\" action=\"/inshop/scripts/shop.aspx?action=DoLogin\">", html);
+
+			// the sign-in runs the poll administration queued by the refused reset; its link resets the counts
+			html = WebUtility.HtmlDecode(_Site.GetHtml("/scripts/shop.aspx?action=DoLogin", "UserName=" + ShopSiteFixture.AdminName
+				+ "&Password=" + ShopSiteFixture.AdminPassword, visitor));
+			Assert.Contains("<h2>Jak chcete zboží doručit?</h2>", html);
+			Assert.Contains("<tr><td>Poštou</td><td>" + posted + "</td></tr>", html);
+			Assert.Contains("<a href=\"shop.aspx?action=ResetCount&ide=" + poll + "\">Vynulovat</a>", html);
+			Assert.Contains("<tr><td>Poštou</td><td>0</td></tr>", _Site.GetHtml("/scripts/shop.aspx?action=ResetCount&ide=" + poll, null, visitor));
+		}
+
+		[Fact]
 		public void StatisticsReportIsRenderedInTheShopsLayout()
 		{
 			string html = WebUtility.HtmlDecode(_Site.GetHtml("/scripts/shop.aspx?action=StatisticsReport&report=ItemVisits&from=2024-03-01&period=month"));

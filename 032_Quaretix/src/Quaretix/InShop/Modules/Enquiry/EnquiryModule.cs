@@ -681,6 +681,8 @@ namespace Quaretix.InShop.Modules.Enquiry
             EnquiryCollection retVal = null;
 
             retVal = new EnquiryCollection(this._Infrastructure.BusinessCore, "enquires");
+            // votes and resets write the counts by SQL, which the collection cache does not see
+            retVal.CacheEnabled = false;
 
             return retVal;
         }
