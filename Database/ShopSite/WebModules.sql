@@ -28,3 +28,14 @@ INSERT INTO UserLanguageText (intIDUserText, intIDProfile, intIDLanguage, strDef
 INSERT INTO UserLanguageText (intIDUserText, intIDProfile, intIDLanguage, strDefaultText) SELECT MAX(U.intIDUserText), MAX(P.intIDProfile), MAX(L.intIDLanguage), N'Hlas se nepodařilo započítat.' FROM UserText U, LAY_Profile P, [Language] L WHERE U.strUserTextIdentifier = 'Enquiry_UnSuccessVoice'
 INSERT INTO UserLanguageText (intIDUserText, intIDProfile, intIDLanguage, strDefaultText) SELECT MAX(U.intIDUserText), MAX(P.intIDProfile), MAX(L.intIDLanguage), N'V této anketě jste už hlasovali.' FROM UserText U, LAY_Profile P, [Language] L WHERE U.strUserTextIdentifier = 'Enquiry_AlreadyVoted'
 GO
+-- Product ratings: the rating forum shown in the default profile as the discussion is (else AddProductRating is
+-- refused), and the templates of the pages the discussions module answers the ratings with (the product's ratings,
+-- one rating, the rating form).
+INSERT INTO DISC_ForumInProfile (intIDProfile, intIDForum)
+SELECT MAX(P.intIDProfile), MAX(F.intIDForum) FROM LAY_Profile P, DISC_Forum F INNER JOIN ISObject I ON I.intIDISObject = F.intIDISObject
+WHERE I.strExternalID = 'PRODUCTRATING'
+GO
+INSERT INTO LAY_Template (intIDTemplateSet, strPageIdentifier, strUsageType, strPath) SELECT MAX(intIDTemplateSet), 'productratings', 'mainbar', 'productratings.ascx' FROM TemplateSet
+INSERT INTO LAY_Template (intIDTemplateSet, strPageIdentifier, strUsageType, strPath) SELECT MAX(intIDTemplateSet), 'productratingdetail', 'mainbar', 'productratingdetail.ascx' FROM TemplateSet
+INSERT INTO LAY_Template (intIDTemplateSet, strPageIdentifier, strUsageType, strPath) SELECT MAX(intIDTemplateSet), 'productratingform', 'mainbar', 'productratingform.ascx' FROM TemplateSet
+GO

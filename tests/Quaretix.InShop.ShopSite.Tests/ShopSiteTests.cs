@@ -136,6 +136,39 @@ namespace Quaretix.InShop.ShopSite.Tests
 		}
 
 		[Fact]
+		public void ProductRatingIsListedOnTheProductsRatingsPage()
+		{
+			CookieContainer visitor = new CookieContainer();
+			string form = _Site.GetHtml("/scripts/shop.aspx?action=ShowProductRatingForm&ProductID=" + _Site.IDOptio, null, visitor);
+			Assert.Contains("<form class=\"rating\" method=\"post\" action=\"shop.aspx?action=AddProductRating\">", form);
+
+			byte[] body;
+			HttpWebResponse posted = _Site.Send("/scripts/shop.aspx?action=AddProductRating", "ProductID=" + _Site.IDOptio
+				+ "&Name=Jana&Email=jana%40example.cz&Subject=Ostrost&Mark=4&Body=" + Uri.EscapeDataString("Dobré fotky i v šeru."), visitor, out body);
+			Assert.Equal(HttpStatusCode.Found, posted.StatusCode);
+			Assert.EndsWith("/inshop/scripts/shop.aspx?action=getratings&productid=" + _Site.IDOptio, posted.Headers["Location"]);
+			string ratings = WebUtility.HtmlDecode(_Site.GetHtml("/scripts/shop.aspx?action=getratings&productid=" + _Site.IDOptio, null, visitor));
+			Match rating = Regex.Match(ratings, "<li><a href=\"(shop.aspx\\?action=ShowProductRating&ID=\\d+)\">Ostrost</a> \\(Jana, 4/5\\): Dobré fotky i v šeru.</li>");
+			Assert.True(rating.Success, ratings);
+			Assert.Contains("<p class=\"rating\">Jana, 4/5</p>", _Site.GetHtml("/scripts/" + rating.Groups[1].Value, null, visitor));
+		}
+
+		[Fact]
+		public void AdministrationsDiscussionListCarriesTheTreesScript()
+		{
+			CookieContainer admin = new CookieContainer();
+			_Site.GetHtml("/scripts/shop.aspx?action=WebAdmin", null, admin);
+			_Site.GetHtml("/scripts/shop.aspx?action=DoLogin", "UserName=" + ShopSiteFixture.AdminName + "&Password=" + ShopSiteFixture.AdminPassword, admin);
+			string html = _Site.GetHtml("/scripts/shop.aspx?action=WebAdmin&SubAction=DiscussionList", null, admin);
+			Assert.Contains("<form method=\"post\" action=\"shop.aspx?action=WebAdmin&amp;SubAction=DiscussionList\"", html);
+			Assert.Contains("window.__doPostBack = function", html);
+			string scripts = string.Empty;
+			foreach (Match script in Regex.Matches(html, "<script src=\"/inshop(/WebResource.axd[^\"]+)\""))
+				scripts += _Site.GetHtml(WebUtility.HtmlDecode(script.Groups[1].Value));
+			Assert.Contains("function TreeView_ToggleExpand", scripts);
+		}
+
+		[Fact]
 		public void AdministratorSignsInToTheAdministrationAndAWrongPasswordIsRefused()
 		{
 			CookieContainer visitor = new CookieContainer();
