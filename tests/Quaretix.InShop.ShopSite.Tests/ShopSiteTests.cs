@@ -10,8 +10,8 @@ namespace Quaretix.InShop.ShopSite.Tests
 	/// <summary>
 	/// The shop site under the xsp4 stand-in: its pages from the template set, friendly URLs both ways, the error page
 	/// of an unknown action or object, the captcha handler, the statistics page with its chart, and the shop modules
-	/// of its modules folder: the poll, the product's discussion, the administration's sign-in and the statistics
-	/// report.
+	/// of its modules folder: the poll and its administration behind the sign-in request, the product's discussion and
+	/// ratings, the administration's sign-in and discussion tree, and the statistics report.
 	/// </summary>
 	public class ShopSiteTests : IClassFixture<ShopSiteFixture>
 	{
