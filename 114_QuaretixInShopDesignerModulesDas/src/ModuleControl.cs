@@ -179,6 +179,13 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
                         if (bottomContainer.Height <= 10) bottomContainer.MinimumSize = new Size(0, 40);
                         flColBottom = ctrl;
                     }
+                    else if (widget.Position == WidgetPosition.Bottom)
+                    {
+                        // Bottom widgets (the messages) lie along the bottom edge of the page, beneath the bottom row.
+                        if (widget.WidgetInstance != null) ctrl.Height = widget.WidgetInstance.Height;
+                        this.Controls.Add(ctrl);
+                        ctrl.Dock = DockStyle.Bottom;
+                    }
                     ctrl.LoadWidget(widget);
                     if (widget.Position == WidgetPosition.Top)
                     {

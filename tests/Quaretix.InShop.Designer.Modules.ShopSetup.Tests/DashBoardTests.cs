@@ -1,11 +1,15 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.Designer.Codebooks;
+using Quaretix.InShop.Designer.GUI.Components;
+using Quaretix.InShop.Designer.Modules.Menu;
 using Stubs.ShopWebServices;
 using Xunit;
 
@@ -149,6 +153,66 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 					config.WriteValue("Shop.Connection.0", keys[i], connection[i]);
 				designer.Infrastructure.DesignerPaths.Config = configFolder;
 				designer.Infrastructure.DesignerPaths.LocalUser = localUser;
+				designer.Infrastructure.ShopInfoChanged();
+				Directory.Delete(data, true);
+			}
+		}
+
+		/// <summary>
+		/// The vendor's messenger (stand-in, DashBoard/MessengerServiceUrl) has a message for the shop: the home page shows
+		/// it in the messages widget at its bottom, and the message's agend: link opens the payments agenda through the
+		/// content panel (FollowLink) in the codebooks module.
+		/// </summary>
+		[Fact]
+		public void TheMessagesWidgetShowsTheMessengersMessageAndItsLinkOpensTheAgenda()
+		{
+			string data = Path.Combine(Path.GetTempPath(), "DashBoardMessages_" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(data);
+			File.WriteAllText(Path.Combine(data, "messages.xml"), "<messages><message guid=\"M-DASH-1\" type=\"INFO\" title=\"Platby\""
+				+ " publicFrom=\"2024-01-01T00:00:00\" publicTo=\"2099-12-31T00:00:00\" lastModified=\"2024-01-01T00:00:00\">"
+				+ "Nastavte si &lt;a href=\"agend:payments\"&gt;způsoby platby&lt;/a&gt;.</message></messages>");
+			Quaretix.InShop.Misc.Configuration.ConfigManager config = designer.Infrastructure.ConfigManager;
+			string[] keys = { "WWWAddress", "ServerUser", "ServerPassword" };
+			string[] connection = keys.Select(k => config.ReadValue("Shop.Connection.0", k)).ToArray();
+			SoapListener shop = ShopStandIn.Start(designer, new MessengerService(data));
+			config.WriteValue("DashBoard", "MessengerServiceUrl", config.ReadValue("Shop.Connection.0", "WWWAddress") + MessengerService.ServicePath);
+			designer.Manager.InvokeModuleMethod("ContentPanel", "CreateTreeItems", designer.Manager.TreeItems);
+			Form panel = new Form();
+			panel.Controls.Add(designer.Manager.GetModuleInfo("ContentPanel").ModuleInstance.ClientInstance);
+			panel.Show();
+			UserControl control = designer.ShowFromTree(Module, TreeItem);
+			try
+			{
+				Control messages = ModulesFixture.Descendants(control).Single(c => c.GetType().Name == "MessagesWidgetControl");
+				Control env = messages.Parent.GetType().Name == "DashBoardWidgetEnv" ? messages.Parent : messages.Parent.Parent;
+				Assert.Same(control, env.Parent);
+				Assert.Equal(DockStyle.Bottom, env.Dock);
+				WarningPanel panelOfMessages = ModulesFixture.Find<WarningPanel>(messages, "msgPanel");
+				for (DateTime deadline = DateTime.Now.AddSeconds(60); !panelOfMessages.Items.Any(i => i.Key == "M-DASH-1") && DateTime.Now < deadline; )
+					Application.DoEvents();
+				Assert.True(env.Visible);
+				Assert.Contains("způsoby platby", panelOfMessages.Items.Single(i => i.Key == "M-DASH-1").Text);
+
+				// a click on the link of the message shown
+				Control label = ModulesFixture.Descendants(panelOfMessages).Single(c => c is AVHTMLLabel);
+				BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
+				label.GetType().GetMethod("ensureLayout", hidden).Invoke(label, null);
+				object link = ((System.Collections.IEnumerable)label.GetType().GetField("runs", hidden).GetValue(label)).Cast<object>()
+					.First(r => (string)r.GetType().GetField("Link").GetValue(r) == "agend:payments");
+				Rectangle at = (Rectangle)link.GetType().GetField("Bounds").GetValue(link);
+				typeof(Control).GetMethod("OnMouseClick", hidden).Invoke(label, new object[] { new MouseEventArgs(MouseButtons.Left, 1, at.X + 1, at.Y + 1, 0) });
+				object[] activation = designer.CoreCalls.Last(c => (string)c[0] == "ActivateModule");
+				Assert.Equal(designer.Manager.GetModuleInfo("CodebookContainer").ModuleUniqueID, activation[1]);
+				UserControl payments = designer.ShowFromTree("CodebookContainer", ((TreeItemInfo)activation[2]).ItemID);
+				Assert.Equal("Payment methods", ModulesFixture.Descendants(payments).OfType<BaseCodebook>().Single().HeaderText);
+				designer.Close("CodebookContainer");
+			}
+			finally
+			{
+				designer.Close(Module);
+				shop.Dispose();
+				for (int i = 0; i < keys.Length; i++)
+					config.WriteValue("Shop.Connection.0", keys[i], connection[i]);
 				designer.Infrastructure.ShopInfoChanged();
 				Directory.Delete(data, true);
 			}
