@@ -532,6 +532,10 @@ namespace Quaretix.InShop.Designer
 			// the level that contains it.
 			if (sender == draggedObject || (this.pnlFilterSchema.Controls.Count > 0 && (sender == this.pnlFilterSchema.Controls[0])))
 				e.Effect = DragDropEffects.None;
+			// The filter root, top-level nodes and levels containing this condition cannot be
+			// dropped here.
+			else if (draggedObject is FilterVisualiserSelectConditionNode && (((Control)draggedObject).Tag is Filter || ((Control)draggedObject).Parent.Tag is Filter || ((Control)draggedObject).Contains((Control)sender)))
+				e.Effect = DragDropEffects.None;
 			else
             	e.Effect = DragDropEffects.Move;
 		}
