@@ -221,10 +221,16 @@ namespace Quaretix.InShop.Designer.SettingControls
             }
             actualControl = uc;
             actualDataType = actualOPType;
+            if (uc == null)
+            {
+                foreach (Control c in pnlValueContainer.Controls)
+                    c.Visible = false;
+                return;
+            }
             (actualControl as IConditionSettingControlInterface).Suffix = infrastructure.LanguageManager.GetString("SimpleFilterConstructor.ShortSearchOperatorSuffix."+condition.SearchOperator.ToString());
             // With possible values, the string and int branches create a StringValues editor, and
             // it needs the constraint to list the choices.
-            if (condition.Constraint.PossibleValues.Count > 0)
+            if (condition.Constraint.PossibleValues.Count > 0 && uc is StringValues)
                ((StringValues)uc).Constraint = condition.Constraint;
 
             // The stored value is used as is only when its runtime type already matches the
