@@ -112,6 +112,8 @@ namespace Quaretix.InShop.Designer
                 cbRootLevel.SelectedIndexChanged -= new EventHandler(this.cbRootLevel_SelectedIndexChanged);
                 InitLogicalOperatorCombo(true);
                 this.cbRootLevel.SelectedIndex = 0;
+                if (rootFilterLevel != null)
+                    rootFilterLevel.LogicalOperator = EnumLogicalOperator.And;
                 cbRootLevel.SelectedIndexChanged += new EventHandler(this.cbRootLevel_SelectedIndexChanged);
             }
             else if (!Filter.IsParamSearch() && cbRootLevel.Items.Count == 1)
