@@ -850,7 +850,7 @@ public class DBEngine : IDisposable
             }
             else
             {
-                parameters.Append("(" + o.GetType().Name + ")parameter" + i.ToString() + "=" + o.ToString().Replace(Environment.NewLine, " "));
+                parameters.Append("(" + (o != null ? o.GetType().Name : "null") + ")parameter" + i.ToString() + "=" + (o != null ? o.ToString().Replace(Environment.NewLine, " ") : "null"));
                 // The counter advances only for plain values, so a SqlParameter in the list does
                 // not take a number.
                 i++;
@@ -911,9 +911,10 @@ public class DBEngine : IDisposable
         // as it is, and any exception message is returned through errorMessage.
         bool result = true;
         errorMessage = String.Empty;
-        SqlConnection connection = new SqlConnection(connectionString);
+        SqlConnection connection = null;
         try
         {
+            connection = new SqlConnection(connectionString);
             connection.Open();
             SqlConnectionProfiler.Start(_guid, _creationReason);
             _openCount++;
@@ -923,7 +924,7 @@ public class DBEngine : IDisposable
             errorMessage = E.Message;
             result = false;
         }
-        // The connection is always created above, so this branch always runs.
+        // The connection is null here only when it could not be created above.
         if (connection != null)
         {
             SqlConnectionProfiler.Close(_guid);
@@ -955,8 +956,8 @@ public class DBEngine : IDisposable
             // connection, so the connection is then created again below.
             if (this.sqlTransaction != null)
                 RollbackTransaction(); 
-            // Only a null connection is created here; an existing connection is used as it is.
-            if (_sqlConnection == null) EstablishInternalConnection();
+            // Creates the connection when missing and reopens it when it is not open.
+            EstablishInternalConnection();
 
             this.sqlTransaction = _sqlConnection.BeginTransaction(isolationLevel);
             return true;
@@ -1313,8 +1314,11 @@ public class DBEngine : IDisposable
             try
             {
                 EstablishInternalConnection();
-                // Runs on the connection only; no transaction object is passed.
-                return SqlHelper.ExecuteDataset(_sqlConnection, commandType, commandText);
+                // Inside a transaction the command goes through the transaction object.
+                if (sqlTransaction == null)
+                    return SqlHelper.ExecuteDataset(_sqlConnection, commandType, commandText);
+                else
+                    return SqlHelper.ExecuteDataset(sqlTransaction, commandType, commandText);
             }
             finally
             {                
@@ -1344,7 +1348,10 @@ public class DBEngine : IDisposable
             try
             {
                 EstablishInternalConnection();
-                return SqlHelper.ExecuteDataset(_sqlConnection, commandType, commandText, commandParameters);
+                if (sqlTransaction == null)
+                    return SqlHelper.ExecuteDataset(_sqlConnection, commandType, commandText, commandParameters);
+                else
+                    return SqlHelper.ExecuteDataset(sqlTransaction, commandType, commandText, commandParameters);
             }
             finally
             {                
@@ -1375,7 +1382,10 @@ public class DBEngine : IDisposable
             try
             {
                 EstablishInternalConnection();
-                return SqlHelper.ExecuteDataset(_sqlConnection, spName, parameterValues);
+                if (sqlTransaction == null)
+                    return SqlHelper.ExecuteDataset(_sqlConnection, spName, parameterValues);
+                else
+                    return SqlHelper.ExecuteDataset(sqlTransaction, spName, parameterValues);
             }
             finally
             {                
@@ -1884,7 +1894,10 @@ public class DBEngine : IDisposable
             try
             {
                 EstablishInternalConnection();
-                SqlHelper.FillDataset(_sqlConnection, commandType, commandText, dataSet, tableNames);
+                if (sqlTransaction == null)
+                    SqlHelper.FillDataset(_sqlConnection, commandType, commandText, dataSet, tableNames);
+                else
+                    SqlHelper.FillDataset(sqlTransaction, commandType, commandText, dataSet, tableNames);
             }
             finally
             {
@@ -1909,7 +1922,10 @@ public class DBEngine : IDisposable
             try
             {
                 EstablishInternalConnection();
-                SqlHelper.FillDataset(_sqlConnection, commandType, commandText, dataSet, tableNames, commandParameters);
+                if (sqlTransaction == null)
+                    SqlHelper.FillDataset(_sqlConnection, commandType, commandText, dataSet, tableNames, commandParameters);
+                else
+                    SqlHelper.FillDataset(sqlTransaction, commandType, commandText, dataSet, tableNames, commandParameters);
             }
             finally
             {
@@ -1969,7 +1985,10 @@ public class DBEngine : IDisposable
             try
             {
                 EstablishInternalConnection();
-                return SqlHelper.ExecuteNonQueryTypedParams(_sqlConnection, spName, dataRow);
+                if (sqlTransaction == null)
+                    return SqlHelper.ExecuteNonQueryTypedParams(_sqlConnection, spName, dataRow);
+                else
+                    return SqlHelper.ExecuteNonQueryTypedParams(sqlTransaction, spName, dataRow);
             }
             finally
             {
@@ -1996,7 +2015,10 @@ public class DBEngine : IDisposable
             try
             {
                 EstablishInternalConnection();
-                return SqlHelper.ExecuteDatasetTypedParams(_sqlConnection, spName, dataRow);
+                if (sqlTransaction == null)
+                    return SqlHelper.ExecuteDatasetTypedParams(_sqlConnection, spName, dataRow);
+                else
+                    return SqlHelper.ExecuteDatasetTypedParams(sqlTransaction, spName, dataRow);
             }
             finally
             {
@@ -2023,7 +2045,10 @@ public class DBEngine : IDisposable
             try
             {
                 EstablishInternalConnection();
-                return SqlHelper.ExecuteReaderTypedParams(_sqlConnection, spName, dataRow);
+                if (sqlTransaction == null)
+                    return SqlHelper.ExecuteReaderTypedParams(_sqlConnection, spName, dataRow);
+                else
+                    return SqlHelper.ExecuteReaderTypedParams(sqlTransaction, spName, dataRow);
             }
             finally
             {
@@ -2050,7 +2075,10 @@ public class DBEngine : IDisposable
             try
             {
                 EstablishInternalConnection();
-                return SqlHelper.ExecuteScalarTypedParams(_sqlConnection, spName, dataRow);
+                if (sqlTransaction == null)
+                    return SqlHelper.ExecuteScalarTypedParams(_sqlConnection, spName, dataRow);
+                else
+                    return SqlHelper.ExecuteScalarTypedParams(sqlTransaction, spName, dataRow);
             }
             finally
             {

@@ -99,11 +99,11 @@ namespace Microsoft.ApplicationBlocks.Data
 			return commandParameters;
 		}
 
-		private static SqlParameter[] ParametersFromRow(SqlConnection connection, string spName, DataRow dataRow)
+		private static SqlParameter[] ParametersFromRow(SqlConnection connection, string spName, DataRow dataRow, SqlTransaction transaction = null)
 		{
 			if (dataRow == null || dataRow.ItemArray.Length == 0)
 				return null;
-			SqlParameter[] commandParameters = GetSpParameterSet(connection, null, spName);
+			SqlParameter[] commandParameters = GetSpParameterSet(connection, transaction, spName);
 			foreach (SqlParameter p in commandParameters)
 			{
 				string column = p.ParameterName.TrimStart('@');
@@ -253,6 +253,11 @@ namespace Microsoft.ApplicationBlocks.Data
 		{
 			return NonQuery(connection, null, CommandType.StoredProcedure, spName, ParametersFromRow(connection, spName, dataRow));
 		}
+
+		public static int ExecuteNonQueryTypedParams(SqlTransaction transaction, string spName, DataRow dataRow)
+		{
+			return NonQuery(transaction.Connection, transaction, CommandType.StoredProcedure, spName, ParametersFromRow(transaction.Connection, spName, dataRow, transaction));
+		}
 		#endregion
 
 		#region ExecuteDataset / FillDataset / UpdateDataset
@@ -261,9 +266,19 @@ namespace Microsoft.ApplicationBlocks.Data
 			return Dataset(connection, null, commandType, commandText, null);
 		}
 
+		public static DataSet ExecuteDataset(SqlTransaction transaction, CommandType commandType, string commandText)
+		{
+			return Dataset(transaction.Connection, transaction, commandType, commandText, null);
+		}
+
 		public static DataSet ExecuteDataset(SqlConnection connection, CommandType commandType, string commandText, params SqlParameter[] commandParameters)
 		{
 			return Dataset(connection, null, commandType, commandText, commandParameters);
+		}
+
+		public static DataSet ExecuteDataset(SqlTransaction transaction, CommandType commandType, string commandText, params SqlParameter[] commandParameters)
+		{
+			return Dataset(transaction.Connection, transaction, commandType, commandText, commandParameters);
 		}
 
 		public static DataSet ExecuteDataset(SqlConnection connection, string spName, params object[] parameterValues)
@@ -271,9 +286,19 @@ namespace Microsoft.ApplicationBlocks.Data
 			return Dataset(connection, null, CommandType.StoredProcedure, spName, ParametersFromValues(connection, null, spName, parameterValues));
 		}
 
+		public static DataSet ExecuteDataset(SqlTransaction transaction, string spName, params object[] parameterValues)
+		{
+			return Dataset(transaction.Connection, transaction, CommandType.StoredProcedure, spName, ParametersFromValues(transaction.Connection, transaction, spName, parameterValues));
+		}
+
 		public static DataSet ExecuteDatasetTypedParams(SqlConnection connection, string spName, DataRow dataRow)
 		{
 			return Dataset(connection, null, CommandType.StoredProcedure, spName, ParametersFromRow(connection, spName, dataRow));
+		}
+
+		public static DataSet ExecuteDatasetTypedParams(SqlTransaction transaction, string spName, DataRow dataRow)
+		{
+			return Dataset(transaction.Connection, transaction, CommandType.StoredProcedure, spName, ParametersFromRow(transaction.Connection, spName, dataRow, transaction));
 		}
 
 		public static void FillDataset(SqlConnection connection, CommandType commandType, string commandText, DataSet dataSet, string[] tableNames)
@@ -281,12 +306,27 @@ namespace Microsoft.ApplicationBlocks.Data
 			FillDataset(connection, commandType, commandText, dataSet, tableNames, null);
 		}
 
-		// The result sets go into tableNames in order (the first into tableNames[0], and so on).
+		public static void FillDataset(SqlTransaction transaction, CommandType commandType, string commandText, DataSet dataSet, string[] tableNames)
+		{
+			FillDataset(transaction, commandType, commandText, dataSet, tableNames, null);
+		}
+
 		public static void FillDataset(SqlConnection connection, CommandType commandType, string commandText, DataSet dataSet, string[] tableNames, params SqlParameter[] commandParameters)
+		{
+			Fill(connection, null, commandType, commandText, dataSet, tableNames, commandParameters);
+		}
+
+		public static void FillDataset(SqlTransaction transaction, CommandType commandType, string commandText, DataSet dataSet, string[] tableNames, params SqlParameter[] commandParameters)
+		{
+			Fill(transaction.Connection, transaction, commandType, commandText, dataSet, tableNames, commandParameters);
+		}
+
+		// The result sets go into tableNames in order (the first into tableNames[0], and so on).
+		private static void Fill(SqlConnection connection, SqlTransaction transaction, CommandType commandType, string commandText, DataSet dataSet, string[] tableNames, SqlParameter[] commandParameters)
 		{
 			if (dataSet == null)
 				throw new ArgumentNullException("dataSet");
-			SqlCommand command = PrepareCommand(connection, null, commandType, commandText, commandParameters);
+			SqlCommand command = PrepareCommand(connection, transaction, commandType, commandText, commandParameters);
 			SqlDataAdapter adapter = new SqlDataAdapter(command);
 			if (tableNames != null)
 				for (int i = 0; i < tableNames.Length; i++)
@@ -372,6 +412,11 @@ namespace Microsoft.ApplicationBlocks.Data
 			return Reader(connection, null, CommandType.StoredProcedure, spName, ParametersFromRow(connection, spName, dataRow));
 		}
 
+		public static SqlDataReader ExecuteReaderTypedParams(SqlTransaction transaction, string spName, DataRow dataRow)
+		{
+			return Reader(transaction.Connection, transaction, CommandType.StoredProcedure, spName, ParametersFromRow(transaction.Connection, spName, dataRow, transaction));
+		}
+
 		// With CommandType.StoredProcedure the values are matched to the procedure's parameters; otherwise
 		// they must be SqlParameter objects.
 		public static SqlDataReader ExecuteReaderWithTimeout(SqlConnection connection, CommandType commandType, string commandText, int timeout, params object[] parameterValues)
@@ -439,6 +484,11 @@ namespace Microsoft.ApplicationBlocks.Data
 		public static object ExecuteScalarTypedParams(SqlConnection connection, string spName, DataRow dataRow)
 		{
 			return Scalar(connection, null, CommandType.StoredProcedure, spName, ParametersFromRow(connection, spName, dataRow));
+		}
+
+		public static object ExecuteScalarTypedParams(SqlTransaction transaction, string spName, DataRow dataRow)
+		{
+			return Scalar(transaction.Connection, transaction, CommandType.StoredProcedure, spName, ParametersFromRow(transaction.Connection, spName, dataRow, transaction));
 		}
 
 		public static object ExecuteScalarWithTimeout(SqlConnection connection, CommandType commandType, string commandText, int timeout, params SqlParameter[] commandParameters)

@@ -103,6 +103,32 @@ namespace Quaretix.InShop.DatabaseLayer.Tests
 		}
 
 		[Fact]
+		public void Dataset_query_inside_a_transaction_sees_its_rows()
+		{
+			using (DBEngine db = _Db.Engine())
+			{
+				Assert.True(db.BeginTransaction());
+				Insert(db, "in transaction", null, true, null);
+				DataSet ds = db.ExecuteDataset(CommandType.Text, "SELECT strName FROM TestItem WHERE strName = 'in transaction'");
+				Assert.Equal(1, ds.Tables[0].Rows.Count);
+				Assert.True(db.RollbackTransaction());
+			}
+		}
+
+		[Fact]
+		public void Transaction_starts_after_the_connection_string_was_switched()
+		{
+			using (DBEngine db = _Db.Engine())
+			{
+				Assert.Equal(1, (int)db.ExecuteScalar(CommandType.Text, "SELECT 1"));
+				// the Designer switching to another shop sets the engine's connection string
+				db.ConnectionString = new SqlConnectionStringBuilder(_Db.ConnectionString) { ApplicationName = "QuaretixInShopManager" }.ConnectionString;
+				Assert.True(db.BeginTransaction());
+				Assert.True(db.RollbackTransaction());
+			}
+		}
+
+		[Fact]
 		public void Faulty_statement_throws_SqlException()
 		{
 			using (DBEngine db = _Db.Engine())
