@@ -331,7 +331,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
 		{
 			IntPtr handle = ServiceHandle;
 			myServiceStatus.currentState = (int)status;
-			myServiceStatus.serviceType = SERVICE_INTERACTIVE_PROCESS;
+			myServiceStatus.serviceType = SERVICE_WIN32_OWN_PROCESS | SERVICE_INTERACTIVE_PROCESS;
 			myServiceStatus.controlsAccepted = 5;
 			myServiceStatus.checkPoint = 0;
 			myServiceStatus.serviceSpecificExitCode = 0;
@@ -346,6 +346,11 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
 		void initWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
 			_mainThreadWorker = null;
+			if (e.Error != null)
+			{
+				SchedulerLog.LogError("Service main thread", e.Error);
+				SetStatus(ServiceState.SERVICE_STOPPED);
+			}
 			SchedulerLog.LogMessage("Service initialization finished.");
 		}
 
