@@ -461,6 +461,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                 // Casting the enum to an index assumes its numeric values follow the item order of
                 // cbUnits.
                 if (cbUnits.SelectedIndex == -1) cbUnits.SelectedIndex = (int)Constants.EnumPictureSize.ePixels;
+                _pictureSize = PictureSize;
 
                 ResetToOriginal();
             }
@@ -485,6 +486,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
 
                 // A unit already chosen is kept, and pictureSize only fills an empty selection.
                 if (cbUnits.SelectedIndex == -1) cbUnits.SelectedIndex = (int)pictureSize;
+                _pictureSize = PictureSize;
                 if (pictureSize == Constants.EnumPictureSize.ePixels)
                 {
                     nudHeight.Maximum = _OriginalImage.Height;
@@ -544,6 +546,16 @@ namespace Quaretix.InShop.Designer.GUI.Components
                             if (nudWidth.Maximum >= width) nudWidth.Value = width;
                         }
                     }
+                    else
+                    {
+                        if (nudHeight.Maximum >= height) nudHeight.Value = height;
+                        if (nudWidth.Maximum >= width) nudWidth.Value = width;
+                    }
+                }
+                else
+                {
+                    if (nudHeight.Maximum >= height) nudHeight.Value = height;
+                    if (nudWidth.Maximum >= width) nudWidth.Value = width;
                 }
 
                 GetThumbnail();
