@@ -117,10 +117,11 @@ namespace Quaretix.InShop.Designer.GUI.Dialogs
         public FormException()
         {
             InitializeComponent();
-            // Replaces the shared static list with a fresh one. It is reloaded only in
-            // UpdateTexts, so a form whose LanguageManager is never set, such as the nested dialog
-            // from btn_ClickErrorDetail, matches against this list.
-            errorIdents = new ErrorIdentList();
+            // Loads the shared static list once with the default file. UpdateTexts reloads it for
+            // the selected language, and a form whose LanguageManager is never set, such as the
+            // nested dialog from btn_ClickErrorDetail, keeps the list already loaded.
+            if (errorIdents == null)
+                errorIdents = initErrorIdents(null);
 
             pictureBox1.Image = Dialogs.Properties.Resources.Information_24x24; 
         }
