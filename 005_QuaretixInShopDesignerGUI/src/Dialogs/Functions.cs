@@ -1279,7 +1279,8 @@ namespace Quaretix.InShop.Designer.GUI.Dialogs
     private static List<string[]> permutateArray(string[] arr, int startIndex)
     {
       List<string[]> result = new List<string[]>();
-      result.Add(arr);
+      if (startIndex + 1 >= arr.Length) result.Add(arr);
+      else result.AddRange(permutateArray(arr, startIndex + 1));
       for (int i = startIndex+1; i < arr.Length; i++)
       {
         string[] changedArr = new string[arr.Length];
