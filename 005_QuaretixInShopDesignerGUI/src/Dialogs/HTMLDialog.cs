@@ -954,6 +954,7 @@ namespace Quaretix.InShop.Designer.GUI.Dialogs
 							int lower = (ctrl as Button).Text[i + 1].ToString().ToLower()[0];
 							if ((e.KeyValue == upper) || (e.KeyValue == lower))
 							{
+								Button_Click(ctrl, EventArgs.Empty);
 								(sender as Form).DialogResult = (ctrl as Button).DialogResult;
 								break;
 							}
@@ -1010,7 +1011,7 @@ namespace Quaretix.InShop.Designer.GUI.Dialogs
 						}
 					}
 				}
-				timer.Enabled = true;
+				timer.Enabled = (timeOutButton != null);
 			}
 		}
 
