@@ -59,6 +59,9 @@ namespace Quaretix.InShop.MoneySxConnectors
             SQLDB = ((BaseBinding)base.Configuration.Channels.Export.Binding).GetParameterByName("SQLDB").Value;
             eShopGUID = ((BaseBinding)base.Configuration.Channels.Export.Binding).GetParameterByName("eShopGUID").Value;
             eShopName = ((BaseBinding)base.Configuration.Channels.Export.Binding).GetParameterByName("eShopName").Value;
+            ExportUserID = ((BaseBinding)base.Configuration.Channels.Export.Binding).GetParameterByName("ExportUserID").Value;
+            ExportSchemaKodCustommer = ((BaseBinding)base.Configuration.Channels.Export.Binding).GetParameterByName("ExportSchemaKodCustommer").Value;
+            ExportSchemaKodOrder = ((BaseBinding)base.Configuration.Channels.Export.Binding).GetParameterByName("ExportSchemaKodOrder").Value;
 
             // These entries feed the SQLAccessCommands property. A new command wrapper is built on
             // each read of that property.
@@ -106,9 +109,8 @@ namespace Quaretix.InShop.MoneySxConnectors
             get
             {
                 // Joins server and instance with a backslash, as SQL Server expects for a named
-                // instance. With an empty instance name this gives "srv\", with a trailing
-                // backslash, not a bare server name.
-                return _serverName + @"\" + _instanceName;
+                // instance. With an empty instance name this gives the bare server name.
+                return String.IsNullOrEmpty(_instanceName) ? _serverName : _serverName + @"\" + _instanceName;
             }
         }
 

@@ -117,5 +117,17 @@ namespace Quaretix.InShop.MoneySxConnectors.Tests
 			Assert.Contains(new MoneySxSetuper(path).Valid(), m => m.StartsWith("Nelze se připojit k DB MoneySx(SQLDB:MoneySxShop_"));
 			Directory.Delete(dir, true);
 		}
+
+		[Fact]
+		public void SetupOfASavedConfigurationKeepsItsExportUserAndImportSchemas()
+		{
+			string dir = ConnectorRun.NewFolder("moneysx-");
+			string path = Path.Combine(dir, string.Format(Configuration.NamePattern, "MoneySx"));
+			ConfigurationManager.Save(Config(ShopTestDatabase.Create("MoneySx_", Path.Combine("stubs", "MoneySxDatabase")), dir), path);
+
+			// the user and both schemas are in the file, so the setup does not ask for them again
+			Assert.DoesNotContain(new MoneySxSetuper(path).Valid(), m => m.Contains("ID uživatele") || m.Contains("importního schematu"));
+			Directory.Delete(dir, true);
+		}
 	}
 }
