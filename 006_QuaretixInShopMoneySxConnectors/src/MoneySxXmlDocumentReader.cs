@@ -292,7 +292,7 @@ namespace Quaretix.InShop.MoneySxConnectors
                 && string.IsNullOrEmpty(_sqlProvider.PreferenceWrapper.CustomerGroup) 
                 && _sqlProvider.PreferenceWrapper.IsCustomerGroupViewIncluded)
             {
-                CustomerGroupQuery = @" LEFT JOIN (SELECT ID, Nazev + ' (' + Kod + ')' as NAZEV FROM CSW_EObchod_Zakaznik_Skupina) AS G ON G.ID = Z.Group_ID";
+                CustomerGroupQuery = @" LEFT JOIN (SELECT ID, Object_ID, Nazev + ' (' + Kod + ')' as NAZEV FROM CSW_EObchod_Zakaznik_Skupina) AS G ON G.ID = Z.Group_ID";
                 CustomerGroupWhere = @" AND G.Object_ID = ''";
             }
             // The flag fragments fall back to a dummy column, so a template with "[:FlagsParams:]"
@@ -456,7 +456,7 @@ namespace Quaretix.InShop.MoneySxConnectors
         override public string getLastTransferParameterValue()
         {
             SqlParameter isntance = base.SqlParametrs[0];
-            if (isntance.SqlValue != System.DBNull.Value)
+            if (isntance.Value != System.DBNull.Value)
             {
                 System.Data.SqlTypes.SqlDateTime lTransfer = (System.Data.SqlTypes.SqlDateTime)isntance.SqlValue;
                 return ((System.DateTime)lTransfer).ToString("s");
