@@ -482,7 +482,7 @@ namespace Quaretix.InShop.Modules.Scheduler
 
         /// <summary>
         /// Timing and base are saved before the task row, so their keys exist when it is written.
-        /// Any exception is swallowed, so a failed save is not reported to the caller.
+        /// Any exception is passed on to the caller, so a failed save is reported.
         /// </summary>
         protected override void SaveAttrs(bool CheckVersion)
         {
@@ -494,6 +494,7 @@ namespace Quaretix.InShop.Modules.Scheduler
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
