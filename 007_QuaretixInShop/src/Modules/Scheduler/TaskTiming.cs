@@ -197,9 +197,8 @@ namespace Quaretix.InShop.Modules.Scheduler {
 			DaysInWeek = values;
 		}
 		public void setDay(int index, bool value) {
-			// Writes into the cached array before packing it, so it relies on that cache matching
-			// the stored mask.
-			_DaysInWeek[index] = value;
+			// Refreshes the cached array from the stored mask, writes into it, then packs it back.
+			DaysInWeek[index] = value;
 			DaysInWeek = _DaysInWeek;
 		}
 		public BitArray getDays() {
