@@ -123,8 +123,8 @@ namespace Quaretix.InShop.Designer.GUI.Components
             // 255.
             if (2 * (_thumbnailWidth + _minTextWidth) > Width)
             {
-                _thumbnailWidth = Width / 2 - _minTextWidth;
-                _thumbnailHeight = (int)Math.Round(_thumbnailWidth / 1.5f);
+                _thumbnailWidth = Math.Max(1, Width / 2 - _minTextWidth);
+                _thumbnailHeight = Math.Max(1, (int)Math.Round(_thumbnailWidth / 1.5f));
             }
         }
 
@@ -386,7 +386,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
             // Draw the border
             Rectangle borderRectangle = new Rectangle(bounds.X + 5, bounds.Y + 7, 16 + _thumbnailWidth, 16 + _thumbnailHeight);
 
-            if (image == null && file.DataAssigned)
+            if (image == null && file != null && file.DataAssigned)
             {
                 if (file.DataWidth <= _thumbnailWidth && file.DataHeight <= _thumbnailHeight)
                     image = file.GetImageAsImage();
@@ -400,7 +400,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                 {
                     GraphicUtils.DrawRoundRectangle(e.Graphics, borderPen, linearBrush, borderRectangle.X, borderRectangle.Y, borderRectangle.Width, borderRectangle.Height, 8);
 
-                    if (file.DataAssigned)
+                    if (file != null && file.DataAssigned)
                     {
                         if (image != null)
                         {
