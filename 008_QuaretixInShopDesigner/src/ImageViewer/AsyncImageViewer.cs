@@ -91,11 +91,10 @@ namespace Quaretix.InShop.Designer.ImageViewer
             if(sqlFile.IsDataAssigned())
             {
                 // Read data as Image
-                using (MemoryStream ms = new MemoryStream(sqlFile.Data))
-                {
-                    Image returnImage = Image.FromStream(ms);
-                    (sender as AVBackgroundWorker).Parameters.Add(returnImage);
-                }
+                // The stream stays open for the lifetime of the image, as GDI+ requires.
+                MemoryStream ms = new MemoryStream(sqlFile.Data);
+                Image returnImage = Image.FromStream(ms);
+                (sender as AVBackgroundWorker).Parameters.Add(returnImage);
             }
             else 
             {
