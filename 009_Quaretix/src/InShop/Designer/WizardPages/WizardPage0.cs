@@ -155,9 +155,9 @@ namespace Quaretix.InShop.Designer.WizardPages
 	      try
 	      {
 	        ProcessStartInfo info = new ProcessStartInfo();
-	        // UseShellExecute must be false for RedirectStandardOutput to work.
-	        info.UseShellExecute = false;
-	        info.RedirectStandardOutput = true;
+	        // UseShellExecute must be true for the runas verb to take effect.
+	        info.UseShellExecute = true;
+	        info.RedirectStandardOutput = false;
 	        info.WorkingDirectory = Environment.CurrentDirectory;
 	        info.FileName = "sc";
 	        info.Verb = "runas"; // request elevation
@@ -169,10 +169,10 @@ namespace Quaretix.InShop.Designer.WizardPages
 	        scProc.StartInfo = info;
 	        scProc = Process.Start(info);
 
-	        // result is a string with returned value from sc command
-	        string result = scProc.StandardOutput.ReadToEnd();
+	        // wait for the sc command to finish
+	        scProc.WaitForExit();
 
-	        // ReadToEnd has waited for sc to exit, and a fresh ManagementObject reads the start
+	        // WaitForExit has waited for sc to exit, and a fresh ManagementObject reads the start
 	        // mode as it is now.
 	        wmiService = new ManagementObject("Win32_Service.Name='SQLBrowser'");
 	        string startMode = wmiService["StartMode"].ToString();
@@ -209,9 +209,16 @@ namespace Quaretix.InShop.Designer.WizardPages
 	        // Throws InvalidOperationException if the service cannot be started;
 	        // CheckSQLBrowserService catches it.
 	        oServiceControl.Start();
-	        // Waits with no timeout until Running. The extra 5 s gives the Browser time before the
+	        // Waits until Running, or returns if the service stops. The extra 5 s gives the Browser time before the
 	        // network search that follows in PageShow.
-	        oServiceControl.WaitForStatus(ServiceControllerStatus.Running);
+	        oServiceControl.Refresh();
+	        while (oServiceControl.Status != ServiceControllerStatus.Running)
+	        {
+	          if (oServiceControl.Status == ServiceControllerStatus.Stopped)
+	            return;
+	          System.Threading.Thread.Sleep(100);
+	          oServiceControl.Refresh();
+	        }
 	        System.Threading.Thread.Sleep(5000);
 	      }
 
