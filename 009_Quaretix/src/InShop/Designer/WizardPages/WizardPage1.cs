@@ -46,7 +46,7 @@ namespace Quaretix.InShop.Designer.WizardPages
                 return;
 
             // A supported local instance makes reuse the default. Without one, reuse is disabled
-            // and install is preselected instead.
+            // and install is preselected instead when it is available.
             if (wizard.GetSupportedSQLServerInstanceOnLocalMachine() != null)
             {
                 lblSelectType.Text = infrastructure.LanguageManager.GetString(1664); 
@@ -56,7 +56,8 @@ namespace Quaretix.InShop.Designer.WizardPages
             else
             {
                 lblSelectType.Text = infrastructure.LanguageManager.GetString(1675); 
-                rbInstall.Checked = true;
+                if (rbInstall.Enabled) rbInstall.Checked = true;
+                else rbNotInstall.Checked = true;
                 rbServerExists.Enabled = false;
             }
         }
