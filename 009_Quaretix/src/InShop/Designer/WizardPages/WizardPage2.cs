@@ -55,8 +55,8 @@ namespace Quaretix.InShop.Designer.WizardPages
 
             if (!firstShow)
             {
-                // Next is enabled when a login is typed or Windows sign-in is chosen.
-                wizard.UpdateWizardButtons(true, true, leLogin.Text != string.Empty || (rbWMA.Checked));
+                // Next is enabled when a server is listed and a login is typed or Windows sign-in is chosen.
+                wizard.UpdateWizardButtons(true, true, cbServers.Items.Count > 0 && (leLogin.Text != string.Empty || (rbWMA.Checked)));
                 return;
             }
 
@@ -83,7 +83,7 @@ namespace Quaretix.InShop.Designer.WizardPages
             
             rbWMA.Checked = true;
 
-            wizard.UpdateWizardButtons(true, true, leLogin.Text != string.Empty || (rbWMA.Checked));
+            wizard.UpdateWizardButtons(true, true, cbServers.Items.Count > 0 && (leLogin.Text != string.Empty || (rbWMA.Checked)));
             
             // Called directly because setting an already checked radio button raises no
             // CheckedChanged, so the credential boxes would keep a stale enabled state.
@@ -116,7 +116,7 @@ namespace Quaretix.InShop.Designer.WizardPages
                
                 Wizard.EnumDuplicateWareHouseReason reason;
                 // A true result goes to page 3 and stores nothing.
-                if (wizard.IsExistWareHouse(leWarehouse.Text, cbServers.Text, string.Empty, true, out reason))
+                if (wizard.IsExistWareHouse(leWarehouse.Text, ((SQLServerInstanceInfo)cbServers.SelectedItem).FullName, string.Empty, true, out reason))
                     return 3;
                 else
                 {
@@ -161,7 +161,7 @@ namespace Quaretix.InShop.Designer.WizardPages
         /// </summary>
         private void leLogin_TextChanged(object sender, EventArgs e)
         {
-              wizard.UpdateWizardButtons(true, true, leLogin.Text != string.Empty || lePassword.Text != string.Empty);
+              wizard.UpdateWizardButtons(true, true, cbServers.Items.Count > 0 && (leLogin.Text != string.Empty || lePassword.Text != string.Empty));
         }  
 
         /// <summary>
