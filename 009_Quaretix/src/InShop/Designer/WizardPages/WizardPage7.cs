@@ -152,8 +152,11 @@ namespace Quaretix.InShop.Designer.WizardPages
 				// provedení skriptu
 				CreateDatabase();
 
-				wizard.UpdateWizardButtons(true, false, false);
-				wizard.DialogResult = DialogResult.OK;
+				if (wizard.DialogResult == DialogResult.OK)
+				{
+					wizard.UpdateWizardButtons(true, false, false);
+					wizard.DialogResult = DialogResult.OK;
+				}
 			}
 			catch (SqlException SQLException)
 			{
@@ -394,9 +397,11 @@ namespace Quaretix.InShop.Designer.WizardPages
 							if (OSSecurity.RestartElevated())
 							{
 								Application.ExitThread();
+								return;
 							}
 						}
 					}
+					CreateDatabaseExceptionHandler(exception);
 				}
 				else
 				{
