@@ -462,7 +462,7 @@ namespace Quaretix.InShop.Designer.WizardPages
                     OutStream.Write(InputBytes, 0, readCount);
                 }
 
-                lSuccess = true;
+                lSuccess = webResponse.ContentLength < 0 || OutStream.Length == webResponse.ContentLength;
             }
             catch
             {
@@ -476,6 +476,10 @@ namespace Quaretix.InShop.Designer.WizardPages
                 webResponse.Close();
                 OutStream.Close();
                 OutStream.Dispose();
+                if (!lSuccess && File.Exists(outFile))
+                {
+                    File.Delete(outFile);
+                }
             }
             return lSuccess;
         }
