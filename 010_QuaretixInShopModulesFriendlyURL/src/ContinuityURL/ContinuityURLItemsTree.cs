@@ -125,7 +125,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL.ContinuityURL
                                     Settings.DebugLog.Write("Error ContinuityURL.DoContinuity: File corrupted: " + notProcessesfile, LoggingPriority.ERROR);
                                 }
                             }
-                            else
+                            else if (!CorruptedLastDataInProcessesFile)
                             {
                                 processesfile = MarkFileAsProcessed(Settings, notProcessesfile);
                             }
@@ -256,7 +256,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL.ContinuityURL
             }
 
             // A partial snapshot is deleted so that it can never be taken for a complete tree.
-            if (Stopped() && FileStop.Exists) FileStop.Delete();
+            if (Stopped() && File.Exists(sFileName)) File.Delete(sFileName);
         }
 
         internal string SerializeKeyValuePair(KeyValuePair<ItemsTreeKey, ItemsTreeValue> item, JavaScriptSerializer jss)
