@@ -58,16 +58,17 @@ namespace Quaretix.InShop.Modules.FriendlyURL {
 		}
 
 		private void FireLoggingPriorityChanged() {
-			// _PrecalculatedMinLoggingPriority is refreshed only while at least one handler is
-			// attached. Without handlers it stays NORMAL whatever MinPriority or Enabled hold.
-			if(_LoggingPriorityChangedDelegates != null) {
+			// _PrecalculatedMinLoggingPriority is refreshed on every call; attached handlers,
+			// if any, are then notified of the new value.
+			{
 				lock(CacheAndTimerLock) {
 					if(!this._Enabled || this._Disposed)
 						this._PrecalculatedMinLoggingPriority = LoggingPriority.NONE;
 					else
 						this._PrecalculatedMinLoggingPriority = this._MinPriority;
 
-					this._LoggingPriorityChangedDelegates(this._PrecalculatedMinLoggingPriority);
+					if(_LoggingPriorityChangedDelegates != null)
+						this._LoggingPriorityChangedDelegates(this._PrecalculatedMinLoggingPriority);
 				}
 			}
 		}
