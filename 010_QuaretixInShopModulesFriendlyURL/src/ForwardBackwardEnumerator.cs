@@ -18,6 +18,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
         {
             if (Data == null) throw new ArgumentNullException("Data");
             _Data = Data;
+            _CurrentIndex = -1;
         }
 
         #region Methods
