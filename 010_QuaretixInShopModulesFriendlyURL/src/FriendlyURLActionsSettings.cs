@@ -132,6 +132,8 @@ WHERE S.strSectionCode = 'SEOSETTINGS' and SS.strSubSectionCode = 'ACTIONRULES' 
             //ošetření val = null
             if (val == null)
               val = defVal;
+            if (val == null)
+              continue;
 
             object outV;
             // "string.empty" is a marker for an empty string, because an empty stored value is not
