@@ -313,6 +313,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
                                     DebugLog.Write("Jedna se o root serveru nebo root inshopu, takze presmerovavam na shop.aspx pomoci URL " + NewURL, LoggingPriority.NORMAL, VerboseLog);
                                     this.Redirect(NewURL, RedirectionType.Http301Moved);
                                     SkipProcessingFurther = true;
+                                    app.CompleteRequest();
                                     return;
                                 }
 
@@ -1172,8 +1173,12 @@ namespace Quaretix.InShop.Modules.FriendlyURL
         {
             if (CS is null)
                 return null;
-            else if (CS.Contains("pwd="))
-                return CS.Remove(CS.IndexOf("pwd="));
+            int idx = CS.IndexOf("pwd", StringComparison.OrdinalIgnoreCase);
+            int idx2 = CS.IndexOf("password", StringComparison.OrdinalIgnoreCase);
+            if (idx < 0 || (idx2 >= 0 && idx2 < idx))
+                idx = idx2;
+            if (idx >= 0)
+                return CS.Remove(idx);
             else
                 return CS;
         }
