@@ -302,13 +302,14 @@ namespace Quaretix.InShop.Modules.FriendlyURL
             if (!string.IsNullOrEmpty(AutoFriendlyName))
             {
                 // ReverseCatNumbersTable is filled only under these two formats, and only for
-                // products with a non-empty catalogue number. A product missing from it makes the
-                // indexer throw KeyNotFoundException.
-                if (Settings.ProductIDFormat == ItemIDInUrlType.PrefixToFriendlyName
+                // products with a non-empty catalogue number. A product missing from it keeps the
+                // name without the number part.
+                if ((Settings.ProductIDFormat == ItemIDInUrlType.PrefixToFriendlyName
                     || Settings.ProductIDFormat == ItemIDInUrlType.AppendToFriendlyName)
+                    && ReverseCatNumbersTable.TryGetValue(ProductID, out string CatNumber))
                 {
                     StringBuilder collector = new StringBuilder();
-                    ProductFriendlyNameJoiner.JoinFriendlyName(collector, AutoFriendlyName, ReverseCatNumbersTable[ProductID],
+                    ProductFriendlyNameJoiner.JoinFriendlyName(collector, AutoFriendlyName, CatNumber,
                         Settings.WordSeparator, Settings.ProductIDFormat, Settings.ProductIDTextIdentifier, Settings.ProductIDBrackets, false);
                     AutoFriendlyName = collector.ToString();
                     // Remembers that the automatic name got the number part, so the custom name is
@@ -365,11 +366,12 @@ namespace Quaretix.InShop.Modules.FriendlyURL
                 // automatic name and is added separately.
                 if (Settings.AppendCatalogueNumberToCustomFriendlyName)
                 {
-                    if (Settings.ProductIDFormat == ItemIDInUrlType.PrefixToFriendlyName
+                    if ((Settings.ProductIDFormat == ItemIDInUrlType.PrefixToFriendlyName
                         || Settings.ProductIDFormat == ItemIDInUrlType.AppendToFriendlyName)
+                        && ReverseCatNumbersTable.TryGetValue(ProductID, out string CustomCatNumber))
                     {
                         StringBuilder collector = new StringBuilder();
-                        ProductFriendlyNameJoiner.JoinFriendlyName(collector, FriendlyName, ReverseCatNumbersTable[ProductID],
+                        ProductFriendlyNameJoiner.JoinFriendlyName(collector, FriendlyName, CustomCatNumber,
                             Settings.WordSeparator, Settings.ProductIDFormat, Settings.ProductIDTextIdentifier, Settings.ProductIDBrackets, false);
                         FriendlyName = collector.ToString();
                         PrefixCustomPartStatusChanged = true;
