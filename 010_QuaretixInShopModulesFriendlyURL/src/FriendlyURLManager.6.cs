@@ -40,9 +40,9 @@ namespace Quaretix.InShop.Modules.FriendlyURL
             if (URLEncode)
             {
                 var appDir = Settings.FriendlyApplicationDir;
-                // A leading slash is kept unescaped so that it still separates the segments. With
-                // a null directory, the else branch passes null to EscapeDataString.
-                if (!(appDir is null) && appDir.StartsWith("/")) appDir = "/" + Uri.EscapeDataString(appDir.Substring(1)); else appDir = Uri.EscapeDataString(appDir);
+                // A leading slash is kept unescaped so that it still separates the segments. A
+                // null directory is left as it is.
+                if (!(appDir is null) && appDir.StartsWith("/")) appDir = "/" + Uri.EscapeDataString(appDir.Substring(1)); else if (!(appDir is null)) appDir = Uri.EscapeDataString(appDir);
                 sb.Append(appDir);
             }
             else
@@ -443,9 +443,9 @@ namespace Quaretix.InShop.Modules.FriendlyURL
                     if (UrlCorrectionRequired(Data))
                     {
                         RemoveUndesirableQuerystringParameters(Data);
-                        // The redirect URL is computed but neither assigned nor returned.
-                        // NativeURL stays null while the method returns true.
+                        // The redirect URL is returned in NativeURL.
                         URLParser RedirUrl = GetUrlForRedirectionToFriendlyUrlPrivate(Data.ID.Value.ToString(), ConvertItemTypeForRedirectionToFriendlyUrl(Data.RefersTo.Value), Data.QueryStringParamsAsDictionary, out RedirectionType RedirType);
+                        NativeURL = RedirUrl?.ToString();
                         return true;
                     }
                     else
@@ -493,6 +493,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
                     {
                         RemoveUndesirableQuerystringParameters(Data);
                         URLParser RedirUrl = GetUrlForRedirectionToFriendlyUrlPrivate(Data.ID.Value.ToString(), ConvertItemTypeForRedirectionToFriendlyUrl(Data.RefersTo.Value), Data.QueryStringParamsAsDictionary, out RedirectionType RedirType);
+                        NewFriendlyURL = RedirUrl?.Url;
                         return true;
                     }
                     else
