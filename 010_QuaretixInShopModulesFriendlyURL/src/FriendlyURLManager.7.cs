@@ -72,7 +72,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
             if (FoundAsLevelOrProduct && !Data.UrlErrors.OnlyPartialPathFound && Data.RefersTo == ReferenceType.Product && Settings.ProductIDFormat == ItemIDInUrlType.ItemIDInQueryString && Settings.RedirectMalformedFriendlyURL)
             {
                 int? QSProductID = FindProductIdInFriendlyUrl(FriendlyURL, Settings);
-                if (Data.ID != QSProductID) { Data.UrlErrors.MalformedUrl = true; if (!Settings.PreferProductIdFromFriendlyNamesTree) Data.ID = QSProductID; }
+                if (Data.ID != QSProductID) { Data.UrlErrors.MalformedUrl = true; if (!Settings.PreferProductIdFromFriendlyNamesTree && QSProductID != null) Data.ID = QSProductID; }
             }
 
             // Vyrobky muzou byt identifikovany take pomoci ID v URL nebo kat. cisla. Je tedy treba overit, jestli se jednalo o dotaz na vyrobek nebo nikoliv.
@@ -199,12 +199,12 @@ namespace Quaretix.InShop.Modules.FriendlyURL
                         break;
 
                     case ItemTypes.ApplicationDir:
+                    case ItemTypes.Language:
 						Data.RefersTo = ReferenceType.Homepage;
                         break;
 
                     default:
-						// Any item type not handled here, including Language, throws. A path made
-						// only of a language segment therefore ends in this exception.
+						// Any item type not handled here throws.
 						throw new Exception("Unknown item type: " + ItemTreeValue.ItemType);
                 }
                 if (ItemTreeValue.IsUnpreferredName) Data.UrlErrors.UnpreferredName = true;
