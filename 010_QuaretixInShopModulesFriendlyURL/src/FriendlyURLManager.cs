@@ -530,9 +530,8 @@ namespace Quaretix.InShop.Modules.FriendlyURL
 			int FailCounter = 0;
 			int LocalSuccessCounter;
 			int LocalFailCounter;
-			// Products is dereferenced here with no null check, so a null collection, logged as
-			// allowed above, throws at this line.
-			for (int i = 0; i < Products.Count; i++)
+			// A null collection, logged as allowed above, is treated as empty.
+			for (int i = 0; Products != null && i < Products.Count; i++)
 			{
 				CurrentProduct = (Quaretix.InShop.BusinessLayer.Product)Products[i];
 
@@ -561,7 +560,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
 			}
 			// Counter counts products whose languages all succeeded. A product with even one
 			// failed language is excluded, which triggers this warning.
-			if (Counter != Products.Count)
+			if (Products != null && Counter != Products.Count)
 			{
 				DebugLog.Write("WARNING! Pěkné jméno nebylo vygenerováno pro všechny výrobky!", LoggingPriority.HIGH);
 			}
@@ -609,9 +608,9 @@ namespace Quaretix.InShop.Modules.FriendlyURL
 			int Counter = 0;
 			int SuccessCounter = 0;
 			int FailCounter = 0;
-			// The count is read once before the loop, and Products is dereferenced without a null
-			// check, as in the synchronous version.
-			int productsCount = await Products.GetCountAsync();
+			// The count is read once before the loop; a null collection counts as empty, as in the
+			// synchronous version.
+			int productsCount = Products != null ? await Products.GetCountAsync() : 0;
 			for (int i = 0; i < productsCount; i++)
 			{
 				Quaretix.InShop.BusinessLayer.Product CurrentProduct = await Products.GetProductAsync(i);
@@ -639,7 +638,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
 				await attrs.SaveCollectionAsync(false);
 				Products.ClearItemFromMemory(i);
 			}
-			if (Counter != Products.Count)
+			if (Products != null && Counter != Products.Count)
 			{
 				DebugLog.Write("WARNING! Pěkné jméno nebylo vygenerováno pro všechny výrobky!", LoggingPriority.HIGH);
 			}
@@ -794,10 +793,10 @@ namespace Quaretix.InShop.Modules.FriendlyURL
 			int FailCounter = 0;
 			int LocalSuccessCounter;
 			int LocalFailCounter;
-			// Levels is used without a null check even though null is logged as allowed. Unlike
+			// A null Levels, logged as allowed above, is treated as empty. Unlike
 			// the product batch, nothing is saved or freed here; persisting the levels is left to
 			// the caller.
-			for (int i = 0; i < Levels.Count; i++)
+			for (int i = 0; Levels != null && i < Levels.Count; i++)
 			{
 				if (GenerateAutoFriendlyNames(Levels[i], FriendlyNameGenerationSettings, out LocalSuccessCounter, out LocalFailCounter))
 				{
@@ -812,7 +811,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
 				GlobalStats._Stats.BatchAutoFriendlyNames_LevelNames.KO.Add(LocalFailCounter);
 			}
 
-			if (Counter != Levels.Count)
+			if (Levels != null && Counter != Levels.Count)
 			{
 				DebugLog.Write("WARNING! Pěkné jméno nebylo vygenerováno pro všecny kategorie!", LoggingPriority.HIGH);
 			}
