@@ -97,6 +97,10 @@ namespace Quaretix.InShop.Modules.FriendlyURL {
 		public bool AddLanguage(int LanguageID) {
 			if(!ContainsLanguage(LanguageID)) {
 				if(_LanguageIDs == null) {
+					if(_LanguageID < 0) {
+						_LanguageID = LanguageID;
+						return true;
+					}
 					// Capacity 2 fits the stored language plus the new one.
 					_LanguageIDs = new List<int>(2);
 					_LanguageIDs.Add(_LanguageID);
