@@ -140,7 +140,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL.Micromodules
       string jsonvalue = null;
       // A missing key gives false. The value counts as enabled only when it is "1" or "true" in
       // any letter case.
-      if (qs.ContainsKey(paramName)) jsonvalue = qs[paramName];
+      if (qs != null && qs.ContainsKey(paramName)) jsonvalue = qs[paramName];
       bool ret = (!string.IsNullOrEmpty(jsonvalue) && (jsonvalue == "1" || jsonvalue.ToLower() == "true"));
       return ret;
     }
