@@ -234,9 +234,9 @@ namespace Quaretix.InShop.Modules.FriendlyURL
             else if (_PathInfoSegmentsCount > 0 && Key > _Segments.Count - _PathInfoSegmentsCount - 1)
                 _PathInfoSegmentsCount += -1;
 
-            // IsValidPath is not cleared here, so Path keeps returning the text from before the
-            // removal until something else marks it invalid.
+            // IsValidPath is cleared so Path is rebuilt from the remaining segments.
             _Segments.RemoveAt(Key);
+            IsValidPath = false;
         }
 
         /// <summary> Returns or sets segment at given index.</summary>
@@ -415,8 +415,8 @@ namespace Quaretix.InShop.Modules.FriendlyURL
                 j = 0;
             }
 
-            // Each pass takes the text up to the next slash or the end; a trailing slash leaves no
-            // final empty segment because the loop stops at the end of the string.
+            // Each pass takes the text up to the next slash or the end; a trailing slash is given
+            // its final empty segment after the loop.
             while (i < _Path.Length)
             {
                 j = _Path.IndexOf('/', i);
@@ -432,6 +432,9 @@ namespace Quaretix.InShop.Modules.FriendlyURL
                 i = j + 1;
             }
 
+            if (_Path.EndsWith("/"))
+                _Segments.Add(string.Empty);
+
             IsValidDocumentSegment = true;
         }
 
@@ -446,7 +449,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
             // Only the document gets the name; any other sender gets an empty string.
             if (ReferenceEquals(Sender, _Document))
             {
-                if (_Segments.Count > 0)
+                if (_Segments.Count - _PathInfoSegmentsCount > 0)
                     return _Segments[_Segments.Count - _PathInfoSegmentsCount - 1];
                 else
                     return "";
