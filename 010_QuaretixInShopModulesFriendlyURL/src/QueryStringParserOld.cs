@@ -139,9 +139,9 @@ namespace Quaretix.InShop.Modules.FriendlyURL
             }
             set
             {
-                // When the parsed collection is current it is cleared, and it stays valid only for
-                // an empty value. Otherwise the new text is parsed on the next read.
-                if (IsValidParsedParams)
+                // When the parsed collection is current or the value is empty it is cleared, and it
+                // stays valid only for an empty value. Otherwise the new text is parsed on the next read.
+                if (IsValidParsedParams || string.IsNullOrEmpty(value))
                 {
                     base.Clear();
                     IsValidParsedParams = string.IsNullOrEmpty(value);
