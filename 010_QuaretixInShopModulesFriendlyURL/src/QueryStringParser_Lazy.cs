@@ -138,12 +138,13 @@ namespace Quaretix.InShop.Modules.FriendlyURL
 
         public override void Clear()
         {
-            bool Changed = (IsValidParsedParams && base.Count > 0) || (IsValidQueryString && !string.IsNullOrEmpty(_QueryString));
+            bool Changed = !IsValid || (IsValidParsedParams && base.Count > 0) || (IsValidQueryString && !string.IsNullOrEmpty(_QueryString));
             if (base.Count > 0)
                 base.Clear();
             IsValidParsedParams = true;
             _QueryString = "";
             IsValidQueryString = true;
+            IsValid = true;
             // The master is notified only when something was actually removed.
             if (Changed)
                 if (LazyMaster != null)
