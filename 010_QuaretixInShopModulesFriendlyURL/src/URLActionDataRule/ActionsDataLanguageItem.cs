@@ -314,8 +314,8 @@ namespace Quaretix.InShop.Modules.FriendlyURL.URLActionDataRule
                         if (propValue == null) propValue = propDefValue;
                         object propValueAsType;
                         // The literal text "string.empty" with type System.String stands for an
-                        // empty string. Any other value is converted to the declared type, but
-                        // only "enabled" uses the converted value.
+                        // empty string. Any other value is converted to the declared type; name
+                        // and path use the converted value when it is a string.
                         if (propValue.ToLower() == "string.empty" && propType.ToLower() == "system.string")
                             propValueAsType = String.Empty;
                         else
@@ -326,10 +326,10 @@ namespace Quaretix.InShop.Modules.FriendlyURL.URLActionDataRule
                         switch (propName.ToLower())
                         {
                             case "name":
-                                name = (String)propValue;
+                                name = (propValueAsType as String) ?? propValue;
                                 break;
                             case "path":
-                                path = (String)propValue;
+                                path = (propValueAsType as String) ?? propValue;
                                 break;
                             case "enabled":
                                 enabled = Convert.ToBoolean(propValueAsType);
