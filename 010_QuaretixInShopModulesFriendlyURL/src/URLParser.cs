@@ -282,8 +282,8 @@ namespace Quaretix.InShop.Modules.FriendlyURL
         // master again for their values.
         IsValidParsedURL = false;
         //
-        ((ILazySlave)_QueryString).Invalidate();
-        ((ILazySlave)_Path).Invalidate();
+        if (_QueryString != null) ((ILazySlave)_QueryString).Invalidate();
+        if (_Path != null) ((ILazySlave)_Path).Invalidate();
       }
     }
 
