@@ -645,7 +645,7 @@ namespace PreviewModule
         /// <summary>
         /// Starts the Cassini service if it is installed. Otherwise it installs the explorer and
         /// the server from embedded installers. Without admin rights it first offers a restart with
-        /// elevation. Whatever the answer, the install is still attempted.
+        /// elevation. Unless an elevated copy starts, the install is still attempted.
         /// </summary>
         private void InstallAndStartCassini()
         {
@@ -668,7 +668,7 @@ namespace PreviewModule
                         {
                             if( OSSecurity.RestartElevated(string.Empty) == true)
                             {
-                                Application.ExitThread();
+                                Environment.Exit(0);
                             }
                         } 
                     }
