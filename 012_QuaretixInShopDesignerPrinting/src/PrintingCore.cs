@@ -659,10 +659,16 @@ namespace Quaretix.InShop.Designer.Printing
             if (collections.Count == 0) throw new Exception("No any collection available!");
 
             InShopCollection outerCollection = collections[collections.Count - 1];
-            // A RecNo of -1 means the outer collection has no current item, so no inner collection
-            // is pushed; a closing tag would then remove whichever collection GetCollection
-            // resolves to.
-            if (outerCollection.RecNo == -1) return string.Empty;
+            // A RecNo of -1 means the outer collection has no current item, so an empty inner
+            // collection is pushed for the matching closing tag to remove.
+            if (outerCollection.RecNo == -1)
+            {
+                InShopCollection emptyCollection = new InShopCollection();
+                emptyCollection.First();
+                emptyCollection.Tag = parameters["name"].ToString();
+                collections.Add(emptyCollection);
+                return string.Empty;
+            }
 
             string value = parameters["value"].ToString();
 
@@ -802,7 +808,7 @@ namespace Quaretix.InShop.Designer.Printing
                     return "F";
                 else if ((collection.RecNo + 1) % columns == 0)//last in row
                     return "LIIR";
-                else if ((collection.RecNo + 1) % (columns + 1) == 0)//first in row
+                else if (collection.RecNo % columns == 0)//first in row
                     return "FIIR";
                 else if (collection.RecNo == collection.Count - 1)//last		
                     return "L";
@@ -819,9 +825,9 @@ namespace Quaretix.InShop.Designer.Printing
 
             string templateFullName = Path.Combine(templatesDir, parameters["template"].ToString());
 
-            // The existence check adds the extension to the name, but the extension is added to
-            // the name itself below only when the name has none.
-            if (!File.Exists(templateFullName + templateFileNameExtension))
+            // The existence check adds the extension only when the name has none, as is done to
+            // the name itself below.
+            if (!File.Exists(Path.GetExtension(templateFullName) == string.Empty ? templateFullName + templateFileNameExtension : templateFullName) && !string.IsNullOrEmpty(UserTemplatesDir))
             {
                 templateFullName = templateFullName.Replace("\\" + UserTemplatesDir, "");
             }

@@ -6,6 +6,7 @@ using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.Designer.Printing;
 using Quaretix.InShop.Misc.Cache;
 using Quaretix.InShop.Misc.Logging;
+using Quaretix.InShop.Modules;
 using Quaretix.InShop.Tests;
 using Xunit;
 
@@ -56,6 +57,25 @@ namespace Quaretix.InShop.Designer.Printing.Tests
 			Assert.Contains("<td>1.</td><td>Courier</td><td>ano</td><td>offered</td>", html);
 			Assert.Contains("<td>2.</td><td>Pickup</td><td>ano</td><td>offered</td>", html);
 			Assert.Contains("<td>3.</td><td>Post</td><td>ne</td><td></td>", html);
+		}
+
+		[Fact]
+		public void CollectionItemInfoMarksTheFirstItemOfEveryRow()
+		{
+			string templates = Path.Combine(Path.GetTempPath(), "DesignerPrintingTest_" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(templates);
+			File.WriteAllText(Path.Combine(templates, "Cell.dat"), "<collectioniteminfo _colcountname=\"Columns\" />");
+
+			PrintingCore printing = new PrintingCore();
+			printing.TemplatesDir = templates;
+			printing.UserTemplatesDir = PrintingHelper.USER_TEMPLATES_DIR;
+			printing.TemplateFileNameExtension = PrintingHelper.TEMPLATE_FILENAME_EXTENSION;
+			printing.Collections.Add(new InShopCollection(new object[8]));
+			string html = printing.Parse("<setvalue _name=\"Columns\" _value=\"3\" /><listcollection _template=\"Cell\" />");
+
+			// three items a row: rows start at items 0, 3 and 6
+			Assert.Equal(new[] { "F", "I", "LIIR", "FIIR", "I", "LIIR", "FIIR", "L" },
+				html.Split(new[] { "\r\n", "\n" }, StringSplitOptions.RemoveEmptyEntries));
 		}
 	}
 }
