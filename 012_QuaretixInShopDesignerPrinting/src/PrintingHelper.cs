@@ -90,6 +90,13 @@ namespace Quaretix.InShop.Designer.Printing
 
         void bw_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                if (printForm != null)
+                    printForm.Dispose();
+                MessageBox.Show(e.Error.Message, "Tisk selhal", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                return;
+            }
             PrintDocument(result);
         }
 
