@@ -98,7 +98,7 @@ namespace Quaretix.InShop.Designer.Printing
                     processChilds = true;
                     putCloseTag = true;
                     parameters = null;
-                    if (node.Attributes.Count > 0)
+                    if (node.Attributes != null && node.Attributes.Count > 0)
                     {
                         parameters = new Hashtable();
                         foreach (XmlAttribute xmlAttr in node.Attributes)
