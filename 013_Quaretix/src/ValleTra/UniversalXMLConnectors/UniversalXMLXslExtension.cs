@@ -552,7 +552,7 @@ namespace Quaretix.InShop.UniversalXMLConnectors
                     {
                         XmlElement isoxelement = guidsdoc.CreateElement("guid");
                         // Rows with an empty external ID are skipped.
-                        string strGUID = lreader.GetString(0);
+                        string strGUID = lreader.IsDBNull(0) ? null : lreader.GetString(0);
                         if (!String.IsNullOrEmpty(strGUID))
                         {
                             isoxelement.SetAttribute("ID", strGUID);
