@@ -173,8 +173,8 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
 
 
         /// <summary>
-        /// Once eventsAttached is true, later reconnects do not attach again here; it is never
-        /// reset to false.
+        /// Once eventsAttached is true, later calls do not attach again here; it is reset to false
+        /// when the timer drops the connection.
         /// </summary>
         void ensureEventsAttached()
         {
@@ -206,6 +206,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
                     }
 
                     _service = null;
+                    eventsAttached = false;
                 }
             }
 
@@ -354,6 +355,8 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
                     if (_service != null)
                     {
                         RaiseServiceStatusEvent(ServiceStatusEnum.OK);
+                        if (_ServiceStatusUpdated != null || _TaskStatusChanged != null || _TaskProgressChanged != null)
+                            ensureEventsAttached();
                     }
 
                     return _service != null;
