@@ -388,9 +388,10 @@ namespace Quaretix.InShop.DataConnectors.Configurations
         /// <param name="path"></param>
         public static void Save(Configuration item, string path)
         {
+            List<StandaloneDefinition> definitions = null;
             try
             {
-                List<StandaloneDefinition> definitions = GetStandaloneDefinitions(item, path);
+                definitions = GetStandaloneDefinitions(item, path);
 
                 foreach (StandaloneDefinition definition in definitions)
                 {
@@ -400,15 +401,20 @@ namespace Quaretix.InShop.DataConnectors.Configurations
 
                 Save(typeof(Configuration), item, path);
 
-                foreach (StandaloneDefinition definition in definitions)
-                {
-                    definition.PropertyInfo.SetValue(definition.Source, definition.Data, null);
-                }
-
             }
             catch (Exception ex)
             {
                 throw new DataConnectorConfigurationException(ExceptionsMessages.DataConnectorConfigurationExceptionSaveFail, ex);
+            }
+            finally
+            {
+                if (definitions != null)
+                {
+                    foreach (StandaloneDefinition definition in definitions)
+                    {
+                        definition.PropertyInfo.SetValue(definition.Source, definition.Data, null);
+                    }
+                }
             }
         }
 
