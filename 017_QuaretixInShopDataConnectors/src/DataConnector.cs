@@ -76,6 +76,10 @@ namespace Quaretix.InShop.DataConnectors
         private bool _differentiateStorerooms = false;
         private bool isDataConnectorSetup = false;
         private bool _useOrderPreferenceLastChangeDate = false;
+        private bool _importHandlersAttached = false;
+        private bool _exportHandlersAttached = false;
+        private Channel _importChannel;
+        private Channel _exportChannel;
 
         protected DataConnector(Configurations.Configuration configuration, Log.File.DataStoreInfo dataStore, Relations.IRelationDatabase relationDatabase)
         {
@@ -335,9 +339,8 @@ namespace Quaretix.InShop.DataConnectors
                 RegisterListener(item);
             }
 
-            // Each configured transform listener type is cast to ITransformListener here. A type
-            // that does not implement it throws InvalidCastException during setup.
-            foreach (DataTransformLayer.ITransformListener item in Configurations.ListenerType.GetListenersInstance<IDataConnectorListener>(Configuration.Runtime.TransformConfiguration.ListenerTypes))
+            // Each configured transform listener type is loaded as ITransformListener here.
+            foreach (DataTransformLayer.ITransformListener item in Configurations.ListenerType.GetListenersInstance<DataTransformLayer.ITransformListener>(Configuration.Runtime.TransformConfiguration.ListenerTypes))
             {
                 RegisterListener(item);
             }
@@ -375,36 +378,42 @@ namespace Quaretix.InShop.DataConnectors
                 return;
 
 
-            // These handlers are attached again on every call to this method. They must be
-            // attached before Select, because Select can finish at once.
-            DataProvider.SelectCompleted += (sender, e) =>
+            // These handlers are attached once per connector and use the channel of the latest
+            // call. They must be attached before Select, because Select can finish at once.
+            _importChannel = channel;
+            if (!_importHandlersAttached)
             {
-                OnExecuteCompleted(new ExecutedCompletedEventArgs(ActionsIdentifier.DataProviderSelectData, channel.Entites));
-                try
+                _importHandlersAttached = true;
+                DataProvider.SelectCompleted += (sender, e) =>
                 {
-                    if (IsEventCancel(ActionsIdentifier.TransformData, channel.Entites))
+                    var importChannel = _importChannel;
+                    OnExecuteCompleted(new ExecutedCompletedEventArgs(ActionsIdentifier.DataProviderSelectData, importChannel.Entites));
+                    try
+                    {
+                        if (IsEventCancel(ActionsIdentifier.TransformData, importChannel.Entites))
+                            return;
+
+                        var tra = DataTransformator;
+                        tra.FileDownloader = this.FileDownloader;
+                        tra.Transform(importChannel);
+                    }
+                    catch (Exception ex)
+                    {
+                        OnExecuteFailed(new ExecutedFailEventArgs(ActionsIdentifier.TransformData, ex.Message, ex, importChannel.Entites));
                         return;
+                    }
+                    OnExecuteCompleted(new ExecutedCompletedEventArgs(ActionsIdentifier.TransformData, importChannel.Entites));
 
-                    var tra = DataTransformator;
-                    tra.FileDownloader = this.FileDownloader;
-                    tra.Transform(channel);
-                }
-                catch (Exception ex)
+                    // Import is reported as done only after the transform succeeds. A transform
+                    // failure returns before this point, so listeners see only the failure.
+                    OnExecuteCompleted(new ExecutedCompletedEventArgs(ActionsIdentifier.Import, true, States.Success, importChannel.Entites));
+                };
+
+                DataProvider.SelectFailed += (sender, e) =>
                 {
-                    OnExecuteFailed(new ExecutedFailEventArgs(ActionsIdentifier.TransformData, ex.Message, ex, channel.Entites));
-                    return;
-                }
-                OnExecuteCompleted(new ExecutedCompletedEventArgs(ActionsIdentifier.TransformData, channel.Entites));
-
-                // Import is reported as done only after the transform succeeds. A transform
-                // failure returns before this point, so listeners see only the failure.
-                OnExecuteCompleted(new ExecutedCompletedEventArgs(ActionsIdentifier.Import, true, States.Success, channel.Entites));
-            };
-
-            DataProvider.SelectFailed += (sender, e) =>
-            {
-                OnExecuteFailed(new ExecutedFailEventArgs(ActionsIdentifier.DataProviderSelectData, e.Data.Message, e.Data, channel.Entites));
-            };
+                    OnExecuteFailed(new ExecutedFailEventArgs(ActionsIdentifier.DataProviderSelectData, e.Data.Message, e.Data, _importChannel.Entites));
+                };
+            }
 
             if (IsEventCancel(ActionsIdentifier.DataProviderSelectData, channel.Entites))
                 return;
@@ -500,17 +509,22 @@ namespace Quaretix.InShop.DataConnectors
             }
             OnExecuteCompleted(new ExecutedCompletedEventArgs(ActionsIdentifier.TransformData, channel.Entites));
 
-            // Like the select handlers, these are added again on every export call.
-            DataProvider.UpdateCompleted += (sender, e) =>
+            // Like the select handlers, these are added once and use the channel of the latest call.
+            _exportChannel = channel;
+            if (!_exportHandlersAttached)
             {
-                OnExecuteCompleted(new ExecutedCompletedEventArgs(ActionsIdentifier.DataProviderUpdateData, false, e.Data, channel.Entites));
-                OnExecuteCompleted(new ExecutedCompletedEventArgs(ActionsIdentifier.Export, true, e.Data, channel.Entites));
-            };
+                _exportHandlersAttached = true;
+                DataProvider.UpdateCompleted += (sender, e) =>
+                {
+                    OnExecuteCompleted(new ExecutedCompletedEventArgs(ActionsIdentifier.DataProviderUpdateData, false, e.Data, _exportChannel.Entites));
+                    OnExecuteCompleted(new ExecutedCompletedEventArgs(ActionsIdentifier.Export, true, e.Data, _exportChannel.Entites));
+                };
 
-            DataProvider.UpdateFailed += (sender, e) =>
-            {
-                OnExecuteFailed(new ExecutedFailEventArgs(ActionsIdentifier.DataProviderUpdateData, e.Data.Message, e.Data, channel.Entites));
-            };
+                DataProvider.UpdateFailed += (sender, e) =>
+                {
+                    OnExecuteFailed(new ExecutedFailEventArgs(ActionsIdentifier.DataProviderUpdateData, e.Data.Message, e.Data, _exportChannel.Entites));
+                };
+            }
 
             if (IsEventCancel(ActionsIdentifier.DataProviderUpdateData, channel.Entites))
                 return;

@@ -114,5 +114,31 @@ namespace Quaretix.InShop.DataConnectors.Tests
 			Assert.False(File.Exists(marker));
 			Directory.Delete(dir, true);
 		}
+
+		[Fact]
+		public void SecondImportOnTheSameConnectorReportsOnce()
+		{
+			string dir = NewFolder();
+			string script = Path.Combine(dir, "export.sh");
+			File.WriteAllText(script, "#!/bin/sh\nexit 0\n");
+			Process.Start("chmod", "+x " + script).WaitForExit();
+
+			Configuration cfg = new Configuration();
+			cfg.Channels.Import.Binding.Address = script;
+			cfg.Channels.Import.Binding.Timeout = 30;
+			cfg.Channels.Import.Entites.Add(new ExchangeEntity { Name = "ImportProduct" });
+			ProgramConnector connector = new ProgramConnector(cfg) { ImportProduct = Mode.All };
+			List<ActionsIdentifier> reported = new List<ActionsIdentifier>();
+			connector.ExecuteCompleted += (s, e) => reported.Add(e.ActionIdentifier);
+			connector.ExecuteFailed += (s, e) => reported.Add(e.ActionIdentifier);
+			connector.ExecuteImport();
+			int first = reported.Count;
+			connector.ExecuteImport();
+
+			// the second run reports just what the first did, not once more per earlier run
+			Assert.Equal(ActionsIdentifier.Import, reported[first - 1]);
+			Assert.Equal(reported.Take(first), reported.Skip(first));
+			Directory.Delete(dir, true);
+		}
 	}
 }
