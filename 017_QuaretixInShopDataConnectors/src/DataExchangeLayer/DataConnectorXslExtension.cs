@@ -858,7 +858,7 @@ namespace Quaretix.InShop.DataConnectors.DataExchangeLayer
         /// </summary>
         public bool IsNewRecordByInshopID(string inshopID)
         {
-            return IsNewRecordByExternalID(inshopID, Route.DefaultRelationTable);
+            return IsNewRecordByInshopID(inshopID, Route.DefaultRelationTable);
         }
 
         /// <summary>
