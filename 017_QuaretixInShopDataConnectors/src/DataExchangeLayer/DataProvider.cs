@@ -112,6 +112,7 @@ namespace Quaretix.InShop.DataConnectors.DataExchangeLayer {
                     throw new ParseQueryStringException(string.Format(ExceptionsMessages.ParseQueryStringException, query, sIdentifier));
 
                 // Filter parameters by compare mode
+                List<QueryParameter> identifierParameters = requiredParameters;
                 requiredParameters = new List<QueryParameter>(requiredParameters.Where(par => par.Mode == mode));
 
 
@@ -119,7 +120,7 @@ namespace Quaretix.InShop.DataConnectors.DataExchangeLayer {
                 // NotImplementedException.
                 if (requiredParameters.Count == 0) {
                     // When no parameter for required mode is defined, alternative method of getting parameter is called
-                    requiredParameter = GetParameterForUknowMode(mode, sIdentifier, requiredParameters);
+                    requiredParameter = GetParameterForUknowMode(mode, sIdentifier, identifierParameters);
                 } else if (requiredParameters.Count == 1) {
                     requiredParameter = requiredParameters[0];
                 } else {
