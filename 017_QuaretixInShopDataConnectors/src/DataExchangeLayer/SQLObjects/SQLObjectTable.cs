@@ -178,7 +178,7 @@ namespace Quaretix.InShop.DataConnectors.DataExchangeLayer.SQLObjects
                 {
                     // Each column binds as @Name with its string value, so CommandText must use
                     // those names; the database converts the strings to the column types.
-                    _sqlParams.Add(new SqlParameter("@" + column.Name, column.ValueXML));
+                    _sqlParams.Add(new SqlParameter("@" + column.Name, (object)column.ValueXML ?? DBNull.Value));
                 }
                 
             }
@@ -193,11 +193,15 @@ namespace Quaretix.InShop.DataConnectors.DataExchangeLayer.SQLObjects
         {
             List<SqlParameter> output;
             if(sqlOptionParams!=null)
-                output = new List<SqlParameter>(sqlOptionParams);
+            {
+                output = new List<SqlParameter>();
+                foreach (SqlParameter param in sqlOptionParams)
+                    output.Add((SqlParameter)((ICloneable)param).Clone());
+            }
             else output = new List<SqlParameter>();
             foreach (SQLObjectColumn column in row)
             {
-                output.Add(new SqlParameter("@" + column.Name, column.ValueXML));
+                output.Add(new SqlParameter("@" + column.Name, (object)column.ValueXML ?? DBNull.Value));
             }
             return output.ToArray();
         }
@@ -276,6 +280,7 @@ namespace Quaretix.InShop.DataConnectors.DataExchangeLayer.SQLObjects
             }
             if (reader.Name == "Columns")
             {
+                if (reader.IsEmptyElement) { reader.Read(); return; }
                 if (reader.Read())
                 {
                     // The loop relies on Deserialize moving past each Column element; text or
