@@ -105,7 +105,7 @@ using Quaretix.InShop.DataConnectors;
         }
 
         /// <summary>
-        /// Case-insensitive match on ExternalID. A null ExternalID in the list throws.
+        /// Case-insensitive match on ExternalID. A record with a null ExternalID is skipped.
         /// </summary>
         public TransferRecord GetTransferRecordByExternalID(string externalID, string table)
         {
@@ -121,7 +121,7 @@ using Quaretix.InShop.DataConnectors;
 
             foreach (TransferRecord item in TransferRecords[table])
             {
-                if (item.ExternalID.ToLower() == externalID.ToLower())
+                if (item.ExternalID != null && item.ExternalID.ToLower() == externalID.ToLower())
                     return item;
             }
 
