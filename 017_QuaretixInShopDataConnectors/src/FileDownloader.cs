@@ -37,10 +37,10 @@ namespace Quaretix.InShop.DataConnectors
 
         private Dictionary<string, string> _fileErrors = new Dictionary<string, string>();
         /// <summary>
-        /// This field is static, so all FileDownloader instances share the wait handle and one
-        /// instance can reset it while another waits.
+        /// Each FileDownloader instance has its own wait handle, signalled when all of its
+        /// downloads have finished.
         /// </summary>
-        private static ManualResetEvent _AllDonwloaded = new ManualResetEvent(true);
+        private ManualResetEvent _AllDonwloaded = new ManualResetEvent(true);
         /// <summary>
         /// Maps an absolute URI to its target path, so each URI is downloaded only once per
         /// instance.
@@ -335,8 +335,8 @@ namespace Quaretix.InShop.DataConnectors
 
         public bool WaitingForAllDownloaded()
         {
-            // Waits on the static handle, so this also waits for downloads started by other
-            // instances.
+            // Waits on this instance's handle, so only downloads started by this instance are
+            // awaited.
             return _AllDonwloaded.WaitOne();
         }
 
