@@ -145,7 +145,7 @@ namespace Quaretix.InShop.DataConnectors
 
             foreach (var item in this.sections.Keys)
             {
-                if (item.Contains(name))
+                if (item.Contains(name.ToLower()))
                 {
                     retur.Add(item);
                 }
