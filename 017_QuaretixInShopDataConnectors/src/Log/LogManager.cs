@@ -393,7 +393,7 @@ namespace Quaretix.InShop.DataConnectors.Log
             // A failed backup is only a warning in the header; it does not change the result
             // state, because HasErrors and HasWarnings check only the provider and transform
             // sections.
-            logProtocol.Header.Messages.Add(new Message(MessageType.Warning, String.Format("Záloha souboru {0} do {1} se nezdařila. {2}", sourceFileName, destFileName, error.Message)));
+            logProtocol.Header.Messages.Add(new Message(MessageType.Warning, String.Format("Záloha souboru {0} do {1} se nezdařila. {2}", sourceFileName, destFileName, error != null ? error.Message : String.Empty)));
         }
 
         #region Events invoke methods
