@@ -140,5 +140,12 @@ namespace Quaretix.InShop.DataConnectors.Tests
 			Assert.Equal(reported.Take(first), reported.Skip(first));
 			Directory.Delete(dir, true);
 		}
+
+		[Fact]
+		public void CsvValueEndingInAnEscapedQuoteStaysOneValue()
+		{
+			// parameter values in inches, as the Money connectors' CreateParameters splits them
+			Assert.Equal(new[] { "24\"", "27\"", "32" }, Quaretix.InShop.Utils.ExtensionMethods.SplitCSV("\"24\"\"\",\"27\"\"\",32").ToArray());
+		}
 	}
 }

@@ -136,7 +136,7 @@ namespace Quaretix.InShop.Utils
                         }
                         else
                         {
-                            startPos = nextStartChar + 2;
+                            startPos = nextStartChar + 1;
                         }
                     }
                     else
