@@ -149,9 +149,9 @@ namespace Quaretix.InShop.DataConnectors.Relations
         /// <param name="table">Table where record should be</param>
         public void Delete(string inShopID, string externalID, string table)
         {
-            // Only the shop ID is used to find the record; externalID does not affect which record
+            // Both the shop ID and externalID are used to find the record; only the exact pair
             // is removed.
-            var record = GetRecordByInShopID(inShopID, table);
+            var record = GetTable(table).Records.FirstOrDefault(i => i.InShopID == inShopID && i.ExternalID == externalID);
             if (record != null)
                 GetTable(table).Records.Remove(record);
         }
