@@ -147,5 +147,24 @@ namespace Quaretix.InShop.DataConnectors.Tests
 			// parameter values in inches, as the Money connectors' CreateParameters splits them
 			Assert.Equal(new[] { "24\"", "27\"", "32" }, Quaretix.InShop.Utils.ExtensionMethods.SplitCSV("\"24\"\"\",\"27\"\"\",32").ToArray());
 		}
+
+		[Fact]
+		public void EetRecordIsPrintedUnderACzechCulture()
+		{
+			System.Globalization.CultureInfo saved = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("cs-CZ");
+			try
+			{
+				System.Xml.XPath.XPathNavigator record = new System.Xml.XPath.XPathDocument(new StringReader(
+					"<EET><RECORD><RECEIVEDTRANSFERID>fik-1</RECEIVEDTRANSFERID><PAIDAMOUNT>121.50</PAIDAMOUNT></RECORD></EET>")).CreateNavigator();
+				Utils.EetStringFormator formator = new Utils.EetStringFormator { LastEETTransferRecord = record.Select("/EET/RECORD") };
+
+				Assert.Equal("FIK fik-1, 121.50 CZK", formator.Format("FIK {:ShowFIK:}, {:ShowPaidAmount:} {:ShowPaidCurrency:}"));
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = saved;
+			}
+		}
 	}
 }

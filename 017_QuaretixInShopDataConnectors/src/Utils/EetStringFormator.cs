@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml.XPath;
 using Quaretix.InShop.DataConnectors;
 
@@ -199,7 +200,7 @@ namespace Quaretix.InShop.DataConnectors.Utils
                 }
 
                 double lPA = 0;
-                if (Double.TryParse(this._PAIDAMOUNT, out lPA))
+                if (Double.TryParse(this._PAIDAMOUNT, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out lPA))
                 {
                     if (lPA >= 0)
                     {
