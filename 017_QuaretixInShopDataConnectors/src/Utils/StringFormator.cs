@@ -112,7 +112,8 @@ namespace Quaretix.InShop.DataConnectors.Utils
                 foreach (object attrTmp in attributes)
                 {
                     StringFormatorMarkerAttribute attr = (StringFormatorMarkerAttribute)attrTmp;
-                    attr.Value = pi.GetValue(o, null).ToString();
+                    object propValue = pi.GetValue(o, null);
+                    attr.Value = propValue == null ? null : propValue.ToString();
                     if (string.IsNullOrEmpty(attr.PropertyName)) attr.PropertyName = pi.Name;
 
                     retur.Add(attr);
