@@ -30,7 +30,7 @@ namespace Quaretix.InShop.DataConnectors
             if (!string.IsNullOrEmpty(XMLRootAtrName))
                 root = new XmlRootAttribute(XMLRootAtrName);
             else
-                root = new XmlRootAttribute(toSerialize.ToString());
+                root = new XmlRootAttribute(toSerialize.GetType().ToString());
 
             XmlSerializer serializer = XmlSerializerCache.GetSerializer(toSerialize.GetType(), root);
 
