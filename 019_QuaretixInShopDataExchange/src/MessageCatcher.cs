@@ -56,17 +56,22 @@ namespace Quaretix.InShop.DataExchange
         //Odregistruje vlastni message filter, pokud sleduje aspon jednu zpravu
         public void StopCatching()
             {
+            bool Unregister = false;
             lock (_LockObject)
                 {
                 if (_Registered)
                     {
-                    if (_Invoker == null) UnregisterMessageFilter();
-                    else _Invoker.Invoke(new MethodInvoker(UnregisterMessageFilter));
+                    Unregister = true;
                     _Registered = false;
                     }
                 // Clears even when not registered, so StartCatching afterwards begins from an
                 // empty list.
                 _MessagesToCatch.Clear();
+                }
+            if (Unregister)
+                {
+                if (_Invoker == null) UnregisterMessageFilter();
+                else _Invoker.Invoke(new MethodInvoker(UnregisterMessageFilter));
                 }
             }
         //implementace interface IMessageFilter
