@@ -607,6 +607,8 @@ namespace Quaretix.InShop.DataExchange
     {
         private string _FileName;
 
+        private bool _LoadFailed;
+
         /// <summary>
         /// Plný obsah INI souboru
         /// </summary>
@@ -653,6 +655,7 @@ namespace Quaretix.InShop.DataExchange
             // Clear runs before the existence check, so loading a missing file leaves an empty
             // settings set rather than the previous contents.
             Clear();
+            _LoadFailed = false;
 
             try
             {
@@ -710,6 +713,7 @@ namespace Quaretix.InShop.DataExchange
             }
             catch
             {
+                _LoadFailed = true;
             }
 
             return Ret;
@@ -722,6 +726,9 @@ namespace Quaretix.InShop.DataExchange
         public bool Save()
         {
             bool Ret = false;
+
+            if (_LoadFailed)
+                return Ret;
 
             List<string> Lines = new List<string>();
 

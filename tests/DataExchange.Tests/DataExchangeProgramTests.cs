@@ -204,6 +204,21 @@ namespace Quaretix.InShop.DataExchange.Tests
 		}
 
 		[Fact]
+		public void SettingsFileHeldByAnotherProgramWhileLoadingIsNotOverwrittenByTheNextChange()
+		{
+			string file = Path.Combine(Path.GetTempPath(), "settings-" + Guid.NewGuid().ToString("N") + ".ini");
+			File.WriteAllText(file, "[USER_PREFERENCES]\nSelectedShopKey=obchod3\n");
+			Type settingsType = Assembly.LoadFrom(Path.Combine(ExchangeProgram.RepositoryRoot(), "045_QuaretixInShopDataExchange", "bin", "Debug", "DataExchange.exe"))
+				.GetType("Quaretix.InShop.DataExchange.DataExchangeSettings");
+			object settings;
+			using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+				settings = Activator.CreateInstance(settingsType, file);
+			settingsType.GetProperty("PauseOnEnd").SetValue(settings, true);
+			Assert.Contains("SelectedShopKey=obchod3", File.ReadAllText(file));
+			File.Delete(file);
+		}
+
+		[Fact]
 		public void WrongLoginEndsWithErrorAndTheLogNamesIt()
 		{
 			using (ExchangeProgram program = new ExchangeProgram())
