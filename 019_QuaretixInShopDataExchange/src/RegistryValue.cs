@@ -18,8 +18,8 @@ namespace Quaretix.InShop.DataExchange
         private RegistryDataType DefaultValue;
         private bool IsFlushed;
         /// <summary>
-        /// With the read cache on, the getter returns the cached field even after uncached writes
-        /// went to the registry.
+        /// With the read cache on, the getter returns the cached field, which every assignment
+        /// also updates.
         /// </summary>
         public RegistryDataType Value
             {
@@ -31,8 +31,8 @@ namespace Quaretix.InShop.DataExchange
             set
                 {
                 this.IsFlushed = false;
-                if (WriteCacheEnabled) fValue = value;
-                else WriteToRegistry(value);
+                if (!WriteCacheEnabled) WriteToRegistry(value);
+                fValue = value;
                 }
             }
         public bool ReadCacheEnabled
@@ -65,6 +65,8 @@ namespace Quaretix.InShop.DataExchange
             RegistryValueName = kRegistryValueName;
             this.DefaultValue = kDefault;
             this.ReadExceptionEnabled = false;
+            fReadCacheEnabled = kReadCacheEnabled;
+            fWriteCacheEnabled = kWriteCacheEnabled;
             if (kReadCacheEnabled)
                 fValue = ReadFromRegistry();
             }
@@ -77,17 +79,22 @@ namespace Quaretix.InShop.DataExchange
             RegistryKeyName = kRegistryKeyName;
             RegistryValueName = kRegistryValueName;
             this.ReadExceptionEnabled = false;
+            fReadCacheEnabled = kReadCacheEnabled;
+            fWriteCacheEnabled = kWriteCacheEnabled;
             if (kReadCacheEnabled)
                 fValue = ReadFromRegistry();
             }
         /// <summary>
         /// Runs on the finalizer thread; it writes only when both caches are on, and a write error
-        /// there is not caught.
+        /// there is ignored.
         /// </summary>
         ~RegistryValue()
             {
             if (!this.IsFlushed)
-                FlushCaches();
+                {
+                try { FlushCaches(); }
+                catch { }
+                }
             }
 
         public void FlushCaches()
@@ -137,14 +144,13 @@ namespace Quaretix.InShop.DataExchange
             bool OperationCompleted = false;
             try
                 {
-                // Writes always go under LocalMachine whatever RootKey was given, so reads and
-                // writes can target different hives.
-                RegistryKey SubKey = Registry.LocalMachine.OpenSubKey(RegistryKeyName, true);
+                // Writes go under the same RootKey that reads use.
+                RegistryKey SubKey = RootKey.OpenSubKey(RegistryKeyName, true);
                 if (SubKey == null)
                     {
-                    Registry.LocalMachine.CreateSubKey(RegistryKeyName);
+                    RootKey.CreateSubKey(RegistryKeyName);
                     // CreateSubKey's result is not kept, so the key is reopened writable.
-                    SubKey = Registry.LocalMachine.OpenSubKey(RegistryKeyName, true); // znovu otevru  nove zalozeny subkey, jiz v require/ReadWrite modu
+                    SubKey = RootKey.OpenSubKey(RegistryKeyName, true); // znovu otevru  nove zalozeny subkey, jiz v require/ReadWrite modu
                     }
                 SetValue(SubKey, RegistryValueName, NewValue);
                 OperationCompleted = true;
