@@ -69,6 +69,41 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 		}
 
 		[Fact]
+		public void ChangedCarrierAndItsDefaultManipulationUnitAreSaved()
+		{
+			File.WriteAllLines(Path.Combine(designer.ServicesData, "parcel", "BALIKOBOT", "geis_manipulationunits.txt"), new[] { "KS;Kus", "PAL;Paleta" });
+			UserControl control = designer.ShowFromTree("BalikobotSettingModule", BalikobotTreeItem);
+			ToolStripButton save = (ToolStripButton)ModulesFixture.Find<ToolStrip>(control, "toolStrip1").Items["btnSaveChanges"];
+			try
+			{
+				ModulesFixture.Find<TextBox>(control, "leUsername").Text = "shop1";
+				ModulesFixture.Find<TextBox>(control, "leApiKey").Text = "key-123";
+				save.PerformClick();
+				CheckDelivery(control, designer).SelectedIndex = 1;
+				ComboBox carriers = ModulesFixture.Find<ComboBox>(control, "cbCarriers");
+				carriers.SelectedItem = carriers.Items.Cast<ParcelServiceCarrier>().Single(c => c.Code == "geis");
+				save.PerformClick();
+				// the default manipulation unit of the new carrier, picked after that save, can be saved
+				ModulesFixture.Find<ComboBox>(control, "cbManipulationUnits").SelectedIndex = 1;
+				Assert.True(save.Enabled);
+				save.PerformClick();
+
+				ParcelService saved = new ParcelService(designer.Infrastructure.BusinessCore, "BALIKOBOT");
+				ParcelServiceForDeliveryMethod bind = saved.AllowedForDeliveryMethods.FindByDeliveryMethod(designer.Delivery);
+				Assert.Equal("geis", bind.Carrier.Code);
+				Assert.True(string.IsNullOrEmpty(bind.ServiceType));
+				Assert.Equal("PAL", saved.GetAttr("DefMUType_PPL|geis|"));
+			}
+			finally
+			{
+				// the delivery method goes back unbound, as the other cases find it
+				ModulesFixture.Find<AVCheckedListBox>(control, "clDeliveries").SetItemChecked(ModulesFixture.Find<AVCheckedListBox>(control, "clDeliveries").SelectedIndex, false);
+				save.PerformClick();
+				designer.Close("BalikobotSettingModule");
+			}
+		}
+
+		[Fact]
 		public void WithoutTheApiKeyTheServiceRefusesAndNothingIsCached()
 		{
 			File.Delete(ServicesCache(designer));

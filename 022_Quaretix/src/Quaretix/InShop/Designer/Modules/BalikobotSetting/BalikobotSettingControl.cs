@@ -437,10 +437,11 @@ namespace Quaretix.InShop.Designer.Modules.BalikobotSetting
                     // vlozime do cache
                     InstanceInfo.Infrastructure.CacheManager.Add("CarrierServiceList", carrier.Code, result);
 
-                    if (System.IO.File.Exists(fileName))
+                    if (!dataFromFile && System.IO.File.Exists(fileName))
                         System.IO.File.Delete(fileName);
 
-                    result.SaveToXml(fileName);
+                    if (!dataFromFile)
+                        result.SaveToXml(fileName);
                 }
             }
 
@@ -642,6 +643,7 @@ namespace Quaretix.InShop.Designer.Modules.BalikobotSetting
                 if (carrier != null && (bind.Carrier == null || bind.Carrier.IDCarrier != carrier.IDCarrier))
                 {
                     bind.Carrier = carrier;
+                    bind.ServiceType = string.Empty;
                     DataChanged();
                     // fillCarrierServices locks events itself, so refilling the service combo does
                     // not write a service type into the bind.
@@ -1046,6 +1048,7 @@ namespace Quaretix.InShop.Designer.Modules.BalikobotSetting
                     balikobotService.SetMerchantAttr(string.Concat("DefMUType_", key), mu.Code);
                 else
                     balikobotService.SetMerchantAttr(string.Concat("DefMUType_", key), null);
+                DataChanged();
             }
         }
 
