@@ -344,10 +344,10 @@ namespace Quaretix.InShop.Designer.Modules.BalikobotSetting
                     // saving, so the combo lists units in that order.
                     units.Sort(delegate(ManipulationUnit item1, ManipulationUnit item2) { return item1.Name.CompareTo(item2.Name); });
                     InstanceInfo.Infrastructure.CacheManager.Add("ManipulationUnitList", carrierCode, units);
-                    // The file is rewritten even when the list came from it, which resets its
-                    // write time and restarts the 24-hour window.
-                    if (File.Exists(localFileName)) File.Delete(localFileName);
-                    units.SaveToXml(localFileName);
+                    // The file is rewritten only when the list came from the server, so loading
+                    // from the file does not restart its 24-hour window.
+                    if (!fromFile && File.Exists(localFileName)) File.Delete(localFileName);
+                    if (!fromFile) units.SaveToXml(localFileName);
                 }
             }
             return units;

@@ -145,11 +145,11 @@ namespace Quaretix.InShop.Designer.Modules.BalikobotSetting
 
 				if (result != null)
 				{
-					// Cached and rewritten even when the list came from the file, which restarts
-					// its 24-hour window.
+					// Always cached; the file is rewritten only when the list came from the server,
+					// so loading from the file does not restart its 24-hour window.
 					infrastructure.CacheManager.Add("CarrierServiceList", carrier.Code, result);
-					if (File.Exists(localFileName)) File.Delete(localFileName);
-					result.SaveToXml(localFileName);
+					if (!fromFile && File.Exists(localFileName)) File.Delete(localFileName);
+					if (!fromFile) result.SaveToXml(localFileName);
 				}
 			}
 			return result;
