@@ -274,13 +274,14 @@ namespace Quaretix.InShop.Designer.Languages {
 				doc.AppendChild(root);
 
 				foreach (var s in names) {
+					Dictionary<string, string> dict;
+					if (!_dictionaries.TryGetValue(s, out dict)) continue;
 					XmlElement tableNode = doc.CreateElement("TABLE");
 					root.AppendChild(tableNode);
 					tableNode.SetAttribute("tableName", s);
-					// This assumes every key in _tables also has a dictionary. That holds for
-					// tables added by LoadAllTables, but tables added earlier by getTextTable,
-					// including null markers, have no dictionary, so the indexer throws.
-					exportTable(tableNode, s, _dictionaries[s], lang, secondLanguage, secondName);
+					// Tables added by LoadAllTables have a dictionary. Tables added earlier by
+					// getTextTable, including null markers, may have none and are skipped above.
+					exportTable(tableNode, s, dict, lang, secondLanguage, secondName);
 				}
 
 				doc.Save(fileName);
