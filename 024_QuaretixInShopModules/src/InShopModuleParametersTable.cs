@@ -272,10 +272,9 @@ namespace Quaretix.InShop.Modules
                             }
                             catch
                             {
-                                // The fallback casts the default to int and boxes it as Int32, so
-                                // callers asking for Int64 get an int in this case. The default
-                                // must be a boxed int.
-                                result = (int) defaultvalue;
+                                // The fallback converts the default to Int64, so callers asking
+                                // for Int64 always get a long in this case.
+                                result = Convert.ToInt64(defaultvalue);
                             }
                             break;
                         case TypeCode.String:
@@ -492,7 +491,7 @@ namespace Quaretix.InShop.Modules
 
             // The pairs are joined as key=value with '&', in Hashtable order, which is not stable.
             // ISObjectBase values are written as a type name and UniqueID instead of their own
-            // ToString. A null value throws.
+            // ToString. A null value is written as an empty string.
             foreach (string key in this.Keys)
             {
                 object item = this[key];
@@ -504,7 +503,7 @@ namespace Quaretix.InShop.Modules
                     str = "{"+((ISObjectTypeEnum)isob.ISObject.IDISObjectType).ToString()+" UniqueID:\"" + isob.UniqueID + "\"}";
                 }
                 else
-                    str = item.ToString();
+                    str = item == null ? string.Empty : item.ToString();
 
                 if (!string.IsNullOrEmpty(results)) results += "&";
                 results += key + "=" + str;
