@@ -688,6 +688,7 @@ namespace Quaretix.InShop.BusinessLayer.BusinessConfig
 			XmlDocument confDoc = new XmlDocument();
 			string path = System.IO.Path.Combine(_ConfigDir, CONSTRAINT_CONFIG_FILENAME + ".xml");
 			confDoc.AppendChild(confDoc.CreateElement("CONSTRAINTS"));
+			if (_Constraints.Version != null) confDoc.DocumentElement.SetAttribute("Version", _Constraints.Version.ToString());
 			Type itemType = typeof(ConstraintDef);
 			PropertyInfo[] properties = itemType.GetProperties();
 			// Every public property, read-only ones included, is written as an attribute. On load,
@@ -747,6 +748,7 @@ namespace Quaretix.InShop.BusinessLayer.BusinessConfig
 			XmlNode childNode;
 			string path = Path.Combine(_ConfigDir, BUSINESSCOLLECTION_CONFIG_FILENAME + ".xml");
 			docColls.AppendChild(docColls.CreateElement("COLLECTIONS"));
+			if (_Collections.Version != null) docColls.DocumentElement.SetAttribute("Version", _Collections.Version.ToString());
 			foreach (object elem in _Collections.Keys)
 			{
 				XmlNode collNode = docColls.CreateElement("COLLECTION");
@@ -900,6 +902,7 @@ namespace Quaretix.InShop.BusinessLayer.BusinessConfig
 			XmlDocument confDoc = new XmlDocument();
 			string path = Path.Combine(_ConfigDir, SQLQUERY_CONFIG_FILENAME + ".xml");
 			confDoc.AppendChild(confDoc.CreateElement("SQLQUERIES"));
+			if (_SqlQueryConfigs.Version != null) confDoc.DocumentElement.SetAttribute("Version", _SqlQueryConfigs.Version.ToString());
 			XmlNode newSQLQuery;
 			foreach (object elem in _SqlQueryConfigs.Keys)
 			{
@@ -975,6 +978,7 @@ namespace Quaretix.InShop.BusinessLayer.BusinessConfig
 			XmlNode childNode;
 			string path = Path.Combine(_ConfigDir, BUSINESSOBJECT_CONFIG_FILENAME + ".xml");
 			confDoc.AppendChild(confDoc.CreateElement("BUSINESSOBJECTS"));
+			if (_BusinessObjects.Version != null) confDoc.DocumentElement.SetAttribute("Version", _BusinessObjects.Version.ToString());
 
 			foreach (object elem in _BusinessObjects.Keys)
 			{
