@@ -269,8 +269,8 @@ namespace Quaretix.InShop.BusinessLayer.BusinessConfig
     }
 
     /// <summary>
-    /// A list of mapped tables with a lowercase-property lookup cache. Reads of the cache are not
-    /// locked, only writes.
+    /// A list of mapped tables with a lowercase-property lookup cache. Reads and writes of the cache
+    /// are locked.
     /// </summary>
     public class MappedTableList : List<MappedTable>
     {
@@ -284,7 +284,7 @@ namespace Quaretix.InShop.BusinessLayer.BusinessConfig
         {
             lock(_cache)
             {
-                // Another thread may have added the same key between the unlocked check in get and
+                // Another thread may have added the same key between the check in get and
                 // this call; Add would throw on a duplicate.
                 if(!_cache.ContainsKey(lProperty)) // necessary!
                     _cache.Add(lProperty,table);
@@ -298,7 +298,10 @@ namespace Quaretix.InShop.BusinessLayer.BusinessConfig
         public new void Clear()
         {
             base.Clear();
-            _cache.Clear();
+            lock(_cache)
+            {
+                _cache.Clear();
+            }
         }
 
         /// <summary>
@@ -306,8 +309,12 @@ namespace Quaretix.InShop.BusinessLayer.BusinessConfig
         /// </summary>
         public MappedTable get(string lProperty)
         {
-            if(_cache.ContainsKey(lProperty))
-                return _cache[lProperty];
+            MappedTable cached;
+            lock(_cache)
+            {
+                if(_cache.TryGetValue(lProperty, out cached))
+                    return cached;
+            }
             //profiler: luckily not so many table nesting so ok to run linear search
             for(int i = 0; i < Count; i++)
                 if(string.Compare(this[i].LProperty,lProperty,true) == 0)
