@@ -305,7 +305,7 @@ namespace Quaretix.InShop.BusinessLayer.BusinessConfig
             {
                 // A separator goes in only when something is already written. A table that gives
                 // an empty string adds nothing, and no separator comes before the next one.
-                if (StrBld.Length > 0) StrBld.Append(",\n");
+                if (StrBld.Length > 0 && fields.Length > 0) StrBld.Append(",\n");
                 StrBld.Append(fields);
             }
             return StrBld.ToString();
