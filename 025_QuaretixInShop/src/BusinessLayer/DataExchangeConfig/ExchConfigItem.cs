@@ -248,7 +248,7 @@ namespace Quaretix.InShop.BusinessLayer.DataExchangeConfig
             {
                 // The first child whose property on objType declares a matching alternative name
                 // wins; remainingProperty is set by the matching child.
-                if(subItem.IsAltProperty(fullProperty.ToLower(), objType, out remainingProperty))
+                if(subItem.IsAltProperty(fullProperty, objType, out remainingProperty))
                     return subItem;
             }
             // On no match the out value is the full name unchanged, not null.
@@ -494,7 +494,7 @@ namespace Quaretix.InShop.BusinessLayer.DataExchangeConfig
                     else if (!string.IsNullOrEmpty(remPropName))
                     {
                         PropertyInfo pi = type.GetProperty(subItem.Property);
-                        return subItem.GetHasRestrictions(remPropName, pi.PropertyType, defWhenNotFound);
+                        return subItem.GetHasRestrictions(remPropName.TrimStart('.'), pi.PropertyType, defWhenNotFound);
                     }
                     else
                         return false;
