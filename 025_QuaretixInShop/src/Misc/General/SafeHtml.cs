@@ -40,7 +40,7 @@ namespace Quaretix.InShop.Misc.General {
             return Regex.IsMatch(text, "<\\w+[ \\t\\r\\n]+((\\w|-)+[ \\t\\r\\n]*=[ \\t\\r\\n]*((\"[^\"]*\")|('[^']*'))[ \\t\\r\\n]+)*(\\w|-)+[ \\t\\r\\n]*=[ \\t\\r\\n]*[\"']{0,1}$", RegexOptions.Compiled);
         }
         public static Boolean IsInHtmlTagAttrValue(String text) {
-            return Regex.IsMatch(text, "<\\w+[ \\t\\r\\n]+((\\w|-)+[ \\t\\r\\n]*=[ \\t\\r\\n]*((\"[^\"]*\")|('[^']*'))[ \\t\\r\\n]+)*(\\w|-)+[ \\t\\r\\n]*=[ \\t\\r\\n]*([\"]{0,1}[^\"])|([']{0,1}[^'])$", RegexOptions.Compiled);
+            return Regex.IsMatch(text, "<\\w+[ \\t\\r\\n]+((\\w|-)+[ \\t\\r\\n]*=[ \\t\\r\\n]*((\"[^\"]*\")|('[^']*'))[ \\t\\r\\n]+)*(\\w|-)+[ \\t\\r\\n]*=[ \\t\\r\\n]*((\"[^\"]*)|('[^']*)|([^\"' \\t\\r\\n>]+))$", RegexOptions.Compiled);
         }
         /// <summary>
         /// Encodes plain text as HTML, turns e-mail addresses and http, https or ftp URLs into
@@ -226,9 +226,9 @@ namespace Quaretix.InShop.Misc.General {
             List<HtmlMeta> metas = null;
             List<HtmlLink> links = null;
             List<LiteralControl> others = null;
-            // Only children of a head element directly under the first top-level node are
-            // collected.
-            foreach (var node in doc.DocumentNode.ChildNodes[0].ChildNodes) {
+            // Only children of a head element directly under the html element, or under the
+            // first top-level node when there is no html element, are collected.
+            foreach (var node in (doc.DocumentNode.SelectSingleNode("html") ?? doc.DocumentNode.ChildNodes[0]).ChildNodes) {
                 if (node.Name.ToLower() == "head") {
                     foreach (var item in node.ChildNodes)
                         AnalyzeHtmlHead(ref title, ref metas, ref links, ref others, item);
