@@ -532,8 +532,7 @@ namespace Quaretix.InShop.Misc.General
                             else if (propertyValue is byte[])  //BIT k SQL
                             {
                                 byte[] aBytes = (byte[]) propertyValue;
-                                if ((aBytes.Length == 1) && (aBytes[0] == 1))
-                                    retVal = true;
+                                retVal = (aBytes.Length == 1) && (aBytes[0] == 1);
                             }
                             else
                             {
@@ -1991,6 +1990,8 @@ namespace Quaretix.InShop.Misc.General
         //Detekuje, jestli approximatelly ve whole string easwer
         static bool IsSubstring(string Substring, string WholeString, bool IgnoreCase)
         {
+            if (WholeString == null)
+                return false;
             if (IgnoreCase)
             {
                 return WholeString.ToUpper().Contains(Substring.ToUpper());
