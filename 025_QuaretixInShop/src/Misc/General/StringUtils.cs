@@ -1477,6 +1477,12 @@ namespace Quaretix.InShop.Misc.General
                     break;
                     }
 
+                    case 3:
+                    {
+                        numberBuilder += C;
+                    break;
+                    }
+
                 }
 
                 lastChar = C;
