@@ -43,6 +43,8 @@ namespace Quaretix.InShop.Modules.Scheduler.Installer {
 			foreach (string Txt in Args) {
 				// Look for new parameters (-,/ or --)
 				Parts = Spliter.Split(Txt, 3);
+				// A waiting parameter takes a token without a leading prefix whole, even if it holds = or :.
+				if (Parameter != null && Parts.Length > 1 && Parts[0].Length > 0) Parts = new string[] { Txt };
 
 				switch (Parts.Length) {
 				// Found a value (for the last parameter 
