@@ -74,8 +74,11 @@ namespace Quaretix.InShop.Modules.Scheduler.Installer.Designer
 
                     foreach (PageType wpPageType in page.PageTypes)
                     {
-                        if (pageType == wpPageType) pageAdd = true;
-                        break;
+                        if (pageType == wpPageType)
+                        {
+                            pageAdd = true;
+                            break;
+                        }
                     }
                 }
 
