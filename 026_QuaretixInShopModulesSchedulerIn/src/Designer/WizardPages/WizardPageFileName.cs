@@ -157,6 +157,8 @@ namespace Quaretix.InShop.Modules.Scheduler.Installer.Designer.WizardPages
     /// </summary>
     private void rbFileDefault_CheckedChanged(object sender, System.EventArgs e)
     {
+      if (!this.rbFileDefault.Checked)
+        return;
       this.lblErr.Visible = false;
       this.lblErrDescription.Visible = false;
       this.leFile.Text = this._serviceDefaultPath;
@@ -184,7 +186,14 @@ namespace Quaretix.InShop.Modules.Scheduler.Installer.Designer.WizardPages
     private void btnFileBrowse_Click(object sender, System.EventArgs e)
     {
       // The dialog opens at the folder of the path currently shown.
-      this.fbdService.SelectedPath = Path.GetDirectoryName(this.leFile.Text);
+      try
+      {
+        this.fbdService.SelectedPath = Path.GetDirectoryName(this.leFile.Text);
+      }
+      catch (Exception)
+      {
+        this.fbdService.SelectedPath = string.Empty;
+      }
       this.fbdService.RootFolder = Environment.SpecialFolder.Desktop;
 
       if (this.fbdService.ShowDialog(this) == DialogResult.OK) 
