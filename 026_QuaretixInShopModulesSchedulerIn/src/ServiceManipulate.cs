@@ -78,7 +78,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Installer {
 				int millisec1 = Environment.TickCount;
 				TimeSpan timeout = TimeSpan.FromMilliseconds(timeoutMilliseconds);
 
-				service.Stop();
+				if (service.Status != ServiceControllerStatus.Stopped && service.Status != ServiceControllerStatus.StopPending) service.Stop();
 				service.WaitForStatus(ServiceControllerStatus.Stopped, timeout);
 
 				// count the rest of the timeout
@@ -91,6 +91,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Installer {
 				service.WaitForStatus(ServiceControllerStatus.Running, timeout);
 
 			} catch {
+				throw;
 			}
 		}
 
