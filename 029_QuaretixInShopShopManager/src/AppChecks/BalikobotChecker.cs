@@ -168,7 +168,7 @@ namespace Quaretix.InShop.ShopManager.AppChecks
         /// <returns></returns>
         private static List<Tuple<ParcelServiceCarrier, int>>  getUnsuccessCarriers(ShopManager shopMan, int daysCount) {
             DeliveringParcelSetCollection allParcelSets = new DeliveringParcelSetCollection(shopMan.BusinessCore, "AllParcelSets");
-            allParcelSets.setFilterCondition("DateCreated", DateTime.Now.AddDays(-7), EnumCompareOperator.opLT);
+            allParcelSets.setFilterCondition("DateCreated", DateTime.Now.AddDays(-daysCount), EnumCompareOperator.opGE);
             allParcelSets.setFilterCondition("Status", 0, EnumCompareOperator.opNE);
             allParcelSets.setOrdering("DateCreated", true);
 
