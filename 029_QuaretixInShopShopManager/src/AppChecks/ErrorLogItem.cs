@@ -100,7 +100,7 @@ WHERE intIDModule = @IDModule and (IsNull(@action, '') = '' or strAction = @acti
 order by intIDRow desc";
             // The module name is turned into its id before the query.
             int idModule = shopMan.GetIDModule(ModuleName);
-            using (SqlDataReader reader = shopMan.DBEngine.ExecuteReader(System.Data.CommandType.Text, sql, new SqlParameter("@IDModule", idModule), new SqlParameter("@action", action), new SqlParameter("@daysCount", daysCount)))
+            using (SqlDataReader reader = shopMan.DBEngine.ExecuteReader(System.Data.CommandType.Text, sql, new SqlParameter("@IDModule", idModule), new SqlParameter("@action", (object)action ?? DBNull.Value), new SqlParameter("@daysCount", daysCount)))
             {
                 if (reader.Read())
                 {
