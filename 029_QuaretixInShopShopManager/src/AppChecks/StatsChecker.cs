@@ -191,6 +191,7 @@ namespace Quaretix.InShop.ShopManager.AppChecks
                     // types.
                     lastAttempts = reader.GetInt16(idxAttempts);
                 }
+                reader.Close();
 
                 // An empty table also lands here; then lastCountedDay is MinValue for the error
                 // lookup.
@@ -206,6 +207,7 @@ namespace Quaretix.InShop.ShopManager.AppChecks
                         lastError = reader["Msg"].ToString();
 
                     }
+                    reader.Close();
 
                     sql = "Select TOP 1 * from STAT_CountedDays WHERE Finished = 1 order by ForDay Desc";
                     reader = engine.ExecuteReader(CommandType.Text, sql);
@@ -215,6 +217,7 @@ namespace Quaretix.InShop.ShopManager.AppChecks
                         lastSuccessDay = reader.GetDateTime(idxFor);
                         lastSuccessRun = reader.GetDateTime(idxLast);
                     }
+                    reader.Close();
                 }
                 else
                 {
