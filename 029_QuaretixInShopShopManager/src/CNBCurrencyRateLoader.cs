@@ -349,25 +349,29 @@ namespace Quaretix.InShop.ShopManager
 			{
 				// The download goes to a .tmp file first and replaces the live file only when
 				// complete, so readers never see a partial file.
-				string tempFile = fileName + ".tmp";
-				if (File.Exists(tempFile))
-				{
-					File.Delete(tempFile);
-				}
+				string tempFile = fileName + ".dl.tmp";
 
 				var fileBytes = await MyHttpClient.Client.GetByteArrayAsync(url).ConfigureAwait(false);
-				File.WriteAllBytes(tempFile, fileBytes);
-
-				if (File.Exists(tempFile))
+				lock (_locker)
 				{
-					// File.Move fails if the target exists, so the current file is moved to .bak
-					// first. This keeps exactly one previous copy.
-					if (File.Exists(fileName))
-						backupFile(fileName);
+					if (File.Exists(tempFile))
+					{
+						File.Delete(tempFile);
+					}
 
-					File.Move(tempFile, fileName);
+					File.WriteAllBytes(tempFile, fileBytes);
 
-					return true;
+					if (File.Exists(tempFile))
+					{
+						// File.Move fails if the target exists, so the current file is moved to .bak
+						// first. This keeps exactly one previous copy.
+						if (File.Exists(fileName))
+							backupFile(fileName);
+
+						File.Move(tempFile, fileName);
+
+						return true;
+					}
 				}
 
 				return false;
@@ -464,18 +468,25 @@ namespace Quaretix.InShop.ShopManager
 					// start of another background download deleting the temp file.
 					lock (_locker)
 					{
-						DownloadContext context = e.UserState as DownloadContext;
-						if(context != null)
+						try
 						{
-							string tempFile = context.tempFileName;
-
-							if (File.Exists(tempFile))
+							DownloadContext context = e.UserState as DownloadContext;
+							if(context != null)
 							{
-								if (File.Exists(context.fileName))
-									backupFile(context.fileName);
+								string tempFile = context.tempFileName;
 
-								File.Move(tempFile, context.fileName);
+								if (File.Exists(tempFile))
+								{
+									if (File.Exists(context.fileName))
+										backupFile(context.fileName);
+
+									File.Move(tempFile, context.fileName);
+								}
 							}
+						}
+						catch (Exception ex)
+						{
+							_Infrastructure.BaseShopManager.LogToDB(ex);
 						}
 					}
 				}

@@ -340,22 +340,25 @@ namespace Quaretix.InShop
                 // The download goes to a temp file first, and the live file is swapped only after
                 // the bytes are on disk. A failed download therefore leaves the previous rates in
                 // place.
-                string tempFile = fileName + ".tmp";
+                string tempFile = fileName + ".dl.tmp";
 
-                if (File.Exists(tempFile))
-                {
-                    File.Delete(tempFile);
-                }
                 byte[] fileBytes = await MyHttpClient.Client.GetByteArrayAsync(url).ConfigureAwait(false);
-                File.WriteAllBytes(tempFile, fileBytes);
-
-                if(File.Exists(tempFile))
+                lock (_locker)
                 {
-                    if (File.Exists(fileName))
-                        backupFile(fileName);
+                    if (File.Exists(tempFile))
+                    {
+                        File.Delete(tempFile);
+                    }
+                    File.WriteAllBytes(tempFile, fileBytes);
 
-                    File.Move(tempFile, fileName);
-                    return true;
+                    if(File.Exists(tempFile))
+                    {
+                        if (File.Exists(fileName))
+                            backupFile(fileName);
+
+                        File.Move(tempFile, fileName);
+                        return true;
+                    }
                 }
                 return false;
             }
@@ -451,17 +454,24 @@ namespace Quaretix.InShop
                 {
                     lock (_locker)
                     {
-                        DownloadContext ctx = e.UserState as DownloadContext;
-                        if (ctx != null)
+                        try
                         {
-                            string tempFile = ctx.tempFileName;
-                            if (File.Exists(tempFile))
+                            DownloadContext ctx = e.UserState as DownloadContext;
+                            if (ctx != null)
                             {
-                                if (File.Exists(ctx.fileName))
-                                    backupFile(ctx.fileName);
+                                string tempFile = ctx.tempFileName;
+                                if (File.Exists(tempFile))
+                                {
+                                    if (File.Exists(ctx.fileName))
+                                        backupFile(ctx.fileName);
 
-                                File.Move(tempFile, ctx.fileName);
+                                    File.Move(tempFile, ctx.fileName);
+                                }
                             }
+                        }
+                        catch (Exception ex)
+                        {
+                            _Infrastructure.BaseShopManager.LogToDB(ex);
                         }
                     }
                 }
