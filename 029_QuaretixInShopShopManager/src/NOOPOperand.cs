@@ -89,8 +89,8 @@ namespace Quaretix.InShop.ShopManager
         }
 
         /// <summary>
-        /// "True" on either side is dropped, so True &amp;&amp; x gives x; otherwise the left side
-        /// is parenthesised to keep its grouping.
+        /// "True" on either side is dropped, so True &amp;&amp; x gives x; otherwise both sides
+        /// are parenthesised to keep their grouping.
         /// </summary>
         public Operand AND(Operand rs)
         {
@@ -101,7 +101,7 @@ namespace Quaretix.InShop.ShopManager
             else if (rs.StringValue == "True")
                 val = StringValue;
             else
-                val = "(" + StringValue + ")" + " && " + rs.StringValue;
+                val = "(" + StringValue + ")" + " && " + "(" + rs.StringValue + ")";
             return new NOOPOperand(val);
         }
 
