@@ -84,7 +84,7 @@ namespace Quaretix.InShop.ShopManager
 
         public object LessThanOrEqualTo(Operand rs)
         {
-            bool res = (rs is NullOperand) ? true : false;
+            bool res = true;
             return new BoolOperand(res);
         }
 
