@@ -112,9 +112,9 @@ namespace Quaretix.InShop.ShopManager
       {
         // With notoverride, a new constraint wins only when the slot was empty or already held the
         // same name, ignoring case. Otherwise the stored constraint is kept. Without notoverride,
-        // the stored constraint is kept as well.
+        // the new constraint always wins.
         string oldConstraint = AppliedFilters.Ordering.Count > i ? (AppliedFilters.Ordering[i] as OrderCondition).Constraint : String.Empty;
-        if (notoverride && (oldConstraint == String.Empty || oldConstraint.Equals(arConstraints[i], StringComparison.OrdinalIgnoreCase)))
+        if ((!notoverride) || oldConstraint == String.Empty || oldConstraint.Equals(arConstraints[i], StringComparison.OrdinalIgnoreCase))
           order = new OrderCondition(arConstraints[i], i);
         else
           order = new OrderCondition(oldConstraint, i);
@@ -186,7 +186,7 @@ namespace Quaretix.InShop.ShopManager
       for (int i = 0; i < arConstraints.Length; i++)
       {
         string oldConstraint = AppliedFilters.Ordering.Count > i ? (AppliedFilters.Ordering[i] as OrderCondition).Constraint : String.Empty;
-        if (notoverride && (oldConstraint == String.Empty || oldConstraint.Equals(arConstraints[i], StringComparison.OrdinalIgnoreCase)))
+        if ((!notoverride) || oldConstraint == String.Empty || oldConstraint.Equals(arConstraints[i], StringComparison.OrdinalIgnoreCase))
           order = new OrderCondition(arConstraints[i], i);
         else
           order = new OrderCondition(oldConstraint, i);
