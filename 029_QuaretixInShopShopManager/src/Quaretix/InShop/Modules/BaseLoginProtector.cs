@@ -230,7 +230,7 @@ namespace Quaretix.InShop.Modules
       {
         List<SqlParameter> Params = new List<SqlParameter>();
         Params.Add(new SqlParameter("@strUserName", Username));
-        Params.Add(new SqlParameter("@strPassword", Password));
+        Params.Add(new SqlParameter("@strPassword", String.Empty));
         Params.Add(new SqlParameter("@strIPAddress", IPAddress));
 
         Account account = _shopManager.BusinessCore.GetAccount(Username);
@@ -240,7 +240,7 @@ namespace Quaretix.InShop.Modules
         }
 
         _shopManager.BusinessCore.DBEngineMod.ExecuteNonQuery("BaseLoginProtector.WriteFailedLogin", CommandType.StoredProcedure, "VLOG_spAddFailedLoginAttempt", Params.ToArray());
-        if (_setting.LockIPOnMaxAttemptsReached)
+        if (_setting.LockIPOnMaxAttemptsReached && _setting.MaxFailedLoginAttemptsForIP > 0)
         {
           int count = getAttemptsCountForIP(IPAddress);
           if (count >= _setting.MaxFailedLoginAttemptsForIP)
@@ -248,7 +248,7 @@ namespace Quaretix.InShop.Modules
             blockIPAddress(IPAddress);
           }
         }
-        if (_setting.LockAccountOnMaxAttemptsReached && account != null)
+        if (_setting.LockAccountOnMaxAttemptsReached && account != null && _setting.MaxFailedLoginAttemptsForAccount > 0)
         {
           int count = getAttemptsCountForAccount(account);
           if (count >= _setting.MaxFailedLoginAttemptsForAccount)
