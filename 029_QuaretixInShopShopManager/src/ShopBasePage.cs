@@ -1948,7 +1948,7 @@ namespace Quaretix.InShop.ShopManager
                 ret = ((bool)value).ToString().ToLower();
             }
             else if (value is double || value is float) {
-                ret = Convert.ToDouble(value).ToString("R");
+                ret = Convert.ToDouble(value).ToString("R", System.Globalization.CultureInfo.InvariantCulture);
             }
             else if (value is System.Collections.ArrayList) {
                 ret = "";
