@@ -384,7 +384,7 @@ namespace Quaretix.InShop.ShopManager
                 await dbEngine.ExecuteNonQueryAsync("sp_write_log_error", CommandType.StoredProcedure, "sp_write_log_error",
                     new SqlParameter("@intSeverity", severity),
                     new SqlParameter("@intIDModule", idmodule),
-                    new SqlParameter("@intIDAccount", SqlDbType.BigInt),
+                    new SqlParameter("@intIDAccount", IDAccount),
                     new SqlParameter("@strAction", action),
                     new SqlParameter("@strError", ex.ToString())
                 );
