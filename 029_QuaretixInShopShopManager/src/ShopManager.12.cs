@@ -600,8 +600,9 @@ namespace Quaretix.InShop.ShopManager
 				int seconds = MaxMinutesToClearCache * 60;
 				int delay = seconds * 1000;
 				CacheManager shopCacheManager = GetShopCacheManager();
+				string clearCacheConnectionString = dbEngine.ConnectionString;
 				if (shopCacheManager != null)
-					Task.Delay(delay).ContinueWith(uw => CheckClearCacheAndRepeatAsync(shopCacheManager, dbEngine.ConnectionString));
+					Task.Delay(delay).ContinueWith(uw => CheckClearCacheAndRepeatAsync(shopCacheManager, clearCacheConnectionString));
 			}
 
 			if (!_IsProductsTempReservationTableLoadStarted)
