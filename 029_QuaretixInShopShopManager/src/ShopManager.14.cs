@@ -498,9 +498,8 @@ namespace Quaretix.InShop.ShopManager
             if (string.IsNullOrEmpty(result))
             {
                 UrlBuilder urlBuilder = new UrlBuilder(action, parameters, true);
-                // This overload URL-encodes the builder's Url, while the level overload uses
-                // EncodedUrl.
-                result = HttpUtility.UrlEncode(urlBuilder.Url);
+                // Like the level overload, this overload uses the builder's EncodedUrl.
+                result = urlBuilder.EncodedUrl;
             }
 
             return result;
@@ -951,9 +950,8 @@ ORDER BY intIDProduct";
 
                     int IDCartItem = await reader.GetFieldValueAsync<int>(2);
                     DateTime createdOn = await reader.GetFieldValueAsync<DateTime>(3);
-                    // datValidTo is read as a non-null DateTime, although the query allows it to
-                    // be NULL.
-                    DateTime validTo = await reader.GetFieldValueAsync<DateTime>(4);
+                    // A NULL datValidTo is taken as 7 days after datCreatedOn, as in the query.
+                    DateTime validTo = await reader.IsDBNullAsync(4) ? createdOn.AddDays(7) : await reader.GetFieldValueAsync<DateTime>(4);
                     double amount = await reader.GetFieldValueAsync<double>(5);
                     bool removeFromCart = await reader.GetFieldValueAsync<bool>(6);
                     Quaretix.InShop.ShopManager.TempProductReservations.ProductReservation reservation = new Quaretix.InShop.ShopManager.TempProductReservations.ProductReservation(IDReservation,

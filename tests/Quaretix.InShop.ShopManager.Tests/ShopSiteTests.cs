@@ -31,6 +31,13 @@ namespace Quaretix.InShop.ShopManager.Tests
 		}
 
 		[Fact]
+		public void ProductLinkWithoutFriendlyUrlIsThePlainShopUrl()
+		{
+			string html = _Site.Request("op=render&template=" + Uri.EscapeDataString("~/layout/templates/test/producturl.ascx"));
+			Assert.Contains("/scripts/shop.aspx?action=DoViewProductDetail&ProductID=5", html);
+		}
+
+		[Fact]
 		public void ModuleOfTheModulesFolderIsRegisteredAndGetsItsActions()
 		{
 			registerCatalogue();
