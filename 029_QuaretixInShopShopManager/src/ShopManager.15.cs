@@ -537,6 +537,8 @@ public partial class ShopManager : IDisposable, Modules.IBaseShopManager
                             {
                                 if (!parameters.IsDefined(dependantParamDesc, string.Empty))
                                     bPerform = false;
+                                else
+                                    bPerform = true;
                             }
                             else
                             {
