@@ -398,9 +398,9 @@ namespace Quaretix.InShop.ShopManager
                     try
                     {
                         waitReg.Attempt = attempt;
-                        // A dependency that is waiting counts as busy. Our own lock does not,
-                        // because our own waiting flag is set just above and would never clear.
-                        while (waitForLock.IsLocked() || (waitForLock != _runLocker && waitForLock.IsWaiting()) || waitForLock.IsPending())
+                        // A dependency that is waiting or pending counts as busy. Our own lock does
+                        // not, because our own waiting and pending flags would never clear here.
+                        while (waitForLock.IsLocked() || (waitForLock != _runLocker && (waitForLock.IsWaiting() || waitForLock.IsPending())))
                         {
                             await Task.Delay(1000);
                             if (waitReg.IsAbortRequested()) return false;
