@@ -108,6 +108,8 @@ namespace Quaretix.InShop.ShopManager {
 				return AsyncActionTypeEnum.GENERATEXML;
 			case "GENERATESMALLCHANGESXML":
 				return AsyncActionTypeEnum.GENERATESMALLCHANGESXML;
+			case "CLEARCACHE":
+				return AsyncActionTypeEnum.CLEARCACHE;
 			// AUTOUPDATECURRENCYRATES and LOADCURRENCYRATES are interchangeable. The handler
 			// forwards the "AutoUpdateCurrencyRates" name.
 			case "AUTOUPDATECURRENCYRATES":
