@@ -497,10 +497,10 @@ namespace Quaretix.InShop.ShopManager
                             result.Message = feedsResult.Message;
                             result.Result = true;
 
-                            // A finish state other than FAILED or OUTDATED, such as ABORTED, marks
-                            // the whole result as failed. The last exception the settings object
-                            // recorded is copied into the message.
-                            if (result2 != EnumFinishState.FAILED && result2 != EnumFinishState.OUTDATED)
+                            // A finish state other than SUCCEEDED or OUTDATED, such as FAILED or
+                            // ABORTED, marks the whole result as failed. The last exception the
+                            // settings object recorded is copied into the message.
+                            if (result2 != EnumFinishState.SUCCEEDED && result2 != EnumFinishState.OUTDATED)
                             {
                                 if (ses.LastException != null)
                                 {
