@@ -347,7 +347,8 @@ namespace Quaretix.InShop.ShopManager {
                 }
                 if (nextLang != null || nextCurrency != null) {
                     SetLanguageAndCurrencyToBusinessCore(nextLang, nextCurrency);
-                    SetCartData("IDCurrency", nextCurrency.IDCurrency.ToString(), 1);
+                    if (nextCurrency != null)
+                        SetCartData("IDCurrency", nextCurrency.IDCurrency.ToString(), 1);
                 }
                 
             } else {
