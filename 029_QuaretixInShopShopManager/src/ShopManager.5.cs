@@ -276,7 +276,7 @@ namespace Quaretix.InShop.ShopManager
                         }
                         
                     }
-                    else
+                    else if (LoginProtector != null)
                         LoginProtector.WriteFailedLogin("shareduserid", user_id, ipAddress);
                 }
             }
@@ -1149,7 +1149,7 @@ namespace Quaretix.InShop.ShopManager
                     {
                         // The product is loaded once per request and then read from the page
                         // cache.
-                        pageCache.Add("ActualDetailedProduct", businessCore.GetSelectedProduct(ActualProductID));
+                        pageCache["ActualDetailedProduct"] = businessCore.GetSelectedProduct(ActualProductID);
                         return (SelectedProduct)pageCache["ActualDetailedProduct"];
                     }
                 }
@@ -1159,7 +1159,7 @@ namespace Quaretix.InShop.ShopManager
             {
                 if (this.PageCache != null)
                 {
-                    if (PageCache["ActualDetailedProduct"] != null)
+                    if (PageCache.Contains("ActualDetailedProduct"))
                         PageCache["ActualDetailedProduct"] = value;
                     else
                         PageCache.Add("ActualDetailedProduct", value);
@@ -1172,7 +1172,7 @@ namespace Quaretix.InShop.ShopManager
             _actualSelectedProduct = selProduct;
             if (pageCache != null)
             {
-                if (pageCache["ActualSelectedProduct"] != null)
+                if (pageCache.Contains("ActualSelectedProduct"))
                 {
                     pageCache["ActualSelectedProduct"] = selProduct;
                 }
@@ -1193,7 +1193,7 @@ namespace Quaretix.InShop.ShopManager
             {
                 if (this.PageCache != null)
                 {
-                    if (PageCache["CurrentControl"] != null)
+                    if (PageCache.Contains("CurrentControl"))
                         PageCache["CurrentControl"] = value;
                     else
                         PageCache.Add("CurrentControl", value);
