@@ -728,9 +728,8 @@ namespace Quaretix.InShop.ShopManager
                         string constraintName = (string)GetConfigValue("Basic1", "ImplicitOrdering");
                         bool isDesc = (defaultOrdering == "DESC");
                         string sectionName = (string)ActualProductListDisplayType;
-                        // This read has no default. If the section lacks Ordering, the ToLower
-                        // call below throws.
-                        string ordering = (string)GetConfigValue(sectionName, "Ordering");
+                        // A missing Ordering entry in the section reads as an empty string.
+                        string ordering = (string)GetConfigValue(sectionName, "Ordering", typeof(string), string.Empty);
                         string optionalOrdering = Convert.ToBoolean(GetConfigValue(sectionName, "IsDescOrdering", typeof(bool), false)) ? "DESC" : "ASC";
                         if (ordering.ToLower() != "inherited")
                         {
