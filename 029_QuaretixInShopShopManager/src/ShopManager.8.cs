@@ -1139,7 +1139,7 @@ namespace Quaretix.InShop.ShopManager
                     string preview = HttpContext.Current.Request.QueryString["Preview"];
                     if(!String.IsNullOrEmpty(preview))
                     {
-                        if(preview == "1" || preview.ToLower() == "true")
+                        if((preview == "1" || preview.ToLower() == "true") && IsWebAdminSession)
                         {
                             this.IsPreviewMode = true;
                             return true;
