@@ -310,6 +310,8 @@ namespace Quaretix.InShop.ShopManager
         /// </summary>
         private static async void SaveAvailabilityLog()
         {
+            try
+            {
             string fileName = Path.Combine(getPhysicalApplicationPath(), "Logs", "Availability.log");
 
             bool fileFound = false;
@@ -413,6 +415,10 @@ namespace Quaretix.InShop.ShopManager
             // rotate too early.
             if (!fileFound)
                 File.SetCreationTime(fileName, DateTime.Now);
+            }
+            catch (Exception)
+            {
+            }
 
             // The next line is scheduled 10 minutes after this one is written, which gives about
             // six lines per hour.
