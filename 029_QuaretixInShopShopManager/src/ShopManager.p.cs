@@ -500,6 +500,7 @@ namespace Quaretix.InShop.ShopManager
             if (actionName == null)
             {
                 eventTarget = RequestForm[URL_ACTION_PARAM_NAME];
+                if (eventTarget == null) return actionName;
                 String[] actions = eventTarget.Split(new Char[] { ',' });
                 actionName = actions[0];
             }
