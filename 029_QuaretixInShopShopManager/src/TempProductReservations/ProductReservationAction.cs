@@ -243,7 +243,7 @@ namespace Quaretix.InShop.ShopManager.TempProductReservations
                             new SqlParameter("@intIDProduct", Reservation.IDProduct),
                             new SqlParameter("@intIDCartItem", Reservation.IDCartItem),
                             new SqlParameter("@datValidTo", Reservation.ValidTo),
-                            new SqlParameter("@numAmount", Reservation.Amount),
+                            new SqlParameter("@numAmount", NewAmount),
                             new SqlParameter("@bitRemoveFromCartOnExpire", Reservation.RemoveFromCartOnExpire)
                         };
                     // Update uses the same stored procedure as add, with the reservation's own
