@@ -321,7 +321,7 @@ namespace Quaretix.InShop.ShopManager
             // zkusim podle AppPath, pokud se zarazka spousti mimo web server
             if (!string.IsNullOrEmpty(this._AppPath) && url.StartsWith("~/"))
             {
-                string absolutePath = this._AppPath + url.Replace("/", "\\");
+                string absolutePath = this._AppPath + url.Substring(2).Replace("/", "\\");
                 return absolutePath;
             }
             else if ((url.StartsWith("http:")) || (url.StartsWith("https:")))
