@@ -2601,8 +2601,11 @@ namespace Quaretix.InShop.ShopManager
             if (regExName == "OPERATORS" && _operatorsRegex != null)
                 return _operatorsRegex;
 
-            if (_regExCache.TryGetValue(regExName, out rx))
-                return rx;
+            lock (_locker)
+            {
+                if (_regExCache.TryGetValue(regExName, out rx))
+                    return rx;
+            }
             
             int hashCode = regExName.ToUpper().GetHashCode();
 
@@ -2657,7 +2660,10 @@ namespace Quaretix.InShop.ShopManager
 
                 if (shopManager != null) shopManager.SaveDataToCache(hashCode, rx, 0, 0, TimeSpan.FromDays(1));
             }
-            if (!_regExCache.ContainsKey(regExName)) _regExCache.Add(regExName, rx);
+            lock (_locker)
+            {
+                if (!_regExCache.ContainsKey(regExName)) _regExCache.Add(regExName, rx);
+            }
 
             return rx;
         }
@@ -2678,7 +2684,7 @@ namespace Quaretix.InShop.ShopManager
             int next = getNextShopPos(lwrExpression, 0, true);
             // During precompilation, a first tag written as "<shop:" switches to XML-like tag
             // splitting. Only the first occurrence is checked.
-            if (next > 1 && shopManager.Precompilling)
+            if (next > 0 && shopManager.Precompilling)
             {
                 char precedingChar = expression[next -1];
                 if (precedingChar == '<')
