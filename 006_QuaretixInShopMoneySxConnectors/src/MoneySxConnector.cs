@@ -357,10 +357,10 @@ namespace Quaretix.InShop.MoneySxConnectors
 				}
 			}
 
-			// The server is given as "server\instance". An empty instance name leaves a trailing
-			// backslash. The flag is inverted: SQLAuthorization true means the provider is not
+			// The server is given as "server\instance", or alone for an empty instance name.
+			// The flag is inverted: SQLAuthorization true means the provider is not
 			// asked for integrated security, so SQLID and SQLPassword apply.
-			MoneySxSQLDataProvider sqlDataProvider = new MoneySxSQLDataProvider(SQLDB, SQLServerName + "\\" + SQLInstanceName, !SQLAuthorization, SQLPassword, SQLID, prefWrap, FlagsTypesMapping, OwnFieldsMapping, TempFolder);
+			MoneySxSQLDataProvider sqlDataProvider = new MoneySxSQLDataProvider(SQLDB, String.IsNullOrEmpty(SQLInstanceName) ? SQLServerName : SQLServerName + "\\" + SQLInstanceName, !SQLAuthorization, SQLPassword, SQLID, prefWrap, FlagsTypesMapping, OwnFieldsMapping, TempFolder);
 			string eshopGUID = binding.GetParameterByName("eShopGUID").Value;
 			sqlDataProvider.eShopGUID = eshopGUID;
 			// The shop database name is read from the same SQLDB parameter used for the connection

@@ -296,9 +296,8 @@ namespace Quaretix.InShop.MoneyS5Connectors
                 }
             }
 
-            // Data source is "server\instance"; an empty instance still leaves a trailing
-            // backslash.
-            MoneyS5SQLDataProvider provider = new MoneyS5SQLDataProvider(dbName, dbServerName + "\\" + dbInstanceName, !WA, Password, User, wraper.SizeByteDBArrayToTempFile, TempPath);
+            // Data source is "server\instance", or the server alone for an empty instance.
+            MoneyS5SQLDataProvider provider = new MoneyS5SQLDataProvider(dbName, String.IsNullOrEmpty(dbInstanceName) ? dbServerName : dbServerName + "\\" + dbInstanceName, !WA, Password, User, wraper.SizeByteDBArrayToTempFile, TempPath);
 
             string eShopGUID = exportBinding.GetParameterByName("eShopGUID").Value;
 

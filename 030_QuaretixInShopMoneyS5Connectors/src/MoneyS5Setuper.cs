@@ -67,12 +67,12 @@ namespace Quaretix.InShop.MoneyS5Connectors
             set { _instanceName = value; }
         }
         /// <summary>
-        /// Combines server and instance as "server\instance", the same form the connector passes to
-        /// the SQL provider.
+        /// Combines server and instance as "server\instance", or gives the server alone for a default
+        /// instance, the same form the connector passes to the SQL provider.
         /// </summary>
         public string SQLFullName
         {
-            get { return _serverName + "\\" + _instanceName; }
+            get { return String.IsNullOrEmpty(_instanceName) ? _serverName : _serverName + "\\" + _instanceName; }
         }
 
         public bool SQLLocalAtribute
