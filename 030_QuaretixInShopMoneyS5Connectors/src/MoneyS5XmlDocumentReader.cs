@@ -70,7 +70,7 @@ namespace Quaretix.InShop.MoneyS5Connectors
         {            
             SqlParameter param = base.SqlParametrs[0];
 
-            if (param.SqlValue != System.DBNull.Value)
+            if (param.Value != System.DBNull.Value)
             {
                 System.Data.SqlTypes.SqlDateTime sqldt = (System.Data.SqlTypes.SqlDateTime)param.SqlValue;
                 return ((DateTime)sqldt).ToString("s");
