@@ -187,11 +187,12 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
 
     /// <summary>
     /// Restricts the discount collection to the selected group, whose ID is cast to
-    /// EnumDiscountType.
+    /// EnumDiscountType. With no group there is nothing to restrict.
     /// </summary>
     public override void SetCollectionParameters(SortedCollection collection)
     {
-      (collection.BasicCollection as BusLay.DiscountCollection).DiscountType = (BusLay.EnumDiscountType) ldtc[cbExtraPaysGroups.SelectedIndex].IDDiscountType;
+      if (cbExtraPaysGroups.SelectedIndex > -1)
+        (collection.BasicCollection as BusLay.DiscountCollection).DiscountType = (BusLay.EnumDiscountType) ldtc[cbExtraPaysGroups.SelectedIndex].IDDiscountType;
     }
 
     #region PrepareData
@@ -201,7 +202,7 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
       BusLay.BasicCollection col = null;
       DataGrid.Rows.Clear();
 
-      if (cbExtraPaysGroups.SelectedIndex < 0) 
+      if (cbExtraPaysGroups.SelectedIndex < 0 && cbExtraPaysGroups.Items.Count > 0) 
         cbExtraPaysGroups.SelectedIndex = 0;
 
       if (cbExtraPaysGroups.SelectedIndex > -1)  
