@@ -560,10 +560,10 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
             // 
             // ExtraPaySetting
             // 
-            this.AcceptButton = this.button1;
+            this.AcceptButton = this.button2;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.CancelButton = this.button2;
+            this.CancelButton = this.button1;
             this.ClientSize = new System.Drawing.Size(508, 384);
             this.Controls.Add(this.button2);
             this.Controls.Add(this.button1);
