@@ -379,8 +379,8 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
             // Programmatic or system closes skip the prompt.
             if (e.CloseReason == CloseReason.UserClosing)
             {
-                // The prompt appears only when closing with a Cancel result. Yes saves, No
-                // discards the changes, Cancel keeps the form open.
+                // The prompt appears only when closing with a Cancel result. Yes saves unless the
+                // form is read-only, No discards the changes, Cancel keeps the form open.
                 if (this.DialogResult == DialogResult.Cancel)
                 {
                     switch (StandardHTMLDialog.Show(
@@ -390,7 +390,8 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
                       MessageBoxIcon.Question))
                     {
                         case DialogResult.Yes:
-                            this.UpdateObject();
+                            if (!ReadOnly)
+                                this.UpdateObject();
                             break;
                         case DialogResult.Cancel:
                             e.Cancel = true;
