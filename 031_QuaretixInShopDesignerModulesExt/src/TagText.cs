@@ -73,7 +73,7 @@ namespace Quaretix.InShop.Designer.Modules.ExtraPay
         lTagText.LabelText = _UserText.ISObject.TextID;
         // Ensures UserLanguageText exists before the checkbox and its handler read it.
         if (this._UserText.UserLanguageText == null) _UserText.CreateUserLanguageText();
-        chbDefault.Enabled = true;
+        chbDefault.Enabled = !ReadOnly;
         this.chbDefault.Checked = !_UserText.UserLanguageText.UseUserText;
         // Setting Checked raises CheckedChanged only on a change, so this call makes the box show
         // the right text even when the state stays the same.
