@@ -429,6 +429,7 @@ namespace Quaretix.InShop.Modules.Enquiry
             // Mapped table names must be set before the prefix and primary key are read from the
             // data.
             outData.Data.Tables = ThisSimpleProcedure.MappedTables;
+            _ObjectData = outData.Data;
 
             _Prefix = BaseBusinessObject.GetDataPrefix(outData);
             SetPrimaryKey(outData.Data);
