@@ -43,9 +43,9 @@ namespace Quaretix.InShop.Modules.Enquiry
         WhereFilterValue sFilter;
         if (value == true)
         {         
-          // The lookup matches an IsValid constraint applied with IsNotNull. If none is found, a
+          // The lookup matches an IsValid constraint applied with Equal. If none is found, a
           // new constraint from config is added, so repeated sets reuse the existing filter.
-          if ((sFilter = base.ViewFilter.FilterRoot.IsAppliedConstr("IsValid", EnumCompareOperator.IsNotNull)) == null)
+          if ((sFilter = base.ViewFilter.FilterRoot.IsAppliedConstr("IsValid", EnumCompareOperator.Equal)) == null)
           {
             sFilter = base.ViewFilter.FilterRoot.AddFilterValue(_BusinessCore.Config.GetConstraint("IsValid"));
           }
@@ -63,9 +63,9 @@ namespace Quaretix.InShop.Modules.Enquiry
         }
         else
         {
-          // Removal only finds constraints that the IsNotNull lookup matches. When none is found,
-          // nothing is removed.
-          if ((sFilter = base.ViewFilter.FilterRoot.IsAppliedConstr("IsValid", EnumCompareOperator.IsNotNull)) != null)
+          // Removal looks up the view filter constraint by Equal and the dynamic SQL one by IsNotNull.
+          // When none is found, nothing is removed.
+          if ((sFilter = base.ViewFilter.FilterRoot.IsAppliedConstr("IsValid", EnumCompareOperator.Equal)) != null)
           {
             base.ViewFilter.FilterRoot.RemoveFilterValue(sFilter);
           }
