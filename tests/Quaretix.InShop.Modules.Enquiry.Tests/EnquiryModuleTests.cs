@@ -173,6 +173,22 @@ namespace Quaretix.InShop.Modules.Enquiry.Tests
 		}
 
 		[Fact]
+		public void LoggedInCustomerIsRefusedTheResetOfCounts()
+		{
+			BusinessCore core = Visitor();
+			int id = NewEnquiry(core, false);
+			BusinessCore customer = _Db.CreateCore();
+			Account account = customer.CreateAccount();
+			account.Username = "enquirycustomer";
+			account.Password = "S3cret-pass";
+			account.Save();
+			customer.Login("enquirycustomer", "S3cret-pass");
+			InShopModuleActionProcessorResult refused = ((IInShopModuleActionProcessor)Module(customer)).ProcessAction("ResetCount", new InShopModuleParametersTable("&ide=" + id + "&"));
+			Assert.Equal("login_request", refused.PageIdentifier);
+			Assert.Equal(int.MinValue, new Enquiry(core, id).Count1);
+		}
+
+		[Fact]
 		public void IncludedEnquiryIsTheNewestShownNowWithTextsOfTheDefaultLanguageWhenTheActiveHasNone()
 		{
 			BusinessCore core = Visitor();

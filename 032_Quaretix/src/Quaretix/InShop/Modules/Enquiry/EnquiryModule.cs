@@ -120,7 +120,7 @@ namespace Quaretix.InShop.Modules.Enquiry
                     break;
 
                 case "enquiryadministration":
-                    bool deny = IsAnonymousAccount() && (intUserRole != (int)AdministratorRoleEnum.ART_ANONYMOUS || intUserRole != (int)AdministratorRoleEnum.AST_STRANGER);
+                    bool deny = IsAnonymousAccount() || (intUserRole != (int)EnumRole.Administrator && intUserRole != (int)EnumRole.Reseller);
                     if (deny)
                     {
                         retVal = new InShopModuleActionProcessorResult();
@@ -140,7 +140,7 @@ namespace Quaretix.InShop.Modules.Enquiry
                     break;
 
                 case "resetcount":
-                    deny = IsAnonymousAccount() && (intUserRole != (int)AdministratorRoleEnum.ART_ANONYMOUS || intUserRole != (int)AdministratorRoleEnum.AST_STRANGER);
+                    deny = IsAnonymousAccount() || (intUserRole != (int)EnumRole.Administrator && intUserRole != (int)EnumRole.Reseller);
                     if (deny)
                     {
                         retVal = new InShopModuleActionProcessorResult();
@@ -220,6 +220,8 @@ namespace Quaretix.InShop.Modules.Enquiry
             InShopModuleActionProcessorResult retVal = new InShopModuleActionProcessorResult();
             CaptchaParameters captchaParams = getCaptchaParameters(parameters);
             Hashtable debugData = captchaParams.toTable();
+            debugData.Remove("validCode");
+            debugData.Remove("sessionCode");
             foreach (object key in debugData.Keys)
             {
                 retVal.ResultData.Add(key, debugData[key]);
