@@ -160,13 +160,13 @@ namespace Quaretix.InShop.MoneyConnectors
                 proc.Start();
 
                 // Waits up to one minute, then polls without sleeping. After a further minute the
-                // loop gives up only if the output file does not exist yet.
+                // loop gives up.
                 proc.WaitForExit((int)TimeSpan.FromMinutes(1).TotalMilliseconds);
 
                 DateTime InitialDate = DateTime.Now;
                 while (!proc.HasExited)
                 {
-                    if ((DateTime.Now - InitialDate).TotalMinutes > 1 && !System.IO.File.Exists(OutPutFile))
+                    if ((DateTime.Now - InitialDate).TotalMinutes > 1)
                     {
                         throw new Exception("Timeout reached, too long!");
                     }
