@@ -282,7 +282,7 @@ namespace Quaretix.InShop.MoneyConnectors
                      // Identifikátor záznamu je na pozici druhého <ID> v Reference.
                      subnav = day.SelectSingleNode(@"Reference/ID[2]");
                      if (subnav == null)
-                        return status;
+                        continue;
                      String name = subnav.Value;
 
                      //Hledám záznam přenosu podle identifikátoru
@@ -478,9 +478,9 @@ namespace Quaretix.InShop.MoneyConnectors
       private String RemoveBatchNumberFromFilaName(String pOldFullPath)
       {
          String newFilePath = pOldFullPath;
-         // The first underscore anywhere in the full path is used, so an underscore in a folder
-         // name cuts the path there.
-         var indexOf = pOldFullPath.IndexOf('_');
+         // The first underscore in the file name part of the path is used, so folder names are
+         // left intact.
+         var indexOf = pOldFullPath.IndexOf('_', pOldFullPath.LastIndexOfAny(new[] { '\\', '/' }) + 1);
          if (indexOf == -1)
             return pOldFullPath;
 
