@@ -32,12 +32,12 @@ namespace Quaretix.InShop.MoneyConnectors
             _miShopID = 0;
             // The shop link ID parameter is optional, so a configuration without it keeps
             // MoneyIShopID at 0.
-            Parameter lP = this.Configuration.Channels.Export.Binding.GetParameterByName("/fi");
+            Parameter lP = this.Configuration.Channels.Export.Binding.GetParameterByIdentifier("fi");
             if (lP != null)
             {
-                // TryParse sets _miShopID to 0 when the value is not a plain integer, so an
-                // unreadable value also ends up as 0 rather than throwing.
-                Int32.TryParse(lP.Value, out _miShopID);
+                // TryParse sets _miShopID to 0 when the value after its "i" prefix is not a plain
+                // integer, so an unreadable value also ends up as 0 rather than throwing.
+                Int32.TryParse((lP.Value ?? "").TrimStart('i'), out _miShopID);
             }
             _preferenceWraper = this.Configuration.GetPreferenceWraper<MoneyPreferenceWraper>();
         }

@@ -169,5 +169,15 @@ namespace Quaretix.InShop.MoneyConnectors.Tests
 			Exception refused = Assert.Throws<Exception>(() => MoneySetuper.GetAgends(program, "bad", library, data));
 			Assert.Equal("Špatné heslo do Money S3.", refused.Message);
 		}
+
+		[Fact]
+		public void TheSetupOfASavedConfigurationKeepsItsEShop()
+		{
+			string path = Path.Combine(dir, string.Format(Configuration.NamePattern, "Money"));
+			ConfigurationManager.Save(Config("money"), path);
+
+			// e-shop 1 is saved as "/f" "i01"; saving the setup again writes back what it read
+			Assert.Equal(1, new MoneySetuper(path).MoneyIShopID);
+		}
 	}
 }
