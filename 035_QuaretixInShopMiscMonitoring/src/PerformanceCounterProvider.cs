@@ -272,10 +272,9 @@ namespace Quaretix.InShop.Misc.Monitoring
                 CreatePerformanceCounterInstance(PC_DBENGINE_QUERIES_PER_PAGE_NAME);
                 CreatePerformanceCounterInstance(PC_DBENGINE_AVERAGE_QUERIES_PER_PAGE_NAME);
                 CreatePerformanceCounterInstance(PC_DBENGINE_MAX_QUERY_DURATION_ON_PAGE_NAME);
-                // The base counter for this average is registered in the category but no instance
-                // is opened for it, so calls that name it find no counter and return false or
-                // zero.
+                // The base counter for this average is opened together with it as a pair.
                 CreatePerformanceCounterInstance(PC_DBENGINE_AVG_MAX_QUERY_DURATION_ON_PAGE_NAME);
+                CreatePerformanceCounterInstance(PC_DBENGINE_AVG_MAX_QUERY_DURATION_ON_PAGE_NAME_BASE);
 
             }
             catch (UnauthorizedAccessException)

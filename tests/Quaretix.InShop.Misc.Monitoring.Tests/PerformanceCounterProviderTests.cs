@@ -30,8 +30,8 @@ namespace Quaretix.InShop.Misc.Monitoring.Tests
 		{
 			using (PerformanceCounterProvider provider = new PerformanceCounterProvider("Druhý obchod", true))
 			{
-				// The base counter of the average max duration is registered but never opened.
-				Assert.False(provider.IncrementCounter(PerformanceCounterProvider.PC_DBENGINE_AVG_MAX_QUERY_DURATION_ON_PAGE_NAME_BASE));
+				// The base counter of the average max duration is opened together with its average.
+				Assert.True(provider.IncrementCounter(PerformanceCounterProvider.PC_DBENGINE_AVG_MAX_QUERY_DURATION_ON_PAGE_NAME_BASE));
 				Assert.False(provider.SetCounterValue("NoSuchCounter", 1));
 
 				provider.Enabled = false;
