@@ -112,10 +112,11 @@ namespace CaptchaGenerator.Tests
 			Assert.Equal("4821", new EVBENIAAntiBot().Decrypt(challenge));
 			Assert.Null(new EVBENIAAntiBot().Decrypt("00FF00FF"));
 
-			// captcha.ashx draws the code of the challenge and remembers it under "<prefix>_CAPTCHA".
+			// captcha.ashx draws the code of the challenge but does not make it the session's answer,
+			// which the client would already know.
 			HttpSessionState session;
 			Serve(new captcha(), "prefix=enq&challenge=" + HttpUtility.UrlEncode(challenge), out session);
-			Assert.Equal("4821", session["enq_CAPTCHA"]);
+			Assert.Null(session["enq_CAPTCHA"]);
 
 			// captcha2.ashx reads "<prefix>challenge" and keeps nothing in the session.
 			Serve(new captcha2(), "prefix=enq&enqchallenge=" + HttpUtility.UrlEncode(challenge), out session);

@@ -42,10 +42,12 @@ namespace CaptchaGenerator
             if (!string.IsNullOrEmpty(prefix))
                 SS_key = prefix + "_" + EVBENIAAntiBot.SESSION_CAPTCHA;
 
-            if (HttpContext.Current.Session[SS_key] == null)
-                HttpContext.Current.Session.Add(SS_key, aText);
-            else {
-                HttpContext.Current.Session[SS_key] = aText;
+            if (string.IsNullOrEmpty(decChallenge)) {
+                if (HttpContext.Current.Session[SS_key] == null)
+                    HttpContext.Current.Session.Add(SS_key, aText);
+                else {
+                    HttpContext.Current.Session[SS_key] = aText;
+                }
             }
 
             /* Send image */
