@@ -281,7 +281,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
                     // The stylesheet archive sits next to the chosen XML, for example "Backup.xml"
                     // becomes "Backup_StyleSheets.zip". BackUpSettings builds the name the same
                     // way, and the two must match.
-                    string fileNameStyle = openFileDialog1.FileName.Replace(".xml", "_StyleSheets.zip");
+                    string fileNameStyle = Path.ChangeExtension(openFileDialog1.FileName, null) + "_StyleSheets.zip";
                     if (File.Exists(fileNameStyle))
                     {
                         // ExtractToDirectory fails if a file it would write already exists. The
@@ -356,7 +356,7 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
                     BackUpRestoreSetting backUpRestore = new BackUpRestoreSetting(InstanceInfo.Infrastructure.LanguageManager);
                     backUpRestore.SaveSchemas(schemas, saveFileDialog1.FileName, connectorManager.SchemaSetuper);
                     ((DataConnectorSettings)connectorManager.Settings).BackupSettings(connectorManager.Settings, saveFileDialog1.FileName);
-                    string fileNameStyle = saveFileDialog1.FileName.Replace(".xml", "_StyleSheets.zip");
+                    string fileNameStyle = Path.ChangeExtension(saveFileDialog1.FileName, null) + "_StyleSheets.zip";
                     // CreateFromDirectory fails if the zip already exists, so an older archive
                     // with the same name is removed first.
                     if (File.Exists(fileNameStyle))

@@ -635,11 +635,11 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
 
                         // Chceme načtenú šablonu vložit do etalonové složky šablon?
 
-                        string path = dialog.FileName.Replace(".xml", "_StyleSheets.zip");
+                        string path = Path.ChangeExtension(dialog.FileName, null) + "_StyleSheets.zip";
 
                         // The template archive is found by name beside the backup, e.g.
-                        // "Backup.xml" maps to "Backup_StyleSheets.zip". Replace changes every
-                        // ".xml" in the path, including one inside a folder name.
+                        // "Backup.xml" maps to "Backup_StyleSheets.zip". Only the extension of the
+                        // file name is replaced, whatever its case.
                         if (File.Exists(path))
                         {
                             DialogResult answer = System.Windows.Forms.MessageBox.Show("Byl nalezen soubor se zalohovanými šablonami pro přenos do ekonomického systému. Obsah cílové složky pro obnovu šablon bude smazán a nahrazen šablonami ze zálohy.", "Přejete si pokračovat v nahrazení šablon?", MessageBoxButtons.YesNo);
@@ -741,7 +741,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
                     this.connectorManager.Settings.BackupSettings(this.connectorManager.Settings, dialog.FileName);
 
                     // Chceme zalohovat ted Sablony
-                    string path = dialog.FileName.Replace(".xml", "_StyleSheets.zip");
+                    string path = Path.ChangeExtension(dialog.FileName, null) + "_StyleSheets.zip";
 
                     // Any old archive is deleted first, so a backup made without templates never
                     // pairs with a stale template archive. CreateFromDirectory also throws when
