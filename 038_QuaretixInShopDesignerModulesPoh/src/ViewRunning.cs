@@ -735,7 +735,29 @@ namespace Quaretix.InShop.Designer.Modules.PohodaConnectorModule
             if (args.Result == EnumFinishState.FSTAT_OK)
             {
                 Debug("clientControl_OnCompletedDownloadAction: calling LoadESExchange");
-                LoadESExchange();
+                try
+                {
+                    LoadESExchange();
+                }
+                catch (Exception ex)
+                {
+                    Debug("Error in LoadESExchange: " + ex.Message);
+                    pControlHolder.Controls.Clear();
+                    pControlHolder.Controls.Add(resultControl);
+                    resultControl.Dock = DockStyle.Fill;
+
+                    if (Wizard != null)
+                        Wizard.EnableMoveToNextStep();
+
+                    if (ExchangeCompleted != null)
+                    {
+                        ResultData data = new ResultData();
+                        data.Result = EnumFinishState.FSTAT_ErrorLocal;
+                        data.Phase = _runningPhase;
+                        data.Error = ex;
+                        ExchangeCompleted(data);
+                    }
+                }
             }
             else
             {

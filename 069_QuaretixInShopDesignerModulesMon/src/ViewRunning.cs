@@ -612,7 +612,28 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
             // found nothing to change, ends the run here with the result page.
             if (args.Result == EnumFinishState.SOMETHING_CHANGED)
             {
-                LoadESExchange();
+                try
+                {
+                    LoadESExchange();
+                }
+                catch (Exception exc)
+                {
+                    Debug("Error in LoadESExchange: " + exc.Message);
+                    pControlHolder.Controls.Clear();
+                    pControlHolder.Controls.Add(resultControl);
+                    resultControl.Dock = DockStyle.Fill;
+
+                    if (Wizard != null)
+                        Wizard.EnableMoveToNextStep();
+                    if (ExchangeCompleted != null)
+                    {
+                        ResultData failed = new ResultData();
+                        failed.Result = EnumFinishState.COMMAND_FAILURE;
+                        failed.Phase = _runningPhase;
+                        failed.Error = exc;
+                        ExchangeCompleted(failed);
+                    }
+                }
             }
             else
             {

@@ -786,7 +786,21 @@ namespace Quaretix.InShop.Designer.Modules.MoneyS5ConnectorModule
             // shows the result and reports completion.
             if (args.Result == EnumFinishState.Success)
             {
-                this.LoadESExchange();
+                try
+                {
+                    this.LoadESExchange();
+                }
+                catch (Exception ex)
+                {
+                    this.pControlHolder.Controls.Clear();
+                    this.pControlHolder.Controls.Add(this.resultControl);
+                    this.resultControl.Dock = DockStyle.Fill;
+                    ResultData rd = new ResultData();
+                    rd.Result = EnumFinishState.ErrorInApp;
+                    rd.Error = ex;
+                    this.RaiseExchangeCompleted(rd);
+                    if (this.Wizard != null) this.Wizard.EnableMoveToNextStep();
+                }
             }
             else
             {

@@ -473,7 +473,19 @@ namespace Quaretix.InShop.Designer.Modules.MoneySxConnectorModule
             this.resultControl.UpdateGuiData((int)args.Result, args.Error, "DOWNLOAD");
             if (args.Result == EnumFinishState.Success)
             {
-                this.LoadESExchange();
+                try
+                {
+                    this.LoadESExchange();
+                }
+                catch (Exception ex)
+                {
+                    this.pControlHolder.Controls.Clear();
+                    this.pControlHolder.Controls.Add(this.resultControl);
+                    ResultData rd = new ResultData();
+                    rd.Result = EnumFinishState.ErrorInApp;
+                    rd.Error = ex;
+                    this.RaiseExchangeCompleted(rd);
+                }
             }
             else
             {

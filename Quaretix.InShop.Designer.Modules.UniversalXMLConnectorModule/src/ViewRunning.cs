@@ -460,7 +460,24 @@ namespace Quaretix.InShop.Designer.Modules.UniversalXMLConnectorModule
 
             if (args.Result == EnumFinishState.FSTAT_OK)
             {
-                LoadESExchange();
+                try
+                {
+                    LoadESExchange();
+                }
+                catch (Exception ex)
+                {
+                    pControlHolder.Controls.Clear();
+                    pControlHolder.Controls.Add(resultControl);
+
+                    if (ExchangeCompleted != null)
+                    {
+                        ResultData data = new ResultData();
+                        data.Result = EnumFinishState.FSTAT_ErrorLocal;
+                        data.Phase = _runningPhase;
+                        data.Error = ex;
+                        ExchangeCompleted(data);
+                    }
+                }
             }
             else
             {

@@ -526,7 +526,31 @@ namespace Quaretix.InShop.Designer.Modules.ExternalShopConnectorModule.ExternalS
 
             if (args.Result == DataExchange.EnumFinishState.Suceed)
             {
-                LoadESExchange();
+                try
+                {
+                    LoadESExchange();
+                }
+                catch (Exception ex)
+                {
+                    Debug("Error in LoadESExchange: " + ex.Message);
+                    pControlHolder.Controls.Clear();
+                    pControlHolder.Controls.Add(resultControl);
+                    resultControl.Dock = DockStyle.Fill;
+
+                    if (Wizard != null)
+                    {
+                        Wizard.EnableMoveToNextStep();
+                        Wizard.DisableCancelButton();
+                    }
+                    if (ExchangeCompleted != null)
+                    {
+                        DataExchange.ResultData result = new DataExchange.ResultData();
+                        result.Result = DataExchange.EnumFinishState.Fatal;
+                        result.Phase = _runningPhase;
+                        result.Error = ex;
+                        ExchangeCompleted(result);
+                    }
+                }
             }
             else
             {
