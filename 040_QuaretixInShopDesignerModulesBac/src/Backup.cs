@@ -549,7 +549,7 @@ namespace Quaretix.InShop.Designer.Modules.BackupRestore
                     {
                         string filesDBName = dbName + "_FS_" + IDDB.ToString();
 
-                        string filesDBFileName = baseFileName + "_FS_" + IDDB.ToString() + fileExt;
+                        string filesDBFileName = Path.Combine(directoryName, baseFileName + "_FS_" + IDDB.ToString() + fileExt);
 
                         strLog += "BackupFilesDB(Start): " + filesDBName;
 
