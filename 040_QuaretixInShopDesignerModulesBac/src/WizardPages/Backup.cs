@@ -152,6 +152,8 @@ namespace Quaretix.InShop.Designer.Modules.BackupRestore.WizardPages
                         try
                         {
                             strLog += "BW - FileMove(Start)";
+                            if (File.Exists(_fileName))
+                                File.Delete(_fileName);
                             File.Move(_initialBackup, _fileName);
 
                             string fname = Path.GetFileNameWithoutExtension(_initialBackup);
@@ -190,10 +192,6 @@ namespace Quaretix.InShop.Designer.Modules.BackupRestore.WizardPages
                                     _sqlBRQM.Log(
                                         string.Format(_infrastructure.LanguageManager.GetString(3517), _initialBackup),
                                         null);
-
-                                // In quiet mode, an access failure during the move marks the
-                                // operation as failed. When not quiet, only the dialog is shown.
-                                bOperationResult = false;
                             }
                             else
                             {
@@ -215,6 +213,8 @@ namespace Quaretix.InShop.Designer.Modules.BackupRestore.WizardPages
                                     Process.Start(info);
                                 }
                             }
+                            // An access failure during the move marks the operation as failed.
+                            bOperationResult = false;
                         }
                         catch (IOException ex)
                         {
