@@ -91,10 +91,10 @@ namespace Quaretix.InShop.Designer.ImageSelector {
                     var _THUMBNAIL_WIDTH = Math.Min((int)Math.Round(200*scaleFactor), imageWidth);
                     var _THUMBNAIL_HEIGHT = Math.Min((int)Math.Round(150 * scaleFactor), imageHeight);
 
-                    // The longer side is fitted to the box and the other side follows the aspect
-                    // ratio. An 800x600 source at scale 1 gives 200 x (200/800*600) = 200x150. A
-                    // square image takes the else branch and is fitted by height.
-                    if (image.Width > image.Height)
+                    // The side that limits the fit is set to the box and the other side follows
+                    // the aspect ratio. An 800x600 source at scale 1 gives (150/600*800) x 150 =
+                    // 200x150. A square image takes the else branch and is fitted by height.
+                    if ((long)image.Width * _THUMBNAIL_HEIGHT > (long)image.Height * _THUMBNAIL_WIDTH)
                     {
                         thumb_width = _THUMBNAIL_WIDTH;
                         thumb_height = (int)(_THUMBNAIL_WIDTH * 1d / image.Width * image.Height);

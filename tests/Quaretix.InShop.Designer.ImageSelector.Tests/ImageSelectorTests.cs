@@ -75,5 +75,21 @@ namespace Quaretix.InShop.Designer.ImageSelector.Tests
 				}
 			}
 		}
+
+		[Fact]
+		public void ThumbnailOfANearlySquareLandscapePictureFitsTheBox()
+		{
+			DesignerInfrastructure infrastructure = Infrastructure();
+			string file = PictureFile(1000, 900);
+
+			using (MemoryStream thumbnail = new MemoryStream())
+			{
+				int width, height, size;
+				Assert.True(ImageProcessor.CreateThumbnailFromFile(file, thumbnail, infrastructure, 1, null, false, out width, out height, out size));
+				thumbnail.Position = 0;
+				using (Image image = Image.FromStream(thumbnail))
+					Assert.Equal(new Size(166, 150), image.Size);
+			}
+		}
 	}
 }
