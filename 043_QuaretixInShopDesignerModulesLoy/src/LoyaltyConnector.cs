@@ -118,7 +118,11 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
                 if ( Quaretix.InShop.Misc.General.StaticFunctions.ExceptionDeepSearch(ex, "EUserNotLogin")&& this._connected )
                 {
                     this.tryLogin();
-                    if (this._connected) return this.getOrderTransactions(order);
+                    if (this._connected)
+                    {
+                        try { return _LoyaltyService.getOrderSummary2(order.UniqueID); }
+                        catch (Exception) { return null; }
+                    }
                 }
                 return null;
             }
