@@ -469,7 +469,8 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
         /// </summary>
         private void LoyaltyProductEditTab_Enter(object sender, EventArgs e)
         {
-            validateDepartment();
+            if (ActualProduct != null)
+                validateDepartment();
         }
 
         /// <summary>
