@@ -380,17 +380,17 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
         }
 
         /// <summary>
-        /// Must mirror getRoundType: index 0 is Ceiling, 1 is Floor, and any other value shows as
+        /// Must mirror getRoundType: index 0 is Floor, 1 is Ceiling, and any other value shows as
         /// Floor.
         /// </summary>
         private int getRoundTypeIndex(EnumRoundType value) {
-            int index = 1;
+            int index = 0;
             switch (value) {
                 case EnumRoundType.Ceiling:
-                    index = 0;
+                    index = 1;
                     break;
                 case EnumRoundType.Floor:
-                    index = 1;
+                    index = 0;
                     break;
             }
             return index;
@@ -451,11 +451,11 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
         }
 
         /// <summary>
-        /// Any index but 0, including -1 for no selection, gives Floor.
+        /// Any index but 1, including -1 for no selection, gives Floor.
         /// </summary>
         private EnumRoundType getRoundType(int index) {
             switch (index) {
-                case 0: return EnumRoundType.Ceiling;
+                case 1: return EnumRoundType.Ceiling;
                 default: return EnumRoundType.Floor;
             }
         }
