@@ -22,7 +22,7 @@ namespace Quaretix.InShop.Utils.CSSParser {
 
 		/// <summary>
 		/// The first token must be a colour or the stop is marked invalid; a non-numeric second
-		/// token falls back to defPosition as a percent. With a single token, Position stays unset.
+		/// token falls back to defPosition as a percent. With a single token, Position is defPosition as a percent.
 		/// </summary>
 		public ColorStopCssValue(string rawValue, int defPosition) : base(rawValue) {
 				string[] pars = splitLine(rawValue);
@@ -34,6 +34,7 @@ namespace Quaretix.InShop.Utils.CSSParser {
 						isValid = false;
 				}
 
+				Position = new NumericCssValue(defPosition.ToString()+"%");
 				if (pars.Length > 1) {
 					string value = pars[1].Trim();
 					if (NumericCssValue.IsNumeric(value))
