@@ -213,11 +213,11 @@ namespace Quaretix.InShop.Utils.CSSParser {
 				else if (_OwnCSSParser != null)
 					_OwnCSSParser.ConfigXMLInnerText = value;
 
+				CSSParser cfgParser = _OriginalCSSParser ?? _OwnCSSParser;
 				for (int i = 0; i < styles.Count; i++) {
 					if (styles[i].ElementType == StyleType.Comment) {
-						// This relies on the original parser being present whenever a comment is
-						// scanned here.
-						if (styles[i].RawData.Contains("<" + _OriginalCSSParser.ConfigXMLElementName + ">") && styles[i].RawData.Contains("</" + _OriginalCSSParser.ConfigXMLElementName + ">")) {
+						// The element name is taken from whichever parser is present.
+						if (styles[i].RawData.Contains("<" + cfgParser.ConfigXMLElementName + ">") && styles[i].RawData.Contains("</" + cfgParser.ConfigXMLElementName + ">")) {
 							styles[i].RawData = value;
 							break; // na konci
 						}
@@ -554,7 +554,7 @@ namespace Quaretix.InShop.Utils.CSSParser {
 
 		private int findGoogleFontsImportRule() {
 			if (atRules == null || atRules.Count == 0) return -1;
-			var rules = getImportRules();
+			var rules = atRules;
 			for (int i = 0; i < rules.Count; i++) {
 				BaseAtRule rule = rules[i];
 				if (rule.Name == "@import") {
@@ -693,7 +693,7 @@ namespace Quaretix.InShop.Utils.CSSParser {
 			int config = -1;
 			for (int i = 0; i <= newstyles.Count - 1; i++)
 				if (newstyles[i].ElementType == StyleType.Comment)
-					if (newstyles[i].RawData.IndexOf("<" + this._OwnCSSParser.ConfigXMLElementName + ">") > -1 && newstyles[i].RawData.IndexOf("</" + this._OwnCSSParser.ConfigXMLElementName + ">") > -1) {
+					if (newstyles[i].RawData.IndexOf("<" + (this._OwnCSSParser ?? this._OriginalCSSParser).ConfigXMLElementName + ">") > -1 && newstyles[i].RawData.IndexOf("</" + (this._OwnCSSParser ?? this._OriginalCSSParser).ConfigXMLElementName + ">") > -1) {
 						config = i;
 						break;
 					}
@@ -1057,6 +1057,7 @@ namespace Quaretix.InShop.Utils.CSSParser {
 					BaseAtRule r = new BaseAtRule();
 					r.Name = rule.Name;
 					r.RawData = rule.RawData;
+					r.BlockData = rule.BlockData;
 					atRules.Add(r);
 				}
 
@@ -1135,6 +1136,7 @@ namespace Quaretix.InShop.Utils.CSSParser {
 					BaseAtRule r = new BaseAtRule();
 					r.Name = rule.Name;
 					r.RawData = rule.RawData;
+					r.BlockData = rule.BlockData;
 					atRules.Add(r);
 				}
 

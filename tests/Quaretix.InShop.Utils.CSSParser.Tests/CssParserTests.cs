@@ -101,6 +101,15 @@ namespace Quaretix.InShop.Utils.CSSParser.Tests
 			Assert.DoesNotContain(".b", css.DifCss);
 		}
 
+		[Fact]
+		public void ExportKeepsTheBodyOfAMediaRule()
+		{
+			EnhCSSParser css = new EnhCSSParser();
+			css.OriginalCss = Sheet;
+			css.OwnCss = ".a { color: blue; }\r\n";
+			Assert.Contains(".menu { display: none; }", css.ExportCss());
+		}
+
 		[Theory]
 		[InlineData("#ff0000")]
 		[InlineData("#F00")]
