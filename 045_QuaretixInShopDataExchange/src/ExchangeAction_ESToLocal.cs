@@ -83,17 +83,17 @@ namespace Quaretix.InShop.DataExchange
             {
                 XMLJoiner XmlJoiner = new XMLJoiner("IMPORT");
 
-                // The selection here follows _DataType, even though the inShop3 step above takes
-                // its types from the settings.
+                // The selection here follows _DataType, except on the inShop3 path, where it takes
+                // the types from the settings like the step above.
                 try
                 {
-                    if (_DataType.Catalogue)
+                    if (_Params.ImportFromInShop3 ? (!_Settings.Step_CSVToLocal_Catalogue_Disabled && _Settings.ImportCatalogue) : _DataType.Catalogue)
                         XmlJoiner.AddXML(_FileNames.Import_Catalogue_Inshop3_Cfg);
 
-                    if (_DataType.Customers)
+                    if (_Params.ImportFromInShop3 ? (!_Settings.Step_CSVToLocal_Customers_Disabled && _Settings.ImportCustomers) : _DataType.Customers)
                         XmlJoiner.AddXML(_FileNames.Import_Customers_Inshop3_Cfg);
 
-                    if (_DataType.Orders)
+                    if (_Params.ImportFromInShop3 ? (!_Settings.Step_CSVToLocal_Orders_Disabled && _Settings.ImportOrders) : _DataType.Orders)
                     {
                         XmlJoiner.AddXML(_FileNames.Import_Orders_Inshop3_Cfg);
                         XmlJoiner.AddXML(_FileNames.Import_OrderItems_Inshop3_Cfg);
