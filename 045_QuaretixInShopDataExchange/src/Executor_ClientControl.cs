@@ -119,7 +119,7 @@ namespace Quaretix.InShop.DataExchange
                 // initialization reports failure.
                 if (SessionIDSetted) // Inicializuje se s parametry
                 {
-                    _InitializeResult = _ClientControl.InitImportFrom3(_FileNames.ConfigXml, SessionID, _Params.StoreRoom);
+                    _InitializeResult = _ClientControl.InitImportFrom3(_FileNames.ConfigXml, SessionID, StoreRoom);
                     // The session and store room are written back so that executors initialized
                     // later reuse them.
                     Args.InitParams.SessionID = SessionID;
