@@ -256,11 +256,10 @@ namespace Quaretix.InShop.DataExchange
         /// </summary>
         public void Dispose()
         {
-            // Executors are looked up by keys 0 to Count-1, so they must be stored under
-            // consecutive indexes starting at zero.
+            // All stored executors are disposed, whatever indexes they are stored under.
             if (_Executors != null)
-                for (int i = 0; i < _Executors.Count; i++)
-                    _Executors[i].Dispose();
+                foreach (Executor_Base e in _Executors.Values)
+                    e.Dispose();
         }
     }
 
