@@ -46,9 +46,9 @@ namespace Quaretix.InShop.DataExchange
             CsvReader rdr;
             object val;
             sr = new StreamReader(textTable);
-            // hasHeaders is false here, so named lookup through rdr[Field] throws. The method then
-            // returns false.
-            rdr = new CsvReader(sr, false, ';');
+            // hasHeaders is true here, so named lookup through rdr[Field] throws only when the column
+            // is missing. The method then returns false.
+            rdr = new CsvReader(sr, true, ';');
             try
             {
                 rdr.MoveTo(0);
