@@ -42,9 +42,9 @@ namespace Quaretix.InShop.DataExchange
                 {
                     try
                     {
-                        // Length i - 1 leaves out the character just before '='. "Cmd =7" gives
-                        // "Cmd", but "Cmd=7" gives "Cm".
-                        Name = items[0].Substring(0, i - 1);
+                        // The name is everything before '=', with trailing spaces dropped, so
+                        // "Cmd =7" and "Cmd=7" both give "Cmd".
+                        Name = items[0].Substring(0, i).TrimEnd();
                         int len = items[0].Length - i - 1;
                         tmp = items[0].Substring(i + 1, len);
                         // The type must be an integer. A non-number throws and the line is
