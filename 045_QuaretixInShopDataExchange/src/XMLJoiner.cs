@@ -35,10 +35,9 @@ namespace Quaretix.InShop.DataExchange
             { 
                 foreach (XmlNode LoadedNode in LoadedFile.DocumentElement.ChildNodes)
                 {
-                    // The child's name is used as an XPath, so a second element with the same name
-                    // is skipped. Names containing a prefix or an XPath character can make
-                    // SelectSingleNode throw.
-                    if (_JoinedXML.DocumentElement.SelectSingleNode(LoadedNode.Name) == null)
+                    // The child's name is looked up among the joined root's child elements, so a
+                    // second element with the same name is skipped.
+                    if (_JoinedXML.DocumentElement[LoadedNode.Name] == null)
                     {
                         XmlNode ImportedNode = _JoinedXML.ImportNode(LoadedNode,true);
                         _JoinedXML.DocumentElement.AppendChild(ImportedNode);
@@ -53,8 +52,9 @@ namespace Quaretix.InShop.DataExchange
             {
                 foreach (XmlNode Node in _JoinedXML.DocumentElement.ChildNodes)
                 {
-                    // Only element children have attributes. A comment or text child returns null
-                    // here and causes a NullReferenceException.
+                    // Only element children have attributes. A comment or text child has none and
+                    // is skipped.
+                    if (Node.Attributes == null) continue;
                     XmlNode ModeNode = Node.Attributes.GetNamedItem("RemoteImportMode");
 
                     if (ModeNode != null)
