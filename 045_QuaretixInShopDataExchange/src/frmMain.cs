@@ -170,12 +170,12 @@ namespace Quaretix.InShop.DataExchange
 		{
 			// While a box is open, timer1 runs; if nobody answers within its 30000 ms interval,
 			// timer1_Tick ends the application, so an unattended run never hangs on a modal
-			// dialog.
-			timer1.Start();
+			// dialog. An error raised before InitializeComponent has no timer1, and its box waits.
+			if (timer1 != null) timer1.Start();
 			string Caption = getText("captionError", "Chyba");
 			log("showing error: " + Message);
 			System.Windows.Forms.MessageBox.Show(Message, Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
-			timer1.Stop();
+			if (timer1 != null) timer1.Stop();
 		}
 
 		private void ShowInfoMessageBox(string Message)
