@@ -245,7 +245,7 @@ namespace Quaretix.InShop.DataExchange
 			}
 			else
 			{
-				_SelectedShopKeyIsOK = true;
+				_SelectedShopKeyIsOK = false;
 			}
 
 			Update_btnOK_Enabled();
