@@ -712,7 +712,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
 
         private Tuple<int, int, bool> getMainProductForRuleAndGroupingValue(GroupingRule rule, string groupingValue, EnumDraftMode draftMode)
         {
-            string query = "Select Product.intIDProduct, MainISO.intIDRefObject, MainISO.bitIsDraft \n" +
+            string query = "Select MainProduct.intIDProduct, MainISO.intIDRefObject, MainISO.bitIsDraft \n" +
                                 "FROM Product as MainProduct  \n" +
                                 "  INNER JOIN ISObject as MainISO ON MainProduct.intIDISObject = MainISO.intIDISObject and MainISO.bitIsDeleted=0 {DRAFT_MAINISO} \n" +
                                 "  INNER JOIN ProductBase as MainPB ON MainProduct.intIDProductBase = MainPB.intIDProductBase \n" +
