@@ -546,6 +546,8 @@ From
      ) 
      )";
 
+            if (changes)
+                parameters.Add(new SqlParameter("@datChangedOn", dateFrom));
             return cmd;
         } //getQueryForMissingDraftMainProducts
 

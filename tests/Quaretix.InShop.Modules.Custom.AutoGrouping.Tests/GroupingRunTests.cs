@@ -20,12 +20,10 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping.Tests
 			_Site = site;
 		}
 
-		[Fact]
-		public void GroupingThroughTheShopCouplesTwoVariantsWithTheirMainProductAndHidesThem()
+		// one rule: the products whose catalogue numbers share their first three characters are variants of the
+		// product with that catalogue number
+		private static AllGroupingOptions CameraRuleOptions()
 		{
-			BusinessCore core = _Site.CreateCore();
-			core.ActiveLanguage = core.GetLanguage("CS");
-			int main = ShopTestSite.NewProduct(core, core.GetLevel(_Site.IDKompakty, false), "CAM", "Fotoaparát Kompakt");
 			AllGroupingOptions options = new AllGroupingOptions();
 			options.MainStoreAggregateSigns = new List<AllGroupingOptions.AggregableSign>();
 			options.MainStoreAggregateNumbers = new List<AllGroupingOptions.AggregableNumber>();
@@ -39,6 +37,16 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping.Tests
 			rule.MainSetting.IsMainProduct = true;
 			rule.MainSetting.GroupingValueField = new FieldValueSetting("CatalogueNumber");
 			rule.MainSetting.GroupingValueField.Partial = false;
+			return options;
+		}
+
+		[Fact]
+		public void GroupingThroughTheShopCouplesTwoVariantsWithTheirMainProductAndHidesThem()
+		{
+			BusinessCore core = _Site.CreateCore();
+			core.ActiveLanguage = core.GetLanguage("CS");
+			int main = ShopTestSite.NewProduct(core, core.GetLevel(_Site.IDKompakty, false), "CAM", "Fotoaparát Kompakt");
+			AllGroupingOptions options = CameraRuleOptions();
 			GlobalSettSection section = core.CreateGlobalSettSection();
 			section.SectionCode = "Autogrouping";
 			options.Save(section);
@@ -52,6 +60,42 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping.Tests
 			// the variants are shown through their main product only
 			Assert.Equal(2, Convert.ToInt32(_Site.Scalar("SELECT COUNT(*) FROM Product WHERE bitAGHidden = 1 AND intIDProduct <> " + main)));
 			Assert.Equal(0, Convert.ToInt32(_Site.Scalar("SELECT bitAGHidden FROM Product WHERE intIDProduct = " + main)));
+		}
+
+		[Fact]
+		public void ChangesAreGroupedWhileAVariantIsEditedAsADraft()
+		{
+			BusinessCore core = _Site.CreateCore();
+			core.ActiveLanguage = core.GetLanguage("CS");
+			DateTime from = DateTime.Now.AddMinutes(-1);
+			int main = ShopTestSite.NewProduct(core, core.GetLevel(_Site.IDKompakty, false), "CAM", "Fotoaparát Kompakt");
+			AllGroupingOptions options = CameraRuleOptions();
+			GlobalSettSection section = core.GetGlobalSettSection("Autogrouping");
+			if (section == null)
+			{
+				section = core.CreateGlobalSettSection();
+				section.SectionCode = "Autogrouping";
+			}
+			else
+				section.PrepareForUpdate();
+			options.Save(section);
+			try
+			{
+				Assert.Equal("True|", _Site.Request("op=register&module=" + AutoGroupingSiteFixture.AutoGroupingModuleFile));
+				Assert.StartsWith("True|", _Site.Request("op=action&name=dogrouping"));
+				// the camera CAM-1 is being edited: its draft
+				Product variant = core.GetProduct(Convert.ToInt32(_Site.Scalar("SELECT MIN(P.intIDProduct) FROM Product P INNER JOIN ProductBase PB ON PB.intIDProductBase = P.intIDProductBase WHERE PB.strCatalogueNumber = N'CAM-1'")), false);
+				variant.GetDraftProduct(true).Save();
+
+				Assert.StartsWith("True|", _Site.Request("op=action&name=dogrouping&changes=true&from=" + from.ToString("s")));
+				Assert.Equal(1, Convert.ToInt32(_Site.Scalar("SELECT COUNT(*) FROM ProductGrouping WHERE strGroupingValue = N'CAM' AND bitIsDraft = 0")));
+			}
+			finally
+			{
+				// the other grouping test of the site finds no groups, drafts or second main product
+				_Site.Execute("DELETE FROM ProductGroupingMember; DELETE FROM ProductGrouping; DELETE FROM CoupledProduct; UPDATE Product SET bitAGHidden = 0");
+				_Site.Execute("UPDATE ISObject SET bitIsDeleted = 1 WHERE bitIsDraft = 1 OR intIDISObject = (SELECT intIDISObject FROM Product WHERE intIDProduct = " + main + ")");
+			}
 		}
 	}
 }
