@@ -280,10 +280,12 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping {
             writeTableToLog("#UnmodifiedDraftGroups", 100, null);
 
             int cnt = execCountQuery("Select count(*) from #UnmodifiedDraftGroups");
-            // Returning early here or at the next check skips the final Drop.
-            // #UnmodifiedDraftGroups then stays on the connection, and a later create table with
-            // the same name would fail in that session.
-            if (cnt == 0) return;
+            // Returning early here or at the next check drops #UnmodifiedDraftGroups first,
+            // so a later create table with the same name works in that session.
+            if (cnt == 0) {
+                execQuery("Drop table #UnmodifiedDraftGroups", null, "ruseni temp tabulky #UnmodifiedDraftGroups");
+                return;
+            }
 
 
             cmd = getCommand2ForRemoveDraftGroupingsWithoutModifications();
@@ -291,7 +293,10 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping {
             writeTableToLog("#UnmodifiedDraftGroups", 100, null);
 
             cnt = execCountQuery("Select count(*) from #UnmodifiedDraftGroups");
-            if (cnt == 0) return;
+            if (cnt == 0) {
+                execQuery("Drop table #UnmodifiedDraftGroups", null, "ruseni temp tabulky #UnmodifiedDraftGroups");
+                return;
+            }
 
 
             // Drafts are cancelled before the temp rows are marked deleted. The cancel query joins
@@ -311,7 +316,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping {
 
         /// <summary>
         /// Async twin of removeDraftGroupingsWithoutModifications with the same step order and the
-        /// same early returns, which also leave #UnmodifiedDraftGroups undropped.
+        /// same early returns, which also drop #UnmodifiedDraftGroups before returning.
         /// </summary>
         private async Task removeDraftGroupingsWithoutModificationsAsync() {
             var cmd = "create table #UnmodifiedDraftGroups (intIDProductGrouping int not null primary key) ";
@@ -323,7 +328,10 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping {
             await writeTableToLogAsync("#UnmodifiedDraftGroups", 100, null);
 
             int cnt = await execCountQueryAsync("Select count(*) from #UnmodifiedDraftGroups");
-            if (cnt == 0) return;
+            if (cnt == 0) {
+                await execQueryAsync("Drop table #UnmodifiedDraftGroups", null, "ruseni temp tabulky #UnmodifiedDraftGroups");
+                return;
+            }
 
 
             cmd = getCommand2ForRemoveDraftGroupingsWithoutModifications();
@@ -331,7 +339,10 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping {
             await writeTableToLogAsync("#UnmodifiedDraftGroups", 100, null);
 
             cnt = await execCountQueryAsync("Select count(*) from #UnmodifiedDraftGroups");
-            if (cnt == 0) return;
+            if (cnt == 0) {
+                await execQueryAsync("Drop table #UnmodifiedDraftGroups", null, "ruseni temp tabulky #UnmodifiedDraftGroups");
+                return;
+            }
 
 
             cmd = getCommand3ForRemoveDraftGroupingsWithoutModifications();
@@ -395,7 +406,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping {
             "       INNER JOIN ISObject ON Product.intIDISObject = ISObject.intIDISObject and ISObject.bitIsDraft=1   \n" +
             "       INNER JOIN ProductGroupingMember ON ISObject.intIDRefObject = ProductGroupingMember.intIDProduct  \n" +
             "      GROUP BY tmpProductGroupingMember.intIDProductGrouping   \n" +
-            "      HAVING  Count(distinct ProductGroupingMember.intIDProductGrouping) = 1 --sparovani musi probehnout jen s jednou originalni skupinou \n" +
+            "      HAVING  Count(distinct ProductGroupingMember.intIDProductGrouping) >= 1 --sparovani musi probehnout jen s jednou originalni skupinou \n" +
             "     ) as EquivGrouping ON #UnmodifiedDraftGroups.intIDProductGrouping = EquivGrouping.intIDProductGrouping   \n" +
             "    INNER JOIN ( --\n" +
             "         Select OrigProductGrouping.intIDProductGrouping, count(*) as OrigPocetClenu \n" +
@@ -426,7 +437,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping {
             "       INNER JOIN ProductBase MainPB ON MainProduct.intIDProductBase = MainPB.intIDProductBase   \n" +
             "      ) ON tmpProductGrouping.intIDMainProduct = MainProduct.intIDProduct  \n" +
             " WHERE tmpProductGroupingMember.intIDProduct IS NULL  -- jen skupiny s neexistujicimi uzivatelem zmenenymi produkty \n" +
-            "    AND (MainISO.intIDISObject is null OR MainISO.bitIsAutocreated=1 OR MainISO.bitHasUserModifications = 0) --a bez hlavniho produktu nebo s nezmenenym hlavnim produktem \n" +
+            "    AND (MainISO.intIDISObject is null OR MainISO.bitHasUserModifications = 0) --a bez hlavniho produktu nebo s nezmenenym hlavnim produktem \n" +
             " \n";
         }
 
