@@ -223,7 +223,9 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
                 {
                     // test mode
                     res = "Select Product.intIDProduct, SumTable.*   \n" +
-                    $"  FROM (  \n" +
+                    $"  FROM Product  \n" +
+                    $"   INNER JOIN ProductBase ON ProductBase.intIDProductBase = Product.intIDProductBase   \n" +
+                    $"   INNER JOIN (  \n" +
                     $"     Select Product.intIDProduct,   \n " +
                     $"            Count(BandedProduct.intIDProduct) as AllItemsCount,   \n" +
                     $"            Count(case when IsNull(BandedProduct.bitHidden, 0) = 0 then BandedProduct.intIDProduct else null end) as VisibleItemsCount,   \n" +
