@@ -195,7 +195,6 @@ WHERE Product.bitAGHidden=0";
                                                               "Select BandedProduct.intIDProductBase, MainPLA.intIDLanguage, " + strSelectList + "   \n" +
                                                               " FROM #AGCoupledProduct \n" +
                                                               "    INNER JOIN Product as BandedProduct ON #AGCoupledProduct.intIDCoupledProduct = BandedProduct.intIDProduct  \n" +
-                                                              "    INNER JOIN ProductBaseLangAttrs ON BandedProduct.intIDProductBase = ProductBaseLangAttrs.intIDProductBase  \n" +
                                                               "    INNER JOIN Product as MainProduct ON MainProduct.intIDProduct = #AGCoupledProduct.intIDProduct  \n" +
                                                               "    INNER JOIN ProductBaseLangAttrs as MainPLA ON MainPLA.intIDProductBase = MainProduct.intIDProductBase  --and  MainPLA.intIDLanguage = {CURRENTLANGUAGEID} \n" +
                                                               "    LEFT JOIN ProductBaseLangAttrs as BandedPLA ON BandedPLA.intIDProductBase = BandedProduct.intIDProductBase  and  BandedPLA.intIDLanguage = MainPLA.intIDLanguage \n" +
@@ -204,7 +203,6 @@ WHERE Product.bitAGHidden=0";
                                 result = "Select BandedProduct.intIDProductBase, MainPLA.intIDLanguage, " + strSelectList + "   \n" +
                                                               " FROM #AGCoupledProduct \n" +
                                                               "    INNER JOIN Product as BandedProduct ON #AGCoupledProduct.intIDCoupledProduct = BandedProduct.intIDProduct  \n" +
-                                                              "    INNER JOIN ProductBaseLangAttrs ON BandedProduct.intIDProductBase = ProductBaseLangAttrs.intIDProductBase  \n" +
                                                               "    INNER JOIN Product as MainProduct ON MainProduct.intIDProduct = #AGCoupledProduct.intIDProduct  \n" +
                                                               "    INNER JOIN ProductBaseLangAttrs as MainPLA ON MainPLA.intIDProductBase = MainProduct.intIDProductBase  --and  MainPLA.intIDLanguage = {CURRENTLANGUAGEID} \n" +
                                                               "    LEFT JOIN ProductBaseLangAttrs as BandedPLA ON BandedPLA.intIDProductBase = BandedProduct.intIDProductBase  and  BandedPLA.intIDLanguage = MainPLA.intIDLanguage \n" +
@@ -509,7 +507,7 @@ WHERE Product.bitAGHidden=0";
                             "             LEFT JOIN ProductBaseLangAttrs as BandedPLA ON BandedPLA.intIDProductBase = BandedProduct.intIDProductBase and BandedPLA.intIDLanguage = {CURRENTLANGUAGEID}  \n" +
                             "             LEFT JOIN ProductBaseLangAttrs as BandedPDLA ON BandedPDLA.intIDProductBase = BandedProduct.intIDProductBase and BandedPDLA.intIDLanguage = {DEFAULTLANGUAGEID}  \n" +
                             "         WHERE -- BandedISO.bitIsDeleted=0  --i smazany je zmeneny \n" +
-                            "             IsNull(BandedISO.datChangedOn, BandedISO.datCreatedOn)> @datChangedOn \n" +
+                            "             IsNull(BandedISO.datChangedOn, BandedISO.datCreatedOn)>= @datChangedOn \n" +
                             "         {ANDWHERE} \n" +
                             "   GROUP BY {GroupingValueField}  \n" +
                             " ) as TChanged \n" +
