@@ -148,8 +148,8 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping {
                          " Update " + TempProductGroupingTable + " Set bitIsDeleted=1 \n" +
                          " FROM " + TempProductGroupingTable + "  \n" +
                          " LEFT JOIN #tmpProductGrouping as TNew \n" +
-                         "     ON TNew.strGroupingValue  COLLATE CZECH_CI_AS = " + TempProductGroupingTable + ".strGroupingValue  COLLATE CZECH_CI_AS  and " + TempProductGroupingTable + ".intIDRule=@IDGroupingRule  \n" +
-                         "WHERE TNew.strGroupingValue is null";
+                         "     ON TNew.strGroupingValue  COLLATE CZECH_CI_AS = " + TempProductGroupingTable + ".strGroupingValue  COLLATE CZECH_CI_AS  \n" +
+                         "WHERE TNew.strGroupingValue is null AND " + TempProductGroupingTable + ".intIDRule=@IDGroupingRule";
                     break;
                 default:
                     cmd = string.Empty;
