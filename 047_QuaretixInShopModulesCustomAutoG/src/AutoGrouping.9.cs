@@ -466,7 +466,7 @@ from #AGCoupledProduct
             string significanceString = ((short)rule.CoupledSignificance).ToString();
 
             cmd = @"INSERT INTO #AGCoupledProduct WITH (TABLOCK) (IDGroupingRule, intIDProduct, intIDCoupledProduct, intSignificance) 
-  Select @IDGroupingRule, MainProduct.intIDProduct, BandedProduct.intIDProduct as intIDCoupledProduct, " + significanceString + @" 
+  Select @IDGroupingRule, SelBandedProduct.intIDProduct, BandedProduct.intIDProduct as intIDCoupledProduct, " + significanceString + @" 
   FROM Product as SelBandedProduct   
      INNER JOIN ISObject as SelBandedISO ON SelBandedProduct.intIDISObject = SelBandedISO.intIDISObject and SelBandedISO.bitIsDeleted=0 and {DRAFT_SELBANDEDISO}
      INNER JOIN ProductBase as SelBandedPB ON SelBandedPB.intIDProductBase = SelBandedProduct.intIDProductBase  
@@ -496,7 +496,7 @@ from #AGCoupledProduct
                 cmd +=
 @"  INNER JOIN (Select {GroupingValueField} as GroupingValue FROM Product as BandedProduct 
          INNER JOIN ProductBase as BandedPB ON BandedPB.intIDProductBase = BandedProduct.intIDProductBase  
-         INNER JOIN ISObject as BandedISO ON BandedISO.intIDISObject = BandedProduct.intIDISObject and BandedISO.bitIsDeleted=0 and {DRAFT_BANDEDISO} and IsNull(BandedISO.datChangedOn, BandedISO.datCreatedOn)> @datChangedOn 
+         INNER JOIN ISObject as BandedISO ON BandedISO.intIDISObject = BandedProduct.intIDISObject and BandedISO.bitIsDeleted=0 and {DRAFT_BANDEDISO} and IsNull(BandedISO.datChangedOn, BandedISO.datCreatedOn)>= @datChangedOn 
          LEFT JOIN ProductBaseLangAttrs as BandedPLA ON BandedPLA.intIDProductBase = BandedProduct.intIDProductBase  and BandedPLA.intIDLanguage = {CURRENTLANGUAGEID}  
          LEFT JOIN ProductBaseLangAttrs as BandedDefPLA ON BandedDefPLA.intIDProductBase = BandedProduct.intIDProductBase  and BandedDefPLA.intIDLanguage = {DEFAULTLANGUAGEID}  
          {ANDWHERE}
@@ -509,7 +509,6 @@ from #AGCoupledProduct
        or ISNULL(SelBandedPB.datCreated, '1.1.1970') >= @datChangedOn 
        or ISNULL(SelBandedPB.datChanged, '1.1.1970') >= @datChangedOn ) 
 ";
-                parameters.Add(new SqlParameter("datChangedOn", fromDate));
 
             }
             // This join comes after the optional Changed join and before mainCondition, so the
@@ -533,10 +532,10 @@ from #AGCoupledProduct
             List<SqlParameter> parameters = new List<SqlParameter>();
             string cmd = prepareCommandForFillCoupledProductsTableForEachMember(rule, changes, fromDate, rulesCount, draftMode, parameters);
 
-            // Only rule.IDGroupingRule is passed here; parameters, including the datChangedOn
-            // filled in changes mode, is not used. No CoupledProductCount is recorded in this
+            // The built parameters are passed here, including the datChangedOn filled in changes
+            // mode. No CoupledProductCount is recorded in this
             // path.
-            int coupledProductsCount = execQuery(cmd, rule.IDGroupingRule, "fillCoupledProductsTable.ForEachMember");
+            int coupledProductsCount = execQuery(cmd, parameters, "fillCoupledProductsTable.ForEachMember");
 
             LogMessage("Table #AGCoupledProduct filled-in, rows: {0}", new object[] { coupledProductsCount });
         }
@@ -544,7 +543,7 @@ from #AGCoupledProduct
             List<SqlParameter> parameters = new List<SqlParameter>();
             string cmd = prepareCommandForFillCoupledProductsTableForEachMember(rule, changes, fromDate, rulesCount, draftMode, parameters);
 
-            int coupledProductsCount = await execQueryAsync(cmd, rule.IDGroupingRule, "fillCoupledProductsTable.ForEachMember");
+            int coupledProductsCount = await execQueryAsync(cmd, parameters, "fillCoupledProductsTable.ForEachMember");
 
             LogMessage("Table #AGCoupledProduct filled-in, rows: {0}", new object[] { coupledProductsCount });
         }
