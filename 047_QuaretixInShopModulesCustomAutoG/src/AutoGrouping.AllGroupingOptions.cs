@@ -422,7 +422,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
 					case AggregationNullTreatmentEnum.NULLWHENONE:
 						// if there is at least one Null wins.
 						result = "CASE WHEN Count(" + result3 + ") != Count("
-							+ "IsNull(" + result3 + ",0)) THEN Null ELSE " + result + " END ";
+							+ ifVisible_before + "IsNull(" + result2 + ",0)" + ifVisible_after + ") THEN Null ELSE " + result + " END ";
 						break;
 					default:
 						break;
