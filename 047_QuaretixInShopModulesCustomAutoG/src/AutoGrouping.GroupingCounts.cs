@@ -60,8 +60,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
         public int DeletedProductGroupings;
 
         /// <summary>
-        /// Counters this override does not add, such as NewMainProducts or the Deleted* fields, are
-        /// not summed when results are combined.
+        /// Sums the base counters and, when source is an EditedGroupingCounts, the counters declared here.
         /// </summary>
         internal override void Append(GroupingCounts source)
         {
@@ -77,6 +76,13 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
                 NewPropertyTextValues += eSource.NewPropertyTextValues;
                 NewPropertiesCount += eSource.NewPropertiesCount;
                 DeletedProductPropertyRefinements += eSource.DeletedProductPropertyRefinements;
+                UpdatedMainProducts += eSource.UpdatedMainProducts;
+                NewMainProducts += eSource.NewMainProducts;
+                DeletedMainProducts += eSource.DeletedMainProducts;
+                DeletedProductGroupingMembers += eSource.DeletedProductGroupingMembers;
+                DeletedProductGroupings += eSource.DeletedProductGroupings;
+                NewMarkedItemsCount += eSource.NewMarkedItemsCount;
+                ResetedMissplacedAGHidden += eSource.ResetedMissplacedAGHidden;
             }
         }
     }
