@@ -88,7 +88,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
 
         /// <summary>
         /// Runs every active rule in two passes: published products first, then drafts, but only if
-        /// draft products exist. Returns "norules" when no rules are configured and "disabled" when
+        /// the first pass succeeded and draft products exist. Returns "norules" when no rules are configured and "disabled" when
         /// options.Enabled is false; in both cases nothing touches the database.
         /// </summary>
         public AutoGroupingResult DoGroupings(AllGroupingOptions options, bool changes, DateTime fromDate)
@@ -124,7 +124,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
                     options.DraftMode = EnumDraftMode.WITHOUTDRAFTS; 
                     DoGroupingsInner(options, changes, fromDate, _result);
 
-                    if (ExistDraftProducts())
+                    if (_result.Result && ExistDraftProducts())
                     {
                         options.DraftMode = EnumDraftMode.ONLYDRAFTS;
                         options.CreateMissingDraftsEnabled = true;
@@ -187,7 +187,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
                     abortableAction.StartPhase("DoGroupings WITHOUTDRAFTS");
                     await DoGroupingsInnerAsync(options, changes, fromDate, _result, abortableAction);
 
-                    if (await ExistDraftProductsAsync())
+                    if (_result.Result && await ExistDraftProductsAsync())
                     {
                         options.DraftMode = EnumDraftMode.ONLYDRAFTS;
                         options.CreateMissingDraftsEnabled = true;
@@ -588,7 +588,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
                         " \nFROM ProductGrouping " +
                         " \n   INNER JOIN " + this.TempProductGroupingTable + " as TNew " +
                         " \n      ON TNew.intIDProductGrouping = ProductGrouping.intIDProductGrouping and TNew.bitIsDeleted=0 " +
-                        " \nWHERE ProductGrouping.intIDMainProduct != TNew.intIDMainProduct OR ProductGrouping.strGroupingValue != TNew.strGroupingValue and ProductGrouping.bitIsDraft={ISDRAFT} \n";
+                        " \nWHERE (ProductGrouping.intIDMainProduct != TNew.intIDMainProduct OR ProductGrouping.strGroupingValue != TNew.strGroupingValue) and ProductGrouping.bitIsDraft={ISDRAFT} \n";
                     break;
                 case "DELETEREMOVED":
                     // Deletes only the member rows of removed groupings; the grouping rows
