@@ -943,11 +943,10 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
                         else
                         {
                             LogMessage("There is not modified any existing draft grouping neither will not be created new grouping.");
-                        }
 
-                        // Overwrites the grouping result, so the caller sees true even if
-                        // processDraftGrouping failed; the failure is only in SystemMessage.
-                        result.Result = true;
+                            // When no draft grouping is needed, the action counts as successful.
+                            result.Result = true;
+                        }
                     }
                     finally
                     {
@@ -1370,11 +1369,14 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
 
         private void setNestForAutogrouping()
         {
-            // When the nest does not exist it is created, but newNest stays null and that null is
-            // what gets assigned to the session below.
+            // When the nest does not exist it is created and read back before being assigned to
+            // the session below.
             Nest newNest = _infrastructure.BusinessCore.GetNest("AUTOGROUPING");
             if (newNest == null)
+            {
                 _infrastructure.BusinessCore.CreateNest("AUTOGROUPING");
+                newNest = _infrastructure.BusinessCore.GetNest("AUTOGROUPING");
+            }
             _infrastructure.BusinessCore.UserSession.UserNest = newNest;
         }
 
