@@ -553,8 +553,6 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
                 else
                     this.PropertyByProductSetting = null;
             }
-            else
-                IdentType = PropertyIdentTypeEnum.UniqueID;
         }
 
         internal void Save(GlobalSettSubSection subSection, string ident)
