@@ -127,10 +127,8 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping {
                         // A shift that moves the end before the beginning of the string is
                         // reported as a missing delimiter.
                         if (ind - (int)EndingPosition.shift < 0) throw new PositionByCharNotFound();
-                        // This value is the delimiter index minus shift. It is returned as the
-                        // length without subtracting startingPos, so it equals the real length
-                        // only when the start index is 0.
-                        return ind - (int)EndingPosition.shift;
+                        // The length runs from startingPos up to the delimiter index minus shift.
+                        return ind - (int)EndingPosition.shift - startingPos;
                     }
                 case PositionTypeEnum.LastChar:
                     {
@@ -140,7 +138,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping {
                             throw new PositionByCharNotFound();
                         }
                         if(ind - (int)EndingPosition.shift < 0) throw new PositionByCharNotFound();
-                        return ind - (int)EndingPosition.shift;
+                        return ind - (int)EndingPosition.shift - startingPos;
                     }
             }
             // Position types not handled above fall back to the fixed end position.
@@ -507,9 +505,8 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping {
                 {
                     string sqlEnd = "CHARINDEX('" + EndingPosition.specificChar.Replace("'", "''") + "', " + sqlValField;
                     // The second occurrence is searched from just after the first one. The
-                    // "+length" is appended to the field expression text, not to the inner
-                    // CHARINDEX result.
-                    sqlEnd += ", CHARINDEX('"+EndingPosition.specificChar.Replace("'", "''")+"', " + sqlValField + "+"+EndingPosition.specificChar.Length+")";
+                    // delimiter length is added to the inner CHARINDEX result.
+                    sqlEnd += ", CHARINDEX('"+EndingPosition.specificChar.Replace("'", "''")+"', " + sqlValField + ")+"+EndingPosition.specificChar.Length;
                     sqlEnd += ")";                    
                     if (EndingPosition.shift != 0) sqlEnd += "-" + EndingPosition.shift;
                     string result = "Substring(" + sqlValField + ", " + StartingPosition.fixedPosition + ", " + sqlEnd + " - " + StartingPosition.fixedPosition + ")";
@@ -585,7 +582,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping {
                 else if (EndingPosition.positionType == PositionTypeEnum.SecondChar)
                 {
                     string sqlEnd = "CHARINDEX('" + EndingPosition.specificChar.Replace("'", "''") + "', " + sqlValField;
-                    sqlEnd += ", CHARINDEX('" + EndingPosition.specificChar.Replace("'", "''") + "', " + sqlValField + "+" + EndingPosition.specificChar.Length + ")";
+                    sqlEnd += ", CHARINDEX('" + EndingPosition.specificChar.Replace("'", "''") + "', " + sqlValField + ")+" + EndingPosition.specificChar.Length;
                     sqlEnd += ")";
                     if (EndingPosition.shift != 0) sqlEnd += "-" + EndingPosition.shift;
                     string result = "Substring(" + sqlValField + ", " + sqlStart + ", " + sqlEnd + " - " + sqlStart + ")";                    
@@ -594,11 +591,11 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping {
                 }
                 else if (EndingPosition.positionType == PositionTypeEnum.LastChar)
                 {
-                    // This branch measures the last occurrence of the start delimiter, not the end
-                    // delimiter. A multi-character delimiter is reversed so that it can be found
+                    // This branch measures the last occurrence of the end delimiter. A
+                    // multi-character delimiter is reversed so that it can be found
                     // in the reversed value.
-                    string stringToSearch = "'"+StartingPosition.specificChar.Replace("'", "''")+"'";
-                    if (StartingPosition.specificChar.Length > 1) stringToSearch = "reverse(" + stringToSearch + ")";
+                    string stringToSearch = "'"+EndingPosition.specificChar.Replace("'", "''")+"'";
+                    if (EndingPosition.specificChar.Length > 1) stringToSearch = "reverse(" + stringToSearch + ")";
                     string sqlEnd = "(LEN(" + sqlValField + ")-CHARINDEX("+stringToSearch+", reverse(" + sqlValField + "))+1";
                     if (EndingPosition.shift != 0) sqlEnd += "-" + EndingPosition.shift;
                     sqlEnd += ")";
@@ -652,11 +649,11 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping {
                 else if (EndingPosition.positionType == PositionTypeEnum.SecondChar)
                 {
                     string sqlEnd = "CHARINDEX('" + EndingPosition.specificChar.Replace("'", "''") + "', " + sqlValField;
-                    sqlEnd += ", CHARINDEX('" + EndingPosition.specificChar.Replace("'", "''") + "', " + sqlValField + "+" + EndingPosition.specificChar.Length + ")";
+                    sqlEnd += ", CHARINDEX('" + EndingPosition.specificChar.Replace("'", "''") + "', " + sqlValField + ")+" + EndingPosition.specificChar.Length;
                     sqlEnd += ")";
                     if (EndingPosition.shift != 0) sqlEnd += "-" + EndingPosition.shift;
-                    // This branch starts from StartingPosition.fixedPosition, not from sqlStart.
-                    string result = "Substring(" + sqlValField + ", " + StartingPosition.fixedPosition + ", " + sqlEnd + " - " + StartingPosition.fixedPosition + ")";
+                    // This branch starts from sqlStart, just after the last start delimiter.
+                    string result = "Substring(" + sqlValField + ", " + sqlStart + ", " + sqlEnd + " - (" + sqlStart + "))";
                     if (trim) result = "LTrim(RTrim(" + result + "))";
                     return result;
                 }
@@ -780,9 +777,8 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping {
                         if (ByLength)
                         {
                             int minLength = Length;
-                            // The minimum length is set to the start position, replacing the
-                            // Length assigned just before.
-                            minLength = StartingPosition.fixedPosition;
+                            // The minimum length is the start position plus Length, minus one.
+                            minLength = StartingPosition.fixedPosition - 1 + Length;
                             condition = "Len(" + sqlFullExpression + ") >= " + minLength;
                             result = appendAndCondition(result, condition, "pole je alespon tak dlouhe, jako je pozadovana delka + pocatecni pozice");
                         }
