@@ -291,8 +291,7 @@ FROM  (
          INNER JOIN ProductPropertyRefinement  ON ProductPropertyRefinement.intIDProduct = #AGCoupledProduct.intIDCoupledProduct 
              AND ProductPropertyRefinement.bitAutoCreated=0   
      WHERE #AGCoupledProduct.IDGroupingRule = @IDGroupingRule  
-             and #AGProductPropertyRefinement.IDGroupingRule = @IDGroupingRule 
-     GROUP BY #AGCoupledProduct.intIDProduct, #AGCoupledProduct.IDGroupingRule, #AGProductPropertyRefinement.intIDProperty, #AGProductPropertyRefinement.intIDPropertyTextValue, #AGProductPropertyRefinement.intOrdering  
+     GROUP BY #AGCoupledProduct.intIDProduct, #AGCoupledProduct.IDGroupingRule, ProductPropertyRefinement.intIDProperty, ProductPropertyRefinement.intIDPropertyTextValue  
      ) as T  
   LEFT JOIN #AGMainProductPropertyRefinementValues as Existing ON T.IDGroupingRule = Existing.IDGroupingRule AND T.intIDProduct = Existing.intIDProduct AND T.intIDProperty = Existing.intIDProperty  
 WHERE Existing.intIDProduct IS NULL -- jen zaznamy, ktere se jeste v #AGMainProductPropertyRefinementValues nenachazeji ";
@@ -325,12 +324,12 @@ WHERE Existing.intIDProduct IS NULL -- jen zaznamy, ktere se jeste v #AGMainProd
                          @"select IDGroupingRule, intIDProduct, intIDProperty, intIDPropertyTextValue, intOrdering FROM  (
      Select #AGCoupledProduct.intIDProduct, 
              #AGCoupledProduct.IDGroupingRule, 
-		        #AGProductPropertyRefinement.intIDProperty, 
-             Min(#AGProductPropertyRefinement.intIDPropertyTextValue) as intIDPropertyTextValue, 
-             Min(#AGProductPropertyRefinement.intOrdering) as intOrdering 
+		        ProductPropertyRefinement.intIDProperty, 
+             Min(ProductPropertyRefinement.intIDPropertyTextValue) as intIDPropertyTextValue, 
+             Min(ProductPropertyRefinement.intOrdering) as intOrdering 
      from #AGCoupledProduct 
          INNER JOIN ProductPropertyRefinement  ON ProductPropertyRefinement.intIDProduct = #AGCoupledProduct.intIDCoupledProduct 
-             AND #AGCoupledProduct.IDGroupingRule = #AGProductPropertyRefinement.IDGroupingRule   
+             AND ProductPropertyRefinement.bitAutoCreated=0   
      WHERE #AGCoupledProduct.IDGroupingRule = @IDGroupingRule  
              and ProductPropertyRefinement.bitAutoCreated=0 
      GROUP BY #AGCoupledProduct.intIDProduct, #AGCoupledProduct.IDGroupingRule, ProductPropertyRefinement.intIDProperty 
