@@ -588,7 +588,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
             // Clearing here means callers get only this query's parameters, so any extra parameter
             // must be added after the call.
             parameters.Clear();
-            if (changes)
+            if (changes && dateFrom > DateTime.MinValue)
             {
                 parameters.Add(new SqlParameter("@datChangedOn", dateFrom));
             }
@@ -713,8 +713,8 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
 
             string expr = string.Empty;
             string fullExpr = string.Empty;
-            // The change filter applies only with a real start date; the parameter is still added
-            // when changes is set.
+            // The change filter applies only with a real start date; the parameter is added under
+            // the same condition.
             if (changes && dateFrom > DateTime.MinValue)
             {
                 expr = "GroupedItems.datLastChangedOn >= @datChangedOn";
