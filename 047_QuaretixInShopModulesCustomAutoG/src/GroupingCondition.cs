@@ -149,8 +149,8 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
         /// <summary>
         /// Child SQL fragments are each wrapped in parentheses and joined by the operator name,
         /// e.g. "(A) AND (B)". Empty fragments are skipped, and an empty tree yields "" so a parent
-        /// drops it too. NOT is emitted as the join word only, so with two children this gives "(A)
-        /// NOT (B)" and with one child just "(A)".
+        /// drops it too. NOT joins the children with AND and negates the whole, so with two children
+        /// this gives "NOT ((A) AND (B))" and with one child "NOT ((A))".
         /// </summary>
         internal override String getSqlCondition(ProductTables productTables, bool useDefLanguage)
         {
@@ -161,10 +161,12 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
                 if (!String.IsNullOrEmpty(sub))
                 {
                     if (!String.IsNullOrEmpty(sql))
-                        sql = sql + " " + LogicalOperator.ToString() + " ";
+                        sql = sql + " " + (LogicalOperator == LogicalOperatorEnum.NOT ? "AND" : LogicalOperator.ToString()) + " ";
                     sql = sql + "(" + sub + ")";
                 }
             }
+            if (LogicalOperator == LogicalOperatorEnum.NOT && !String.IsNullOrEmpty(sql))
+                sql = "NOT (" + sql + ")";
             return sql;
         }
 
@@ -185,9 +187,8 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
             else
                 this.LogicalOperator = LogicalOperatorEnum.AND;
 
-            // Only these spellings are read as children; NOT elements are not in this list, so
-            // nested <not> subtrees are ignored when loading.
-            XmlNodeList nodes = node.SelectNodes("AND|and|And|OR|or|Or|Condition|condition|CONDITION|conditions|Conditions|CONDITIONS");
+            // Only these spellings are read as children.
+            XmlNodeList nodes = node.SelectNodes("AND|and|And|OR|or|Or|NOT|not|Not|Condition|condition|CONDITION|conditions|Conditions|CONDITIONS");
             foreach (XmlNode node1 in nodes)
             {
                 GroupingConditionItem item = createNode(node1.Name);

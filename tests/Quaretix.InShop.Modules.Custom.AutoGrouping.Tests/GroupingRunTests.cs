@@ -40,6 +40,9 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping.Tests
 			return options;
 		}
 
+		private const string MembersWithCatalogueNumber = "SELECT COUNT(*) FROM ProductGroupingMember M INNER JOIN Product P ON P.intIDProduct = M.intIDProduct"
+			+ " INNER JOIN ProductBase PB ON PB.intIDProductBase = P.intIDProductBase WHERE PB.strCatalogueNumber = ";
+
 		[Fact]
 		public void GroupingThroughTheShopCouplesTwoVariantsWithTheirMainProductAndHidesThem()
 		{
@@ -60,6 +63,48 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping.Tests
 			// the variants are shown through their main product only
 			Assert.Equal(2, Convert.ToInt32(_Site.Scalar("SELECT COUNT(*) FROM Product WHERE bitAGHidden = 1 AND intIDProduct <> " + main)));
 			Assert.Equal(0, Convert.ToInt32(_Site.Scalar("SELECT bitAGHidden FROM Product WHERE intIDProduct = " + main)));
+		}
+
+		[Fact]
+		public void AVariantLeftOutByANegatedConditionIsNotGrouped()
+		{
+			BusinessCore core = _Site.CreateCore();
+			core.ActiveLanguage = core.GetLanguage("CS");
+			int main = ShopTestSite.NewProduct(core, core.GetLevel(_Site.IDKompakty, false), "CAM", "Fotoaparát Kompakt");
+			AllGroupingOptions options = CameraRuleOptions();
+			// all cameras but CAM-2
+			GroupingConditionTree not = new GroupingConditionTree();
+			not.LogicalOperator = LogicalOperatorEnum.NOT;
+			GroupingCondition camera2 = new GroupingCondition();
+			camera2.FieldValue = new FieldValueSetting("CatalogueNumber");
+			camera2.FieldValue.Partial = false;
+			camera2.Operator = "=";
+			camera2.TestValue = "CAM-2";
+			not.ChildItems.Add(camera2);
+			options.GroupingRules[0].GroupingConditions.ChildItems.Add(not);
+			GlobalSettSection section = core.GetGlobalSettSection("Autogrouping");
+			if (section == null)
+			{
+				section = core.CreateGlobalSettSection();
+				section.SectionCode = "Autogrouping";
+			}
+			else
+				section.PrepareForUpdate();
+			options.Save(section);
+			try
+			{
+				Assert.Equal("True|", _Site.Request("op=register&module=" + AutoGroupingSiteFixture.AutoGroupingModuleFile));
+				Assert.StartsWith("True|", _Site.Request("op=action&name=dogrouping"));
+
+				// CAM-1 is grouped, CAM-2 stays on its own
+				Assert.Equal(1, Convert.ToInt32(_Site.Scalar(MembersWithCatalogueNumber + "N'CAM-1'")));
+				Assert.Equal(0, Convert.ToInt32(_Site.Scalar(MembersWithCatalogueNumber + "N'CAM-2'")));
+			}
+			finally
+			{
+				_Site.Execute("DELETE FROM ProductGroupingMember; DELETE FROM ProductGrouping; DELETE FROM CoupledProduct; UPDATE Product SET bitAGHidden = 0");
+				_Site.Execute("UPDATE ISObject SET bitIsDeleted = 1 WHERE intIDISObject = (SELECT intIDISObject FROM Product WHERE intIDProduct = " + main + ")");
+			}
 		}
 
 		[Fact]
