@@ -816,14 +816,14 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping {
                             int minLength = Length;
                             condition = "Len(" + sqlFullExpression + ") >= " + minLength;
                             result = appendAndCondition(result, condition, "delka pole je alespon takova, jako je pozadovana delka");
-                            condition = "CHARINDEX('" + StartingPosition.specificChar.Replace("'", "''") + "', " + sqlFullExpression + ") < Len(" + sqlFullExpression + ") - " + minLength;
+                            condition = "(" + foundIndex + ") < Len(" + sqlFullExpression + ") - " + minLength;
                             result = appendAndCondition(result, condition, "pocatecni znak se nachazi pred koncem pole o pozadovanou delku");
                         }
                         else if (EndingPosition.positionType == PositionTypeEnum.Fixed)
                         {
                             condition = "Len(" + sqlFullExpression + ") >= " + EndingPosition.fixedPosition;
                             result = appendAndCondition(result, condition, "delka pole je alespon takova, jako je koncova pozice");
-                            condition = "CHARINDEX('" + StartingPosition.specificChar.Replace("'", "''") + "', " + sqlFullExpression + ") < " + EndingPosition.fixedPosition;
+                            condition = "(" + foundIndex + ") < " + EndingPosition.fixedPosition;
                             result = appendAndCondition(result, condition, "pocatecni znak se nachazi pred koncovou pozici");
                         }
                         else if (EndingPosition.positionType == PositionTypeEnum.FirstChar || EndingPosition.positionType == PositionTypeEnum.LastChar)

@@ -118,6 +118,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
             target.Active = Active;
             target._coupledSignificance = _coupledSignificance;
             target.CopyLangAttrsFromMainToCoupled = CopyLangAttrsFromMainToCoupled;
+            target.HideCoupled = HideCoupled;
             // The target always gets a fresh list, so it never shares the source list. A null
             // source list becomes an empty one.
             target.LangAttrsToCopy = new List<string>();
@@ -341,7 +342,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
                         if (_groupingValueSetting.ByLength)
                         {
                             int MaxPos = _groupingValueSetting.Length;
-                            MaxPos = _groupingValueSetting.StartingPosition.fixedPosition;
+                            MaxPos += _groupingValueSetting.StartingPosition.fixedPosition - 1;
                             cond = "Len(" + sqlFullFieldName + ") >= " + MaxPos;
                             condition = appendAndCondition(condition, cond, "pole je alespon tak dlouhe, jako je pozadovana delka + pocatecni pozice");
                         }
@@ -391,7 +392,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
                             cond = "Len(" + sqlFullFieldName + ") >= " + length;
                             condition = appendAndCondition(condition, cond, "delka pole je alespon takova, jako je pozadovana delka");
 
-                            cond = "CHARINDEX('" + _groupingValueSetting.StartingPosition.specificChar.Replace("'", "''") + "', " + sqlFullFieldName + ") < Len(" + sqlFullFieldName + ") - " +
+                            cond = "(" + sqlStartPos + ") < Len(" + sqlFullFieldName + ") - " +
                                     length;
                             condition = appendAndCondition(condition, cond, "pocatecni znak se nachazi pred koncem pole o pozadovanou delku");
                         }
@@ -400,7 +401,7 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
                             cond = "Len(" + sqlFullFieldName + ") >= " + _groupingValueSetting.EndingPosition.fixedPosition;
                             condition = appendAndCondition(condition, cond, "delka pole je alespon takova, jako je koncova pozice");
 
-                            cond = "CHARINDEX('" + _groupingValueSetting.StartingPosition.specificChar.Replace("'", "''") + "', " + sqlFullFieldName + ") < " + _groupingValueSetting.EndingPosition.fixedPosition;
+                            cond = "(" + sqlStartPos + ") < " + _groupingValueSetting.EndingPosition.fixedPosition;
                             condition = appendAndCondition(condition, cond, "pocatecni znak se nachazi pred koncovou pozici");
                         }
                         else if (_groupingValueSetting.EndingPosition.positionType == PositionTypeEnum.FirstChar ||
@@ -665,7 +666,8 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
 
             if (addCatNumPrefix)
             {
-                if (_mainSetting.GroupingValueField.IsCatalogueNumber
+                if (_mainSetting.NewMainSetting != null
+                    && _mainSetting.GroupingValueField.IsCatalogueNumber
                     && _mainSetting.NewMainSetting.UseCatalogueNumberPrefix
                     && !string.IsNullOrEmpty(_mainSetting.NewMainSetting.CatalogueNumberPrefix))
                     sql = "'" + _mainSetting.NewMainSetting.CatalogueNumberPrefix.Replace("'", "''") + "'+" + sql;
