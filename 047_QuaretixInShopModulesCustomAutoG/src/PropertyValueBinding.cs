@@ -108,19 +108,19 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping
     /// <returns></returns>
     internal string getCodeTableAsXml()
     {
-      // Codes and values are joined in as they are, with no XML escaping, so a code containing a
-      // character such as an ampersand yields a document that will not parse.
+      // Codes and values are XML escaped before being joined in, so characters such as an
+      // ampersand keep the document well formed.
       string sXmlCodeTable = "<table>";
       foreach (var keyValue in CodeTable)
       {
         string sXmlRow = "  <row>\n";
-        sXmlRow += "\t<code>" + keyValue.Key + "</code>\n";
+        sXmlRow += "\t<code>" + System.Security.SecurityElement.Escape(keyValue.Key) + "</code>\n";
         string sValue = keyValue.Value;
         // An empty value falls back to the code itself, e.g. row ("XL", "") is written as value
         // XL.
         if (String.IsNullOrEmpty(sValue))
           sValue = keyValue.Key;
-        sXmlRow += "\t<value>" + sValue + "</value>\n";
+        sXmlRow += "\t<value>" + System.Security.SecurityElement.Escape(sValue) + "</value>\n";
         sXmlRow += "  </row>\n";
         sXmlCodeTable += sXmlRow;
       }
