@@ -351,6 +351,7 @@ namespace Quaretix.InShop.Designer.Modules
 
           this.tbParameterName.Visible = false;
           this.btnSelectParameter.Visible = false;
+          this.leValueName.Visible = false;
         }
       }
       catch (Exception ex)

@@ -84,5 +84,59 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			reloaded.GridDefinition.RefreshColumns();
 			Assert.Equal(new[] { "Code", "Name", "Price" }, reloaded.GridDefinition.Columns.Select(c => c.Name).ToArray());
 		}
+
+		[Fact]
+		public void NameBoxOfANamedValueColumnIsHiddenAfterTheLayoutIsReset()
+		{
+			DBEngine db = new DBEngine(ShopTestDatabase.Create("DesignerGridNamedValueTest_"));
+			Hashtable settings = new Hashtable();
+			settings.Add("ConfigPath", Path.Combine(Bin, "BusinessConfig"));
+			BusinessCore core = new BusinessCore(db, new LogObject(), new CacheManager("CacheEmpty", "CacheEmpty"), settings);
+			Account admin = core.CreateAccount();
+			admin.Username = "admin";
+			admin.Password = "S3cret-pass";
+			admin.IDRole = (int)EnumRole.Admin;
+			admin.Save();
+			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO DSG_Grids (intID, strName) VALUES (8, 'Orders')");
+			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO DSG_GridColumns (intGridID, strName, intDisplayIndex, strTypeSpec) VALUES (8, 'Number', 0, NULL)");
+			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO DSG_GridColumns (intGridID, strName, intDisplayIndex, strTypeSpec) VALUES (8, 'Note', 1, 'namedvalue')");
+
+			ModuleManager manager = new ModuleManager();
+			DesignerPaths paths = new DesignerPaths();
+			paths.Log = Path.Combine(Path.GetTempPath(), "DesignerGridNamedValueTest");
+			SQLConfig sqlConfig = new SQLConfig(db);
+			FormPlacementManager placement = new FormPlacementManager { DBEngine = db, SQLConfig = sqlConfig };
+			manager.DesignerInfrastructure = new DesignerInfrastructure(db, core.LogModule, core.Cache, null, core, new LanguageManager(), paths,
+				null, placement, sqlConfig, new GlobalUtils(), manager);
+			manager.DesignerInfrastructure.Session = core.Login("admin", "S3cret-pass");
+
+			AVDataGrid grid = new AVDataGrid { Name = "gridOrders" };
+			grid.GridDefinition.ID = 8;
+			using (GridDefinitionEditorForm form = new GridDefinitionEditorForm())
+			{
+				form.Show();
+				form.LoadDefinition(grid, "Orders");
+				ListView list = (ListView)form.Controls.Find("lvColumns", true).Single();
+				Control nameBox = form.Controls.Find("leValueName", true).Single();
+				list.Items[1].Focused = true;
+				list.Items[1].Selected = true;
+				Assert.True(nameBox.Visible);
+
+				// the layout reset to the defaults (its question answered Yes) reloads the columns: none is selected
+				Timer timer = new Timer { Interval = 50 };
+				timer.Tick += (sender, e) =>
+				{
+					Form question = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.Modal);
+					if (question == null) return;
+					timer.Dispose();
+					question.DialogResult = DialogResult.Yes;
+				};
+				timer.Start();
+				((ToolStrip)form.Controls.Find("toolStrip1", true).Single()).Items["tsReset"].PerformClick();
+				Assert.Null(list.FocusedItem);
+				Assert.False(nameBox.Visible);
+				nameBox.Text = "Poznámka";
+			}
+		}
 	}
 }
