@@ -139,7 +139,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings
 							// The string kept in Tag is the key for this field in the table;
 							// lookups and stores lowercase it so they match regardless of case in
 							// the file.
-							path = path + path + "/@ImportEnabled";
+							path = path + "/@ImportEnabled";
 
 							if (this.table.Contains(path.ToLower()))
 								reservationNode.Checked = (bool)table[path.ToLower()];
