@@ -84,6 +84,8 @@ namespace Quaretix.InShop.Designer.Modules.Settings
             // The panel state is recomputed even while events are suppressed. Only the change
             // notification depends on enableEvents.
             pESSetting.Enabled = (chESEnabled.Checked && !ReadOnly);
+            if (enableEvents)
+                this.dataChanged = true;
             if (enableEvents && DataChangedEvent != null)
                 DataChangedEvent(sender);
 

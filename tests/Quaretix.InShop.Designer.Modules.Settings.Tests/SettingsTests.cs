@@ -12,7 +12,8 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 	/// <summary>
 	/// The settings agenda (049) in the Designer: its pages opened from their tree items, the SEO page saved into its
 	/// settings section and the friendly URLs' domain tags, its check of the target domain, the e-shop page's default
-	/// country, and the agenda read-only without the right to change settings.
+	/// country and its link switched alone saved when the agenda closes, and the agenda read-only without the right to
+	/// change settings.
 	/// </summary>
 	[Collection("Settings")]
 	public class SettingsTests
@@ -122,6 +123,20 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			Assert.Equal(designer.Country.IDCountry, ((Country)country.Tag).IDCountry);
 			Assert.StartsWith("Česko", country.Text);
 			designer.Close(SettingsDesigner.SettingsId);
+		}
+
+		[Fact]
+		public void EShopLinkSwitchedAloneIsSavedWhenTheAgendaCloses()
+		{
+			List<string> modals;
+			UserControl page = designer.ShowPage<UserControl>(SettingsDesigner.SettingsId, EShopItem, out modals);
+			CheckBox enabled = DesignerWindow.Find<CheckBox>(page, "chESEnabled");
+			bool wanted = !enabled.Checked;
+			enabled.Checked = wanted;
+
+			designer.Close(SettingsDesigner.SettingsId);
+
+			Assert.Equal(wanted, designer.Infrastructure.BusinessCore.GetGlobalSettSection("ESSETTINGS")?.FindValue("ESSETTINGS", "ESEnabled"));
 		}
 
 		[Fact]

@@ -206,6 +206,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 
         private void nudSyncInterval_ValueChanged(object sender, EventArgs e)
         {
+            if (enableEvents) _DataChanged = true;
             if (enableEvents && DataChangedEvent != null) DataChangedEvent(sender);
         }
 
@@ -221,22 +222,26 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 
         private void cbSyncCheckCusts_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (enableEvents) _DataChanged = true;
             if (enableEvents && DataChangedEvent != null) DataChangedEvent(sender);
         }
 
         private void cbSyncCheckImport_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (enableEvents) _DataChanged = true;
             if (enableEvents && DataChangedEvent != null) DataChangedEvent(sender);
         }
 
         private void cbSyncCheckExport_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (enableEvents) _DataChanged = true;
             if (enableEvents && DataChangedEvent != null) DataChangedEvent(sender);
         }
 
         private void chbSyncMultiSiteEnabled_CheckedChanged(object sender, EventArgs e)
         {
             paSyncMultiSite.Enabled = chbSyncMultiSiteEnabled.Checked;
+            if (enableEvents) _DataChanged = true;
             if (enableEvents && DataChangedEvent != null) DataChangedEvent(sender);
         }
 
@@ -248,6 +253,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
         {
             // This is raised before the switch, so a change that is vetoed below is still
             // reported.
+            if (enableEvents) _DataChanged = true;
             if (enableEvents && DataChangedEvent != null) DataChangedEvent(sender);
             switch (e.Index)
             {
@@ -292,6 +298,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 
         private void chbSyncFiles_CheckedChanged(object sender, EventArgs e)
         {
+            if (enableEvents) _DataChanged = true;
             if (enableEvents && DataChangedEvent != null) DataChangedEvent(sender);
         }
 
@@ -307,6 +314,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 
         private void chbSynCatCountStore_CheckedChanged(object sender, EventArgs e)
         {
+            if (enableEvents) _DataChanged = true;
             if (enableEvents && DataChangedEvent != null) DataChangedEvent(sender);
         }
 
@@ -338,6 +346,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
         {
             try
             {
+                if (enableEvents) _DataChanged = true;
                 if (enableEvents && DataChangedEvent != null) DataChangedEvent(sender);
                 // enableEvents is false only in the constructor and LoadSettings, so loading
                 // re-applies the Run entry from the stored value. A user toggle only reports a

@@ -508,36 +508,31 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
         private void tbDefaultCountry_TextChanged(object sender, EventArgs e)
         {
             // inform modul, that some data were changed
-            if (this.enableEvents)
-                if (this.DataChangedEvent != null) this.DataChangedEvent(sender);
+            this.OptionsChanged(sender, e);
         }
 
         private void chbIndividualPrice_CheckedChanged(object sender, EventArgs e)
         {
             // inform modul, that some data were changed
-            if (this.enableEvents)
-                if (this.DataChangedEvent != null) this.DataChangedEvent(sender);
+            this.OptionsChanged(sender, e);
         }
 
         private void chbPriceGroup_CheckedChanged(object sender, EventArgs e)
         {
             // inform modul, that some data were changed
-            if (this.enableEvents)
-                if (this.DataChangedEvent != null) this.DataChangedEvent(sender);
+            this.OptionsChanged(sender, e);
         }
 
         private void cbDiscountWay_SelectedIndexChanged(object sender, EventArgs e)
         {
             // inform modul, that some data were changed
-            if (this.enableEvents)
-                if (this.DataChangedEvent != null) this.DataChangedEvent(sender);
+            this.OptionsChanged(sender, e);
         }
 
         private void cbSpDiscountWay_SelectedIndexChanged(object sender, EventArgs e)
         {
             // inform modul, that some data were changed
-            if (this.enableEvents)
-                if (this.DataChangedEvent != null) this.DataChangedEvent(sender);
+            this.OptionsChanged(sender, e);
         }
 
         /// <summary>
@@ -548,27 +543,23 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
         private void tbPreview_TextChanged(object sender, EventArgs e)
         {
             // inform modul, that some data were changed
-            if (this.enableEvents)
-                if (this.DataChangedEvent != null) this.DataChangedEvent(sender);
+            this.OptionsChanged(sender, e);
         }
 
         private void chbPreOrderNotInStore_CheckedChanged(object sender, EventArgs e)
         {
             // inform modul, that some data were changed
-            if (this.enableEvents)
-                if (this.DataChangedEvent != null) this.DataChangedEvent(sender);
+            this.OptionsChanged(sender, e);
         }
 
         private void chbPreOrderPreparing_CheckedChanged(object sender, EventArgs e)
         {
-            if (this.enableEvents)
-                if (this.DataChangedEvent != null) this.DataChangedEvent(sender);
+            this.OptionsChanged(sender, e);
         }
 
         private void chbPaymentFreeByDelivery_CheckedChanged(object sender, EventArgs e)
         {
-            if (this.enableEvents)
-                if (this.DataChangedEvent != null) this.DataChangedEvent(sender);
+            this.OptionsChanged(sender, e);
         }
 
         private void chbAmountPricesEnabled_CheckedChanged(object sender, EventArgs e)

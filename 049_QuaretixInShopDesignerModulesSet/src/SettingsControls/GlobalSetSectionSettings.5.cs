@@ -87,8 +87,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 
 		private void cbInternationalVATMode_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (enableEvents && DataChangedEvent != null)
-				DataChangedEvent(sender);
+			OptionsChanged(sender, e);
 
 			// Only index 0 enables the three EU checkboxes and shows chkIAmTaxPayerInEU. Every
 			// other index disables and hides them.
@@ -102,32 +101,29 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 
 		private void chkNoVATOutsideEU_CheckedChanged(object sender, EventArgs e)
 		{
-			if (enableEvents && DataChangedEvent != null)
-				DataChangedEvent(sender);
+			OptionsChanged(sender, e);
 		}
 
 		private void chkAllowNoVatToRegistered_CheckedChanged(object sender, EventArgs e)
 		{
-			if (enableEvents && DataChangedEvent != null)
-				DataChangedEvent(sender);
+			OptionsChanged(sender, e);
 		}
 
 		private void cbVATRegistrationVerificationLevel_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (enableEvents && DataChangedEvent != null)
-				DataChangedEvent(sender);
+			OptionsChanged(sender, e);
 		}
 
 		private void chkUseDefCountryVATForPrice_CheckedChanged(object sender, EventArgs e)
 		{
-			if (enableEvents && DataChangedEvent != null) DataChangedEvent(sender);
+			OptionsChanged(sender, e);
 			cbRecalcPriceWithDefCountry.Enabled = chkUseDefCountryVATForPrice.Checked;
 			updateRecalcPricesRemark();
 		}
 
 		private void cbRecalcPriceWithDefCountry_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (enableEvents && DataChangedEvent != null) DataChangedEvent(sender);
+			OptionsChanged(sender, e);
 			this.updateRecalcPricesRemark();
 		}
 
@@ -153,14 +149,12 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 
 		private void chkNoOnlinePaymentWithoutVATInEU_CheckedChanged(object sender, EventArgs e)
 		{
-			if (enableEvents && DataChangedEvent != null)
-				DataChangedEvent(sender);
+			OptionsChanged(sender, e);
 		}
 
 		private void chkNoOnlinePaymentWithoutVATLocal_CheckedChanged(object sender, EventArgs e)
 		{
-			if (enableEvents && DataChangedEvent != null)
-				DataChangedEvent(sender);
+			OptionsChanged(sender, e);
 		}
 
 		private void chkAIamTaxPayer_CheckedChanged(object sender, EventArgs e)
@@ -169,8 +163,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 			pnlInternational.Enabled = chkIAmTaxPayer.Checked && !ReadOnly;
 			chkPriceRecalcAfterMultiplicationEnabled.Visible = chkIAmTaxPayer.Checked;
 			cbPriceRecalcAfterMultiplicationMode.Visible = chkIAmTaxPayer.Checked;
-			if (enableEvents && DataChangedEvent != null)
-				DataChangedEvent(sender);
+			OptionsChanged(sender, e);
 		}
 
 		#region PriceAdjust("Korigovat cenu dle kurzu po zapojení")
