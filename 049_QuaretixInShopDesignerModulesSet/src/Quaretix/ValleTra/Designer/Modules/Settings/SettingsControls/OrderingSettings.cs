@@ -407,6 +407,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                         e.Graphics.FillRectangle(brush, first);
                     }
                 }
+                if (e.Index >= 0)
                 using (StringFormat formatting = new StringFormat())
                 {
                     formatting.FormatFlags = StringFormatFlags.NoWrap;
