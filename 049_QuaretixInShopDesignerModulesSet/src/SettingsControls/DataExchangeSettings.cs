@@ -122,9 +122,9 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             var productName = Application.ProductName;
             if (runOnStartup)
             {
-                // The path is built from the current working directory, not from the executable's
-                // folder.
-                var path = Directory.GetCurrentDirectory() + "\\" + "Manager.exe";
+                // The path is built from the executable's folder, not from the current working
+                // directory.
+                var path = Path.Combine(Application.StartupPath, "Manager.exe");
                 rk.DeleteSubKey(productName, false);
                 // SetValue overwrites an existing value with the same name.
                 rk.SetValue(productName, path);
