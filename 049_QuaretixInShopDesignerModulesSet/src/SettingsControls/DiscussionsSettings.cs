@@ -233,6 +233,8 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             Forum profile = SelectedForum;
             if (profile != null)
             {
+                if (profile.AllowBallot != cbAllowBallot.Checked)
+                    this.dataChanged = true;
                 profile.AllowBallot = cbAllowBallot.Checked;
                 ShowData();
             }            
@@ -281,6 +283,8 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             Forum profile = SelectedForum;            
             if (profile != null)
             {
+                if (profile.AnswerOnlyAdmin != cbAnswerOnlyAdmin.Checked)
+                    this.dataChanged = true;
                 profile.AnswerOnlyAdmin = cbAnswerOnlyAdmin.Checked;
                 // ShowData writes back the value just stored, so Checked does not change and this
                 // handler is not raised again.
@@ -293,6 +297,8 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             Forum profile = SelectedForum;            
             if (profile != null)
             {
+                if (profile.AnswerAllowed != cbAnswerAllowed.Checked)
+                    this.dataChanged = true;
                 profile.AnswerAllowed = cbAnswerAllowed.Checked;
                 ShowData();
             }            
@@ -303,6 +309,8 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             BallotDef ballotDef = ProductsBallotDefinition;
             if (ballotDef != null)
             {
+                if (ballotDef.AllowCheckSource != cbAllowCheckSource.Checked)
+                    this.dataChanged = true;
                 ballotDef.AllowCheckSource = cbAllowCheckSource.Checked;
                 ShowData();
             }            
@@ -313,6 +321,8 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             BallotDef ballotDef = ProductsBallotDefinition;
             if (ballotDef != null)
             {
+                if (ballotDef.BallotLevels != (int)cbBallotLevels.SelectedItem)
+                    this.dataChanged = true;
                 ballotDef.BallotLevels = (int)cbBallotLevels.SelectedItem;
                 ShowData();
             }            
@@ -324,6 +334,8 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             if (ballotDef != null)
             {
                 // Convert.ToInt32 rounds half to even, so 2.5 becomes 2 and 3.5 becomes 4.
+                if (ballotDef.VoiceExpires != Convert.ToInt32(ceVoiceExpires.Value))
+                    this.dataChanged = true;
                 ballotDef.VoiceExpires = Convert.ToInt32(ceVoiceExpires.Value);
                 ShowData();
             }            
@@ -335,6 +347,8 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             if (ballotDef != null)
             {
                 // Rounded half to even in the same way, for example 0.5 minutes becomes 0.
+                if (ballotDef.BallotPeriodMinutes != Convert.ToInt32(ceBallotPeriodMinutes.Value))
+                    this.dataChanged = true;
                 ballotDef.BallotPeriodMinutes = Convert.ToInt32(ceBallotPeriodMinutes.Value);
                 ShowData();
             }            
