@@ -205,7 +205,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                 case ProductFlag.OwnFlag10:
                     {
                         string sName = flag.ToString();
-                        string sNumber = sName.Substring(4);
+                        string sNumber = sName.Substring("OwnFlag".Length);
                         string ownsignsuffix = string.Format(getText("ownsignsuffix"), sNumber);
                         result = string.Empty;
                         // A configured custom name gets the localized suffix with the flag number.
