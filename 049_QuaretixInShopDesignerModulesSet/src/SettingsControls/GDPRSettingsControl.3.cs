@@ -173,9 +173,9 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 			// No start key stored means this holder type has never been run.
 			legacyReasonForm.IsFirstRun = lastTime == DateTime.MinValue;
 
-			// The saved LastID is carried over only when the stored start time is strictly later
-			// than timeOfDecision. An equal time does not carry it over.
-			if (lastTime > timeOfDecision)
+			// The saved LastID is carried over only when the stored start time is not earlier
+			// than timeOfDecision. An equal time carries it over.
+			if (lastTime >= timeOfDecision)
 			{
 				var lastID = readSVRGarbageInt("LastAppliedLegacySettingID-" + sHolderType, 0);
 				legacyReasonForm.LastID = lastID;
