@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.BusinessLayer.GDPR;
 using Quaretix.InShop.Misc.Cache;
 using Stubs.ShopWebServices;
 using Xunit;
@@ -12,8 +13,8 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 	/// <summary>
 	/// The settings agenda (049) in the Designer: its pages opened from their tree items, the SEO page saved into its
 	/// settings section and the friendly URLs' domain tags, its check of the target domain, the e-shop page's default
-	/// country and its link switched alone saved when the agenda closes, and the agenda read-only without the right to
-	/// change settings.
+	/// country and its link switched alone saved when the agenda closes, the GDPR page's stored repeat of the
+	/// confirmation request, and the agenda read-only without the right to change settings.
 	/// </summary>
 	[Collection("Settings")]
 	public class SettingsTests
@@ -137,6 +138,22 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			designer.Close(SettingsDesigner.SettingsId);
 
 			Assert.Equal(wanted, designer.Infrastructure.BusinessCore.GetGlobalSettSection("ESSETTINGS")?.FindValue("ESSETTINGS", "ESEnabled"));
+		}
+
+		[Fact]
+		public void GdprPageShowsTheStoredRepeatOfTheConfirmationRequest()
+		{
+			BusinessCore core = designer.Infrastructure.BusinessCore;
+			GDPRBasicSetting basic = new GDPRBasicSetting();
+			basic.Load(core);
+			basic.RepeatConfirmationEnabled = true;
+			basic.Save(core);
+
+			List<string> modals;
+			UserControl page = designer.ShowPage<UserControl>(SettingsDesigner.SettingsId, 900200, out modals);
+
+			Assert.True(DesignerWindow.Find<CheckBox>(page, "chkRepeatConfirmation").Checked);
+			designer.Close(SettingsDesigner.SettingsId);
 		}
 
 		[Fact]

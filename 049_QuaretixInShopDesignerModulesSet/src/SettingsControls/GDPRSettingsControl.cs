@@ -432,9 +432,10 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
          else
             dtLegacyRequestSendingAfter.Value = basicSetting.LegacyRequestSendingAfter;
          numConfirmationWaiting.Value = basicSetting.ConfirmationWaitingDays;
-         // The repeat checkbox stays disabled when the stored setting does not allow repeating,
-         // whatever the read-only state is.
-         chkRepeatConfirmation.Enabled = basicSetting.RepeatConfirmationEnabled && !ReadOnly;
+         // The repeat checkbox shows the stored setting. As in numConfirmationWaiting_ValueChanged,
+         // it is enabled only with a waiting period above zero and outside read-only mode.
+         chkRepeatConfirmation.Checked = basicSetting.RepeatConfirmationEnabled;
+         chkRepeatConfirmation.Enabled = numConfirmationWaiting.Value > 0 && !ReadOnly;
          numRepeatConfirmationAfter.Value = basicSetting.RepeatConfirmationAfterDays;
       }
 
@@ -555,9 +556,12 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
          // legacy
          if (_setting.BasicSetting.LegacyAccountsDecision == GDPRBasicSetting.EnumLegacyDecision.DecisionNotMade)
          {
-            // Unlike the orders warning, this one always carries the action button, even in
-            // read-only mode.
-            warningPanel1.AddWarning(getText("WarningLegacyAccountsNotDecided"), getText("WarningBtnNoLegacyAccounts"), "NoLegacyAccounts", "legacyaccountsdecision");
+            // Like the orders warning, this one carries the action button only outside read-only
+            // mode.
+            if (!ReadOnly)
+               warningPanel1.AddWarning(getText("WarningLegacyAccountsNotDecided"), getText("WarningBtnNoLegacyAccounts"), "NoLegacyAccounts", "legacyaccountsdecision");
+            else
+               warningPanel1.AddWarning(getText("WarningLegacyAccountsNotDecided"), null, null, "legacyaccountsdecision");
          }
          else
             warningPanel1.ClearAll("legacyaccountsdecision");
