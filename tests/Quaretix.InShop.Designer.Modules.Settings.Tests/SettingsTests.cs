@@ -14,13 +14,15 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 	/// The settings agenda (049) in the Designer: its pages opened from their tree items, the SEO page saved into its
 	/// settings section and the friendly URLs' domain tags, its check of the target domain, the e-shop page's default
 	/// country and its link switched alone saved when the agenda closes, the GDPR page's stored repeat of the
-	/// confirmation request, and the agenda read-only without the right to change settings.
+	/// confirmation request, the price rules' stored verification level of VAT payers, and the agenda read-only without
+	/// the right to change settings.
 	/// </summary>
 	[Collection("Settings")]
 	public class SettingsTests
 	{
 		private const int SeoItem = 900140;
 		private const int EShopItem = 900150;
+		private const int PriceRulesItem = 900130;
 		private readonly SettingsDesigner designer;
 
 		public SettingsTests(SettingsDesigner designer)
@@ -153,6 +155,21 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			UserControl page = designer.ShowPage<UserControl>(SettingsDesigner.SettingsId, 900200, out modals);
 
 			Assert.True(DesignerWindow.Find<CheckBox>(page, "chkRepeatConfirmation").Checked);
+			designer.Close(SettingsDesigner.SettingsId);
+		}
+
+		[Fact]
+		public void PriceRulesShowTheSavedVerificationLevelOfVatPayers()
+		{
+			// the first choice (a VAT payer's number may be forwarded unverified) under the enum name the page saves it by
+			GlobalSettSection priceSettings = designer.Infrastructure.BusinessCore.GetGlobalSettSection("PRICESETTINGS");
+			priceSettings.SetValue("INTERNATIONAL", "REGISTERED_FOR_VAT_VERIFICATION_LEVEL", EnumTaxPayerVerificationLevel.CanBeForwardedUnverified.ToString());
+			priceSettings.Save();
+
+			List<string> modals;
+			UserControl page = designer.ShowPage<UserControl>(SettingsDesigner.SettingsId, PriceRulesItem, out modals);
+
+			Assert.Equal(0, DesignerWindow.Find<ComboBox>(page, "cbVATRegistrationVerificationLevel").SelectedIndex);
 			designer.Close(SettingsDesigner.SettingsId);
 		}
 

@@ -334,7 +334,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
         value = o.ToString().ToUpper();
         // A value that does not parse, or that parses to lvlInvalid, is treated as
         // MustTryToVerify. When nothing is stored, index 0 (CanBeForwardedUnverified) is used.
-        if (!Enum.TryParse<EnumTaxPayerVerificationLevel>(value, out foo))
+        if (!Enum.TryParse<EnumTaxPayerVerificationLevel>(value, true, out foo))
           foo = EnumTaxPayerVerificationLevel.MustTryToVerify;
         if (foo == EnumTaxPayerVerificationLevel.lvlInvalid)
           foo = EnumTaxPayerVerificationLevel.MustTryToVerify;
