@@ -70,7 +70,8 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             // lastIndex is -1 when no row was highlighted yet, so there is nothing old to repaint.
             if (dropIndex != this.lastIndex)
             {
-                this.lbOrderNumber.Invalidate(this.lbOrderNumber.GetItemRectangle(dropIndex), false);
+                if (dropIndex > -1)
+                    this.lbOrderNumber.Invalidate(this.lbOrderNumber.GetItemRectangle(dropIndex), false);
                 if (this.lastIndex > -1)
                     this.lbOrderNumber.Invalidate(this.lbOrderNumber.GetItemRectangle(this.lastIndex), false);
 
@@ -88,7 +89,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             int dropIndex = this.lbOrderNumber.IndexFromPoint(this.lbOrderNumber.PointToClient(new Point(e.X, e.Y)));
             // IndexFromPoint returns -1 when the drop lands below the last item. In that case the
             // order is left unchanged, and -1 is passed on to ShowElements.
-            if ((dropIndex >= 0) && (dropIndex != this.draggedIndex))
+            if ((dropIndex >= 0) && (this.draggedIndex >= 0) && (dropIndex != this.draggedIndex))
             {
                 // The element is removed before it is inserted, so dropIndex is taken as a
                 // position in the shortened list. Dragging item 0 onto row 2 of [A,B,C] gives
@@ -781,7 +782,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                 case ProductFlag.ownsign10:
                     {
                         string snum = flag.ToString();
-                        snum = snum.Substring(4);
+                        snum = snum.Substring(7);
                         string suffix = string.Format(this.getText("ownsignsuffix"), snum);
                         f = string.Empty;
                         // A name configured under OWNFIELD takes precedence and gets the own-sign
