@@ -420,6 +420,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 					try
 					{
 						cblAdjustPriceCurrencies.SetItemChecked(e.Index, setting.AdjustEnabled);
+						e.NewValue = setting.AdjustEnabled ? CheckState.Checked : CheckState.Unchecked;
 					}
 					finally
 					{
@@ -530,12 +531,12 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 		private void cblAdjustPriceCurrencies_MouseClick(object sender, MouseEventArgs e)
 		{
 			int idx = cblAdjustPriceCurrencies.IndexFromPoint(e.Location);
-			// The editor opens only for a click on the already selected item, inside the square of
-			// item height at its right edge.
+			// The editor opens only for a click on the already selected item, inside the drawn
+			// edit button near its right edge.
 			if (idx != -1 && idx == cblAdjustPriceCurrencies.SelectedIndex)
 			{
 				Rectangle recItem = cblAdjustPriceCurrencies.GetItemRectangle(idx);
-				Rectangle recChamferedCell = new Rectangle(recItem.Right - recItem.Height, recItem.Y, recItem.Height, recItem.Height);
+				Rectangle recChamferedCell = new Rectangle(recItem.Right - 2 * recItem.Height, recItem.Y - 1, recItem.Height + 2, recItem.Height + 2);
 
 				if (recChamferedCell.Contains(e.Location))
 				{
