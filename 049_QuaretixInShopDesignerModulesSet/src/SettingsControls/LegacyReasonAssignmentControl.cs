@@ -243,8 +243,8 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
         }
 
         /// <summary>
-        /// If the count query throws, ItemsCountToAssign keeps its initial 0, so Completed reports
-        /// true for that status.
+        /// If the count query throws, ItemsCountToAssign is set to -1, so Completed reports
+        /// false for that status.
         /// </summary>
         private LegacyStatus getStatus()
         {
@@ -261,6 +261,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                 catch (Exception)
                 {
                     //ok, asi to nejde na transfer serveru
+                    Status.ItemsCountToAssign = -1;
                 }
 
                 return Status;
@@ -400,6 +401,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
         private void enableRunControls()
         {
             lblRunAssignmentDescription.Visible = true;
+            btnRunAssignment.Visible = true;
             btnRunAssignment.Enabled = true;
             lblRunAssignmentTitle.Visible = true;
 
