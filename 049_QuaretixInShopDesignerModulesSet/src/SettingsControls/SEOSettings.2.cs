@@ -101,19 +101,20 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                 SeoSettingsSection.SetValue( strSUBSECTION, "LANGUAGEFORMAT", 5 );
             SeoSettingsSection.SetValue( strSUBSECTION, "LANGUAGENQUERYSTRINGPARAMNAME", cmbLanguageInQueryStringParamName.Text );
             SeoSettingsSection.SetValue( strSUBSECTION, "LANGUAGETEXTIDENTIFIER", cmbLanguageTextIdentifier.Text );
-            if( rbDomainRedirection0.Checked )
+            if( FriendlyURLDomainsTag != null && rbDomainRedirection0.Checked )
                 FriendlyURLDomainsTag.SetTagValue( "DomainRedirection", 0 );
-            if( rbDomainRedirection1.Checked )
+            if( FriendlyURLDomainsTag != null && rbDomainRedirection1.Checked )
                 FriendlyURLDomainsTag.SetTagValue( "DomainRedirection", 1 );
-            if( rbDomainRedirection2.Checked )
+            if( FriendlyURLDomainsTag != null && rbDomainRedirection2.Checked )
                 FriendlyURLDomainsTag.SetTagValue( "DomainRedirection", 2 );
-            if( rbDomainRedirection3.Checked )
+            if( FriendlyURLDomainsTag != null && rbDomainRedirection3.Checked )
                 FriendlyURLDomainsTag.SetTagValue( "DomainRedirection", 3 );
             if( rbProtocolRedirection0.Checked )
                 FriendlyURLProtocolTag.SetTagValue( "ProtocolRedirection", 0 );
             if( rbProtocolRedirection1.Checked )
                 FriendlyURLProtocolTag.SetTagValue( "ProtocolRedirection", 1 );
-            FriendlyURLDomainsTag.SetTagValue( "TargetDomain", tbTargetDomain.Text );
+            if( FriendlyURLDomainsTag != null )
+                FriendlyURLDomainsTag.SetTagValue( "TargetDomain", tbTargetDomain.Text );
             SeoSettingsSection.SetValue( strSUBSECTION, "REDIRECTIONTOFRIENDLYURLHTTPSTATUS", cmbRedirectionToFriendlyUrlHttpStatus.Text );
             SeoSettingsSection.SetValue( strSUBSECTION, "REDIRECTTOFRIENDLYURL", cbRedirectToFriendlyUrl.Checked );
             SeoSettingsSection.SetValue( strSUBSECTION, "REDIRECTMALFORMEDFRIENDLYURL", cbRedirectMalformedFriendlyURL.Checked );
