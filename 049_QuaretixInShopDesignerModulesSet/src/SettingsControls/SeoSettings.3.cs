@@ -428,7 +428,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
             try
             {
                 richtxtbtxtbUntouchedNormalChars.DeselectAll();
-                if (!e.Control)
+                if (!e.Control || e.Alt)
                 {
                     switch (e.KeyCode)
                     {
@@ -513,6 +513,8 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                             break;
 
                         case Keys.ShiftKey:
+                        case Keys.ControlKey:
+                        case Keys.Menu:
                         case Keys.End:
                         case Keys.Home:
                         case Keys.Shift:
