@@ -566,6 +566,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                 this.tbTargetDomain.Focus();
                 this.tbTargetDomain.SelectAll();
                 MessageBox.Show(InstanceInfo.Infrastructure.LanguageManager.GetString(3478), null, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return false;
             }
 
             if (this.rbDomainRedirection3.Checked && (this.tbTargetDomain.Text != null && this.tbTargetDomain.Text.Contains("/")))
