@@ -551,6 +551,10 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
 					ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
 				ProtocolSender.Instance.LogException(ex, InstanceInfo.Infrastructure);
 			}
+			finally
+			{
+				btnTestConnection.Enabled = true;
+			}
 		}
 
 		private void btnEnhancedSetting_Click(object sender, EventArgs e)
