@@ -343,7 +343,7 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                 }
             }
 
-            if (cbBigRounding.SelectedItem == null)
+            if (cbBigRounding.SelectedItem == null && cbBigRounding.Items.Count > 0)
             {
                 // Defaulting to the first item runs under the lock so it raises no change of its
                 // own.
