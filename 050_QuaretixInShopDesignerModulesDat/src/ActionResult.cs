@@ -538,6 +538,11 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary
                          // message is still empty.
                          SendMail( shopInfo.ExchangeUser, shopInfo.ExchangePassword, sendErrorLog.From, sendErrorLog.To, message, sendErrorLog.Subject );
                      }
+                     catch( Exception ex )
+                     {
+                         if( IsHandleCreated && !IsDisposed )
+                             BeginInvoke( new System.Action( () => ShowException( ex ) ) );
+                     }
                      finally
                      {
                          // UploadZipToFTP, SendMail and ClearPath all read the shared shopInfo
