@@ -153,7 +153,7 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModuleLibrary
                     // Any other value also sets a parent that is unset or None to the same value,
                     // so a parent never stays None above an active child.
                     DropDownTreeNode parent = e.DropDownTreeNode.Parent as DropDownTreeNode;
-                    if( parent != null && ( parent.PatternNode.SetValue == null || ( (ItemObject)parent.PatternNode.SetValue ).Item.ToString() == IS_ES_NoneValue ) )
+                    if( parent != null && ( parent.PatternNode.SetValue == null || ( ( (ItemObject)parent.PatternNode.SetValue ).Item != null && ( (ItemObject)parent.PatternNode.SetValue ).Item.ToString() == IS_ES_NoneValue ) ) )
                         ( (DropDownTreeView)sender ).SetupNodeValue( parent, e.NewValue );
                 }
                 // Image keys match the names added in FillDropDownTreeViewWithExternalValue.
