@@ -169,7 +169,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
           {
             // Unchecking raises chbAuto_CheckedChanged, which may select item 0; the CssValue
             // assignment below then overrides that choice, and saving is blocked by the lock.
-            if (chbAuto.Visible) chbAuto.Checked = false;
+            if (autoEnabled) chbAuto.Checked = false;
             cbColors.CssValue = value;
           }
         }
