@@ -251,6 +251,8 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents {
                     colorStopCtrl.Dispose();
                 }
                 colorStopControls.Clear();
+                numColorPosition1.Maximum = numColorPosition2.Maximum;
+                numColorPosition2.Minimum = numColorPosition1.Minimum;
 
                 GradientCssValue gradient = new GradientCssValue(value);
                 cbColors1.CssValue = gradient.StartColor.RawValue;
@@ -825,7 +827,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents {
                     string stopColor = colorToSVGString(colorStopControls[i].ColorForPreview.Color);
                     string value = acceptColorStop(stopColor, colorStopControls[i].Position, 0, BrowserCompatibilityEnum.SVG);
                     stops[i] = value;
-                    svgColorStops += appendValue(svgColorStops, value, @",");
+                    svgColorStops = appendValue(svgColorStops, value, @",");
                 }
 
                 g.ColorStops = stops;
