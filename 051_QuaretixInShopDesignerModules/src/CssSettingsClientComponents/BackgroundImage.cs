@@ -535,7 +535,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 else u += val[x].ToString();
 
             unit = u;
-            if (Double.TryParse(v, out res)) return res;
+            if (Double.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out res)) return res;
             else return 0d;
         }
 
@@ -874,9 +874,9 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         }
 
         /// <summary>
-        /// defaultValue must not be null. For "background-image" the loop only writes each name
-        /// back into otherDefaultValues, adding missing ones as an empty string. It does not apply
-        /// them to the controls.
+        /// defaultValue must not be null. For "background-image" the loop applies each stored
+        /// non-empty value to the controls and writes each name back into otherDefaultValues,
+        /// adding missing ones as an empty string.
         /// </summary>
         public void SetDefaultValue()
         {
@@ -899,6 +899,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                             if (otherDefaultValues.ContainsKey(elementName))
                             {
                                 defValue = otherDefaultValues[elementName];
+                                if (!string.IsNullOrEmpty(defValue)) setElementValue(elementName, defValue);
                             }
 
                             SetElementDefaultValue(elementName, defValue);

@@ -780,7 +780,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             unit = s;
             double result;
 
-            if (double.TryParse(u, out result))
+            if (double.TryParse(u, NumberStyles.Float, CultureInfo.InvariantCulture, out result))
                 return result;
             else
                 return 0;
