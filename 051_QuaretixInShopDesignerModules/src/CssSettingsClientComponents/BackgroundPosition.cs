@@ -189,7 +189,10 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 								cbVertical.SelectedIndex = ind;
 						}
 						else
+						{
 							cbHorizontal.SelectedIndex = ind;
+							cbVertical.SelectedIndex = cbVertical.Items.Count - 1;
+						}
 
 
 					}
