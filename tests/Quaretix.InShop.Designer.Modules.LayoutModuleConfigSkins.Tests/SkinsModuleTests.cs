@@ -27,7 +27,8 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Tests
 		private const string OriginalCss = "/*<?xml version=\"1.0\" encoding=\"UTF-8\"?><css><levels><level name=\"Header\" description=\"Header\"><elements>"
 			+ "<element name=\"Background\" description=\"Header background\" stylename=\".header\" elementname=\"background-color\" defaultvalue=\"#ffffff\" mode=\"1\" />"
 			+ "<element name=\"Font\" description=\"Header font\" stylename=\".header\" elementname=\"font-family\" defaultvalue=\"Arial\" mode=\"1\" />"
-			+ "</elements></level></levels></css>*/\nbody { color: #000000; }\n.header { background-color: #ffffff; font-family: Arial; }\n";
+			+ "<element name=\"Border\" description=\"Header border\" stylename=\".header\" elementname=\"border\" defaultvalue=\"1px solid #000000\" mode=\"1\" />"
+			+ "</elements></level></levels></css>*/\nbody { color: #000000; }\n.header { background-color: #ffffff; font-family: Arial; border: 1.5px solid #000000; }\n";
 
 		private readonly DesignerFixture designer;
 		private static bool shopPrepared;
@@ -282,6 +283,34 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Tests
 			}
 			finally
 			{
+				closeModule();
+			}
+		}
+
+		[Fact]
+		public void ABorderWidthWithDecimalsIsSavedAsItStoodUnderTheCzechCulture()
+		{
+			ModuleControl module = openModule();
+			System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+			try
+			{
+				answerInputQuery("Rámečky");
+				field<Button>(module, "tsCloneSchema").PerformClick();
+				pump();
+				Assert.True(module.CanEditActualSchema());
+
+				// the Designer runs with the decimal comma of its Czech users; the stylesheet holds a dot
+				System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("cs-CZ");
+				TreeView levels = field<TreeView>(module, "tvLevels");
+				levels.SelectedNode = levels.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Border");
+				pump();
+				Border editor = field<Panel>(module, "pnlElementSettingsClientArea").Controls.OfType<Border>().Single(c => c.Visible);
+				editor.SaveData();
+				Assert.Equal("1.5px solid #000", module.Parser.GetElementData(".header", "border"));
+			}
+			finally
+			{
+				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
 				closeModule();
 			}
 		}

@@ -193,7 +193,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                     numStr = numStr.Trim();
                     unit = unit.Trim().ToLower();
                     double result;
-                    if (!double.TryParse(numStr, out result))
+                    if (!double.TryParse(numStr, NumberStyles.Float, CultureInfo.GetCultureInfo("en-US"), out result))
                         result = 0.0;
                     ceValue.Value = result;
                     cbUnits.SelectedItem = unit;
