@@ -454,7 +454,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
 		protected override bool ProcessKeyPreview(ref Message m)
 		{
 			KeyEventArgs e = new KeyEventArgs(((Keys)((long)(IntPtr)m.WParam)) | ModifierKeys);
-			if (e.KeyCode == Keys.Escape)
+			if (e.KeyCode == Keys.Escape && m.Msg == WM_KEYDOWN)
 			{
 				if (ActiveControl != null)
 				{

@@ -747,7 +747,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             // while a child control has focus returns to the parent window.
             KeyEventArgs e = new KeyEventArgs(((Keys)((int)m.WParam)) | ModifierKeys);
 
-            if (e.KeyCode == Keys.Escape)
+            if (e.KeyCode == Keys.Escape && m.Msg == WM_KEYDOWN)
             {
                 if (this.ActiveControl != null)
                 {

@@ -442,7 +442,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         protected override bool ProcessKeyPreview(ref Message m)
         {
             KeyEventArgs kea = new KeyEventArgs((Keys)m.WParam | ModifierKeys);
-            if (kea.KeyCode == Keys.Escape)
+            if ((m.Msg == WM_KEYDOWN) && (kea.KeyCode == Keys.Escape))
             {
                 if (this.ActiveControl != null)
                 {

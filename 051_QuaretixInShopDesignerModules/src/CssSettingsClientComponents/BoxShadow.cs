@@ -707,7 +707,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         protected override bool ProcessKeyPreview(ref Message m)
         {
             KeyEventArgs a = new KeyEventArgs((Keys)m.WParam.ToInt32() | ModifierKeys);
-            if (a.KeyCode == Keys.Escape)
+            if (a.KeyCode == Keys.Escape && m.Msg == WM_KEYDOWN)
             {
                 if (this.ActiveControl != null)
                 {

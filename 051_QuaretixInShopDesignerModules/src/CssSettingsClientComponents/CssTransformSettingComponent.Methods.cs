@@ -500,7 +500,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         protected override bool ProcessKeyPreview(ref Message m)
         {
             KeyEventArgs e = new KeyEventArgs((Keys)m.WParam.ToInt32() | ModifierKeys);
-            if (e.KeyCode == Keys.Escape)
+            if (e.KeyCode == Keys.Escape && m.Msg == WM_KEYDOWN)
             {
                 if (this.ActiveControl != null)
                 {

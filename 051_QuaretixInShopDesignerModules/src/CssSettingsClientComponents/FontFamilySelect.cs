@@ -1219,7 +1219,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             // current modifier keys are OR-ed in; KeyCode strips them again.
             KeyEventArgs e = new KeyEventArgs((Keys)(int)(long)m.WParam | ModifierKeys);
             
-            if (e.KeyCode == Keys.Escape)
+            if (e.KeyCode == Keys.Escape && m.Msg == WM_KEYDOWN)
             {
                 if (this.ActiveControl != null)
                 {

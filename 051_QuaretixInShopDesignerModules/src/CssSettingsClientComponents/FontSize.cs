@@ -213,7 +213,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         protected override bool ProcessKeyPreview(ref Message m)
         {
             KeyEventArgs keyEvent = new KeyEventArgs((Keys)m.WParam | ModifierKeys);
-            if ((keyEvent.KeyCode == Keys.Escape) && (ActiveControl != null)) // ESC key
+            if ((m.Msg == WM_KEYDOWN) && (keyEvent.KeyCode == Keys.Escape) && (ActiveControl != null)) // ESC key
             {
                 bool escapableDropdown = true;
                 if (ActiveControl is ComboBox)

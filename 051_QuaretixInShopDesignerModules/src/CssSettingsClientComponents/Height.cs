@@ -240,7 +240,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents {
       // KeyCode drops the modifier bits, so Escape matches even with Shift or Ctrl held.
       KeyEventArgs keys = new KeyEventArgs((Keys)(int)m.WParam | ModifierKeys);
 
-      if(keys.KeyCode == Keys.Escape) { 
+      if(keys.KeyCode == Keys.Escape && m.Msg == WM_KEYDOWN) { 
         if(this.ActiveControl != null) { 
           #region Pokud je rozbalen combobox, tak ESC ignorujeme, jinak to bude kolidovat se zavrenim dialogu
 
