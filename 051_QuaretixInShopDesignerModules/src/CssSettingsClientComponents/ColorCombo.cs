@@ -503,7 +503,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 {
                     // Inserted at index 1 and not 0, so it does not displace an unknown color
                     // entry at index 0.
-                    Items.Insert(1, Color.Transparent);
+                    Items.Insert(Math.Min(1, Items.Count), Color.Transparent);
                     isTransparentInList = true;
                     Invalidate();
                 }
@@ -1056,11 +1056,12 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 int index = CustomColors.IndexOf(color);
                 if (index != -1)
                 {
+                    Color backup = getSelectedColor(false);
                     CustomColors.RemoveAt(index);
                     fillColors();
                     // fillColors drops the selection, so the current, now possibly unknown, color
                     // is selected again.
-                    SetColor(getSelectedColor(false), true);
+                    SetColor(backup, true);
                     RaiseCustomColorsChanged();
                 }
 
