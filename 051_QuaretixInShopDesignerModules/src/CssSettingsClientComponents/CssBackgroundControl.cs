@@ -985,7 +985,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 else
                     pictureBox1.Image = null;
 
-                if (!this.DesignMode)
+                if (!this.DesignMode && image != null)
                 {
                     if (File.Exists(fullImageFileName))
                         File.Delete(fullImageFileName);
@@ -1249,7 +1249,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                             {
                                 value = otherDefaultValues[elementName];
                             }
-                            SetElementDefaultValue(elementName, value);
+                            if (!string.IsNullOrEmpty(value)) setElementValue(elementName, value);
 
                         }
                     }
@@ -1363,7 +1363,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                         return imageId;
 
                     case "filter":
-                        return chkGradientEnabled.Enabled && !String.IsNullOrEmpty(backgroundGradientControl1.Value) ? backgroundGradientControl1.GetElementValue("filter") : string.Empty;
+                        return chkGradientEnabled.Checked && !String.IsNullOrEmpty(backgroundGradientControl1.Value) ? backgroundGradientControl1.GetElementValue("filter") : string.Empty;
 
                     default:
                         return string.Empty;
