@@ -28,7 +28,8 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Tests
 			+ "<element name=\"Background\" description=\"Header background\" stylename=\".header\" elementname=\"background-color\" defaultvalue=\"#ffffff\" mode=\"1\" />"
 			+ "<element name=\"Font\" description=\"Header font\" stylename=\".header\" elementname=\"font-family\" defaultvalue=\"Arial\" mode=\"1\" />"
 			+ "<element name=\"Border\" description=\"Header border\" stylename=\".header\" elementname=\"border\" defaultvalue=\"1px solid #000000\" mode=\"1\" />"
-			+ "</elements></level></levels></css>*/\nbody { color: #000000; }\n.header { background-color: #ffffff; font-family: Arial; border: 1.5px solid #000000; }\n";
+			+ "<element name=\"Shift\" description=\"Header shift\" stylename=\".header\" elementname=\"transform\" mode=\"1\" />"
+			+ "</elements></level></levels></css>*/\nbody { color: #000000; }\n.header { background-color: #ffffff; font-family: Arial; border: 1.5px solid #000000; transform: translate(10px,10px); }\n";
 
 		private readonly DesignerFixture designer;
 		private static bool shopPrepared;
@@ -311,6 +312,31 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Tests
 			finally
 			{
 				System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+				closeModule();
+			}
+		}
+
+		[Fact]
+		public void AShiftByTheSameOffsetAcrossAndDownKeepsTheOffsetDown()
+		{
+			ModuleControl module = openModule();
+			try
+			{
+				answerInputQuery("Posun");
+				field<Button>(module, "tsCloneSchema").PerformClick();
+				pump();
+				Assert.True(module.CanEditActualSchema());
+
+				TreeView levels = field<TreeView>(module, "tvLevels");
+				levels.SelectedNode = levels.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Shift");
+				pump();
+				CssTransformSettingComponent editor = field<Panel>(module, "pnlElementSettingsClientArea").Controls.OfType<CssTransformSettingComponent>().Single(c => c.Visible);
+				editor.SaveData();
+				// translate(10px) alone would move it across only
+				Assert.Equal("translate(10px,10px)", module.Parser.GetElementData(".header", "transform"));
+			}
+			finally
+			{
 				closeModule();
 			}
 		}

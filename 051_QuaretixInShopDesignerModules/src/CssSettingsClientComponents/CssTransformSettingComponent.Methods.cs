@@ -138,6 +138,8 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         private string acceptScaleValue(CurrencyEdit ce)
         {
             double d = ce.Value;
+            if (ce.IsNull)
+                return string.Empty;
             // The field holds a percentage and CSS expects a factor, so 150 gives "1.50" and 5
             // gives "0.05". Values are rounded to two decimals.
             double sv = ce.Value / 100.0;
@@ -163,8 +165,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
                 return String.Empty;
             string v1 = acceptValue(ceTranslateX, cbTranslateXUnits);
             string v2 = acceptValue(ceTranslateY, cbTranslateYUnits);
-            if (v1 == v2 ||
-                (String.IsNullOrEmpty(v2)) )
+            if (String.IsNullOrEmpty(v2))
                 return "translate(" + v1 + ")";
             else
                 return "translate(" + v1 + "," + v2 + ")";
@@ -691,6 +692,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             this.ceTranslateY.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             this.ceTranslateY.TruncateNumberFormat = "#,##0.";
             this.ceTranslateY.Value = 0D;
+            this.ceTranslateY.OnValueChanged += new System.EventHandler(this.ceTranslateX_OnValueChanged);
             this.ceTranslateY.TextChanged += new System.EventHandler(this.ceValue_OnValueChanged);
             // 
             // cbTranslateYUnits
