@@ -42,11 +42,11 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents {
         disableEvents = true;
         // Quotes are stripped and empty entries dropped, so 'Times New Roman', serif selects Times
         // New Roman and serif. Only the first three names are used. With fewer names, the
-        // remaining combos keep their current selection.
+        // remaining combos are set back to no font.
         string[] fonts = value.Replace("\"", "").Replace("'", "").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-        if(fonts.Length >= 1) cbPrimaryFont.SelectedItem = fonts[0].Trim();
-        if(fonts.Length >= 2) cbSecondaryFont.SelectedItem = fonts[1].Trim();
-        if(fonts.Length >= 3) cbThirdFont.SelectedItem = fonts[2].Trim();
+        if(fonts.Length >= 1) cbPrimaryFont.SelectedItem = fonts[0].Trim(); else cbPrimaryFont.SelectedIndex = Math.Min(0, cbPrimaryFont.Items.Count - 1);
+        if(fonts.Length >= 2) cbSecondaryFont.SelectedItem = fonts[1].Trim(); else cbSecondaryFont.SelectedIndex = Math.Min(0, cbSecondaryFont.Items.Count - 1);
+        if(fonts.Length >= 3) cbThirdFont.SelectedItem = fonts[2].Trim(); else cbThirdFont.SelectedIndex = Math.Min(0, cbThirdFont.Items.Count - 1);
         disableEvents = false;
         ShowPreview();
       }
