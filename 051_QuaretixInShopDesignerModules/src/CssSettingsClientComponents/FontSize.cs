@@ -170,6 +170,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
         private void ShowPreview()
         {
             if (eventsLocked()) return;
+            if (parentWindow == null) return;
 
             // The parent gets the first chance to preview the element; the generated HTML is used
             // only when it returns false.
