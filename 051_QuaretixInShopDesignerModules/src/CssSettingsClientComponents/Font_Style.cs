@@ -193,7 +193,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
     {
       // abych zachytil esc na cele zalozce
       KeyEventArgs e = new KeyEventArgs((Keys)m.WParam.ToInt32() | System.Windows.Forms.Control.ModifierKeys);
-      if (e.KeyCode == Keys.Escape)
+      if ((m.Msg == WM_KEYDOWN || m.Msg == WM_SYSKEYDOWN) && e.KeyCode == Keys.Escape)
       {
         if (ActiveControl != null)
         {
