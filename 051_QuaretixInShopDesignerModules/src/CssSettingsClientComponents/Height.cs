@@ -139,7 +139,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents {
             if (invertValue) temp = -temp;
             ceValue.Value = temp;
           }
-          this.cbUnits.SelectedItem = measure;
+          this.cbUnits.SelectedIndex = this.cbUnits.Items.IndexOf(measure);
         }
         finally {
           unlockEvents();
