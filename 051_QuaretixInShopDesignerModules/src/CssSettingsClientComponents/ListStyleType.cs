@@ -132,6 +132,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
     void ICssSettingsClientComponent.UpdateGUI()
     {
       // Labels are added in listStyleType order, so each item index equals its keyword index.
+      if (cbListStyle.Items.Count > 0) return;
       for (int i = 0; i < listStyleType.Length; i++)
       {
         cbListStyle.Items.Add(listStyleTypeLabel[i]);
