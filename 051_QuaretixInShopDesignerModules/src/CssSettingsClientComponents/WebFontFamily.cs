@@ -227,6 +227,8 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents
             // Quotes written by AlternativeNames are removed here, so saving and loading keep the
             // same names.
             string s = WebFontFamily.removeQuotes(alternativeFont.Trim());
+            if (string.IsNullOrEmpty(s))
+              continue;
             WebFontFamily font = getFont(s, predefinedFonts);
 
             familyList.Families.Add(font);
