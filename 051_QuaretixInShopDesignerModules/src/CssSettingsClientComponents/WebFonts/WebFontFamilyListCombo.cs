@@ -120,7 +120,7 @@ namespace Quaretix.InShop.Designer.Modules.CssSettingsClientComponents.WebFonts
                         }
                     }
                     //add this new one
-                    if (_items == null) _items = new List<WebFontFamilyList>();
+                    if (_items == null) { _items = new List<WebFontFamilyList>(); fillCombo(); }
                     _items.Add(value);
                     base.Items.Add(value);
                     base.SelectedIndex = base.Items.Count - 1;
