@@ -38,7 +38,7 @@ namespace Quaretix.InShop.Designer.Modules
 			UpdateGui(); 			
 			
 			this.images = images;
-			Layout selectedId = selectedSchema.SelectedLayout;
+			Layout selectedId = selectedSchema != null ? selectedSchema.SelectedLayout : default(Layout);
 			if(selectedLayout != null)
 				selectedId = (Layout)selectedLayout;
 
