@@ -442,7 +442,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
         private void cbTemplateSets_NeedBitmap(object sender, int index, object listItem, ref Image image)
         {
-            if (((Quaretix.InShop.LayoutModule.TemplateSet)listItem).PrimaryKey == ((Quaretix.InShop.LayoutModule.Skin)lbSkins.SelectedItem).DefaultTemplateSet.PrimaryKey)
+            if (lbSkins.SelectedItem != null && ((Quaretix.InShop.LayoutModule.TemplateSet)listItem).PrimaryKey == ((Quaretix.InShop.LayoutModule.Skin)lbSkins.SelectedItem).DefaultTemplateSet.PrimaryKey)
                 image = ilImages.Images[5];
             else
                 image = ilImages.Images[1];
@@ -528,7 +528,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                 {
                     if (button.Visible)
                     {
-                        btnMerchantImgs_Click(selectedButton, EventArgs.Empty);
+                        btnMerchantImgs_Click(button, EventArgs.Empty);
                         break;
                     }
                 }
