@@ -209,15 +209,17 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule {
 					if (!layoutModule.IsImageUsedByOtherIdentifier(img, imageHolder.ImageIdentifier, cbSchemata.SelectedItem as Schema, InstanceInfo.Infrastructure.BusinessCore.ActiveLanguage)) {
 						img.PrepareForUpdate();
 						// The file deletion and the deleted flag on the image record are grouped
-						// in one transaction; the finally block commits even when a step throws.
+						// in one transaction; it is committed only when every step succeeds.
 						InstanceInfo.Infrastructure.DbEngine.BeginTransaction();
 						try {
 							sqlFileSystem.DeleteFile(img.Guid);
 							img.SignedAsDeleted(false);
 							img.Save();
 							sqlFileSystem.ApplyChanges();
-						} finally {
 							InstanceInfo.Infrastructure.DbEngine.CommitTransaction();
+						} catch {
+							InstanceInfo.Infrastructure.DbEngine.RollbackTransaction();
+							throw;
 						}
 					}
 				}
