@@ -139,7 +139,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                             if (!allowed)
                                 cssXmlElement.GroupedElements.RemoveAt(i);
                             else if (list != null)
-                                list.Add(cssXmlElement);
+                                list.Add(element);
                         }
                     }
                 }
