@@ -877,6 +877,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             {
                 if (onlyCreated) return parser;
                 LoadLayoutCssFromDatabase(forLayout);
+                parser = getCssParser(forLayout);
             }
             return parser;
         }
@@ -890,6 +891,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
             {
                 if (onlyCreated) return;
                 LoadLayoutCssFromDatabase(forLayout);
+                parser = getCssParser(forLayout);
             }
             cssSQLFileSystem.Files.Clear();
             cssSQLFileSystem.LoadFilesFromLevel(SQLLevels.LevelDirectory, cssFileName.GetHashCodeInvariant());
