@@ -221,9 +221,10 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                 sk.Name = newName;
                 sk.DefaultTemplateSet = cbTemplateSets.SelectedItem as TemplateSet;
                 sk.Save();
+                sk.Tag = 0;
+                lbSkins.Items.Add(sk);
 
-                // The new skin is reselected by primary key. If the list does not contain it yet,
-                // the selection stays as it was.
+                // The new skin is added to the list and then reselected by primary key.
                 for (int i = 0; i <= this.lbSkins.Items.Count - 1; i++) if (((Skin)lbSkins.Items[i]).PrimaryKey == sk.PrimaryKey)
                     {
                         this.lbSkins.SelectedIndex = i;
