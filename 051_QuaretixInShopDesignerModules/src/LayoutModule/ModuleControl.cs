@@ -470,7 +470,8 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
         /// </summary>
         private void SetFirstSkinAsDefault()
         {
-            // Reads lbSkins.Items[0], so the list must hold at least one skin when this runs.
+            // Reads lbSkins.Items[0], so nothing is done when the list holds no skin.
+            if (lbSkins.Items.Count == 0) return;
             SkinUsageCondition sucNew = new SkinUsageCondition(InstanceInfo.Infrastructure.BusinessCore);
             sucNew.Profile = InstanceInfo.Infrastructure.BusinessCore.ActiveProfile as Profile;
             sucNew.Skin = lbSkins.Items[0] as Skin;
