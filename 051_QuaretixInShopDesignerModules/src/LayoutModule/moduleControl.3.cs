@@ -319,7 +319,10 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 						{
 							using (MemoryStream str = new MemoryStream(item.SqlFile.Data))
 							{
-								pbImage.Image = GetImage(str);
+								using (Image decoded = GetImage(str))
+								{
+									pbImage.Image = new Bitmap(decoded);
+								}
 							}
 						}
 						btnRemoveImage.Enabled = lblImageWidth.Enabled = lblImageHeight.Enabled = tbImageWidth.Enabled = tbImageHeight.Enabled = btnSetDefaultSize.Enabled = true;
