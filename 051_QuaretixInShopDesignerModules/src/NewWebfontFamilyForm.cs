@@ -130,6 +130,7 @@ namespace Quaretix.InShop.Designer.Modules
                     ft.FontType = FontSelectionTypeData.FontTypeEnum.system;
 
                 ft.FamilyName = family.Families[0].Name;
+                ft.Url = family.Families[0].Url;
 
                 this._Data.Add("SelectFontType", ft);                
                 // The getter reads this value back as a comma-separated string. Any other type
