@@ -49,6 +49,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 			try
 			{
 				tvLevels.Nodes.Clear();
+				elements.Clear();
 				// The order matters: the parent pass builds the root nodes and registers element
 				// keys that the child pass then skips.
 				ProcessParentLevel(parentdefinition.SelectNodes("css/levels/level"), null, tvLevels, selIndexVis);
@@ -138,10 +139,12 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 				node = FindNode(parents[i].Text, nodes);
 				if (node == null)
 				{
+					parents[i].Remove();
 					parentNodes.Add(parents[i]);
 					return parents[0];	//koncovy uzol so vsetkymi svojimi nodes					
 				}
 				
+				nodes = node.Nodes;
 				parentNodes = node.Nodes;
 			}
 			return node;
@@ -167,11 +170,10 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 		/// </summary>
 		private void FillParentTreeList(List<System.Windows.Forms.TreeNode> parents, System.Windows.Forms.TreeNode node)
 		{
-			// Stops below the root: the root is added by the step above it, and a null node adds
-			// nothing.
-			if (node != null && node.Parent != null)
+			// Adds the node and each of its ancestors up to the root; a null node adds nothing.
+			if (node != null)
 			{
-				parents.Add(node.Parent);
+				parents.Add(node);
 				FillParentTreeList(parents, node.Parent);
 			}
 		}
@@ -193,6 +195,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 				System.Windows.Forms.TreeNode levelNode = new System.Windows.Forms.TreeNode(levelinfo.Name);
 				levelNode.Tag = levelinfo;
 				levelNode.SelectedImageIndex = levelNode.ImageIndex = 3;
+				if (parentNode != null) parentNode.Nodes.Add(levelNode);
 
 				System.Xml.XmlNodeList xmlelements = level.SelectNodes("elements/element");
 
@@ -281,12 +284,13 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
 				ProcessChildLevel(chillvllst, levelNode, view, selIndexVis);
 
-				// In the child pass a level is attached only below its parent level node.
+				// In the child pass a level is attached below its parent level node when it is
+				// created and detached again here if it stays empty.
 				// Top-level skin levels reach the view only through AppendPath, and only when they
 				// have shown elements.
-				if (levelNode.Nodes.Count > 0) //toto chceme iba pre zavislost
+				if (levelNode.Nodes.Count == 0) //toto chceme iba pre zavislost
 				{
-					if (parentNode != null) parentNode.Nodes.Add(levelNode);
+					if (parentNode != null) levelNode.Remove();
 				}
 			}
 		}
