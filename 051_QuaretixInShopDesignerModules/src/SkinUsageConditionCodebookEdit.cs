@@ -244,7 +244,7 @@ namespace Quaretix.InShop.Designer.Modules
                 else
                     (this.infrastructure.BusinessCore.ActiveProfile as Profile).EditSkinUsageCondition(actualItem as SkinUsageCondition);
 
-                (this.infrastructure.BusinessCore.ActiveProfile as Profile).Save(true);
+                (this.infrastructure.BusinessCore.ActiveProfile as Profile).Save(checkVersion);
                 // This is cleared only after Save succeeds, so a failed save keeps the item marked
                 // as changed.
                 this.dataChanged = false;
@@ -256,8 +256,8 @@ namespace Quaretix.InShop.Designer.Modules
                     this.infrastructure.LanguageManager.GetString(205),
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    // Yes repeats the whole save. Because dataChanged is still set, the
-                    // confirmation prompt can show again, and the same exception leads back here.
+                    // Yes repeats the whole save without the version check. Because dataChanged
+                    // is still set, the confirmation prompt can show again.
                     return this.UpdateObject(showMessage, false);
                 }
                 else
