@@ -227,6 +227,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
       _CurrentUserID = CurrentUserID;
       _IDOwner = IDOwner;
       FilterRoot.OnChangedAttrs += new FilterBindOperator.ChangeAttrs(ServeChangedAttrs);
+      ParamsFilterRoot.OnChangedAttrs += new FilterBindOperator.ChangeAttrs(ServeChangedAttrs);
       Ordering.OnChangedAttrs += new OrderingSet.ChangeAttrs(ServeChangedAttrs);
       SelectedFields.OnChangedAttrs += new SelectedFields.ChangeAttrs(ServeChangedAttrs);
       _CurrentLangID = CurrentLangID;
@@ -241,6 +242,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
       _SelectedFields = selFields;
       _SelectedFields.OnChangedAttrs += new SelectedFields.ChangeAttrs(ServeChangedAttrs);
       _FilterRoot.OnChangedAttrs += new FilterBindOperator.ChangeAttrs(ServeChangedAttrs);
+      _ParamsFilterRoot.OnChangedAttrs += new FilterBindOperator.ChangeAttrs(ServeChangedAttrs);
       _OrderingSet.OnChangedAttrs += new OrderingSet.ChangeAttrs(ServeChangedAttrs);
       _CurrentLangID = CurrentLangID;
     }

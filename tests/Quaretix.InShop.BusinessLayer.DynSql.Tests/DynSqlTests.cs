@@ -16,10 +16,11 @@ namespace Quaretix.InShop.BusinessLayer.DynSql.Tests
 			string dir = Path.Combine(Path.GetTempPath(), "dynsql-" + Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(dir);
 			File.WriteAllText(Path.Combine(dir, "constraint_cfg.xml"), "<CONSTRAINTS Version=\"1.0.0\">"
-				+ "<CONSTRAINT name=\"Price\" constrainttype=\"float\" /><CONSTRAINT name=\"ProductName\" constrainttype=\"nvarchar(200)\" /></CONSTRAINTS>");
+				+ "<CONSTRAINT name=\"Price\" constrainttype=\"float\" /><CONSTRAINT name=\"ProductName\" constrainttype=\"nvarchar(200)\" />"
+				+ "<CONSTRAINT name=\"PropertyID\" constrainttype=\"int\" /><CONSTRAINT name=\"PropertyValue\" constrainttype=\"nvarchar(200)\" /></CONSTRAINTS>");
 			File.WriteAllText(Path.Combine(dir, "businesscollections_cfg.xml"), "<COLLECTIONS Version=\"1.0.0\">"
 				+ "<COLLECTION name=\"Products\"><SQLQUERIES SubType=\"" + NS + "CollectionSqlQuery\">"
-				+ "<collectionsqlquery identity=\"ProductsByName\" /><collectionsqlquery identity=\"ProductsByPrice\" /><collectionsqlquery identity=\"ProductsProc\" />"
+				+ "<collectionsqlquery identity=\"ProductsByName\" /><collectionsqlquery identity=\"ProductsByPrice\" /><collectionsqlquery identity=\"ProductsProc\" /><collectionsqlquery identity=\"ProductsByParam\" />"
 				+ "</SQLQUERIES></COLLECTION></COLLECTIONS>");
 			File.WriteAllText(Path.Combine(dir, "sqlquery_cfg.xml"), "<SQLQUERIES Version=\"1.0.0\">"
 				+ "<SQLQUERY name=\"ProductsByName\" querybody=\"SELECT{FIELDS} p.* FROM Product p{WHERE}\" isrightsupported=\"false\">"
@@ -28,7 +29,11 @@ namespace Quaretix.InShop.BusinessLayer.DynSql.Tests
 				+ "<AVALAIBLEWHERECONSTRAINTS SubType=\"" + NS + "AvailableWhereConstraint\"><availablewhereconstraint constraint=\"Price\" sqlexpression=\"p.decPrice\" /></AVALAIBLEWHERECONSTRAINTS>"
 				+ "<AVALAIBLEORDERBYCONSTRAINTS SubType=\"" + NS + "AvalaibleOrderByConstraint\"><avalaibleorderbyconstraint constraint=\"Price\" sqlexpression=\"p.decPrice\" /></AVALAIBLEORDERBYCONSTRAINTS>"
 				+ "</SQLQUERY><SQLPROCEDURE name=\"ProductsProc\" sqlname=\"PRD_GetByPrice\"><BINDOPERATOR operator=\"AND\"><CHILDITEMS>"
-				+ "<whereconstraint constraint=\"Price\" operator=\"=\" sqlexpression=\"@decPrice\" /></CHILDITEMS></BINDOPERATOR></SQLPROCEDURE></SQLQUERIES>");
+				+ "<whereconstraint constraint=\"Price\" operator=\"=\" sqlexpression=\"@decPrice\" /></CHILDITEMS></BINDOPERATOR></SQLPROCEDURE>"
+				+ "<SQLQUERY name=\"ProductsByParam\" querybody=\"SELECT{FIELDS} p.* FROM Product p{WHERE} {ANDPARAMSEARCH}\" isrightsupported=\"false\" paramsearchsupported=\"true\">"
+				+ "<AVALAIBLEWHERECONSTRAINTS SubType=\"" + NS + "AvailableWhereConstraint\"><availablewhereconstraint constraint=\"Price\" sqlexpression=\"p.decPrice\" />"
+				+ "<availablewhereconstraint constraint=\"PropertyID\" sqlexpression=\"v.intIDProperty\" /><availablewhereconstraint constraint=\"PropertyValue\" sqlexpression=\"v.strValue\" />"
+				+ "<availablewhereconstraint constraint=\"ParamSearchExists\" sqlexpression=\"EXISTS (SELECT * FROM ProductPropertyValue v WHERE v.intIDProduct = p.intIDProduct AND {PARAMCOND})\" /></AVALAIBLEWHERECONSTRAINTS></SQLQUERY></SQLQUERIES>");
 			return new BusinessLayerConfig(dir);
 		}
 
@@ -94,6 +99,20 @@ namespace Quaretix.InShop.BusinessLayer.DynSql.Tests
 			value.CompareOperator = EnumCompareOperator.CONTAINS;
 			value.Value = "televize";
 			Assert.Equal("SELECT   p.* FROM Product p  WHERE ((CONTAINS ((p.strName),'televize', LANGUAGE 'Czech') OR CONTAINS ((p.strName),'televize', LANGUAGE 'English')))", Sql(dynSql, 0));
+		}
+
+		[Fact]
+		public void ParameterFiltersAddedAfterTheQueryWasChosenChooseAQueryWithParameterSearch()
+		{
+			BusinessLayerConfig config = Config();
+			DynSql dynSql = PriceHigherThan(config, 10);
+			Assert.Equal("ProductsByPrice", dynSql.SqlProcedure.QueryConfig.Name);
+
+			// the colour red: the property and its value, a pair of operators
+			dynSql.ParamsFilterRoot.AddFilterOperator(EnumBindOperator.AND).AddFilterValue(config.GetConstraint("PropertyID")).Value = 3;
+			dynSql.ParamsFilterRoot.AddFilterOperator(EnumBindOperator.OR).AddFilterValue(config.GetConstraint("PropertyValue")).Value = "red";
+			Assert.Equal("ProductsByParam", dynSql.SqlProcedure.QueryConfig.Name);
+			Assert.Equal("SELECT   p.* FROM Product p  WHERE ((p.decPrice > 10)) AND (EXISTS (SELECT * FROM ProductPropertyValue v WHERE v.intIDProduct = p.intIDProduct AND (v.intIDProperty = 3) AND ((v.strValue = 'red'))))", Sql(dynSql, 0));
 		}
 
 		[Fact]
