@@ -815,7 +815,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql {
                             // the full-text key is the row id, not the product id.
                             sResult.Append("    INNER JOIN ProductBaseLangAttrs ON ProductBaseLangAttrs.intIDRow = KeyTable.[Key] and ProductBaseLangAttrs.intIDLanguage={CURRENTLANGUAGEID} \n");
                             if (addProductJoin) {
-                                sResult.Append("   INNER JOIN Product ON Product.intIDProductBase=KeyTable.[Key] \n");
+                                sResult.Append("   INNER JOIN Product ON Product.intIDProductBase=ProductBaseLangAttrs.intIDProductBase \n");
                                 sResult.Append("   INNER JOIN ProductBase ON Product.intIDProductBase=ProductBase.intIDProductBase \n");
                             }
                             // The default-language branch adds products found in the default
@@ -832,7 +832,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql {
                                 sResult.Append("    INNER JOIN ProductBaseLangAttrs as DefLA ON DefLA.intIDRow = DefKeyTable.[Key] and DefLA.intIDLanguage={DEFAULTLANGUAGEID} \n");
                                 sResult.Append("    LEFT JOIN ProductBaseLangAttrs as LA ON LA.intIDProductBase = DefLA.intIDProductBase and LA.intIDLanguage={CURRENTLANGUAGEID} \n");
                                 if (addProductJoin) {
-                                    sResult.Append("   INNER JOIN Product ON Product.intIDProductBase=DefKeyTable.[Key] \n");
+                                    sResult.Append("   INNER JOIN Product ON Product.intIDProductBase=DefLA.intIDProductBase \n");
                                     sResult.Append("   INNER JOIN ProductBase ON Product.intIDProductBase=ProductBase.intIDProductBase \n");
                                 }
                                 sResult.Append("  WHERE LA.intIDRow IS NUll -- nalezene vyrobky ve vychozim jazyce ktere nemaji zaznam v aktualnim jazyce \n");
@@ -884,7 +884,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql {
                                     sResult.Append("    INNER JOIN ProductBaseLangAttrs as DefLA ON DefLA.intIDRow = DefKeyTable.[Key] and DefLA.intIDLanguage={DEFAULTLANGUAGEID} \n");
                                     sResult.Append("    LEFT JOIN ProductBaseLangAttrs as LA ON LA.intIDProductBase = DefLA.intIDProductBase and LA.intIDLanguage={CURRENTLANGUAGEID} \n");
                                     if (addProductJoin) {
-                                        sResult.Append("   INNER JOIN Product ON Product.intIDProductBase=DefKeyTable.[Key] \n");
+                                        sResult.Append("   INNER JOIN Product ON Product.intIDProductBase=DefLA.intIDProductBase \n");
                                         sResult.Append("   INNER JOIN ProductBase ON Product.intIDProductBase=ProductBase.intIDProductBase \n");
                                     }
                                     sResult.Append("  WHERE LA.intIDRow IS NUll -- nalezene vyrobky ve vychozim jazyce ktere nemaji zaznam v aktualnim jazyce \n");
@@ -1097,7 +1097,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql {
 
                                     if (rankNeeded) {
                                         rankField = getProductNoRankField(sfMatch, true, "BandedProduct") ?? "";
-                                        groupFields = ", strProductNo";
+                                        groupFields = ", BandedProduct.strProductNo";
                                     }
                                     else
                                         rankField = "0";
