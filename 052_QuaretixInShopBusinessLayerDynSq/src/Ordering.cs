@@ -70,6 +70,8 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
                 {
                     if (result.Length > 0) result.Append(",");
 
+                    bool descPlaced = false;
+
                     // The encrypted expression places its own direction through a {DESC}
                     // placeholder, for example "x{DESC}" becomes "x DESC".
                     if (useEncryption && !String.IsNullOrEmpty(avalOrdCons.SqlExpressionEncrypted))
@@ -80,6 +82,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
                         if (IsDesc)
                             DESCriptor = " DESC";
 
+                        descPlaced = value.Contains("{DESC}");
                         value = value.Replace("{DESC}", DESCriptor);
 
                         result.Append(value);
@@ -95,9 +98,9 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
                         result.Append(avalOrdCons.SqlExpression);
                     }
 
-                    // This suffix also follows the encrypted branch, which has already replaced
+                    // This suffix is skipped when the encrypted branch has already replaced
                     // {DESC}.
-                    if (IsDesc) 
+                    if (IsDesc && !descPlaced) 
                         result.Append(" DESC");
                 }
             }
