@@ -226,10 +226,16 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         { 
             SelectedFields result = new SelectedFields();
 
-            // Every copy is a plain SelectedField, so extra conditions and event handlers are not
-            // carried over.
+            // Each copy keeps its field's kind and extra conditions and reports changes to the new
+            // collection.
             foreach (SelectedField field in this._SelectedFields)
-                result._SelectedFields.Add(new SelectedField(field.ConstraintDef));
+            {
+                SelectedField copy = field is AdvancedSelectedField
+                    ? new AdvancedSelectedField(field.ConstraintDef, ((AdvancedSelectedField)field).AdditionalConditions)
+                    : new SelectedField(field.ConstraintDef);
+                copy.OnChangedAttrs += new SelectedField.ChangeAttrs(result.ServeChanges);
+                result._SelectedFields.Add(copy);
+            }
 
             result.UseInCountQuery = this.UseInCountQuery;
 
