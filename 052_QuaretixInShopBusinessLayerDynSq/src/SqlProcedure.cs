@@ -259,7 +259,8 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
 			sb.Append(";");
 			sb.Append(this.FilterRoot.ToText());
 			sb.Append(";");
-			sb.Append(this.ParamsFilterRoot.ToText());
+			if (this.ParamsFilterRoot != null)
+				sb.Append(this.ParamsFilterRoot.ToText());
 			sb.Append(";");
 			if (this.Ordering != null)
 				sb.Append(this.Ordering.ToText());
@@ -337,7 +338,8 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
 				sb.Append(InnerFilterRoot.ToText());
 				sb.Append(";");
 			}
-			sb.Append(this.ParamsFilterRoot.ToText());
+			if (this.ParamsFilterRoot != null)
+				sb.Append(this.ParamsFilterRoot.ToText());
 			sb.Append(";");
 			if ( (withOrdering) && (this.Ordering != null))
 			{ 
