@@ -67,7 +67,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
 					break;
 				case "!LIKE" :
 					_CompareOperator = EnumCompareOperator.NOTLIKE;
-					_Operator = op.ToUpper();
+					_Operator = "NOT LIKE";
 					break;
 				case "<>" :
 					_CompareOperator = EnumCompareOperator.NONEQUAL;
@@ -534,7 +534,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
 			string resSqlExpression;
 			bool decrypting = false;
             
-			if (this.Operator.ToLower() == "contains")
+			if (this.Operator != null && this.Operator.ToLower() == "contains")
 				resSqlExpression = availConstr.GetFullTextExpression();
 			else
 				resSqlExpression = this.getSqlExpression(availConstr, useEncryption, out decrypting);
@@ -720,13 +720,13 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
 						//Конец - Запрос на NTEXT
 
 						//Поиск по шифрованному ntext - в этом случае обязательно преведение к нужному типу				
-						if ((this.Operator == "=" || this.Operator == "!=") && constraintType.ToLower() == "ntext")
+						if ((this.Operator == "=" || this.Operator == "<>") && constraintType.ToLower() == "ntext")
 						{
 							sqlExpression = "cast(" + sqlExpression + " as nvarchar(max))";
 						}
 
 						//Поиск по null
-						if ((this.Operator == "=" || this.Operator == "!=") && isTextConstraint)
+						if ((this.Operator == "=" || this.Operator == "<>") && isTextConstraint)
 							if (this.Value == null || this.Value.ToString() == "")
 								sqlExpression = "IsNull(" + sqlExpression + ", '')";
 
@@ -749,7 +749,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
 
 						if (stringValueSql == "NULL" && this.Operator == "=")
 							strBuilder.Append(" IS NULL ");
-						else if (stringValueSql == "NULL" && this.Operator == "!=")
+						else if (stringValueSql == "NULL" && this.Operator == "<>")
 							strBuilder.Append(" IS NOT NULL ");
 						else
 						{
@@ -986,7 +986,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
 		/// <param name="strBuilder">фильтр в который добавляем</param>
 		private void appendFirstCharsConditionForEncrypted(AvailableWhereConstraint availConstr, StringBuilder strBuilder)
 		{
-			WhereFilterValue tempItem = new WhereFilterValue(this.ConstraintConfig, null);
+			WhereFilterValue tempItem = new WhereFilterValue(this.ConstraintConfig, this._Parent);
 			tempItem.CompareOperator = this.CompareOperator;
 
 			string firstChars = this.Value.ToString();
@@ -1081,7 +1081,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
 
 			string res = value.ToString();
 			if (res.Contains(";")) return res.Split(';');
-			int minusPos = res.IndexOf('-',1);//первый элемент может быть отрицательным - для временного диапазона 
+			int minusPos = res.Length > 0 ? res.IndexOf('-',1) : -1;//первый элемент может быть отрицательным - для временного диапазона 
 			if (minusPos > 0) return new string[] { res.Substring(0, minusPos), res.Substring(minusPos + 1) };
 
 			return new string[] { res };
@@ -1199,13 +1199,13 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
 						//Конец - Запрос на NTEXT
 
 						//Поиск по шифрованному ntext - в этом случае обязательно преведение к нужному типу				
-						if ((this.Operator == "=" || this.Operator == "!=") && this.ConstraintConfig.ConstraintType.ToLower() == "ntext")
+						if ((this.Operator == "=" || this.Operator == "<>") && this.ConstraintConfig.ConstraintType.ToLower() == "ntext")
 						{
 							sqlExpression = "cast(" + sqlExpression + " as nvarchar(max))";
 						}
 
 						//Поиск по null
-						if ((this.Operator == "=" || this.Operator == "!=") && this.ConstraintConfig.IsTextConstraint())
+						if ((this.Operator == "=" || this.Operator == "<>") && this.ConstraintConfig.IsTextConstraint())
 							if (this.Value == null || this.Value.ToString() == "")
 								sqlExpression = "IsNull(" + sqlExpression + ", '')";
 
@@ -1213,7 +1213,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
 						string stringValueSql = ToSqlValue(this.Value, this.ConstraintConfig.ConstraintType, this.ValueAsParameter);
 						if (stringValueSql == "NULL" && this.Operator == "=")
 							strBuilder.Append(" IS NULL ");
-						else if (stringValueSql == "NULL" && this.Operator == "!=")
+						else if (stringValueSql == "NULL" && this.Operator == "<>")
 							strBuilder.Append(" IS NOT NULL ");
 						else if (this.Operator.ToUpper() == "BETWEEN")
 						{

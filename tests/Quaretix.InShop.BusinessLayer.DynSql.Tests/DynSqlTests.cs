@@ -76,6 +76,17 @@ namespace Quaretix.InShop.BusinessLayer.DynSql.Tests
 		}
 
 		[Fact]
+		public void NotEqualToNoValueAsksForAnyValue()
+		{
+			BusinessLayerConfig config = Config();
+			DynSql dynSql = new DynSql(config, "products", 1, 0, 1);
+			WhereFilterValue value = dynSql.FilterRoot.AddFilterValue(config.GetConstraint("Price"));
+			value.CompareOperator = EnumCompareOperator.NONEQUAL;
+			value.Value = null;
+			Assert.Equal("SELECT   p.* FROM Product p  WHERE ((p.decPrice IS NOT NULL ))", Sql(dynSql, 0));
+		}
+
+		[Fact]
 		public void MatchingStoredProcedureIsCalledWithParameters()
 		{
 			BusinessLayerConfig config = Config();
