@@ -1082,6 +1082,8 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings
 				
 				// A null value with no exception keeps the default "unknown error" text with the
 				// information icon.
+				Invoke(new Action(() =>
+				{
 				if (value != null)
 				{
 					var agResult = value as Exchange.AutoGroupingResult;
@@ -1107,6 +1109,7 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings
 				}
 				
 				StandardHTMLDialog.Show(caption, msg, MessageBoxButtons.OK, dlgType);
+				}));
 			}
 		}
 
@@ -1157,7 +1160,7 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings
 			var toolTip = "—";
 			if (e.Status != null)
 			{
-				showServiceStatus(e.Status);
+				Invoke(new Action<AutoGroupingStatus>(showServiceStatus), e.Status);
 			}
 			else
 			{
