@@ -293,7 +293,7 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings.Wizard
 			for (int i = 0; i < fields.Length; i++)
 			{
 				var fieldName = fields[i];
-				var txt = getText("Field." + fieldName);
+				var txt = getText("Field." + fieldName, fieldName);
 				cbField.Items.Add(txt);
 			}
 			
@@ -918,13 +918,13 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings.Wizard
 			result.TargetIndex = -1;
 			if (targetNode.Tag is GroupingConditionTree)
 			{
-				// Detaches the dragged node before reading Count, so the index below leaves it out
-				// when it came from this same group.
-				sourceNode.Remove();
-				if (targetNode.Nodes[targetNode.Nodes.Count - 1].Tag == null)
+				// Leaves the dragged node out of the index below when it came from this same
+				// group, because DragDrop detaches it before inserting.
+				var ownCount = targetNode.Nodes.Count - (sourceNode.Parent == targetNode ? 1 : 0);
+				if (targetNode.Nodes.Count > 0 && targetNode.Nodes[targetNode.Nodes.Count - 1].Tag == null)
 				{//Je tam ještě Empty Node, takže tam přidáme kondici před něj
 					result.RootNode = targetNode;
-					result.TargetIndex = targetNode.Nodes.Count - 1;
+					result.TargetIndex = ownCount - 1;
 				}
 				else
 				{//Přidáme na konec

@@ -326,8 +326,8 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings.Wizard
 			if ((e.Value != null) && (e.Value is string))
 			{
 				string text = e.Value.ToString();
-				// No default is passed, so a field without a translation shows as blank.
-				string caption = getText("Field." + text);
+				// A field without a translation shows its own name.
+				string caption = getText("Field." + text, text);
 				e.Value = caption;
 			}
 		}
