@@ -111,6 +111,52 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings.Tests
 			Assert.Equal("Sign1", rule.MainSetting.GroupingValueField.ValueField);
 		}
 
+		[Fact]
+		public void EditedRuleOfTheFirstLanguageKeepsItsDefaultLanguageSetting()
+		{
+			BusinessCore core = designer.Infrastructure.BusinessCore;
+			if (core.GetDefaultLanguage() == null)
+				ShopTestDatabase.AddCzechLanguageAndProfile(core.DBEngineMod);
+			// the rule groups by the first language listed (Czech, CS) and takes the default language's missing values
+			Language czech = core.GetDefaultLanguage();
+			if (string.IsNullOrEmpty(czech.Code))
+			{
+				czech.Code = "CS";
+				czech.Save();
+			}
+			string language = czech.Code;
+			AllGroupingOptions options = Stored();
+			GroupingRule velikosti = options.GroupingRules[0];
+			velikosti.GroupingValue.ValueField = "CatalogueNumber";
+			velikosti.MainSetting.GroupingValueField.ValueField = "Sign1";
+			velikosti.LanguageCode = language;
+			velikosti.UseDefLanguage = true;
+			options.Save(core.GetGlobalSettSection("Autogrouping"));
+			ShowSettings("ShowWindow", form =>
+			{
+				if (form.Name == "FormAGSettings")
+					form.BeginInvoke(new Action(() =>
+					{
+						DataGridView rules = Find<DataGridView>(form, "dgRules");
+						rules.CurrentCell = rules.Rows[0].Cells[0];
+						Click(form, "btnEditRule");
+						Click(form, "btnSaveAndClose");
+					}));
+				else if (form.Name == "GroupingRuleWizard")
+				{
+					// every page as it is shown; the last Next finishes
+					for (int page = 0; page < 6; page++)
+						Click(form, "btnNext");
+				}
+				else
+					form.Close();
+			});
+
+			GroupingRule rule = Stored().GroupingRules[0];
+			Assert.Equal(language, rule.LanguageCode);
+			Assert.True(rule.UseDefLanguage);
+		}
+
 		/// <summary>The wizard's page shown now (each page holds its own boxes of the same names).</summary>
 		private static Control CurrentPage(Form wizard)
 		{

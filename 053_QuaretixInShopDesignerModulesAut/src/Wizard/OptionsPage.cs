@@ -168,7 +168,7 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings.Wizard
 
 				// Selecting a language above runs cbLanguageCode_SelectedIndexChanged, which may
 				// tick chkUseDefLanguage. The stored value is applied afterwards so it wins.
-				if (cbLanguageCode.SelectedIndex > 1) chkUseDefLanguage.Checked = Rule.UseDefLanguage;
+				if (cbLanguageCode.SelectedIndex > 0) chkUseDefLanguage.Checked = Rule.UseDefLanguage;
 
 				if (!string.IsNullOrEmpty(Rule.SetFlagToCoupled))
 				{
