@@ -193,7 +193,7 @@ namespace Quaretix.InShop.Modules
             }
             finally
             {
-                SM.SaveDataToPageCache("CallTemplateParameters", _currentParameters);
+                SM.SaveDataToPageCache("CallTemplateParameters", _parentParameters);
 
                 SM.CurrentTemplate = oldCurrentTemplate;
 
@@ -226,7 +226,7 @@ namespace Quaretix.InShop.Modules
             }
             finally
             {
-                SM.SaveDataToPageCache("CallTemplateParameters", _currentParameters);
+                SM.SaveDataToPageCache("CallTemplateParameters", _parentParameters);
 
                 SM.CurrentTemplate = oldCurrentTemplate;
 
