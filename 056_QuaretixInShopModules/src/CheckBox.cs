@@ -84,8 +84,8 @@ namespace Quaretix.InShop.Modules
 				object dataPost;
 				if ((dataPost = SM.LoadParamFromPageCache(ID)) != null)
 				{
-					// Only a non-empty posted value counts as checked, and only that path returns
-					// true and so saves view state.
+					// Only a non-empty posted value counts as checked; that path and a cleared box
+					// return true and so save view state.
 					if (dataPost.ToString() != string.Empty)
 					{
 						Checked = true;
@@ -102,7 +102,10 @@ namespace Quaretix.InShop.Modules
 				// The form was posted without the checkbox value, which means the user cleared it.
 				// Without the hidden field the default is restored instead.
 				if (hf) // No data posted from checked checkbox
+				{
 					Checked = false;
+					return true;
+				}
 				else
 					Checked = (bool)SM.ConvertToSystemType(DefaultChecked, typeof(bool));
 			}
