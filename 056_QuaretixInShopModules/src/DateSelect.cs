@@ -5,6 +5,7 @@ using System.Web.UI.WebControls;
 using System.Text;
 using System.Collections.Specialized;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace Quaretix.InShop.Modules
 {
@@ -48,7 +49,7 @@ namespace Quaretix.InShop.Modules
 		/// <summary>
 		/// The first hidden field carries the DateMode text; the "_string" field always carries
 		/// "dd.MM.yyyy" and is the one parsed. An empty value means no date (DateTime.MinValue).
-		/// DateTime.Parse uses the current culture and throws on text it cannot read.
+		/// It is read as "dd.MM.yyyy" with the invariant culture, which throws on text it cannot read.
 		/// </summary>
 		public bool LoadPostData(string postDataKey, System.Collections.Specialized.NameValueCollection values)
 		{
@@ -57,7 +58,7 @@ namespace Quaretix.InShop.Modules
 			if (string.IsNullOrEmpty(_SelDateConvert))
 				this._DatePicked = DateTime.MinValue;
 			else
-				this._DatePicked = DateTime.Parse(_SelDateConvert).Date;
+				this._DatePicked = DateTime.ParseExact(_SelDateConvert, "dd.MM.yyyy", CultureInfo.InvariantCulture).Date;
 
 			// Returning false means RaisePostDataChangedEvent is never called, so no change event
 			// is raised.
@@ -176,11 +177,11 @@ namespace Quaretix.InShop.Modules
 		}
 		#endregion
 		/// <summary>
-		/// The page render never allows empty and never writes id attributes.
+		/// The page render never allows empty and always writes id attributes.
 		/// </summary>
 		protected override void Render(HtmlTextWriter output)
 		{
-			this.Render(output, false, false);
+			this.Render(output, false, true);
 		}
 		/// <summary>
 		/// allowEmpty adds a "---" option to each select. useIDs writes id attributes, which the
@@ -193,8 +194,8 @@ namespace Quaretix.InShop.Modules
 			string curopt = "";
 			string curid = ControlId;
 
-			// Colons in the ID are swapped for "$" here, and setdays swaps them back before
-			// looking up the elements.
+			// Colons in the ID are swapped for "$" here, and setdays swaps them back when no
+			// element has the ID as given.
 			string changeextras = " onChange=\"setdays(\'" + curid.Replace(":", "$") + "\'," + _DateMode.ToString() + ", this)\"";
 			string eventextras = string.Empty;
 
@@ -488,7 +489,7 @@ namespace Quaretix.InShop.Modules
 			sbScript.Append("\r\n");
 
 			sbScript.Append("function setdays(sobjname, datemode, sender){\r\n");
-			sbScript.Append("  sobjname = sobjname.split(\"$\").join(\":\");\r\n");
+			sbScript.Append("  if (!document.getElementById(sobjname + \"_day\")) {sobjname = sobjname.split(\"$\").join(\":\");}\r\n");
 			sbScript.Append("  var dobj = document.getElementById(sobjname + \"_day\");\r\n");
 			sbScript.Append("  var mobj = document.getElementById(sobjname + \"_month\");\r\n");
 			sbScript.Append("  var yobj = document.getElementById(sobjname + \"_year\");\r\n");
@@ -528,24 +529,25 @@ namespace Quaretix.InShop.Modules
 			sbScript.Append("      return;\r\n");
 			sbScript.Append("    }\r\n");
 			sbScript.Append("  }\r\n");
-			sbScript.Append("  var selectdays = dobj.length;\r\n");
+			sbScript.Append("  var dofs = (dobj.length > 0 && dobj.options[0].value == '') ? 1 : 0;\r\n");
+			sbScript.Append("  var selectdays = dobj.length - dofs;\r\n");
 			sbScript.Append("  var curdy = dobj.options[dobj.selectedIndex].value;\r\n");
 			sbScript.Append("  if (curdy.length==1) {curdy = \"0\"+curdy};\r\n");
 			sbScript.Append("  var curmn = mobj.options[mobj.selectedIndex].value;\r\n");
 			sbScript.Append("  if (curmn.length==1) {curmn = \"0\"+curmn};\r\n");
 			sbScript.Append("  var curyr = yobj.options[yobj.selectedIndex].value;\r\n");
-			// Trims or extends the day options to fit the month. The option count includes a "---"
+			// Trims or extends the day options to fit the month. The option count leaves out a "---"
 			// entry when there is one.
 			sbScript.Append("  if (selectdays > monthdays) {\r\n");
 			sbScript.Append("    for (var dlp=selectdays; dlp > monthdays; dlp--) {\r\n");
-			sbScript.Append("       dobj.options[dlp-1] = null }}\r\n");
+			sbScript.Append("       dobj.options[dlp-1+dofs] = null }}\r\n");
 			sbScript.Append("  else if (monthdays > selectdays) {\r\n");
 			sbScript.Append("    for (var dlp=selectdays; dlp < monthdays; dlp++) {\r\n");
-			sbScript.Append("       dobj.options[dlp] = new Option(dlp+1,dlp+1); }}\r\n");
+			sbScript.Append("       dobj.options[dlp+dofs] = new Option(dlp+1,dlp+1); }}\r\n");
 			// A day past the month end is clamped to the last day. Example: 31 turns into 30 for
 			// April.
 			sbScript.Append("  if (curdy > monthdays) {\r\n");
-			sbScript.Append("    dobj.options[monthdays-1].selected = true;\r\n");
+			sbScript.Append("    dobj.options[monthdays-1+dofs].selected = true;\r\n");
 			sbScript.Append("    curdy = monthdays; }\r\n");
 			// Always dd.MM.yyyy, whatever the DateMode, because LoadPostData parses this field.
 			sbScript.Append("  var curdateconv = curdy+\".\"+curmn+\".\"+curyr;\r\n");
