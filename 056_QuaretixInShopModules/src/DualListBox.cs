@@ -10,8 +10,8 @@ using System.Collections;
 namespace Quaretix.InShop.Modules {
     /// <summary>
     /// Composite control with an available list, a chosen list and move buttons between them. All
-    /// child controls are built in CreateChildControls, so the fields behind DataSource,
-    /// DataTextField and DataValueField only exist after that has run.
+    /// child controls are built in CreateChildControls. DataSource, DataTextField and
+    /// DataValueField are kept by this control and passed to the available list when it is built.
     /// </summary>
     [ToolboxData("<{0}:DualListBox runat=server />")]
 	public class DualListBox : CompositeControl 
@@ -61,6 +61,10 @@ namespace Quaretix.InShop.Modules {
 
         string _dataSourceAction;
         string _dataSourceActionParams;
+
+        object _dataSource;
+        string _dataTextField = string.Empty;
+        string _dataValueField = string.Empty;
 
         RepeatDirection _direction = RepeatDirection.Horizontal;
 
@@ -323,11 +327,12 @@ namespace Quaretix.InShop.Modules {
         {
             get
             {
-                return _fromList.DataSource;
+                return _dataSource;
             }
             set 
             {
-                _fromList.DataSource = value;
+                if (_fromList != null) _fromList.DataSource = value;
+                _dataSource = value;
             }
         }
         /// <summary>
@@ -339,11 +344,12 @@ namespace Quaretix.InShop.Modules {
         {
             get
             {
-                return _fromList.DataTextField;
+                return _dataTextField;
             }
             set 
             {
-                _fromList.DataTextField = value;
+                if (_fromList != null) _fromList.DataTextField = value;
+                _dataTextField = value;
             }
 
         }
@@ -356,11 +362,12 @@ namespace Quaretix.InShop.Modules {
         {
             get
             {
-                return _fromList.DataValueField;
+                return _dataValueField;
             }
             set 
             {
-                _fromList.DataValueField = value;
+                if (_fromList != null) _fromList.DataValueField = value;
+                _dataValueField = value;
             }
 
         }
@@ -498,6 +505,9 @@ namespace Quaretix.InShop.Modules {
             _fromList.ID = string.Format("{0}_from", this.ID);
             _fromList.Rows = _fromListRowsCount;
             _fromList.SelectionMode = ListSelectionMode.Multiple;
+            _fromList.DataSource = _dataSource;
+            _fromList.DataTextField = _dataTextField;
+            _fromList.DataValueField = _dataValueField;
             
             _toList = new ListBox();
             //this cannot be in design time because there are two controls with ID set to the same value
