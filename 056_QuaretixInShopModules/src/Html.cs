@@ -61,9 +61,12 @@ namespace Quaretix.InShop.Modules
                         if (res != null)
                         {
                             string s = res.ToString();
-                            // Results that are not HTML have each double quote doubled.
+                            // Results that are not HTML have each double quote doubled, or
+                            // encoded as an entity when placed inside an attribute value.
                             if (!SafeHtml.IsHtml(s))
-                                s = s.Replace("\"", "\"\"");
+                                s = (SafeHtml.IsHtmlTagAttrValue(inner) || SafeHtml.IsInHtmlTagAttrValue(inner))
+                                    ? s.Replace("\"", "&quot;")
+                                    : s.Replace("\"", "\"\"");
 
                             // A separating space is added only when Text is not inside an
                             // attribute value, so values within attributes are not split.
