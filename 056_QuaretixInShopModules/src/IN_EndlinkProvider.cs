@@ -97,13 +97,17 @@ namespace Quaretix.InShop.Modules
         {
             if (obj is LiteralControl)
             { // just add the raw text to the content
-                this.Text += ((LiteralControl)obj).Text;
+                if (_Controls == null)
+                    this.Text += ((LiteralControl)obj).Text;
+                else
+                    this.Text += ((LiteralControl)obj).Text.Replace("{", "{{").Replace("}", "}}");
             }
             else
             {
                 if (_Controls == null)
                 {
                     _Controls = new ControlCollection(this);
+                    Text = Text.Replace("{", "{{").Replace("}", "}}");
                 }
                 _Controls.Add((Control)obj);
                 Text += "{" + subObjIdx + "}";
@@ -176,7 +180,7 @@ namespace Quaretix.InShop.Modules
 
         /// <summary>
         /// Nested tags are resolved in the order they were parsed, so each value lines up with its
-        /// placeholder. Any literal braces in the text are also read by String.Format.
+        /// placeholder. Literal braces in the text are escaped when parsed, so String.Format keeps them.
         /// </summary>
         protected override void CreateChildControls()
         {

@@ -64,5 +64,13 @@ namespace Quaretix.InShop.ShopManager.Tests
 			Assert.Contains("level=" + _Site.IDKompakty + "\">Kompakty</a></li></ul></li>", html);
 			Assert.Contains("level=" + _Site.IDKnihy + "\">Knihy</a>", html);
 		}
+
+		[Fact]
+		public void LinkTextWithBracesKeepsThemBesideItsTagsValue()
+		{
+			registerCatalogue();
+			string html = _Site.Request("op=page&level=" + _Site.IDKompakty + "&template=" + Uri.EscapeDataString("~/layout/templates/test/link.ascx"));
+			Assert.Contains(">Akce {sleva 10 %}: Kompakty</a></p>", html);
+		}
 	}
 }
