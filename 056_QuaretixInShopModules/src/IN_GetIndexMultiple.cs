@@ -78,14 +78,16 @@ namespace Quaretix.InShop.Modules
         protected override void AddParsedSubObject(Object obj)
         {
             if (obj is LiteralControl)
-            { // just add the raw text to the content
-                this.Value += ((LiteralControl)obj).Text;
+            { // add the text to the content, braces escaped once a nested tag exists
+                string text = ((LiteralControl)obj).Text;
+                this.Value += _Controls == null ? text : text.Replace("{", "{{").Replace("}", "}}");
             }
             else
             {
                 if (_Controls == null)
                 {
                     _Controls = new ControlCollection(this);
+                    Value = Convert.ToString(Value).Replace("{", "{{").Replace("}", "}}");
                 }
                 _Controls.Add((Control)obj);
                 Value += "{" + subObjIdx + "}";
