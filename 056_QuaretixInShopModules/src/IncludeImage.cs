@@ -179,7 +179,7 @@ namespace Quaretix.InShop.Modules
       // is then used only when no Height has been set yet.
       if (n <= 0)
       {
-        if ((Height == 0 && imageInfo.Height > 0))
+        if ((Height <= 0 && imageInfo.Height > 0))
           Height = imageInfo.Height;
       }
       else
