@@ -41,6 +41,7 @@ namespace Quaretix.InShop.Modules
 
         string _splitBy;
         private bool _distinctSplit;
+        private bool _viewStateEnabled;
         public string OnChange
         {
             get
@@ -243,6 +244,7 @@ namespace Quaretix.InShop.Modules
         {
             LoadProperties();
             base.OnInit(e);
+            _viewStateEnabled = EnableViewState;
             EnableViewState = false;  //control nema view stav, vsechna jeho nastaveni se pousti pres parametr v pageCache (nebo pri prvonim zobrazeni v modulu)
         }
 
@@ -287,7 +289,7 @@ namespace Quaretix.InShop.Modules
             object value;
             // The key depends only on ParamID, so two tags with the same ParamID share one cached
             // value.
-            if (EnableViewState && (value = SM.LoadParamFromPageCache("ParamID_" + ParamID)) != null) //cachovani podle jmena paramID
+            if (_viewStateEnabled && (value = SM.LoadParamFromPageCache("ParamID_" + ParamID)) != null) //cachovani podle jmena paramID
             {
                 Parameters.Update("SelectedValue", value);      //hodnota nastavena z posted dat
                 return true;
