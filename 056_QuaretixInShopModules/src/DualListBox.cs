@@ -482,6 +482,7 @@ namespace Quaretix.InShop.Modules {
                 else
                     _fromListHtmlBox.Style.Add(HtmlTextWriterStyle.TextAlign, "center");                
             }
+            else _fromListHtmlBox.Attributes["class"] = _fromListCssClass;
             
             _buttonsHtmlBox = new HtmlGenericControl("div");
             if (string.IsNullOrEmpty(_buttonsCssClass)) {
@@ -491,6 +492,7 @@ namespace Quaretix.InShop.Modules {
                 }
                 else _buttonsHtmlBox.Style.Add(HtmlTextWriterStyle.TextAlign, "center");
             }            
+            else _buttonsHtmlBox.Attributes["class"] = _buttonsCssClass;
 
             _toListHtmlBox = new HtmlGenericControl("div");
             if (string.IsNullOrEmpty(_toListCssClass)) {
@@ -499,6 +501,7 @@ namespace Quaretix.InShop.Modules {
                 else
                     _toListHtmlBox.Style.Add(HtmlTextWriterStyle.TextAlign, "center");                
             }
+            else _toListHtmlBox.Attributes["class"] = _toListCssClass;
 
             _fromList = new ListBox();
             //this cannot be in design time because there are two controls with ID set to the same value

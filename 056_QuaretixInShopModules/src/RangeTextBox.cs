@@ -247,21 +247,21 @@ namespace Quaretix.InShop.Modules
 			writer.WriteLine("          inputFrom.value = '';  ");
 			writer.WriteLine("          fromValue = NaN;  ");
 			writer.WriteLine("      }  ");
-			writer.WriteLine("      var maxTo = numMaxValue;  ");
-			writer.WriteLine("      if (maxTo != NaN && fromValue != NaN && (fromValue > maxTo)){  ");
+			writer.WriteLine("      var maxTo = (maxValue == null || maxValue === '') ? NaN : numMaxValue;  ");
+			writer.WriteLine("      if (!isNaN(maxTo) && !isNaN(fromValue) && (fromValue > maxTo)){  ");
 			writer.WriteLine("          inputFrom.value = maxTo;  ");
 			writer.WriteLine("          fromValue = maxTo;  ");
 			writer.WriteLine("      } ");
 			writer.WriteLine("   } ");
 			writer.WriteLine("   if(inputTo.value && inputTo.value != ''){  ");
-			writer.WriteLine("      if (numMaxValue != NaN && (toValue == NaN || toValue>=maxValue)){  ");
+			writer.WriteLine("      if (maxValue != null && maxValue !== '' && !isNaN(numMaxValue) && (isNaN(toValue) || toValue>=numMaxValue)){  ");
 			writer.WriteLine("          inputTo.value = '';  ");
 			writer.WriteLine("          toValue = NaN;  ");
 			writer.WriteLine("      }");
 			writer.WriteLine("      var minFrom = numMinValue;  ");
-			writer.WriteLine("      if (minFrom != NaN && toValue != NaN && (toValue < minFrom)){  ");
-			writer.WriteLine("          inputFrom.value = minFrom;  ");
-			writer.WriteLine("          fromValue = minFrom;  ");
+			writer.WriteLine("      if (!isNaN(minFrom) && !isNaN(toValue) && (toValue < minFrom)){  ");
+			writer.WriteLine("          inputTo.value = minFrom;  ");
+			writer.WriteLine("          toValue = minFrom;  ");
 			writer.WriteLine("      }  ");
 			writer.WriteLine("      if(fromValue != NaN && toValue != NaN && toValue < fromValue){  ");
 			writer.WriteLine("          inputFrom.value = toValue; ");
@@ -583,6 +583,8 @@ namespace Quaretix.InShop.Modules
 				else
 					_fromContainer.Style.Add(HtmlTextWriterStyle.TextAlign, "left");
 			}
+			else
+				_fromContainer.Attributes["class"] = _fromCssClass;
 			if (string.IsNullOrEmpty(_toCssClass))
 			{
 				if (horizontal)
@@ -590,6 +592,8 @@ namespace Quaretix.InShop.Modules
 				else
 					_toContainer.Style.Add(HtmlTextWriterStyle.TextAlign, "left");
 			}
+			else
+				_toContainer.Attributes["class"] = _toCssClass;
 			if (horizontal)
 			{
 				// Clears the floats so content after the control is not pulled up beside the
