@@ -914,10 +914,9 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
                 _s = 0;
                 return;
             }
-            // Saturation is stored as spread divided by the largest channel, the same formula
-            // HSBColor uses, so lightness and saturation here do not follow the usual HSL
-            // saturation.
-            _s = (delta_RGB / maxRGB) * 100d;
+            // Saturation is the usual HSL saturation, the spread divided by (1 - |2L - 1|), which
+            // is the formula recalcRGB inverts.
+            _s = (Lightness < 0.5f ? delta_RGB / (maxRGB + minRGB) : delta_RGB / (2f - maxRGB - minRGB)) * 100d;
 
             float R1 = r, G1 = g, B1 = b;
             float delta_max = delta_RGB;
