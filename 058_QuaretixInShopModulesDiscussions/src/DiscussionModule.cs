@@ -1155,7 +1155,7 @@ namespace Quaretix.InShop.Modules.Discussions
 						case "int":
 						case "int32":
 							wfinactive.CompareOperator = EnumCompareOperator.cqoEqual;
-							wfinactive.Value = string.Format("%{0}%", settings.Filter[name]);
+							wfinactive.Value = settings.Filter[name];
 							break;
 						case "bit":
 							wfinactive.CompareOperator = EnumCompareOperator.cqoEqual;
@@ -2375,7 +2375,7 @@ namespace Quaretix.InShop.Modules.Discussions
 				isCaptchaCorrect = true;
 			}
 
-			int BltVoice = (int)parameters.GetValue("BltVoice", typeof(int), 0);
+			int BltVoice = Math.Sign((int)parameters.GetValue("BltVoice", typeof(int), 0));
 			int ID = (int)parameters.GetValue("ID", typeof(int), 0);
 
 			Discussions discItem = new Discussions(_BusinessCore, ID);

@@ -112,6 +112,15 @@ namespace Quaretix.InShop.Modules.WebAdmin.Tests
 		}
 
 		[Fact]
+		public void AdministratorFiltersTheDiscussionPostsByTheirParent()
+		{
+			Assert.Equal("True|", _Site.Request("op=register&module=" + WebAdminAdministratorFixture.DiscussionModule));
+			// the posts that reply to no other post
+			string page = _Site.ShopPage("action=WebAdmin&SubAction=AdminDiscussions&filter=1&IDParentItem=0");
+			Assert.True(page.Contains("<td>Jana</td>"), page);
+		}
+
+		[Fact]
 		public void OtherSubactionRunsAsAShopActionAndChainsToTheNextSubaction()
 		{
 			Assert.Equal("True|", _Site.Request("op=register&module=" + ShopSiteFixture.CatalogueModule));
