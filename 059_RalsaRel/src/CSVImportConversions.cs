@@ -160,7 +160,7 @@ namespace RalsaRel
 
                             // When both '.' and ',' are present, the one that comes last is taken
                             // as the decimal separator. "1,234.5" is parsed with en-US as 1234.5,
-                            // and "1.234,5" with cs-CZ as 1234.5.
+                            // and "1.234,5" with a ',' decimal and '.' group format as 1234.5.
                             if (strValue.Contains(".") && strValue.Contains(","))
                             {
                                 int idxDot = strValue.IndexOf('.');
@@ -172,7 +172,7 @@ namespace RalsaRel
                                 }
                                 else
                                 {
-                                    value = Convert.ToDecimal(strValue, new System.Globalization.CultureInfo("cs-CZ", false));
+                                    value = Convert.ToDecimal(strValue, new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = ",", NumberGroupSeparator = "." });
                                     return value;
                                 }
                             }
@@ -218,7 +218,7 @@ namespace RalsaRel
                                     }
                                     else
                                     {
-                                        value = Convert.ToDouble(strValue, new System.Globalization.CultureInfo("cs-CZ"));
+                                        value = Convert.ToDouble(strValue, new System.Globalization.NumberFormatInfo { NumberDecimalSeparator = ",", NumberGroupSeparator = "." });
                                         return value;
                                     }
                                 }

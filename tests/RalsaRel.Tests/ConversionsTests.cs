@@ -49,5 +49,24 @@ namespace RalsaRel.Tests
 			Thread.CurrentThread.CurrentCulture = culture;
 			Directory.Delete(dir, true);
 		}
+
+		[Fact]
+		public void CzechNumberWithThousandsDotsIsImported()
+		{
+			// a Czech user's price list writes thousands with dots and decimals with a comma
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("cs-CZ");
+			try
+			{
+				Conversions conversions = new Conversions(new ZI3Context(Path.GetTempPath(), true, null, null));
+				bool ignored;
+				Assert.Equal(1234.5m, conversions.getField("Price", "Price", "1.234,50", typeof(decimal), out ignored));
+				Assert.Equal(1234.5d, conversions.getField("Weight", "Weight", "1.234,5", typeof(double), out ignored));
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+			}
+		}
 	}
 }
