@@ -67,9 +67,11 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
 					// last.
 					tagGroups.Save(true);
 					// name
-					textName.Save();
+					if (textName != null)
+						textName.Save();
 					// desc
-					textDescription.Save();
+					if (textDescription != null)
+						textDescription.Save();
 					// icon
 					if (icon != null)
 						icon.Save();
@@ -592,7 +594,10 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
 					icon.SignedAsDeleted(false);
 				if (sqlSystem != null)
 					if (sqlFile != null)
+					{
 						sqlSystem.DeleteFile(sqlFile.ID.ToString());
+						sqlFile = null;
+					}
 				pbOpenSearchIcon.BackgroundImage = null;
 				ChangeData();
 			}
