@@ -59,8 +59,10 @@ namespace Quaretix.InShop.Designer.Modules.ExternalToolsSupport
 			if (tag != null)
 			{
 				tagGroups.Save(true);
-				textName.Save();
-				textDescription.Save();
+				if (textName != null)
+					textName.Save();
+				if (textDescription != null)
+					textDescription.Save();
 			}
 
 			_dataChanged = false;
