@@ -557,7 +557,14 @@ namespace Quaretix.InShop.LayoutModule
 								if (!string.IsNullOrEmpty(stParam3))
                                     parameters2.Add(stParam3);
                             }
-                            res = String.Format(res, parameters2.ToArray());
+                            try
+                            {
+                                res = String.Format(res, parameters2.ToArray());
+                            }
+                            catch (FormatException)
+                            {
+                                // The text is left as it is for the named substitution below.
+                            }
 
                         }
 
