@@ -40,11 +40,15 @@ namespace ParcelFiller.ParcelViewer {
             if(AutoZoom && _histogram != null) {
                 _zoom = getAutoZoom();
             }
+            Image oldImage = pictureBox1.Image;
             pictureBox1.Image = prepareBitmap();
+            if(oldImage != null) oldImage.Dispose();
         }
 
         private void ViewChanged() {
+            Image oldImage = pictureBox1.Image;
             pictureBox1.Image = prepareBitmap();
+            if(oldImage != null) oldImage.Dispose();
         }
 
         /// <summary>
@@ -311,6 +315,8 @@ namespace ParcelFiller.ParcelViewer {
                 // 30 px drag with span 100 and width 300 gives 5. Dragging right moves the window
                 // toward lower values, and only while room remains before the histogram bound.
                 int dx = (int)Math.Round((float)(e.Location.X - _lastMousePoint.X) * (_histogram.Max - _histogram.Min) / this.ClientSize.Width / 2);
+                dx = (int)(Math.Truncate(dx / _zoom.Step) * _zoom.Step);
+                if(dx == 0) return;
                 if(dx > 0 && dx < _zoom.Min - _histogram.Min) {
                     _zoom.Min -= dx; _zoom.Min = RoundByStep(_zoom.Min, _zoom.Step, false);
                     _zoom.Max -= dx; _zoom.Max = RoundByStep(_zoom.Max, _zoom.Step, false);
@@ -318,8 +324,8 @@ namespace ParcelFiller.ParcelViewer {
                     _zoom.Min -= dx; _zoom.Min = RoundByStep(_zoom.Min, _zoom.Step, false);
                     _zoom.Max -= dx; _zoom.Max = RoundByStep(_zoom.Max, _zoom.Step, false);
                 }
-                // Deltas are measured from the previous move event, so a pan accumulates step by
-                // step.
+                // Deltas are measured from the last point that moved the window, so a pan
+                // accumulates step by step.
                 _lastMousePoint = e.Location;
                 ViewChanged();
             }
