@@ -307,8 +307,8 @@ namespace ParcelFiller.ParcelViewer
         {
             if (_suspendCounter > 0)
                 _suspendCounter -= 1;
-            // Only the last requested buildList value is kept, so a true request followed by a
-            // false one while suspended loses the list rebuild.
+            // A list rebuild requested while suspended is kept until the list is rebuilt, even if
+            // later requests do not ask for one.
             if (_suspendCounter == 0 && _prepareViewRequested)
                 prepareView(_prepareViewWithListRequested);
          }
@@ -428,7 +428,7 @@ namespace ParcelFiller.ParcelViewer
             else
             {
                 _prepareViewRequested = true;
-                _prepareViewWithListRequested = buildList;
+                _prepareViewWithListRequested = _prepareViewWithListRequested || buildList;
             }
         }
 
@@ -439,6 +439,7 @@ namespace ParcelFiller.ParcelViewer
             if (buildList || _shownPackets == null)
             {
                 _shownPackets = getListOfVisiblePacketsInAbsCoordinates();
+                _prepareViewWithListRequested = false;
                 RaiseShownPacketsChanged();
             }
 
