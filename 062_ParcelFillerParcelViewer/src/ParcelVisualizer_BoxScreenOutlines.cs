@@ -268,9 +268,8 @@ namespace ParcelFiller.ParcelViewer
                 List<PointF> result = FindAll(item => item.X == minX);
                 if (result.Count == 2)
                 {
-                    // This compares result[0] with itself, so the order of the left points is
-                    // never changed.
-                    if (result[0].Y < result[0].Y)
+                    // Orders the left points by descending Y.
+                    if (result[0].Y < result[1].Y)
                         result.Reverse();
                 }
                 return result;
