@@ -68,9 +68,9 @@ namespace ParcelFiller.ParcelViewer
             }
             public override float GetLenForY(float y)
             {
-                // Multiplies where the base class divides, and does so with cosEl although GetY
-                // divides by sinEl; GetViewLine0 depends on this exact pairing.
-                var result = (y - _startPoint.Y) * (cosRot * cosEl);
+                // Multiplies where the base class divides, as the inverse of GetY;
+                // GetViewLine0 depends on this exact pairing.
+                var result = (y - _startPoint.Y) * (cosRot * sinEl);
                 return result;
             }
         }
