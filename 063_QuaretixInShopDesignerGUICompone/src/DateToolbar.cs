@@ -343,7 +343,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                 }
                 if (PeriodSelectionType == PeriodSelectionTypeEnum.Custom)
                 {
-                    Period = new Period(dtPicker1.Value, dtPicker2.Value);
+                    Period = new Period(dtPicker1.Value, dtPicker2.Value, true);
                 }
                 userChangedPeriod();
             }
