@@ -613,9 +613,8 @@ namespace Quaretix.InShop.Designer.GUI.Components
                     }
                 case OrderChangeRequest.LEFT:
                     {
-                        // Uses OrderIndex as a list position. This assumes OrderIndex equals the
-                        // list index, which the renumbering below keeps true after every move.
-                        int newIndex = findFirstPrevVisibleIndex(currHolder.OrderIndex);
+                        // Uses the holder's current position in the list.
+                        int newIndex = findFirstPrevVisibleIndex(_addFilterControls.IndexOf(currHolder));
                         _addFilterControls.Remove(currHolder);
                         _addFilterControls.Insert(newIndex, currHolder);
                         break;
@@ -626,7 +625,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                         // right shift left by one, so inserting at the target lands just after the
                         // next visible filter. Example: list A,B,C,D, moving B right with C
                         // visible gives A,C,B,D.
-                        int newIndex = findFirstNextVisibleIndex(currHolder.OrderIndex);
+                        int newIndex = findFirstNextVisibleIndex(_addFilterControls.IndexOf(currHolder));
                         _addFilterControls.Remove(currHolder);
                         _addFilterControls.Insert(newIndex, currHolder);
                         break;
@@ -2721,7 +2720,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
                                 OnDuplicateFilterClicked(this, args);
                             if (args.AddFilterControl != null)
                             {
-                                holder.Index++;
+                                holder.Index = Math.Max(holder.Index, df.Index);
                                 AddFilterOptions newOptions = new AddFilterOptions(holder.Options);
                                 newOptions.DefaultVisible = true;
                                 newOptions.Duplicable = false;
