@@ -3,6 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data;
+using System.Globalization;
 using Quaretix.InShop.Designer.Modules;
 
 namespace Quaretix.InShop.Designer.GUI.Components
@@ -220,7 +221,7 @@ namespace Quaretix.InShop.Designer.GUI.Components
 		{
 			int	value = 0;
 			
-			if ( int.TryParse(this.tsbItemNo.Text.Replace(" ", ""), out value))
+			if ( int.TryParse(this.tsbItemNo.Text.Replace(" ", ""), NumberStyles.Integer | NumberStyles.AllowThousands, CultureInfo.CurrentCulture, out value))
 			{
 				value--;
                 if (value < 0)
