@@ -31,6 +31,14 @@ namespace Quaretix.InShop.Utils.Tests
 		}
 
 		[Fact]
+		public void JsonObjectFromDictionaryListsItsKeysAndWritesDecimalsInFull()
+		{
+			JSONObject o = new JSONObject(new System.Collections.Generic.Dictionary<string, object> { { "price", 12.345m } });
+			Assert.Equal(new[] { "price" }, o.Keys);
+			Assert.Equal(12.345, Convert.ToDouble(JSONParser.Parse2(o.ToString())["price"]));
+		}
+
+		[Fact]
 		public void CategoryTreeLoadsCsvServiceAndLinksParents()
 		{
 			string dir = TempDir();

@@ -119,8 +119,7 @@ namespace Quaretix.InShop.Utils.JSON
 		}
 
 		/// <summary>
-		/// This constructor never fills _keys or sets _options, so Keys and AllProperties stay
-		/// empty and ToString uses the multi-line layout.
+		/// This constructor never sets _options, so ToString uses the multi-line layout.
 		/// </summary>
 		public JSONObject(Dictionary<string, object> parameters)
 		{
@@ -135,6 +134,7 @@ namespace Quaretix.InShop.Utils.JSON
 					val = new JSONObject((Dictionary<string, object>)val);
 				}
 				_items.Add(k, val);
+				_keys.Add(k);
 			}
 		}
 
@@ -416,7 +416,7 @@ namespace Quaretix.InShop.Utils.JSON
 
 		static char[] hexAlfaDigits = new char[] { 'a', 'b', 'c', 'd', 'e', 'f' };
 		/// <summary>
-		/// Accepts at most two characters. Letters are matched only in lowercase, and any other
+		/// Accepts at most two characters. Letters are matched in either case, and any other
 		/// character is skipped without adding to the result.
 		/// </summary>
 		private static byte HexToByte(string code)
@@ -440,8 +440,8 @@ namespace Quaretix.InShop.Utils.JSON
 				}
 				else
 				{
-					// this function is case sensitive.
-					int pos = Array.IndexOf(hexAlfaDigits, c);
+					// letters are matched in either case.
+					int pos = Array.IndexOf(hexAlfaDigits, char.ToLowerInvariant(c));
 
 					if (pos > -1)
 					{
@@ -644,9 +644,9 @@ namespace Quaretix.InShop.Utils.JSON
 				}
 				else if (itemValue is decimal)
 				{
-					// The "f" format uses the culture's default number of decimals, so precision
-					// beyond that is rounded.
-					output = ((decimal)itemValue).ToString("f").Replace(",", ".");
+					// The invariant culture keeps every stored decimal digit and uses a dot as the
+					// decimal separator.
+					output = ((decimal)itemValue).ToString(CultureInfo.InvariantCulture);
 				}
 				else if (itemValue is bool)
 				{
@@ -779,9 +779,9 @@ namespace Quaretix.InShop.Utils.JSON
 				if (itemValue != null)
 				{
 					Type type = itemValue.GetType();
-					// The exact-type check means JSONObject[] and typed arrays fall through to
-					// InnerText, which holds the array's type name.
-					if (type == typeof(object[]))
+					// Arrays of value types such as int[] fall through to InnerText, which holds
+					// the array's type name.
+					if (itemValue is object[])
 					{
 						foreach (object itemValChild in (object[])itemValue)
 						{
@@ -833,6 +833,7 @@ namespace Quaretix.InShop.Utils.JSON
 		public object GetValue(string name)
 		{
 			int? pos = null;
+			string fullName = name;
 			// Supports "name[2]" indexing into an array value. The index must be an integer;
 			// otherwise the whole name is looked up as written.
 			if (name.Contains('[') && name.EndsWith("]"))
@@ -865,12 +866,12 @@ namespace Quaretix.InShop.Utils.JSON
 
 				return obj;
 			}
-			else if (name.Contains('.')) // going deeper
+			else if (fullName.Contains('.')) // going deeper
 			{
-				int dotIndex = name.IndexOf('.');
+				int dotIndex = fullName.IndexOf('.');
 
-				string entryName = name.Substring(0, dotIndex);
-				string restName = name.Substring(dotIndex + 1);
+				string entryName = fullName.Substring(0, dotIndex);
+				string restName = fullName.Substring(dotIndex + 1);
 
 				object subObj = GetValue(entryName);
 
