@@ -39,6 +39,14 @@ namespace Quaretix.InShop.Utils.Tests
 		}
 
 		[Fact]
+		public void JsonParserReadsArraysSpreadOverLines()
+		{
+			JSONObject o = JSONParser.Parse2("{\n \"empty\": [\n ],\n \"ids\": [\n  1,\n  2\n ]\n}");
+			Assert.Empty((Array)o["empty"]);
+			Assert.Equal(new object[] { 1, 2 }, (object[])o["ids"]);
+		}
+
+		[Fact]
 		public void CategoryTreeLoadsCsvServiceAndLinksParents()
 		{
 			string dir = TempDir();

@@ -681,6 +681,8 @@ namespace Quaretix.InShop.Utils.JSON
                                 valueText = JSONObject.UnescapeCharacters(valueText);
                                 itemValue = valueText;
                                 break;
+                            case TokenKind.EOL:
+                                break;
                             default:
                                 valueText += token.Value;
                                 break;
