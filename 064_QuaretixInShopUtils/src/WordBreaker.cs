@@ -168,9 +168,14 @@ namespace Quaretix.InShop.Utils {
 				// "vlastnost." finds the "vlastnost" entry.
 				string vocabularyWord = _word.Substring(start, (_word.Length - trailingLetters) - start + 1);
 				if (_vocabularyTable.ContainsKey(vocabularyWord)) {
-					// Vocabulary hits return the shared list instance, so the list from Positions
-					// is the same object for every matching word.
-					_splitPositions = _vocabularyTable[vocabularyWord];
+					// Vocabulary hits without a leading space return the shared list instance, so
+					// the list from Positions is the same object for every such matching word.
+					if (start == 0) {
+						_splitPositions = _vocabularyTable[vocabularyWord];
+						return;
+					}
+					foreach (SplitPosition p in _vocabularyTable[vocabularyWord])
+						_splitPositions.Add(new SplitPosition(p.Index + start, p.Probability));
 					return;
 				}
 			}
