@@ -56,6 +56,7 @@ namespace Quaretix.InShop.Misc.Xml
             if (valueType == typeof(double)) return ((double)Value).ToString("R", culture);
             // "s" writes a sortable form like 2000-01-31T13:45:00 with no time zone.
             if (valueType == typeof(DateTime)) return ((DateTime)Value).ToString("s", culture);
+            if (valueType == typeof(float)) return ((float)Value).ToString("R", culture);
             return Value.ToString();
         }
         /// <summary>
@@ -127,6 +128,7 @@ namespace Quaretix.InShop.Misc.Xml
             if (valueType == typeof(decimal)) return ((decimal)Value).ToString(culture);
             if (valueType == typeof(double)) return ((double)Value).ToString("R", culture);
             if (valueType == typeof(DateTime)) return ((DateTime)Value).ToString("s", culture);
+            if (valueType == typeof(float)) return ((float)Value).ToString("R", culture);
             return Value.ToString();
         }
 
