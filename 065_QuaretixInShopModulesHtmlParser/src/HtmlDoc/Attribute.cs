@@ -52,7 +52,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
             foreach (string key in this.Keys)
             {
                 Attribute node = this[key];
-                Attribute newNode = new Attribute();
+                Attribute newNode = new Attribute(node.name, node.value);
                 newNode.name = node.name;
                 if (asXhtmlStrict) newNode.name = newNode.name.ToLower();
                 newNode.value = node.value;
@@ -74,7 +74,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
                 Attribute node = this[key];
                 if (simpleOptions.IsAttributeAllowed(tagName, node.name))
                 {
-                    Attribute newNode = new Attribute();
+                    Attribute newNode = new Attribute(node.name, node.value);
                     newNode.name = node.name;
                     newNode.name = newNode.name.ToLower();
                     newNode.value = node.value;
