@@ -23,11 +23,11 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
             else
             {
                 char ch = value[startPos];
-                if (ch == ' ')
+                if (ch == ' ' && context.openedBrackets == 0)
                 {
                     return startPos + 1;
                 }
-                else if (ch == '\'' || ch == '"')
+                else if ((ch == '\'' || ch == '"') && context.openedBrackets == 0)
                 {
                     context.type = ContextType.quotedValue;
                     context.quot = ch;
@@ -135,6 +135,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
                         // Jumps past the quoted text so operators inside quotes are not seen; the
                         // loop's i++ then skips one more character.
                         i = getNextPosition(value, i + 1, context);
+                        if (i <= 0) i = value.Length;
                     }
 
 
@@ -142,14 +143,15 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
                     if (testOp.HasValue)
                     {
                         nextPos = i + opLen;
+                        int partLen = value[i] == ')' && value.IndexOf('(', startPos, i - startPos) >= 0 ? i - startPos + 1 : i - startPos;
                         if (!op.HasValue)
                         {
                             op = testOp.Value;
-                            return value.Substring(startPos, i - startPos);
+                            return value.Substring(startPos, partLen);
                         }  
                         else
                         {
-                            if (op == testOp) return value.Substring(startPos, i - startPos);
+                            if (op == testOp) return value.Substring(startPos, partLen);
                             nextPos = value.Length;
                             return value.Substring(startPos);
                         }
@@ -314,8 +316,11 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
                                 {
                                     //znak za medzerou
                                     op += currentChar;
-                                    parsingArg2 = true;
-                                    parsingOperator = false;
+                                    if (i + 1 >= value.Length || value[i + 1] != '=')
+                                    {
+                                        parsingArg2 = true;
+                                        parsingOperator = false;
+                                    }
                                 }
                                 else
                                 {
@@ -393,7 +398,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
                             {
 
                                 //cislo alebo uvodzovka zacina druhu cast
-                                if (Functions.CharIsNumber(currentChar) || currentChar == '\'' || currentChar == '"')
+                                if (Functions.CharIsNumber(currentChar) || currentChar == '\'' || currentChar == '"' || (op.Length > 0 && "!=<>".IndexOf(op[op.Length - 1]) >= 0))
                                 {
                                     parsingOperator = false;
                                     arg2 = string.Empty + currentChar;
