@@ -180,9 +180,9 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
             if (!string.IsNullOrEmpty(path.lastId) && !_areDuplicatesId)
             {
 
-                // getTagById returns null for an unknown ID, and the next call is made on that
-                // result.
+                // getTagById returns null for an unknown ID, which gives an empty result.
                 HtmlNode node = getTagById(path.lastId);
+                if (node == null) return result;
                 int nesting = node.getNesting();
                 XPath tail = path.getTail(nesting);
                 node.addNodesByXPath(tail, result);
@@ -207,6 +207,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
             if (!string.IsNullOrEmpty(p.lastId) && (!_areDuplicatesId || p.Count == 1))
             {
                 HtmlNode node = getTagById(p.lastId);
+                if (node == null) return null;
                 if (p.isRelative)
                 {
                     if (p.Count == 1) return node as HtmlTag;
