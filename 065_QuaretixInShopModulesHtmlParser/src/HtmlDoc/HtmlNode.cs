@@ -298,6 +298,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
             HtmlNode node = getNew();
             node.parent = parentNode;
             node._nodeType = _nodeType;
+            node._outerHtml = _outerHtml;
             return node;
         }
         /// <summary>
@@ -373,6 +374,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
             HtmlNode node = getNew();
             node.parent = parentNode;
             node._nodeType = _nodeType;
+            node._outerHtml = _outerHtml;
             return node;
         }
 
