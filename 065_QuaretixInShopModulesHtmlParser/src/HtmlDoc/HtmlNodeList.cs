@@ -65,6 +65,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
                             if (XhtmlTag.ChildrenOfTagAreAllowed(newTag))
                             {
                                 newTag.ChildNodes.ChangeParentOfNodes(asXhtmlStrict, parentNode, counters);
+                                addMovedNodes(newTag.ChildNodes, clonedList);
                             }
                         }
                     }
@@ -244,6 +245,16 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
                 }
             }
 
+        }
+
+        private static void addMovedNodes(HtmlNodeList nodes, HtmlNodeList target)
+        {
+            foreach (HtmlNode node in nodes)
+            {
+                HtmlTag tag = node as HtmlTag;
+                if (tag == null || !XhtmlTag.isInvalidTag(tag)) target.Add(node);
+                else if (XhtmlTag.ChildrenOfTagAreAllowed(tag)) addMovedNodes(tag.ChildNodes, target);
+            }
         }
 
         internal void RemoveInvalidTags()
