@@ -116,7 +116,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
                 }
             }
 
-            return null;
+            return textNode;
         }
 
         #region Virtual methods
@@ -950,6 +950,8 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
                             {
                                 if (string.IsNullOrEmpty(attrName))
                                     _attributes.Add(count.ToString(), new Attribute(attrName, attrValue));
+                                else if (_attributes.ContainsKey(attrName))
+                                    _attributes[attrName] = new Attribute(attrName, attrValue);
                                 else
                                     _attributes.Add(attrName, new Attribute(attrName, attrValue));
                             }
