@@ -18,10 +18,9 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
 
         public StyleAttribute(string line)
         {
-            // Only the text between the first and second colon is used as the value, so a value
-            // containing ':' is cut short. Text with no colon leaves name null, and callers drop
-            // such items.
-            string[] items = line.Split(':');
+            // All text after the first colon is used as the value. Text with no colon leaves name
+            // null, and callers drop such items.
+            string[] items = line.Split(new char[] { ':' }, 2);
             if (items.Length>1)
             {
                 name = items[0].ToLower().Trim();
