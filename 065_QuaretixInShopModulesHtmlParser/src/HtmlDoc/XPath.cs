@@ -63,7 +63,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc {
                 return matchValueToNodes(strArg2, arg2 as HtmlNodeList, BooleanOperator.OR);
             } else if ((arg1 is HtmlNodeList) && (arg2 is HtmlNodeList)) {
                 bool ret = true;
-                strArg2 = (arg2 as HtmlNodeList)[0].innerText;
+                strArg2 = (arg2 as HtmlNodeList).Count > 0 ? (arg2 as HtmlNodeList)[0].innerText : string.Empty;
                 return matchValueToNodes(strArg2, arg1 as HtmlNodeList, BooleanOperator.OR);
             } else if (arg1 is int && argument2 is XPathIntNumber) {
                 return matchIntValue((int)arg1, (int)arg2);
@@ -395,9 +395,8 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc {
                 xpath = xpath.Substring(1);
                 _isRelative = false;
             } else _isRelative = true;
-            // Empty steps are skipped, so "//" does not add a step, but indexWithID still counts
-            // them. PathAfterLastID then uses an offset in raw split positions against a list
-            // without them.
+            // Empty steps are skipped, so "//" does not add a step; indexWithID is the position in
+            // the list of added steps.
             string[] pathStrings = Split(xpath);
             int indexWithID = -1;
             for (int i = 0; i < pathStrings.Length; i++) {
@@ -406,7 +405,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc {
                     Add(item);
                     if (!string.IsNullOrEmpty(item.lastId)) {
                         _lastId = item.lastId;
-                        indexWithID = i;
+                        indexWithID = Count - 1;
                     }
                 }
             }
