@@ -148,8 +148,8 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
 
         /// <summary>
         /// Result type depends on the match count. No match gives an empty string, one match gives
-        /// its inner text, and several matches give the HtmlNodeList. count() relies on this and
-        /// only counts lists, so a single match counts as 0.
+        /// its inner text, and several matches give the HtmlNodeList. count() on an HtmlTag selects
+        /// the nodes itself, so it does not rely on this.
         /// </summary>
         public override object getValue(HtmlTagNode tag)
         {
@@ -253,7 +253,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
 
         private static bool isKnownFunction(string funcName)
         {
-            string[] s = new string[] { "count", "concat", "text" };
+            string[] s = new string[] { "count", "concat", "text", "number" };
             int i = Functions.IndexInArray(s, funcName);
             return i >= 0;
         }
@@ -302,6 +302,10 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
         {
             if (_arguments != null && _arguments.Count > 0)
             {
+                if (_arguments[0] is XPathValueXPath && tag is HtmlTag)
+                {
+                    return (tag as HtmlTag).SelectNodes((_arguments[0] as XPathValueXPath).xpath).Count;
+                }
                 object o = _arguments[0].getValue(tag);
                 if (o is HtmlNodeList)
                 {
