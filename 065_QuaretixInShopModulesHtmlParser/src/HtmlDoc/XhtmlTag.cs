@@ -161,7 +161,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
 
         internal static void RemoveAttribute(HtmlTag tag, string name)
         {
-            if (tag.attributes.ContainsKey(name))
+            if (tag.attributes != null && tag.attributes.ContainsKey(name))
             {
                 string value = tag.getAttribute(name);
                 tag.attributes.Remove(name);
@@ -311,7 +311,14 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
                     if (useInlineStyle && !string.IsNullOrEmpty(value))
                     {
                         value = ConvertAttrValueToStyle(styleAttrName, value);
-                        tag.addToInlineStyle(styleAttrName, value, false);
+                        // noshade has no CSS property of its own; its value is a list of declarations.
+                        if (styleAttrName == "noshade")
+                        {
+                            foreach (StyleAttribute item in new StyleRule(value).Attributes)
+                                tag.addToInlineStyle(item.name, item.values, false);
+                        }
+                        else
+                            tag.addToInlineStyle(styleAttrName, value, false);
                     }
                 }
             }
@@ -325,7 +332,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
                     return getListTypeToCss(value);
                 case "border":
                     return value + " solid";
-                case "hoshade":
+                case "noshade":
                     return "height:2px;border-width:0;color:gray;background-color:gray";
                 default:
                     return value;
