@@ -26,6 +26,16 @@ namespace Quaretix.InShop.Modules.HtmlParser.Tests
 		}
 
 		[Fact]
+		public void TextWithLessThanSignsAmpersandsAndNumericEntitiesKeepsItsMarkup()
+		{
+			HtmlDocument doc = new Parser.HtmlParser().parse(
+				"<p>Platí, když x<y <b>vždy</b> &#128512;</p><p><a href=\"shop.aspx?id=1&detail&lang=cz\">Detail</a></p>");
+			string html = doc.getSource(true);
+			Assert.Contains("<p>Platí, když x&lt;y <b>vždy</b> \U0001F600</p>", html);
+			Assert.Contains("<a href=\"shop.aspx?id=1&amp;detail&amp;lang=cz\">Detail</a>", html);
+		}
+
+		[Fact]
 		public void XPathWithConditionSelectsTheRightTags()
 		{
 			HtmlDocument doc = new Parser.HtmlParser().parse(

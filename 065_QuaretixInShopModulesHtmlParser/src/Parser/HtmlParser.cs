@@ -253,7 +253,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.Parser
                                     {
                                         // pos >= 0 je kontrola jestli tag nemame konec
                                         // po < dalsi < bez uzavreni navazuje, atak tu nemame tag
-                                        i_tmp = pos;
+                                        i_tmp = pos - 1;
                                     }
                                     else
                                     {
@@ -972,6 +972,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.Parser
                     len = position.innerEnd - position.innerStart + 1;
                     string cdata = _source.Substring(position.innerStart, len);
                     HtmlText cdatatext = new HtmlText(cdata);
+                    result = cdatatext;
                     break;
                 case HtmlNodeTypeEnum.TEXT:
                     len = position.innerEnd - position.innerStart + 1;
@@ -1092,6 +1093,13 @@ namespace Quaretix.InShop.Modules.HtmlParser.Parser
 						entityLen = 0;
 						continue;
 					}
+					else
+					{
+						res = res + "&" + entity;
+						entity = string.Empty;
+						entityLen = 0;
+						continue;
+					}
 				} 
 				else 
 				{
@@ -1115,8 +1123,8 @@ namespace Quaretix.InShop.Modules.HtmlParser.Parser
 						} 
 						else 
 						{
-							char decoded = decodeEntity(entity);
-							if (decoded != '\0')
+							string decoded = decodeEntity(entity);
+							if (decoded != null)
 							{
 								res += decoded;
 							}
@@ -1138,18 +1146,18 @@ namespace Quaretix.InShop.Modules.HtmlParser.Parser
                 res = res + "&" + entity;
 			return res;
 		}
-		private char decodeEntity(string entity)
+		private string decodeEntity(string entity)
 		{
-			char chr = '\0';
+			string chr = null;
             // The exact case is tried first, then lower case, so "&AMP;" decodes to '&' while
             // "&Scaron;" keeps its capital form.
             if (_entities.ContainsKey(entity))
             {
-                return (char)_entities[entity];
+                return ((char)_entities[entity]).ToString();
             }
             else if (_entities.ContainsKey(entity.ToLower()))
             {
-                return (char)_entities[entity.ToLower()];
+                return ((char)_entities[entity.ToLower()]).ToString();
             }
 			else if (isNumericEntity(entity, out chr))
             {
@@ -1157,12 +1165,12 @@ namespace Quaretix.InShop.Modules.HtmlParser.Parser
 	        }
 			else
 			{
-				// '\0' tells the caller that the entity is unknown, so it is kept literally.
-				return '\0';
+				// null tells the caller that the entity is unknown, so it is kept literally.
+				return null;
 			}
 		}
 		
-		private bool isNumericEntity(string entity, out char res)
+		private bool isNumericEntity(string entity, out string res)
 		{
 			// Only decimal forms such as "#169" are recognised; hex "#xA9" fails TryParse and is
 			// kept literally.
@@ -1171,15 +1179,15 @@ namespace Quaretix.InShop.Modules.HtmlParser.Parser
 				string num = entity.Substring(1);
 				int ch = 0;
 				bool result = int.TryParse(num, out ch);
-				if (result)
+				if (result && ch > 0 && ch <= 0x10FFFF && (ch < 0xD800 || ch > 0xDFFF))
 				{
-					// ConvertFromUtf32 throws for negative values, values above 0x10FFFF and
-					// surrogate code points, and only the first UTF-16 unit of the result is kept.
-					res = (char.ConvertFromUtf32(ch))[0];
+					// Surrogate code points and values out of range are kept literally; a character
+					// outside the basic plane gives both of its UTF-16 units.
+					res = char.ConvertFromUtf32(ch);
 					return true;
 				}
 			}
-            res = '\0';
+            res = null;
 			return false;
 		}
 		#endregion
