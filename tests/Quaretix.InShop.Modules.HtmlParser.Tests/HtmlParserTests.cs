@@ -26,6 +26,17 @@ namespace Quaretix.InShop.Modules.HtmlParser.Tests
 		}
 
 		[Fact]
+		public void ListItemAfterANestedListEndsThePreviousItem()
+		{
+			string xhtml = new Parser.HtmlParser().HtmlToXhtml("<ul><li>Ovoce<ul><li>jablka</li></ul><li>Zelenina</ul>", false);
+
+			XmlDocument doc = new XmlDocument();
+			doc.LoadXml("<root>" + xhtml + "</root>");
+			Assert.Equal(new[] { "Ovoce", "Zelenina" }, doc.SelectNodes("/root/ul/li/text()[1]").Cast<XmlNode>().Select(n => n.Value.Trim()).ToArray());
+			Assert.Equal("jablka", doc.SelectSingleNode("/root/ul/li[1]/ul/li").InnerText);
+		}
+
+		[Fact]
 		public void TextWithLessThanSignsAmpersandsAndNumericEntitiesKeepsItsMarkup()
 		{
 			HtmlDocument doc = new Parser.HtmlParser().parse(

@@ -191,7 +191,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.Parser
                             }
                             // Only recursive tag definitions add nesting depth; for others an
                             // inner same-name opener does not delay the close.
-                            if (openningTag.tagDef.isRecursive) recursiveDeepest++;
+                            if (openningTag.tagDef != null && openningTag.tagDef.isRecursive) recursiveDeepest++;
                         }
                     } 
                     // Every opening tag seen is remembered so the grouping check above can see
@@ -199,6 +199,12 @@ namespace Quaretix.InShop.Modules.HtmlParser.Parser
                     if (this[i].isOpening)
                     {
                         openedChildren.Add(this[i]);
+                    }
+                    else if (this[i].isClosing)
+                    {
+                        string closingName = this[i].tagName.ToLower();
+                        int openedIndex = openedChildren.FindLastIndex(t => t.tagName.ToLower() == closingName);
+                        if (openedIndex != -1) openedChildren.RemoveAt(openedIndex);
                     }
                     CloseTagResult res = getCanCloseTagByCurrentTag(openningTag, this[i], openedParents, openedChildren); // pokud nalezl neco, co uzavira tag openTag
                     if (res != CloseTagResult.UNCLOSED)
@@ -219,7 +225,7 @@ namespace Quaretix.InShop.Modules.HtmlParser.Parser
 
             // When the scan ends without a closer, a tag that may be paired or unpaired is treated
             // as single; any other tag is reported unclosed with index -1.
-            if (openningTag.tagDef.isUnpairAndPair)
+            if (openningTag.tagDef != null && openningTag.tagDef.isUnpairAndPair)
                 return new ClosingTagPosition(tagIndex, CloseTagResult.AUTO_CLOSED_SINGLE);
             else
                 return new ClosingTagPosition(-1, CloseTagResult.UNCLOSED);
