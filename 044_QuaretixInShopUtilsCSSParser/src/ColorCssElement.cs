@@ -378,8 +378,7 @@ namespace Quaretix.InShop.Utils.CSSParser
 
 
     /// <summary>
-    /// Percent values are returned as 0..100 and not scaled to 0..255, so "50%" becomes channel
-    /// value 50.
+    /// Percent values are scaled to 0..255, so "50%" becomes channel value 128.
     /// </summary>
     private static int parseInt(String value)
     {
@@ -391,7 +390,7 @@ namespace Quaretix.InShop.Utils.CSSParser
         {
           if (resultInt < 0 || resultInt > 100)
             throw new FormatException("Hodnoty RGB zadávané v procentech musí být celá čísla od 0 do 100");
-                    return resultInt;
+                    return (int)Math.Round(resultInt * 255d / 100d);
         }
         else throw new FormatException("Hodnota " + value + " není platné celé číslo");
       }
@@ -430,7 +429,7 @@ namespace Quaretix.InShop.Utils.CSSParser
             else
             {
                 double resultValue;
-                if (Double.TryParse(value,NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture, out resultValue))
+                if (Double.TryParse(value,NumberStyles.AllowDecimalPoint | NumberStyles.AllowLeadingWhite | NumberStyles.AllowTrailingWhite, CultureInfo.InvariantCulture, out resultValue))
                 {
                     if (resultValue < 0 || resultValue> 1)
                         throw new FormatException("Hodnoty opacity zadávané číselně musí být v rozsahu 0 až 1");

@@ -462,8 +462,8 @@ namespace Quaretix.InShop.Modules.Watermarking
         }
 
         /// <summary>
-        /// A value ending in "%" must be a whole number from 0 to 100 and is returned unchanged,
-        /// not scaled to 0..255; a plain value must be 0..255.
+        /// A value ending in "%" must be a whole number from 0 to 100 and is scaled to 0..255; a
+        /// plain value must be 0..255.
         /// </summary>
         private static int parseInt(string value)
         {
@@ -475,7 +475,7 @@ namespace Quaretix.InShop.Modules.Watermarking
                 {
                     if (intI < 0 || intI > 100)
                         throw new FormatException("Hodnoty RGB zadávané v procentech musí být celá čísla od 0 do 100");
-                    return intI;
+                    return (int)Math.Round(intI * 255d / 100d);
                 }
                 else
                     throw new FormatException("Hodnota " + value + " není platné celé číslo");
@@ -516,9 +516,9 @@ namespace Quaretix.InShop.Modules.Watermarking
             else
             {
                 double res;
-                // AllowDecimalPoint has no sign or whitespace flags, so "-0.5" or " 0.5" fail here
-                // instead of reaching the range check.
-                if (double.TryParse(value, System.Globalization.NumberStyles.AllowDecimalPoint, CultureInfo.InvariantCulture , out res))
+                // No sign is allowed, so "-0.5" fails here instead of reaching the range check;
+                // spaces around the value are ignored.
+                if (double.TryParse(value, System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowLeadingWhite | System.Globalization.NumberStyles.AllowTrailingWhite, CultureInfo.InvariantCulture , out res))
                 {
                     if (res < 0 || res > 1)
                         throw new FormatException("Hodnoty opacity zadávané číselně musí být v rozsahu 0 až 1");
@@ -573,10 +573,10 @@ namespace Quaretix.InShop.Modules.Watermarking
                 }
                 else if (hexs.Length == 3)
                 {
-                    // RGB short hex
-                    valueR = hexs.Substring(0, 1);
-                    valueG = hexs.Substring(1, 1);
-                    valueB = hexs.Substring(2, 1);
+                    // RGB short hex, each digit doubled
+                    valueR = new string(hexs[0], 2);
+                    valueG = new string(hexs[1], 2);
+                    valueB = new string(hexs[2], 2);
                 }
                 else
                 {

@@ -244,7 +244,7 @@ namespace Quaretix.InShop.Modules.Watermarking
         }
 
         /// <summary>
-        /// Reads one rgb() channel. A value ending in "%" must be 0..100 and is returned unchanged.
+        /// Reads one rgb() channel. A value ending in "%" must be 0..100 and is scaled to 0..255.
         /// Any other value must be 0..255. Bad input throws FormatException, which the caller
         /// catches.
         /// </summary>
@@ -258,7 +258,7 @@ namespace Quaretix.InShop.Modules.Watermarking
                 {
                     if (percent < 0 || percent > 100)
                         throw new FormatException("Hodnoty RGB zadávané v procentech musí být celá čísla od 0 do 100");
-                    return percent;
+                    return (int)Math.Round(percent * 255d / 100d);
                 }
                 else
                     throw new FormatException("Hodnota " + value + " není platné celé číslo");
@@ -302,7 +302,7 @@ namespace Quaretix.InShop.Modules.Watermarking
                 // Only a decimal point is allowed, with the invariant culture, so "0.5" parses the
                 // same on every server locale. A sign, thousands separators or an exponent make
                 // the parse fail.
-                if (double.TryParse(value, System.Globalization.NumberStyles.AllowDecimalPoint, System.Globalization.CultureInfo.InvariantCulture, out retValue))
+                if (double.TryParse(value, System.Globalization.NumberStyles.AllowDecimalPoint | System.Globalization.NumberStyles.AllowLeadingWhite | System.Globalization.NumberStyles.AllowTrailingWhite, System.Globalization.CultureInfo.InvariantCulture, out retValue))
                 {
                     if (retValue < 0 || retValue > 1)
                         throw new FormatException("Hodnoty opacity zadávané číselně musí být v rozsahu 0 až 1");
@@ -332,7 +332,7 @@ namespace Quaretix.InShop.Modules.Watermarking
             string aB = string.Empty;
             string aA = string.Empty;
             // Hex forms: 8 digits are AARRGGBB, so "#80FF0000" gives A=128, R=255, G=0, B=0. 6
-            // digits are RRGGBB with A=255. 3 digits take one digit per channel. Any other length
+            // digits are RRGGBB with A=255. 3 digits take one digit per channel, doubled. Any other length
             // returns the default.
             if (rawValue.StartsWith("#"))
             {
@@ -355,9 +355,9 @@ namespace Quaretix.InShop.Modules.Watermarking
                 }
                 else if (chans.Length == 3)
                 {
-                    aR = chans.Substring(0, 1);
-                    aG = chans.Substring(1, 1);
-                    aB = chans.Substring(2, 1);
+                    aR = new string(chans[0], 2);
+                    aG = new string(chans[1], 2);
+                    aB = new string(chans[2], 2);
                 }
                 else
                 {
@@ -452,7 +452,7 @@ namespace Quaretix.InShop.Modules.Watermarking
 
             // Color.FromName returns a colour with all channels zero for a name it does not know,
             // so that result is treated as a failed lookup and the default is returned.
-            if (retValue == Color.FromArgb(0, 0, 0, 0))
+            if (retValue.ToArgb() == 0)
             {
                 //neplatny nazev
                 err = "unknown color name or color format";

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.Tests;
+using Quaretix.InShop.Tests;
 using Xunit;
 
 namespace Quaretix.InShop.Modules.Watermarking.Tests
@@ -77,6 +78,33 @@ namespace Quaretix.InShop.Modules.Watermarking.Tests
 			again.Load(core.DBEngineMod);
 			Assert.Equal("jiny.cz", again.PictureSetting.Text);
 			Assert.Equal(1, Convert.ToInt32(core.DBEngineMod.ExecuteScalar(System.Data.CommandType.Text, "SELECT COUNT(*) FROM GlobalSettSection WHERE strSectionCode = 'WATERMARKING'")));
+		}
+
+		[Fact]
+		public void ColourTextsOfTheSectionAreReadAsTheirColours()
+		{
+			// colours written by hand into the section: short hex, percentages, spaces after the commas
+			string connection = ShopTestDatabase.Create("WatermarkColours_");
+			BusinessCore core = _Db.CreateCore(connection);
+			new AllWatermarkingSettings().Save(core, false);
+			GlobalSettSection section = core.GetGlobalSettSection("WATERMARKING");
+			section.PrepareForUpdate();
+			GlobalSettSubSection full = section.FindSubSection("FULL");
+			full.SettGlobalValue("TextColor", "#f00");
+			full.SettGlobalValue("ShadowColor", "rgb(100%,0%,0%)");
+			full.SettGlobalValue("TextOutlineColor", "rgba(255, 0, 0, 0.5)");
+			section.Save();
+
+			AllWatermarkingSettings stored = new AllWatermarkingSettings();
+			stored.Load(_Db.CreateCore(connection));
+			AllWatermarkingSettings read = new AllWatermarkingSettings();
+			read.Load(core.DBEngineMod);
+			foreach (AllWatermarkingSettings loaded in new[] { stored, read })
+			{
+				Assert.Equal(Color.FromArgb(255, 255, 0, 0).ToArgb(), loaded.PictureSetting.TextColor.ToArgb());
+				Assert.Equal(Color.FromArgb(255, 255, 0, 0).ToArgb(), loaded.PictureSetting.ShadowColor.ToArgb());
+				Assert.Equal(Color.FromArgb(128, 255, 0, 0).ToArgb(), loaded.PictureSetting.TextOutlineColor.ToArgb());
+			}
 		}
 	}
 }
