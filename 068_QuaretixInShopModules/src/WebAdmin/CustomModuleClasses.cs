@@ -196,6 +196,8 @@ namespace Quaretix.InShop.Modules.WebAdmin
        if (! string.IsNullOrEmpty(_sql))
         {
          this.DataSource = getDataTable(_sql);
+         BoundColumns();
+         DataBind();
         }
       else
        if (_collection != null)
@@ -245,11 +247,14 @@ namespace Quaretix.InShop.Modules.WebAdmin
     {
         get
         {
-            return _CurrentSortDirection;
+            if (this.ViewState["CurrentSortDirection"] == null)
+                return _CurrentSortDirection;
+            return (SortDirection) this.ViewState["CurrentSortDirection"];
         }
         set
         {
             _CurrentSortDirection = value;
+            this.ViewState["CurrentSortDirection"] = value;
         }
     }
 
