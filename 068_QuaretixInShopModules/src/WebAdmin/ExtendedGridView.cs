@@ -26,6 +26,7 @@ namespace Quaretix.InShop.Modules.WebAdmin
 
             ExtendedWebGrid dg = new ExtendedWebGrid();
             this.DataSource = dg.FillGrid(1);
+            this.DataBind();
             base.Render(writer);
         }
     }
