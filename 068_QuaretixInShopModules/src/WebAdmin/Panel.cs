@@ -14,8 +14,9 @@ namespace Quaretix.InShop.Modules.WebAdmin
             // output always comes first.
             ExtendedGridView grid = new ExtendedGridView(); grid.RenderControl(writer);
             this.CreateChildControls();
+            this.RenderBeginTag(writer);
             this.RenderChildren(writer);
-            base.Render(writer);
+            this.RenderEndTag(writer);
         }
     }
 }
