@@ -29,7 +29,7 @@ namespace Quaretix.InShop.Modules.WebAdmin
             // This requests the full commission for the current month for this one account.
             parameters.Add("period", "CURRENTMONTH");
             parameters.Add("value", "fullcommission");
-            this._shopManager.ProcessTag("GetPartnerCommission", parameters);
+            rowData["_LastCommission"] = this._shopManager.ProcessTag("GetPartnerCommission", parameters);
         }
     }
 
