@@ -121,6 +121,20 @@ namespace Quaretix.InShop.Modules.WebAdmin.Tests
 		}
 
 		[Fact]
+		public void HiddenPostChainsToTheDiscussionAdministrationShopAction()
+		{
+			Assert.Equal("True|", _Site.Request("op=register&module=" + WebAdminAdministratorFixture.DiscussionModule));
+			BusinessCore core = _Site.CreateCore();
+			core.DBEngineMod.ExecuteNonQuery(CommandType.Text, "INSERT INTO DISC_Discussion (intIDForum, strSubject, strAuthor) VALUES (1, 'Nabíječka', 'Petr')");
+			int id = Convert.ToInt32(core.DBEngineMod.ExecuteScalar(CommandType.Text, "SELECT MAX(intIDDiscItem) FROM DISC_Discussion WHERE strAuthor = 'Petr'"));
+
+			string page = _Site.ShopPage("action=WebAdmin&SubAction=disablediscitem&parentid=" + id + "&nextsubaction=AdminDiscussions");
+			Assert.True(page.Contains("<h2>Příspěvky v diskusi</h2>"), page);
+			Assert.Contains("<td>Petr</td>", page);
+			Assert.Equal(true, _Site.CreateCore().DBEngineMod.ExecuteScalar(CommandType.Text, "SELECT bitForbidden FROM DISC_Discussion WHERE intIDDiscItem = " + id));
+		}
+
+		[Fact]
 		public void OtherSubactionRunsAsAShopActionAndChainsToTheNextSubaction()
 		{
 			Assert.Equal("True|", _Site.Request("op=register&module=" + ShopSiteFixture.CatalogueModule));

@@ -86,7 +86,7 @@ namespace Quaretix.InShop.Modules.WebAdmin
                     if (processResult.Result)
                     {
                         string nextSubAction = (string)parameters.GetValue("nextsubaction", typeof(string), string.Empty);
-                        if (!string.IsNullOrEmpty(nextSubAction))
+                        if (!string.IsNullOrEmpty(nextSubAction) && !string.Equals(nextSubAction, subaction, StringComparison.OrdinalIgnoreCase))
                         {
                             // A successful action may chain to another subaction through
                             // nextsubaction. The chained result, including its Redirect flag,
