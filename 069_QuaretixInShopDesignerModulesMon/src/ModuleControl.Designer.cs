@@ -630,8 +630,8 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
             // pnlCatalog
             // 
             this.pnlCatalog.BackColor = System.Drawing.Color.Transparent;
-            this.pnlCatalog.Controls.Add(this.label2);
-            this.pnlCatalog.Controls.Add(this.checkBox1);
+            this.pnlCatalog.Controls.Add(this.lblWarningDuplicityKatNo);
+            this.pnlCatalog.Controls.Add(this.cbxImportProductInNotMapStoreroom);
             this.pnlCatalog.Controls.Add(this.cmbDefaultMoneyPriceList);
             this.pnlCatalog.Controls.Add(this.lblDefaultMoneyPriceList);
             this.pnlCatalog.Controls.Add(this.cbxJoinDifferentStore);
