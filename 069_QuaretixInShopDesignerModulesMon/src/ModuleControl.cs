@@ -269,7 +269,7 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
             tcMoneySettings.TabPages.Remove(tpMappingStorerooms);
           }
 
-          if (tcMoneySettings.TabPages.Contains(tpMappingStorerooms))
+          if (!connectorManager.Settings.JoinDifferentStore && tcMoneySettings.TabPages.Contains(tpMappingStorerooms))
           {
             tcMoneySettings.TabPages.Remove(tpMappingStorerooms);
           }        

@@ -158,6 +158,42 @@ namespace Quaretix.InShop.Designer.Modules.DataConnectorModules.Tests
 				}
 			}
 		}
+
+		/// <summary>
+		/// Money S3's settings saved with the stocks of several storerooms joined: its settings page offers the
+		/// storeroom mapping tab.
+		/// </summary>
+		[Fact]
+		public void MoneyS3SettingsWithJoinedStoreroomsShowTheStoreroomMapping()
+		{
+			MoneyConnectorManager manager = ExchangeTask.MoneyS3(designer, "Money.exe");
+			manager.Settings.JoinDifferentStore = true;
+			manager.GenerateConfig();
+			manager.ConnectorSettings.Save();
+			ModuleInfo info = designer.Manager.GetModuleInfo("MoneyConnectorModule");
+			using (Form form = new Form { Width = 1100, Height = 800 })
+			{
+				Panel area = new Panel { Dock = DockStyle.Fill };
+				form.Controls.Add(area);
+				form.Show();
+				ModuleManager.ClientAreaNeeded clientArea = (object sender, DesignerModuleLayoutType layout, ref ScrollableControl parent) => parent = area;
+				designer.Manager.OnClientAreaNeeded += clientArea;
+				try
+				{
+					designer.Manager.ShowModule(info.ModuleUniqueID);
+					Assert.True(ConnectorDesigner.WaitFor(() => info.ModuleInstance.ClientInstance.Parent == area, 10));
+					TabControl tabs = (TabControl)info.ModuleInstance.ClientInstance.Controls.Find("tcMoneySettings", true).Single();
+					Assert.Contains(tabs.TabPages.Cast<TabPage>(), p => p.Name == "tpMappingStorerooms");
+				}
+				finally
+				{
+					designer.Manager.OnClientAreaNeeded -= clientArea;
+					designer.Manager.DisposeModuleInstance(info.ModuleUniqueID);
+					manager.Settings.JoinDifferentStore = false;
+					manager.ConnectorSettings.Save();
+				}
+			}
+		}
 	}
 
 	/// <summary>The scheduler's way of running a ViewRunning page and the accounting programs' stand-ins with the modules'
