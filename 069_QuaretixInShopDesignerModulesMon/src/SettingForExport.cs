@@ -137,12 +137,15 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
             grbExportOrders.Enabled = cbExportOrders.Checked;
             ExchangeWizard.ConnectorManager.Settings.ExportOrders = cbExportOrders.Checked;
 
-            // Any change to the order checkbox leaves customer export checked. While orders are
-            // exported, the customer controls are locked and follow the order mode; when orders
-            // are unchecked, they are only unlocked.
-            cbExportAccounts.Checked = true;
-            cbExportAccounts.Enabled = !cbExportOrders.Checked;
-            grbExportAccounts.Enabled = !cbExportOrders.Checked;
+            // Any change to the order checkbox leaves customer export checked when the user may
+            // run customers. While orders are exported, the customer controls are locked and
+            // follow the order mode; when orders are unchecked, they are only unlocked.
+            if (ExchangeWizard.UserRights.CanRunCustomers)
+            {
+                cbExportAccounts.Checked = true;
+                cbExportAccounts.Enabled = !cbExportOrders.Checked;
+                grbExportAccounts.Enabled = !cbExportOrders.Checked;
+            }
             rbExportAccountsChanges.Checked = rbExportOrdersChanges.Checked;
             rbExportAccountsAll.Checked = rbExportOrdersAll.Checked;
         }
@@ -165,15 +168,17 @@ namespace Quaretix.InShop.Designer.Modules.MoneyConnectorModule
         private void rbExportOrdersChanges_CheckedChanged(object sender, EventArgs e)
         {
             ExchangeWizard.ConnectorManager.Settings.ExportOrdersChanges = rbExportOrdersChanges.Checked;
-            // The order mode drives the customer mode, so customers are exported in the same way
-            // as orders.
-            rbExportAccountsChanges.Checked = true;
+            // While orders are exported, the order mode drives the customer mode, so customers
+            // are exported in the same way as orders.
+            if (cbExportOrders.Checked)
+                rbExportAccountsChanges.Checked = true;
         }
 
         private void rbExportOrdersAll_CheckedChanged(object sender, EventArgs e)
         {
             ExchangeWizard.ConnectorManager.Settings.ExportOrdersAll = rbExportOrdersAll.Checked;
-            rbExportAccountsAll.Checked = true;
+            if (cbExportOrders.Checked)
+                rbExportAccountsAll.Checked = true;
         }
         #endregion
     }
