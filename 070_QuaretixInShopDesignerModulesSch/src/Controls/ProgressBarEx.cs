@@ -90,6 +90,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.Controls {
                 // Width scales with the preloading fraction; for example, 50 of 100 on a 200-pixel
                 // inner width gives 100 pixels.
                 Rectangle rectPreloading = new Rectangle(rec.X, rec.Y, (int)Math.Round(((float)PreloadingValue / PreloadingMaximum) * rec.Width), rec.Height);
+                if (rectPreloading.Width > 0)
                 using (LinearGradientBrush brush = new LinearGradientBrush(rectPreloading, Color.Gray, Color.White, 90f)) {
                     g.FillRectangle(brush, rectPreloading);
                 }
@@ -112,7 +113,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.Controls {
                 else {
                     useSoftMethod = true;
                 }
-                if (useSoftMethod) {
+                if (useSoftMethod && rectValue.Width > 0) {
                     // It's OK to use 'using' with GDI+ objects:
                     // http://connect.microsoft.com/VisualStudio/feedback/ViewFeedback.aspx?FeedbackID=101644
                     using (LinearGradientBrush brush = new LinearGradientBrush(rectValue, Color.LightSeaGreen, Color.Green, 90f)) {
