@@ -93,9 +93,9 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.Controls {
                 }
 
                 // Runs on every assignment, changed or not, so each Running or Stopped update
-                // performs a WMI query and appends to the current Text.
+                // performs a WMI query and rebuilds the Text from the status text and account.
                 if (value == ST.ServiceStatusEnum.Running || value == ST.ServiceStatusEnum.Stopped) {
-                    this.Text += GetSchedulerServiceUnderName();
+                    this.Text = getText(this._status.ToString(), "Stav služby plánovače") + GetSchedulerServiceUnderName();
                 }
             }
         }
@@ -122,14 +122,14 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.Controls {
                             int iPos = serviceLogonAccount.LastIndexOf('\\');
                             string user = iPos >= 0 ? serviceLogonAccount.Substring(iPos + 1) : serviceLogonAccount;
                             // The localized format takes the user name as {0}.
-                            userName = string.Format(InstanceInfo.Infrastructure.LanguageManager.GetString("ScheduledTasks", "lblServiceStatus.FoundUnderUser"), user);
+                            userName = string.Format(getText("FoundUnderUser", string.Empty), user);
                         } else {
                             userName = string.Empty;
                         }
                     }
                 } else {
                     // The localized format takes the match count as {0}.
-                    userName = string.Format(InstanceInfo.Infrastructure.LanguageManager.GetString("ScheduledTasks", "lblServiceStatus.FoundNotOne"), count);
+                    userName = string.Format(getText("FoundNotOne", string.Empty), count);
                 }
             }
 
@@ -147,7 +147,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.Controls {
                     this.Image = Resources.On;
                     break;
                 case ST.ServiceStatusEnum.Stopped:
-                    this.Image = Resources.On;
+                    this.Image = Resources.Off;
                     break;
                 case ST.ServiceStatusEnum.Paused:
                     this.Image = Resources.Off;
