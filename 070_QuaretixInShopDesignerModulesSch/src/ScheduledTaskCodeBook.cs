@@ -565,7 +565,8 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
                 for (int i = 0; i < DataGrid.SelectedRows.Count; i++)
                 {
                     ScheduledTask tsk = DataCollection[DataGrid.SelectedRows[i].Index] as ScheduledTask;
-                    tsk.TaskTiming.Enabled = false;
+                    if (tsk.TaskTiming != null)
+                        tsk.TaskTiming.Enabled = false;
                 }
                 // Every selected task is disabled in memory first, and then all of them are saved
                 // in one call before the grid refreshes.
