@@ -482,6 +482,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
             // This lifts one lock level for the duration of the call, so a timer change can reach
             // the form while one lock level is held, such as inside showItem. Inside IndexChanged
             // the level is two, so the notification is still suppressed there.
+            bool wasLocked = eventsLock > 0;
             this.unlockEvents();
             try
             {
@@ -489,7 +490,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
             }
             finally
             {
-                this.lockEvents();
+                if (wasLocked) this.lockEvents();
             }
         }
 
