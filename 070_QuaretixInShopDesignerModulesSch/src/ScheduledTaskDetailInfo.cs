@@ -183,7 +183,8 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
         var info = tm.getTaskInfo(taskBase.TaskIdent, InstanceInfo.Infrastructure.LanguageManager.SelectedLanguage.LanguageCode);
 
 				Type type = null;
-				type= info.EditControlType;
+				if (info != null)
+					type= info.EditControlType;
 				if (type == null)
 					return null;
 
