@@ -370,7 +370,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
             // (hundredths are cut off, not rounded).
             if (value.Hours > 1)
                 result += string.Format("{0:0}:{1:00}", value.Hours, value.Minutes);
-            else if (value.Minutes > 1)
+            else if (value.Hours > 0 || value.Minutes > 1)
                 result += string.Format("{0:0}:{1:00}:{2:00}", value.Hours, value.Minutes, value.Seconds);
             else
                 result += string.Format("{0:0}:{1:00},{2:00}", value.Minutes, value.Seconds, value.Milliseconds/10);
@@ -436,6 +436,8 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
 
         private void dgrRuns_SelectionChanged(object sender, EventArgs e)
         {
+            if (dgrRuns.CurrentRow == null)
+                return;
             DataGridViewButtonCell buttonCell = dgrRuns.CurrentRow.Cells[btnColumnIndex] as DataGridViewButtonCell;
 
         }

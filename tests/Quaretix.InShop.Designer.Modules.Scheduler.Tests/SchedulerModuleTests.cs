@@ -112,6 +112,26 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.Tests
 			Assert.Equal("success", Convert.ToString(control.CodeBook.DataGrid.SelectedRows[0].Cells[6].FormattedValue));
 		}
 
+		[Fact]
+		public void DetailShowsTheDurationOfARunOfAnHourAndSomeSeconds()
+		{
+			ScheduledTask task = NewTask("Hour long export");
+			ScheduledTaskRun run = new ScheduledTaskRun(designer.Infrastructure.BusinessCore);
+			run.IDScheduledTask = task.IDScheduledTask;
+			run.Run = DateTime.Today.AddHours(-3);
+			run.Finish = run.Run.AddSeconds(3605);
+			run.TaskResult = TaskRunResultEnum.SUCCESS;
+			run.Save();
+
+			ModuleControl control = ShownModule(designer);
+			control.CodeBook.RefreshGrid();
+			Assert.True(control.CodeBook.SelectItem(task.IDScheduledTask));
+			// the runs of the selected task in its detail, the duration column as ScheduledTaskDetailRuns formats it
+			DataGridView runs = Find<DataGridView>(control, "dgrRuns");
+			int duration = runs.Columns.Cast<DataGridViewColumn>().Single(c => c.DataPropertyName == "Duration").Index;
+			Assert.Equal("1:00:05", Convert.ToString(runs.Rows[0].Cells[duration].FormattedValue));
+		}
+
 		internal static T Find<T>(Control parent, string name) where T : Control
 		{
 			return (T)parent.Controls.Find(name, true).Single();
