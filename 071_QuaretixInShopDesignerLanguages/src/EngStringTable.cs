@@ -1675,7 +1675,7 @@ namespace Quaretix.InShop.Designer.Languages
             "Nearest whole number",
             "Check price against purchase price",
             "Confirming data warehouse version...",
-            "{0} ({1}}",
+            "{0} ({1})",
             "A serious error has occurred\r\n\r\n{0}",
             "Error",
             "Outdated program version",
