@@ -203,7 +203,7 @@ namespace Quaretix.ValleTra.Misc.Profiling
         /// </summary>
         internal virtual void AddRun(RunItem runItem, bool isRecursive)
         {
-            var elapsedTicks = runItem.ElapsedTicks;
+            var elapsedTicks = runItem.Elapsed.Ticks;
 
             RecursiveDurationTicks += elapsedTicks;
             RecursiveCallCount++;
@@ -214,11 +214,10 @@ namespace Quaretix.ValleTra.Misc.Profiling
                 DurationTicks += elapsedTicks;
                 // Own time is the elapsed time minus the time spent paused in child calls.
                 var pauseDuration = runItem.PauseDuration;
-                InnerDurationTicks += (elapsedTicks - runItem.PauseTicks);
+                InnerDurationTicks += (elapsedTicks - pauseDuration.Ticks);
 
-                // The elapsed ticks come from Stopwatch.ElapsedTicks, which are Stopwatch ticks,
-                // while TimeSpan reads them as 100 ns ticks. The two units match only when
-                // Stopwatch.Frequency is 10,000,000.
+                // The elapsed ticks come from Stopwatch.Elapsed, so they are 100 ns TimeSpan
+                // ticks whatever Stopwatch.Frequency is.
                 if (elapsedTicks > MaxDurationTicks) MaxDurationTicks = elapsedTicks;
                 if (InnerDurationTicks > MaxInnerDurationTicks) MaxInnerDurationTicks = InnerDurationTicks;
             }
