@@ -121,7 +121,8 @@ namespace Quaretix.InShop.Designer.Modules.EnquiryModule {
             ActualItem.EnquiryLangAttrs.Remove(index);
             tbLangAttrs.RefreshLanguages(ActualItem.EnquiryLangAttrs);
             // After removal the first remaining language is shown.
-            tbLangAttrs.SelectLanguage(ActualItem.EnquiryLangAttrs[0].IDLanguage);
+            if (ActualItem.EnquiryLangAttrs.Count > 0)
+                tbLangAttrs.SelectLanguage(ActualItem.EnquiryLangAttrs[0].IDLanguage);
             UpdateGuiData();
         }
 
