@@ -85,7 +85,7 @@ namespace Quaretix.InShop.Designer.Modules.EnquiryModule
                 }
                 Enabled = true;
 
-                chbEnquiryEnabled.Checked = (bool)tg.GetTagValue("showenquiry");
+                chbEnquiryEnabled.Checked = tg.GetTagValue("showenquiry") is bool && (bool)tg.GetTagValue("showenquiry");
 
                 // The switches only choose what is displayed. Because disableevents is set, tg is
                 // not written. A missing or unknown value (the string cast gives null) falls to
