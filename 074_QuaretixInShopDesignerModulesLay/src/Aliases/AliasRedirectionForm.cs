@@ -158,6 +158,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Profile.Aliases {
         /// success, callers can read SettingChanged after the dialog closes.
         /// </summary>
         void service_SetDomainRedirectionCompleted(object sender, ReferenceCAConnect.SetDomainRedirectionCompletedEventArgs e) {
+            bool pending = _pendingChanges;
             sendingFinished();
             if (e.Cancelled) return;
             if (e.Error != null) {
@@ -166,7 +167,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Profile.Aliases {
                 return;
             }
             this.warningPanel1.AddTempOKInfo(getText("redirectionSettingSuccessfullySend"), null, null, null, new TimeSpan(0,0,15));
-            this.btnSend.Enabled = false;
+            this.btnSend.Enabled = pending;
             this.SettingChanged = true;
         }
 
