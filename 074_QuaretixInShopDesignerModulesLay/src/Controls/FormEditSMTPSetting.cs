@@ -407,7 +407,13 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Profile.Controls
 
         private void btnTestSetting_Click(object sender, EventArgs e)
         {
-            // A fresh worker per click. BW_RunCompleted detaches, disposes and nulls it.
+            if (BW != null && BW.IsBusy)
+                {
+                warningPanel.AddInfo(strCheckInProgress);
+                return;
+                }
+
+            // A fresh worker per test run. BW_RunCompleted detaches, disposes and nulls it.
             BW = new BackgroundWorker();
             BW.DoWork += new DoWorkEventHandler(BW_DoWork);
             BW.RunWorkerCompleted += new RunWorkerCompletedEventHandler(BW_RunCompleted);
