@@ -376,7 +376,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Profile.Controls
                     // assigned to it. That assignment is unsaved until SaveAssignments is called.
                     if (String.Compare(_sender, setting.ProfileName, true)!=0)
                     {
-                        _smtpAssignments.Add(_sender.ToLower(), setting);
+                        _smtpAssignments[_sender.ToLower()] = setting;
                         _assignmentChanged = true;
                     }
 
