@@ -204,7 +204,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Profile
                     MessageBoxButtons.YesNo,
                     MessageBoxIcon.Question) == DialogResult.Yes)
                 {
-                    UpdateObject();
+                    btnSave_Click(this.btnSave, EventArgs.Empty);
                 }
             }
         }

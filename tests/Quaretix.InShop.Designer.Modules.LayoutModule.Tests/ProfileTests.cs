@@ -1,7 +1,9 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.Designer.UrlReferences;
 using Quaretix.InShop.LayoutModule;
 using Xunit;
 
@@ -80,6 +82,28 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 				designer.CloseDiscarding(ProfileModuleId);
 			}
 			Assert.Equal(receiverBefore, MailBasic().GetTagValue("RecipientAddress"));
+		}
+
+		/// <summary>
+		/// Only the home page changed (a page of its own loaded on the welcome page tab); leaving the module and
+		/// answering Yes to saving stores the page's reference with the profile.
+		/// </summary>
+		[Fact]
+		public void HomePageChangedAloneIsSavedWhenLeavingTheModuleWithYes()
+		{
+			string page = Path.Combine(Path.GetTempPath(), "uvod" + Guid.NewGuid().ToString("N") + ".html");
+			File.WriteAllText(page, "<html><body><h1>Vítejte</h1></body></html>");
+			UserControl view = designer.Open(ProfileModuleId);
+			UrlReferenceControl homePage = MarketingDesigner.Descendants(view).OfType<UrlReferenceControl>().Single();
+			MarketingDesigner.Find<RadioButton>(homePage, "rbCustomPage").Checked = true;
+			homePage.LoadPage(page);
+			Assert.True(MarketingDesigner.FindItem(view, "btnSave").Enabled);
+			DesignerWindow.WithModals(() => designer.Close(ProfileModuleId), dialog => dialog.DialogResult = DialogResult.Yes);
+
+			string name = Path.GetFileName(page);
+			object saved = designer.Infrastructure.DbEngine.ExecuteScalar(System.Data.CommandType.Text,
+				"SELECT (SELECT COUNT(*) FROM URLReference WHERE strURLAddress = '" + name + "') + (SELECT COUNT(*) FROM URLReferenceLangAttrs WHERE strURLAddress = '" + name + "')");
+			Assert.Equal(1, Convert.ToInt32(saved));
 		}
 		/// <summary>
 		/// Opens the hidden domain tab as the user does (Ctrl+Shift+A on the tabs) and returns the list of aliases once
