@@ -297,7 +297,7 @@ namespace Quaretix.InShop.Modules.Statistics {
             if (groupingExpression.ToLower() == "date1") OtherFields = "Date1";
 
             if (!_setting.ByTime && _forceGroupByTime && groupingExpression != "" && groupingExpression.ToLower() != "date1" && groupingExpression.ToLower() != "datefrom") {
-                groupingExpression += "DateFrom";
+                groupingExpression += ", DateFrom";
             }
 
             if (hasGroupingExpression && !_setting.ByTime && _forceGroupByTime) {
@@ -346,11 +346,11 @@ namespace Quaretix.InShop.Modules.Statistics {
 
                 mainResField = j.mainResField;
 
-                if (getContainsCalculatedFields(_setting.DefSetting.Fields)) {
+                if (aux == 0 && getContainsCalculatedFields(_setting.DefSetting.Fields)) {
                     OtherFields = ", " + getSQLCalculatedFields(true, "Res.", "", false);
                 }
 
-                if (_resultsPeriod != null) {
+                if (aux == 0 && _resultsPeriod != null) {
                     OtherFields = OtherFields + ", " + getResultsPeriodFields();
                 }
 
@@ -614,7 +614,7 @@ namespace Quaretix.InShop.Modules.Statistics {
                     if (firstField != "") {
                         string fieldCondition;
                         if (isCalculatedField(firstField))
-                            fieldCondition = getCalculatedField("Res", firstField);
+                            fieldCondition = getCalculatedField("Res.", firstField);
                         else
                             fieldCondition = "Res." + firstField;
 
@@ -970,13 +970,13 @@ namespace Quaretix.InShop.Modules.Statistics {
 
         private bool isCampaingSelection(string selection) {
             string check = selection.ToLower();
-            return "campaings".Equals(check) || "startedcampaings".Equals(check) || "campaingbydays".Equals(check) || "campaingbyweeks".Equals(check) || "campaingbymonths".Equals(check);
+            return "campaigns".Equals(check) || "startedcampaigns".Equals(check) || "campaignbydays".Equals(check) || "campaignbyweeks".Equals(check) || "campaignbymonths".Equals(check);
         }
 
         protected virtual string getShopTotalsJoinSummarized(string dateCondition) {
             string joinCondition = " \tLEFT JOIN (Select IDReport, Sum(VisitsCount) as TotalsVisitsCount, "+
                 "Sum(OrdersCount) as TotalsOrdersCount, Sum(OrdersPrice) as TotalsOrdersPrice, Sum(OrdersPriceWithVat) as TotalsOrdersPriceWithVat" +
-                " from STAT_Results_ShopTotals as Totals WHERE Totals.IDReport = " + _shopTotalsIDReport + " and " + dateCondition + " Group by IDReport, IDPeriod) as Totals ON Totals.IDReport=" + _shopTotalsIDReport + "\n";
+                " from STAT_Results_ShopTotals as Totals WHERE Totals.IDReport = " + _shopTotalsIDReport + " and " + dateCondition + " Group by IDReport) as Totals ON Totals.IDReport=" + _shopTotalsIDReport + "\n";
             return joinCondition;
         }
 
@@ -1409,10 +1409,10 @@ namespace Quaretix.InShop.Modules.Statistics {
             // mailing
             {"mailingname", "MailingCampaign.strCampaign"},
             {"senderrorcount", "Mailing.intErrors"},
-            {"openedmailingcount", "Res.count"},
+            {"openedmailingcount", "res.count"},
             {"emailscount", "Mailing.intAddressesCount"},
-            {"allvisitsbymailing", "Res.ParInt1"},
-            {"unsubscribemailingcount", "Res.ParInt2"},
+            {"allvisitsbymailing", "res.ParInt1"},
+            {"unsubscribemailingcount", "res.ParInt2"},
             {"countperemails", "case when Mailing.intAddressesCount > 0 then 100.0 * res.Count / Mailing.intAddressesCount else null end"},
             {"visitsperemails", "case when Mailing.intAddressesCount > 0 then 100.0 * res.VisitsCount / Mailing.intAddressesCount else null end"}
         };
