@@ -89,8 +89,8 @@ namespace Quaretix.InShop.Modules.Statistics
 		}
 		protected override string getPreCommand()
 		{
-			// Declares @MailingStart only when a campaign is selected; the detail conditions that
-			// use the variable need this declaration to run.
+			// Declares @MailingStart in detail mode and sets it when a campaign is selected; the
+			// detail conditions that use the variable need this declaration to run.
 			if (isDetail && DetailParams.ContainsKey("selected"))
 			{
 				string val = getSelectedValue();
@@ -104,6 +104,7 @@ namespace Quaretix.InShop.Modules.Statistics
 				
 				return beginning;
 			}
+			if (isDetail) return "Declare @MailingStart datetime; \n";
 			
 			return string.Empty;
 		}
