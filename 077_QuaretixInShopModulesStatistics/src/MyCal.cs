@@ -330,6 +330,14 @@ namespace Quaretix.InShop.Modules.Statistics
         }
 
 
+        private void selectRange(int dayNumber, int daysCount) {
+            fStartDate = dateZenith.AddDays(dayNumber);
+            fEndDate = fStartDate.AddDays(daysCount - 1);
+            setSelectedDatesByStartEnd();
+            OnSelectionChanged();
+        }
+
+
         private bool getWeekSelectorLinkEnabled(DateTime date) {
             return _futureSelectionEnabled || !(date.CompareTo(DateTime.Today) > 0);
         }
@@ -433,7 +441,7 @@ namespace Quaretix.InShop.Modules.Statistics
                 nextPrevCell.ApplyStyle(NextPrevStyle);
                 nextPrevCell.Width = Unit.Percentage(15);
                 DateTime prevMonth = GetGlobalCalendar().AddMonths(DisplayDate, -1);
-                prevMonth = GetGlobalCalendar().AddDays(prevMonth, -DisplayDate.Day + 1);
+                prevMonth = GetGlobalCalendar().AddDays(prevMonth, -GetGlobalCalendar().GetDayOfMonth(prevMonth) + 1);
                 nextPrevCell.RenderBeginTag(writer);
                 writer.Write(BuildLink("V" + GetDaysFromZenith(prevMonth), GetNextPrevFormatText(prevMonth, false), nextPrevCell.ForeColor, this.Enabled));
                 nextPrevCell.RenderEndTag(writer);
@@ -450,7 +458,7 @@ namespace Quaretix.InShop.Modules.Statistics
             monthCell.RenderEndTag(writer);
             if (ShowNextPrevMonth) {
                 DateTime nextMonth = GetGlobalCalendar().AddMonths(DisplayDate, 1);
-                nextMonth = GetGlobalCalendar().AddDays(nextMonth, -DisplayDate.Day + 1);
+                nextMonth = GetGlobalCalendar().AddDays(nextMonth, -GetGlobalCalendar().GetDayOfMonth(nextMonth) + 1);
                 nextPrevCell.HorizontalAlign = HorizontalAlign.Right;
                 nextPrevCell.RenderBeginTag(writer);
                 writer.Write(BuildLink("V" + GetDaysFromZenith(nextMonth), GetNextPrevFormatText(nextMonth, true), nextPrevCell.ForeColor, this.Enabled));
@@ -496,8 +504,8 @@ namespace Quaretix.InShop.Modules.Statistics
                 monthCell.ApplyStyle(SelectorStyle);
                 monthCell.HorizontalAlign = HorizontalAlign.Center;
                 monthCell.RenderBeginTag(writer);
-                DateTime firstMonthDate = new DateTime(VisibleDate.Year, VisibleDate.Month, 1);
-                int just = DateTime.DaysInMonth(VisibleDate.Year, VisibleDate.Month);
+                DateTime firstMonthDate = new DateTime(DisplayDate.Year, DisplayDate.Month, 1);
+                int just = DateTime.DaysInMonth(DisplayDate.Year, DisplayDate.Month);
                 writer.Write(BuildLink("R" + GetDaysFromZenith(firstMonthDate) + just.ToString(), SelectMonthText, DayHeaderStyle.ForeColor, this.Enabled));
                 monthCell.RenderEndTag(writer);
             }
@@ -547,7 +555,7 @@ namespace Quaretix.InShop.Modules.Statistics
 
 
         private void WriteDays(HtmlTextWriter writer) {
-            DateTime visibleDateFirstDayInMonth = new DateTime(VisibleDate.Year, VisibleDate.Month, 1);
+            DateTime visibleDateFirstDayInMonth = new DateTime(DisplayDate.Year, DisplayDate.Month, 1);
             int cnt = 0;
             for (; cnt < daysInAWeek; cnt++) {
                 if (visibleDateFirstDayInMonth.DayOfWeek == DisplayFirstDayOfWeek) {
@@ -625,15 +633,15 @@ namespace Quaretix.InShop.Modules.Statistics
 
         protected override void Render(HtmlTextWriter writer) {
             dateInfo = Thread.CurrentThread.CurrentCulture.DateTimeFormat;
-            PrevMonthText = PrevMonthText.Replace("~", this.Page.Request.ApplicationPath);
-            NextMonthText = NextMonthText.Replace("~", this.Page.Request.ApplicationPath);
+            PrevMonthText = PrevMonthText.Replace("~/", this.Page.Request.ApplicationPath.TrimEnd('/') + "/");
+            NextMonthText = NextMonthText.Replace("~/", this.Page.Request.ApplicationPath.TrimEnd('/') + "/");
             writer.Write("<div class=\"calendar\">");
             RenderPrevNextPeriod(writer);
             if (fStandard) {
-                SelectWeekText = SelectWeekText.Replace("~", this.Page.Request.ApplicationPath);
-                SelectFutureWeekText = SelectFutureWeekText.Replace("~", this.Page.Request.ApplicationPath);
+                SelectWeekText = SelectWeekText.Replace("~/", this.Page.Request.ApplicationPath.TrimEnd('/') + "/");
+                SelectFutureWeekText = SelectFutureWeekText.Replace("~/", this.Page.Request.ApplicationPath.TrimEnd('/') + "/");
                 if (_futureSelectionEnabled || !(VisibleDate.CompareTo(DateTime.Today) > 0))
-                    SelectMonthText = SelectMonthText.Replace("~", this.Page.Request.ApplicationPath);
+                    SelectMonthText = SelectMonthText.Replace("~/", this.Page.Request.ApplicationPath.TrimEnd('/') + "/");
                 else
                     SelectMonthText = "";
                 RenderStandard(writer);
@@ -693,8 +701,8 @@ namespace Quaretix.InShop.Modules.Statistics
             string prevTitle = _prevPeriodTitle + " " + getDescription(prevPeriod);
             string nextTitle = _nextPeriodTitle + " " + getDescription(nextPeriod);
 
-            _nextPeriodText = _nextPeriodText.Replace("~", this.Page.Request.ApplicationPath);
-            _prevPeriodText = _prevPeriodText.Replace("~", this.Page.Request.ApplicationPath);
+            _nextPeriodText = _nextPeriodText.Replace("~/", this.Page.Request.ApplicationPath.TrimEnd('/') + "/");
+            _prevPeriodText = _prevPeriodText.Replace("~/", this.Page.Request.ApplicationPath.TrimEnd('/') + "/");
 
             string result = "<table class=\"PrevNextSelection\" cellspacing=\"0\" cellpadding=\"0\" width=\"100%\"><tr>" +
                 "<td>" + "<a href=\"" + prevPeriodPostUrl + "\"" + " title=\"" + prevTitle + "\">" + _prevPeriodText + "</a></td>" +
@@ -728,7 +736,7 @@ namespace Quaretix.InShop.Modules.Statistics
 
             if (Op.ToUpper() == "R") { // range - urcity den od i do
                 if (period.SelType != SelPeriodTypeEnum.Year)
-                    return "javascript:" + this.Page.ClientScript.GetPostBackEventReference(this, Op + s1 + s2);
+                    return "javascript:" + this.Page.ClientScript.GetPostBackEventReference(this, s2 == "-1" ? "Range-" + s1 + "-" + period.getDaysCount() : Op + s1 + s2);
                 else
                     return getPostBackUrl("Year", period);
             }
@@ -754,30 +762,30 @@ namespace Quaretix.InShop.Modules.Statistics
 
 
 
-            Period lastPeriodYear = new Period(new DateTime(VisibleDate.Year - 1, 1, 1), SelPeriodTypeEnum.Year, false);
+            Period lastPeriodYear = new Period(new DateTime(DisplayDate.Year - 1, 1, 1), SelPeriodTypeEnum.Year, false);
             if (!lastPeriodYear.IsAllInFuture) {
                 prevPeriodPostUrl =
                         "<a href=\"" +
-                        getPostBackUrl("V", new DateTime(VisibleDate.Year - 1, 1, 1)) +
+                        getPostBackUrl("V", new DateTime(DisplayDate.Year - 1, 1, 1)) +
                         "\">" + this.PrevMonthText + "</a>";
             }
 
-            Period nextPeriodYear = new Period(new DateTime(VisibleDate.Year + 1, 1, 1), SelPeriodTypeEnum.Year, false);
+            Period nextPeriodYear = new Period(new DateTime(DisplayDate.Year + 1, 1, 1), SelPeriodTypeEnum.Year, false);
             if (!nextPeriodYear.IsAllInFuture) {
                 nextPeriodPostUrl =
                         "<a href=\"" +
-                        getPostBackUrl("V", new DateTime(VisibleDate.Year + 1, 1, 1)) +
+                        getPostBackUrl("V", new DateTime(DisplayDate.Year + 1, 1, 1)) +
                         "\">" + this.NextMonthText + "</a>";
             }
 
-            Period selectedYear = new Period(new DateTime(VisibleDate.Year, 1, 1), SelPeriodTypeEnum.Year, false);
+            Period selectedYear = new Period(new DateTime(DisplayDate.Year, 1, 1), SelPeriodTypeEnum.Year, false);
             if (!selectedYear.IsAllInFuture) {
                 sel_ax = "<a href=\"" +
                 getPostBackUrl("Year", selectedYear)
                 + "\">";
                 sel_nx = "</a>";
             }
-            string selectedYearPostUrl = sel_ax + VisibleDate.Year + sel_nx;
+            string selectedYearPostUrl = sel_ax + DisplayDate.Year + sel_nx;
 
             options += "<tr class=\"header\">\n<td colspan=\"4\"><table cellspacing=\"0\" cellpadding=\"0\" border=\"0\"><tr>" +
                 "<td width=\"5%\">" + prevPeriodPostUrl + "</td><td align=\"center\">" + String.Format(_yearFormat, selectedYearPostUrl) + "</td>" +
@@ -788,7 +796,7 @@ namespace Quaretix.InShop.Modules.Statistics
             Period selPeriod = new Period(fStartDate, fEndDate, false);
             for (int i = 1; i <= 12; i++) {
                 if (i % 3 == 1) {
-                    tmpDate = new DateTime(VisibleDate.Year, 1, 1);
+                    tmpDate = new DateTime(DisplayDate.Year, 1, 1);
                     tmpDate = tmpDate.AddMonths(i - 1);
                     tmpPeriod = new Period(tmpDate, SelPeriodTypeEnum.Quorter, false);
                     zx = getDayNumber(tmpDate).ToString();
@@ -810,7 +818,7 @@ namespace Quaretix.InShop.Modules.Statistics
                     if (selPeriod.isEqual(tmpPeriod)) existQuorter = true;
                     options += "<tr><td>" + sel_ax + q + sel_nx + q_suf + "</td>";
                 }
-                tmpDate = new DateTime(VisibleDate.Year, 1, 1);
+                tmpDate = new DateTime(DisplayDate.Year, 1, 1);
                 tmpDate = tmpDate.AddMonths(i - 1);
                 tmpPeriod = new Period(tmpDate, SelPeriodTypeEnum.Month, false);
                 sel_postUrl = getPostBackUrl("R", tmpPeriod);
@@ -979,6 +987,10 @@ namespace Quaretix.InShop.Modules.Statistics
                 default:
                     if (eventArgument.StartsWith("Year-")) {
                         selectYear(Func.asInteger(eventArgument.Substring(5)));
+                    }
+                    else if (eventArgument.StartsWith("Range-")) {
+                        string[] parts = eventArgument.Substring(6).Split('-');
+                        selectRange(Func.asInteger(parts[0]), Func.asInteger(parts[1]));
                     }
                     else {
                         base.RaisePostBackEvent(eventArgument);
