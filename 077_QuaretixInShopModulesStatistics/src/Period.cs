@@ -266,8 +266,8 @@ namespace Quaretix.InShop.Modules.Statistics
 				case SelPeriodTypeEnum.Custom:
 			{
 				{
-					// Custom steps begin the day after EndDate whatever Outer is.
-					DateTime from = EndDate.AddDays(1);
+					// Custom steps begin at the first day after the period.
+					DateTime from = EndDate.AddDays(-subter);
 					int days = getDaysCount()* count;
 					DateTime to = EndDate.AddDays(-subter).AddDays(days);
 					return new Period(from, to, Outer);
@@ -424,7 +424,7 @@ namespace Quaretix.InShop.Modules.Statistics
 				th2 = firstDays.EndDate.AddDays(th21);
 				// A middle range exists only when the day after firstDays is in a different month
 				// from lastDays.
-				if (th2.Month != lastDays.StartDate.Month)
+				if (th2.Month != lastDays.StartDate.Month || th2.Year != lastDays.StartDate.Year)
 				{
 					months = new Period(firstDays.EndDate.AddDays(th21), lastDays.StartDate.AddDays(th23), tested.Outer);
 				}
@@ -477,13 +477,13 @@ namespace Quaretix.InShop.Modules.Statistics
               EndDate = EndDate.AddDays(7*(count - 1));
 					break;
 				case PeriodTypeEnum.Month:
-              EndDate = EndDate.AddMonths(count - 1);
+              EndDate = StartDate.AddMonths(count).AddDays(Outer ? 0 : -1);
 					break;
 				case PeriodTypeEnum.Year:
 					EndDate = EndDate.AddYears(count - 1);
 					break;
 			}
-			if (count > 1) Type = PeriodTypeEnum.Custom;
+			if (count > 1) { Type = PeriodTypeEnum.Custom; SelType = SelPeriodTypeEnum.Custom; }
 		}
 	}
 }

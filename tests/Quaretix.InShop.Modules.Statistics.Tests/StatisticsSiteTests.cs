@@ -75,6 +75,14 @@ namespace Quaretix.InShop.Modules.Statistics.Tests
 		}
 
 		[Fact]
+		public void PeriodOverTheTurnOfTwoYearsSumsTheWholeMonthsBetween()
+		{
+			// mid-December 2023 to mid-January 2025: the counted months of 2024 between the edge days
+			string[] lines = report("report=ItemVisits&from=2023-12-15&to=2025-01-15");
+			Assert.Equal("21;3;13970", lines[lines.Length - 1]);
+		}
+
+		[Fact]
 		public void ReportTheShopDoesNotCountIsRefused()
 		{
 			Assert.StartsWith("False|EUnknownReport", _Site.Report("report=Weather&from=2024-03-01&period=month"));
