@@ -113,6 +113,8 @@ namespace Quaretix.InShop.Designer.Modules
                 Role role = infrastructure.BusinessCore.GetRole(EnumRole.Customer);
                 customerRole = role;
                 guestAccount = infrastructure.BusinessCore.GetAnonymousAccount();
+                customerRoleDiscount = null;
+                guestDiscount = null;
 
 				// A new category has no stored customer discount yet, so none is read for it.
 				if (ActualItemObject.GetTotalSaveState() != EnumSaveState.New)
@@ -865,7 +867,8 @@ namespace Quaretix.InShop.Designer.Modules
                 this.ActualItemObject.LevelLangAttrs.Remove(index);
                 this.tbLangAttrs.RefreshLanguages(((Level)actualItem).LevelLangAttrs);
                 // After removal, the first remaining language is selected.
-                this.tbLangAttrs.SelectLanguage(((Level)actualItem).LevelLangAttrs[0].IDLanguage);
+                if (((Level)actualItem).LevelLangAttrs.Count > 0)
+                    this.tbLangAttrs.SelectLanguage(((Level)actualItem).LevelLangAttrs[0].IDLanguage);
                 UpdateGUIData();
                 this.leCategoryName.Focus();
             }                
