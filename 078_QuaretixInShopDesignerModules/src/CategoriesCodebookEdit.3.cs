@@ -532,6 +532,7 @@ namespace Quaretix.InShop.Designer.Modules
                                 }
                             }
                         }
+                        else isUrlAdded = true;
 
                         if (isUrlAdded)
                         {
@@ -729,7 +730,7 @@ namespace Quaretix.InShop.Designer.Modules
 
         private void dgAccountDiscount_SelectionChanged(object sender, System.EventArgs e)
         {
-            btnAccountDiscountDelete.Enabled = btnAccountDiscountEdit.Enabled = accountDiscounts.Count > 0 && dgAccountDiscount.SelectedRows.Count > 0;
+            btnAccountDiscountDelete.Enabled = btnAccountDiscountEdit.Enabled = accountDiscounts.Count > 0 && dgAccountDiscount.SelectedRows.Count > 0 && !_readOnly;
         }
 
         /// <summary>
