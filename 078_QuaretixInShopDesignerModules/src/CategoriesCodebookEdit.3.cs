@@ -314,17 +314,8 @@ namespace Quaretix.InShop.Designer.Modules
                 originalName = GetImageFileName(fileName, 1, out result);
                 if (!result) return;
 
-                //pokud uz neco existuje, smazat 
-                if (ActualItemObject.IDThumbnail != string.Empty)
-                {
-                    Designer.SQLFS.SQLFile tmpFile = sqlFileSystem.GetFileByID(ActualItemObject.IDThumbnail);
-                    if (tmpFile != null)
-                    {
-                        sqlFileSystem.DeleteFile(tmpFile.ID.ToString());
-                        ActualItemObject.Thumbnail = string.Empty;
-                        ActualItemObject.IDThumbnail = string.Empty;
-                    }
-                }
+                // The old thumbnail is deleted only after a new one has been created.
+                string oldIDThumbnail = ActualItemObject.IDThumbnail;
 
                 if (returnType == Designer.ImageSelector.ImageSelectorReturnType.FileName)
                 {
@@ -426,6 +417,14 @@ namespace Quaretix.InShop.Designer.Modules
                     }
                 }
 
+                //pokud uz neco existovalo, smazat 
+                if (oldIDThumbnail != string.Empty && oldIDThumbnail != ActualItemObject.IDThumbnail)
+                {
+                    Designer.SQLFS.SQLFile tmpFile = sqlFileSystem.GetFileByID(oldIDThumbnail);
+                    if (tmpFile != null)
+                        sqlFileSystem.DeleteFile(tmpFile.ID.ToString());
+                }
+
                 dataChanged = true;
                 if(!disableEvents) masterEditForm.DataChanged();
                 ShowImagesInListBox();
@@ -451,17 +450,8 @@ namespace Quaretix.InShop.Designer.Modules
                 originalName = GetImageFileName(fileName, 0, out result);
                 if (!result) return;
                 
-                //pokud uz neco existuje, smazat 
-                if (ActualItemObject.IDPicture != string.Empty)
-                {
-                    Designer.SQLFS.SQLFile tmpFile = sqlFileSystem.GetFileByID(ActualItemObject.IDPicture);
-                    if (tmpFile != null)
-                    {
-                        sqlFileSystem.DeleteFile(tmpFile.ID.ToString());
-                        ActualItemObject.Picture = string.Empty;
-                        ActualItemObject.IDPicture = string.Empty;
-                    }
-                }
+                // The old picture is deleted only after a new one has been created.
+                string oldIDPicture = ActualItemObject.IDPicture;
 
                 if (returnType == Designer.ImageSelector.ImageSelectorReturnType.FileName)
                 {
@@ -548,6 +538,14 @@ namespace Quaretix.InShop.Designer.Modules
                             ActualItemObject.IDPicture = sqlFile.ID.ToString();
                         }
                     }
+                }
+
+                //pokud uz neco existovalo, smazat 
+                if (oldIDPicture != string.Empty && oldIDPicture != ActualItemObject.IDPicture)
+                {
+                    Designer.SQLFS.SQLFile tmpFile = sqlFileSystem.GetFileByID(oldIDPicture);
+                    if (tmpFile != null)
+                        sqlFileSystem.DeleteFile(tmpFile.ID.ToString());
                 }
 
                 dataChanged = true;

@@ -434,19 +434,9 @@ namespace Quaretix.InShop.Designer.Modules
 				if (!meetsResizeCondition)
 					return;
 
-				// The old banner file is deleted right away, before the new file is created. If
-				// creating the new file then fails, the language has no banner at all.
-				if (!string.IsNullOrEmpty(llaObj.IDBanner))
-				{
-					// smazani puvodniho obrazku
-					SQLFile id_libraryData = sqlFileSystem.GetFileByID(llaObj.IDBanner);
-					if (id_libraryData != null)
-					{
-						sqlFileSystem.DeleteFile(id_libraryData.ID.ToString());
-                        llaObj.Banner = String.Empty;
-                        llaObj.IDBanner = String.Empty;
-                    }
-				}
+				// The old banner file is deleted only after a new banner has been created. If
+				// creating the new file fails, the language keeps its old banner.
+				string oldIDBanner = llaObj.IDBanner;
 
 				if (selectorReturnType == ImageSelectorReturnType.LocalImage)
 				{
@@ -538,6 +528,14 @@ namespace Quaretix.InShop.Designer.Modules
 							llaObj.IDBanner = file.ID.ToString();
 						}
 					}
+				}
+
+				if (!string.IsNullOrEmpty(oldIDBanner) && oldIDBanner != llaObj.IDBanner)
+				{
+					// smazani puvodniho obrazku
+					SQLFile id_libraryData = sqlFileSystem.GetFileByID(oldIDBanner);
+					if (id_libraryData != null)
+						sqlFileSystem.DeleteFile(id_libraryData.ID.ToString());
 				}
 
 				// dataChanged is set even while events are disabled. Only the notification to the
