@@ -480,6 +480,9 @@ namespace Quaretix.InShop.Designer.Modules
                 this.ceDiscount.Enabled = false;
                 this.ceGuestDiscount.Enabled = false;
                 this.btnAccountGroupDiscountAdd.Visible = false;
+                this.btnAccountGroupDiscountEdit.Visible = false;
+                this.btnAccountGroupDiscountDelete.Visible = false;
+                this.btnAccountDiscountAdd.Visible = false;
                 btnAccountDiscountDelete.Visible = false;
                 btnAccountDiscountEdit.Visible = false;
                 chbFriendlyNameEnabled.Enabled = false;
@@ -549,10 +552,9 @@ namespace Quaretix.InShop.Designer.Modules
         {
             try
             {
-                // When the control is read-only, this runs even while events are disabled;
-                // DataChanged then returns early, but Hidden and SaleForbidden are still copied to
-                // the item.
-                if (!this.disableEvents || this._readOnly)
+                // This runs only while events are enabled, so filling the fields during loading
+                // does not copy Hidden and SaleForbidden to the item.
+                if (!this.disableEvents)
                 {
                     ((Level)actualItem).Hidden = this.cbHidden.Checked;
                     ((Level)actualItem).SaleForbidden = this.cbSaleForbidden.Checked;
