@@ -35,7 +35,7 @@ namespace Quaretix.InShop.Designer.Modules
 		{
 			// The paint code draws bold nodes past their Bounds. Repainting 20 px more when
 			// editing starts clears the highlight that was drawn outside the reported bounds.
-			if (e.Node.NodeFont.Bold)
+			if (GetTreeNodeFont(e.Node).Bold)
 			{
 				Rectangle r = e.Node.Bounds;
 				r.Width += 20;
@@ -927,6 +927,8 @@ namespace Quaretix.InShop.Designer.Modules
 				{
 					try
 					{
+						if (ReadOnly)
+							return;
 						categoryTreeView.DoCreateNewNode(EnumLevelType.Department);
 					}
 					catch (Exception exception)
@@ -1062,7 +1064,7 @@ namespace Quaretix.InShop.Designer.Modules
                 LevelCollection childLevels = categoryTreeView.GetSelectedLevel().ChildLevels;
                 bool reallyDelete = true;
                 // Levels with child levels need a second confirmation.
-                if (childLevels.Count > 0)
+                if (childLevels != null && childLevels.Count > 0)
                     reallyDelete = (StandardHTMLDialog.Show(InstanceInfo.Infrastructure.LanguageManager.GetString((int)LanguageManager.LanguageString.LS_DELETING),
                        string.Format(InstanceInfo.Infrastructure.LanguageManager.GetString((int)LanguageManager.LanguageString.LS_CONFIRM_DELETE_WITH_SUBITEMS), categoryTreeView.SelectedNode.Text),
                                MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes);
@@ -1228,7 +1230,11 @@ namespace Quaretix.InShop.Designer.Modules
                 // Products are gathered from the selected level and all its descendants before the
                 // wait form closes. The collection is then handed to the module registered under
                 // this id.
-                Level l = (categoryTreeView.SelectedNode.Tag as AVCategoryTreeView.LevelTag).Level;
+                Level l = null;
+                if (categoryTreeView.SelectedNode.Tag is AVCategoryTreeView.LevelTag)
+                  l = (categoryTreeView.SelectedNode.Tag as AVCategoryTreeView.LevelTag).Level;
+                else if (categoryTreeView.SelectedNode.Tag is TreeItem)
+                  l = (categoryTreeView.SelectedNode.Tag as TreeItem).Dataobject as Level;
                 AddProductToCollectionForAuction(allProductsInCategory, l);
               }
               finally
