@@ -48,10 +48,8 @@ namespace Quaretix.InShop.Misc.Drawing
 
 				bitmapData = source.LockBits(rect, System.Drawing.Imaging.ImageLockMode.ReadWrite, source.PixelFormat);
 				int step = Depth / 8;
-				// Assumes rows have no padding. Scan0 stride is ignored, so for 24 bpp images
-				// whose width*3 is not a multiple of 4, the indexes used here drift from the real
-				// rows.
-				Pixels = new byte[PixelCount * step];
+				// Rows are copied with their stride padding, so indexes use the stride per row.
+				Pixels = new byte[bitmapData.Stride * Height];
 				Iptr = bitmapData.Scan0;
 				// Copies the locked memory out. Later edits go to Pixels until UnlockBits writes
 				// them back.
@@ -87,7 +85,7 @@ namespace Quaretix.InShop.Misc.Drawing
 			int cCount = Depth / 8;
 
 			// Get start index of the specified pixel
-			int i = ((y * Width) + x) * cCount;
+			int i = (y * bitmapData.Stride) + (x * cCount);
 
 			if (i > Pixels.Length - cCount)
 				throw new IndexOutOfRangeException();
@@ -123,7 +121,7 @@ namespace Quaretix.InShop.Misc.Drawing
 			int cCount = Depth / 8;
 
 			// Get start index of the specified pixel
-			int i = ((y * Width) + x) * cCount;
+			int i = (y * bitmapData.Stride) + (x * cCount);
 
 			if (Depth == 32) // For 32 bpp set Red, Green, Blue and Alpha
 			{
