@@ -458,12 +458,11 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
             if (dB != 0)
                 k = (B - c1.B) / dB;
 
-            // The positions must agree within 10 percent of each other. A position of 0 fails this
-            // test against any other value, and two zero positions give 0/0 = NaN, which fails as
-            // well.
-            double dif1 = Math.Abs((i - j) / Avg(i, j));
-            double dif2 = Math.Abs((i - k) / Avg(i, k));
-            double dif3 = Math.Abs((j - k) / Avg(j, k));
+            // The positions must agree within 10 percent of each other. A channel that does not
+            // change between c1 and c2 is left out, and equal positions agree.
+            double dif1 = dR == 0 || dG == 0 || i == j ? 0 : Math.Abs((i - j) / Avg(i, j));
+            double dif2 = dR == 0 || dB == 0 || i == k ? 0 : Math.Abs((i - k) / Avg(i, k));
+            double dif3 = dG == 0 || dB == 0 || j == k ? 0 : Math.Abs((j - k) / Avg(j, k));
             bool result = dif1 < 0.1 && dif2 < 0.1 && dif3 < 0.1;
             // The colour must also lie inside the box spanned by c1 and c2 on every channel.
             result = result && R <= Math.Max(c1.R, c2.R) && R >= Math.Min(c1.R, c2.R);
@@ -963,9 +962,9 @@ namespace Quaretix.InShop.Designer.DesignerUtilities
             if (dB != 0)
                 k = (B - c1.B) / dB;
 
-            double dif1 = Math.Abs((i - j) / Avg(i, j));
-            double dif2 = Math.Abs((i - k) / Avg(i, k));
-            double dif3 = Math.Abs((j - k) / Avg(j, k));
+            double dif1 = dR == 0 || dG == 0 || i == j ? 0 : Math.Abs((i - j) / Avg(i, j));
+            double dif2 = dR == 0 || dB == 0 || i == k ? 0 : Math.Abs((i - k) / Avg(i, k));
+            double dif3 = dG == 0 || dB == 0 || j == k ? 0 : Math.Abs((j - k) / Avg(j, k));
             bool result = dif1 < 0.1 && dif2 < 0.1 && dif3 < 0.1;
             result = result && R <= Math.Max(c1.R, c2.R) && R >= Math.Min(c1.R, c2.R);
             result = result && G <= Math.Max(c1.G, c2.G) && G >= Math.Min(c1.G, c2.G);

@@ -365,17 +365,17 @@ namespace Quaretix.InShop.Misc.Drawing
 			var bStep = (c2.B - c1.B) / 1000d;
 
 			double rCount = 0;
-			// A channel equal in both endpoints gives count 0, which disagrees with the other
-			// channels unless they are also 0.
+			// A channel equal in both endpoints gives count 0 and is left out of the comparison;
+			// the range check below keeps it at the endpoints' value.
 			if (rStep != 0) rCount = (this.R - c1.R) / rStep;
 			double gCount = 0;
 			if(gStep!=0)  gCount = (this.G - c1.G) / gStep;
 			double bCount = 0;
 			if (bStep != 0) bCount = (this.B - c1.B) / bStep;
 
-			var a = Math.Abs((rCount - gCount) / Avg(rCount, gCount));
-			var b = Math.Abs((rCount - bCount) / Avg(rCount, bCount));
-			var c = Math.Abs((gCount - bCount) / Avg(gCount, bCount));
+			var a = rStep == 0 || gStep == 0 || rCount == gCount ? 0 : Math.Abs((rCount - gCount) / Avg(rCount, gCount));
+			var b = rStep == 0 || bStep == 0 || rCount == bCount ? 0 : Math.Abs((rCount - bCount) / Avg(rCount, bCount));
+			var c = gStep == 0 || bStep == 0 || gCount == bCount ? 0 : Math.Abs((gCount - bCount) / Avg(gCount, bCount));
 
 			bool isEquivalent = a < 0.1 && b < 0.1 && c < 0.1;
 

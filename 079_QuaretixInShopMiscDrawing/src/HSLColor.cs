@@ -402,7 +402,8 @@ namespace Quaretix.InShop.Misc.Drawing
     internal bool isGradientOf(HSLColor c1, HSLColor c2)
     {
       // Dividing by the thousandth of the span gives each channel's position along c1..c2 in
-      // thousandths; a channel that does not change between c1 and c2 keeps position 0.
+      // thousandths; a channel that does not change between c1 and c2 keeps position 0 and is
+      // left out of the comparison.
       double deltaRR = (c2.R - c1.R) / 1000.0;
       double deltaGG = (c2.G - c1.G) / 1000.0;
       double deltaBB = (c2.B - c1.B) / 1000.0;
@@ -417,9 +418,9 @@ namespace Quaretix.InShop.Misc.Drawing
         deltaB = (this.B - c1.B) / deltaBB;
       // The three channel positions must agree within 10 percent of their average, and each
       // channel must lie between c1 and c2.
-      double t1 = Math.Abs((deltaR - deltaG) / Avg(deltaR, deltaG));
-      double t2 = Math.Abs((deltaR - deltaB) / Avg(deltaR, deltaB));
-      double t3 = Math.Abs((deltaG - deltaB) / Avg(deltaG, deltaB));
+      double t1 = deltaRR == 0 || deltaGG == 0 || deltaR == deltaG ? 0 : Math.Abs((deltaR - deltaG) / Avg(deltaR, deltaG));
+      double t2 = deltaRR == 0 || deltaBB == 0 || deltaR == deltaB ? 0 : Math.Abs((deltaR - deltaB) / Avg(deltaR, deltaB));
+      double t3 = deltaGG == 0 || deltaBB == 0 || deltaG == deltaB ? 0 : Math.Abs((deltaG - deltaB) / Avg(deltaG, deltaB));
       bool result = (t1 < 0.1) && (t2 < 0.1) && (t3 < 0.1);
       result = result && (this.R <= Math.Max(c1.R, c2.R)) && !(this.R < Math.Min(c1.R, c2.R));
       result = result && (this.G <= Math.Max(c1.G, c2.G)) && !(this.G < Math.Min(c1.G, c2.G));
