@@ -109,6 +109,7 @@ namespace Quaretix.InShop.Misc.Drawing
 					a = 0;
 					b = 1;
 					c = -point.Y;
+					q = point.Y;
 
 				}
 				else
@@ -158,6 +159,7 @@ namespace Quaretix.InShop.Misc.Drawing
 					c = -point.Y;
 
 					k = 0;
+					q = point.Y;
 				}
 				else
 				{
@@ -259,7 +261,7 @@ namespace Quaretix.InShop.Misc.Drawing
 		private void fillDefaultPoints()
 		{
 			// Eleven sample points at fixed x values, or at fixed y values when the line is
-			// vertical, where x is -C.
+			// vertical, where x is -C/A.
 			SamplePoints = new PointF[11];
 
 			if (!IsVertical)
@@ -276,7 +278,7 @@ namespace Quaretix.InShop.Misc.Drawing
 
 				for (int i = 0; i < samplesY.Length; i++)
 
-					SamplePoints[i] = new PointF(-(float)C, samplesY[i]);
+					SamplePoints[i] = new PointF(-(float)(C / A), samplesY[i]);
 
 			}
 
@@ -492,13 +494,13 @@ namespace Quaretix.InShop.Misc.Drawing
 
 				if (IsVertical)
 				{
-					x = -C;
+					x = -C / A;
 
 					y = line.k * x + line.q;
 				}
 				else
 				{
-					x = -line.C;
+					x = -line.C / line.A;
 					y = k * x + q;
 
 				}

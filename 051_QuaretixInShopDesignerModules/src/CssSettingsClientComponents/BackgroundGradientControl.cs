@@ -2532,6 +2532,7 @@ Keys.F};
                         a = 0;
                         b = 1;
                         c = -point.Y;
+                        q = point.Y;
                     } else // vertical line
                     {
                         k = double.PositiveInfinity;
@@ -2595,7 +2596,7 @@ Keys.F};
                 } else {
                     float[] variableDist = { -100, -50, -20, -10, 0, 10, 20, 30, 40, 50, 100 };
                     for (int i = 0; i < variableDist.Length; i++)
-                        SamplePoints[i] = new PointF((float)-C, variableDist[i]);
+                        SamplePoints[i] = new PointF((float)(-C / A), variableDist[i]);
                 }
             }
 
@@ -2791,14 +2792,14 @@ Keys.F};
                     }
                     return PointF.Empty;
                 } else {
-                    // With one vertical line, that line fixes x (-C), and y comes from the other
+                    // With one vertical line, that line fixes x (-C/A), and y comes from the other
                     // line's slope form.
                     if (IsVertical) {
-                        double xv = -C;
+                        double xv = -C / A;
                         double yv = (line.k * xv + line.q);
                         return new PointF((float)xv, (float)yv);
                     } else {
-                        double xv2 = -line.C;
+                        double xv2 = -line.C / line.A;
                         double yv2 = (k * xv2 + q);
                         return new PointF((float)xv2, (float)yv2);
                     }
