@@ -950,7 +950,7 @@ namespace Quaretix.InShop.PohodaConnectors
                     string[] setInfoTmp = setInfo[i].Split(new char[] { (char)58 });
                     if (setInfoTmp.Length == 2)
                     {                        
-                        if (setInfoTmp[0].IndexOf(storeNum) != -1)
+                        if (setInfoTmp[0] == storeNum || storeNum == string.Empty)
                         {
                             int pomInt;
                             if (int.TryParse(setInfoTmp[1], out pomInt))

@@ -340,9 +340,9 @@ namespace Quaretix.InShop.UniversalXMLConnectors
         }
 
         /// <summary>
-        /// Sums entries whose store key contains any of the ';'-separated defined stores as a
-        /// substring. An entry matching several defined stores is counted once per match, and an
-        /// empty DefinedStore matches every entry.
+        /// Sums entries whose store key equals one of the ';'-separated defined stores. An entry
+        /// matching several defined stores is counted once per match, and an empty DefinedStore
+        /// matches every entry.
         /// </summary>
         public string GetComputedCountTextAmountInDefinedStore(string TextAmountInStore, string DefinedStore)
         {
@@ -360,7 +360,7 @@ namespace Quaretix.InShop.UniversalXMLConnectors
                     string[] lstore = ltextLocalStores[i].Split(new char[] { ':' });
                     if (lstore.Length == 2)
                     {
-                        if (lstore[0].IndexOf(ls) != -1)
+                        if (lstore[0] == ls || ls == string.Empty)
                         {
                             int lvalue;
                             if (int.TryParse(lstore[1], out lvalue))
