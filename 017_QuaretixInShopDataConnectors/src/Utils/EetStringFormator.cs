@@ -162,40 +162,41 @@ namespace Quaretix.InShop.DataConnectors.Utils
 
                 while (lnodeIter.MoveNext())
                 {
-                    if (lnodeIter.Current.MoveToFirstChild())
+                    XPathNavigator nav = lnodeIter.Current.Clone();
+                    if (nav.MoveToFirstChild())
                     {
                         do
                         {
-                            switch (lnodeIter.Current.Name)
+                            switch (nav.Name)
                             {
                                 case "TRANSFERDATE":
-                                    this._TRANSFERDATE = lnodeIter.Current.Value;
+                                    this._TRANSFERDATE = nav.Value;
                                     break;
                                 case "TRANSFERDOCID":
-                                    this._TRANSFERDOCID = lnodeIter.Current.Value;
+                                    this._TRANSFERDOCID = nav.Value;
                                     break;
                                 case "RECEIVEDTRANSFERID":
-                                    this._RECEIVEDTRANSFERID = lnodeIter.Current.Value;
+                                    this._RECEIVEDTRANSFERID = nav.Value;
                                     break;
                                 case "SIGNINGCODE":
-                                    this._SIGNINGCODE = lnodeIter.Current.Value;
+                                    this._SIGNINGCODE = nav.Value;
                                     break;
                                 case "SIGNINGCODEDIGEST":
-                                    this._SIGNINGCODEDIGEST = lnodeIter.Current.Value;
+                                    this._SIGNINGCODEDIGEST = nav.Value;
                                     break;
                                 case "PAIDAMOUNT":
-                                    this._PAIDAMOUNT = lnodeIter.Current.Value;
+                                    this._PAIDAMOUNT = nav.Value;
                                     break;
                                 case "ORIGINALAMOUNT":
-                                    this._ORIGINALAMOUNT = lnodeIter.Current.Value;
+                                    this._ORIGINALAMOUNT = nav.Value;
                                     break;
                                 case "ORIGINALCURRENCY":
-                                    this._ORIGINALCURRENCY = lnodeIter.Current.Value;
+                                    this._ORIGINALCURRENCY = nav.Value;
                                     break;
 
                             }
                         }
-                        while (lnodeIter.Current.MoveToNext());
+                        while (nav.MoveToNext());
                     }
                 }
 

@@ -114,27 +114,28 @@ namespace Quaretix.InShop.PohodaConnectors.Utils {
             // If several nodes carry the same element, the last value read wins, since each case
             // overwrites its field.
             while (lnodeIter.MoveNext()) {
-                // MoveToFirstChild moves the iterator's own Current, so the loop walks the
-                // children in place rather than on a clone.
-                if (lnodeIter.Current.MoveToFirstChild()) {
+                // The children are walked on a clone, so the iterator's own Current is left
+                // in place.
+                XPathNavigator nav = lnodeIter.Current.Clone();
+                if (nav.MoveToFirstChild()) {
                     do {
-                        switch (lnodeIter.Current.Name) {
-                            case "FIRSTNAME": firstName = lnodeIter.Current.Value; break;
-                            case "SURNAME": surname = lnodeIter.Current.Value; break;
-                            case "FIRMNAME": firm = lnodeIter.Current.Value; break;
-                            case "POSTACADEMIC": postAcademic = lnodeIter.Current.Value; break;
-                            case "PREACADEMIC": preAcademic = lnodeIter.Current.Value; break;
-                            case "STREET": street = lnodeIter.Current.Value; break;
-                            case "STREETNO": streetNo = lnodeIter.Current.Value; break;
-                            case "STREETNO2": streetNo2 = lnodeIter.Current.Value; break;
-                            case "CITY": city = lnodeIter.Current.Value; break;
-                            case "ZIPCODE": zipCode = lnodeIter.Current.Value; break;
-                            case "EMAIL": email = lnodeIter.Current.Value; break;
-                            case "PHONE": phone = lnodeIter.Current.Value; break;
-                            case "CELLPHONE": cellphone = lnodeIter.Current.Value; break;
-                            case "COUNTRY": country = lnodeIter.Current.Value; break;
+                        switch (nav.Name) {
+                            case "FIRSTNAME": firstName = nav.Value; break;
+                            case "SURNAME": surname = nav.Value; break;
+                            case "FIRMNAME": firm = nav.Value; break;
+                            case "POSTACADEMIC": postAcademic = nav.Value; break;
+                            case "PREACADEMIC": preAcademic = nav.Value; break;
+                            case "STREET": street = nav.Value; break;
+                            case "STREETNO": streetNo = nav.Value; break;
+                            case "STREETNO2": streetNo2 = nav.Value; break;
+                            case "CITY": city = nav.Value; break;
+                            case "ZIPCODE": zipCode = nav.Value; break;
+                            case "EMAIL": email = nav.Value; break;
+                            case "PHONE": phone = nav.Value; break;
+                            case "CELLPHONE": cellphone = nav.Value; break;
+                            case "COUNTRY": country = nav.Value; break;
                         }
-                    } while (lnodeIter.Current.MoveToNext());
+                    } while (nav.MoveToNext());
                 }
             }
             string adr = "";
