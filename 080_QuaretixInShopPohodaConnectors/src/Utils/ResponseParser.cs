@@ -125,10 +125,12 @@ namespace Quaretix.InShop.PohodaConnectors.Utils {
             }
 
             string responseOut;
+            Encoding responseEncoding;
             int secondOccurrenceXmlIndex;
             int thirdOccurrenceXmlIndex;
             using (StreamReader sr = new StreamReader(responsePath, Encoding.GetEncoding(1250), true)) {
                 responseOut = sr.ReadToEnd();
+                responseEncoding = sr.CurrentEncoding;
             }
             secondOccurrenceXmlIndex = responseOut.IndexOf("<?xml");
 
@@ -154,9 +156,8 @@ namespace Quaretix.InShop.PohodaConnectors.Utils {
                         
             responseOut = responseOut.Substring(0, fourtOccurrenceXmlIndex);
 
-            // Rewrites the file with the StreamWriter default UTF-8 encoding, which is not the
-            // code page used for reading.
-            using (StreamWriter sw = new StreamWriter(responsePath, false)) {
+            // Rewrites the file with the same encoding that was used for reading.
+            using (StreamWriter sw = new StreamWriter(responsePath, false, responseEncoding)) {
                 sw.Write(responseOut);
             }
         }
