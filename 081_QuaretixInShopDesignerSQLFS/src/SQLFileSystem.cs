@@ -295,17 +295,27 @@ namespace Quaretix.InShop.Designer.SQLFS
 
         public void DeleteFiles(SQLLevels level)
         {
-            // Loops backwards because DeleteFile removes entries from the list during the loop.
+            // Loops backwards because entries are removed from the list during the loop.
             for (int i = this.files.Count - 1; i >= 0; i--)
                 if (this.files[i].Level == level)
-                    this.DeleteFile(this.files[i].ID.ToString());
+                {
+                    SQLFile file = this.files[i];
+                    this.files.RemoveAt(i);
+                    if (file.ID != Guid.Empty && !file.IsNew)
+                        this.deletedFiles.Add(file);
+                }
         }
 
         public void DeleteFiles(SQLLevels level, int subLevelID)
         {
             for (int i = this.files.Count - 1; i >= 0; i--)
                 if (this.files[i].Level == level && this.files[i].SubLevelID == subLevelID)
-                    this.DeleteFile(this.files[i].ID.ToString());
+                {
+                    SQLFile file = this.files[i];
+                    this.files.RemoveAt(i);
+                    if (file.ID != Guid.Empty && !file.IsNew)
+                        this.deletedFiles.Add(file);
+                }
         }
 
         private void InternalDeleteFiles(SQLLevels level)
@@ -481,7 +491,7 @@ namespace Quaretix.InShop.Designer.SQLFS
                     DateTime assignDate = file.ChangedOn;
                     // DateTime values below the SQL minimum date (such as DateTime.MinValue) would
                     // overflow the datetime parameter, so they are clamped up to the SQL minimum.
-                    if ((SqlDateTime)(file.ChangedOn)<=SqlDateTime.MinValue)
+                    if (file.ChangedOn <= (DateTime)SqlDateTime.MinValue)
                     {
                         assignDate=(DateTime)SqlDateTime.MinValue;
                     }

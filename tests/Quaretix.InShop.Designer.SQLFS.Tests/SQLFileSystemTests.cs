@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Text;
 using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.Designer.SQLFS;
@@ -39,6 +40,29 @@ namespace Quaretix.InShop.Designer.SQLFS.Tests
             other.DeleteFileImmediately(SQLLevels.LevelDirectory, 42);
             other.LoadFilesFromLevel(SQLLevels.LevelDirectory, 42);
             Assert.Empty(other.Files);
+        }
+
+        [Fact]
+        public void FileStoredWithTheMinimumDateIsSavedAfterARename()
+        {
+            DBEngine db = new DBEngine(ShopTestDatabase.Create("SqlfsDate_"));
+            SQLFileSystem fs = new SQLFileSystem(db);
+            SQLFile file = fs.CreateFile(SQLLevels.LevelDirectory, 43);
+            file.OriginalFileName = "layout";
+            file.OriginalExtension = ".css";
+            file.AssignDataFromArray(Encoding.UTF8.GetBytes("p { margin: 0; }"));
+            fs.ApplyChanges(7, 0);
+            // stored with SQL Server's first date, as files without a known change date are
+            db.ExecuteNonQuery(CommandType.Text, "UPDATE DSG_SQLFS_Files SET datChangedOn = '1753-01-01' WHERE intSubLevelID = 43");
+
+            SQLFileSystem other = new SQLFileSystem(db);
+            other.LoadFilesFromLevel(SQLLevels.LevelDirectory, 43);
+            Assert.Single(other.Files).OriginalFileName = "print";
+            other.ApplyChanges(7, 0);
+
+            SQLFileSystem again = new SQLFileSystem(db);
+            again.LoadFilesFromLevel(SQLLevels.LevelDirectory, 43);
+            Assert.Equal("print", Assert.Single(again.Files).OriginalFileName);
         }
     }
 }
