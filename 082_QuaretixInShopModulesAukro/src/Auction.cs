@@ -330,7 +330,8 @@ namespace Quaretix.InShop.Modules.Aukro
 				internal set
 				{
 					 _AuctionCategory = (AuctionCategory)base.SetProperty(_AuctionCategory, value, ref _Attributes.IDAuctionCategory, value != null ? value.IDAuctionCategory : int.MinValue);
-					 this.CategoryParam = this._AuctionCategory.IDCategory_Aukro.ToString();
+					 if (this._AuctionCategory != null)
+						  this.CategoryParam = this._AuctionCategory.IDCategory_Aukro.ToString();
 				}
 		  }
 
