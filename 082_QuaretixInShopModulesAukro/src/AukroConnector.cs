@@ -736,29 +736,33 @@ namespace Quaretix.InShop.Modules.Aukro
 						string[] optsValues = formType.sellFormOptsValues.Split(new char[] { '|' });
 						string[] optsDescription = formType.sellFormDesc.Split(new char[] { '|' });
 						indexOptions.Clear();
-						// Stored options are matched to incoming ones by index, not by value. Any
+						// Stored options are matched in order to incoming ones, skipping the
+						// placeholder, not by value. Any
 						// option past the new count is marked as deleted. The Position key in
 						// indexOptions throws on a duplicate position.
+						int iOpt = 0;
 						for(int iAux = 0; iAux < aAtrib.Options.Count; iAux++)
 						{
 							aAtrOpt = aAtrib.Options[iAux];
 							indexOptions.Add(aAtrib.Options[iAux].Position, aAtrib.Options[iAux]);
-							if (iAux < optsValues.Length)
+							while (iOpt < optsDescription.Length && optsDescription[iOpt] == " - Nevybráno - ")
+								iOpt++;
+							if (iOpt < optsValues.Length)
 							{
 								changed = false;
-								if (aAtrOpt.Value != optsValues[iAux])
+								if (aAtrOpt.Value != optsValues[iOpt])
 								{
-									aAtrOpt.Value = optsValues[iAux];
+									aAtrOpt.Value = optsValues[iOpt];
 									changed = true;
 								}
-								if (aAtrOpt.Description != optsDescription[iAux])
+								if (aAtrOpt.Description != optsDescription[iOpt])
 								{
-									aAtrOpt.Description = optsDescription[iAux];
+									aAtrOpt.Description = optsDescription[iOpt];
 									changed = true;
 								}
-								if (aAtrOpt.Position != (iAux + 1))
+								if (aAtrOpt.Position != (iOpt + 1))
 								{
-									aAtrOpt.Position = (iAux + 1);
+									aAtrOpt.Position = (iOpt + 1);
 									changed = true;
 								}
 								// An option that moved to the placeholder index is marked as
@@ -776,11 +780,11 @@ namespace Quaretix.InShop.Modules.Aukro
 								aAtrOpt.SignedAsDeleted(true);
 								aAtrOpt.Save();
 							}
+							iOpt++;
 						}
 
-						// The count of stored options includes those marked as deleted above, so
-						// only indexes past it are added as new.
-						for(int iAux = aAtrib.Options.Count; iAux < optsValues.Length; iAux++)
+						// Only incoming indexes past the last one matched above are added as new.
+						for(int iAux = iOpt; iAux < optsValues.Length; iAux++)
 						{
 							if (optsDescription[iAux] == " - Nevybráno - ")
 								continue;

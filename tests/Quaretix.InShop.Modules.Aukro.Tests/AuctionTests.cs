@@ -155,6 +155,38 @@ namespace Quaretix.InShop.Modules.Aukro.Tests
 			Assert.Equal(1, provider.Auctions.GetPublishedAuctions().Count);
 		}
 
+		/// <summary>The options of the portal's attribute as "record:value:description:position", in their order.</summary>
+		private static string Options(AuctionProvider provider, int fid)
+		{
+			provider.Aukro_Attributes.Refresh();
+			for (int i = 0; i < provider.Aukro_Attributes.Count; i++)
+				if (provider.Aukro_Attributes[i].AuctionFID == fid)
+				{
+					string options = "";
+					AttributeColumnOptionCollection stored = provider.Aukro_Attributes[i].Options;
+					for (int k = 0; k < stored.Count; k++)
+						options += stored[k].IDAttributeColumnOption + ":" + stored[k].Value + ":" + stored[k].Description + ":" + stored[k].Position + ";";
+					return options;
+				}
+			return null;
+		}
+
+		[Fact]
+		public void AttributeOptionsAfterTheNoChoiceEntryKeepTheirRecordsOnTheNextSynchronization()
+		{
+			BusinessCore core = Seller("aukro3");
+			AuctionProvider provider = Provider(core, "prodejce3", "heslo");
+			AukroConnector connector = Connect(core, provider);
+			connector.aktualizujKategorie();
+			connector.aktualizujSeznamAtributu();
+			// the warranty (fid 101) offers " - Nevybráno - |12 měsíců|24 měsíců"; the first is no option
+			string options = Options(provider, 101);
+			Assert.Contains(":1:12 měsíců:2;", options);
+			Assert.Contains(":2:24 měsíců:3;", options);
+			connector.aktualizujSeznamAtributu();
+			Assert.Equal(options, Options(provider, 101));
+		}
+
 		[Fact]
 		public void PortalRefusesAnIncompleteAuctionARepeatedListingOrCancellingAndAWrongPassword()
 		{
