@@ -45,6 +45,7 @@ namespace Quaretix.InShop.Modules.Aukro
     public AukroPrefferedDeliveryWay(GlobalSettSubSection subSection, int Value)
     {
       _SubSection = subSection;
+      IsFree = true;
       FirstPrice = 0;
       NextPrice = 0;
       PackingCount = 1;
