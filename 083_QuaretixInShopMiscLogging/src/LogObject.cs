@@ -524,8 +524,11 @@ namespace Quaretix.InShop.Misc.Logging
 			}
 			else
 			{
-				queue.Enqueue(((int)messageLogRequest.LogFileID).ToString() + "\t" + messageLogRequest.Priority.ToString() + "\t" + messageLogRequest.ToString());
-				if (queue.Count >= MAX_ITEMS_IN_QUEUE) FlushQueue();
+				lock (this)
+				{
+					queue.Enqueue(((int)messageLogRequest.LogFileID).ToString() + "\t" + messageLogRequest.Priority.ToString() + "\t" + messageLogRequest.ToString());
+					if (queue.Count >= MAX_ITEMS_IN_QUEUE) FlushQueue();
+				}
 				return true;
 			}
 		}
