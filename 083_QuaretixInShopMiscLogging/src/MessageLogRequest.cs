@@ -426,10 +426,10 @@ namespace Quaretix.InShop.Misc.Logging
             // while "a b" becomes "a b" in quotes. Any string of 100 or more characters is always
             // quoted.
             if (s.Length < 100 && s.IndexOf('"') == -1 && s.IndexOf(' ') == -1)
-                return s.Replace("\r\n", "\t");
+                return s.Replace("\r\n", "\t").Replace('\r', '\t').Replace('\n', '\t');
             // Inner quotes are doubled inside the surrounding quotes. Example: ab"c becomes
-            // "ab""c". CRLF is turned into a tab in both branches, so a record stays on one line.
-            return "\"" + s.Replace("\r\n", "\t").Replace("\"", "\"\"") + "\"";
+            // "ab""c". CRLF, CR and LF are turned into a tab in both branches, so a record stays on one line.
+            return "\"" + s.Replace("\r\n", "\t").Replace('\r', '\t').Replace('\n', '\t').Replace("\"", "\"\"") + "\"";
         }
         #endregion
 

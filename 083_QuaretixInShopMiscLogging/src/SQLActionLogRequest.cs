@@ -218,15 +218,15 @@ namespace Quaretix.InShop.Misc.Logging
         }
         /// <summary>
         /// The same quoting as the other request types. A long query of 100 or more characters is
-        /// always quoted, and its CRLFs become tabs, so it stays on one line.
+        /// always quoted, and its CRLFs, CRs and LFs become tabs, so it stays on one line.
         /// </summary>
         private string QuoteString(string s)
         {
             if (s == null || s == String.Empty)
                 return "";
             if (s.Length < 100 && s.IndexOf('"') == -1 && s.IndexOf(' ') == -1)
-                return s.Replace("\r\n", "\t");
-            return "\"" + s.Replace("\r\n", "\t").Replace("\"", "\"\"") + "\"";
+                return s.Replace("\r\n", "\t").Replace('\r', '\t').Replace('\n', '\t');
+            return "\"" + s.Replace("\r\n", "\t").Replace('\r', '\t').Replace('\n', '\t').Replace("\"", "\"\"") + "\"";
         }
 
         #endregion
