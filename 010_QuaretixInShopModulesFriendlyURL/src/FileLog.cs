@@ -272,6 +272,9 @@ namespace Quaretix.InShop.Modules.FriendlyURL {
 						Cache = null;
 						CacheFlushTimer = null;
 					}
+					else if(CacheFlushTimer != null) {
+						CacheFlushTimer.Start();
+					}
 				}
 			}
 		}

@@ -207,11 +207,14 @@ namespace Quaretix.InShop.Misc.FileLog
                 lock (_settingLock)
                 {
                     _MaxCachedLines = value;
+                }
+                lock (CacheAndTimerLock)
+                {
                     if (Cache != null)
                     {
                         // Shrinking the limit below the queued count flushes now, because the
                         // overflow check otherwise runs only on the next write.
-                        if (Cache.Count > _MaxCachedLines)
+                        if (Cache.Count > MaxCachedLines)
                         {
                             // Je nutny okamžity Flus - neni k dalsimu Add failu
                             _Flush();
@@ -263,7 +266,7 @@ namespace Quaretix.InShop.Misc.FileLog
                     ExceptionErrorString.AppendLine(inner.StackTrace);
                     if (inner.Data != null && inner.Data.Count > 0)
                     {
-                        foreach (string extraKey in inner.Data.Keys)
+                        foreach (object extraKey in inner.Data.Keys)
                         {
                             if (inner.Data[extraKey] != null)
                                 ExceptionErrorString.AppendLine($"  [{extraKey}={inner.Data[extraKey]}]");
@@ -450,6 +453,10 @@ namespace Quaretix.InShop.Misc.FileLog
                         // Both the queue and the timer are recreated by the next write.
                         Cache = null;
                         CacheFlushTimer = null;
+                    }
+                    else if (CacheFlushTimer != null)
+                    {
+                        CacheFlushTimer.Start();
                     }
 
                 }
