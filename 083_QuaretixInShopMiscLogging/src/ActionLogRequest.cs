@@ -400,14 +400,14 @@ namespace Quaretix.InShop.Misc.Logging
         }
         /// <summary>
         /// The same quoting rules as MessageLogRequest apply. Null or empty becomes an empty field.
-        /// Values of 100 or more characters, or containing a space or a quote, are quoted with
+        /// Values of 100 or more characters, or containing a space, a quote or a semicolon, are quoted with
         /// inner quotes doubled. CRLF, CR and LF become a tab.
         /// </summary>
         private string QuoteString(string s)
         {
             if (s == null || s == String.Empty)
                 return "";
-            if (s.Length < 100 && s.IndexOf('"') == -1 && s.IndexOf(' ') == -1)
+            if (s.Length < 100 && s.IndexOf('"') == -1 && s.IndexOf(' ') == -1 && s.IndexOf(';') == -1)
                 return s.Replace("\r\n","\t").Replace('\r', '\t').Replace('\n', '\t');
             return "\"" + s.Replace("\r\n", "\t").Replace('\r', '\t').Replace('\n', '\t').Replace("\"", "\"\"") + "\"";
         }

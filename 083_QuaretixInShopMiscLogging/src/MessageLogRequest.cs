@@ -422,10 +422,10 @@ namespace Quaretix.InShop.Misc.Logging
             // log.
             if (s == null || s == String.Empty)
                 return "";
-            // Short values without a quote or a space stay bare. Example: "Sale42" stays Sale42,
+            // Short values without a quote, a space or a semicolon stay bare. Example: "Sale42" stays Sale42,
             // while "a b" becomes "a b" in quotes. Any string of 100 or more characters is always
             // quoted.
-            if (s.Length < 100 && s.IndexOf('"') == -1 && s.IndexOf(' ') == -1)
+            if (s.Length < 100 && s.IndexOf('"') == -1 && s.IndexOf(' ') == -1 && s.IndexOf(';') == -1)
                 return s.Replace("\r\n", "\t").Replace('\r', '\t').Replace('\n', '\t');
             // Inner quotes are doubled inside the surrounding quotes. Example: ab"c becomes
             // "ab""c". CRLF, CR and LF are turned into a tab in both branches, so a record stays on one line.

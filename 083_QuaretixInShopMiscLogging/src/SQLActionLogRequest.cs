@@ -224,7 +224,7 @@ namespace Quaretix.InShop.Misc.Logging
         {
             if (s == null || s == String.Empty)
                 return "";
-            if (s.Length < 100 && s.IndexOf('"') == -1 && s.IndexOf(' ') == -1)
+            if (s.Length < 100 && s.IndexOf('"') == -1 && s.IndexOf(' ') == -1 && s.IndexOf(';') == -1)
                 return s.Replace("\r\n", "\t").Replace('\r', '\t').Replace('\n', '\t');
             return "\"" + s.Replace("\r\n", "\t").Replace('\r', '\t').Replace('\n', '\t').Replace("\"", "\"\"") + "\"";
         }
