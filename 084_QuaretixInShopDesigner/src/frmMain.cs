@@ -713,7 +713,7 @@ namespace Quaretix.InShop.Designer
 				Designer.Infrastructure.DefaultLanguage = Designer.Infrastructure.BusinessCore.GetDefaultLanguage();
 				assigned = true;
 			}
-			else
+			else if (!assigned)
 			{
 				// Vyzvednuti prvniho default jazyka
 				for (int iLang = 0; iLang < languages.Count; iLang++)
@@ -1121,6 +1121,8 @@ namespace Quaretix.InShop.Designer
 							if (passwordPolicyError && olderThanEncryption && attempt == 0)
 							{
 								Designer.Infrastructure.BusinessCore.ResetPersonalDataKeyPassword();
+								if (warehouseInfo != null)
+									warehouseInfo.PersonalDataKeyPassword = null;
 								attempt++;
 							}
 							else
