@@ -110,6 +110,9 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule
 
         private void rtbHelpForServer_KeyUp(object sender, KeyEventArgs e)
         {
+            if (rtbHelpForServer.SelectionFont == null)
+                return;
+
             if (e.Control && e.KeyCode == Keys.B)
             {
                 rtbHelpForServer.SelectionFont = new System.Drawing.Font(rtbHelpForServer.SelectionFont, System.Drawing.FontStyle.Bold);
