@@ -128,7 +128,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule
 
                     //update currencies
                     ProfileLanguage profileLanguage = profile.ProfileLanguages.FindDefaultInProfile();
-                    Language defaultLanguage = InstanceInfo.Infrastructure.BusinessCore.GetLanguage(profileLanguage.IDLanguage);
+                    Language defaultLanguage = profileLanguage != null ? InstanceInfo.Infrastructure.BusinessCore.GetLanguage(profileLanguage.IDLanguage) : null;
                     if (defaultLanguage != null && defaultLanguage.Currency != null)
                     {
                         // Compares against the root currency as it was when the page loaded or
