@@ -318,8 +318,8 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule.DataProtection
 		}
 
 		/// <summary>
-		/// If the count queries throw, the exception is swallowed and whatever counts were already
-		/// set, otherwise zero, are returned.
+		/// If the count queries throw, the exception is swallowed and both counts are set to -1,
+		/// so the status does not read as completed.
 		/// </summary>
 		private InitLegacyStatus getStatus()
 		{
@@ -334,6 +334,8 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule.DataProtection
 				}
 				catch (Exception)
 				{
+					res.AccountsWithoutPersonalDataHolder = -1;
+					res.OrdersWithoutPersonalDataHolder = -1;
 				}
 				return res;
 			}
