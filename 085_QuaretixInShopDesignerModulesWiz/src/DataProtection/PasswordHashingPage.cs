@@ -548,7 +548,7 @@ namespace Quaretix.InShop.Designer.Modules.WizardModule.DataProtection
                 var reportProgressAt = 0;
 
                 string fetchSql = "Select top 10000 Account.intIDAccount From dbo.Account INNER JOIN ISObject ON ISObject.intIDISObject = Account.intIDISObject and ISObject.bitIsDeleted= 0 " +
-                    "WHERE Account.intIDRole=1 and Account.strUserName != 'GUEST' and ISObject.strExternalID != 'ACCOUNT_GUEST' and Len(Account.strPassword) < 30 order by Account.intIDAccount";
+                    "WHERE Account.intIDRole=1 and Account.strUserName != 'GUEST' and ISObject.strExternalID != 'ACCOUNT_GUEST' and Len(Account.strPassword) <= 30 order by Account.intIDAccount";
 
                 int totalCount = 0;
                 int writtenCount = 0;
