@@ -100,6 +100,11 @@ namespace Quaretix.InShop.Misc.Cache.CacheInFileBlocks
                 throw new Exception("DataSize is empty!");
             }
 
+            if (DataSize == 0)
+            {
+                return new MemoryStream(new byte[0], false);
+            }
+
             return _parent.MappedFile.CreateViewStream(Offset, DataSize, MemoryMappedFileAccess.Read);
         }
 
