@@ -158,9 +158,12 @@ namespace Quaretix.InShop.Misc.Cache.CacheInDiskStrip
 
         public void ReInit()
         {
-            // Only the item table is replaced. The item count, strip counters and directory keep
-            // their values.
+            // The item table, the item count and the type table are replaced. The strip counters
+            // and directory keep their values.
             _items = new LockHashTables(_settings.MaxCountItem, _settings.CountItemsInPart);
+            _countItems = new LockLong();
+            _cTableTypes = new CacheTableTypes();
+            UpdateCacheUtilizationCounters();
         }
 
         public CacheItem CreateCacheItem(string objectType, string id, int userID, int languageID, int userRoleID, int userGroupID, int sessionID,

@@ -44,7 +44,7 @@ namespace Quaretix.InShop.Misc.Cache.CacheInFileBlocks
             _settings = cacheSettings;
 
             // The table is sized from MaxCountItem and CountItemsInPart. ReInit rebuilds it the
-            // same way, which drops every item without touching _countItems.
+            // same way, which drops every item and resets _countItems.
             _items = new LockHashTables(_settings.MaxCountItem, _settings.CountItemsInPart);
             _countItems = new LockLong();
 
@@ -84,12 +84,15 @@ namespace Quaretix.InShop.Misc.Cache.CacheInFileBlocks
         }
 
         /// <summary>
-        /// Only the item table and the file blocks are recreated. _countItems, the type table and
-        /// the subsets keep their old state.
+        /// The item table, the item count, the type table and the file blocks are recreated. The
+        /// subsets keep their old state.
         /// </summary>
         public void ReInit()
         {
             _items = new LockHashTables(_settings.MaxCountItem, _settings.CountItemsInPart);
+            _countItems = new LockLong();
+            _cTableTypes = new CacheTableTypes();
+            UpdateCacheUtilizationCounters();
             _fileBlocks = new CacheFileBlocks();
             _fileBlocks.Initialize(_cacheDirectory);
         }
@@ -241,7 +244,8 @@ namespace Quaretix.InShop.Misc.Cache.CacheInFileBlocks
                     // TryUpgrade returns the stored instance. If it is the one passed in, this
                     // thread inserted it. Any other instance means another thread added the same
                     // key first, and that item is updated instead.
-                    CacheItemFileBlock cifb2 = GetCacheItemFileBlocksWithTest(_items.TryUpgrade(key, cifb, ref timeout));
+                    object oUpgraded = _items.TryUpgrade(key, cifb, ref timeout);
+                    CacheItemFileBlock cifb2 = oUpgraded != null ? GetCacheItemFileBlocksWithTest(oUpgraded) : null;
 
                     if (cifb2 != null)
                     {
