@@ -387,8 +387,18 @@ namespace Quaretix.InShop.Misc.Cache.CacheInFileBlocks
       {
         StreamAsyncActions wAction = result.AsyncState as StreamAsyncActions;
         Stream fileStream = wAction.Stream;
-        fileStream.EndWrite(result);
-        wAction.ActionList.DoActionsLiFo();
+        try
+        {
+          fileStream.EndWrite(result);
+        }
+        catch
+        {
+          // A failed write is not rethrown on the callback thread; the actions below still run.
+        }
+        finally
+        {
+          wAction.ActionList.DoActionsLiFo();
+        }
       }
     }
 
