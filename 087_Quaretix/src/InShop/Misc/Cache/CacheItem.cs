@@ -47,8 +47,8 @@ namespace Quaretix.InShop.Misc.Cache
         private string _key = null;
 
         /// <summary>
-        /// Restores the fields written by GetObjectData; RandomData is read here but not written
-        /// there, so GetValue throws on data that lacks it.
+        /// Restores the fields written by GetObjectData; RandomData defaults to false on data
+        /// that lacks it.
         /// </summary>
         public CacheItem(SerializationInfo info, StreamingContext ctxt)
         {
@@ -66,7 +66,10 @@ namespace Quaretix.InShop.Misc.Cache
             _userID = (int)info.GetValue("UserID", typeof(int));
             _userRoleID = (int)info.GetValue("UserRoleID", typeof(int));
             _languageID = (int)info.GetValue("LanguageID", typeof(int));
-            _randomData = (bool)info.GetValue("RandomData", typeof(bool));
+            _randomData = false;
+            foreach (SerializationEntry entry in info)
+                if (entry.Name == "RandomData")
+                    _randomData = (bool)entry.Value;
 
             // Owner id, subsets and deleted flag are not serialized and start as defaults after
             // loading.
@@ -341,6 +344,7 @@ namespace Quaretix.InShop.Misc.Cache
             info.AddValue("UserID", UserID);
             info.AddValue("UserRoleID", UserRoleID);
             info.AddValue("CacheType", CacheType);
+            info.AddValue("RandomData", RandomData);
         }
 
         public void SetDataDeleted()
