@@ -509,7 +509,7 @@ namespace Quaretix.InShop.Misc.Cache
           string usedrive = normalizeDriveName(drive);
           if (Directory.Exists(usedrive))
           {
-            SwitchDriveInfo sdi = GetSwitchDriveInfo(drive, drivesForSwitching);
+            SwitchDriveInfo sdi = GetSwitchDriveInfo(usedrive, drivesForSwitching);
             string newCacheRootDirectory;
             if (sdi.NeedToSwitch)
             {
@@ -518,7 +518,7 @@ namespace Quaretix.InShop.Misc.Cache
             }
             else
             {
-              newCacheRootDirectory = drive + subDirectories;
+              newCacheRootDirectory = usedrive + subDirectories;
               return newCacheRootDirectory;
             }
           }
