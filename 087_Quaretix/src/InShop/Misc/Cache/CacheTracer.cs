@@ -72,15 +72,15 @@ namespace Quaretix.InShop.Misc.Cache
         }
 
         /// <summary>
-        /// Lines are written only when the log's minimum priority is below the requested one and
-        /// the request is not Enforced. The buffer is cleared either way, so lines that are
+        /// Lines are written only when the log's minimum priority is below the requested one or
+        /// the request is Enforced. The buffer is cleared either way, so lines that are
         /// filtered out are lost.
         /// </summary>
         internal void FlushWithPriority(LoggingPriority priority)
         {
             if (!this._enabled) return;
 
-            if (_fileLog.GetMinPriorityToLog() < priority && priority != LoggingPriority.Enforced)
+            if (_fileLog.GetMinPriorityToLog() < priority || priority == LoggingPriority.Enforced)
             {
                 foreach (string Line in _lines)
                 {
