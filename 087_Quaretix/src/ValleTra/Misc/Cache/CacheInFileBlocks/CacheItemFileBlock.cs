@@ -104,8 +104,8 @@ namespace Quaretix.ValleTra.Misc.Cache.CacheInFileBlocks
                 {
                     // When Data is null, the text is taken from BlockData instead.
                     if (PartData != null)
-                        return "PartData: " + PartData.ToString() + "; BlockData: " + BlockData.GetBlockToString();
-                    return "BlockData: " + BlockData.GetBlockToString();
+                        return "PartData: " + PartData.ToString() + "; BlockData: " + (BlockData != null ? BlockData.GetBlockToString() : "null");
+                    return "BlockData: " + (BlockData != null ? BlockData.GetBlockToString() : "null");
                 }
             }
             finally
