@@ -63,7 +63,8 @@ namespace Quaretix.ValleTra.Misc.Cache.CacheInMemoryBase
         //returns a string that is displayed in the Status page as the data in the cache item
         public override string GetDataToString()
         {
-            return Data.ToString();
+            object data = Data;
+            return data == null ? String.Empty : data.ToString();
         }
         //returns a string that is displayed in the Status page as the item - test variables that appear in the web.config file
         public override string GetSomethingToStatus()
