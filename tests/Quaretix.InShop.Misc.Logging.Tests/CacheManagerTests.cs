@@ -161,6 +161,23 @@ namespace Quaretix.InShop.Misc.Logging.Tests
             }
         }
 
+        [Theory]
+        [InlineData("CacheInDiskStrip")]
+        [InlineData("CacheInFileBlocks")]
+        public void ChangingACapacityEmptiesTheStoreAndItsCount(string diskStore)
+        {
+            using (CacheManager cm = new CacheManager(diskStore, "CacheInMemoryBase", _root, null))
+            {
+                Assert.True(cm.Add("$$__PAGE_&_", "1", "in memory", 0, 0, 0, 0, 0, 3, Valid));
+                Assert.True(cm.Add("$$__PAGE_&_", "2", "on disk", 0, 0, 0, 0, 0, 3, Valid, CacheType.Disk));
+                cm.MaxCacheMemoryCapacity = 77;
+                cm.MaxCacheDiskCapacity = 77;
+                Assert.Null(cm.Get("$$__PAGE_&_", "1", 0, 0, 0, 0, 0));
+                Assert.Equal(0, cm.TotalItemsInMemory);
+                Assert.Equal(0, cm.TotalItemsOnDisk);
+            }
+        }
+
         /// <summary>List cached as a stream of lines with an index of line offsets.</summary>
         public class Lines : IDiscCacheItem
         {

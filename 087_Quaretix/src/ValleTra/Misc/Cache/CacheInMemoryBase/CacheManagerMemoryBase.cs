@@ -45,9 +45,10 @@ namespace Quaretix.ValleTra.Misc.Cache.CacheInMemoryBase
         }
         public void ReInit()
         {
-            // Only the table is replaced here. The item counter and the type index keep their
-            // values.
+            // The table, the item counter and the type index are all replaced here.
             _items = new LockHashTables(_settings.MaxCountItem, _settings.CountItemsInPart);
+            _countItems = new LockLong();
+            _cTableTypes = new CacheTableTypes();
         }
 
 
