@@ -1539,7 +1539,8 @@ namespace Quaretix.InShop.Designer.Modules
 
         private void menuItemResultPin_Click(object sender, EventArgs e)
         {
-            PinToFavorite((int)ltvResult.SelectedItems[0].Tag);
+            if (ltvResult.SelectedItems.Count > 0)
+                PinToFavorite((int)ltvResult.SelectedItems[0].Tag);
         }
 
         private void menuItemFavoritePin_Click(object sender, EventArgs e)

@@ -109,5 +109,17 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			favourites = (ListView)ShownPanel().Controls.Find("ltvFavorite", true).Single();
 			Assert.Equal(new[] { "Statistics" }, favourites.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
 		}
+
+		[Fact]
+		public void PinInTheSearchResultsWithNothingSelectedLeavesTheFavourites()
+		{
+			Control panel = ShownPanel();
+			ListView favourites = (ListView)panel.Controls.Find("ltvFavorite", true).Single();
+			int pinned = favourites.Items.Count;
+			ListView results = (ListView)panel.Controls.Find("ltvResult", true).Single();
+			Assert.Empty(results.SelectedItems);
+			results.ContextMenu.MenuItems[0].PerformClick();   // pin to favourites
+			Assert.Equal(pinned, favourites.Items.Count);
+		}
 	}
 }
