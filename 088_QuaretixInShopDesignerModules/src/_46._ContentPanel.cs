@@ -80,8 +80,9 @@ namespace Quaretix.InShop.Designer.Modules
           // The favourite's Tag must be an int, because it is unboxed to int on the next line.
           button.Tag = favorite.Tag; // int - ItemId v treeview
           TreeItemInfo ti = InstanceInfo.Instance.getTreeItemInfo((int)favorite.Tag);
-          // Unlike addFavoriteButton, a missing tree item here is not checked for null.
-          button.Image = ti.Image;
+          // As in addFavoriteButton, a missing tree item leaves the button without an image.
+          if (ti != null)
+            button.Image = ti.Image;
           _undockedButtons.Add(button);
         }
       }
