@@ -358,7 +358,7 @@ namespace Quaretix.InShop.BusinessLayer.Compact
                 // Nested objects are equal when neither has an attribute that differs, with the
                 // same rules applied recursively.
                 List<string> list = ((BaseCompactObject)v1).getDifferentProperties((BaseCompactObject)v2);
-                return list.Count == 0;
+                return list.Count == 0 && ((BaseCompactObject)v2).getDifferentProperties((BaseCompactObject)v1).Count == 0;
             }
             if ((v1 is object[]) && (v2 is object[]))
             {
