@@ -81,7 +81,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
         private void contextMenuStrip_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
             //nestależí do žádné kategorie
-            bool cancel = SelectedNode == null || SelectedNode.Tag == null;
+            bool cancel = SelectedNode == null || !(SelectedNode.Tag is AuctionCategory);
             //AuctionCategory doestn have murged attributes
             if (!cancel)
                 cancel = (this.SelectedNode.Tag as AuctionCategory).AllAttributes.Count == 0;
