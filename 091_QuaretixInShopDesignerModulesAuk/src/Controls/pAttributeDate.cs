@@ -51,7 +51,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Controls
         this.auction = auction;
         DateTime value = (DateTime)StaticFunctions.ConvertValueFromString(auction.GetPropertyValue(column.AuctionFID), typeof(DateTime));
         // Unlike the date-time control, the replacement here keeps the current time of day.
-        if (value < txValue.Value) value = DateTime.Now;
+        if (value < txValue.MinDate) value = DateTime.Now;
 
         txValue.Value = value;
       }
