@@ -51,8 +51,8 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Controls
       {
         this.auction = auction;
         DateTime value = (DateTime) StaticFunctions.ConvertValueFromString(auction.GetPropertyValue(column.AuctionFID), typeof(DateTime));
-        // A stored value earlier than the picker's current value is replaced by today at midnight.
-        if (value < txValue.Value) value = DateTime.Now.Date;
+        // A stored value earlier than the picker's minimum date is replaced by today at midnight.
+        if (value < txValue.MinDate) value = DateTime.Now.Date;
 
         txValue.Value = value;
         txTime.Value = value;
