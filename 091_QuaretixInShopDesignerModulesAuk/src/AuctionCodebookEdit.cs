@@ -378,7 +378,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                                 attrPanel = new pAttributeCheckListbox();
                                 break;
                             default:
-                                break;
+                                continue;
                         }
                         (attrPanel as Control).Dock = DockStyle.Top; 
                         pOthersAttrs.Controls.Add((attrPanel as Control));

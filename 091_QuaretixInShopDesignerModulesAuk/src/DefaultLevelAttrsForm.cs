@@ -121,6 +121,9 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                         case 6: //checkbox listbox
                             attPanel = new Controls.pAttributeCheckListbox();
                             break;
+
+                        default:
+                            continue;
                     }
 
                     (attPanel as Control).Dock = DockStyle.Top;

@@ -89,6 +89,25 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Tests
 		}
 
 		/// <summary>
+		/// The category's default attributes (its tree item's menu) show each attribute in a panel of its own; the portal's
+		/// picture field, of a type without a panel, takes over none of the others (the description's).
+		/// </summary>
+		[Fact]
+		public void DefaultAttributesOfACategoryKeepTheirOwnPanels()
+		{
+			Provider("heslo");
+			WithModals(() => designer.Open(AukroId), form => form.Close());
+			designer.Close(AukroId);
+			TreeView tree = MarketingDesigner.Descendants(designer.Open(AukroId)).OfType<TreeView>().Single(t => t.GetType().Name == "AukroCategoryTreeView");
+			tree.SelectedNode = Node(tree.Nodes, "Notebooky");
+
+			List<string> seen = WithModals(() => tree.ContextMenuStrip.Items[0].PerformClick(), form => form.Close());
+			Assert.Single(seen);
+			Assert.Contains("Popis", seen[0]);
+			Assert.DoesNotContain("Obrázek", seen[0]);
+		}
+
+		/// <summary>
 		/// The module makes the product's auction in the category Notebooky (the category dialog: Notebooky, OK; the
 		/// question whether to show the auctions: no), as the categories module hands it the products of a category.
 		/// </summary>
