@@ -467,6 +467,8 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                     this.codebook.DetailClientArea.Controls.Add(this.fullDetail);
                     fullDetail.Dock = DockStyle.Fill;
                 }
+                else if (fullDetail.Parent != this.codebook.DetailClientArea)
+                    this.codebook.DetailClientArea.Controls.Add(this.fullDetail);
 
                 Auction currAukro = this.codebook.GetSelectedObject() as Auction;
 

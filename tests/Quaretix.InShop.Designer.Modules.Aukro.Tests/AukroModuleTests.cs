@@ -315,6 +315,20 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Tests
 		}
 
 		/// <summary>
+		/// Back from the deals agenda, the auctions' new list shows the selected auction's detail again.
+		/// </summary>
+		[Fact]
+		public void AuctionDetailIsShownAgainAfterTheDealsAgenda()
+		{
+			AuctionsInEveryState(out _);
+			TreeItemInfo[] items = designer.Manager.TreeItems.Items.Cast<TreeItemInfo>().Where(t => t.ModuleID == AukroId).ToArray();
+			designer.Manager.ShowModule(AukroId, items.First(t => t.ItemID == 151003));
+			designer.Manager.ShowModule(AukroId, items.First(t => t.ItemID == 151001));
+			BaseCodebook codebook = MarketingDesigner.Descendants(designer.Manager.GetModuleInfo(AukroId).ModuleInstance.ClientInstance).OfType<BaseCodebook>().First();
+			Assert.Contains(MarketingDesigner.Descendants(codebook), c => c.GetType().Name == "AuctionDetail");
+		}
+
+		/// <summary>
 		/// Each state button admits its own state: the preset "finished" lists the finished auction only, "only new" the
 		/// prepared one only.
 		/// </summary>
