@@ -326,7 +326,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
             create.DeliveryName = InstanceInfo.Infrastructure.LanguageManager.GetString((cbDeliveries.SelectedItem as AukroDeliveryInfo).ID);
             // The totals are sent as shown in the edit boxes, so they must be current before this
             // runs.
-            create.SumPriceDeliveryWithVAT = eDeliveryPrice.Value;
+            create.SumPriceDeliveryWithVAT = eDeliveryPrice.Value == int.MinValue ? 0 : eDeliveryPrice.Value;
             create.SumPriceItemsWithVAT = eItemsPrice.Value;
             create.SumPriceAndDeliverAndPaymentyWithVAT = eOrderPrice.Value;
             create.PaymentName = GetPaymentName((cbDeliveries.SelectedItem as AukroDeliveryInfo).ID);
@@ -334,7 +334,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
             AukroService3.Adr adress = new AukroService3.Adr();
             adress.FirstName = eFirstName.Text.Trim();
             adress.Surname = eLastName.Text.Trim();
-            adress.Street = eStreet.Text.Trim();
+            adress.Street = eNum1.Text.Trim().Length > 0 ? eStreet.Text.Trim() + ", " + eNum1.Text.Trim() : eStreet.Text.Trim();
             adress.City = eCity.Text.Trim();
             adress.Email = eEmail.Text.Trim();
             adress.Phone = ePhone.Text.Trim();
@@ -344,7 +344,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
             adress = new AukroService3.Adr();
             adress.FirstName = eInvoiceFirstName.Text.Trim();
             adress.Surname = eInvoiceLastName.Text.Trim();
-            adress.Street = eInvoiceStreet.Text.Trim();
+            adress.Street = eInvoiceNum.Text.Trim().Length > 0 ? eInvoiceStreet.Text.Trim() + ", " + eInvoiceNum.Text.Trim() : eInvoiceStreet.Text.Trim();
             adress.City = eInvoiceCity.Text.Trim();
             adress.Email = eInvoiceEmail.Text.Trim();
             adress.Phone = eInvoicePhone.Text.Trim();
