@@ -121,10 +121,10 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
 			this.txWebApiKey.LabelText = InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.WebAPIKey);
 			this.txCity.LabelText = InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.City);
 			this.lPostCode.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.PostCode);
-			// lRegion gets the Country text and lCountry gets the Region text. The designer places
+			// lRegion gets the Region text and lCountry gets the Country text. The designer places
 			// lRegion above cbRegion and lCountry above cbCountry.
-			this.lRegion.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.Country);
-			this.lCountry.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.Region);
+			this.lRegion.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.Region);
+			this.lCountry.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.Country);
 			//Tab1
 			this.gbExtras.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.GeneralExtrasSelect);
 			this.lDuration.Text = InstanceInfo.Infrastructure.LanguageManager.GetString(StringId.AuctionLength);
