@@ -241,6 +241,8 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                 catch (DataExchange.ERemoteExchangeRunning ex)
                 {
                     MessageBox.Show(ex.Message, InstanceInfo.Infrastructure.LanguageManager.GetString(2137), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    ExchangeRunning = false;
+                    DisposeExchangeForm();
                 }
             }
             catch (DataExchange.ELocalExchangeRunning ex2)

@@ -829,6 +829,8 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                 catch (ERemoteExchangeRunning ex)
                 {
                     MessageBox.Show(ex.Message, InstanceInfo.Infrastructure.LanguageManager.GetString(WordID.ErrString), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    ExchangeRunning = false;
+                    DisposeExchangeForm();
                 }
             }
             catch (ELocalExchangeRunning ex)
@@ -867,6 +869,8 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                 catch (ERemoteExchangeRunning ex)
                 {
                     MessageBox.Show(ex.Message, InstanceInfo.Infrastructure.LanguageManager.GetString(WordID.ErrString), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    ExchangeRunning = false;
+                    DisposeExchangeForm();
                 }
             }
             catch (ELocalExchangeRunning ex)

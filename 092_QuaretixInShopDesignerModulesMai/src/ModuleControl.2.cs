@@ -323,6 +323,8 @@ namespace Quaretix.InShop.Designer.Modules.Mailing
                 catch (ERemoteExchangeRunning erEx)
                 {
                     MessageBox.Show(erEx.Message, InstanceInfo.Infrastructure.LanguageManager.GetString(2137), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    _ExchangeRunning = false;
+                    DisposeExchangeForm();
                 }
             }
             catch (ELocalExchangeRunning erEx)
@@ -405,6 +407,8 @@ namespace Quaretix.InShop.Designer.Modules.Mailing
                 catch (ERemoteExchangeRunning erEx)
                 {
                     MessageBox.Show(erEx.Message, InstanceInfo.Infrastructure.LanguageManager.GetString(2137), MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    _ExchangeRunning = false;
+                    DisposeExchangeForm();
                 }
             }
             catch (ELocalExchangeRunning erEx)

@@ -28,6 +28,7 @@ namespace Quaretix.InShop.Designer.Modules.Mailing.Tests
 		private readonly DesignerFixture designer;
 		private readonly string data = Path.Combine(Path.GetTempPath(), "NewsTest_" + Guid.NewGuid().ToString("N"));
 		private readonly SoapListener shop;
+		private readonly ExchangeService exchange;
 
 		public MailingTests(DesignerFixture designer)
 		{
@@ -36,7 +37,7 @@ namespace Quaretix.InShop.Designer.Modules.Mailing.Tests
 			Directory.CreateDirectory(data);
 			File.WriteAllText(Path.Combine(data, "news.xml"), "<news><email address=\"jana@example.cz\" added=\"2024-03-01T10:00:00\" />"
 				+ "<email address=\"petr@example.cz\" added=\"2024-03-02T10:00:00\" confirmed=\"2024-03-02T11:00:00\" /></news>");
-			shop = ShopStandIn.Start(designer, new Stubs.ShopWebServices.NewsService(data, "exchange", "vymena"), new ExchangeService(data, "exchange", "vymena"));
+			shop = ShopStandIn.Start(designer, new Stubs.ShopWebServices.NewsService(data, "exchange", "vymena"), exchange = new ExchangeService(data, "exchange", "vymena"));
 			// an account group to send to (there before the module lists the groups)
 			if (designer.Infrastructure.BusinessCore.GetAccountGroups().Count == 0)
 				new AccountGroup(designer.Infrastructure.BusinessCore) { Name = "Stálí zákazníci" }.Save();
@@ -166,6 +167,22 @@ namespace Quaretix.InShop.Designer.Modules.Mailing.Tests
 
 			Assert.Equal(2, Sending(module, "bCompleteMailing", DialogResult.None).Count);
 			Assert.Contains("CompleteMailing", File.ReadAllText(commands));
+			Assert.False(module.ExchangeRunning);
+		}
+
+		/// <summary>
+		/// A mailing refused because the shop reports another computer's exchange running leaves the module free for the
+		/// next one: its own exchange is not kept marked as running.
+		/// </summary>
+		[Fact]
+		public void MailingRefusedForAnExchangeRunningElsewhereIsNotLeftRunning()
+		{
+			ExchangeConfigured();
+			ModuleControl module = ShownModule();
+			exchange.Operations["GetRunningExchanges"] = request => new[] { "JINY-POCITAC" };
+
+			// the question, the refusal
+			Assert.Equal(2, WithModals(() => Find<Button>(module, "bSend").PerformClick(), top => top.DialogResult = DialogResult.Yes).Count);
 			Assert.False(module.ExchangeRunning);
 		}
 
