@@ -388,6 +388,7 @@ namespace Quaretix.InShop.Designer.Modules.Mailing
             {
                 // A failed save leaves the button enabled so the changes can be saved again.
                 btnSave.Enabled = true;
+                GUI.Dialogs.StandardHTMLDialog.Show(this.ParentForm.Text, ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 
