@@ -219,7 +219,7 @@ namespace Quaretix.InShop.DataExchange
                 if (autoLogin == string.Empty)
                 {
                     if (_ConfigManager.ValueExists("Shop.BusinessLayer.Login", "AutomaticLogin"))
-                        int.TryParse(_ConfigManager.ReadValue("Shop.BusinessLayer.Login", "AutomaticLogin"), out selStore);
+                        autoLogin = _ConfigManager.ReadValue("Shop.BusinessLayer.Login", "AutomaticLogin");
                 }
                 if (autoLogin == "0")
                 {
