@@ -1315,12 +1315,12 @@ namespace Quaretix.InShop.DataExchange
         _Exchanger.OnProgressChanged -= _Exchanger_ProgressChanged;
         _Exchanger.OnActionsCreated -= _Exchanger_OnActionsCreated;
 
-        // Event handlers are detached first, then the connection is disposed and its pool cleared
-        // so the database files are released and can be attached elsewhere.
+        // Event handlers are detached first, then the connection's pool is cleared and the
+        // connection disposed, so the database files are released and can be attached elsewhere.
         if (_Exchanger.BusinessCore != null && _Exchanger.BusinessCore.DBEngineMod.SqlConnection != null)
         {// Clear sql connection pool to enable mdf files attachment
-          _Exchanger.BusinessCore.DBEngineMod.SqlConnection.Dispose();
           System.Data.SqlClient.SqlConnection.ClearPool(_Exchanger.BusinessCore.DBEngineMod.SqlConnection);
+          _Exchanger.BusinessCore.DBEngineMod.SqlConnection.Dispose();
         }
       }
     }
@@ -1578,11 +1578,12 @@ namespace Quaretix.InShop.DataExchange
                 OnDebug(this, new DebugEventArgs() { Message = "Exchange not started due a collision with another running exchange, msg: " + e.Message });
 
               // A refused run releases the exchanger's event hooks and its database connection
-              // before the exception leaves this method.
+              // before the exception leaves this method, or before it returns after the user's No.
               DeInitCore("ExchangeClinetControl.RunActionAsync.ERemoteExchangeRunning");
 
               if (!errorAskUser)
                 throw;
+              return;
             }
           }
         }

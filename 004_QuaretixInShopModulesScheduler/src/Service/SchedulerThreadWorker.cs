@@ -775,9 +775,8 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
                             // is removed as well.
                             if (taskInfrastructure.DBEngine.SqlConnection != null)
                             {
+                                System.Data.SqlClient.SqlConnection.ClearPool(taskInfrastructure.DBEngine.SqlConnection);
                                 taskInfrastructure.DBEngine.Dispose();
-                                if (taskInfrastructure.DBEngine.SqlConnection != null)
-                                    System.Data.SqlClient.SqlConnection.ClearPool(taskInfrastructure.DBEngine.SqlConnection);
                             }
                             if (taskInfrastructure.CacheManager != null)
                             {
