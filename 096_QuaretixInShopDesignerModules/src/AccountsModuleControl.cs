@@ -547,7 +547,7 @@ namespace Quaretix.InShop.Designer.Modules
 				
 					ToolStripMenuItem item = new ToolStripMenuItem(this.Infrastructure.LanguageManager.GetString(3051));
 					item.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText;
-					item.Click += new EventHandler(SetAccountStateSuspended);
+					item.Click += new EventHandler(LoyaltySuspend);
 					item.TextImageRelation = TextImageRelation.ImageBeforeText;
 					(printStrip as ToolStripMenuItem).DropDownItems.Add(item);
 

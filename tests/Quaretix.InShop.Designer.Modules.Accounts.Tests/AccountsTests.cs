@@ -296,5 +296,30 @@ namespace Quaretix.InShop.Designer.Modules.Accounts.Tests
 				Assert.Contains("Věrnostní bonus", loyaltyFile);
 			}
 		}
+
+		[Fact]
+		public void LoyaltyAccountsOfSelectedCustomersAreSuspendedThroughTheShop()
+		{
+			BusinessCore core = designer.Infrastructure.BusinessCore;
+			Account customer = core.CreateAccount();
+			customer.Username = "pozastaveny" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			customer.CreateNewSubject().ContactAddress.Surname = "Pozastavený";
+			customer.Save();
+			string data = Path.Combine(Path.GetTempPath(), "LoyaltyTest_" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(data);
+			File.WriteAllText(Path.Combine(data, "loyalty.xml"), "<loyalty><account uid=\"" + customer.UniqueID + "\" suspended=\"false\" /></loyalty>");
+			using (ShopStandIn.Start(designer, new LoyaltyService(data, "exchange", "vymena")))
+			{
+				AccountsModuleControl book = ShownAddressBook();
+				int row = Enumerable.Range(0, book.DataCollection.Count).Single(i => ((Account)book.DataCollection[i]).IDAccount == customer.IDAccount);
+				book.DataGrid.ClearSelection();
+				book.DataGrid.Rows[row].Selected = true;
+				// the loyalty club's first item suspends the points account in the shop
+				ToolStripMenuItem loyalty = (ToolStripMenuItem)book.ContextMenuStrip.Items[2];
+				WithModals(() => loyalty.DropDownItems[0].PerformClick(), form => form.Close());
+
+				Assert.Contains("suspended=\"true\"", File.ReadAllText(Path.Combine(data, "loyalty.xml")));
+			}
+		}
 	}
 }
