@@ -152,14 +152,14 @@ namespace Quaretix.InShop.Designer.Modules
             if (InstanceInfo.Infrastructure.BusinessCore == null) return;
 
             // The selection is captured before the reload so a reopened list can restore the same
-            // position; if that index no longer exists, the default country is chosen instead.
-            int countrySelectedIndex = cbCountry.SelectedIndex;
+            // country; if that country no longer exists, the default country is chosen instead.
+            Country selectedCountry = cbCountry.SelectedItem as Country;
             CountryCollection countries = InstanceInfo.Infrastructure.BusinessCore.GetEnabledCountries();
 			cbCountry.BeginUpdate();	
 			try
 			{
 				// Sorted is turned off while filling so each Add appends, then turned on once so
-				// the list is sorted in a single pass; the saved index is then applied to the
+				// the list is sorted in a single pass; the saved country is then looked up in the
 				// sorted order.
 				cbCountry.Items.Clear();
 				cbCountry.Sorted = false;
@@ -170,6 +170,14 @@ namespace Quaretix.InShop.Designer.Modules
 			finally
 			{
 				cbCountry.EndUpdate();
+				int countrySelectedIndex = -1;
+				if (selectedCountry != null)
+					for (int i = 0; i < cbCountry.Items.Count; i++)
+						if (((Country)cbCountry.Items[i]).IDCountry == selectedCountry.IDCountry)
+						{
+							countrySelectedIndex = i;
+							break;
+						}
 				// Restoring the selection here raises SelectedIndexChanged, so the host is
 				// notified of a change even when the user made none.
 				if(countrySelectedIndex > -1 && countrySelectedIndex <= (cbCountry.Items.Count - 1)) cbCountry.SelectedIndex = countrySelectedIndex;
