@@ -24,6 +24,7 @@ namespace Quaretix.InShop.Designer.Modules.Frames
         #region Data
 
         private Account account = null;
+        private Firm _detachedFirm = null;
         /// <summary>
         /// Nesting counter for the event lock rather than a flag, so a locked method can call
         /// another locked method without unlocking early. DataChanged, the account-group ItemCheck
@@ -752,14 +753,23 @@ namespace Quaretix.InShop.Designer.Modules.Frames
                     
                     if (ConvertToPerson)
                     {
-                        account.Subject.Firm = null;
-                        // The firm object is kept so it can be saved as deleted after the account.
-                        CurrenFirm.SignedAsDeleted(false);
+                        if (CurrenFirm != null)
+                        {
+                            _detachedFirm = CurrenFirm;
+                            account.Subject.Firm = null;
+                            // The firm object is kept so it can be saved as deleted after the account.
+                            CurrenFirm.SignedAsDeleted(false);
+                        }
+                        else
+                            CurrenFirm = _detachedFirm;
                     }
 
                     account.Save(checkVersion);
                     if (CurrenFirm != null && ConvertToPerson)
+                    {
                         CurrenFirm.Save();
+                        _detachedFirm = null;
+                    }
 
                     retVal = true;
                 }
@@ -791,8 +801,7 @@ namespace Quaretix.InShop.Designer.Modules.Frames
                         // Repeats the save with checkVersion false, so the stored version is
                         // overwritten. The discount handling is repeated first because the failed
                         // attempt may have run before or after it.
-                        Save(false, false);
-                        retVal = true;
+                        retVal = Save(false, false);
                     }
                     else
                     {
