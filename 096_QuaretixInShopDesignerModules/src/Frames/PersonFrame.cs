@@ -545,10 +545,8 @@ namespace Quaretix.InShop.Designer.Modules.Frames
                                 account.RightsHolder.PersonalDiscount.Save();
                             }
                         }
-                        // The result of this inner Save is not used; this call returns true after
-                        // it.
-                        this.Save(false, false);
-                        result = true;
+                        // The result of this inner Save is returned by this call.
+                        result = this.Save(false, false);
                     }
                     else
                     {
