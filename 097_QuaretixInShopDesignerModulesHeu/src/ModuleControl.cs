@@ -1458,7 +1458,8 @@ namespace Quaretix.InShop.Designer.Modules.Heureka
 		private void showLangProfile()
 		{
 			HeurekaLanguage lang = cbLanguageSelect.SelectedItem as HeurekaLanguage;
-			ShowHeurekaLanguage(lang);
+			if (lang != null)
+				ShowHeurekaLanguage(lang);
 		}
 
 		private void infoPanelHeurekaCertificate_VisibleChanged(object sender, EventArgs e)
