@@ -255,6 +255,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
     private void cbProfiles_SelectedIndexChanged(object sender, EventArgs e)
     {
       if (isEventsLocked()) return;
+      SelectedProfile = cbProfiles.SelectedItem as Profile;
 
       UpdateTexts();
 
@@ -1214,10 +1215,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
         }
         else
         {
-          for (int j = 0; j < node.Nodes.Count; j++)
-          {
-            if (selectTextInNode(node.Nodes[j], textID)) return true;
-          }
+          if (selectTextInNode(node, textID)) return true;
         }
       }
       return false;

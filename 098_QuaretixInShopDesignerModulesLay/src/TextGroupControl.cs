@@ -263,6 +263,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
 
 		private void cbProfiles_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
+            SelectedProfile = cbProfiles.SelectedItem as Quaretix.InShop.LayoutModule.Profile;
             UpdateTexts();
 		}
 
@@ -316,10 +317,8 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
                     for (int i = 0; i <= profiles.Count - 1; i++) cbProfiles.Items.Add(profiles[i]);
                     if (profiles.Count > 0)
                     {
-                        // Setting the index raises SelectedIndexChanged, which runs UpdateTexts
-                        // while SelectedProfile still holds its earlier value. The assignment on
-                        // the next line comes after that, so the TextGroupID setter calls
-                        // UpdateTexts again once the profile is known.
+                        // Setting the index raises SelectedIndexChanged, which takes the
+                        // selected profile and runs UpdateTexts.
                         cbProfiles.SelectedIndex = 0;
                         SelectedProfile = cbProfiles.SelectedItem as Quaretix.InShop.LayoutModule.Profile;
                     }
