@@ -133,6 +133,8 @@ namespace Quaretix.ValleTra.Utils.Optimalization
             {
                 sum += branch.Weight;
             }
+            if (sum == 0f)
+                return;
             foreach (Branch branch in _openedBranches)
             {
                 branch.Weight /= sum;
