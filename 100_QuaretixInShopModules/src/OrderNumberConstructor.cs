@@ -159,11 +159,11 @@ namespace Quaretix.InShop.Modules
                         // If the chosen day this year has not yet passed, last year's date is
                         // used; e.g. 1 April when today is 10 March gives 1 April of last year.
                         // Weekly has no case and reaches the final return.
-                        case OrderNumberNumericArrayType.OwnDate: DateTime dt = new DateTime(DateTime.Now.Year, ((OrderNumberOrderNumber)element).OwnDateMonth, ((OrderNumberOrderNumber)element).OwnDateDay, 0, 0, 0);
+                        case OrderNumberNumericArrayType.OwnDate: DateTime dt = new DateTime(DateTime.Now.Year, ((OrderNumberOrderNumber)element).OwnDateMonth, Math.Min(((OrderNumberOrderNumber)element).OwnDateDay, DateTime.DaysInMonth(DateTime.Now.Year, ((OrderNumberOrderNumber)element).OwnDateMonth)), 0, 0, 0);
                             if (DateTime.Now > dt)
                                 return dt;
                             else
-                                return new DateTime(DateTime.Now.Year - 1, ((OrderNumberOrderNumber)element).OwnDateMonth, ((OrderNumberOrderNumber)element).OwnDateDay, 0, 0, 0);
+                                return new DateTime(DateTime.Now.Year - 1, ((OrderNumberOrderNumber)element).OwnDateMonth, Math.Min(((OrderNumberOrderNumber)element).OwnDateDay, DateTime.DaysInMonth(DateTime.Now.Year - 1, ((OrderNumberOrderNumber)element).OwnDateMonth)), 0, 0, 0);
                     }
                 }
             return System.Data.SqlTypes.SqlDateTime.MinValue.Value;
