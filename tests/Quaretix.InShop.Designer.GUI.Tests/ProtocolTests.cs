@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Quaretix.InShop.Designer.GUI.ExchangeProtocol;
 using Xunit;
@@ -57,6 +58,50 @@ namespace Quaretix.InShop.Designer.GUI.Tests
                 Assert.Contains("In action:=Odeslání dat na server", rows);
                 Assert.Contains("Stažení dat (server -> Manager)=Finished with errors", rows);
                 Assert.Contains("Number of items with errors:=1", rows);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void FileDroppedOnTheViewerThatIsNoProtocolGivesTheMessage()
+        {
+            string dir = Path.GetDirectoryName(typeof(ProtocolTests).Assembly.Location);
+            string file = Path.Combine(dir, "ExchangeProtocol.xml");
+            File.WriteAllText(file, Protocol);
+            string notes = Path.Combine(dir, "notes.txt");
+            File.WriteAllText(notes, "not a protocol");
+
+            using (FormImportProtocol form = new FormImportProtocol())
+            {
+                form.LanguageManager = UI.English();
+                form.fileName = file;
+                form.Show();
+                UI.Pump();
+
+                // the message box answered as the user does
+                string message = null;
+                Timer timer = new Timer { Interval = 50 };
+                timer.Tick += (sender, e) =>
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f != form);
+                    if (box == null) return;
+                    timer.Stop();
+                    message = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                    box.Close();
+                };
+                timer.Start();
+                try
+                {
+                    DataObject drop = new DataObject(DataFormats.FileDrop, new[] { notes });
+                    typeof(FormImportProtocol).GetMethod("listView1_DragDrop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { UI.Find<ListView>(form, "listView1"), new DragEventArgs(drop, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
+                }
+                finally
+                {
+                    timer.Dispose();
+                }
+
+                Assert.StartsWith("The protocol cannot be loaded.", message);
+                Assert.Equal(2, form.Protocol.Sections.Count);
                 form.Close();
             }
         }

@@ -678,9 +678,16 @@ namespace Quaretix.InShop.Designer.GUI.ExchangeProtocol
                 string[] files = (string[])e.Data.GetData(DataFormats.FileDrop, false);
                 if (files != null && files.Length > 0)
                 {
-                    _fileName = files[0];
-                    _protocol = new ExchangeProtocol(_fileName, _LanguageManager);
-                    showProtocol(_protocol);
+                    try
+                    {
+                        _fileName = files[0];
+                        _protocol = new ExchangeProtocol(_fileName, _LanguageManager);
+                        showProtocol(_protocol);
+                    }
+                    catch (Exception exc)
+                    {
+                        MessageBox.Show(_msgProtocolCannotLoad + " " + exc.Message);
+                    }
                 }
             }
         }
