@@ -69,7 +69,7 @@ namespace Quaretix.InShop.Designer.Modules {
 
 					// This override is applied last and replaces any text set above.
 					int displayIndex = grid.GridDefinition.Columns[i].DisplayIndex;
-					if (grid.ColumnHeaders != null && grid.ColumnHeaders.Length > displayIndex)
+					if (grid.ColumnHeaders != null && grid.ColumnHeaders.Length > displayIndex && !string.IsNullOrEmpty(grid.ColumnHeaders[displayIndex]))
 						grid.Columns[i].HeaderText = grid.ColumnHeaders[displayIndex];
 				}
 			}
