@@ -1659,6 +1659,7 @@ namespace Quaretix.InShop.Designer.Modules {
                         // The instance is stored on the ModuleInfo, so ShowModule reuses it
                         // instead of creating another.
                         wizzardModuleInfo.ModuleInstance = (IDesignerModule)Activator.CreateInstance(wizzardModuleType);
+                        wizzardModuleInfo.ModuleInstance.InitInfrastructure(designerInfrastructure, wizzardModuleInfo.ModuleInstance, interModuleMethodInvoker);
                         bool neededAlert = ((IWizardModule)wizzardModuleInfo.ModuleInstance).ShowFirstRunWizardNeeded();
                         if (neededAlert) ShowModule(wizzardModuleInfo.ModuleUniqueID);
 
