@@ -236,9 +236,14 @@ public class SortedCollection
 
 			BasicCollectionComparer comparer;
 
-			// Types are matched by simple name; decimal, byte and similar types fall through to
-			// the string comparer.
+			memberType = Nullable.GetUnderlyingType(memberType) ?? memberType;
+
+			// Types are matched by simple name; byte and similar types fall through to the string
+			// comparer.
 			switch (memberType.Name) {
+				case "Decimal":
+					comparer = new DecimalCollectionComparer();
+					break;
 				case "Int16":
 					comparer = new Int16CollectionComparer();
 					break;
@@ -574,6 +579,36 @@ public class SortedCollection
 		}
 	}
 
+	private class DecimalCollectionComparer : BasicCollectionComparer {
+		public override int Compare(int x, int y) {
+			BaseBusinessObject bboFrst = (BaseBusinessObject)BasicCollection[x];
+			BaseBusinessObject bboScnd = (BaseBusinessObject)BasicCollection[y];
+
+			object frstObj = bboFrst.GetValue(SortedColumn);
+			object scndObj = bboScnd.GetValue(SortedColumn);
+
+			if (frstObj == null && scndObj == null && ValueIsConstraint) {
+				frstObj = bboFrst.GetConstraintValue(SortedColumn);
+				scndObj = bboScnd.GetConstraintValue(SortedColumn);
+			}
+
+			if (frstObj == null && scndObj == null)
+				return 0;
+			else if (frstObj == null)
+				return -1;
+			else if (scndObj == null)
+				return 1;
+			else {
+				int retVal = decimal.Compare((decimal)frstObj, (decimal)scndObj);
+
+				if (!IsDescSorting)
+					return retVal;
+				else
+					return(retVal * (-1));
+			}
+		}
+	}
+
 	private class BooleanCollectionComparer : BasicCollectionComparer {
 		public override int Compare(int x, int y) {
 			BaseBusinessObject bboFrst = (BaseBusinessObject)BasicCollection[x];
@@ -692,7 +727,7 @@ public class SortedCollection
 		// The bounds check uses the page-relative index against the full count, while the refresh
 		// itself uses the absolute index.
 		if (basicCollection.Count > 0 && index >=0 && index < basicCollection.Count)
-			basicCollection.RefreshCollectionItem(getInnerCollectionIndex(index));
+			basicCollection.RefreshCollectionItem(dataPrepared ? indexes[getInnerCollectionIndex(index)] : getInnerCollectionIndex(index));
 	}
 
 	#region Paging
