@@ -50,16 +50,16 @@ namespace Quaretix.InShop.Modules
             else if (HttpContext.Current != null && HttpContext.Current.Request != null && relativeUrl != null)
             {
 
-                return GetAbsoluteUrl(relativeUrl,   Domain, GetApplicationUrl(), "");
+                return GetAbsoluteUrl(relativeUrl,   Domain, GetApplicationUrl(), HttpContext.Current.Request.Path);
 
             }
-            else if (relativeUrl != null && relativeUrl.StartsWith("/"))
+            else if (relativeUrl != null && (relativeUrl.StartsWith("/") || relativeUrl.StartsWith("~/")))
             {
                 string scheme = "http";
                 if (!String.IsNullOrEmpty(this.SchemeForSeo))
                     scheme = this.SchemeForSeo;
 
-                return GetAbsoluteUrl(relativeUrl, Domain, string.Empty, string.Empty, scheme);
+                return GetAbsoluteUrl(relativeUrl, Domain, GetApplicationUrl(), string.Empty, scheme);
             }
             else
                 return null;
@@ -119,7 +119,8 @@ namespace Quaretix.InShop.Modules
                 }
 
                 currentUrl = currentUrl.Trim('/');
-                return domainUrl  + "/"+ currentUrl +"/"+relativeUrl;
+                string hostUrl = domainUrl.Contains("://") ? domainUrl.TrimEnd('/') : scheme + "://" + domainUrl.TrimEnd('/');
+                return hostUrl  + "/"+ (currentUrl.Length > 0 ? currentUrl + "/" : "") +relativeUrl;
             }
         }
     }
