@@ -50,18 +50,18 @@ namespace Quaretix.InShop.Modules
             else if (HttpContext.Current != null && HttpContext.Current.Request != null && relativeUrl != null)
             {
 
-                // An empty current path means a plain relative link "a.png" comes out as Domain +
-                // "//a.png".
-                return GetAbsoluteUrl(relativeUrl,   Domain, GetApplicationUrl(), "");
+                // The current request path gives the folder that a plain relative link "a.png"
+                // resolves against.
+                return GetAbsoluteUrl(relativeUrl,   Domain, GetApplicationUrl(), HttpContext.Current.Request.Path);
 
             }
-            else if (relativeUrl != null && relativeUrl.StartsWith("/"))
+            else if (relativeUrl != null && (relativeUrl.StartsWith("/") || relativeUrl.StartsWith("~/")))
             {
                 string scheme = "http";
                 if (!String.IsNullOrEmpty(this.SchemeForSeo))
                     scheme = this.SchemeForSeo;
 
-                return GetAbsoluteUrl(relativeUrl, Domain, string.Empty, string.Empty, scheme);
+                return GetAbsoluteUrl(relativeUrl, Domain, GetApplicationUrl(), string.Empty, scheme);
             }
             else
                 return null;
@@ -121,9 +121,9 @@ namespace Quaretix.InShop.Modules
                 }
 
                 currentUrl = currentUrl.Trim('/');
-                // This branch adds no scheme, unlike the root-relative one, so domainUrl must
-                // carry its own.
-                return domainUrl  + "/"+ currentUrl +"/"+relativeUrl;
+                // A domainUrl that already carries a scheme keeps it; a bare host gets the scheme.
+                string hostUrl = domainUrl.Contains("://") ? domainUrl.TrimEnd('/') : scheme + "://" + domainUrl.TrimEnd('/');
+                return hostUrl  + "/"+ (currentUrl.Length > 0 ? currentUrl + "/" : "") +relativeUrl;
             }
         }
     }
