@@ -272,6 +272,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
 
 		private void cbProfiles_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
+			SelectedProfile = cbProfiles.SelectedItem as Profile;
 			LoadTags();
 		}
 
@@ -3035,9 +3036,10 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
                 }
                 dgProps.Refresh();
             }
-			catch (Exception)
+			catch (Exception ex)
 			{
-				//Ignore
+				Codebooks.ProtocolSender.Instance.LogException(ex, InstanceInfo.Infrastructure);
+				Quaretix.InShop.Designer.GUI.Dialogs.StandardHTMLDialog.Show("Chyba při ukládání", ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
