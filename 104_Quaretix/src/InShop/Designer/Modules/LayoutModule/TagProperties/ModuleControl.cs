@@ -2748,6 +2748,11 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
 		/// </summary>
 		private void contextMenuStrip1_Opening(object sender, CancelEventArgs e)
 		{
+			if (this.dgProps.CurrentCell == null)
+			{
+				e.Cancel = true;
+				return;
+			}
 			int rowIndex = this.dgProps.CurrentCell.RowIndex;
 			if (this.ReadOnly || dgProps.Rows[rowIndex].ReadOnly)
 			{

@@ -1808,7 +1808,8 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
             if (e.KeyCode == Keys.Back || e.KeyCode == Keys.Escape)
             {
                 // Back and Escape move the tree selection to the parent node.
-                tvTags.SelectedNode = tvTags.SelectedNode.Parent;
+                if (tvTags.SelectedNode != null && tvTags.SelectedNode.Parent != null)
+                    tvTags.SelectedNode = tvTags.SelectedNode.Parent;
                 e.Handled = true;
             }
             // Ctrl+Alt+F5 reads the hint xml and the tag help from disk again, so edited hint
@@ -1835,7 +1836,12 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
         /// </summary>
          private void contextMenuStrip1_Opening(object sender, CancelEventArgs e)
         {
-            InShop.TagProperties prop = getSelectedProperty();
+            InShop.TagProperties prop = dgProps.CurrentRow == null ? null : getSelectedProperty();
+            if (prop == null)
+            {
+                e.Cancel = true;
+                return;
+            }
             // The property is stored on the menu when it opens, so the click handlers change the
             // property that was current at that moment.
             contextMenuStrip1.Tag = prop;
@@ -2025,8 +2031,9 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties
                     }
                     dgProps.Refresh();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    MessageBox.Show(ex.Message, string.Empty, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
         }
 
