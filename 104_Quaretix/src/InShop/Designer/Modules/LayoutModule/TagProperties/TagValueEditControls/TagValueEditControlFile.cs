@@ -95,6 +95,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties.TagValueEd
         private void _langToolbar_OnLanguageChanged(object sender, EventArgs e)
         {
             _currentLanguage = _langToolbar.GetSelectedLanguage();
+            if (_currentLanguage == null) _currentLanguage = InstanceInfo.Infrastructure.ActiveLanguage;
             // _langValues is assigned only in the TagProperty setter for language-dependent
             // properties. This handler relies on that.
             object langDepVal = _langValues.GetValue(IDProfile, _currentLanguage.IDLanguage, tagProperty.Type);
@@ -355,6 +356,11 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties.TagValueEd
 
                 fs.LoadFilesFromLevel(SQLLevels.all, pictureHashCode);
                 fs.DeleteFiles();
+                if (string.IsNullOrEmpty(_selectedPaths[langCode]))
+                {
+                    fs.ApplyChanges();
+                    continue;
+                }
 
                 //vlozeni
                 SQLFile f = new SQLFile();

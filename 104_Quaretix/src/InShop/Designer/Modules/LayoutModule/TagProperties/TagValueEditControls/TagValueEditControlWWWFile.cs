@@ -597,6 +597,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties.TagValueEd
       // The URL reference and its files are loaded for the newly selected language. A page already
       // chosen in this session takes precedence over the stored one.
       _currentLanguage = _langToolbar.GetSelectedLanguage();
+      if (_currentLanguage == null) _currentLanguage = InstanceInfo.Infrastructure.ActiveLanguage;
       object value = _langValues.GetValue(IDProfile, _currentLanguage.IDLanguage, tagProperty.Type);
       _urlRef = getCurrentUrlReference();
       if (_urlRef != null)
