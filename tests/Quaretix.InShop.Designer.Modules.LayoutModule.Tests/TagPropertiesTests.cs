@@ -110,6 +110,33 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 		}
 
 		[Fact]
+		public void ValueChosenFromTheListIsTheOneTakenWhenAnotherValueIsNotAllowed()
+		{
+			UserControl view = designer.Open(TagPropertiesModuleId);
+			try
+			{
+				TagProperties align = new TagProperties(designer.Infrastructure.BusinessCore);
+				align.TagItem = tag;
+				align.Name = "Align";
+				align.strType = "System.String";
+				align.PossibleValues = new List<object> { "left", "center", "right" };
+				align.AllowedValues = "left;right";
+				// the value editor of a property with a list of values, as the value dialog shows it
+				Type editorType = view.GetType().Assembly.GetType("Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties.TagValueEditControls.TagValueEditControlStringValues");
+				using (Control editor = (Control)Activator.CreateInstance(editorType))
+				{
+					editorType.GetProperty("TagProperty").SetValue(editor, align, null);
+					DesignerWindow.Find<ComboBox>(editor, "cbValues").SelectedItem = "right";
+					Assert.Equal("right", editorType.GetProperty("TagValue").GetValue(editor, null));
+				}
+			}
+			finally
+			{
+				designer.CloseDiscarding(TagPropertiesModuleId);
+			}
+		}
+
+		[Fact]
 		public void WithoutTheRightToChangeSettingsThePropertiesAreOnlyShown()
 		{
 			Action logBack = designer.LoginWithRights("MANAGER.SETTING");

@@ -193,6 +193,9 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties.TagValueEd
             {
                 cbValues.Items.Clear();
 
+                if (this.tagProperty == null)
+                    return;
+
                 for (int i = 0; i <= PossibleValues.Count - 1; i++)
                 {
                     string item = PossibleValues[i].ToString();

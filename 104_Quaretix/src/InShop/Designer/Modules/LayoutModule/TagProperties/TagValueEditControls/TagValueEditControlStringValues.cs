@@ -43,14 +43,12 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties.TagValueEd
         {
             get
             {
-                // When the default item occupies index 0, list positions are one ahead of
-                // PossibleValues: index 2 maps to PossibleValues[1], and index 0 maps to null. The
-                // mapping is by position, so it matches only when IsAllowedValue admitted every
-                // entry, and an item must be selected.
+                // When the default item occupies index 0, that index maps to null. Any other
+                // selected item is returned as is, and no selection gives null.
                 if (_isDefaultItem)
-                    return cbValues.SelectedIndex > 0? PossibleValues[cbValues.SelectedIndex - 1]:null;
+                    return cbValues.SelectedIndex > 0? cbValues.SelectedItem:null;
                 else
-                    return PossibleValues[cbValues.SelectedIndex];
+                    return cbValues.SelectedItem;
             }
             set
             {
@@ -129,6 +127,12 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties.TagValueEd
             try
             {
                 cbValues.Items.Clear();
+
+                if (this.tagProperty == null)
+                {
+                    _isDefaultItem = false;
+                    return;
+                }
 
                 // jsou-li dostupne default values, zaradi se do seznamu i default item
                 if (this.tagProperty.DefaultValuesForTemplates.Count > 0)
