@@ -842,7 +842,7 @@ namespace Quaretix.InShop.Designer.UrlReferences
                                 {
                                     using (BinaryWriter bw = new BinaryWriter(ms))
                                     {
-                                        bw.Write(ei.Value);
+                                        bw.Write(Encoding.UTF8.GetBytes(ei.Value));
                                         file.AssignDataFromStream(ms);
                                     }
                                 }

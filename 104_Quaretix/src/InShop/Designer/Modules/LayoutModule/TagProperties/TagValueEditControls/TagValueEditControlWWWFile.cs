@@ -1510,7 +1510,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties.TagValueEd
               bExportFiles = false;
             }
           }
-          if (bExportFiles)
+          if (bExportFiles && (_urlRef != null))
           {
             string tempDir = getTempDir();
             _currentTempDir = tempDir;
@@ -1534,6 +1534,8 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties.TagValueEd
         if ((_urlRef == null) && (pageInfo.State != EnumPageInfoState.Empty))
         {
           _urlRef = createNewUrlReference();
+          if (_langValues != null)
+            _langValues.SetTagPropertyLangValueUrlRef(language.IDLanguage, IDProfile, _urlRef);
         }
         // The reference type follows the page type. A file page is stored as HTTP Unicode with its
         // files, and a URL is stored as a plain address under the ".url" text ID.
@@ -1678,9 +1680,8 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties.TagValueEd
             {
               using (BinaryWriter writer = new BinaryWriter(buffer))
               {
-                // The stylesheet is written through a BinaryWriter. For a string, BinaryWriter
-                // adds a length prefix before the characters.
-                writer.Write(info.Value);
+                // The stylesheet is written through a BinaryWriter as plain UTF-8 bytes.
+                writer.Write(sourceToBytes(info.Value, false));
                 f2.AssignDataFromStream(buffer);
               }
             }
@@ -1697,7 +1698,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties.TagValueEd
                 assembledLink = assembledLink + "type=\"" + info.ScriptType + "\" ";
               if (info.ScriptLanguage != string.Empty)
                 assembledLink = assembledLink + "language=\"" + info.ScriptLanguage + "\"";
-              assembledLink = assembledLink + "/>" + "\r\n";
+              assembledLink = assembledLink + "></script>" + "\r\n";
               jsFiles.Append(assembledLink);
               files.Add(Path.GetFileName(info.NewLocation));
             }
@@ -1717,7 +1718,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties.TagValueEd
                 assembledLink = assembledLink + "type=\"" + info.ScriptType + "\" ";
               if (info.ScriptLanguage != string.Empty)
                 assembledLink = assembledLink + "language=\"" + info.ScriptLanguage + "\"";
-              assembledLink = assembledLink + "/>" + "\r\n";
+              assembledLink = assembledLink + "></script>" + "\r\n";
               jsFiles.Append(assembledLink);
               files.Add(Path.GetFileName(info.NewLocation));
             }
@@ -1832,9 +1833,9 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties.TagValueEd
       if (Path.GetExtension(filename).ToLower() != ".html" && Path.GetExtension(filename).ToLower() != ".htm")
       {
         byte[] data = null;
-        // Text already loaded in memory takes precedence over the file on disk, and is stored with
-        // a byte order mark.
-        if (pageInfo.HtmlSource == null)
+        // Files picked from disk are stored as their raw bytes. Otherwise text already loaded in
+        // memory takes precedence over the file on disk, and is stored with a byte order mark.
+        if ((pageInfo.HtmlSource == null) || (pageInfo.Origin == EnumPageOrigin.File))
           data = File.ReadAllBytes(pageInfo.FileName);
         else
           data = sourceToBytes(pageInfo.HtmlSource, true);
@@ -2308,6 +2309,10 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.TagProperties.TagValueEd
         return html;
       }
       catch(EFileDataMissing ex)
+      {
+        showWarning(ex);
+      }
+      catch (IOException ex)
       {
         showWarning(ex);
       }
