@@ -282,14 +282,14 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                     // because an unparsable hours value leaves it unassigned... TryParse for
                     // double also assigns zero on failure. An unparsable value therefore gives a
                     // zero timeout.
-                    if (TimeSpan.TryParse(val, out maxDuration))
-                        return maxDuration;
-
                     double hours;
                     if (double.TryParse(val, out hours))
                     {
-                        maxDuration = TimeSpan.FromHours(hours);
+                        return TimeSpan.FromHours(hours);
                     }
+
+                    if (TimeSpan.TryParse(val, out maxDuration))
+                        return maxDuration;
                 }
             }
             return maxDuration;
