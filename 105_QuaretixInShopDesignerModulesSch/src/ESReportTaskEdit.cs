@@ -263,7 +263,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
         // PeriodEnum.
         _taskSetting.Period = (ESReportTaskSetting.PeriodEnum)comboPeriod.SelectedIndex;
 
-        if (rbOneTask.Checked)
+        if (rbOneTask.Checked && comboOneTask.SelectedItem is ScheduledTaskItem)
           _taskSetting.IDScheduledTask = ((ScheduledTaskItem)comboOneTask.SelectedItem).task.IDScheduledTask;
         else
           _taskSetting.IDScheduledTask = 0;
@@ -399,6 +399,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 
     private void rbOneES_CheckedChanged(object sender, EventArgs e)
     {
+      comboAgend.Enabled = !ReadOnly && rbOneES.Checked;
       RaiseDataChanged();
     }
 
