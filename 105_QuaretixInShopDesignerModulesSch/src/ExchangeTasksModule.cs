@@ -193,7 +193,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                 return "Testovací úloha";
             }
             else
-                if (task.TaskIdent == "ReportES")
+                if (task.TaskIdent == "ESReport")
                 {
                     string descr = string.Empty;
                     // Num1 stores the report period as an ESReportTaskSetting.PeriodEnum value.
@@ -219,17 +219,17 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                     string objects = string.Empty;
                     if (!string.IsNullOrEmpty(task.Str1))
                         objects = getText(languageManager, "AgendRefresh", "aktualizace");
-                    if (task.Str1.ToLower().Contains("catalog")) 
+                    if ((task.Str1 ?? string.Empty).ToLower().Contains("catalog")) 
                     {
                         objects = getText(languageManager, "CatalogRefresh", "katalogu");
                     }
-                    if (task.Str1.ToLower().Contains("order"))
+                    if ((task.Str1 ?? string.Empty).ToLower().Contains("order"))
                     {
                         if (!string.IsNullOrEmpty(objects))
                             objects = objects + " " + getText(languageManager, "and", "a");
                         objects += getText(languageManager, "OrdersRefresh", "objednávek");
                     }
-                    if (task.Str1.ToLower().Contains("customer"))
+                    if ((task.Str1 ?? string.Empty).ToLower().Contains("customer"))
                     {
                         if (!string.IsNullOrEmpty(objects))
                             objects = objects + " " + getText(languageManager, "and", "a");
