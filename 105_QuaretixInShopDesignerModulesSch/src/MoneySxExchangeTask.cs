@@ -10,7 +10,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
     override protected DataExchange.DataConnectors.MoneySx.MoneySxConnectorManager createConnectorManager(DesignerInfrastructure infrastructure)
     {
       // The connector module's shared infrastructure is set before the manager is built.
-      MoneyConnectorModule.InstanceInfo.Infrastructure = infrastructure;
+      Modules.MoneySxConnectorModule.InstanceInfo.Infrastructure = infrastructure;
       // The warehouse index is passed to the manager as a string.
       return new DataExchange.DataConnectors.MoneySx.MoneySxConnectorManager(infrastructure, infrastructure.WarehouseIndex.ToString());
     }
