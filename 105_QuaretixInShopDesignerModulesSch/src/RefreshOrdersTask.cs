@@ -458,7 +458,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                         break;
                     // ******************** userAbort
                     case EnumFinishState.serverMaintenanceInterrupted:
-                        lastTransferStatus = TransferStatus.communicationInterruptedByUser;
+                        lastTransferStatus = TransferStatus.serverMaintenanceInterruptedByUser;
                         break;
                     // ******************** verifyFailed
                     case EnumFinishState.verifyFailed:
