@@ -20,7 +20,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
         }
         protected override UniversalXMLConnectorManager createConnectorManager(DesignerInfrastructure infrastructure)
         {
-            PohodaConnectorModule.InstanceInfo.Infrastructure = infrastructure;
+            InstanceInfo.Infrastructure = infrastructure;
             // The warehouse index is passed to the manager as a string.
             return new UniversalXMLConnectorManager(infrastructure, infrastructure.WarehouseIndex.ToString());
         }
