@@ -242,8 +242,8 @@ namespace Quaretix.InShop.UserFilters
 			// Throws if ModuleID is missing or not a valid GUID.
 			ModuleID = new Guid(StaticFunctions.GetNodeValue(node, "ModuleID"));
 
-			XmlNode possibleValue = StaticFunctions.GetNode(node, "PossibleValues");
-			if (possibleValue != null)
+			XmlNode possibleValue = StaticFunctions.GetNode(node, "PossibleValue");
+			if (possibleValue != null && possibleValue.InnerText != string.Empty)
 			{
 				string strPossibleValue = possibleValue.InnerText;
 				possibleValues = new List<object>();
