@@ -349,8 +349,8 @@ namespace Quaretix.InShop.UserFilters
 			}
 
 			XmlNode levelsNode = StaticFunctions.GetNode(node, "Levels");
-			// Replacing the list drops the ListChanged subscription made in the constructor. Later
-			// edits to Levels of a loaded filter no longer call NotifyChange.
+			// The list is replaced, and the ListChanged subscription is made again once the loaded
+			// levels are added, so later edits to Levels call NotifyChange.
 			levels = new BindingList<FilterLevel>();
 			if (levelsNode != null)
 			{
@@ -362,6 +362,7 @@ namespace Quaretix.InShop.UserFilters
 
 				}
 			}
+			levels.ListChanged += new ListChangedEventHandler(levels_ListChanged);
 		}
 
 		#endregion
@@ -467,8 +468,8 @@ namespace Quaretix.InShop.UserFilters
 			{
 
 				FilterBindOperator nextLevelFilter = null;
-				// nextLevelFilter is always null, so child levels are attached to the root rather
-				// than to the node of their parent level.
+				// nextLevelFilter is set to the operator node of this level, so child levels are
+				// attached under the node of their parent level.
 				FilterBindOperator fbo = parentBind == null ? collection.DynamicSql.FilterRoot : parentBind;
 
 				if (level.LogicalOperator == EnumLogicalOperator.NAND ||
@@ -479,6 +480,7 @@ namespace Quaretix.InShop.UserFilters
 				}
 
 				fbo = fbo.AddFilterOperator(GetEnumBindOperator(level.LogicalOperator));
+				nextLevelFilter = fbo;
 				foreach (var condition in level.SelectConditions)
 				{
 					// Parameter constraints are skipped in this pass; ApplyParamSearch adds them.
@@ -508,7 +510,7 @@ namespace Quaretix.InShop.UserFilters
 					// "%ab%c%".
 					if (condition.SearchOperator == EnumSearchOperator.LIKE && condition.Value.GetType() == typeof(string))
 					{
-						string strVal = condition.Value.ToString().Trim().Replace("%", "[%]").Replace('_','?').Replace('*','%');
+						string strVal = condition.Value.ToString().Trim().Replace("%", "[%]").Replace('?', '_').Replace('*','%');
 						if (strVal == string.Empty)
 							strVal = "%";
 						else
@@ -517,7 +519,7 @@ namespace Quaretix.InShop.UserFilters
 					}
 					else if (condition.SearchOperator == EnumSearchOperator.STARTSWITH && condition.Value.GetType() == typeof(string))
 					{
-						string strVal = condition.Value.ToString().Trim().Replace("%", "[%]").Replace('_', '?').Replace('*', '%');
+						string strVal = condition.Value.ToString().Trim().Replace("%", "[%]").Replace('?', '_').Replace('*', '%');
 						if (strVal == string.Empty)
 							strVal = "%";
 						else
@@ -550,6 +552,9 @@ namespace Quaretix.InShop.UserFilters
 					{
 						wfv.Value = Convert.ToInt32(condition.Value);
 					}
+					else if (condition.SearchOperator == EnumSearchOperator.OLDER ||
+						condition.SearchOperator == EnumSearchOperator.YOUNGER)
+						ApplyConditionToFilterValue(core, condition, wfv);
 					else
 						wfv.Value = condition.Value;
 				}
@@ -586,8 +591,8 @@ namespace Quaretix.InShop.UserFilters
 		private void ApplyConditionToFilterValue(BusinessCore core, SelectCondition cnd, WhereFilterValue filter)
 		{
 			filter.CompareOperator = GetEnumCompareOperator(cnd.SearchOperator);
-			// In this path '?' is turned into the single-character wildcard '_', while ApplyFilter
-			// and ApplyParamSearch turn '_' into '?'.
+			// In this path, as in ApplyFilter and ApplyParamSearch, '?' is turned into the
+			// single-character wildcard '_'.
 			if (cnd.SearchOperator == EnumSearchOperator.LIKE && cnd.Value.GetType() == typeof(string))
 			{
 				string strVal = cnd.Value.ToString().Trim().Replace("%", "[%]").Replace('?', '_').Replace('*', '%');
@@ -608,13 +613,13 @@ namespace Quaretix.InShop.UserFilters
 			}
 			else if (cnd.SearchOperator == EnumSearchOperator.OLDER)
 			{
-				// OLDER and YOUNGER expect a double number of days. For example, 30 becomes
-				// "DateAdd(day, -30, GetDate())". Any other value type throws when it is cast.
-				filter.Value = "DateAdd(day, " + (-(double)cnd.Value).ToString() + ", GetDate())";
+				// OLDER and YOUNGER expect a double number of days. For example, 30 becomes the
+				// date 30 days before now. Any other value type throws when it is cast.
+				filter.Value = DateTime.Now.AddDays(-(double)cnd.Value);
 			}
 			else if (cnd.SearchOperator == EnumSearchOperator.YOUNGER)
 			{  
-				filter.Value = "DateAdd(day, " + (-(double)cnd.Value).ToString() + ", GetDate())";
+				filter.Value = DateTime.Now.AddDays(-(double)cnd.Value);
 			}
 			else if (cnd.Value is Enum)
 			{
@@ -647,6 +652,7 @@ namespace Quaretix.InShop.UserFilters
 				}
 
 				fbo = fbo.AddFilterOperator(GetEnumBindOperator(flevel.LogicalOperator));
+				nextLevelFilter = fbo;
 
 				foreach (var condition in flevel.SelectConditions)
 				{
@@ -668,7 +674,7 @@ namespace Quaretix.InShop.UserFilters
 						propertyConstraint.CompareOperator = GetEnumCompareOperator(condition.SearchOperator);
 						if (condition.SearchOperator == EnumSearchOperator.LIKE && condition.Value.GetType() == typeof(string))
 						{
-							string strVal = condition.Value.ToString().Trim().Replace("%", "[%]").Replace('_', '?').Replace('*', '%');
+							string strVal = condition.Value.ToString().Trim().Replace("%", "[%]").Replace('?', '_').Replace('*', '%');
 							if (strVal == string.Empty)
 								strVal = "%";
 							else
@@ -677,7 +683,7 @@ namespace Quaretix.InShop.UserFilters
 						}
 						else if (condition.SearchOperator == EnumSearchOperator.STARTSWITH && condition.Value.GetType() == typeof(string))
 						{
-							string strVal = condition.Value.ToString().Trim().Replace("%", "[%]").Replace('_', '?').Replace('*', '%');
+							string strVal = condition.Value.ToString().Trim().Replace("%", "[%]").Replace('?', '_').Replace('*', '%');
 							if (strVal == string.Empty)
 								strVal = "%";
 							else
@@ -795,12 +801,12 @@ namespace Quaretix.InShop.UserFilters
 		{
 			if ((!strValue.StartsWith("-") || strValue.IndexOf('-', 1) > 0) && strValue.Contains("-"))
 			{
-				// Only the first two parts are used, and a leading '-' produces an empty first
-				// part. For "-5-3" the split gives "", "5", "3", so the second value is "5", not
-				// "3".
+				// A leading '-' produces an empty first part, so the two parts after it are used.
+				// For "-5-3" the split gives "", "5", "3", so the values are "-5" and "3".
 				string[] splitValue = strValue.Split('-');
-				firstValue = splitValue[0];
-				secondValue = splitValue[1];
+				int firstIndex = strValue.StartsWith("-") ? 1 : 0;
+				firstValue = splitValue[firstIndex];
+				secondValue = splitValue[firstIndex + 1];
 				if (strValue.StartsWith("-"))
 					firstValue = "-" + firstValue;
 
@@ -813,7 +819,7 @@ namespace Quaretix.InShop.UserFilters
 			{
 				if (strValue.StartsWith("<") || strValue.StartsWith("- "))
 				{
-					secondValue = strValue.Substring(1).Trim();
+					secondValue = strValue.Substring(strValue.StartsWith("<=") ? 2 : 1).Trim();
 					firstValue = "-999999999";
 
 					if (strValue.StartsWith("<="))
@@ -826,7 +832,7 @@ namespace Quaretix.InShop.UserFilters
 				{
 					firstValue = strValue;
 					if (firstValue.StartsWith(">"))
-						firstValue = firstValue.Substring(1).Trim();
+						firstValue = firstValue.Substring(firstValue.StartsWith(">=") ? 2 : 1).Trim();
 
 					secondValue = Int32.MaxValue.ToString();
 

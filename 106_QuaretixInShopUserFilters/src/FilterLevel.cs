@@ -238,14 +238,14 @@ namespace Quaretix.InShop.UserFilters
             else
                 if ((strValue.StartsWith("<")) || (strValue.StartsWith("- ")))
                 {
-                    secondValue = strValue.Substring(1).Trim();
+                    secondValue = strValue.Substring(strValue.StartsWith("<=") ? 2 : 1).Trim();
                     firstValue = "-999999999";
                 }
                 else
                 {
                     firstValue = strValue;
                     if (firstValue.StartsWith(">"))
-                        firstValue = firstValue.Substring(1).Trim();
+                        firstValue = firstValue.Substring(firstValue.StartsWith(">=") ? 2 : 1).Trim();
                     secondValue = int.MaxValue.ToString();
                 }
         }

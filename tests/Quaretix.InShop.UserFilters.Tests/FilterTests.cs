@@ -80,5 +80,60 @@ namespace Quaretix.InShop.UserFilters.Tests
 			filter.ApplyFilter(others, core);
 			Assert.Equal(new[] { "Post" }, Enumerable.Range(0, others.Count).Select(i => ((DeliveryMethod)others[i]).Name).ToArray());
 		}
+
+		private static BusinessCore Core(string name)
+		{
+			string bin = Path.GetDirectoryName(typeof(FilterTests).Assembly.Location);
+			Hashtable settings = new Hashtable();
+			settings.Add("ConfigPath", Path.Combine(bin, "BusinessConfig"));
+			return new BusinessCore(new DBEngine(ShopTestDatabase.Create(name)), new LogObject(), new CacheManager("CacheEmpty", "CacheEmpty"), settings);
+		}
+
+		[Fact]
+		public void ChildLevelIsGroupedUnderItsParentLevel()
+		{
+			BusinessCore core = Core("UserFiltersNested_");
+			foreach (string name in new[] { "Courier", "Post" })
+			{
+				DeliveryMethod method = new DeliveryMethod(core);
+				method.Name = name;
+				method.Enabled = name != "Post";
+				method.Save();
+			}
+
+			// disabled OR (enabled): every method
+			FilterLevel level = new FilterLevel();
+			level.LogicalOperator = EnumLogicalOperator.OR;
+			level.SelectConditions.Add(Condition("DeliveryMethodEnabled", typeof(bool), EnumSearchOperator.ISEQUAL, false));
+			FilterLevel child = new FilterLevel();
+			child.SelectConditions.Add(Condition("DeliveryMethodEnabled", typeof(bool), EnumSearchOperator.ISEQUAL, true));
+			level.ChildLevels.Add(child);
+			Filter filter = new Filter();
+			filter.Levels.Add(level);
+			BasicCollection all = core.GetDeliveryMethods(false);
+			filter.ApplyFilter(all, core);
+			Assert.Equal(new[] { "Courier", "Post" }, Enumerable.Range(0, all.Count).Select(i => ((DeliveryMethod)all[i]).Name).ToArray());
+		}
+
+		[Fact]
+		public void OlderThanDaysComparesWithTheDateThatManyDaysAgo()
+		{
+			BusinessCore core = Core("UserFiltersOlder_");
+			foreach (int days in new[] { 60, 1 })
+			{
+				Account account = core.CreateAccount();
+				account.Username = "seen" + days;
+				account.LastAccess = DateTime.Now.AddDays(-days);
+				account.Save();
+			}
+
+			Filter filter = new Filter();
+			FilterLevel level = new FilterLevel();
+			level.SelectConditions.Add(Condition("LastAccess", typeof(DateTime), EnumSearchOperator.OLDER, 30.0));
+			filter.Levels.Add(level);
+			BasicCollection accounts = core.GetAccountCollection();
+			filter.ApplyFilter(accounts, core);
+			Assert.Equal(new[] { "seen60" }, Enumerable.Range(0, accounts.Count).Select(i => ((Account)accounts[i]).Username).ToArray());
+		}
 	}
 }
