@@ -226,7 +226,7 @@ namespace Quaretix.InShop.UserFilters
             if ((!strValue.StartsWith("-") || strValue.IndexOf('-', 1) > 0) && strValue.Contains("-"))
             {
 
-                string[] vals = strValue.Split('-');
+                string[] vals = strValue.Substring(strValue.StartsWith("-") ? 1 : 0).Split('-');
 
                 firstValue = vals[0];
                 secondValue = vals[1];
@@ -505,7 +505,7 @@ namespace Quaretix.InShop.UserFilters
             XmlNode conds = StaticFunctions.GetNode(node, "SelectConditions");
             if (conds != null)
             {
-                selectConditions = new BindingList<SelectCondition>();
+                selectConditions.Clear();
                 foreach (XmlNode cond in conds.ChildNodes)
                 {
                     if (cond.NodeType == XmlNodeType.Element)
@@ -519,7 +519,7 @@ namespace Quaretix.InShop.UserFilters
             XmlNode childNode = StaticFunctions.GetNode(node, "ChildLevels");
             if (childNode != null)
             {
-                childLevels = new BindingList<FilterLevel>();
+                childLevels.Clear();
                 foreach (XmlNode child in childNode.ChildNodes)
                 {
                     FilterLevel fl = new FilterLevel();

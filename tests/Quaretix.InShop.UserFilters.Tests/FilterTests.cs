@@ -135,5 +135,17 @@ namespace Quaretix.InShop.UserFilters.Tests
 			filter.ApplyFilter(accounts, core);
 			Assert.Equal(new[] { "seen60" }, Enumerable.Range(0, accounts.Count).Select(i => ((Account)accounts[i]).Username).ToArray());
 		}
+
+		[Fact]
+		public void NegativeRangeTypedIntoAFilterFillsBothBounds()
+		{
+			FilterLevel level = new FilterLevel();
+			level.SelectConditions.Add(Condition("Price", typeof(double), EnumSearchOperator.HIGHEREQUAL, null));
+			level.SelectConditions.Add(Condition("Price", typeof(double), EnumSearchOperator.LESSEQUAL, null));
+			Filter filter = new Filter();
+			filter.Levels.Add(level);
+			filter.SetValueInConditions("-5-3", true);
+			Assert.Equal(new object[] { -5.0, 3.0 }, level.SelectConditions.Select(c => c.Value).ToArray());
+		}
 	}
 }
