@@ -450,8 +450,9 @@ namespace Quaretix.InShop.Designer.Modules.AboutBox
                             string username = InstanceInfo.Infrastructure.ConfigManager.ReadValue(shopSectionName, "ServerUser");
                             string password = InstanceInfo.Infrastructure.ConfigManager.ReadValue(shopSectionName, "ServerPassword");
 
+                            string scheme = InstanceInfo.Infrastructure.ShopInfo.HTTPSIsEnabled ? "https://" : "http://";
                             if (!string.IsNullOrEmpty(url))
-                                InstanceInfo.Instance.Page = "http://" + url + "/inshop/scripts/shop.aspx?action=statsmain&username=" + username + "&password=" + password;
+                                InstanceInfo.Instance.Page = scheme + url + "/inshop/scripts/shop.aspx?action=statsmain&username=" + Uri.EscapeDataString(username ?? string.Empty) + "&password=" + Uri.EscapeDataString(password ?? string.Empty);
                             else
                                 InstanceInfo.Instance.Page = "stats_undefined.htm";
                         }
