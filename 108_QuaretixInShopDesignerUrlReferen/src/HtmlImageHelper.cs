@@ -87,6 +87,8 @@ namespace Quaretix.InShop.Designer.UrlReferences
                     foreach (ImgFileInfo addedFile in addedFiles)
                     {
                         debug("..ParseAndSaveImages: adding file: " + addedFile.fileName);
+                        if (!File.Exists(addedFile.localPath))
+                            continue;
                         string fileName = Path.GetFileNameWithoutExtension(addedFile.fileName);
                         // The identity is built from the name without its extension, so "a.png"
                         // and "a.jpg" map to the same stored file.
@@ -489,6 +491,8 @@ namespace Quaretix.InShop.Designer.UrlReferences
         {
             ImgFileInfo ret = new ImgFileInfo();
             String src = imgTag.getAttribute("src");
+            if (src == null)
+                return null;
             ret.originalUrl = src;
             if (isAbsUrl(src))
             {// target je zdroj zadaný absolutní URL - staci ulozit, nemusi se upravovat
