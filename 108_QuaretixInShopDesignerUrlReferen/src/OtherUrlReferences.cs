@@ -859,7 +859,7 @@ namespace Quaretix.InShop.Designer.UrlReferences
                                         script += "type=\"" + ei.ScriptType + "\" ";
                                     if (ei.ScriptLanguage != string.Empty)
                                         script += "language=\"" + ei.ScriptLanguage + "\"";
-                                    script += "/>";
+                                    script += "></script>";
                                     headContent.Append(script);
 
                                     savedFileNames.Add(Path.GetFileName(ei.NewLocation));
@@ -878,7 +878,7 @@ namespace Quaretix.InShop.Designer.UrlReferences
                                         script += "type=\"" + ei.ScriptType + "\" ";
                                     if (ei.ScriptLanguage != string.Empty)
                                         script += "language=\"" + ei.ScriptLanguage + "\"";
-                                    script += "/>";
+                                    script += "></script>";
                                     headContent.Append(script);
 
                                     savedFileNames.Add(Path.GetFileName(ei.NewLocation));
