@@ -272,7 +272,7 @@ namespace Quaretix.InShop.Designer.UrlReferences
 
             // The files created by CreateNewImage are written only by ApplyChanges inside this
             // transaction. On any exception everything written in this block is rolled back and
-            // the exception goes no further.
+            // the exception is passed on to the caller.
             _LayModule.Core.DBEngineMod.BeginTransaction();
             try
             {
@@ -293,6 +293,7 @@ namespace Quaretix.InShop.Designer.UrlReferences
             catch
             {
                 _LayModule.Core.DBEngineMod.RollbackTransaction();
+                throw;
             }
             
         }
@@ -1366,7 +1367,9 @@ namespace Quaretix.InShop.Designer.UrlReferences
                 slide.Clear();
                 ReorderSlide(slide, 9);
                 sliderStruct.SlideCount--;
-                BindSlider(sliderStruct, pos);
+                if (pos >= sliderStruct.SlideCount)
+                    pos = sliderStruct.SlideCount - 1;
+                BindSlider(sliderStruct, pos < 0 ? null : sliderStruct.Slides[pos]);
             }
         }
 
