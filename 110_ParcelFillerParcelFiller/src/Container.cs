@@ -529,10 +529,10 @@ namespace ParcelFiller.ParcelFiller
             if (context.Options.UseDistanceFromInitPoint) boxesSimpleContainer.SortByMaxDistance(InitialPoint);
 
             bool swithcfirstWithNext = context.GetNextBoolDecisionValue(20, DecisionType.TakeNext);
-            if (swithcfirstWithNext)
+            if (swithcfirstWithNext && packetList.Count > 1)
             {
                 // Moves the first packet to second place. This needs at least two packets in
-                // packetList; with only one, Insert(1) runs on a list that has become empty.
+                // packetList, so it is skipped otherwise.
                 IPacket packet = packetList[0];
                 packetList.RemoveAt(0);
                 packetList.Insert(1, packet);
@@ -604,10 +604,10 @@ namespace ParcelFiller.ParcelFiller
                             if (needPointSwitch)
                             {
                                 switchPoint = i;
-                                // The post-increment stores the current i in ix and then advances
-                                // i. This point is skipped for now and retried on the next pass
-                                // through the else branch, which reads switchPoint.
-                                ix = i++;
+                                // The next point is tried now in place of point i. Point i is
+                                // skipped for now and retried on the next pass through the else
+                                // branch, which reads switchPoint.
+                                ix = i + 1;
                             }
                         } else
                         {
@@ -724,7 +724,7 @@ namespace ParcelFiller.ParcelFiller
                 }
 
                 float offset = context.Options.SpacesBetweenPacking;
-                SpacePoint fromLF = new SpacePoint(point.X + dX * placedPacket.Length + offset, point.Y, point.Z);
+                SpacePoint fromLF = new SpacePoint(point.X + dX * (placedPacket.Length + offset), point.Y, point.Z);
                 PlacingPoint newPointDir1 = new PlacingPoint();
                 newPointDir1.Point = fromLF;
                 newPointDir1.Name = packet.Name + "X";
@@ -733,8 +733,8 @@ namespace ParcelFiller.ParcelFiller
                 // selectedPointIndex takes its place in the order.
                 placingPoints.RemoveAt(selectedPointIndex);
 
-                SpacePoint fromLFR = new SpacePoint(point.X, point.Y + dY * placedPacket.Width + offset, point.Z);
-                SpacePoint fromLRB = new SpacePoint(point.X, point.Y, point.Z + dZ * placedPacket.Height + offset);
+                SpacePoint fromLFR = new SpacePoint(point.X, point.Y + dY * (placedPacket.Width + offset), point.Z);
+                SpacePoint fromLRB = new SpacePoint(point.X, point.Y, point.Z + dZ * (placedPacket.Height + offset));
                 
                 // The new points step away from the used point by the packet size plus the
                 // spacing, in the direction set by the corner. Each point is kept only if it still
@@ -1608,7 +1608,7 @@ namespace ParcelFiller.ParcelFiller
                 // Shifts each packet in Y so that its front face lines up with the container's
                 // front face.
                 float opos = RelLeftFrontBottom.Y - p.LeftFrontBottom.Y;
-                p.MoveY(-opos);
+                p.MoveY(opos);
             }
 
         }
@@ -1670,6 +1670,7 @@ namespace ParcelFiller.ParcelFiller
         {
             get {
                 List<IPlacedPacket> allPackets = new List<IPlacedPacket>();
+                allPackets.AddRange(_Packets);
                 foreach (IContainer container in Containers)
                 {
                     List<IPlacedPacket> childPackets = container.AllPacketsInContainerCoordinates;

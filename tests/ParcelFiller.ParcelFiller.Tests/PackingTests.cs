@@ -122,6 +122,31 @@ namespace ParcelPacking.Tests
 		}
 
 		[Fact]
+		public void SinglePacketIsPlacedWhenTheNextPacketIsTakenFirst()
+		{
+			var packets = new List<IPacket> { new Packet("A", 10, 10, 10, 1, false) };
+			var options = new Engine.FoldingOptions();
+			Pack(20, 20, 20, packets, options, out var first);
+			((Engine.BoolDecision)first.Decisions.Single(d => d.Type == Engine.DecisionType.TakeNext)).SetBoolValue(true, true);
+
+			var parcel = Pack(20, 20, 20, packets, new Engine.FoldingOptions(options) { MakeDecisions = first.Decisions }, out var result);
+
+			Assert.True(result.Result);
+			Assert.Single(parcel.AllPackets);
+		}
+
+		[Fact]
+		public void PacketsKeepTheSpacingOnBothSides()
+		{
+			var packets = new List<IPacket> { new Packet("A", 10, 10, 10, 1, false), new Packet("B", 10, 10, 10, 1, false),
+				new Packet("C", 10, 10, 10, 1, false), new Packet("D", 10, 10, 10, 1, false) };
+			var parcel = Pack(21, 21, 10, packets, new Engine.FoldingOptions { SpacesBetweenPacking = 1 }, out var result);
+
+			Assert.True(result.Result);
+			Assert.Equal(4, parcel.AllPackets.Count);
+		}
+
+		[Fact]
 		public void HistogramZoomCountsEveryHitOnce()
 		{
 			var histogram = new Engine.Histogram();
