@@ -94,9 +94,11 @@ namespace ParcelFiller.ParcelFiller
         /// <param name="source">source with options to copy</param>
         public FoldingOptions(FoldingOptions source)
         {
-            // TreeWalkingOptions, UseTreeNavigator and UniformProbabilityDistribution are not
-            // copied and keep their defaults in the copy.
+            // TreeWalkingOptions is shared by reference with the source.
             this.Method = source.Method;
+            this.UseTreeNavigator = source.UseTreeNavigator;
+            this.TreeWalkingOptions = source.TreeWalkingOptions;
+            this.UniformProbabilityDistribution = source.UniformProbabilityDistribution;
             this.SpacesBetweenPacking = source.SpacesBetweenPacking;
             this.UseVariations = source.UseVariations;
             this.UseQuadrants = source.UseQuadrants;
@@ -133,10 +135,23 @@ namespace ParcelFiller.ParcelFiller
                      this.PreferXYAxis == source.PreferXYAxis &&
                      this.StartFromTwoCorners == source.StartFromTwoCorners &&
                      this.FindEmptySpaces == source.FindEmptySpaces &&
-                     this.UsePointsSwitching == source.UsePointsSwitching;
+                     this.UsePointsSwitching == source.UsePointsSwitching &&
+                     this.UseTreeNavigator == source.UseTreeNavigator &&
+                     this.UniformProbabilityDistribution == source.UniformProbabilityDistribution &&
+                     (!this.UseTreeNavigator || sameWalkingOptions(this.TreeWalkingOptions, source.TreeWalkingOptions));
             if (withDecisions)
                 retval = retval && this.MakeDecisions == source.MakeDecisions;
             return retval;
+        }
+
+        // Walking options are compared by their values, so separately made options with the same
+        // settings count as equal.
+        private static bool sameWalkingOptions(TreeWalkingOptions a, TreeWalkingOptions b)
+        {
+            if (a == null || b == null)
+                return a == b;
+            return a.Alpha == b.Alpha && a.Beta == b.Beta && a.UnknownValueReplaceWithMax == b.UnknownValueReplaceWithMax &&
+                   a.Selector == b.Selector;
         }
 
         /// <summary>
