@@ -140,7 +140,7 @@ namespace ParcelFiller.ParcelFiller
                 // but in no range.
                 foreach (HistogramRange hr in _Ranges)
                 {
-                    if (hr.Contains(value) == true)
+                    if (hr != null && hr.Contains(value) == true)
                     {
                         hr.AddHit();
                         break;
@@ -166,13 +166,13 @@ namespace ParcelFiller.ParcelFiller
                 if(i>=0 && i<_Ranges.Length)
                 {
                     var hr = _Ranges[i];
-                    if (hr.Contains(value))
+                    if (hr != null && hr.Contains(value))
                         return hr;
                 }
             }
             foreach (HistogramRange hr in _Ranges)
             {
-                if (hr.Contains(value) == true)
+                if (hr != null && hr.Contains(value) == true)
                 {
                     return hr;
                 }
@@ -198,7 +198,7 @@ namespace ParcelFiller.ParcelFiller
 
             foreach (HistogramRange hr in _Ranges)
             {
-                if (hr.Min == min && hr.Max == max)
+                if (hr != null && hr.Min == min && hr.Max == max)
                 {
                     return hr;
                 }
@@ -221,7 +221,7 @@ namespace ParcelFiller.ParcelFiller
             {
                 // Ranges match only by identical bounds, so hits from a histogram with other steps
                 // are dropped while its TotalHits is still added.
-                HistogramRange targetHr = FindRange(srcHr.Min, srcHr.Max);
+                HistogramRange targetHr = srcHr == null ? null : FindRange(srcHr.Min, srcHr.Max);
                 if (targetHr != null)
                 {
                     targetHr.AddHits(srcHr.Hits);
@@ -267,7 +267,7 @@ namespace ParcelFiller.ParcelFiller
             {
                 // Each source range is placed in the coarser range holding a point just above its
                 // lower bound, e.g. step-1 range 7..8 goes into step-5 range 5..10.
-                HistogramRange targetHr = (HistogramRange)retval.FindRange(srcHr.Min + 0.1f);
+                HistogramRange targetHr = srcHr == null ? null : (HistogramRange)retval.FindRange(srcHr.Min + 0.1f);
                 if (targetHr != null)
                 {
                     targetHr.AddHits(srcHr.Hits);
