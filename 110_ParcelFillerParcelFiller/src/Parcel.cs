@@ -320,8 +320,8 @@ namespace ParcelFiller.ParcelFiller
                 containerLengthL += packet.Length;
                 var lengthRange = containerLengthL;
                 var newVolume = widthRange * heightRange * lengthRange;
-                // Only this branch copies the best dimensions into the *W variables, which are the
-                // ones used to build the container.
+                // A drop stops the walk. The dimensions of the previous step, which build the
+                // container, are kept.
                 if (newVolume < containerVolume)
                 {
                     containerLengthW = containerLength;
@@ -343,7 +343,7 @@ namespace ParcelFiller.ParcelFiller
             // yields no corner.
             if (containerVolume > 0)
             {
-                var container = new Container(containerLengthW, containerWidthW, containerHeightW, this);
+                var container = new Container(containerLength, containerWidth, containerHeight, this);
                 // The corner is anchored at the parcel's right rear top, then moved inward past
                 // each stripe container that exists, so it lies inside the main area.
                 var placePoint = RelRightRearTop;
@@ -469,14 +469,9 @@ namespace ParcelFiller.ParcelFiller
 
                 var lengthRange = containerLength3;
                 var newVolume = widthRange * retHeight2 * lengthRange;
-                // On stopping, the flags record which stripes the kept corner actually grew into.
-                // These flags decide the offsets of the place point below.
                 if (newVolume < containerVolume)
                 {
                     containerLengthW = containerLength;
-                    widthIncreased = horizontalBoundary >= Width - containerWChecked;
-                    heightIncreased = maxHorzizontalBoundary >= containerLengthW;
-                    lengthIncreased = maxTopBoundary >= containerLength;
                     containerWidthW = containerWidth;
                     containerHeightW = containerHeight;
                     break;
@@ -491,10 +486,15 @@ namespace ParcelFiller.ParcelFiller
                 containerWidth = widthRange;
                 containerHeight = retHeight2;
             }
+            // The flags record which stripes the kept corner actually grew into, whether or not
+            // the walk stopped on a drop. These flags decide the offsets of the place point below.
+            widthIncreased = horizontalBoundary >= Width - containerWChecked;
+            heightIncreased = maxHorzizontalBoundary >= containerLength;
+            lengthIncreased = maxTopBoundary >= containerLength;
 
             if (containerVolume > 0)
             {
-                var container = new Container(containerLengthW, containerWidthW, containerHeightW, this);
+                var container = new Container(containerLength, containerWidth, containerHeight, this);
                 var placePoint = RelRightRearTop;
                 // The place point is shifted past a stripe only when the corner did not grow into
                 // that stripe.
@@ -652,8 +652,8 @@ namespace ParcelFiller.ParcelFiller
                 startPoint = getCorner(CornerContainer, corner);
                 secondPoint = startPoint;
             }
-            // The obstacles are captured once before the loop. Packets placed in this loop are not
-            // part of this snapshot.
+            // The obstacles are captured once before the loop. Packets placed in this loop are
+            // added to them as they are placed.
             List<IPlacedBox> spacesInAbsoluteCoordinates = GetPacketsInAbsoluteCoordinates(AllPackets);
             if (context.Options.UseVariations)
             {
@@ -685,6 +685,7 @@ namespace ParcelFiller.ParcelFiller
                 {
                     placedPacket.Place(Axis.Length, corner, startPoint, false, false, CornerContainer);
                     CornerContainer.Packets.Add(placedPacket);
+                    spacesInAbsoluteCoordinates.Add(placedPacket.GetBoxInAbsoluteCoordinates());
 
 
                     // overLapInSecondRow starts as true, so only the first packet placed in the
@@ -747,6 +748,7 @@ namespace ParcelFiller.ParcelFiller
                         secondPoint = new SpacePoint(secondPoint.X, secondPoint.Y - placedPacket.Width, secondPoint.Z);
                     }
                     CornerContainer.Packets.Add(placedPacket);
+                    spacesInAbsoluteCoordinates.Add(placedPacket.GetBoxInAbsoluteCoordinates());
                     overLapInSecondRow = false;
                 }
                 else if (!overLapInSecondRow && !overLapInThirdRow && CanPlacePacketAt(placedPacket, thirdPlacingPoint, corner, spacesInAbsoluteCoordinates, context))
@@ -754,6 +756,7 @@ namespace ParcelFiller.ParcelFiller
                     placedPacket.Place(Axis.Length, corner, thirdPoint, false, false, CornerContainer);
                     overLapInThirdRow = true;
                     CornerContainer.Packets.Add(placedPacket);
+                    spacesInAbsoluteCoordinates.Add(placedPacket.GetBoxInAbsoluteCoordinates());
                     overLapInSecondRow = false;
                 }
                 else
@@ -1029,7 +1032,7 @@ namespace ParcelFiller.ParcelFiller
             for (int i = 0; i < Packets.Count; i++)
             {
                 var originPacket = Packets[i] as PlacedPacket;
-                var startPoint = originPacket.LeftFrontBottom;
+                var startPoint = originPacket.LeftFrontTop;
                 var placedPacket = new PlacedPacket(packet);
                 if (CanPlacePacketAt(placedPacket, startPoint, corner))
                 {
