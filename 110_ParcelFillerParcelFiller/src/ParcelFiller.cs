@@ -33,14 +33,17 @@ namespace ParcelFiller.ParcelFiller
         {
             DateTime start = DateTime.Now;
 
+            if (options == null)
+                options = new FoldingOptions();
+
             PlaceListResult placeListResult = new PlaceListResult(options);
             placeListResult.Result = false;
 
             for (int i = 0; i < packets.Count; i++)
                 packets[i].Id = i;
 
-            // This check runs after PlaceListResult was created with the original options, so a
-            // null value reaches the DecisionList as null.
+            // Options are already defaulted before PlaceListResult is created, so the DecisionList
+            // records the options that packing actually uses.
             if (options == null)
                 options = new FoldingOptions();
 
