@@ -103,6 +103,8 @@ namespace ParcelFiller.ParcelFiller
         {
             DateTime startTime = DateTime.Now;
 
+            Interlocked.Exchange(ref _stopRequest, 0);
+
             if (options == null)
                 options = new FoldingOptions();
 

@@ -147,6 +147,23 @@ namespace ParcelPacking.Tests
 		}
 
 		[Fact]
+		public void StoppedOptimizerSearchesInFullOnTheNextRun()
+		{
+			var packets = new List<IPacket> { new Packet("A", 30, 20, 15, 1, false), new Packet("B", 30, 20, 15, 1, false),
+				new Packet("C", 30, 20, 15, 1, false), new Packet("D", 25, 25, 12, 1, false), new Packet("E", 10, 10, 10, 1, false) };
+			var optimizerOptions = new Engine.ParcelOptimizer.OptimizerOptions { ThoroughLookEnabled = false };
+			optimizerOptions.FirstLookOptions = new Engine.ParcelOptimizer.OptimizeOptions { MaxMainBranches = 20, TopMainBranches = 4, MaxMainBranchVariations = 3, MaxSeconds = 10 };
+			var optimizer = new Engine.ParcelOptimizer();
+			int attempts = 0;
+			optimizer.OnProgress += (sender, e) => attempts++;
+
+			optimizer.Stop();
+			optimizer.Optimize(new Engine.Parcel("test", 40, 30, 30), packets, null, null, optimizerOptions);
+
+			Assert.True(attempts >= 20, "attempts: " + attempts);
+		}
+
+		[Fact]
 		public void HistogramZoomCountsEveryHitOnce()
 		{
 			var histogram = new Engine.Histogram();
