@@ -48,6 +48,7 @@ namespace ParcelFiller.ParcelFiller
             // means nothing. An unsorted list simply appends.
             if (SortedByMaxDistance || SortedByMinDistance)
             {
+                box.InitialPoint = InitialPoint;
                 int newIndex = 0;
                 if (SortedByMaxDistance)
                     newIndex = FindNewPositionByMaxDistance(box.MaxDistanceFromInitialPoint);
