@@ -181,15 +181,15 @@ namespace Quaretix.InShop.Designer.Modules.Discounts
 		}
 
 		/// <summary>
-		/// Maps both '.' and ',' to the UI culture's currency decimal separator, collapses a
+		/// Maps both '.' and ',' to the current culture's number decimal separator, collapses a
 		/// doubled separator and drops every other character, including the minus sign. Example
 		/// with a comma culture: "12.5 %" gives "12,5", and "-5" gives "5".
 		/// </summary>
 		private string RemoveAlphabetFromString(string value)
 		{
-			string curSplit = System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.CurrencyDecimalSeparator;
+			string curSplit = System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
 			value = value.Trim().Replace(".", curSplit).Replace(",", curSplit).Replace(curSplit + curSplit, curSplit);
-			string AllowedCharacters = string.Concat("0123456789", System.Globalization.CultureInfo.CurrentUICulture.NumberFormat.CurrencyDecimalSeparator);
+			string AllowedCharacters = string.Concat("0123456789", curSplit);
 			System.Text.StringBuilder sb = new System.Text.StringBuilder();
 			for (int I = 0; I <= value.Length - 1; I++)
 				if ((AllowedCharacters.IndexOf(value[I]) >= 0))

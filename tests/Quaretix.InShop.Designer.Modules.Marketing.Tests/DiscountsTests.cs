@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Threading;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Xunit;
@@ -73,6 +75,31 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			finally
 			{
 				designer.Close(DiscountsId);
+			}
+		}
+
+		[Fact]
+		public void PriceWithADecimalPartIsTakenWhenTheDisplayLanguageDiffersFromTheNumberFormat()
+		{
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			CultureInfo uiCulture = Thread.CurrentThread.CurrentUICulture;
+			// English numbers, Czech display language
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+			Thread.CurrentThread.CurrentUICulture = new CultureInfo("cs-CZ");
+			UserControl view = designer.Open(DiscountsId);
+			try
+			{
+				MarketingDesigner.FindItem(view, "btnAdd").PerformClick();
+				MarketingDesigner.FindItem(view, "btnAdd").PerformClick();
+				DataGridView grid = MarketingDesigner.Find<DataGridView>(view, "dgDiscounts");
+				Type(grid, 0, 1, "2000.5");
+				Assert.Equal(designer.Infrastructure.DefaultCurrency.FormatPrice(2000.5), grid.Rows[0].Cells[1].Value);
+			}
+			finally
+			{
+				designer.Close(DiscountsId);
+				Thread.CurrentThread.CurrentCulture = culture;
+				Thread.CurrentThread.CurrentUICulture = uiCulture;
 			}
 		}
 
