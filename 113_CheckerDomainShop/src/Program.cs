@@ -33,9 +33,12 @@ namespace CheckerDomainShop
                 request.Method = "POST";
 
                 request.BeginGetRequestStream(new AsyncCallback(GetRequestStreamCallback), request);
-                // Every callback path calls Completion, which ends the process with exit code 0,
-                // so the wait returns only through process exit or Set.
-                allDone.WaitOne();
+                // Every callback path calls Completion, which ends the process with exit code 0;
+                // the wait is bounded by the request's own Timeout value.
+                if (!allDone.WaitOne(request.Timeout))
+                {
+                    Completion("The operation has timed out.", request.RequestUri.AbsoluteUri);
+                }
             }
             catch (Exception e)
             {
@@ -119,6 +122,10 @@ namespace CheckerDomainShop
                 HttpStatus httpStatus = new HttpStatus();
                 string message = httpStatus.getMessageByStatus(ex);
                 Completion(message, request.RequestUri.AbsoluteUri);
+            }
+            catch (XmlException ex)
+            {
+                Completion(ex.Message, request.RequestUri.AbsoluteUri);
             }
         }
 

@@ -3,6 +3,8 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
+using System.Xml;
 using Stubs.CAConnect;
 using Xunit;
 
@@ -80,6 +82,31 @@ namespace CheckerDomainShop.Tests
 				stub.Start();
 				string baseUrl = "http://127.0.0.1:" + port + "/jinde";
 				Assert.Equal("Na této doméně se nenachází vaše prodejna.&&" + baseUrl, RunChecker(baseUrl, "obchod.cz"));
+			}
+		}
+
+		[Fact]
+		public void ErrorPageInsteadOfXmlPrintsTheParseError()
+		{
+			int port = FreePort();
+			string page = "<html><body><h1>Chyba serveru</h1><br></body></html>";
+			string expected = null;
+			try { new XmlDocument().LoadXml(page); }
+			catch (XmlException e) { expected = e.Message; }
+			using (HttpListener listener = new HttpListener())
+			{
+				listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+				listener.Start();
+				listener.BeginGetContext(result =>
+				{
+					HttpListenerResponse response = listener.EndGetContext(result).Response;
+					byte[] body = Encoding.UTF8.GetBytes(page);
+					response.ContentType = "text/html";
+					response.OutputStream.Write(body, 0, body.Length);
+					response.Close();
+				}, null);
+				string baseUrl = "http://127.0.0.1:" + port;
+				Assert.Equal(expected + "&&" + baseUrl, RunChecker(baseUrl, "obchod.cz"));
 			}
 		}
 
