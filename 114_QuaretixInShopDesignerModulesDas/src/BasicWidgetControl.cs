@@ -704,6 +704,11 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
         /// <param name="e"></param>
         private void service_SimpleLoginCompleted(object sender, SimpleLoginCompletedEventArgs e)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new SimpleLoginCompletedEventHandler(service_SimpleLoginCompleted), sender, e);
+                return;
+            }
             debug("service_SimpleLoginCompleted");
             // Loading is cleared before the result is inspected. Later failure branches set it to
             // false again, which only refreshes the spinner and the refresh timer.
