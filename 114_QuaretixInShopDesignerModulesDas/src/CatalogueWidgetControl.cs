@@ -339,8 +339,9 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
                 return false;
         }
         /// <summary>
-        /// Builds a filter template for the next run of the prepared ES catalogue task. Returns
-        /// null when no ES task is prepared or the scheduler returns no ScheduledTask.
+        /// Builds a filter template for the next run of the prepared ES catalogue task, or of the
+        /// generic UpdateCatalogue task when no ES task is prepared. Returns null when the
+        /// scheduler returns no ScheduledTask.
         /// </summary>
         private ScheduledTask getNextCatalogueTask()
         {
@@ -361,6 +362,18 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
                 task.Str2 = "CATALOGUE";
                 task.Num2 = 1; //changed without delete
                 task.Num3 = 2; //overwrite changes
+                object lastResult = InstanceInfo.Invoker.InvokeModuleMethod("SchedulerSettingsModule", true, false, "GetNextTask", task);
+                if (lastResult != null && lastResult is ScheduledTask)
+                {
+                    result = lastResult as ScheduledTask;
+                    return result;
+                }
+            }
+            else
+            {
+                task.TaskIdent = "UpdateCatalogue";
+                task.Num1 = 1; //changed withoout delete
+                task.Num2 = 1; //overwrite changes
                 object lastResult = InstanceInfo.Invoker.InvokeModuleMethod("SchedulerSettingsModule", true, false, "GetNextTask", task);
                 if (lastResult != null && lastResult is ScheduledTask)
                 {
