@@ -312,8 +312,9 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
 
             for (int i = 0; i < _messages.Count; i++)
             {
-                // Items whose PublicTo has already passed are left out of the file.
-                if (_messages[i].PublicTo > DateTime.Now)
+                // Items whose PublicTo has already passed are left out of the file, except bundled
+                // tips, which carry no dates.
+                if (_messages[i].PreLoaded || _messages[i].PublicTo > DateTime.Now)
                 {
                     var new_item = doc.CreateElement("MESSAGE");
                     _messages[i].SaveToXml(new_item);
