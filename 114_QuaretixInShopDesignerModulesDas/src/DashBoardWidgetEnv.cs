@@ -116,11 +116,14 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
                 // below it.
                 pHolder.Dock = DockStyle.Fill;
             }
-            // The holder always contains exactly one widget control; earlier content is removed
-            // first.
+            // The holder contains at most one widget control (none for a widget without an
+            // instance); earlier content is removed first.
             pHolder.Controls.Clear();
-            pHolder.Controls.Add(widget.WidgetInstance);
-            widget.WidgetInstance.Dock = DockStyle.Fill;
+            if (widget.WidgetInstance != null)
+            {
+                pHolder.Controls.Add(widget.WidgetInstance);
+                widget.WidgetInstance.Dock = DockStyle.Fill;
+            }
         }
 
         private void pbRightIcon_Click(object sender, EventArgs e)

@@ -194,14 +194,14 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
                             // Later top widgets count toward hTop only while they need to show.
                             // Their height is read after LoadWidget, so any size it sets is
                             // included. For example, widgets of 60 and 40 give hTop 100.
-                            if ((widget.WidgetInstance as IDashBoardWidgetControl).NeedToShow)
+                            if (widget.WidgetInstance != null && (widget.WidgetInstance as IDashBoardWidgetControl).NeedToShow)
                             {
                                 hTop += ctrl.Height;
                                 if (topContainer.Height < hTop) topContainer.Height = hTop;
                             }
                         }
                     }
-                    ctrl.Visible = (widget.WidgetInstance as IDashBoardWidgetControl).NeedToShow;
+                    ctrl.Visible = widget.WidgetInstance != null && (widget.WidgetInstance as IDashBoardWidgetControl).NeedToShow;
                     
                 }
                 
