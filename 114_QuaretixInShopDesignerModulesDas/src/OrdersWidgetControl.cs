@@ -1449,6 +1449,9 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
         /// <param name="e"></param>
         private void pbEETShowList_DoubleClick(object sender, EventArgs e)
         {
+            if (!_ordersReadGranted)
+                return;
+
             InstanceInfo.Infrastructure.InterModuleMethodInvoker.InvokeModuleMethod("EETSettingsModule", "ShowAllTransfers");
         }
 
