@@ -39,7 +39,16 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
             _lastCheckedDomain = InstanceInfo.Infrastructure.FormPlacementManager.loadProperty(this, "", "LastCheckedDomain") as string;
 
             string line = InstanceInfo.Infrastructure.FormPlacementManager.loadProperty(this, "", "CAInfo") as string;
-            _CAInfo = CAInfoFromString(line);
+            try
+            {
+                _CAInfo = CAInfoFromString(line);
+            }
+            catch (FormatException)
+            {
+                // The saved check goes with its data, so the first service-ready call fetches it again.
+                _CAInfo = null;
+                _lastCheckTime = DateTime.MinValue;
+            }
 
             _needToShow = false;
             base.Visible = true;
@@ -160,7 +169,8 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
             {
                 string[] work = line.Split(';');
                 // Fewer than six parts gives null, so nothing is shown until a fetch. A bad
-                // boolean or date throws instead, and in the constructor that propagates.
+                // boolean or date throws instead, and the constructor then discards the cached line
+                // and the saved check time.
                 if (work.Length >= 6)
                 {
                     caInfo = new caconnectservice.CAInfo();

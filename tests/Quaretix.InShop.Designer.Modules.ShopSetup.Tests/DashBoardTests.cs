@@ -2,11 +2,14 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.GUI.Components;
 using Quaretix.InShop.Designer.Modules.Menu;
@@ -221,6 +224,38 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 					config.WriteValue("Shop.Connection.0", keys[i], connection[i]);
 				designer.Infrastructure.ShopInfoChanged();
 				Directory.Delete(data, true);
+			}
+		}
+
+		/// <summary>
+		/// The payment information widget's saved state of the shop's account, its dates written by a Designer under a
+		/// day-first format (en-GB) and read by one under en-US: the home page still stands with the widget on it.
+		/// </summary>
+		[Fact]
+		public void ThePaymentInfoWidgetStandsOverStateSavedUnderAnotherDateFormat()
+		{
+			// saved in the database (on a connection of its own), where the home page's own infrastructure, made anew, reads it
+			const string widget = "Quaretix.InShop.Designer.Modules.DashBoard.PaymentInfoWidgetControl";
+			DBEngine db = new DBEngine(designer.Infrastructure.DbEngine.ConnectionString);
+			SQLConfig saved = new SQLConfig(db) { AccountID = designer.Infrastructure.SQLConfig.AccountID };
+			saved.LoadConfig();
+			FormPlacementManager placement = new FormPlacementManager { DBEngine = db, SQLConfig = saved };
+			placement.savePropertyEx(widget, string.Empty, "CAInfo", "obchod.cz;False;normal;31/12/2099 22:10:00;01/12/2099 00:00:00;31/12/2099 00:00:00");
+			saved.ApplyChanges();
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+			try
+			{
+				designer.Close(Module);
+				UserControl control = designer.ShowFromTree(Module, TreeItem);
+				Assert.Single(ModulesFixture.Descendants(control), c => c.GetType().FullName == widget);
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+				designer.Close(Module);
+				placement.savePropertyEx(widget, string.Empty, "CAInfo", null);
+				db.Dispose();
 			}
 		}
 	}
