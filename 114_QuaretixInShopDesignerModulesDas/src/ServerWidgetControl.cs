@@ -11,6 +11,7 @@ using System.Net.Sockets;
 using System.Diagnostics;
 using System.Security;
 using System.Security.AccessControl;
+using System.Security.Cryptography;
 using System.Windows.Forms;
 using Quaretix.InShop.DataExchange;
 using Quaretix.InShop.Designer;
@@ -308,12 +309,14 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
         }
 
         /// <summary>
-        /// Joins the FTP path, user and password with "$$" separators. The result is stored next to
-        /// each test run, so any change in these three settings forces a new test.
+        /// Joins the FTP path, user and password with "$$" separators and returns a SHA-256 hash of
+        /// the joined text. The result is stored next to each test run, so any change in these
+        /// three settings forces a new test.
         /// </summary>
         string getFTPIdentity() {
-                
-            return InstanceInfo.Infrastructure.ShopInfo.FullFtpPath + "$$" + InstanceInfo.Infrastructure.ShopInfo.FtpUser + "$$" + InstanceInfo.Infrastructure.ShopInfo.FtpPassword;
+            string raw = InstanceInfo.Infrastructure.ShopInfo.FullFtpPath + "$$" + InstanceInfo.Infrastructure.ShopInfo.FtpUser + "$$" + InstanceInfo.Infrastructure.ShopInfo.FtpPassword;
+            using (var sha = SHA256.Create())
+                return Convert.ToBase64String(sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(raw)));
         }
 
         /// <summary>
@@ -344,7 +347,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
                 catch (Exception) {
                 }
                 string lastIdentity = InstanceInfo.Infrastructure.FormPlacementManager.loadProperty(null, string.Empty, "TestFTP-identity") as string;
-                string lastResult = InstanceInfo.Infrastructure.FormPlacementManager.loadProperty(null, string.Empty, "TestFTP-result") as string;
+                string lastResult = InstanceInfo.Infrastructure.FormPlacementManager.loadProperty(null, string.Empty, "TestFTP-Result") as string;
                 if (string.IsNullOrEmpty(lastResult))
                     return true;
                 var identity = getFTPIdentity();
@@ -1288,7 +1291,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
 
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
             debug("GetLocalData.BackgroundWorker completed");
-            var result = e.Result as SchedulerData;
+            var result = e.Error == null ? e.Result as SchedulerData : null;
             showSchedulerData(result);
         }
     }

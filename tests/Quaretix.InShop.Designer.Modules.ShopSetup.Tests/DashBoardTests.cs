@@ -168,6 +168,49 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 		}
 
 		/// <summary>
+		/// The server widget's FTP test of the shop's FTP (address, user and password in the Designer's config) keeps its
+		/// identity among the user's settings (TestFTP-identity, in the home page's own infrastructure) without the FTP
+		/// password.
+		/// </summary>
+		[Fact]
+		public void TheServerWidgetsFtpTestKeepsNoFtpPasswordInTheSettings()
+		{
+			string data = Path.Combine(Path.GetTempPath(), "DashBoardFtp_" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(Path.Combine(data, "store"));
+			Quaretix.InShop.Misc.Configuration.ConfigManager config = designer.Infrastructure.ConfigManager;
+			string[] keys = { "WWWAddress", "ServerUser", "ServerPassword", "FtpAddress", "FtpUser", "FtpPassword" };
+			string[] connection = keys.Select(k => config.ReadValue("Shop.Connection.0", k)).ToArray();
+			string configFolder = designer.Infrastructure.DesignerPaths.Config, localUser = designer.Infrastructure.DesignerPaths.LocalUser;
+			config.WriteValue("Shop.Connection.0", "FtpAddress", "127.0.0.1");
+			config.WriteValue("Shop.Connection.0", "FtpUser", "obchod");
+			config.WriteValue("Shop.Connection.0", "FtpPassword", "Ftp-heslo1");
+			SoapListener shop = ShopStandIn.Start(designer, new DashBoardService(data, "exchange", "vymena"), new ExchangeService(data, "exchange", "vymena"));
+			ShopStandIn.ConfigureExchange(designer, data);
+			UserControl control = designer.ShowFromTree(Module, TreeItem);
+			try
+			{
+				FormPlacementManager placement = ((DesignerInfrastructure)control.GetType().Assembly
+					.GetType("Quaretix.InShop.Designer.Modules.DashBoard.InstanceInfo").GetField("Infrastructure").GetValue(null)).FormPlacementManager;
+				for (DateTime deadline = DateTime.Now.AddSeconds(90); placement.loadProperty(null, string.Empty, "TestFTP-identity") == null && DateTime.Now < deadline; )
+					Application.DoEvents();
+				string identity = placement.loadProperty(null, string.Empty, "TestFTP-identity") as string;
+				Assert.False(string.IsNullOrEmpty(identity));
+				Assert.DoesNotContain("Ftp-heslo1", identity);
+			}
+			finally
+			{
+				designer.Close(Module);
+				shop.Dispose();
+				for (int i = 0; i < keys.Length; i++)
+					config.WriteValue("Shop.Connection.0", keys[i], connection[i] ?? string.Empty);
+				designer.Infrastructure.DesignerPaths.Config = configFolder;
+				designer.Infrastructure.DesignerPaths.LocalUser = localUser;
+				designer.Infrastructure.ShopInfoChanged();
+				Directory.Delete(data, true);
+			}
+		}
+
+		/// <summary>
 		/// The vendor's messenger (stand-in, DashBoard/MessengerServiceUrl) has a message for the shop: the home page shows
 		/// it in the messages widget at its bottom, and the message's agend: link opens the payments agenda through the
 		/// content panel (FollowLink) in the codebooks module.
