@@ -170,18 +170,10 @@ namespace Quaretix.InShop.Designer.Modules
 			finally
 			{
 				cbCountry.EndUpdate();
-				int countrySelectedIndex = -1;
-				if (selectedCountry != null)
-					for (int i = 0; i < cbCountry.Items.Count; i++)
-						if (((Country)cbCountry.Items[i]).IDCountry == selectedCountry.IDCountry)
-						{
-							countrySelectedIndex = i;
-							break;
-						}
 				// Restoring the selection here raises SelectedIndexChanged, so the host is
 				// notified of a change even when the user made none.
-				if(countrySelectedIndex > -1 && countrySelectedIndex <= (cbCountry.Items.Count - 1)) cbCountry.SelectedIndex = countrySelectedIndex;
-				else SetDefaultCountry();
+				if (selectedCountry != null) SetSelectedCountry(selectedCountry);
+				if (cbCountry.SelectedIndex < 0) SetDefaultCountry();
 			}
 		}
 

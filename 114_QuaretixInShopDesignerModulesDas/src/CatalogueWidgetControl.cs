@@ -208,7 +208,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
             {
             }
 
-            return result;
+                return result;
         }
 
         /// <summary>
@@ -275,7 +275,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
         private string getLastUsedES()
         {
             string result = InstanceInfo.Infrastructure.FormPlacementManager.loadProperty(null, string.Empty, "LastUsedES") as string;
-            return result;
+                return result;
         }
 
         /// <summary>
@@ -362,24 +362,18 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
                 task.Str2 = "CATALOGUE";
                 task.Num2 = 1; //changed without delete
                 task.Num3 = 2; //overwrite changes
-                object lastResult = InstanceInfo.Invoker.InvokeModuleMethod("SchedulerSettingsModule", true, false, "GetNextTask", task);
-                if (lastResult != null && lastResult is ScheduledTask)
-                {
-                    result = lastResult as ScheduledTask;
-                    return result;
-                }
             }
             else
             {
                 task.TaskIdent = "UpdateCatalogue";
-                task.Num1 = 1; //changed withoout delete
+                task.Num1 = 1; //changed without delete
                 task.Num2 = 1; //overwrite changes
-                object lastResult = InstanceInfo.Invoker.InvokeModuleMethod("SchedulerSettingsModule", true, false, "GetNextTask", task);
-                if (lastResult != null && lastResult is ScheduledTask)
-                {
-                    result = lastResult as ScheduledTask;
-                    return result;
-                }
+            }
+            object lastResult = InstanceInfo.Invoker.InvokeModuleMethod("SchedulerSettingsModule", true, false, "GetNextTask", task);
+            if (lastResult != null && lastResult is ScheduledTask)
+            {
+                result = lastResult as ScheduledTask;
+                return result;
             }
             return null;
         }
@@ -521,7 +515,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
                 if (reader.Read())
                     result = reader.GetInt32(0);
             }
-            return result;
+                return result;
         }
 
         int GetUncategorizedProductsCount()
@@ -538,7 +532,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
                 if (reader.Read())
                     result = reader.GetInt32(0);
             }
-            return result;
+                return result;
         }
 
         UnpreparedCounts GetUnpreparedProductsCount()
@@ -587,7 +581,7 @@ where (PBLA.intIDProductBase IS NULL and DefPBLA.intIDProductBase IS NULL)
                 }
             }
 
-            return result;
+                return result;
         }
 
         /// <summary>
@@ -602,7 +596,7 @@ where (PBLA.intIDProductBase IS NULL and DefPBLA.intIDProductBase IS NULL)
                 if (reader.Read())
                     result = reader.GetInt32(0);
             }
-            return result;
+                return result;
         }
 
         LevelsCounts GetLevelsCount()
@@ -622,7 +616,7 @@ where (PBLA.intIDProductBase IS NULL and DefPBLA.intIDProductBase IS NULL)
                         result.CategoriesCount = reader.GetInt32(1);
                 }
             }
-            return result;
+                return result;
         }
 
         GetCountsResult _localCounts;
