@@ -36,14 +36,15 @@ for _ in $(seq 1 50); do [ -s .test-data/xvfb.display ] && break; sleep 0.1; don
 export DISPLAY=":$(cat .test-data/xvfb.display)"
 [ -x stubs/start-for-tests.sh ] && . stubs/start-for-tests.sh
 
+# each assembly gets at most 15 minutes, so that one which hangs fails instead of holding up the whole run
 for proj in $(grep -oE '"tests[\\/][^"]+\.Tests\.csproj"' Shop.sln | tr -d '"' | tr '\\' /); do
 	dll="$(dirname "$proj")/bin/Debug/$(basename "$proj" .csproj).dll"
 	echo "== $dll"
-	out="$(mono "$runner" "$dll" -noshadow -nologo -noappdomain 2>&1)"; rc=$?
+	out="$(timeout -k 10 900 mono "$runner" "$dll" -noshadow -nologo -noappdomain 2>&1)"; rc=$?
 	# a WinForms assembly that could not reach the X server (seen now and then on a busy machine) runs once more
 	if echo "$out" | grep -q "Could not open display"; then
 		echo "   (could not open the display: run again)"
-		out="$(mono "$runner" "$dll" -noshadow -nologo -noappdomain 2>&1)"; rc=$?
+		out="$(timeout -k 10 900 mono "$runner" "$dll" -noshadow -nologo -noappdomain 2>&1)"; rc=$?
 	fi
 	echo "$out" | grep -E '\[FAIL\]|Total:|Error|Exception' | head -40
 	line="$(echo "$out" | grep -E '^\s*[^ ]+\s+Total: [0-9]+' | tail -1)"

@@ -322,9 +322,16 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Tests
 		{
 			AuctionsInEveryState(out _);
 			TreeItemInfo[] items = designer.Manager.TreeItems.Items.Cast<TreeItemInfo>().Where(t => t.ModuleID == AukroId).ToArray();
+			UserControl view = designer.Manager.GetModuleInfo(AukroId).ModuleInstance.ClientInstance;
+			List<Control> tabs = view.Controls.Cast<Control>().ToList();
 			designer.Manager.ShowModule(AukroId, items.First(t => t.ItemID == 151003));
+			tabs.AddRange(view.Controls.Cast<Control>());
 			designer.Manager.ShowModule(AukroId, items.First(t => t.ItemID == 151001));
-			BaseCodebook codebook = MarketingDesigner.Descendants(designer.Manager.GetModuleInfo(AukroId).ModuleInstance.ClientInstance).OfType<BaseCodebook>().First();
+			// the tabs left behind (ModuleControl.CreateTab clears them without disposing): WinForms controls left to the
+			// finalizer would outlive GDI+
+			foreach (Control tab in tabs.Where(t => t.Parent == null))
+				tab.Dispose();
+			BaseCodebook codebook = MarketingDesigner.Descendants(view).OfType<BaseCodebook>().First();
 			Assert.Contains(MarketingDesigner.Descendants(codebook), c => c.GetType().Name == "AuctionDetail");
 		}
 

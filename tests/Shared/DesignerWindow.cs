@@ -79,7 +79,8 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 		public static List<string> WithModals(Action action, Action<Form> answer)
 		{
 			List<string> seen = new List<string>();
-			HashSet<Form> handled = new HashSet<Form>();
+			// the windows already open (the one whose answer runs this) are not the action's
+			HashSet<Form> handled = new HashSet<Form>(Application.OpenForms.Cast<Form>());
 			DateTime deadline = DateTime.Now.AddSeconds(60);
 			Timer timer = new Timer { Interval = 100 };
 			timer.Tick += (sender, e) =>
