@@ -258,6 +258,8 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
 
 
                             aukroConn.RepairAuctionProperties();
+                            // the tree and the list show the categories just brought in
+                            UpdateGuiData();
                         }
                         catch (Exception ex2)
                         {

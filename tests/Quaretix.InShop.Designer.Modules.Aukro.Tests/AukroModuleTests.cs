@@ -76,6 +76,15 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Tests
 		public void PortalCategoriesAreBroughtInWhenTheModuleOpens()
 		{
 			AuctionProvider provider = Provider("heslo");
+			// the categories another test brought in stand under an older version, with other names
+			provider.Categories.Refresh();
+			foreach (AuctionCategory category in provider.Categories.Cast<AuctionCategory>().ToList())
+			{
+				category.Name = "Kategorie " + category.IDCategory_Aukro;
+				category.Save();
+			}
+			provider.CategoryVersion = "0.9";
+			provider.Save();
 			UserControl view = null;
 			List<string> messages = WithModals(() => view = designer.Open(AukroId), form => form.Close());
 			Assert.Empty(messages);
