@@ -208,7 +208,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
             {
             }
 
-                return result;
+            return result;
         }
 
         /// <summary>
@@ -275,7 +275,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
         private string getLastUsedES()
         {
             string result = InstanceInfo.Infrastructure.FormPlacementManager.loadProperty(null, string.Empty, "LastUsedES") as string;
-                return result;
+            return result;
         }
 
         /// <summary>
@@ -515,7 +515,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
                 if (reader.Read())
                     result = reader.GetInt32(0);
             }
-                return result;
+            return result;
         }
 
         int GetUncategorizedProductsCount()
@@ -532,7 +532,7 @@ namespace Quaretix.InShop.Designer.Modules.DashBoard
                 if (reader.Read())
                     result = reader.GetInt32(0);
             }
-                return result;
+            return result;
         }
 
         UnpreparedCounts GetUnpreparedProductsCount()
@@ -581,7 +581,7 @@ where (PBLA.intIDProductBase IS NULL and DefPBLA.intIDProductBase IS NULL)
                 }
             }
 
-                return result;
+            return result;
         }
 
         /// <summary>
@@ -596,7 +596,7 @@ where (PBLA.intIDProductBase IS NULL and DefPBLA.intIDProductBase IS NULL)
                 if (reader.Read())
                     result = reader.GetInt32(0);
             }
-                return result;
+            return result;
         }
 
         LevelsCounts GetLevelsCount()
@@ -616,7 +616,7 @@ where (PBLA.intIDProductBase IS NULL and DefPBLA.intIDProductBase IS NULL)
                         result.CategoriesCount = reader.GetInt32(1);
                 }
             }
-                return result;
+            return result;
         }
 
         GetCountsResult _localCounts;
