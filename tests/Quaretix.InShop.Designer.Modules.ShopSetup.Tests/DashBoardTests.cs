@@ -81,9 +81,21 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 				}
 				Control catalogue = ModulesFixture.Descendants(control).Single(c => c.GetType().Name == "CatalogueWidgetControl");
 				Func<string, string> count = name => ModulesFixture.Find<Label>(catalogue, name).Text;
-				DateTime deadline = DateTime.Now.AddSeconds(60);
+				// the counts come from the widget's background worker over the Designer's one database connection, which
+				// the other widgets' loads use too; a load that collides with theirs ends without counts (the widget
+				// ignores its error) until the widget's next refresh, so such a load is refreshed as its timer would
+				System.ComponentModel.BackgroundWorker worker = (System.ComponentModel.BackgroundWorker)catalogue.GetType()
+					.GetField("backgroundWorker1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(catalogue);
+				DateTime deadline = DateTime.Now.AddSeconds(60), refresh = DateTime.Now.AddSeconds(10);
 				while (count("lblProductsCount") != "3" && DateTime.Now < deadline)
+				{
 					Application.DoEvents();
+					if (DateTime.Now > refresh && !worker.IsBusy && count("lblProductsCount") == "–")
+					{
+						catalogue.GetType().GetMethod("LoadData").Invoke(catalogue, null);
+						refresh = DateTime.Now.AddSeconds(10);
+					}
+				}
 				Assert.Equal("3", count("lblProductsCount"));
 				Assert.Equal("1", count("lblDepartmentsCount"));
 				Assert.Equal("2", count("lblCategoriesCount"));

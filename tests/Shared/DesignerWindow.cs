@@ -90,7 +90,8 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 					top.Close();
 				if (top == null || !handled.Add(top))
 					return;
-				Application.DoEvents();
+				// no DoEvents here: a window that opened while this tick runs (an exchange's result box) would wait for
+				// an answer no timer gives, as a timer doesn't tick again while its handler runs
 				seen.Add(top.Text + ": " + string.Join(" ", Texts(top)));
 				answer(top);
 			};
