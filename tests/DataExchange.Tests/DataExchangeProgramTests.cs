@@ -167,7 +167,7 @@ namespace Quaretix.InShop.DataExchange.Tests
 		public void EveryNumberedTextTheProgramAsksForIsInItsCzechPack()
 		{
 			// the numbers DataExchange.exe passes to LanguageManager.GetString(int) (literals and StringId/LangID alike): the constant loaded just before the call
-			string root = Path.Combine(ExchangeProgram.RepositoryRoot(), "045_QuaretixInShopDataExchange", "bin");
+			string root = Path.Combine(ExchangeProgram.RepositoryRoot(), "DataExchange", "bin");
 			Assembly program = Assembly.LoadFrom(Path.Combine(root, "Debug", "DataExchange.exe"));
 			Dictionary<short, OpCode> opCodes = typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static).Select(f => (OpCode)f.GetValue(null)).ToDictionary(o => o.Value);
 			SortedSet<int> numbers = new SortedSet<int>();
@@ -208,7 +208,7 @@ namespace Quaretix.InShop.DataExchange.Tests
 		{
 			string file = Path.Combine(Path.GetTempPath(), "settings-" + Guid.NewGuid().ToString("N") + ".ini");
 			File.WriteAllText(file, "[USER_PREFERENCES]\nSelectedShopKey=obchod3\n");
-			Type settingsType = Assembly.LoadFrom(Path.Combine(ExchangeProgram.RepositoryRoot(), "045_QuaretixInShopDataExchange", "bin", "Debug", "DataExchange.exe"))
+			Type settingsType = Assembly.LoadFrom(Path.Combine(ExchangeProgram.RepositoryRoot(), "DataExchange", "bin", "Debug", "DataExchange.exe"))
 				.GetType("Quaretix.InShop.DataExchange.DataExchangeSettings");
 			object settings;
 			using (new FileStream(file, FileMode.Open, FileAccess.ReadWrite, FileShare.None))

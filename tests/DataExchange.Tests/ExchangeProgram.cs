@@ -33,7 +33,7 @@ namespace Quaretix.InShop.DataExchange.Tests
 		public ExchangeProgram()
 		{
 			Root = Path.Combine(Path.GetTempPath(), "dataexchange-" + Guid.NewGuid().ToString("N"));
-			CopyDirectory(Path.Combine(RepositoryRoot(), "045_QuaretixInShopDataExchange", "bin"), Root);
+			CopyDirectory(Path.Combine(RepositoryRoot(), "DataExchange", "bin"), Root);
 			ShopData = Path.Combine(Root, "shop-data");
 			string connection = ShopTestDatabase.Create("DataExchange_");
 			Db = new DBEngine(connection);
@@ -63,7 +63,7 @@ namespace Quaretix.InShop.DataExchange.Tests
 		internal static string RepositoryRoot()
 		{
 			DirectoryInfo dir = new DirectoryInfo(Path.GetDirectoryName(typeof(ExchangeProgram).Assembly.Location));
-			while (!Directory.Exists(Path.Combine(dir.FullName, "045_QuaretixInShopDataExchange")))
+			while (!Directory.Exists(Path.Combine(dir.FullName, "DataExchange")))
 				dir = dir.Parent;
 			return dir.FullName;
 		}

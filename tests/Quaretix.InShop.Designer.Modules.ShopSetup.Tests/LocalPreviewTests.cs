@@ -94,14 +94,14 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 		}
 
 		/// <summary>
-		/// Opens the preview from its tree item in the Designer's program folder (084_QuaretixInShopDesigner/bin/Debug), over
+		/// Opens the preview from its tree item in the Designer's program folder (inshop/bin/Debug), over
 		/// the local site and business configuration the build lays out beside it, answering its question for the web
 		/// server with Yes and the stand-in's program (the one whose service the preview starts); runs whileRunning before
 		/// the web server is stopped; gives the site copied into the user's data.
 		/// </summary>
 		private string Open(Action whileRunning = null)
 		{
-			string program = Path.GetFullPath(Path.Combine(DesignerFixture.Bin, "../../../../084_QuaretixInShopDesigner/bin/Debug"));
+			string program = Path.GetFullPath(Path.Combine(DesignerFixture.Bin, "../../../../inshop/bin/Debug"));
 			Directory.CreateDirectory(program);
 			// Mono's file dialog opens on the desktop folder when the preview's c:\ and the dialog's last folder are missing
 			Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));

@@ -112,7 +112,7 @@ namespace Quaretix.InShop.Designer.Tests
 			config.Descendants("Value").Where(value => (string)value.Attribute("Key") == "PersonalDataKeyPassword").Remove();
 			config.Save(configPath);
 			InshopInstaller installer = new InshopInstaller(configPath, "0", null, null);
-			Version designer = AssemblyName.GetAssemblyName(Path.Combine(Bin, "..", "..", "..", "..", "084_QuaretixInShopDesigner", "bin", "Debug", "inshop.exe")).Version;
+			Version designer = AssemblyName.GetAssemblyName(Path.Combine(Bin, "..", "..", "..", "..", "inshop", "bin", "Debug", "inshop.exe")).Version;
 			InshopInstaller.VersionInfo version = default(InshopInstaller.VersionInfo);
 			Assert.Equal(EnumVersionStatus.UpToDate, installer.CheckVersion(designer.Major, designer.Minor, designer.Build, ref version));
 			Assert.Equal(EnumCheckPersonalDataKeyPassword.Missing, installer.CheckPersonalDataKeyPassword(installer.PersonalDataKeyPassword));
