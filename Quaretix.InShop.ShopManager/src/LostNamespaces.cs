@@ -64,13 +64,13 @@ namespace Quaretix.InShop.Web { }
 namespace Quaretix.Misc { }
 namespace Quaretix.WebToolkit.Core.CrossCutting { }
 namespace Quaretix.WebToolkit.Core.DbToolsHelpers { }
-// ShopManager.9.cs imports the static members of a class of the statistics logger that no part declares; none of them
+// ShopManager.Templates.cs imports the static members of a class of the statistics logger that no part declares; none of them
 // is used there, so the class stands empty.
 namespace Quaretix.InShop.Modules.StatLog { internal static class Deduplicator { } }
 // TempProductReservations/_cs (the file with the reservation action kinds, built under its own name) imports these.
 namespace Quaretix.InShop.BusinessLayer.BusinessEntities.Collections { }
-// ShopManager.6.cs names a data context of the dynamic SQL in a using alias for a documentation reference only.
+// ShopManager.ErrorsAndFilters.cs names a data context of the dynamic SQL in a using alias for a documentation reference only.
 namespace Quaretix.InShop.BusinessLayer.DynSql { internal class DynamicDataContext { } }
-// ShopManager.15.cs logs the reservation table's database errors under this category; it is the severity the same
+// ShopManager.EntryValidation.cs logs the reservation table's database errors under this category; it is the severity the same
 // errors have elsewhere (LogErrorAsync(..., 7, "TempProductReservations", ...)).
 namespace Quaretix.InShop.Logging { internal enum Category { DATABASE = 7 } }
