@@ -43,7 +43,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
             {
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
-                Form1 f1 = new Form1();
+                SchedulerMonitorForm f1 = new SchedulerMonitorForm();
                 Application.Run(f1);
             }
         }

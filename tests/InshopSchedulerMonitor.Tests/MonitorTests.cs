@@ -17,7 +17,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service.Tests
 		{
 			Form window = null;
 			string status = null;
-			Thread ui = new Thread(() => typeof(Form1).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] }));
+			Thread ui = new Thread(() => typeof(SchedulerMonitorForm).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] }));
 			ui.SetApartmentState(ApartmentState.STA);
 			ui.IsBackground = true;
 			ui.Start();
@@ -25,7 +25,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service.Tests
 			for (int i = 0; i < 300 && status == null; i++)
 			{
 				Thread.Sleep(100);
-				window = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form is Form1 && form.Visible);
+				window = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form is SchedulerMonitorForm && form.Visible);
 				if (window != null)
 					window.Invoke(new MethodInvoker(() => status = window.Controls.OfType<Label>().SingleOrDefault(label => label.Visible)?.Text));
 			}

@@ -15,7 +15,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
 	/// a dal ho dostava udalostmi FormUpdateGUI a FormTabsReset; nedostupnou sluzbu zkousi znovu
 	/// po kazdem tiku casovace. Zavreni okna ho jen skryje, monitor konci polozkou Konec v nabidce ikony.
 	/// </summary>
-	public partial class Form1 : Form
+	public partial class SchedulerMonitorForm : Form
 	{
 		private const string SERVICE_URL = "tcp://localhost:2233/InshopSchedulerService.rem";
 
@@ -24,11 +24,11 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
 		private LanguageManager _languageManager;
 		private bool _exiting = false;
 
-		public Form1()
+		public SchedulerMonitorForm()
 		{
 			InitializeComponent();
 
-			string exeDir = Path.GetDirectoryName(typeof(Form1).Assembly.Location);
+			string exeDir = Path.GetDirectoryName(typeof(SchedulerMonitorForm).Assembly.Location);
 			_languageManager = new LanguageManager();
 			_languageManager.LanguageDirectory = Path.Combine(exeDir, @"..\Languages");
 			_languageManager.LoadLanguages();
@@ -195,7 +195,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
 			}
 		}
 
-		private void Form1_KeyDown(object sender, KeyEventArgs e)
+		private void SchedulerMonitorForm_KeyDown(object sender, KeyEventArgs e)
 		{
 			if (e.KeyCode == Keys.F6 && tabShops.SelectedTab != null)
 			{
@@ -205,7 +205,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
 			}
 		}
 
-		private void Form1_FormClosing(object sender, FormClosingEventArgs e)
+		private void SchedulerMonitorForm_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			if (!_exiting && e.CloseReason == CloseReason.UserClosing)
 			{

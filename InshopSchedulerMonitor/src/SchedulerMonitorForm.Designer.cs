@@ -1,6 +1,6 @@
 namespace Quaretix.InShop.Modules.Scheduler.Service
 {
-	partial class Form1
+	partial class SchedulerMonitorForm
 	{
 		private System.ComponentModel.IContainer components = null;
 
@@ -73,7 +73,7 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
 			this.tmConnect.Interval = 5000;
 			this.tmConnect.Tick += new System.EventHandler(this.tmConnect_Tick);
 			// 
-			// Form1
+			// SchedulerMonitorForm
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -81,9 +81,9 @@ namespace Quaretix.InShop.Modules.Scheduler.Service
 			this.Controls.Add(this.tabShops);
 			this.Controls.Add(this.lbStatus);
 			this.KeyPreview = true;
-			this.Name = "Form1";
-			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.Form1_KeyDown);
-			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
+			this.Name = "SchedulerMonitorForm";
+			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.SchedulerMonitorForm_KeyDown);
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.SchedulerMonitorForm_FormClosing);
 			this.cmsTray.ResumeLayout(false);
 			this.ResumeLayout(false);
 		}
