@@ -14,7 +14,7 @@ namespace Quaretix.InShop.BusinessLayer
 
 		public new SelectedProduct this[int index]
 		{
-			get { return new SelectedProduct(BusinessCore, (Product)base[index]); }
+			get { return new SelectedProduct(BusinessCore, base[index]); }
 		}
 
 		public override Type SubItemType

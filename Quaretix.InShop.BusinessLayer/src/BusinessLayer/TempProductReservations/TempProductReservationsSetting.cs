@@ -155,7 +155,7 @@ namespace Quaretix.InShop.BusinessLayer.TempProductReservations
 				AccountGroupCollection groups = account.AccountGroupCollection;
 				for (int i = 0; i < groups.Count; i++)
 					foreach (AccountGroup group in ForAccountGroupsOnly)
-						if (((AccountGroup)groups[i]).IDAccountGroup == group.IDAccountGroup)
+						if (groups[i].IDAccountGroup == group.IDAccountGroup)
 							return true;
 				return false;
 			}
