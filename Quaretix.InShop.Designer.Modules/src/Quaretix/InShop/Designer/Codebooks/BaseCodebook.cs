@@ -1253,7 +1253,7 @@ namespace Quaretix.InShop.Designer.Codebooks {
 		/// </summary>
 		protected MasterEditForm CreateMasterEditForm(EditorModes editorMode, int index, Type clientType) {
 			if (editorMode != EditorModes.Add) {
-				MasterEditForm opened = GetOpenedMasterForm(((BaseBusinessObject)DataCollection[index]).PrimaryKey);
+				MasterEditForm opened = GetOpenedMasterForm(DataCollection[index].PrimaryKey);
 				if (opened != null) {
 					if (opened.WindowState == FormWindowState.Minimized)
 						opened.WindowState = FormWindowState.Normal;

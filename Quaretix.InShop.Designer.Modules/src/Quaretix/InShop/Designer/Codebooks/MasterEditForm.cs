@@ -300,7 +300,7 @@ namespace Quaretix.InShop.Designer.Codebooks {
 				return;
 			if (!client.RefreshItemInCollection(index, DataCollection))
 				DataCollection.RefreshCollectionItem(index);
-			BaseBusinessObject item = DataCollection[index] as BaseBusinessObject;
+			BaseBusinessObject item = DataCollection[index];
 			actualItem = client.OnActualItemChanging(item);
 			client.ActualItem = actualItem;
 			client.IndexChanged();
