@@ -41,9 +41,10 @@ for proj in $(grep -oE '"tests[\\/][^"]+\.Tests\.csproj"' Shop.sln | tr -d '"' |
 	dll="$(dirname "$proj")/bin/Debug/$(basename "$proj" .csproj).dll"
 	echo "== $dll"
 	out="$(timeout -k 10 900 mono "$runner" "$dll" -noshadow -nologo -noappdomain 2>&1)"; rc=$?
-	# a WinForms assembly that could not reach the X server (seen now and then on a busy machine) runs once more
-	if echo "$out" | grep -q "Could not open display"; then
-		echo "   (could not open the display: run again)"
+	# a WinForms assembly that could not reach the X server (seen now and then on a busy machine), or whose Mono crashed
+	# natively (libgdiplus freeing a font on the finalizer thread while fontconfig is busy: SIGABRT/SIGSEGV), runs once more
+	if echo "$out" | grep -q "Could not open display" || [ $rc -eq 134 ] || [ $rc -eq 139 ]; then
+		echo "   (could not open the display, or Mono crashed with exit code $rc: run again)"
 		out="$(timeout -k 10 900 mono "$runner" "$dll" -noshadow -nologo -noappdomain 2>&1)"; rc=$?
 	fi
 	echo "$out" | grep -E '\[FAIL\]|Total:|Error|Exception' | head -40
