@@ -630,6 +630,8 @@ namespace Quaretix.InShop.Utils.CSSParser
                             strDetected = true;
                             strChar = token.Value[0];
                         }
+                        else if (token.Value[0] == strChar)
+                            strDetected = false;
                     }
                     if ((token.Value == "*") && (lastValue == "/"))
                     {

@@ -155,5 +155,35 @@ namespace Quaretix.InShop.UniversalXMLConnectors.Tests
 			Assert.Equal(expected, completed.Single(e => e.ActionIdentifier == ActionsIdentifier.Export).State);
 			Directory.Delete(dir, true);
 		}
+
+		[Fact]
+		public void PushToAnUnreachableServiceDoesNotFailOnTheMissingReply()
+		{
+			string dir = NewFolder();
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+
+			Configuration cfg = new Configuration();
+			UniversalBinding push = new UniversalBinding { Name = "push", ConnectionType = "WebService_POST_JSON", Address = "http://127.0.0.1:" + port + "/", Method = "api/{::output_file::}" };
+			push.Metadata.Add(new Metadata(MetadataTypes.OutputFile, "output_file", "sent.json"));
+			Route route = new Route { TargetDataFile = "sent.json", TransformType = "XmlToJson", Stylesheet = XslHead + "<xsl:output method=\"text\"/>" +
+				"<xsl:template match=\"/INVOICES\">{\"invoices\":[]}</xsl:template></xsl:stylesheet>" };
+			Channel channel = SetupChannel(cfg.Channels.Export, dir, "ExportInvoices", "invoices", push, "invoices.xml", route);
+			File.WriteAllText(Path.Combine(channel.Locations.SourceDataLocation, "invoices.xml"), "<INVOICES/>");
+
+			UniversalXMLConnector connector = new UniversalXMLConnector(cfg, new XmlRelationDatabase(), null) { ExportInvoices = Mode.All };
+			List<ExecutedCompletedEventArgs> completed = new List<ExecutedCompletedEventArgs>();
+			List<ExecutedFailEventArgs> failed = new List<ExecutedFailEventArgs>();
+			connector.ExecuteCompleted += (s, e) => completed.Add(e);
+			connector.ExecuteFailed += (s, e) => failed.Add(e);
+			connector.ExecuteExport();
+
+			// the connection error is logged and the export ends as Ignored, not failed on writing a missing reply
+			Assert.Empty(failed.Select(f => f.Exception));
+			Assert.Equal(States.Ignored, completed.Single(e => e.ActionIdentifier == ActionsIdentifier.Export).State);
+			Directory.Delete(dir, true);
+		}
 	}
 }

@@ -89,6 +89,14 @@ namespace Quaretix.InShop.Utils.CSSParser.Tests
 		}
 
 		[Fact]
+		public void QuotedValueDoesNotHideLaterRules()
+		{
+			CSSParser parser = Parse("a { background: url('x.png'); }\r\n@import url('more.css');\r\nb {\r\n\tcolor: red\r\n}\r\n", false);
+			Assert.Equal("url('more.css')", parser.AtRules[0].RawData);
+			Assert.Equal("red", parser.GetElementData("b", "color"));
+		}
+
+		[Fact]
 		public void OverlayKeepsTemplateRulesTheOwnCssDoesNotTouch()
 		{
 			EnhCSSParser css = new EnhCSSParser();

@@ -329,16 +329,20 @@ namespace Quaretix.InShop.UniversalXMLConnectors
 					finally
 					{
 						// The reply is saved as "<request file>.res", for example orders.xml.res,
-						// and AnalyzeUpdateResult finds orders.xslt from this name.
-						string outFilePath = string.Format("{0}.res", filePath);
-						// OpenOrCreate does not truncate, so a shorter reply leaves the tail of an
-						// older, longer file in place.
-						using (FileStream fs = new FileStream(outFilePath, FileMode.OpenOrCreate))
+						// and AnalyzeUpdateResult finds orders.xslt from this name. Without a reply
+						// (no connection, no error body) nothing is saved, so the error above is reported.
+						if (byteRecv != null)
 						{
-							fs.Write(byteRecv, 0, byteRecv.Length);
-							fs.Flush();
+							string outFilePath = string.Format("{0}.res", filePath);
+							// OpenOrCreate does not truncate, so a shorter reply leaves the tail of an
+							// older, longer file in place.
+							using (FileStream fs = new FileStream(outFilePath, FileMode.OpenOrCreate))
+							{
+								fs.Write(byteRecv, 0, byteRecv.Length);
+								fs.Flush();
+							}
+							result.PathOutputFiles.Add(outFilePath);
 						}
-						result.PathOutputFiles.Add(outFilePath);
 					}
 				}
 			}
