@@ -287,9 +287,9 @@ namespace Quaretix.InShop.Modules
         /// <returns></returns>
         public virtual InshopSearchTableItem CloneExcept(string constraint, object value)
         {
-            // The Phrases list is shared with this item, so the Clear and AddRange below also
-            // change the original item's phrases.
-            InshopSearchTableItem newItem = new InshopSearchTableItem(this.Constraints, this.Phrases, this.Operator);
+            // The Phrases list is copied, so the Clear and AddRange below leave the original
+            // item's phrases unchanged.
+            InshopSearchTableItem newItem = new InshopSearchTableItem(this.Constraints, new ArrayList(this.Phrases), this.Operator);
 
             bool retNull = false;
             if (newItem.HasConstraint(constraint))

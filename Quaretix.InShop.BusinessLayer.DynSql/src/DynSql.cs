@@ -317,18 +317,13 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
 
           if (queryConfig == null)
             throw new EQueryMissing(string.Format("SQL Query '{0}' assigned to collection '{1}' not defined in sqlquery_cfg.xml.", query.Identity, _CollConfig.Name));
-          // A disabled query is skipped unless its lowercased name is in AllowedQueries. If it is
-          // allowed, it is re-enabled in the shared config object, so later selections see it as
-          // enabled.
+          // A disabled query is skipped unless its lowercased name is in AllowedQueries. The
+          // shared config object is left disabled, so other instances still skip it.
           if (queryConfig.Disabled)
           {
             if (!isAllowedQuery(queryConfig))
             {
               continue;
-            }
-            else
-            {
-              queryConfig.Disabled = false;
             }
           }
 

@@ -566,12 +566,12 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
 
 		/// <summary>
 		/// Produces a parenthesised SQL list. For example, {1,2} gives "(1,2)", and an empty array
-		/// gives only ")".
+		/// or a null one (no list assigned) gives only ")".
 		/// </summary>
 		private string InArrayToStr(Array values)
 		{
 			StringBuilder sb = new StringBuilder();
-			for (int i = 0; i < values.Length; i++)
+			for (int i = 0; values != null && i < values.Length; i++)
 			{
 				if (sb.ToString() != string.Empty)
 					sb.Append(",");

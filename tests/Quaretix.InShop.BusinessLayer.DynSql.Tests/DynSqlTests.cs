@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
@@ -134,6 +135,41 @@ namespace Quaretix.InShop.BusinessLayer.DynSql.Tests
 			Assert.Equal(key, PriceHigherThan(config, 10).SqlProcedure.ToHash(20));
 			Assert.NotEqual(key, PriceHigherThan(config, 11).SqlProcedure.ToHash(20));
 			Assert.NotEqual(key, PriceHigherThan(config, 10).SqlProcedure.ToHash(30));
+		}
+
+		[Fact]
+		public void QueryAllowedForOneInstanceStaysDisabledForOthers()
+		{
+			BusinessLayerConfig config = Config();
+			config.GetSqlQuery("ProductsByName").Disabled = true;
+			DynSql allowed = new DynSql(config, "Products", 1, 0, 1);
+			allowed.AllowedQueries = new Dictionary<string, bool> { { "productsbyname", true } };
+			allowed.FilterRoot.AddFilterValue(config.GetConstraint("ProductName")).Value = "Box";
+			Assert.Equal("ProductsByName", allowed.SqlProcedure.QueryConfig.Name);
+
+			DynSql other = new DynSql(config, "Products", 1, 0, 1);
+			other.FilterRoot.AddFilterValue(config.GetConstraint("ProductName")).Value = "Box";
+			Assert.Null(other.SqlProcedure);
+		}
+
+		[Fact]
+		public void StoredProcedureWithoutAssignedInListIsCalledAsWithAnEmptyList()
+		{
+			BusinessLayerConfig config = Config();
+			config.GetSqlQuery("ProductsProc").InOperatorSupported = true;
+			DynSql dynSql = new DynSql(config, "Products", 7, 0, 1);
+			dynSql.InArgs = new int[0];
+			dynSql.FilterRoot.AddFilterValue(config.GetConstraint("Price")).Value = 5;
+			SqlProcedure proc = dynSql.SqlProcedure;
+			Assert.Equal("ProductsProc", proc.QueryConfig.Name);
+			CommandType type;
+			SqlParameter[] withEmptyList, withoutList;
+			EnumProcedureType realType;
+			proc.ToSql(EnumProcedureType.ALL, out type, out withEmptyList, out realType, 0);
+
+			proc.InOperatorList = null;
+			Assert.Equal("PRD_GetByPrice", proc.ToSql(EnumProcedureType.ALL, out type, out withoutList, out realType, 0));
+			Assert.Equal(Array.ConvertAll(withEmptyList, p => p.ParameterName + "=" + p.Value), Array.ConvertAll(withoutList, p => p.ParameterName + "=" + p.Value));
 		}
 	}
 }

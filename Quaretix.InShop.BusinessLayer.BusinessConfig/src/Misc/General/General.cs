@@ -88,9 +88,9 @@ namespace Quaretix.InShop.Misc.General {
       c.EnclosingMark = EnclosingMark;
       c.FinalQuotePunctuation = FinalQuotePunctuation;
       c.Forbidden = Forbidden;
-      // The clone receives the same list instance, not a copy, so adding or removing a character
-      // through either object changes both sets of options.
-      c.ForbiddenOtherPunctuation = ForbiddenOtherPunctuation;
+      // The clone receives its own copy of the list, so adding or removing a character through
+      // one object leaves the other set of options unchanged.
+      c.ForbiddenOtherPunctuation = new List<char>(ForbiddenOtherPunctuation);
       c.Format = Format;
       c.InitialQuotePunctuation = InitialQuotePunctuation;
       c.LetterNumber = LetterNumber;
