@@ -496,6 +496,14 @@ namespace Quaretix.InShop.Modules.FriendlyURL
 
         public static void ShowStats(FriendlyURLManager friendlyURLManager, HttpContext Context)
         {
+            // The diagnostics and their actions (log level, garbage collection) answer local requests only
+            if (!Context.Request.IsLocal)
+            {
+                Context.Response.Clear();
+                Context.Response.StatusCode = 403;
+                Context.Response.StatusDescription = "Forbidden";
+                return;
+            }
             FriendlyURLManager friendlyURLManager1 = friendlyURLManager;
             FileLog log = FriendlyURLLog.Log;
             Context.Response.Clear();

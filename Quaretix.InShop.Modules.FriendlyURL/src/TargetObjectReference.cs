@@ -52,8 +52,6 @@ namespace Quaretix.InShop.Modules.FriendlyURL
           if (Reference is Level)
             return new UrlTargetPrimaryKey(((Level)Reference).IDLevel, GetUrlTargetKind(ReferenceType));
           break;
-        // Language is accepted here, but GetUrlTargetKind has no Language case and throws
-        // NotImplementedException.
         case TargetTypeCodeEnum.Language:
           if (Reference is Language)
             return new UrlTargetPrimaryKey(((Language)Reference).IDLanguage, GetUrlTargetKind(ReferenceType));
@@ -76,6 +74,8 @@ namespace Quaretix.InShop.Modules.FriendlyURL
         case TargetTypeCodeEnum.Level:
         case TargetTypeCodeEnum.FriendlyLevel:
           return UrlTargetKindEnum.Level;
+        case TargetTypeCodeEnum.Language:
+          return UrlTargetKindEnum.Language;
         default:
           throw new NotImplementedException("Tento typ cílového objektu není implementován: " + ReferenceTypeCode.ToString());
       }

@@ -17,7 +17,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
     public readonly UrlTargetKindEnum UrlTargetKind;
 
     /// <summary>
-    /// Throws ArgumentException when either the ID or the kind is 0.
+    /// Throws ArgumentException when the ID is 0 or the kind is not one of UrlTargetKindEnum.
     /// </summary>
     public UrlTargetPrimaryKey(int UrlTargetID, UrlTargetKindEnum UrlTargetKind)
     {
@@ -33,8 +33,8 @@ namespace Quaretix.InShop.Modules.FriendlyURL
     /// </summary>
     public bool IsValid()
     {
-      // Negative IDs pass; only 0 is invalid.
-      return (this.UrlTargetID != 0) && (this.UrlTargetKind != 0);
+      // Negative IDs pass; only 0 is invalid. Product is kind 0, so the kind is checked against the enum.
+      return (this.UrlTargetID != 0) && Enum.IsDefined(typeof(UrlTargetKindEnum), this.UrlTargetKind);
     }
   }
 }

@@ -6,7 +6,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL.Collections
     /// <summary>
     /// Case sensitive inplementation of <see cref="TreeBase"/>.
     /// </summary>
-    internal class CaseSensitiveTreeBase : TreeBase<ValueType>
+    internal class CaseSensitiveTreeBase<ValueType> : TreeBase<ValueType>
     {
         /// <summary>
         /// Initializes instance of comparer. By default it initializes
