@@ -647,9 +647,8 @@ namespace Quaretix.InShop.ShopManager
 						taip.ParamName	= Convert.ToString(rdp["strParamName"]);
 						taip.Required = Convert.ToBoolean(rdp["bitRequired"]);
 						taip.ParamType = Type.GetType(Convert.ToString(rdp["strParamType"]));
-						// Action defaults are converted with the shop manager's converter,
-						// while tag defaults use Convert.ChangeType.
-						taip.DefaultValue = shopManager.ConvertToSystemType(rdp["strDefaultValue"],taip.ParamType);
+						// Action defaults are read back from the form the registration stored.
+						taip.DefaultValue = GetValueOfStringRepresentation(rdp["strDefaultValue"],taip.ParamType);
 						result.ActionParameters.Add(taip);
 					}
 				}
@@ -790,7 +789,7 @@ namespace Quaretix.InShop.ShopManager
                             // Defaults are converted with the stored type name. A type
                             // name that Type.GetType cannot resolve leaves ParamType null,
                             // and the conversion then fails.
-                            taip.DefaultValue = shopManager.ConvertToSystemType(rdp["strDefaultValue"], taip.ParamType);
+                            taip.DefaultValue = GetValueOfStringRepresentation(rdp["strDefaultValue"], taip.ParamType);
                             result.TagParameters.Add(taip);
                         }
                     }
@@ -878,7 +877,7 @@ namespace Quaretix.InShop.ShopManager
 							taip.ParamName	= Convert.ToString(rdp["strParamName"]);
 							taip.Required = Convert.ToBoolean(rdp["bitRequired"]);
 							taip.ParamType = Type.GetType(Convert.ToString(rdp["strParamType"]));
-							taip.DefaultValue = shopManager.ConvertToSystemType(rdp["strDefaultValue"],taip.ParamType);
+							taip.DefaultValue = GetValueOfStringRepresentation(rdp["strDefaultValue"],taip.ParamType);
 							tInfo.TagParameters.Add(taip);
 						}
 					}
@@ -1922,6 +1921,17 @@ namespace Quaretix.InShop.ShopManager
 				return ((System.DateTime)value).Ticks.ToString();
 
 			return string.Empty;
+		}
+
+		private object GetValueOfStringRepresentation(object value, Type type)
+		{
+			// The forms GetStringRepresentationOfValue stores: DateTime as ticks, numbers in en-US
+			// format. The rest (booleans as "1" or "0") the shop manager's converter reads.
+			if(type==typeof(System.DateTime))
+				return new System.DateTime(Convert.ToInt64(value));
+			if(type==typeof(short)||type==typeof(long)||type==typeof(float)||type==typeof(double))
+				return Convert.ChangeType(value, type, new CultureInfo("en-US"));
+			return shopManager.ConvertToSystemType(value, type);
 		}
 
         /// <summary>

@@ -211,7 +211,8 @@ namespace Quaretix.InShop.ShopManager {
 						object oVal = LoadDataFromSession("validatezip");
 						if (oVal != null) checkValidity = StaticFunctions.ConvertToBool(oVal, false);
 					}
-					if (checkValidity) {
+					// without an address there is no e-mail or phone to check
+					if (checkValidity && address != null) {
 						InShopModuleParametersTable parameters = new InShopModuleParametersTable();
 						parameters.Add(addressType + ".email", address.Email);
 						parameters.Add(addressType + ".phone", address.Phone);

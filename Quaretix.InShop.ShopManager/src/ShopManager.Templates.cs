@@ -1166,7 +1166,8 @@ namespace Quaretix.InShop.ShopManager
 						return true;
 				}
 
-				result = (UserName == "inshop_admin" && Password == "<ADMIN_PASSWORD>");
+				// the statistics' own account comes from the web.config settings; without them there is none
+				result = (UserName == getWebConfigValue("InshopAdmin.StatsUserName", string.Empty) && Password == getWebConfigValue("InshopAdmin.StatsPassword", string.Empty));
 				SaveDataToSession("stat-adminaccess", result);
 				return result;
 			}

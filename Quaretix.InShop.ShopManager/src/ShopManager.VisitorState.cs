@@ -838,6 +838,9 @@ namespace Quaretix.InShop.ShopManager
             {
                 _ActualProductID = value;
                 SaveDataToSession("BusinessLayer.Product.IDProduct", value);
+                // the product the page cache holds for another id is no longer the actual one
+                if (pageCache != null && pageCache["ActualSelectedProduct"] is SelectedProduct && ((SelectedProduct)pageCache["ActualSelectedProduct"]).IDProduct != value)
+                    pageCache.Remove("ActualSelectedProduct");
             }
         }
         #endregion

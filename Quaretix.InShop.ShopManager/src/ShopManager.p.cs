@@ -681,7 +681,8 @@ namespace Quaretix.InShop.ShopManager
                     string ShowTimes = HttpContext.Current.Request.QueryString["ShowTimes"];
                     if (!String.IsNullOrEmpty(ShowTimes))
                     {
-                        if (ShowTimes == "1" || ShowTimes.ToLower() == "true")
+                        // only a signed-in administrator may switch it on
+                        if ((ShowTimes == "1" || ShowTimes.ToLower() == "true") && IsAdminLogged())
 
                         {
                             SaveDataToSession("IsTimeDebug", true);
@@ -721,7 +722,8 @@ namespace Quaretix.InShop.ShopManager
                 string pl = HttpContext.Current.Request.QueryString["pricelog"];
                 if (!String.IsNullOrEmpty(pl))
                 {
-                    if (pl == "1" || pl.ToLower() == "true")
+                    // only a signed-in administrator may switch it on
+                    if ((pl == "1" || pl.ToLower() == "true") && IsAdminLogged())
                     {
                         SaveDataToSession("ShowPriceLog", true);
                         showPriceLog = true;
@@ -753,7 +755,8 @@ namespace Quaretix.InShop.ShopManager
                     string ShowTimes = HttpContext.Current.Request.QueryString["DevelopMode"];
                     if (!String.IsNullOrEmpty(ShowTimes))
                     {
-                        if (ShowTimes == "1" || ShowTimes.ToLower() == "true")
+                        // only a signed-in administrator may switch it on
+                        if ((ShowTimes == "1" || ShowTimes.ToLower() == "true") && IsAdminLogged())
                         {
                             SaveDataToSession("IsDevelopMode", true);
                             isDeveloperMode = true;

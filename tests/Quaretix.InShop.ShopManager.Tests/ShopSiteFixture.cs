@@ -26,7 +26,7 @@ namespace Quaretix.InShop.ShopManager.Tests
 		public readonly string ConnectionString;
 		public readonly string SiteFolder;
 		public readonly SiteHost Site;
-		public readonly int IDFoto, IDKompakty, IDKnihy;
+		public readonly int IDFoto, IDKompakty, IDKnihy, IDCam1, IDCam2;
 
 		public ShopSiteFixture() : this(null)
 		{
@@ -75,8 +75,8 @@ namespace Quaretix.InShop.ShopManager.Tests
 			IDFoto = foto.IDLevel;
 			IDKompakty = kompakty.IDLevel;
 			IDKnihy = knihy.IDLevel;
-			ShopTestSite.NewProduct(core, kompakty, "CAM-1", "Fotoaparát");
-			ShopTestSite.NewProduct(core, kompakty, "CAM-2", "Kompakt");
+			IDCam1 = ShopTestSite.NewProduct(core, kompakty, "CAM-1", "Fotoaparát");
+			IDCam2 = ShopTestSite.NewProduct(core, kompakty, "CAM-2", "Kompakt");
 
 			SiteFolder = Path.Combine(Path.GetTempPath(), "shopsite-" + Guid.NewGuid().ToString("N").Substring(0, 8));
 			ShopTestSite.CopyFolder(Path.Combine(output, "Site"), SiteFolder);
@@ -133,6 +133,14 @@ namespace Quaretix.InShop.ShopManager.Tests
 		public string Request(string query)
 		{
 			return Site.Get("test.aspx", query);
+		}
+
+		/// <summary>
+		/// A request of the test page with the query and a posted form ("name=value&amp;...").
+		/// </summary>
+		public string Post(string query, string form)
+		{
+			return Site.Post("test.aspx", query, form);
 		}
 
 		public void Dispose()

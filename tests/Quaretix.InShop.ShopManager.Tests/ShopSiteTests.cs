@@ -1,4 +1,9 @@
 using System;
+using System.Data;
+using Quaretix.InShop.BusinessLayer;
+using Quaretix.InShop.BusinessLayer.DynSql;
+using Quaretix.InShop.DatabaseLayer;
+using Quaretix.InShop.Modules;
 using Xunit;
 
 namespace Quaretix.InShop.ShopManager.Tests
@@ -71,6 +76,69 @@ namespace Quaretix.InShop.ShopManager.Tests
 			registerCatalogue();
 			string html = _Site.Request("op=page&level=" + _Site.IDKompakty + "&template=" + Uri.EscapeDataString("~/layout/templates/test/link.ascx"));
 			Assert.Contains(">Akce {sleva 10 %}: Kompakty</a></p>", html);
+		}
+
+		[Fact]
+		public void StatisticsSignInTakesNoAccountBuiltIntoTheCode()
+		{
+			Assert.Equal("False|False", _Site.Post("op=adminlogin", "UserName=inshop_admin&Password=" + Uri.EscapeDataString("<ADMIN_PASSWORD>")));
+		}
+
+		[Fact]
+		public void DebugSwitchesOfTheQueryNeedASignedInAdministrator()
+		{
+			registerCatalogue();
+			Account admin = _Site.CreateCore().CreateAccount();
+			admin.Username = "debug-admin";
+			admin.Password = "Heslo-debug-1";
+			admin.IDRole = (int)EnumRole.Administrator;
+			admin.Save();
+			string visitor = string.Empty;
+			Assert.Equal("False|False|False", _Site.Site.Get("test.aspx", "op=debug&DevelopMode=1&ShowTimes=1&pricelog=1", ref visitor));
+			Assert.StartsWith("True|", _Site.Site.Get("test.aspx", "op=action&name=DoLogin&UserName=debug-admin&Password=Heslo-debug-1", ref visitor));
+			Assert.Equal("True|True|True", _Site.Site.Get("test.aspx", "op=debug&DevelopMode=1&ShowTimes=1&pricelog=1", ref visitor));
+		}
+
+		[Fact]
+		public void TagDefaultsAreReadInTheFormTheRegistrationStoresThem()
+		{
+			registerCatalogue();
+			DBEngine db = _Site.CreateCore().DBEngineMod;
+			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO SMA_InShopModuleTag (intTagProcessorID, strTagName, strTagDescription, intTagType, intPrecompilableType)"
+				+ " SELECT intTagProcessorID, N'DefaultsTest', N'', intTagType, intPrecompilableType FROM SMA_InShopModuleTag WHERE strTagName = N'GetLevel'");
+			// as the registration writes them: a date as its ticks (1 March 2024), a number in en-US format, a boolean as 1 or 0
+			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO SMA_InShopModuleTagParameter (intTagID, strParamName, strParamDescription, strParamType, strDefaultValue, bitRequired)"
+				+ " SELECT MAX(intTagID), N'Since', N'', N'System.DateTime', N'638448480000000000', 0 FROM SMA_InShopModuleTag");
+			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO SMA_InShopModuleTagParameter (intTagID, strParamName, strParamDescription, strParamType, strDefaultValue, bitRequired)"
+				+ " SELECT MAX(intTagID), N'Ratio', N'', N'System.Single', N'1.5', 0 FROM SMA_InShopModuleTag");
+			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO SMA_InShopModuleTagParameter (intTagID, strParamName, strParamDescription, strParamType, strDefaultValue, bitRequired)"
+				+ " SELECT MAX(intTagID), N'Shown', N'', N'System.Boolean', N'1', 0 FROM SMA_InShopModuleTag");
+			Assert.Equal("Ratio=Single:1.5|Shown=Boolean:True|Since=DateTime:03/01/2024 00:00:00", _Site.Request("op=tagdefaults&name=DefaultsTest"));
+		}
+
+		[Fact]
+		public void RestrictionsAreBoundWithTheOperatorOfTheGivenName()
+		{
+			BusinessCore core = _Site.CreateCore();
+			SelectedProductCollection products = new SelectedProductCollection(core, "ProductsInLevel", core.GetLevel(_Site.IDKompakty, false));
+			ConditionParser.ApplyRestrictions(core, products, "IDProduct=" + _Site.IDCam1, "EboOr");
+			Assert.Equal(EnumBindOperator.OR, ((FilterBindOperator)products.ViewFilter.FilterRoot.ChildItems[0]).EnumOperator);
+		}
+
+		[Fact]
+		public void AddressCheckWithoutAnAddressGivesNoError()
+		{
+			DBEngine db = _Site.CreateCore().DBEngineMod;
+			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO Tag (intIDTagGroups, strName, strDescription) SELECT MAX(intIDTagGroups), N'AddressCheckTest', N'' FROM TagGroups");
+			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID)"
+				+ " SELECT MAX(intIDTag), N'checkvalidity', N'', N'System.Boolean', N'True', N'checkvalidity' FROM Tag");
+			Assert.Equal("valid", _Site.Request("op=address&config=AddressCheckTest"));
+		}
+
+		[Fact]
+		public void ActualProductFollowsTheActualProductID()
+		{
+			Assert.Equal(_Site.IDCam2.ToString(), _Site.Request("op=product&product=" + _Site.IDCam1 + "&id=" + _Site.IDCam2));
 		}
 	}
 }

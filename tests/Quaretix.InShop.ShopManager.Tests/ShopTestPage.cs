@@ -1,4 +1,7 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
 using System.Web.UI;
 using Quaretix.InShop.Modules;
 
@@ -9,7 +12,10 @@ namespace Quaretix.InShop.ShopManager.Tests
 	/// writes what it gave: op=eval (a template expression), op=register (a module of the modules folder), op=action (an
 	/// action with the request's other values as its parameters), op=render (a template rendered by the shop manager,
 	/// as for mails), op=page (a template as the page's content, as the shop's pages include their templates); both
-	/// after DoChangeLevel to level when given.
+	/// after DoChangeLevel to level when given. Besides: op=adminlogin (the statistics' sign-in of the posted form),
+	/// op=debug (the develop mode, time debug and price log switches), op=tagdefaults (the parameters a tag gets
+	/// filled with its defaults), op=address (the check of no address with the config tag config), op=product (the
+	/// actual product set, then the actual product's id).
 	/// </summary>
 	public class ShopTestPage : Page, IInShopBasePage
 	{
@@ -72,6 +78,30 @@ namespace Quaretix.InShop.ShopManager.Tests
 						break;
 					case "render":
 						_Result = sm.RenderFromTemplate(Request.QueryString["template"]) + lastError(sm);
+						break;
+					case "adminlogin":
+						_Result = sm.DoAdminLogin() + "|" + sm.IsStatsAdmin();
+						break;
+					case "debug":
+						_Result = sm.IsDevelopMode + "|" + sm.IsTimeDebug + "|" + sm.ShowPriceLog;
+						break;
+					case "tagdefaults":
+						InShopModuleParametersTable tagParameters = new InShopModuleParametersTable();
+						sm.ProcessTag(Request.QueryString["name"], tagParameters);
+						List<string> defaults = new List<string>();
+						foreach (DictionaryEntry entry in tagParameters)
+							defaults.Add(entry.Key + "=" + entry.Value.GetType().Name + ":" + string.Format(CultureInfo.InvariantCulture, "{0}", entry.Value));
+						defaults.Sort(StringComparer.Ordinal);
+						_Result = string.Join("|", defaults);
+						break;
+					case "address":
+						Error addressError = sm.CheckAddressValidity(Request.QueryString["config"], "person", "DeliveryAddress", null);
+						_Result = addressError == null ? "valid" : "invalid";
+						break;
+					case "product":
+						sm.ActualSelectedProduct = sm.BusinessCore.GetSelectedProduct(Convert.ToInt32(Request.QueryString["product"]));
+						sm.ActualProductID = Convert.ToInt32(Request.QueryString["id"]);
+						_Result = sm.ActualSelectedProduct.IDProduct.ToString();
 						break;
 				}
 			}

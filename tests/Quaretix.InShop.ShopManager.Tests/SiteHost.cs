@@ -20,6 +20,57 @@ namespace Quaretix.InShop.ShopManager.Tests
 		}
 
 		/// <summary>
+		/// A request that posts a form ("name=value&amp;...", URL-encoded).
+		/// </summary>
+		public string Post(string page, string query, string form)
+		{
+			using (StringWriter output = new StringWriter())
+			{
+				HttpRuntime.ProcessRequest(new FormRequest(page, query, output, form));
+				return output.ToString();
+			}
+		}
+
+		private class FormRequest : SimpleWorkerRequest
+		{
+			private readonly byte[] _Body;
+
+			public FormRequest(string page, string query, TextWriter output, string form) : base(page, query, output)
+			{
+				_Body = System.Text.Encoding.UTF8.GetBytes(form);
+			}
+
+			public override string GetHttpVerbName()
+			{
+				return "POST";
+			}
+
+			public override string GetKnownRequestHeader(int index)
+			{
+				if (index == HeaderContentType)
+					return "application/x-www-form-urlencoded";
+				if (index == HeaderContentLength)
+					return _Body.Length.ToString();
+				return base.GetKnownRequestHeader(index);
+			}
+
+			public override byte[] GetPreloadedEntityBody()
+			{
+				return _Body;
+			}
+
+			public override int GetPreloadedEntityBodyLength()
+			{
+				return _Body.Length;
+			}
+
+			public override bool IsEntireEntityBodyIsPreloaded()
+			{
+				return true;
+			}
+		}
+
+		/// <summary>
 		/// A request of a visitor who brings his cookies ("name=value; ..."); cookies holds then those the page set. The
 		/// page may lie in a folder of the site.
 		/// </summary>

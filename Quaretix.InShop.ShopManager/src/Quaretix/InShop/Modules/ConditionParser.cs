@@ -21,9 +21,9 @@ namespace Quaretix.InShop.Modules
       if (!String.IsNullOrEmpty(RestrictionType))
       {
         RestrictionType = RestrictionType.ToUpper();
-        if (Enum.IsDefined(typeof(EnumBindOperator), RestrictionType.ToUpper()))
+        if (Array.Exists(Enum.GetNames(typeof(EnumBindOperator)), name => name.ToUpper() == RestrictionType))
         {
-          BindOperator = (EnumBindOperator)Enum.Parse(typeof(EnumBindOperator), RestrictionType);
+          BindOperator = (EnumBindOperator)Enum.Parse(typeof(EnumBindOperator), RestrictionType, true);
         }
       }
 
@@ -85,9 +85,9 @@ namespace Quaretix.InShop.Modules
       if (!String.IsNullOrEmpty(RestrictionType))
       {
         RestrictionType = RestrictionType.ToUpper();
-        if (Enum.IsDefined(typeof(EnumBindOperator), RestrictionType.ToUpper()))
+        if (Array.Exists(Enum.GetNames(typeof(EnumBindOperator)), name => name.ToUpper() == RestrictionType))
         {
-          BindOperator = (EnumBindOperator)Enum.Parse(typeof(EnumBindOperator), RestrictionType);
+          BindOperator = (EnumBindOperator)Enum.Parse(typeof(EnumBindOperator), RestrictionType, true);
         }
       }
 
