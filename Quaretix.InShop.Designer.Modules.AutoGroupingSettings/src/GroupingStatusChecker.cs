@@ -18,15 +18,14 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings
         internal bool StartCheck()
         {
 
-            string host = InstanceInfo.Infrastructure.ShopInfo.Domain;
             string user = InstanceInfo.Infrastructure.ShopInfo.ExchangeUser;
             string pass = InstanceInfo.Infrastructure.ShopInfo.ExchangePassword;
 
 
-            string url = string.Format(@"http://{0}/inshop/webservices/exchange.asmx", host);
-            if (url.StartsWith(@"http://http")) url = url.Substring(7);
+            string url = InstanceInfo.Infrastructure.ShopInfo.getWebServiceUrl("exchange.asmx");
             System.ServiceModel.EndpointAddress endpoint = new System.ServiceModel.EndpointAddress(url);
             System.ServiceModel.BasicHttpBinding binding = new System.ServiceModel.BasicHttpBinding();
+            if (InstanceInfo.Infrastructure.ShopInfo.HTTPSIsEnabled) binding.Security.Mode = System.ServiceModel.BasicHttpSecurityMode.Transport;
             binding.AllowCookies = true;
             if (client == null) client = new ExchangeLoginSoapClient(binding, endpoint);
 

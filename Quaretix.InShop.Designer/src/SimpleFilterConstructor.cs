@@ -70,7 +70,7 @@ namespace Quaretix.InShop.Designer
 
             this.infrastructure = infrastructure;
             this.moduleID = moduleID;
-            this.filter = filter;
+            this.filter = filter ?? new Filter { ModuleID = moduleID };
             filterManager = new FilterManager(infrastructure);
 
 

@@ -1,8 +1,12 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Modules.Tests;
+using Quaretix.InShop.Misc.Configuration;
 using Quaretix.InShop.Tests;
 using Quaretix.InShop.Modules.Custom.AutoGrouping;
 using Xunit;
@@ -155,6 +159,43 @@ namespace Quaretix.InShop.Designer.Modules.AutoGroupingSettings.Tests
 			GroupingRule rule = Stored().GroupingRules[0];
 			Assert.Equal(language, rule.LanguageCode);
 			Assert.True(rule.UseDefLanguage);
+		}
+
+		[Fact]
+		public void StatusCheckOfAShopOnHttpsLogsInOverTls()
+		{
+			// the shop's web services on https at its own port: the first byte the check sends there
+			TcpListener shop = new TcpListener(IPAddress.Loopback, 0);
+			shop.Start();
+			Task<int> first = Task.Run(() =>
+			{
+				using (TcpClient client = shop.AcceptTcpClient())
+					return client.GetStream().ReadByte();
+			});
+			ConfigManager config = designer.Infrastructure.ConfigManager;
+			config.WriteValue("Shop.Connection.0", "WWWAddress", "https://127.0.0.1:" + ((IPEndPoint)shop.LocalEndpoint).Port);
+			config.WriteValue("Shop.Connection.0", "HTTPSIsEnabled", "TRUE");
+			config.WriteValue("Shop.Connection.0", "ServerUser", "exchange");
+			config.WriteValue("Shop.Connection.0", "ServerPassword", "heslo");
+			designer.Infrastructure.ShopInfoChanged();
+			try
+			{
+				ShowSettings("ShowWindow", form =>
+				{
+					if (form.Name == "FormAGSettings")
+						Click(form, "btnCheckStatus");
+					form.Close();
+				});
+				Assert.True(first.Wait(10000));
+				// a TLS handshake (0x16), not the login as plain HTTP
+				Assert.Equal(0x16, first.Result);
+			}
+			finally
+			{
+				shop.Stop();
+				config.DeleteSection("Shop.Connection.0");
+				designer.Infrastructure.ShopInfoChanged();
+			}
 		}
 
 		/// <summary>The wizard's page shown now (each page holds its own boxes of the same names).</summary>

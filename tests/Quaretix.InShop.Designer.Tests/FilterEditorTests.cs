@@ -98,6 +98,26 @@ namespace Quaretix.InShop.Designer.Tests
 		}
 
 		[Fact]
+		public void SimpleEditorWithoutAFilterStartsANewOneOfItsModule()
+		{
+			BusinessCore core;
+			DesignerInfrastructure infrastructure = LogIn(out core);
+
+			using (Form form = new Form())
+			{
+				SimpleFilterConstructor editor = new SimpleFilterConstructor(infrastructure, Module, null);
+				form.Controls.Add(editor.Control);
+				form.Show();
+
+				Assert.Equal(Module, editor.Filter.ModuleID);
+				Assert.Single(editor.Filter.Levels);
+				FilterConditionGrid grid = (FilterConditionGrid)editor.Controls.Find("filterConditionGrid", true).Single();
+				grid.Rows.Single().Constraints.SelectedIndex = 0;
+				Assert.StartsWith("Offered", editor.Filter.Name);
+			}
+		}
+
+		[Fact]
 		public void SavedFilterLoadsBackWithItsTreeAndGoesWhenDeleted()
 		{
 			BusinessCore core;

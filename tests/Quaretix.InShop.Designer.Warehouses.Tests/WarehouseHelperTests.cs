@@ -113,7 +113,16 @@ namespace Quaretix.InShop.Designer.Warehouses.Tests
 			Assert.Equal("2", config.ReadValue("Shop.DatabaseLayer.Config", "CSCount"));
 			Assert.Equal(database, config.ReadValue("Shop.DatabaseLayer.ConnectionString.1", "DATABASENAME"));
 
-			// the first login rehashes the administrator's password as the business layer checks it
+			// the password is stored salted, as the business layer hashes it, not as its bare MD5
+			SqlConnectionStringBuilder added = new SqlConnectionStringBuilder(Server.ConnectionString) { InitialCatalog = database };
+			using (SqlConnection connection = new SqlConnection(added.ConnectionString))
+			using (SqlCommand command = new SqlCommand("SELECT strHashPassword FROM Account WHERE strUsername = 'owner'", connection))
+			{
+				connection.Open();
+				Assert.StartsWith("PBKDF2$10000$", (string)command.ExecuteScalar());
+			}
+
+			// the first login leaves that hash as it is (only a bare MD5 is rehashed), and the business layer checks it
 			new InshopInstaller(Path.Combine(infrastructure.DesignerPaths.Config, "Config", "config.xml"), "1", "owner", "0wner-pass").CheckPasswordsRehashed();
 			Hashtable settings = new Hashtable();
 			settings.Add("ConfigPath", Path.Combine(Bin, "BusinessConfig"));

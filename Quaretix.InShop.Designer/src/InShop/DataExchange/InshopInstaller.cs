@@ -213,7 +213,7 @@ namespace Quaretix.InShop.DataExchange
 			CommandExecutor executor = LoadScript("installdb.sql");
 			executor.ReplaceTable["<DBNAME>"] = databaseName;
 			executor.ReplaceTable["<USERLOGIN>"] = uid.Replace("'", "''");
-			executor.ReplaceTable["<USERPASSWORD>"] = LegacyPasswordHash(pwd);
+			executor.ReplaceTable["<USERPASSWORD>"] = PasswordHash(pwd);
 			int done = 0;
 			executor.Progress += delegate(object sender, int index, int max) { done++; };
 			using (SqlConnection connection = new SqlConnection(serverConnectionString))

@@ -318,7 +318,7 @@ namespace Quaretix.InShop.Designer.WizardPages
               {
                   foreach (string instance in installed)
                   {
-                      RegistryKey instSetup = Registry.LocalMachine.OpenSubKey(String.Format("Software\\Microsoft\\Microsoft SQL Server\\{0}\\MSSQLServer\\CurrentVersion", instance));
+                      RegistryKey instSetup = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry64).OpenSubKey(String.Format("Software\\Microsoft\\Microsoft SQL Server\\{0}\\MSSQLServer\\CurrentVersion", instance));
 				            
                       if (instSetup != null)
                       {
