@@ -1111,8 +1111,8 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
 
         public static bool ValidDomain(String url)
         {
-            // The domain comes without a scheme (GetShopDomain), so one is added only for this check.
-            return Uri.IsWellFormedUriString("http://" + url, UriKind.Absolute);
+            // The domain comes with its scheme (GetShopDomain).
+            return Uri.IsWellFormedUriString(url, UriKind.Absolute);
         }
 
         public void ShowInvalidShopUrl()
@@ -1776,9 +1776,9 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
             {
                 retVal = InstanceInfo.Infrastructure.ConfigManager.ReadValue(section, "WWWAddress");
             }
-            // The address is kept with its scheme (the first-run wizard, the server connection settings); the relay's
-            // url and ValidDomain take the domain alone, with its port.
-            return Quaretix.InShop.Misc.Configuration.ShopInfo.getHost(retVal);
+            // The address is kept with its scheme (the first-run wizard, the server connection settings); the relay is
+            // reached at its domain, with its port, over https when the shop's HTTPS is on, as its other web services are.
+            return (InstanceInfo.Infrastructure.ShopInfo.HTTPSIsEnabled ? "https://" : "http://") + Quaretix.InShop.Misc.Configuration.ShopInfo.getHost(retVal);
         }
 
         /// <summary>

@@ -65,7 +65,8 @@ namespace Quaretix.InShop.Modules.Aukro
 
         public string url
         {
-            set { _WebApiCon.Url = string.Format("http://{0}/inshop/WebServices/AukroService3.asmx",value); }
+            // the shop's domain with its port; an address given with its scheme (https) keeps it
+            set { _WebApiCon.Url = string.Format(value.Contains("://") ? "{0}/inshop/WebServices/AukroService3.asmx" : "http://{0}/inshop/WebServices/AukroService3.asmx",value); }
             get { return this._WebApiCon.Url; }
         }
 

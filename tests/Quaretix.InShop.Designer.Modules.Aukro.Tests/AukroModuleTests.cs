@@ -2,11 +2,15 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.Designer.Codebooks;
 using Quaretix.InShop.Designer.Modules.Menu;
 using Quaretix.InShop.Designer.Modules.Tests;
+using Quaretix.InShop.Misc.Configuration;
 using Quaretix.InShop.Modules.Aukro;
 using Stubs.ShopWebServices;
 using Xunit;
@@ -206,6 +210,42 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Tests
 			Auction mine = refused.Single(a => a.IDProduct == prepared.IDProduct);
 			Assert.Equal(prepared.IDAuction, mine.IDAuction);
 			Assert.Contains("fid: 11", mine.VerifyMessage);
+		}
+
+		/// <summary>
+		/// A shop with HTTPS on reaches the relay over TLS: the first byte "verify all" sends to the shop's address is a
+		/// TLS handshake (0x16), not the login as plain HTTP.
+		/// </summary>
+		[Fact]
+		public void RelayOfAShopWithHttpsIsReachedOverTls()
+		{
+			BaseCodebook codebook = AuctionsInEveryState(out _);
+			TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+			server.Start();
+			Task<int> first = Task.Run(() =>
+			{
+				using (TcpClient client = server.AcceptTcpClient())
+					return client.GetStream().ReadByte();
+			});
+			ConfigManager config = designer.Infrastructure.ConfigManager;
+			string address = config.ReadValue("Shop.Connection.0", "WWWAddress");
+			config.WriteValue("Shop.Connection.0", "WWWAddress", "https://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port);
+			config.WriteValue("Shop.Connection.0", "HTTPSIsEnabled", "TRUE");
+			designer.Infrastructure.ShopInfoChanged();
+			try
+			{
+				ToolStripDropDownButton commands = (ToolStripDropDownButton)codebook.ToolStrip.Items["btnAuctions"];
+				WithModals(() => commands.DropDownItems[1].PerformClick(), form => form.Close());
+				Assert.True(first.Wait(10000));
+				Assert.Equal(0x16, first.Result);
+			}
+			finally
+			{
+				server.Stop();
+				config.WriteValue("Shop.Connection.0", "WWWAddress", address);
+				config.WriteValue("Shop.Connection.0", "HTTPSIsEnabled", "FALSE");
+				designer.Infrastructure.ShopInfoChanged();
+			}
 		}
 
 		/// <summary>
