@@ -108,11 +108,7 @@ namespace Quaretix.InShop.Designer.Warehouses
 
     public static string CreateHash(string inpPassword)
     {
-      byte[] salt = new byte[16];
-      using (RandomNumberGenerator random = RandomNumberGenerator.Create())
-        random.GetBytes(salt);
-      using (Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(inpPassword, salt, 10000, HashAlgorithmName.SHA256))
-        return string.Join("$", "PBKDF2", "10000", Convert.ToBase64String(salt), Convert.ToBase64String(pbkdf2.GetBytes(32)));
+      return Quaretix.InShop.DataExchange.InshopInstaller.PasswordHash(inpPassword);
     }
 
     private void CreateNewWarehouses()

@@ -387,7 +387,7 @@ namespace Quaretix.InShop.DataExchange
 				return Convert.ToBase64String(md5.ComputeHash(Encoding.Unicode.GetBytes(password ?? string.Empty)));
 		}
 
-		private static string PasswordHash(string password)
+		public static string PasswordHash(string password)
 		{
 			byte[] salt = new byte[16];
 			using (RandomNumberGenerator random = RandomNumberGenerator.Create())
