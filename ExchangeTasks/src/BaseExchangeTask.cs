@@ -159,9 +159,11 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
 
                 SetupSetting(getSettings(), setting);
 
-                // scheduledTask is required here despite the shorter overloads passing null. With
-                // null this throws and the run ends as Error.
-                control.InvokeInfo = new ExchangeInvokeInfo(scheduledTask.IDScheduledTask, RunID, getTaskDescription(scheduledTask));
+                // Without a scheduled task (the shorter overloads pass null) the run has no task id
+                // and is described by the task's settings.
+                control.InvokeInfo = scheduledTask != null
+                    ? new ExchangeInvokeInfo(scheduledTask.IDScheduledTask, RunID, getTaskDescription(scheduledTask))
+                    : new ExchangeInvokeInfo(0, RunID, ExchangeTasksModule.getTaskDescription(task, _infrastructure.LanguageManager));
 
                 _lastPhase = "running";
                 _control = control;

@@ -50,8 +50,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
         }
 
         /// <summary>
-        /// Without a ScheduledTask, the setting constructor dereferences null, and the exception is
-        /// reported as FAILED.
+        /// The settings are read from the task itself, so no ScheduledTask is needed.
         /// </summary>
         public TaskRunResultEnum Run(string taskName, TaskBase task)
         {
@@ -66,7 +65,7 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
         {
             try
             {
-                ESReportTaskSetting aSetting = new ESReportTaskSetting(scheduledTask.TaskBase);
+                ESReportTaskSetting aSetting = new ESReportTaskSetting(task);
                 _report = new ESReportSummary(_infrastructure, aSetting);
 
                 bool isHtml = false;

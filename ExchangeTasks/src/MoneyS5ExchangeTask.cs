@@ -98,7 +98,11 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks
                 // below. The loop runs until that happens.
                 _exchangeRunning = true;
                 ESTaskData settings = new ESTaskData(task);
-                ExchangeInvokeInfo invokeInfo = new ExchangeInvokeInfo(scheduledTask.IDScheduledTask, RunID, getTaskDescription(scheduledTask));
+                // Without a scheduled task (the two-argument Run) the run has no task id and is
+                // described by the task's settings.
+                ExchangeInvokeInfo invokeInfo = scheduledTask != null
+                    ? new ExchangeInvokeInfo(scheduledTask.IDScheduledTask, RunID, getTaskDescription(scheduledTask))
+                    : new ExchangeInvokeInfo(0, RunID, ExchangeTasksModule.getTaskDescription(task, _infrastructure.LanguageManager));
 
                 form.StartExchange(settings, invokeInfo);
                 while (_exchangeRunning)

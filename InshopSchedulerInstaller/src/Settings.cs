@@ -254,9 +254,9 @@ namespace Quaretix.InShop.Modules.Scheduler.Installer {
 		public void InitActualServiceState() {
 			_administratorPrivilege = SystemManipulate.AdministratorPrivilege();
 
-			// Without administrator rights the service is not queried, and ServiceInstalled and
-			// ServiceRunning stay false.
-			if (_administratorPrivilege) {
+			// Without administrator rights the service is queried only for a state request, which
+			// needs no elevation; otherwise ServiceInstalled and ServiceRunning stay false.
+			if (_administratorPrivilege || _serviceStateRequired) {
 				_serviceInstalled = ServiceManipulate.Exist(ServiceName);
 
 				if (_serviceInstalled) {

@@ -9,6 +9,7 @@ using System.Net.Sockets;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.DataConnectors;
+using Quaretix.InShop.DataExchange.DataConnectors.Money;
 using Quaretix.InShop.DataExchange.DataConnectors.MoneySx;
 using Quaretix.InShop.DataExchange.DataConnectors.Pohoda;
 using Quaretix.InShop.DataExchange.DataConnectors.UniversalXML;
@@ -114,12 +115,13 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 	/// <summary>
 	/// The settings of the Pohoda connector saved as the Pohoda module saves them (a copy of the Pohoda stand-in with its
 	/// accounting unit), three Pohoda exchange tasks due now (the first without agendas, the last an import of orders whose
-	/// upload finds no configuration of the orders in the service's ExchangeClient/), a Money S4/S5 one, whose connector
-	/// has no settings here, and a backup task due after them.
+	/// upload finds no configuration of the orders in the service's ExchangeClient/), a Money S4/S5 one and a Money S5 one
+	/// run through the task of the ES exchange (ESExchange), whose connectors have no settings here, a Money S3 one run
+	/// through it on the settings of the Money S3 stand-in, and a backup task due after them.
 	/// </summary>
 	public class ScheduledPohodaExchange : ScheduledExchange
 	{
-		public readonly int NoAgendaTaskID, ImportTaskID, NoUploadConfigTaskID, NoMoneySxSettingsTaskID, BackupTaskID, SortTaskID;
+		public readonly int NoAgendaTaskID, ImportTaskID, NoUploadConfigTaskID, NoMoneySxSettingsTaskID, ESMoneyS5TaskID, ESMoneyS3TaskID, BackupTaskID, SortTaskID;
 		private readonly string ordersUploadConfig;
 
 		public ScheduledPohodaExchange()
@@ -132,6 +134,15 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 			File.Delete(ordersUploadConfig);
 			NoUploadConfigTaskID = NewTask("Pohoda import of orders", "PohodaExchange", "ORDERS", -1);
 			NoMoneySxSettingsTaskID = NewTask("Money S4/S5 without settings", "MoneySxExchange", "CATALOGUE_CUSTOMERS", -1);
+			// the ES exchange runs the Money S5 task through its two-argument Run (ESTaskData: Str1 the ES)
+			ESMoneyS5TaskID = NewTask("Money S5 through the ES exchange", "ESExchange", "CATALOGUE_CUSTOMERS", -1);
+			ScheduledTask moneyS5 = new ScheduledTask(Core, ESMoneyS5TaskID);
+			moneyS5.TaskBase.Str1 = "MONEYS5";
+			moneyS5.Save();
+			ESMoneyS3TaskID = NewTask("Money S3 through the ES exchange", "ESExchange", "CATALOGUE_CUSTOMERS", -1);
+			ScheduledTask moneyS3 = new ScheduledTask(Core, ESMoneyS3TaskID);
+			moneyS3.TaskBase.Str1 = "MONEY";
+			moneyS3.Save();
 			Directory.CreateDirectory(Path.Combine(Data, "backups"));
 			ScheduledTask backup = NewTaskDueIn(Core, "backup after the import", "BackupTask", 0);
 			backup.TaskBase.Str1 = Path.Combine(Data, "backups");
@@ -153,7 +164,9 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 
 		/// <summary>
 		/// A copy of the Pohoda stand-in as the installed program (PhDir.ini names its folders) and the connector's
-		/// settings of the service's account: program, accounting unit, user, the stock items of the storage "Sklad".
+		/// settings of the service's account: program, accounting unit, user, the stock items of the storage "Sklad"; so too
+		/// a copy of the Money S3 stand-in (money.ini names its data folder) with the reader library of its helper and its
+		/// connector's settings: program, agenda 01 of 2024, e-shop 1 with its folders.
 		/// </summary>
 		private void SavePohodaSettings()
 		{
@@ -177,6 +190,26 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 			settings.ProductImportRequestValue = "Sklad";
 			settings.HomeCurrency = "CZK";
 			settings.Save();
+			string moneyS3 = Path.Combine(Data, "MoneyS3");
+			Directory.CreateDirectory(Path.Combine(moneyS3, "Solitea"));
+			File.WriteAllText(Path.Combine(moneyS3, "Solitea", "MonS3Reader_32.dll"), "");
+			Directory.CreateDirectory(Path.Combine(moneyS3, "Data", "Agenda01"));
+			File.Copy(Path.Combine(bin, "MoneyS3", "Money.exe"), Path.Combine(moneyS3, "Money.exe"));
+			foreach (string file in Directory.GetFiles(Path.Combine(bin, "MoneyS3", "Data", "Agenda01")))
+				File.Copy(file, Path.Combine(moneyS3, "Data", "Agenda01", Path.GetFileName(file)));
+			File.WriteAllText(Path.Combine(moneyS3, "money.ini"), "[Money]\nData=" + Path.Combine(moneyS3, "Data") + "\n");
+			MoneyConnectorManagerSettings money = new MoneyConnectorManager(infrastructure, "0").Settings;
+			money.MoneyAppPath = Path.Combine(moneyS3, "Money.exe");
+			money.DllPath = Path.Combine(moneyS3, "Solitea");
+			money.DataPath = Path.Combine(moneyS3, "Data");
+			money.MoneyAgend = "01";
+			money.MoneyYear = "2024";
+			money.Password = "money";
+			money.MoneyIShopID = 1;
+			money.SourceDataLocation = Path.Combine(moneyS3, "Data", "eShop", "Export");
+			money.TargetDataLocation = Path.Combine(moneyS3, "Data", "eShop", "Import");
+			money.HomeCurrency = "CZK";
+			money.Save();
 			infrastructure.SQLConfig.ApplyChanges();
 		}
 	}
@@ -298,6 +331,24 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.ExchangeTasks.Tests
 			Assert.Equal(TaskRunResultEnum.MISCONFIGURED, run.TaskResult);
 			// the connector's setuper finds no database and no e-shop of Money in the configuration written from the settings
 			Assert.Contains("Nejsou nastaveny potřebné parametry pro spojení s ES", run.LastErrorDesc);
+		}
+
+		[Fact]
+		public void MoneyS5TaskRunThroughTheESExchangeWithoutItsConnectorSettingsEndsCancelledForThem()
+		{
+			ScheduledTaskRun run = service.LastRun(service.ESMoneyS5TaskID);
+			// the exchange's form checks the connector's configuration first: a configuration problem counts as cancelled
+			Assert.True(run.TaskResult == TaskRunResultEnum.CANCELLED, run.TaskResult + " " + run.Phase + ": " + run.LastErrorDesc);
+			Assert.Contains("Nejsou nastaveny potřebné parametry pro spojení s Money S5", run.LastErrorDesc);
+		}
+
+		[Fact]
+		public void MoneyS3TaskRunThroughTheESExchangeImportsUpToTheUploadAsThePohodaImportDoes()
+		{
+			ScheduledTaskRun run = service.LastRun(service.ESMoneyS3TaskID);
+			// the import ran; the upload after it is refused for the shop's licence, as in the Pohoda import
+			Assert.True(run.TaskResult == TaskRunResultEnum.NOT_SET, run.TaskResult + " " + run.Phase + ": " + run.LastErrorDesc);
+			Assert.Contains("pokus o odeslání dat na server zamítnut", run.LastErrorDesc);
 		}
 	}
 

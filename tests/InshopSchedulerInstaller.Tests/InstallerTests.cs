@@ -30,6 +30,20 @@ namespace Quaretix.InShop.Modules.Scheduler.Installer.Tests
 		}
 
 		[Fact]
+		public void ServiceStateRequiredAnswersAUserWithoutAdministratorRightsToo()
+		{
+			// the service laid out beside the installer, stopped, asked by nobody (not in the group root: no administrator), who
+			// keeps the right to read the checkout wherever it lies
+			string installer = Path.Combine(Bin, "Scheduler", "bin", "bin", "InshopSchedulerInstaller.exe");
+			ProcessStartInfo info = new ProcessStartInfo("setpriv", "--reuid=nobody --regid=nogroup --clear-groups --inh-caps=+dac_override --ambient-caps=+dac_override mono \"" + installer + "\" /ServiceStateRequired") { UseShellExecute = false };
+			using (Process process = Process.Start(info))
+			{
+				Assert.True(process.WaitForExit(60000));
+				Assert.Equal((int)ReturnNumber.ServiceInstalledAndStopes, process.ExitCode);
+			}
+		}
+
+		[Fact]
 		public void StartThenStopStartsAndEndsTheServiceLaidOutBesideTheInstaller()
 		{
 			// the scheduler's bin folder as the build lays it out, in an application root serving no shop yet

@@ -90,11 +90,11 @@ namespace Quaretix.InShop.Misc.Cache
         {
             _timeToDelete = TimeToDelete;
             _timeDelayDelete = TimeDelayDelete;
-            // The flag is set before the two times are assigned, so a reader on another thread can
-            // see it while they are still null.
-            _lbDelete.Bool = true;
+            // The flag is set after the two times are assigned, so a reader on another thread that
+            // sees it also sees them.
             _ldtDeleteSince = new LockDateTime(DateTime.Now.AddSeconds(TimeDelayDelete));
             _ldtDelete = new LockDateTime(DateTime.Now.AddSeconds(TimeToDelete + TimeDelayDelete));
+            _lbDelete.Bool = true;
         }
     }
 }

@@ -331,10 +331,10 @@ namespace Quaretix.InShop.Misc.Cache
                     }
                     else
                     {
-                        _shrinkThread.Start(_shrinkTasks);
-                        // This is cleared after Start so that the new thread is not taken for one
-                        // that is finishing.
+                        // This is cleared before Start so that the old thread's empty state is not
+                        // taken for the new one, and the new thread's own empty state is not hidden.
                         _shrinkTasks.ResetEmptyTasksListStateInGetMethod();
+                        _shrinkThread.Start(_shrinkTasks);
                     }
                 }
             }
