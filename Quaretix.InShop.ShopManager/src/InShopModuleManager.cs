@@ -1989,6 +1989,10 @@ namespace Quaretix.InShop.ShopManager
 
             string appPath = Path.GetDirectoryName(moduleFileName);
 
+			// A listening module whose file no longer exists is skipped.
+			if(ignoreModuleMissing && !File.Exists(moduleFileName))
+				return result;
+
 			Assembly asm = Assembly.LoadFrom(moduleFileName);
 			Type[] typelist = asm.GetTypes();
 

@@ -53,6 +53,23 @@ namespace Quaretix.InShop.ShopManager.Tests
 		}
 
 		[Fact]
+		public void ModuleIsRegisteredWithoutAListenerWhoseFileIsGone()
+		{
+			registerCatalogue();
+			DBEngine db = _Site.CreateCore().DBEngineMod;
+			// a module listening to the catalogue module's events, its file since removed from the modules folder
+			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO SMA_InShopModuleEventInterface (intModuleID, strClassName)"
+				+ " SELECT intModuleID, N'Quaretix.InShop.Modules.ICatalogueEvents' FROM SMA_InShopModule WHERE strModuleFileName = N'" + ShopSiteFixture.CatalogueModule + "'");
+			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO SMA_InShopModule (strModuleName, strModuleFileName) VALUES (N'Listener', N'Quaretix.InShop.Modules.Listener.dll')");
+			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO SMA_InShopModuleActionProcessor (intModuleID, strClassName) SELECT MAX(intModuleID), N'Quaretix.InShop.Modules.Listener' FROM SMA_InShopModule");
+			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO SMA_InshopModuleEventProcessor (intIDActionProcessor, intIDEventInterface, strInterface, intPriority)"
+				+ " SELECT MAX(P.intActionProcessorID), MAX(I.intEventsInterfaceID), N'Quaretix.InShop.Modules.ICatalogueEvents', 0 FROM SMA_InShopModuleActionProcessor P, SMA_InShopModuleEventInterface I"
+				+ " WHERE P.strClassName = N'Quaretix.InShop.Modules.Listener' AND I.strClassName = N'Quaretix.InShop.Modules.ICatalogueEvents'");
+			registerCatalogue();
+			db.ExecuteNonQuery(CommandType.Text, "EXEC SMA_InShopModule_Delete N'Quaretix.InShop.Modules.Listener.dll'");
+		}
+
+		[Fact]
 		public void PageTemplateWithShopTagsRendersTheCatalogue()
 		{
 			registerCatalogue();
