@@ -3695,7 +3695,7 @@ namespace NorteMex
                         }
                         else
                         {
-                            legStr = legStr + "\n" + _xLabels[ci];
+                            legStr = legStr + "\n" + _pieCaptions[ci];
                             if (_PieShowAbsValues)
                             {
                                 legStr = legStr + "\n(" + data2[ci].ToString() + ")";
@@ -3723,7 +3723,7 @@ namespace NorteMex
                             {
                                 int mi = ci;
                                 _mapAreas[mi].setBase(x0, y0);
-                                _mapAreas[mi].title = _xLabels[ci] + "\n" + data2[ci].ToString();
+                                _mapAreas[mi].title = _pieCaptions[ci] + "\n" + data2[ci].ToString();
                                 _mapAreas[mi].addPie(pieRect, kEl, pt1, (float)(x));
                             }
                             double y1 = pt1;
@@ -3860,7 +3860,7 @@ namespace NorteMex
                     }
                     else
                     {
-                        legStr = legStr + "\n" + _xLabels[ci];
+                        legStr = legStr + "\n" + _pieCaptions[ci];
                         if (_PieShowAbsValues)
                         {
                             legStr = legStr + "\n(" + data2[ci].ToString() + ")";

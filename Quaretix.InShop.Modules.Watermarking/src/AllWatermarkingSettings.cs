@@ -155,7 +155,7 @@ namespace Quaretix.InShop.Modules.Watermarking
 
             sub = section.FindSubSection("MIDDLEPICTURE");
             if (sub != null)
-                LoadSetting(sub, _thumbSetting);
+                LoadSetting(sub, _middlePictureSetting);
 
             _middlePictureSetting.CopyTo(_smallSetting);
             //zde jsou odlisnosti potřeba
@@ -253,7 +253,7 @@ namespace Quaretix.InShop.Modules.Watermarking
 
             //Set defaults is inherited from the _fullSetting            
             _fullSetting.CopyTo(_middlePictureSetting);
-            loadSetting(dbEngine, "MIDDLEPICTURE", _thumbSetting);
+            loadSetting(dbEngine, "MIDDLEPICTURE", _middlePictureSetting);
 
             //Set defaults is inherited from the _fullSetting
             _fullSetting.CopyTo(_thumbSetting);

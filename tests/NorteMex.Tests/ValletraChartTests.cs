@@ -115,5 +115,18 @@ namespace NorteMex.Tests
 			Assert.Equal((int)Math.Round(full * 10 / 30.0), max23["10"]);
 			Assert.Equal((int)Math.Round(full * 10 / 40.0), max31["10"]);
 		}
+
+		[Fact]
+		public void Render_DrawsPieOfPlainNumbersWithSlicesNumberedInTheirMapAreas()
+		{
+			// Plain numbers, no X field: slices are named by their order.
+			ValletraChart chart = Chart("pie", new[] { 30, 10 });
+			chart.MainStyle = ChartStyle.Pie;
+
+			string html = Render(chart);
+
+			Assert.True(File.Exists(Path.Combine(AppPath, "charts", "0-pie.png")));
+			Assert.Equal(new[] { "1\n30", "2\n10" }, Regex.Matches(html, "title=\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value));
+		}
 	}
 }

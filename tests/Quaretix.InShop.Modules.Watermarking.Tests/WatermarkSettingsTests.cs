@@ -106,5 +106,29 @@ namespace Quaretix.InShop.Modules.Watermarking.Tests
 				Assert.Equal(Color.FromArgb(128, 255, 0, 0).ToArgb(), loaded.PictureSetting.TextOutlineColor.ToArgb());
 			}
 		}
+
+		[Fact]
+		public void MiddlePictureValuesOfTheSectionLoadIntoTheMiddleSettingAndLeaveTheThumbnails()
+		{
+			string connection = ShopTestDatabase.Create("WatermarkMiddle_");
+			BusinessCore core = _Db.CreateCore(connection);
+			AllWatermarkingSettings settings = new AllWatermarkingSettings();
+			settings.ThumbSetting.Text = "náhled";
+			settings.Save(core, false);
+			GlobalSettSection section = core.GetGlobalSettSection("WATERMARKING");
+			section.PrepareForUpdate();
+			section.FindSubSection("MIDDLEPICTURE").SettGlobalValue("Text", "střední");
+			section.Save();
+
+			AllWatermarkingSettings stored = new AllWatermarkingSettings();
+			stored.Load(_Db.CreateCore(connection));
+			AllWatermarkingSettings read = new AllWatermarkingSettings();
+			read.Load(core.DBEngineMod);
+			foreach (AllWatermarkingSettings loaded in new[] { stored, read })
+			{
+				Assert.Equal("náhled", loaded.ThumbSetting.Text);
+				Assert.Equal("střední", loaded.MiddlePictureSetting.Text);
+			}
+		}
 	}
 }

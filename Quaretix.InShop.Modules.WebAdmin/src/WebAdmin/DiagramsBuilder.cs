@@ -178,13 +178,14 @@ namespace Quaretix.InShop.Modules.WebAdmin {
                  
           case "Delete":
 
-              IDItem = IDItem*base.PageIndex;
+              DataTable dt = new DataTable();
+              new DataMining().PrepareData(dt, 6010, "IDEnquiry", "");
+              IDItem = Convert.ToInt32(dt.Rows[Convert.ToInt32(base.PageIndex) * 7 + IDItem]["IDEnquiry"]);
               SqlParameter[] SQLParam3 = new SqlParameter[2];
               SQLParam3[0] = new SqlParameter("@intIDEnquiry", IDItem);
               SQLParam3[1] = new SqlParameter("@bitForceDelete", true);
               localSM.DBEngine.ExecuteNonQuery(CommandType.StoredProcedure, "sp_delete_ENQ_Enquiry", SQLParam3);
               localSM.CacheManager.ClearCache();
-              base.PageIndex = IDItem;
               base.DataBind();
 
               break;
