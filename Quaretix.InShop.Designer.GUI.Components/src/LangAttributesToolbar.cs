@@ -327,5 +327,11 @@ namespace Quaretix.InShop.Designer.GUI.Components
                 OnCopyDefaultLangAttrs(sender, e);
             }
         }
+
+        private void tsDisableLang_Click(object sender, EventArgs e)
+        {
+            if (OnDisableLangAttrs != null)
+                OnDisableLangAttrs(this, e);
+        }
 	}
 }

@@ -112,6 +112,25 @@ namespace Quaretix.InShop.Designer.GUI.Tests
         }
 
         [Fact]
+        public void DisableLanguageButtonRaisesTheToolbarsDisableEvent()
+        {
+            using (Form form = new Form())
+            {
+                LangAttributesToolbar toolbar = new LangAttributesToolbar();
+                form.Controls.Add(toolbar);
+                form.Show();
+                object raisedBy = null;
+                toolbar.OnDisableLangAttrs += (sender, e) => raisedBy = sender;
+                toolbar.UpdateButtons();
+
+                ToolStripItem disable = toolbar.Controls.OfType<ToolStrip>().Single().Items["tsDisableLang"];
+                Assert.True(disable.Enabled);
+                disable.PerformClick();
+                Assert.Same(toolbar, raisedBy);
+            }
+        }
+
+        [Fact]
         public void DropDownTreeViewReportsTheChosenNodeThroughValueChanged()
         {
             DropDownTreeViewPatternNode root = new DropDownTreeViewPatternNode { DisplayText = "Catalogue", Visible = false };
