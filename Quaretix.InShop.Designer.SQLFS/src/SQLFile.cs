@@ -374,7 +374,8 @@ namespace Quaretix.InShop.Designer.SQLFS
                 recalcDataHash();
             }
             dataAssigned = true;
-
+            // The assigned content replaces the stored one, so a later read must not load it.
+            dataRetrieved = true;
         }
 
         /// <summary>
@@ -542,6 +543,7 @@ namespace Quaretix.InShop.Designer.SQLFS
             data = null;
             size = 0;
             changed = true;
+            dataRetrieved = true;
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Text;
 using Quaretix.InShop.DatabaseLayer;
 using Quaretix.InShop.Designer.SQLFS;
@@ -63,6 +64,46 @@ namespace Quaretix.InShop.Designer.SQLFS.Tests
             SQLFileSystem again = new SQLFileSystem(db);
             again.LoadFilesFromLevel(SQLLevels.LevelDirectory, 43);
             Assert.Equal("print", Assert.Single(again.Files).OriginalFileName);
+        }
+
+        private static SQLFile StoredAndLoadedAgain(DBEngine db, int subLevelID, string content)
+        {
+            SQLFileSystem fs = new SQLFileSystem(db);
+            SQLFile file = fs.CreateFile(SQLLevels.LevelDirectory, subLevelID);
+            file.OriginalFileName = "layout";
+            file.OriginalExtension = ".css";
+            file.AssignDataFromArray(Encoding.UTF8.GetBytes(content));
+            fs.ApplyChanges(7, 0);
+            SQLFileSystem other = new SQLFileSystem(db);
+            other.LoadFilesFromLevel(SQLLevels.LevelDirectory, subLevelID);
+            return Assert.Single(other.Files);
+        }
+
+        [Fact]
+        public void ContentAssignedFromAFileBeforeTheStoredOneIsReadStaysTheContent()
+        {
+            DBEngine db = new DBEngine(ShopTestDatabase.Create("SqlfsAssign_"));
+            SQLFile loaded = StoredAndLoadedAgain(db, 44, "p { margin: 0; }");
+            string path = Path.Combine(Path.GetTempPath(), "SqlfsAssign_" + Guid.NewGuid().ToString("N") + ".css");
+            File.WriteAllText(path, "p { margin: 2px; }");
+            try
+            {
+                loaded.AssignDataFromFile(path);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+            Assert.Equal("p { margin: 2px; }", Encoding.UTF8.GetString(loaded.Data));
+        }
+
+        [Fact]
+        public void ContentClearedBeforeTheStoredOneIsReadStaysCleared()
+        {
+            DBEngine db = new DBEngine(ShopTestDatabase.Create("SqlfsClear_"));
+            SQLFile loaded = StoredAndLoadedAgain(db, 45, "p { margin: 0; }");
+            loaded.ClearData();
+            Assert.Null(loaded.Data);
         }
     }
 }

@@ -165,8 +165,7 @@ namespace Quaretix.InShop.Designer.Modules.Menu
 
     public void SortItemsByRank()
     {
-      // List.Sort uses the comparer below, so the resulting order depends on how it treats items
-      // with different IDs.
+      // List.Sort uses the comparer below, which orders the items by Rank.
       menuItems.Sort(new MenuItemInfoRankComparer());
     }
 
@@ -174,15 +173,14 @@ namespace Quaretix.InShop.Designer.Modules.Menu
     {
       public int Compare(MenuItemInfo x, MenuItemInfo y)
       {
-        // Rank is compared only when the IDs match; any other pair returns 1 whichever way round
-        // it is asked.
+        // Rank is compared whether or not the IDs match.
         if (x.MenuItemID == y.MenuItemID)
         {
           if (x.Rank == y.Rank) return 0;
           else if (x.Rank > y.Rank) return 1;
           else return -1;
         }
-        return 1;
+        return x.Rank.CompareTo(y.Rank);
       }
     }
 
