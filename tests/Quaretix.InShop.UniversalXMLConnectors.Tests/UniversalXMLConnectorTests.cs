@@ -157,6 +157,53 @@ namespace Quaretix.InShop.UniversalXMLConnectors.Tests
 		}
 
 		[Fact]
+		public void ASecondPushOfTheSameFileSavesOnlyItsOwnShorterReply()
+		{
+			string dir = NewFolder();
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			HttpListener listener = new HttpListener();
+			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+			listener.Start();
+			string[] replies = { "{\"status\":\"refused\",\"reason\":\"closed\"}", "{\"status\":\"ok\"}" };
+			Thread server = new Thread(() =>
+			{
+				foreach (string reply in replies)
+				{
+					HttpListenerContext context;
+					try { context = listener.GetContext(); }
+					catch (HttpListenerException) { return; }
+					new StreamReader(context.Request.InputStream).ReadToEnd();
+					byte[] body = Encoding.UTF8.GetBytes(reply);
+					context.Response.OutputStream.Write(body, 0, body.Length);
+					context.Response.Close();
+				}
+			});
+			server.Start();
+
+			Configuration cfg = new Configuration();
+			UniversalBinding push = new UniversalBinding { Name = "push", ConnectionType = "WebService_POST_JSON", Address = "http://127.0.0.1:" + port + "/", Method = "api/{::output_file::}" };
+			push.Metadata.Add(new Metadata(MetadataTypes.OutputFile, "output_file", "sent.json"));
+			UniversalBinding mirror = new UniversalBinding { Name = "mirror", ConnectionType = "WebService_POST_JSON", Address = "http://127.0.0.1:" + port + "/", Method = "mirror/{::output_file::}" };
+			mirror.Metadata.Add(new Metadata(MetadataTypes.OutputFile, "output_file", "sent.json"));
+			Route route = new Route { TargetDataFile = "sent.json", TransformType = "XmlToJson", Stylesheet = XslHead + "<xsl:output method=\"text\"/>" +
+				"<xsl:template match=\"/INVOICES\">{\"invoices\":[]}</xsl:template></xsl:stylesheet>" };
+			Channel channel = SetupChannel(cfg.Channels.Export, dir, "ExportInvoices", "invoices", push, "invoices.xml", route);
+			channel.Entites[0].Exchange.Parameters[0].UniversalBindings.Add(mirror);
+			File.WriteAllText(Path.Combine(channel.Locations.SourceDataLocation, "invoices.xml"), "<INVOICES/>");
+
+			UniversalXMLConnector connector = new UniversalXMLConnector(cfg, new XmlRelationDatabase(), null) { ExportInvoices = Mode.All };
+			connector.ExecuteExport();
+			server.Join(10000);
+			listener.Close();
+
+			Assert.Equal(replies[1], File.ReadAllText(Path.Combine(channel.Locations.TargetDataLocation, "sent.json.res")));
+			Directory.Delete(dir, true);
+		}
+
+		[Fact]
 		public void PushToAnUnreachableServiceDoesNotFailOnTheMissingReply()
 		{
 			string dir = NewFolder();

@@ -68,6 +68,30 @@ namespace Quaretix.InShop.Utils.Tests
 		}
 
 		[Fact]
+		public void CategoryTreeFillsAMissingLevelWithoutBlockingTheRealAncestor()
+		{
+			string dir = TempDir();
+			string def = Path.Combine(dir, "services.xml");
+			File.WriteAllText(def, "<SERVICES><SERVICE name=\"test\"><url>http://127.0.0.1/cats.csv</url><format>csv</format>"
+				+ "<csvdef><hasheader>1</hasheader><delimiter>;</delimiter><encoding>utf-8</encoding>"
+				+ "<idcolname>ID</idcolname><namecolname>NAME</namecolname><pathcolname>PATH</pathcolname></csvdef></SERVICE></SERVICES>");
+			string data = Path.Combine(dir, "cats.csv");
+			File.WriteAllText(data, "ID;NAME;PATH\n1;Elektro;Elektro\n3;LCD;Elektro | Televize | LCD\n", new UTF8Encoding(false));
+
+			ExternalCategorizationService service = new ExternalCategorizationService();
+			Assert.True(service.LoadFromXml(def, "TEST"));
+			ExternalCategoryTree tree = ExternalCategoryTree.LoadFromDataFile(data, service);
+
+			ExternalCategory root = Assert.Single(tree.RootItems);
+			ExternalCategory level = Assert.Single(tree.getChildItems(root));
+			ExternalCategory leaf = Assert.Single(tree.getChildItems(level));
+			Assert.Equal("Televize", level.Name);
+			Assert.False(level.IsAssignable);
+			Assert.True(root.IsAssignable);
+			Assert.True(leaf.IsAssignable);
+		}
+
+		[Fact]
 		public void DiacriticRemoverGivesPlainLetters()
 		{
 			Assert.Equal("Prilis zlutoucky kun", DiacriticRemover.RemoveDiacritic("Příliš žluťoučký kůň"));

@@ -138,14 +138,14 @@ namespace Quaretix.InShop.Utils.ExternalServicesTools
                                     // children link to it by that path.
                                     this.Add(parentCategory);
                                     existingCatsByPath.Add(parentCategoryPath, parentCategory);
+                                    //Nesmi se pouzit, je prazdna, nema vlastni cestu
+                                    parentCategory.IsAssignable = false;
                                 }
                                 else
                                     parentCategory = existingCatsByPath[parentCategoryPath];
 
                                 //Odkaz na parenta u aktualni kategorie, tj. budouci kategorie nebo diry ve strukture
                                 curCategory.ParentID = parentCategory.ID;
-                                //Nesmi se pouzit, je prazdna, nema vlastni cestu
-                                parentCategory.IsAssignable = false;
 
                                 // Once an ancestor already has a parent, the chain above it exists
                                 // and the climb stops.

@@ -334,9 +334,7 @@ namespace Quaretix.InShop.UniversalXMLConnectors
 						if (byteRecv != null)
 						{
 							string outFilePath = string.Format("{0}.res", filePath);
-							// OpenOrCreate does not truncate, so a shorter reply leaves the tail of an
-							// older, longer file in place.
-							using (FileStream fs = new FileStream(outFilePath, FileMode.OpenOrCreate))
+							using (FileStream fs = new FileStream(outFilePath, FileMode.Create))
 							{
 								fs.Write(byteRecv, 0, byteRecv.Length);
 								fs.Flush();
