@@ -192,8 +192,8 @@ namespace Quaretix.InShop.Designer.Modules
         }
 
         /// <summary>
-        /// One step on a colour, through the parser's colour functions; the transparency steps keep the alpha, which
-        /// the parser's functions give up (a transparency in percent, 100 = invisible).
+        /// One step on a colour, through the parser's colour functions; the transparency steps set the alpha here
+        /// (a transparency in percent, 100 = invisible).
         /// </summary>
         private static Color apply(Color color, ColorDerivation derivation)
         {

@@ -303,6 +303,7 @@ namespace Quaretix.InShop.Utils.CSSParser
                 var configElement = styles[cfgXMLStyleIndex];
                 styles.Remove(configElement);
                 styles.Insert(0, configElement);
+                cfgXMLStyleIndex = 0;
             }
 
 
@@ -401,6 +402,9 @@ namespace Quaretix.InShop.Utils.CSSParser
                     result.AppendLine("}" + workChar);
                 }
             }
+            // A config comment with nothing after it gets the at-rules after the loop.
+            if (cfgXMLStyleIndex == 0 && styles.Count == 1 && atRules != null)
+                WriteAtRules(atRules, result);
             return result.ToString();
         }
 

@@ -167,9 +167,8 @@ namespace Quaretix.InShop.Utils.CSSParser
               // kontrola, zda jde o jmeno barvy
               colorValue = Color.FromName(rawValue);
               // Color.FromName returns all-zero ARGB for unknown names, so that result is treated
-              // as "not a colour". The name "transparent" also has all-zero ARGB and is rejected
-              // here.
-              if (colorValue == Color.FromArgb(0, 0, 0, 0))
+              // as "not a colour". The name "transparent" has ARGB 00ffffff and is accepted.
+              if (colorValue.ToArgb() == 0)
               {
                 err = "unknown color name or color format";
                 isInvalid = true;
@@ -620,9 +619,9 @@ namespace Quaretix.InShop.Utils.CSSParser
                     break;
             }
 
-            // The result is always opaque hex, so alpha set by fade, fadein or fadeout is lost
-            // here.
-            return getHexaRgb(c);
+            // fade, fadein and fadeout are written as rgba(), so they keep their alpha; the other
+            // functions give opaque hex.
+            return funcName.StartsWith("fade") ? getHexaARgb(c) : getHexaRgb(c);
 
         }
 

@@ -768,6 +768,9 @@ namespace Quaretix.InShop.Utils.CSSParser {
 
 				_sb.AppendLine("}" + arrow);
 			}
+			// A config comment with nothing after it gets the at-rules after the loop.
+			if (config == 0 && newstyles.Count == 1 && newAtRules != null)
+				WriteAtRules(newAtRules, _sb);
 			return _sb.ToString();
 		}
 

@@ -96,6 +96,18 @@ namespace Quaretix.InShop.Utils.CSSParser.Tests
 			Assert.Equal("red", parser.GetElementData("b", "color"));
 		}
 
+		[Theory]
+		[InlineData(".a { color: red; }\r\n@import url('more.css');\r\n/* <css><x/></css> */\r\n")]
+		[InlineData("/* hlavni styly */\r\n/* <css><x/></css> */\r\n@import url('more.css');\r\n.a { color: red; }\r\n")]
+		[InlineData("/* <css><x/></css> */\r\n@import url('more.css');\r\n")]
+		public void AtRulesAreWrittenRightAfterTheConfigComment(string css)
+		{
+			Assert.Contains("</css> */\n@import url('more.css');\n", Parse(css, false).InnerText.Replace("\r\n", "\n"));
+			EnhCSSParser own = new EnhCSSParser();
+			own.OwnCss = css;
+			Assert.Contains("</css> */\n@import url('more.css');\n", own.DifCss.Replace("\r\n", "\n"));
+		}
+
 		[Fact]
 		public void OverlayKeepsTemplateRulesTheOwnCssDoesNotTouch()
 		{
@@ -141,6 +153,26 @@ namespace Quaretix.InShop.Utils.CSSParser.Tests
 			Dictionary<string, CssVariable> vars = new Dictionary<string, CssVariable>();
 			vars.Add("@base", new CssVariable { Name = "@base", RawValue = "#000000" });
 			Assert.Equal("#808080", new ColorCssValue("lighten(@base, 50%)").Evaluate(vars));
+		}
+
+		[Fact]
+		public void UnknownColourNameIsInvalid()
+		{
+			Assert.True(new ColorCssValue("nonsense").IsInvalid);
+			Assert.False(new ColorCssValue("transparent").IsInvalid);
+			Assert.False(new ColorCssValue("nonsense").EqualsValue(new ColorCssValue("inherit")));
+		}
+
+		[Theory]
+		[InlineData("fade(@base, 50%)", "rgba(255,0,0,0.50)")]
+		[InlineData("fadein(@base, 30%)", "rgba(255,0,0,0.70)")]
+		[InlineData("fadeout(fade(@base, 50%), 20%)", "rgba(255,0,0,0.70)")]
+		[InlineData("darken(@base, 0%)", "#ff0000")]
+		public void ColourFadeFunctionsKeepAlpha(string value, string expected)
+		{
+			Dictionary<string, CssVariable> vars = new Dictionary<string, CssVariable>();
+			vars.Add("@base", new CssVariable { Name = "@base", RawValue = "#ff0000" });
+			Assert.Equal(expected, new ColorCssValue(value).Evaluate(vars));
 		}
 	}
 }
