@@ -153,11 +153,11 @@ namespace Quaretix.InShop.Modules.Watermarking
 
             _thumbSetting.CopyTo(_smallSetting);
 
+            _fullSetting.CopyTo(_middlePictureSetting);
             sub = section.FindSubSection("MIDDLEPICTURE");
             if (sub != null)
                 LoadSetting(sub, _middlePictureSetting);
 
-            _middlePictureSetting.CopyTo(_smallSetting);
             //zde jsou odlisnosti potřeba
             sub = section.FindSubSection("SMALL");
             if (sub != null)

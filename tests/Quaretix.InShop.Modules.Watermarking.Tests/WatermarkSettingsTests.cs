@@ -130,5 +130,23 @@ namespace Quaretix.InShop.Modules.Watermarking.Tests
 				Assert.Equal("střední", loaded.MiddlePictureSetting.Text);
 			}
 		}
+
+		[Fact]
+		public void SmallSettingOfASectionWithoutItsOwnValuesFollowsTheThumbnails()
+		{
+			string connection = ShopTestDatabase.Create("WatermarkSmall_");
+			BusinessCore core = _Db.CreateCore(connection);
+			GlobalSettSection section = core.CreateGlobalSettSection();
+			section.SectionCode = "WATERMARKING";
+			section.PrepareForUpdate();
+			GlobalSettSubSection thumb = section.AddNewSubSection();
+			thumb.SubSectionCode = "THUMB";
+			thumb.SettGlobalValue("Text", "náhled", true);
+			section.Save();
+
+			AllWatermarkingSettings loaded = new AllWatermarkingSettings();
+			loaded.Load(_Db.CreateCore(connection));
+			Assert.Equal("náhled", loaded.SmallSetting.Text);
+		}
 	}
 }
