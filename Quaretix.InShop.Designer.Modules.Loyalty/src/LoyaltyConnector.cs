@@ -155,8 +155,7 @@ namespace Quaretix.InShop.Designer.Modules.Loyalty
                                             string remark, 
                                             LoyaltyTransactionFilterSetting filter)
         {
-            // cancelWaiting is not passed on. The service always receives true in its place.
-            LoyaltyAccountRequestResult checkres = _LoyaltyService.setAccountPointsValues(uniqueID, value, remark, true, filter);
+            LoyaltyAccountRequestResult checkres = _LoyaltyService.setAccountPointsValues(uniqueID, value, remark, cancelWaiting, filter);
 
             return checkres;
         }

@@ -212,10 +212,10 @@ namespace Quaretix.InShop.MoneyConnectors
             else
                 lP.Value = "i" + this.MoneyIShopID.ToString("00");
             // This loads the agenda list again from Money and picks the one whose code equals the
-            // configured agenda. When no code matches, FirstOrDefault gives null and the next line
-            // fails.
+            // configured agenda. When no code matches, SelectedAgenda is null and the agenda gives
+            // no extended price lists.
             SelectedAgenda = (from x in GetAgends(AppPath, Password, this.Configuration.Channels.Export.Locations.DllFileLocation, this.Configuration.Channels.Export.Locations.DataLocation) where x.Code == this.Agenda select x).FirstOrDefault();
-            List<DatabaseRow> lPriceListsWithoutBasics = SelectedAgenda.GetExtendedPriceListsWihoutBasic(this.MoneyIShopID);
+            List<DatabaseRow> lPriceListsWithoutBasics = SelectedAgenda != null ? SelectedAgenda.GetExtendedPriceListsWihoutBasic(this.MoneyIShopID) : new List<DatabaseRow>();
             // "/fc" with "E_ZAS" is added to the import binding only when some price list mapping
             // points at an extended (non-basic) price list of this shop. The null check keeps it
             // from being added twice. The break leaves only the inner loop.
@@ -801,9 +801,9 @@ namespace Quaretix.InShop.MoneyConnectors
             }
             public List<DatabaseRow> GetBasicPriceLists(string pAgendaCode, int pShopID, string appPath, string password, string dllPath, string dataPath)
             {
-                // This loads the agendas again from Money on every call. FirstOrDefault throws on
-                // the following member access when no agenda has the given code.
-                MoneyEObchodConnector lMEOC = (from x in MoneySetuper.GetAgends(appPath, password, dllPath, dataPath) where x.Code == pAgendaCode select x).FirstOrDefault().MoneyEObchodConnectors.FirstOrDefault(x => x.Shopid == pShopID);
+                // This loads the agendas again from Money on every call. When no agenda has the
+                // given code, no connector is found and the result is empty.
+                MoneyEObchodConnector lMEOC = (from x in MoneySetuper.GetAgends(appPath, password, dllPath, dataPath) where x.Code == pAgendaCode select x).FirstOrDefault()?.MoneyEObchodConnectors.FirstOrDefault(x => x.Shopid == pShopID);
                 List<DatabaseRow> ret = new List<DatabaseRow>();
                 Dictionary<string, string> lPriceListIDs = new Dictionary<string, string>();
                 if (lMEOC != null && !lMEOC.Equals(null))
@@ -885,8 +885,10 @@ namespace Quaretix.InShop.MoneyConnectors
             public List<DatabaseRow> GetExtendedPriceListsWihoutBasic(string pAgendaCode, int pShopID, string appPath, string password, string dllPath, string dataPath)
             {
                 // This loads the agendas again from Money. A missing agenda code leaves lSA null
-                // and the next line throws.
+                // and gives an empty result.
                 MoneyAgenda lSA = (from x in MoneySetuper.GetAgends(appPath, password, dllPath, dataPath) where x.Code == pAgendaCode select x).FirstOrDefault();
+                if (lSA == null)
+                    return new List<DatabaseRow>();
                 MoneyEObchodConnector lMEOC = lSA.MoneyEObchodConnectors.FirstOrDefault(x => x.Shopid == pShopID);
                 List<DatabaseRow> ret = new List<DatabaseRow>();
                 Dictionary<string, string> lPriceListIDs = new Dictionary<string, string>();

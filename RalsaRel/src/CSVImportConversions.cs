@@ -41,7 +41,7 @@ namespace RalsaRel
 
         /// <summary>
         /// Only string values are converted; other types are returned unchanged. A value of "***"
-        /// sets ignored, but conversion still runs.
+        /// sets ignored and is returned without conversion.
         /// </summary>
         public override object getField(string sourceField, string targetField, object value, Type targetType, out bool ignored)
         {
@@ -53,6 +53,7 @@ namespace RalsaRel
                 if (targetType == typeof(string)) strValue = Functions.RemoveInvalidXmlChars(strValue);
 
                 ignored = strValue == "***";
+                if (ignored) return strValue;
                 if (targetType == typeof(bool))
                 {
                     object boolvalue = Functions.AsBool(strValue);

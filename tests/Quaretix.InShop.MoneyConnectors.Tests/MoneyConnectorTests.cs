@@ -179,5 +179,32 @@ namespace Quaretix.InShop.MoneyConnectors.Tests
 			// e-shop 1 is saved as "/f" "i01"; saving the setup again writes back what it read
 			Assert.Equal(1, new MoneySetuper(path).MoneyIShopID);
 		}
+
+		[Fact]
+		public void AnAgendaMoneyDoesNotListIsSavedAndHasNoPriceLists()
+		{
+			string library = Path.Combine(dir, "Solitea");
+			Directory.CreateDirectory(library);
+			File.WriteAllText(Path.Combine(library, "MonS3Reader_64.dll"), "");
+			Configuration cfg = Config("money");
+			foreach (Channel channel in new[] { cfg.Channels.Import, cfg.Channels.Export })
+			{
+				channel.Locations.DllFileLocation = library;
+				channel.Binding.Metadata.Add(new Metadata(MetadataTypes.LogFile, "log", Path.Combine(dir, "report")));
+			}
+			cfg.PreferenceSection.Add(new Preference("ExternalHomeCurrency") { Value = "CZK" });
+			string path = Path.Combine(dir, string.Format(Configuration.NamePattern, "Money"));
+			ConfigurationManager.Save(cfg, path);
+
+			// Money's data hold only agenda 01
+			MoneySetuper setuper = new MoneySetuper(path) { Agenda = "02" };
+			setuper.Save();
+
+			Assert.Equal("02", new MoneySetuper(path).Agenda);
+			// the price lists read again for it are empty
+			MoneySetuper.MoneyAgenda agenda = new MoneySetuper.MoneyAgenda();
+			Assert.Empty(agenda.GetBasicPriceLists("02", 1, program, "money", library, data));
+			Assert.Empty(agenda.GetExtendedPriceListsWihoutBasic("02", 1, program, "money", library, data));
+		}
 	}
 }

@@ -100,6 +100,53 @@ namespace Quaretix.InShop.UniversalXMLConnectors.Tests
 			Directory.Delete(dir, true);
 		}
 
+		[Fact]
+		public void ImportWithoutABindingTimeoutWaitsForTheDownload()
+		{
+			string dir = NewFolder();
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			HttpListener listener = new HttpListener();
+			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+			listener.Start();
+			Thread server = new Thread(() =>
+			{
+				HttpListenerContext context;
+				try { context = listener.GetContext(); }
+				catch (HttpListenerException) { return; }
+				// the external system takes a moment to produce its file
+				Thread.Sleep(300);
+				byte[] body = Encoding.UTF8.GetBytes("<products><product code=\"P-1\" name=\"Chair\"/></products>");
+				context.Response.OutputStream.Write(body, 0, body.Length);
+				context.Response.Close();
+			});
+			server.Start();
+
+			Configuration cfg = new Configuration();
+			// no Timeout given: the binding keeps its default
+			UniversalBinding files = new UniversalBinding { Name = "files", ConnectionType = "WebService_GET", Address = "http://127.0.0.1:" + port + "/{::output_file::}" };
+			Route route = new Route { TargetDataFile = "Catalogue.xml", DefaultRelationTable = "Products", Stylesheet = XslHead +
+				"<xsl:template match=\"/products\"><CATALOGUE><xsl:for-each select=\"product\"><PRODUCT UniqueID=\"{xslExtension:TranslateExternalID(@code)}\" Name=\"{@name}\"/></xsl:for-each></CATALOGUE></xsl:template></xsl:stylesheet>" };
+			SetupChannel(cfg.Channels.Import, dir, "ImportCodebooks", "products", files, "products.xml", route);
+
+			XmlRelationDatabase relations = new XmlRelationDatabase();
+			relations.Tables.Add(new Table { Name = "Products", Records = new List<Quaretix.InShop.DataConnectors.Relations.Record>() });
+			UniversalXMLConnector connector = new UniversalXMLConnector(cfg, relations, null) { ImportCodebooks = Mode.All };
+			List<ExecutedFailEventArgs> failed = new List<ExecutedFailEventArgs>();
+			connector.ExecuteFailed += (s, e) => failed.Add(e);
+			connector.ExecuteImport();
+			server.Join(10000);
+			listener.Close();
+
+			Assert.Empty(failed.Select(f => f.Exception));
+			XmlDocument catalogue = new XmlDocument();
+			catalogue.Load(Path.Combine(dir, "target", "Catalogue.xml"));
+			Assert.Equal(1, catalogue.SelectNodes("/CATALOGUE/PRODUCT").Count);
+			Directory.Delete(dir, true);
+		}
+
 		[Theory]
 		[InlineData("{\"status\":\"ok\"}", States.Success)]
 		[InlineData("{\"status\":\"refused\"}", States.Failed)]

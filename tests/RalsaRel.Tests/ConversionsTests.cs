@@ -50,6 +50,19 @@ namespace RalsaRel.Tests
 			Directory.Delete(dir, true);
 		}
 
+		[Theory]
+		[InlineData(typeof(int))]
+		[InlineData(typeof(short))]
+		[InlineData(typeof(decimal))]
+		[InlineData(typeof(double))]
+		public void IgnoreMarkerInANumberColumnIsIgnored(Type targetType)
+		{
+			Conversions conversions = new Conversions(new ZI3Context(Path.GetTempPath(), true, null, null));
+			bool ignored;
+			conversions.getField("Stock", "Stock", "***", targetType, out ignored);
+			Assert.True(ignored);
+		}
+
 		[Fact]
 		public void CzechNumberWithThousandsDotsIsImported()
 		{

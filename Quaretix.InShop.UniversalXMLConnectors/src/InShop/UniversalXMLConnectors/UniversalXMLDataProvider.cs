@@ -260,11 +260,11 @@ namespace Quaretix.InShop.UniversalXMLConnectors
 				FileDownloader downloadService = new FileDownloader();
 				Metadata md = ubTransact.GetMetadataByName(UniversalXMLConnectors.Utils.PathFormator.SpecMetadata_output_file);
 				int timeout = ubTransact.Timeout;
-				// A zero timeout becomes 10 for the download, but the wait below still uses the
-				// raw value, which is read as milliseconds.
-				if (timeout == 0) timeout = 10;
+				// The timeout is in milliseconds; a zero (unset) timeout becomes 10 s for both the
+				// download and the wait.
+				if (timeout == 0) timeout = 10000;
 				downloadService.Download(uri, locations.SourceDataLocation, md.Value, FileDownloader.eDownloadType.WebRequest_Async, timeout);
-				downloadService.WaitingForAllDownloaded(new TimeSpan(0, 0, 0, 0, ubTransact.Timeout));
+				downloadService.WaitingForAllDownloaded(new TimeSpan(0, 0, 0, 0, timeout));
 			}
 		}
 
