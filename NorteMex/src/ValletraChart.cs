@@ -2353,16 +2353,17 @@ namespace NorteMex
                     {
 
                         // X labels and ID values only come from DataView or DataSet rows, stored
-                        // by absolute row index.
+                        // beside the row's values, by the index of the data arrays.
                         if (_XcolField != "" && (_isDataset || _isDataview ))
                         {
-                            _xLabels[i] = getXCaption(o);
-                            _xIDValues[i] = getXIDValue(o);
+                            _xLabels[j] = getXCaption(o);
+                            _xIDValues[j] = getXIDValue(o);
                             if (_XisDate) {
                                 DateTime adate = getXDate(o);
-                                // Remembers today's row so drawing can hide the rows after it.
+                                // Remembers today's row, counted from the view's start as drawing
+                                // counts, so drawing can hide the rows after it.
                                 if (adate == DateTime.Today) {
-                                    _todayIndex = i;
+                                    _todayIndex = i - viewIndex;
                                 }
                             }
                         }
@@ -2438,7 +2439,7 @@ namespace NorteMex
                     foreach (Object o in dataEnumInterface)
                     {   
                         if ( length2>=viewIndex && length2<viewIndex+viewLength ) {
-                            string s=_xLabels[length2];
+                            string s=_xLabels[length2 - viewIndex + (viewIndex > 0 ? 1 : 0)];
                             SizeF sizeF=g.MeasureString(s, font);
                             if ( (int)sizeF.Width>fontMaxXWidth) fontMaxXWidth=(int)sizeF.Width;
                         }
@@ -3367,7 +3368,7 @@ namespace NorteMex
             Brush textBrush = new System.Drawing.SolidBrush(textColor);
             if (_normalLegendPosition != LegendPositionEnum.None)
             {
-                int ij = viewIndex > 0 ? -1 : 0;
+                int ij = 0;
                 int ijTo = _rowsCount;
                 int ci = 0;
                 int y=0, x=0, y0=0, x0=0;

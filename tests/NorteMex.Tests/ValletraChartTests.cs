@@ -128,5 +128,26 @@ namespace NorteMex.Tests
 			Assert.True(File.Exists(Path.Combine(AppPath, "charts", "0-pie.png")));
 			Assert.Equal(new[] { "1\n30", "2\n10" }, Regex.Matches(html, "title=\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value));
 		}
+
+		[Fact]
+		public void Render_DrawsALabelledViewThatStartsBeyondTheFirstRows()
+		{
+			// 60 labelled rows on a narrow chart, the view on rows 50 to 54: its values and the neighbours on each side.
+			DataTable visits = new DataTable();
+			visits.Columns.Add("Den", typeof(string));
+			visits.Columns.Add("Navstevy", typeof(int));
+			for (int i = 0; i < 60; i++) visits.Rows.Add("Den " + i, i + 1);
+			ValletraChart chart = Chart("late", visits.DefaultView);
+			chart.XColField = "Den";
+			chart.YColFields = "Navstevy";
+			chart.Width = 120;
+			chart.ViewIndex = 50;
+			chart.ViewLength = 5;
+
+			string html = Render(chart);
+
+			Assert.True(File.Exists(Path.Combine(AppPath, "charts", "0-late.png")));
+			Assert.Equal(new[] { "50", "51", "52", "53", "54", "55", "56" }, Regex.Matches(html, "title=\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value));
+		}
 	}
 }
