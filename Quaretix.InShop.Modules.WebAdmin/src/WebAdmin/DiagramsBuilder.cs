@@ -165,8 +165,10 @@ namespace Quaretix.InShop.Modules.WebAdmin {
 
                      int RelativeIDEnquiryNew = 0;
                      RelativeIDEnquiryNew = Convert.ToInt32(base.PageIndex) * 7; 
-                     RelativeIDEnquiryNew = RelativeIDEnquiryNew + IDItem + 1; 
-                     IDItem = RelativeIDEnquiryNew;
+                     RelativeIDEnquiryNew = RelativeIDEnquiryNew + IDItem; 
+                     DataTable enquiries = new DataTable();
+                     new DataMining().PrepareData(enquiries, 6010, "IDEnquiry", "");
+                     IDItem = Convert.ToInt32(enquiries.Rows[RelativeIDEnquiryNew]["IDEnquiry"]);
 
                      SqlParameter[] SQLParam1s = new SqlParameter[1];
                      SQLParam1s[0] = new SqlParameter("@intIDEnquiry", IDItem);
