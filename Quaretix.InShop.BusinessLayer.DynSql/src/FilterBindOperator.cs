@@ -513,10 +513,10 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         }
 
         /// <summary>
-        /// NOT branches add no joins. resIndex grows by one for each child that produced a join, so
-        /// each later join gets its own index.
+        /// NOT branches add no joins. Each child advances resIndex by the joins it produced (a nested
+        /// operator by all of its own), so each later join gets its own index.
         /// </summary>
-        public virtual string ToDynSqlJoin(List<AvailableWhereConstraint> availConstrs, bool useEncryption, bool rankNeeded, bool defLangNeeded, int resIndex, FulltextOptions options, string searchPhrase)
+        public virtual string ToDynSqlJoin(List<AvailableWhereConstraint> availConstrs, bool useEncryption, bool rankNeeded, bool defLangNeeded, ref int resIndex, FulltextOptions options, string searchPhrase)
         {
             if (this.Operator == "NOT")
                 return String.Empty;
@@ -525,11 +525,10 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
             {
                 foreach (IFilter cItm in ChildItems)
                 {
-                    string join = cItm.ToDynSqlJoin(availConstrs, useEncryption, rankNeeded, defLangNeeded, resIndex, options, searchPhrase);
+                    string join = cItm.ToDynSqlJoin(availConstrs, useEncryption, rankNeeded, defLangNeeded, ref resIndex, options, searchPhrase);
                     if (!String.IsNullOrEmpty(join))
                     {
                         sbText.Append(join);
-                        resIndex++;
                     }
                 }
             }

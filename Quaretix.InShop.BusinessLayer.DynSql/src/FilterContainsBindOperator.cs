@@ -333,7 +333,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql {
         /// <param name="options"></param>
         /// <param name="searchPhrase"></param>
         /// <returns></returns>
-        public override string ToDynSqlJoin(List<AvailableWhereConstraint> availConstrs, bool useEncryption, bool rankNeeded, bool defLangNeeded, int resIndex, FulltextOptions options, string searchPhrase) {
+        public override string ToDynSqlJoin(List<AvailableWhereConstraint> availConstrs, bool useEncryption, bool rankNeeded, bool defLangNeeded, ref int resIndex, FulltextOptions options, string searchPhrase) {
 
             // Under a NOT parent or grandparent, no full-text join is written, because a ranked
             // INNER JOIN would keep only matching products.
@@ -1136,6 +1136,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql {
                     // surrounding query must contain ProductBase. resIndex gives each join its own
                     // alias: 0 gives "FTResult" and 2 gives "FTResult2".
                     sResult.Append(") as FTResult" + suffix + " ON FTResult" + suffix + ".intIDProductBase = ProductBase.intIDProductBase");
+                    resIndex++;
                 }
             }
             return sResult.ToString();

@@ -67,6 +67,6 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
         /// <returns></returns>
         /// <param name="defLangNeeded">Bool data marker varibale needed to generate dyn sql query - due to default lang of DB record - this returns just value "Czech" 
         /// </param>
-        string ToDynSqlJoin(List<AvailableWhereConstraint> Constrs, bool useEncryption, bool rankNeeded, bool defLangNeeded, int resIndex, FulltextOptions options, string searchPhrase);
+        string ToDynSqlJoin(List<AvailableWhereConstraint> Constrs, bool useEncryption, bool rankNeeded, bool defLangNeeded, ref int resIndex, FulltextOptions options, string searchPhrase);
     }
 }

@@ -838,8 +838,9 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
 				bool RightJoinNeeeded = !(DefaultLanguageID == CurrentLanguageID);
 
 				string searchPhrase = _FilterRoot.SearchPhrase;
+				int joinIndex = 0;
 				tmpStr = _FilterRoot.ToDynSqlJoin(((DynSqlConfig)(this._QueryConfig)).AvalaibleWhereConstraints, isEncoded, SearchRankOrderingPossible,
-					RightJoinNeeeded,0,this.FulltextOptions, searchPhrase);
+					RightJoinNeeeded,ref joinIndex,this.FulltextOptions, searchPhrase);
 
 
 				if (!string.IsNullOrEmpty(tmpStr))
@@ -885,7 +886,8 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
 				// if an inner join slot is filled.
 				if ((this._QueryConfig.InnerWhereSupported) && (InnerFilterRoot != null))
 				{
-					tmpStr = this.InnerFilterRoot.ToDynSqlJoin(((DynSqlConfig)(this._QueryConfig)).AvalaibleWhereConstraints, isEncoded, false, RightJoinNeeeded,0,this.FulltextOptions, string.Empty);
+					int innerJoinIndex = 0;
+					tmpStr = this.InnerFilterRoot.ToDynSqlJoin(((DynSqlConfig)(this._QueryConfig)).AvalaibleWhereConstraints, isEncoded, false, RightJoinNeeeded,ref innerJoinIndex,this.FulltextOptions, string.Empty);
 					if (!string.IsNullOrEmpty(tmpStr))
 					{
 						if (sqlProcedureBody.Contains("{INNERFULLTEXTJOIN}"))

@@ -517,7 +517,7 @@ namespace Quaretix.InShop.BusinessLayer.DynSql
                 return this.ToDynSql(availConstr, useEncryption, withFullText);
         }
 
-		public string ToDynSqlJoin(List<AvailableWhereConstraint> availConstrs, bool useEncryption, bool rankNeeded, bool defLangNeeded, int resIndex, FulltextOptions options, string searchPhrase)
+		public string ToDynSqlJoin(List<AvailableWhereConstraint> availConstrs, bool useEncryption, bool rankNeeded, bool defLangNeeded, ref int resIndex, FulltextOptions options, string searchPhrase)
 		{
 			return string.Empty;
 		}

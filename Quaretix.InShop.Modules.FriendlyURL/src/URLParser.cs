@@ -470,9 +470,11 @@ namespace Quaretix.InShop.Modules.FriendlyURL
           Url = "http://null" + Url;
         }
 
-        // A literal "+" is escaped first so that UrlDecode below keeps it as "+" rather than
-        // turning it into a space.
-        Url = Url.Replace("+", "%2B");
+        // A literal "+" in the path is escaped first so that UrlDecode below keeps it as "+" rather
+        // than turning it into a space. In the query string "+" stands for a space and is kept.
+        int QueryStart = Url.IndexOf('?');
+        if (QueryStart < 0) QueryStart = Url.Length;
+        Url = Url.Substring(0, QueryStart).Replace("+", "%2B") + Url.Substring(QueryStart);
 
         // A malformed URL throws UriFormatException here.
         UriBuilder ub = new UriBuilder(Url);

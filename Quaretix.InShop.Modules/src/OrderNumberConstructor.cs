@@ -151,14 +151,14 @@ namespace Quaretix.InShop.Modules
                     switch (((OrderNumberOrderNumber)element).NumericArrayType)
                     {
                         case OrderNumberNumericArrayType.None: return System.Data.SqlTypes.SqlDateTime.MinValue.Value;
-                        // Daily restarts at today's midnight, monthly at the first of the month,
-                        // yearly on 1 January.
+                        // Daily restarts at today's midnight, weekly on this week's Monday, monthly
+                        // at the first of the month, yearly on 1 January.
                         case OrderNumberNumericArrayType.Daily: return new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0);
+                        case OrderNumberNumericArrayType.Weekly: return new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, 0, 0, 0).AddDays(-(((int)DateTime.Now.DayOfWeek + 6) % 7));
                         case OrderNumberNumericArrayType.Monthly: return new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1, 0, 0, 0);
                         case OrderNumberNumericArrayType.Yearly: return new DateTime(DateTime.Now.Year, 1, 1, 0, 0, 0);
                         // If the chosen day this year has not yet passed, last year's date is
                         // used; e.g. 1 April when today is 10 March gives 1 April of last year.
-                        // Weekly has no case and reaches the final return.
                         case OrderNumberNumericArrayType.OwnDate: DateTime dt = new DateTime(DateTime.Now.Year, ((OrderNumberOrderNumber)element).OwnDateMonth, Math.Min(((OrderNumberOrderNumber)element).OwnDateDay, DateTime.DaysInMonth(DateTime.Now.Year, ((OrderNumberOrderNumber)element).OwnDateMonth)), 0, 0, 0);
                             if (DateTime.Now > dt)
                                 return dt;

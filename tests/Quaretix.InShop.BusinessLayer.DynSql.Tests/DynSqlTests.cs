@@ -114,6 +114,25 @@ namespace Quaretix.InShop.BusinessLayer.DynSql.Tests
 		}
 
 		[Fact]
+		public void EveryFullTextJoinOfNestedOperatorsGetsItsOwnAlias()
+		{
+			BusinessLayerConfig config = Config();
+			((DynSqlConfig)config.GetSqlQuery("ProductsByName")).QueryBody = "SELECT{FIELDS} p.* FROM Product p{FULLTEXTJOIN}{WHERE}";
+			DynSql dynSql = new DynSql(config, "Products", 7, 0, 1);
+			FilterBindOperator and = dynSql.FilterRoot.AddFilterOperator(EnumBindOperator.AND);
+			foreach (FilterBindOperator parent in new[] { and, and, dynSql.FilterRoot })
+			{
+				WhereFilterValue value = parent.AddFilterOperator(EnumBindOperator.CONTAINSOPERATOR).AddFilterValue(config.GetConstraint("ProductName"));
+				value.CompareOperator = EnumCompareOperator.CONTAINS;
+				value.Value = "televize";
+			}
+			string sql = Sql(dynSql, 0);
+			Assert.Contains(" as FTResult ON ", sql);
+			Assert.Contains(" as FTResult1 ON ", sql);
+			Assert.Contains(" as FTResult2 ON ", sql);
+		}
+
+		[Fact]
 		public void ParameterFiltersAddedAfterTheQueryWasChosenChooseAQueryWithParameterSearch()
 		{
 			BusinessLayerConfig config = Config();

@@ -55,6 +55,14 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 		}
 
 		[Fact]
+		public void PlusInTheQueryStringStaysASpaceAndInThePathAPlus()
+		{
+			URLParser url = new URLParser("http://obchod.example.cz/inshop/C++/Objektivy.html?hledat=modry+foto&znak=c%2Bd");
+			Assert.Equal("/inshop/C++/Objektivy.html", url.Path);
+			Assert.Equal("hledat=modry+foto&znak=c%2Bd", url.QueryString);
+		}
+
+		[Fact]
 		public void LanguageHasItsKindOfUrlTarget()
 		{
 			Type kinds = FriendlyUrl.GetType("Quaretix.InShop.Modules.FriendlyURL.UrlTargetKindEnum");

@@ -57,6 +57,25 @@ namespace Quaretix.InShop.Modules.HtmlParser.Tests
 		}
 
 		[Fact]
+		public void XPathFromATagThroughAnIdNotInTheDocumentSelectsNothing()
+		{
+			HtmlDocument doc = new Parser.HtmlParser().parse("<html><body><div id=box><p>P1</p></div></body></html>");
+			HtmlTag body = (HtmlTag)doc.SelectNodes("/html/body").First();
+			Assert.Equal(new[] { "P1" }, body.SelectNodes("/html/body/div[@id='box']/p").Select(n => n.innerText).ToArray());
+			Assert.Empty(body.SelectNodes("/html/body/div[@id='kosik']/p"));
+		}
+
+		[Fact]
+		public void RelativeXPathThroughAnIdRunsFromTheTag()
+		{
+			HtmlDocument doc = new Parser.HtmlParser().parse("<html><body><div id=box><p>P1</p><p class=x>P2</p></div></body></html>");
+			HtmlTag html = (HtmlTag)doc.SelectNodes("/html").First();
+			HtmlTag body = (HtmlTag)html.SelectNodes("body").First();
+			Assert.Equal(new[] { "P1", "P2" }, body.SelectNodes("div[@id='box']/p").Select(n => n.innerText).ToArray());
+			Assert.Equal(new[] { "P2" }, html.SelectNodes("body/div[@id='box']/p[@class='x']").Select(n => n.innerText).ToArray());
+		}
+
+		[Fact]
 		public void SentenceSplittingKeepsToItsLimits()
 		{
 			bool shortened;

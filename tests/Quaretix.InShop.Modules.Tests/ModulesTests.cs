@@ -40,6 +40,17 @@ namespace Quaretix.InShop.Modules.Tests
 		}
 
 		[Fact]
+		public void WeeklySequenceRestartsOnMondayOfTheCurrentWeek()
+		{
+			MemorySettings settings = new MemorySettings();
+			settings.SetNewValue("GENERAL", "DOCUMENTNUMBERMASK", "1:OBJ-\t4:d5|1|2|1|1");
+			DateTime reset = new OrderNumberConstructor(settings).GetNumericArrayResetDate();
+			Assert.Equal(DayOfWeek.Monday, reset.DayOfWeek);
+			Assert.Equal(TimeSpan.Zero, reset.TimeOfDay);
+			Assert.InRange(reset, DateTime.Today.AddDays(-6), DateTime.Today);
+		}
+
+		[Fact]
 		public void MissingMaskGivesGlobalSequence()
 		{
 			OrderNumberConstructor constructor = new OrderNumberConstructor(new MemorySettings());

@@ -1150,10 +1150,10 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
         }
 
         /// <summary>
-        /// "." returns this tag itself. When the path ends at an id and ids in the document are
-        /// unique, the search starts at that element and uses only the part of the path below its
-        /// depth. An absolute path runs from the document root, and a relative one runs from here
-        /// or from the children.
+        /// "." returns this tag itself. When an absolute path ends at an id and ids in the document
+        /// are unique, the search starts at that element and uses only the part of the path below
+        /// its depth. An absolute path runs from the document root, and a relative one runs from
+        /// here or from the children.
         /// </summary>
         public HtmlNodeList SelectNodes(string xpath)
         {
@@ -1169,14 +1169,14 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc
             //pro prázdný xpath jsou potomci akutálního tagu
             XPath xpathObj = new XPath(xpath);
 
-            if (!string.IsNullOrEmpty(xpathObj.lastId) && !ownerDocument.areDuplicatesId)
+            if (!string.IsNullOrEmpty(xpathObj.lastId) && !ownerDocument.areDuplicatesId && !xpathObj.isRelative)
             {
                 HtmlNode parentNode;
 
                 XPath newXPath;
-                // getTagById is expected to find the id here; the result is used without a null
-                // check.
+                // getTagById returns null for an unknown ID, which gives an empty result.
                 parentNode = ownerDocument.getTagById(xpathObj.lastId);
+                if (parentNode == null) return list;
                 int nesting = parentNode.getNesting();
                 newXPath = xpathObj.getTail(nesting);
                 
