@@ -349,9 +349,9 @@ namespace Quaretix.InShop.ShopManager {
 			List<string> result = new List<string>();
 			foreach (string requiredField in requiredFields) {
 				if (requiredField.ToLower() == "checkvalidity") continue;
-				// Company fields are skipped for COMPANY accounts, which is the reverse of the
-				// "person" rule in the address checks.
-				if (userType == EnumAccountType.Firm && IsFirmField(requiredField)) continue;
+				// Company fields are skipped for person (customer) accounts, as the "person" rule in
+				// the address checks does.
+				if (userType == EnumAccountType.Customer && IsFirmField(requiredField)) continue;
 				string fieldname = requiredField;
 				if (fieldname.ToLower().StartsWith("account.")) fieldname = fieldname.Substring(8);
 				if (fieldname.ToLower() == ("password")) continue;

@@ -793,19 +793,25 @@ namespace Quaretix.InShop.ShopManager
 								HttpContext.Current.Items.Add("ShopManager", this);
 						}
 
-						ITemplate tmpl = p.LoadTemplate(TemplatePath);
+						try
+						{
+							ITemplate tmpl = p.LoadTemplate(TemplatePath);
 
-						// Create a Container and instantiate template
-						Modules.Container c = new Modules.Container(p);
-						p.Controls.Add(c);
-						tmpl.InstantiateIn(c);
-						InitializeUserControls(c, p);
+							// Create a Container and instantiate template
+							Modules.Container c = new Modules.Container(p);
+							p.Controls.Add(c);
+							tmpl.InstantiateIn(c);
+							InitializeUserControls(c, p);
 
-						// Render the container contents
-						c.RenderControl(hWriter);
-						p.Controls.Remove(c);
-						if (HttpContext.Current != null)
-							HttpContext.Current.Handler = oldHndlr;
+							// Render the container contents
+							c.RenderControl(hWriter);
+							p.Controls.Remove(c);
+						}
+						finally
+						{
+							if (HttpContext.Current != null)
+								HttpContext.Current.Handler = oldHndlr;
+						}
 #pragma warning restore CS0618
 
 					}
@@ -902,7 +908,7 @@ namespace Quaretix.InShop.ShopManager
 
 			try
 			{
-				if (HttpContext.Current.Handler is Page && !IsPostProcessing)
+				if (HttpContext.Current.Handler is ShopBasePage && !IsPostProcessing)
 				{
 					ShopBasePage p = HttpContext.Current.Handler as ShopBasePage;
 					p.IsTextTemplate = true;
@@ -922,11 +928,17 @@ namespace Quaretix.InShop.ShopManager
 #pragma warning disable CS0618 // I know this is deprecated
 					IHttpHandler oldHndlr = HttpContext.Current.Handler;
 					HttpContext.Current.Handler = p;
-					Control c = p.ParseControl(InputString);
-					p.Controls.Add(c);
-					c.RenderControl(hWriter);
-					p.Controls.Remove(c);
-					HttpContext.Current.Handler = oldHndlr;
+					try
+					{
+						Control c = p.ParseControl(InputString);
+						p.Controls.Add(c);
+						c.RenderControl(hWriter);
+						p.Controls.Remove(c);
+					}
+					finally
+					{
+						HttpContext.Current.Handler = oldHndlr;
+					}
 #pragma warning restore CS0618
 				}
 				ret = sb.ToString();

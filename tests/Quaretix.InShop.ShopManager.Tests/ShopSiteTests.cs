@@ -153,6 +153,55 @@ namespace Quaretix.InShop.ShopManager.Tests
 		}
 
 		[Fact]
+		public void RegistrationAsksCompanyFieldsOfACompanyAndNotOfAPerson()
+		{
+			registerCatalogue();
+			BusinessCore core = _Site.CreateCore();
+			DBEngine db = core.DBEngineMod;
+			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO Tag (intIDTagGroups, strName, strDescription) SELECT MAX(intIDTagGroups), N'ObligedRegistrationEntries', N'' FROM TagGroups");
+			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID)"
+				+ " SELECT MAX(intIDTag), N'Username', N'', N'System.Boolean', N'True', N'Username' FROM Tag");
+			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO TagProperties (intIDTag, strName, strDescription, strType, strDefaultValue, strTextID)"
+				+ " SELECT MAX(intIDTag), N'TaxID', N'', N'System.Boolean', N'True', N'TaxID' FROM Tag");
+			foreach (string username in new[] { "reg-person", "reg-company" })
+			{
+				Account account = core.CreateAccount();
+				account.Username = username;
+				account.Password = "Heslo-reg-1";
+				account.IDRole = (int)EnumRole.Customer;
+				account.CreateNewSubject();
+				account.Subject.ContactAddress.FirstName = "Jana";
+				account.Subject.ContactAddress.Surname = "Nováková";
+				// the company without its tax id
+				if (username == "reg-company")
+					account.Subject.CreateNewFirm().CompanyName = "Nováková s.r.o.";
+				account.Save();
+			}
+			string person = string.Empty;
+			Assert.StartsWith("True|", _Site.Site.Get("test.aspx", "op=action&name=DoLogin&UserName=reg-person&Password=Heslo-reg-1", ref person));
+			Assert.Equal(string.Empty, _Site.Site.Get("test.aspx", "op=registration", ref person));
+			string company = string.Empty;
+			Assert.StartsWith("True|", _Site.Site.Get("test.aspx", "op=action&name=DoLogin&UserName=reg-company&Password=Heslo-reg-1", ref company));
+			Assert.Equal("TaxID", _Site.Site.Get("test.aspx", "op=registration", ref company));
+		}
+
+		// Mono compiles a text (Page.ParseControl) only without line pragmas.
+		private const string TextDirective = "<%@ Control LinePragmas=\"false\" %>";
+
+		[Fact]
+		public void TextIsRenderedOnAPageThatIsNoShopPage()
+		{
+			Assert.Equal("Dobrý den|True", _Site.Request("op=handler&text=" + Uri.EscapeDataString(TextDirective + "Dobrý den")));
+		}
+
+		[Fact]
+		public void PageStaysTheHandlerWhenATemplateOrTextFailsToRender()
+		{
+			Assert.Equal("|True", _Site.Request("op=handler&template=" + Uri.EscapeDataString("~/layout/templates/test/missing.ascx")));
+			Assert.Equal("|True", _Site.Request("op=handler&text=" + Uri.EscapeDataString(TextDirective + "<shop:Evaluate runat=\"server\" Expression=\"2 + 3\">")));
+		}
+
+		[Fact]
 		public void ActualProductFollowsTheActualProductID()
 		{
 			Assert.Equal(_Site.IDCam2.ToString(), _Site.Request("op=product&product=" + _Site.IDCam1 + "&id=" + _Site.IDCam2));

@@ -15,7 +15,9 @@ namespace Quaretix.InShop.ShopManager.Tests
 	/// after DoChangeLevel to level when given. Besides: op=adminlogin (the statistics' sign-in of the posted form),
 	/// op=debug (the develop mode, time debug and price log switches), op=tagdefaults (the parameters a tag gets
 	/// filled with its defaults), op=address (the check of no address with the config tag config), op=product (the
-	/// actual product set, then the actual product's id).
+	/// actual product set, then the actual product's id), op=handler (a template or a text rendered by the shop manager,
+	/// then whether the page is still the request's handler), op=registration (the fields the signed-in account's
+	/// registration misses).
 	/// </summary>
 	public class ShopTestPage : Page, IInShopBasePage
 	{
@@ -102,6 +104,13 @@ namespace Quaretix.InShop.ShopManager.Tests
 						sm.ActualSelectedProduct = sm.BusinessCore.GetSelectedProduct(Convert.ToInt32(Request.QueryString["product"]));
 						sm.ActualProductID = Convert.ToInt32(Request.QueryString["id"]);
 						_Result = sm.ActualSelectedProduct.IDProduct.ToString();
+						break;
+					case "handler":
+						string rendered = Request.QueryString["template"] != null ? sm.RenderFromTemplate(Request.QueryString["template"]) : sm.RenderFromString(Request.QueryString["text"]);
+						_Result = rendered + "|" + (Context.Handler == this);
+						break;
+					case "registration":
+						_Result = string.Join(",", sm.GetMissingRegistrationFields());
 						break;
 				}
 			}
