@@ -129,6 +129,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule.Profile
             {
                 if (!item.IsDeleted)
                 {
+                    Mess = "";
                     //http://
                     Match matchHttp = regHttp.Match(item.AliasName);
                     Match matchHttps = regHttps.Match(item.AliasName);

@@ -168,8 +168,10 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler
         checkTimerEnabled.Checked = _timing.Enabled;
 
         // Assigning these controls runs their handlers, which overwrite TimingType and PeriodUnit
-        // from the UI state. Only DataChanged is suppressed.
-        comboRepeatType.SelectedIndex = getComboRepeatTypeIndex(_timing);
+        // from the UI state. Only DataChanged is suppressed. A one-shot timing leaves the combo
+        // alone, as its handler would turn it into a repeating one.
+        if (_timing.TimingType != TimingTypeEnum.OnceOnly)
+          comboRepeatType.SelectedIndex = getComboRepeatTypeIndex(_timing);
 
         checkRepeat.Checked = comboRepeatType.Enabled = 
           _timing.TimingType != TimingTypeEnum.OnceOnly;

@@ -3,7 +3,8 @@
 // Quaretix.InShop.CAConnect:
 //  - HTTP POST .../GetMainDomain: the main domains given to it at start (string[]), their host names (a port only
 //    tells where this stand-in's shop is reached, as the Designer's ShopInfo.getDomain takes the host);
-//  - SOAP GetAliases(userName, password): the shop's aliases, "http://<domain>" for each main domain, status OK;
+//  - SOAP GetAliases(userName, password): the shop's aliases, "http://<domain>" for each main domain, status OK, and
+//    those a test adds (MoreAliases);
 //  - SOAP GetSettingDomain / GetDomainRedirection(userName, password, domain): the start settings and redirections
 //    of the domains it was sent (all domains for an empty domain);
 //  - HTTP POST .../SetValuesDomain (form: userName, password, domain, idLanguage, currency, country, targetcountry,
@@ -53,6 +54,12 @@ namespace Stubs.CAConnect
 		/// "user:password" the shop's exchange account must give; null accepts any login.
 		/// </summary>
 		public string Login { get; set; }
+
+		/// <summary>
+		/// Further aliases GetAliases lists after those of the main domains: alias name, status (OK, WARNING, ERROR, ...)
+		/// and the server's message.
+		/// </summary>
+		public readonly List<string[]> MoreAliases = new List<string[]>();
 
 		/// <summary>
 		/// Start conditions kept for a domain by SetValuesDomain, else null.
@@ -173,6 +180,11 @@ namespace Stubs.CAConnect
 						foreach (string d in domains)
 							result.Append("<Aliases><AliasName>http://").Append(SecurityElement.Escape(d))
 								.Append("</AliasName><StatusDomain>OK</StatusDomain><Message /><IsDeleted>false</IsDeleted></Aliases>");
+					if (loggedIn)
+						lock (sync)
+							foreach (string[] alias in MoreAliases)
+								result.Append("<Aliases><AliasName>").Append(SecurityElement.Escape(alias[0])).Append("</AliasName><StatusDomain>").Append(alias[1])
+									.Append("</StatusDomain><Message>").Append(SecurityElement.Escape(alias[2])).Append("</Message><IsDeleted>false</IsDeleted></Aliases>");
 					result.Append("</ListAliases></GetAliasesResult>");
 					break;
 				case "GetSettingDomain":

@@ -178,6 +178,31 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 			}
 		}
 
+		/// <summary>
+		/// The server reports an alias with its message, then an alias of another domain without one: each domain's row
+		/// tells only the messages of its own aliases.
+		/// </summary>
+		[Fact]
+		public void AnAliasWithoutAMessageDoesNotTakeOverTheMessageOfTheAliasBefore()
+		{
+			designer.CAConnect.MoreAliases.Add(new[] { "http://www.obchod-a.cz", "ERROR", "Certifikát domény vypršel" });
+			designer.CAConnect.MoreAliases.Add(new[] { "http://obchod-b.cz", "ERROR", "" });
+			UserControl view = designer.Open(ProfileModuleId);
+			try
+			{
+				ListView aliases = OpenDomainTab(view);
+				ListViewItem withMessage = aliases.Items.Cast<ListViewItem>().Single(i => i.Text == "obchod-a.cz");
+				ListViewItem withoutMessage = aliases.Items.Cast<ListViewItem>().Single(i => i.Text == "obchod-b.cz");
+				Assert.Contains("http://www.obchod-a.cz: Certifikát domény vypršel", withMessage.ToolTipText);
+				Assert.DoesNotContain("vypršel", withoutMessage.ToolTipText);
+			}
+			finally
+			{
+				designer.CAConnect.MoreAliases.Clear();
+				designer.CloseDiscarding(ProfileModuleId);
+			}
+		}
+
 		[Fact]
 		public void AWrongExchangeLoginIsReportedOnTheDomainTab()
 		{

@@ -188,6 +188,29 @@ namespace Quaretix.InShop.Designer.Modules.Scheduler.Tests
 		}
 
 		[Fact]
+		public void EditorKeepsAOneShotTaskRunningOnce()
+		{
+			ScheduledTask task = NewTask("One-shot import");
+			task.TaskTiming.TimingType = TimingTypeEnum.OnceOnly;
+			task.TaskTiming.Save();
+			ModuleControl control = ShownModule(designer);
+			control.CodeBook.RefreshGrid();
+			Assert.True(control.CodeBook.SelectItem(task.IDScheduledTask));
+
+			// the task's editor opened and saved unchanged
+			control.CodeBook.EditItem();
+			MasterEditForm editor = Application.OpenForms.OfType<MasterEditForm>().Last(f => f.Visible && f.ActualItem != null && f.ActualItem.PrimaryKey == task.IDScheduledTask);
+			Application.DoEvents();
+			Assert.False(Find<CheckBox>(editor, "checkRepeat").Checked);
+			editor.Save();
+			Assert.Empty(editor.WarningPanel.Items);
+
+			designer.Infrastructure.BusinessCore.Cache.ClearCache(true);
+			Assert.Equal(TimingTypeEnum.OnceOnly, new ScheduledTask(designer.Infrastructure.BusinessCore, task.IDScheduledTask).TaskTiming.TimingType);
+			editor.ForceClose();
+		}
+
+		[Fact]
 		public void EditorRefusesATaskWithoutName()
 		{
 			ModuleControl control = ShownModule(designer);

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.GDPR;
+using Quaretix.InShop.BusinessLayer.TempProductReservations;
 using Quaretix.InShop.Misc.Cache;
 using Stubs.ShopWebServices;
 using Xunit;
@@ -23,6 +24,7 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 		private const int SeoItem = 900140;
 		private const int EShopItem = 900150;
 		private const int PriceRulesItem = 900130;
+		private const int ReservationsItem = 900170;
 		private readonly SettingsDesigner designer;
 
 		public SettingsTests(SettingsDesigner designer)
@@ -171,6 +173,35 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 
 			Assert.Equal(0, DesignerWindow.Find<ComboBox>(page, "cbVATRegistrationVerificationLevel").SelectedIndex);
 			designer.Close(SettingsDesigner.SettingsId);
+		}
+
+		[Fact]
+		public void AReservationRuleEditedAndConfirmedKeepsItsMinimumActionDiscount()
+		{
+			// a rule for products in an action with a discount of at least 15 %
+			TempProductReservationsSettings settings = designer.Infrastructure.BusinessCore.TempProductReservationsSettings;
+			TempProductReservationsSetting setting = new TempProductReservationsSetting();
+			setting.ForProducts.Add(new ActionDiscountProductCondition(15, false, null));
+			settings.Add(setting);
+			try
+			{
+				List<string> modals;
+				UserControl page = designer.ShowPage<UserControl>(SettingsDesigner.SettingsId, ReservationsItem, out modals);
+				DataGridView grid = DesignerWindow.Find<DataGridView>(page, "dgProductReservations");
+				int row = grid.Rows.Cast<DataGridViewRow>().Single(r => r.Tag == setting).Index;
+
+				// the rule's edit button (column 4) opens its window, confirmed with OK unchanged
+				DesignerWindow.WithModals(() => typeof(DataGridView).GetMethod("OnCellContentClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(grid, new object[] { new DataGridViewCellEventArgs(4, row) }), form => DesignerWindow.Click(form, "btnOk"));
+
+				ActionDiscountProductCondition condition = Assert.IsType<ActionDiscountProductCondition>(Assert.Single(setting.ForProducts));
+				Assert.Equal((double?)15, condition.MinDiscount);
+				designer.Close(SettingsDesigner.SettingsId);
+			}
+			finally
+			{
+				settings.Remove(setting);
+			}
 		}
 
 		[Fact]

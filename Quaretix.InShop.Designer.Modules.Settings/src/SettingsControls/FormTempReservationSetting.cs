@@ -320,6 +320,10 @@ namespace Quaretix.InShop.Designer.Modules.Settings.SettingsControls
                         chkProductsWithActionDiscount.Checked = true;
                         ActionDiscountProductCondition lastCond = foo as ActionDiscountProductCondition;
 
+                        chkMinDiscount.Checked = lastCond.MinDiscount.HasValue;
+                        if (lastCond.MinDiscount.HasValue)
+                            numMinDiscount.Value = (decimal)lastCond.MinDiscount.Value;
+
                         chkDiscountValidityLimited.Checked = lastCond.OnlyLimitedByTime;
 
                         chkDiscountMaxValidity.Checked = lastCond.MaxValidity.HasValue;
