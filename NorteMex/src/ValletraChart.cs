@@ -1464,13 +1464,13 @@ namespace NorteMex
         /// <summary>
         /// Column index for the first series when no field name is given. It is the named column if
         /// present, otherwise the first column that is neither string nor DateTime, does not start
-        /// with "intid", "id" or "norm", and is not "haschildren" (case-insensitive). The cast
-        /// requires dataSource to be a DataView.
+        /// with "intid", "id" or "norm", and is not "haschildren" (case-insensitive). The rows come
+        /// from the DataView that is enumerated, the bound one or a DataSet's first table's.
         /// </summary>
         int getFirstNumField()
         {
             int i = -1;
-            DataView dv = (DataView)dataSource;
+            DataView dv = (DataView)dataEnumInterface;
             DataTable dt = dv.Table;
             if (_YcolFields != "")
             {
@@ -2304,7 +2304,7 @@ namespace NorteMex
                     if (cnt >= viewIndex && cnt < viewIndex + viewLength)
                     {
                         val = GetObjectValue(o);
-                        if (cnt == 0) viewMinValue = viewMaxValue = val;
+                        if (cnt == viewIndex) viewMinValue = viewMaxValue = val;
                         if (val > viewMaxValue)
                             viewMaxValue = val;
                         if (val < viewMinValue)
@@ -2428,7 +2428,7 @@ namespace NorteMex
                     foreach (Object o in dataEnumInterface)
                     {
                         if ( length2>=viewIndex && length2<viewIndex+viewLength ) {
-                            string s=_xLabels[length2];
+                            string s=_xLabels[viewW * (length2 - viewIndex) / viewLength];
                             SizeF sizeF=g.MeasureString(s, font);
                             if ( sizeF.Width> fontMaxXWidth) fontMaxXWidth=(int)sizeF.Width;
                         }
@@ -2879,11 +2879,11 @@ namespace NorteMex
                             }
                             if (drawHorizontalAxisText || drawHorizontalAxisMarks)
                             {
-                                // Labels use the absolute row index viewIndex + ii.
-                                if (_XcolField != "") s = _xLabels[viewIndex + ii].ToString();
+                                // Labels use the pixel column ii, the index of the data arrays.
+                                if (_XcolField != "") s = _xLabels[ii].ToString();
                                 else
                                 {
-                                    s = data1[viewIndex + ii].ToString();
+                                    s = data1[ii].ToString();
                                 }
                                 xLabelWidth = (int)((graphics.MeasureString(s, font).Width - 2) / 2);
                                 // A label is placed only if it starts right of the previous one
@@ -3670,7 +3670,7 @@ namespace NorteMex
                 {
                     
                     int j = 0;
-                    ci = viewIndex > 0 ? -1 : 0;
+                    ci = 0;
                     int ci2 = (viewIndex + viewLength < dataLength) ? viewLength + 1 : viewLength;
                     _pieUsedColors = new Color[ci2 + 1];
                     bool firstCenter = true;
@@ -3838,7 +3838,7 @@ namespace NorteMex
             if (_valuesSum > 0)
             {
                 int j = 0;
-                ci = viewIndex > 0 ? -1 : 0;
+                ci = 0;
                 int ci2 = (viewIndex + viewLength < dataLength) ? viewLength + 1 : viewLength;
                 bool firstCenter = true;
                 while (ci < ci2)
@@ -3914,7 +3914,7 @@ namespace NorteMex
             Brush textBrush = new System.Drawing.SolidBrush(textColor);
             if (_pieLegendPosition != PieLegendPositionEnum.InCircle)
             {
-                int ij = viewIndex > 0 ? -1 : 0;
+                int ij = 0;
                 int ijTo = (viewIndex + viewLength < dataLength) ? viewLength + 1 : viewLength;
                 int ci = 0;
                 double x;

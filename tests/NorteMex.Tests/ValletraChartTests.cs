@@ -149,5 +149,66 @@ namespace NorteMex.Tests
 			Assert.True(File.Exists(Path.Combine(AppPath, "charts", "0-late.png")));
 			Assert.Equal(new[] { "50", "51", "52", "53", "54", "55", "56" }, Regex.Matches(html, "title=\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value));
 		}
+
+		[Fact]
+		public void Render_DrawsAViewThatStartsBeyondTheFirstRowsInCompressedAndPieModes()
+		{
+			// 400 rows on a chart narrower than its view of 300, so values share pixel columns: 100 large rows, then small ones.
+			int[] values = new int[400];
+			for (int i = 0; i < values.Length; i++) values[i] = i < 100 ? 1000 : i % 50 + 1;
+			ValletraChart alone = Chart("alone", values);
+			alone.Width = 200;
+			alone.AutoScale = true;
+			alone.ViewIndex = 100;
+			alone.ViewLength = 300;
+			ValletraChart moved = Chart("moved", values);
+			moved.Width = 200;
+			moved.AutoScale = true;
+			// Bound over all rows, then moved onto the small ones within the page's request: it scales as the chart that starts there does.
+			HttpContext.Current = new HttpContext(new PageRequest());
+			moved.DataBind();
+			moved.Display(100, 300);
+			DataTable visits = new DataTable();
+			visits.Columns.Add("Den", typeof(string));
+			visits.Columns.Add("Navstevy", typeof(int));
+			for (int i = 0; i < values.Length; i++) visits.Rows.Add("Den " + i, values[i]);
+			ValletraChart labelled = Chart("labelled", visits.DefaultView);
+			labelled.XColField = "Den";
+			labelled.YColFields = "Navstevy";
+			labelled.Width = 200;
+			labelled.ViewIndex = 100;
+			labelled.ViewLength = 300;
+			ValletraChart pie = Chart("pie", new[] { 30, 10, 20, 40 });
+			pie.MainStyle = ChartStyle.Pie;
+			pie.ViewIndex = 1;
+			pie.ViewLength = 2;
+
+			Render(alone);
+			Render(moved);
+			Render(labelled);
+			string pieHtml = Render(pie);
+
+			Assert.Equal(File.ReadAllBytes(Path.Combine(AppPath, "charts", "0-alone.png")), File.ReadAllBytes(Path.Combine(AppPath, "charts", "0-moved.png")));
+			Assert.True(File.Exists(Path.Combine(AppPath, "charts", "0-labelled.png")));
+			// Slices are drawn from the data arrays' first slot, where their captions and numbers start.
+			Assert.Equal(new[] { "1\n30", "2\n10", "3\n20" }, Regex.Matches(pieHtml, "title=\"(\\d+\n[^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value));
+		}
+
+		[Fact]
+		public void Render_TakesTheFirstNumberColumnOfABoundDataSet()
+		{
+			DataSet stats = new DataSet();
+			DataTable visits = stats.Tables.Add();
+			visits.Columns.Add("IDDen", typeof(int));
+			visits.Columns.Add("Den", typeof(string));
+			visits.Columns.Add("Navstevy", typeof(int));
+			for (int i = 0; i < 3; i++) visits.Rows.Add(i + 1, "Den " + i, 10 * i + 5);
+			ValletraChart chart = Chart("stats", stats);
+			chart.XColField = "Den";
+
+			string html = Render(chart);
+
+			Assert.Equal(new[] { "5", "15", "25" }, Regex.Matches(html, "title=\"([^\"]*)\"").Cast<Match>().Select(m => m.Groups[1].Value));
+		}
 	}
 }
