@@ -14,7 +14,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
     /// <summary>
     /// Podle tagu lze zjistit, z jakého typu objektu jsou data čtena.
     /// </summary>
-    internal static TargetTypeCodeEnum TypeCode = TargetTypeCodeEnum.FriendlyProduct;
+    internal TargetTypeCodeEnum TypeCode = TargetTypeCodeEnum.FriendlyProduct;
 
     internal FriendlyBaseObject()
     {

@@ -10,6 +10,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
     /// </summary>
     private FriendlyLanguage()
     {
+      TypeCode = TargetTypeCodeEnum.FriendlyLanguage;
     }
   }
 

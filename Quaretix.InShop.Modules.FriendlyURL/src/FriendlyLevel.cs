@@ -10,6 +10,7 @@ namespace Quaretix.InShop.Modules.FriendlyURL
     /// </summary>
     private FriendlyLevel()
     {
+      TypeCode = TargetTypeCodeEnum.FriendlyLevel;
     }
   }
 }

@@ -557,6 +557,7 @@ namespace Quaretix.InShop.Utils.CSSParser
             styles.Clear();
             _stylesTable.Clear();
             atRules.Clear();
+            _variables.Clear();
             st.IgnoreWhiteSpace = false;
             ClearStack();
             ParserPhase parserPhase = ParserPhase.None;
@@ -887,10 +888,8 @@ namespace Quaretix.InShop.Utils.CSSParser
                                     currentVar = new CssVariable();
                                     currentVar.Name = data;
                                     parserPhase = ParserPhase.VariableData;
-                                    // Dictionary.Add throws on a repeated variable name, and the
-                                    // variable table is not cleared by Parse, so parsing the same
-                                    // text twice into one instance throws here.
-                                    _variables.Add(data, currentVar);
+                                    // a repeated variable name keeps the later value
+                                    _variables[data] = currentVar;
                                     // ak je toto css variable, nejedna sa o @AT_something, netreba vytvarat AtRule
                                     makeAtRule = false;
                                 }
@@ -1170,8 +1169,8 @@ namespace Quaretix.InShop.Utils.CSSParser
             if (style != null)
             {
                 this.styles.Remove(style);
-                // Removes the table entry by the rule's current name; a renamed rule leaves its
-                // old key in the table.
+                // Removes the table entry by the rule's current name; a rule made one-line by
+                // onelineselector leaves its old key in the table.
                 this._stylesTable.Remove(style.Name);
             }
         }
@@ -1638,9 +1637,11 @@ namespace Quaretix.InShop.Utils.CSSParser
                             var newName = command.GetSParam("targetname");
                             if (!string.IsNullOrEmpty(newName) && (newName != style.Name))
                             {
-                                // The lookup table keeps the old name as key, so GetStyle finds
-                                // the rule only by its old name.
+                                if (this._stylesTable.ContainsKey(style.Name) && this._stylesTable[style.Name] == style)
+                                    this._stylesTable.Remove(style.Name);
                                 style.Name = newName;
+                                if (!this._stylesTable.ContainsKey(style.Name))
+                                    this._stylesTable.Add(style.Name, style);
                                 result.Result = true;
                             }
                             else if (newName == style.Name)

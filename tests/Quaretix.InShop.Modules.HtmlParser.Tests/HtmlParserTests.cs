@@ -57,6 +57,15 @@ namespace Quaretix.InShop.Modules.HtmlParser.Tests
 		}
 
 		[Fact]
+		public void XPathOrderingComparesAsNumbers()
+		{
+			HtmlDocument doc = new Parser.HtmlParser().parse(
+				"<html><body><ul><li n=5>A</li><li n=20>B</li><li n=15.5>C</li><li n=x>D</li></ul></body></html>");
+			Assert.Equal(new[] { "B", "C" }, doc.SelectNodes("/html/body/ul/li[@n>'10']").Select(n => n.innerText).ToArray());
+			Assert.Equal(new[] { "A" }, doc.SelectNodes("/html/body/ul/li[@n<='5']").Select(n => n.innerText).ToArray());
+		}
+
+		[Fact]
 		public void XPathFromATagThroughAnIdNotInTheDocumentSelectsNothing()
 		{
 			HtmlDocument doc = new Parser.HtmlParser().parse("<html><body><div id=box><p>P1</p></div></body></html>");

@@ -89,6 +89,32 @@ namespace Quaretix.InShop.Utils.CSSParser.Tests
 		}
 
 		[Fact]
+		public void RenamedRuleIsAddressedByItsNewName()
+		{
+			CSSParser parser = Parse(Sheet, false);
+			Assert.True(parser.ProcessCssUpdatesByList(new List<CssUpdateCommand> { Command("renamestyle;style=.header;targetname=.top") }).Result);
+			BatchUpdateCommandResult result = parser.ProcessCssUpdatesByList(new List<CssUpdateCommand> { Command("renamestyle;style=.top;targetname=.head") });
+			Assert.True(result.Result, string.Join(", ", result.Remarks));
+			int count = parser.Styles.Count;
+			Assert.Same(parser.GetStyle(".head"), parser.CreateStyle(".head"));
+			Assert.Null(parser.GetStyle(".header"));
+			Assert.Equal(count, parser.Styles.Count);
+		}
+
+		[Fact]
+		public void RepeatedVariableTakesTheLaterValueAndTextParsesAgain()
+		{
+			CSSParser parser = Parse("@cssvar_main: #ff0000;\r\n@cssvar_main: #00ff00;\r\n.a { color: @cssvar_main; }\r\n", false);
+			Assert.Equal("#00ff00", parser.GetElement(".a", "color").Evaluate(parser.Variables));
+			parser.InnerText = Sheet;
+			Assert.Equal("#ff0000", parser.Variables["@cssvar_main"].RawValue);
+			EnhCSSParser css = new EnhCSSParser();
+			css.OriginalCss = Sheet;
+			css.SplitMoreSelectors = false;
+			Assert.Equal("#ff0000", css.Variables["@cssvar_main"].RawValue);
+		}
+
+		[Fact]
 		public void QuotedValueDoesNotHideLaterRules()
 		{
 			CSSParser parser = Parse("a { background: url('x.png'); }\r\n@import url('more.css');\r\nb {\r\n\tcolor: red\r\n}\r\n", false);

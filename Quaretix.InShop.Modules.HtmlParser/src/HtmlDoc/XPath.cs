@@ -106,7 +106,8 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc {
 
         /// <summary>
         /// An operator not listed here, including the empty one, matches everything. Ordering
-        /// operators such as "&lt;" are not handled here, so they always pass on strings.
+        /// operators such as "&lt;" compare both strings as numbers, as in XPath 1.0; a string
+        /// that is not a number does not match.
         /// </summary>
         private bool matchValue(string arg1, string arg2) {
             switch (op.ToLower()) {
@@ -140,6 +141,12 @@ namespace Quaretix.InShop.Modules.HtmlParser.HtmlDoc {
                     // The right argument is used as the regex pattern and is compiled on every
                     // call.
                     return matchRegEx(arg1, arg2);
+                case "<":
+                case "<=":
+                case ">":
+                case ">=":
+                    double number1, number2;
+                    return double.TryParse(arg1, out number1) && double.TryParse(arg2, out number2) && matchIntValue(number1.CompareTo(number2), 0);
             }
             return true;
         }
