@@ -1582,8 +1582,9 @@ namespace Quaretix.InShop.ShopManager
                     int priority = 0;
                     // The attribute is read from the interface method, not from the implementing
                     // class. Priority is therefore declared per interface method, for example
-                    // [EventPriority(10)] on the method signature.
-                    object[] attributes = mi.GetCustomAttributes(typeof(EventPriorityAttribute), false);
+                    // [EventPriority(10)] on the method signature. An interface without the method
+                    // gives priority 0, and the caller answers for the processor itself.
+                    object[] attributes = mi?.GetCustomAttributes(typeof(EventPriorityAttribute), false);
                     if (attributes != null && attributes.Length > 0)
                     {
                         priority = ((EventPriorityAttribute)attributes[0]).Priority;
@@ -2204,11 +2205,12 @@ namespace Quaretix.InShop.ShopManager
 
 
 
+                // A false from a dependent registration above rolls the whole registration back.
                 if (startFrom)
-                    dbEngine.CommitTransaction();
-                // Reaching this point makes the result true, overriding a false from a dependent
-                // registration above.
-                result = true;
+                    if (result)
+                        dbEngine.CommitTransaction();
+                    else
+                        dbEngine.RollbackTransaction();
 				}
 				catch(Exception e)
 				{

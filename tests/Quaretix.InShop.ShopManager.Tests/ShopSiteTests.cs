@@ -1,5 +1,9 @@
 using System;
+using System.CodeDom.Compiler;
+using System.Collections.Generic;
 using System.Data;
+using System.IO;
+using Microsoft.CSharp;
 using Quaretix.InShop.BusinessLayer;
 using Quaretix.InShop.BusinessLayer.DynSql;
 using Quaretix.InShop.DatabaseLayer;
@@ -67,6 +71,62 @@ namespace Quaretix.InShop.ShopManager.Tests
 				+ " WHERE P.strClassName = N'Quaretix.InShop.Modules.Listener' AND I.strClassName = N'Quaretix.InShop.Modules.ICatalogueEvents'");
 			registerCatalogue();
 			db.ExecuteNonQuery(CommandType.Text, "EXEC SMA_InShopModule_Delete N'Quaretix.InShop.Modules.Listener.dll'");
+		}
+
+		[Fact]
+		public void ModuleIsNotRegisteredWhenAListenerFailsToRegister()
+		{
+			registerCatalogue();
+			DBEngine db = _Site.CreateCore().DBEngineMod;
+			// a module listening to the catalogue module's events whose action processor cannot be created
+			string output = Path.GetDirectoryName(typeof(ShopSiteTests).Assembly.Location);
+			CompilerParameters options = new CompilerParameters(new[] { Path.Combine(output, "InShopModuleInterface.dll"),
+				Path.Combine(output, ShopSiteFixture.CatalogueModule) }, Path.Combine(_Site.SiteFolder, "bin", "Modules", "BrokenListener.dll"));
+			CompilerResults compiled = new CSharpCodeProvider().CompileAssemblyFromSource(options,
+				"public class BrokenListener : Quaretix.InShop.Modules.Catalogue.CatalogueModule { }"
+				+ " public class BrokenListenerActions : Quaretix.InShop.Modules.Catalogue.CatalogueActionProcessor { public BrokenListenerActions(int id) { } }");
+			Assert.Empty(compiled.Errors);
+			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO SMA_InShopModuleEventInterface (intModuleID, strClassName)"
+				+ " SELECT intModuleID, N'Quaretix.InShop.Modules.ICatalogueEvents' FROM SMA_InShopModule WHERE strModuleFileName = N'" + ShopSiteFixture.CatalogueModule + "'");
+			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO SMA_InShopModule (strModuleName, strModuleFileName) VALUES (N'BrokenListener', N'BrokenListener.dll')");
+			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO SMA_InShopModuleActionProcessor (intModuleID, strClassName) SELECT MAX(intModuleID), N'BrokenListener' FROM SMA_InShopModule");
+			db.ExecuteNonQuery(CommandType.Text, "INSERT INTO SMA_InshopModuleEventProcessor (intIDActionProcessor, intIDEventInterface, strInterface, intPriority)"
+				+ " SELECT MAX(P.intActionProcessorID), MAX(I.intEventsInterfaceID), N'Quaretix.InShop.Modules.ICatalogueEvents', 0 FROM SMA_InShopModuleActionProcessor P, SMA_InShopModuleEventInterface I"
+				+ " WHERE P.strClassName = N'BrokenListener' AND I.strClassName = N'Quaretix.InShop.Modules.ICatalogueEvents'");
+			Assert.StartsWith("False|", _Site.Request("op=register&module=" + ShopSiteFixture.CatalogueModule));
+			// the listener's link to the catalogue module's events is kept
+			Assert.Equal(1, Convert.ToInt32(db.ExecuteScalar(CommandType.Text, "SELECT COUNT(*) FROM SMA_InshopModuleEventProcessor E"
+				+ " INNER JOIN SMA_InShopModuleActionProcessor P ON P.intActionProcessorID = E.intIDActionProcessor WHERE P.strClassName = N'BrokenListener'")));
+			db.ExecuteNonQuery(CommandType.Text, "EXEC SMA_InShopModule_Delete N'BrokenListener.dll'");
+			File.Delete(Path.Combine(_Site.SiteFolder, "bin", "Modules", "BrokenListener.dll"));
+		}
+
+		public interface ITestEvents : IInshopEventProcessor
+		{
+			InShopModuleEventProcessorResult Changed(object Sender, InshopEventArgs EventArgs);
+		}
+
+		public class TestEventProcessor : ITestEvents
+		{
+			public bool RegisterActionProcessor() { return true; }
+			public bool Initialize(InShopModuleInfrastructure infrastructure) { return true; }
+			public InShopModuleActionProcessorResult ProcessAction(string actionName, InShopModuleParametersTable parameters) { return null; }
+			public List<InShopModuleActionInfo> GetSupportedActions() { return null; }
+			public List<InshopModulePageIdentifierInfo> GetSupportedPageIdentifiers() { return null; }
+			public string GetDescription() { return "Test events"; }
+			public bool IsEnabled() { return true; }
+			public bool RegisterEventProcessor() { return true; }
+			public InShopModuleEventProcessorResult Changed(object Sender, InshopEventArgs EventArgs) { return new InShopModuleEventProcessorResult(GetType().FullName); }
+		}
+
+		[Fact]
+		public void AsyncEventAnswersProcessorsWithoutTheAsyncMethodAsNotAsynchronous()
+		{
+			InShopModuleManager manager = new InShopModuleManager(null, null, null, null, null, null, null, null);
+			List<IInShopModuleActionProcessor> processors = new List<IInShopModuleActionProcessor> { new TestEventProcessor(), new TestEventProcessor() };
+			InShopModuleTotalEventProcessorResult total = manager.ProcessEventListAsync(processors, this, new InshopEventArgs(), "Changed", nameof(ITestEvents), null, null).Result;
+			Assert.False(total.Result);
+			Assert.Null(total.ActionError);
 		}
 
 		[Fact]
