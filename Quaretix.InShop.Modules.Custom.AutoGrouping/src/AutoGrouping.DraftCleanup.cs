@@ -54,11 +54,10 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping {
                      "          LEFT JOIN ProductBaseLangAttrs as BandedDefPBLA ON BandedProduct.intIDProductBase = BandedDefPBLA.intIDProductBase and BandedDefPBLA.intIDLanguage = {DEFAULTLANGUAGEID} \n" +
                      "     {WHERE}  \n" +
                      "    GROUP BY {GroupingValueField}  \n " ;
-            // The derived table TFullGrouping is closed only inside this branch. When rulesCount
-            // is not 1, its closing ") as TFullGrouping ON ..." is never appended. In that case
-            // the caller's placeholders must supply matching text, or the SQL will not parse.
-            if (rulesCount == 1) result += "  HAVING count(*) > 1    \n" +
-                     "       ) as TFullGrouping ON {MainGroupingFieldPrefix}TFullGrouping.GroupingValue = {MainGroupingField} \n";
+            // Single-member groups are left out only when rulesCount is 1; the derived table
+            // TFullGrouping is closed either way.
+            if (rulesCount == 1) result += "  HAVING count(*) > 1    \n";
+            result += "       ) as TFullGrouping ON {MainGroupingFieldPrefix}TFullGrouping.GroupingValue = {MainGroupingField} \n";
             // With changes, only groups that hold at least one product created or changed at or
             // after @datChangedOn are kept. ISNULL falls back to the creation date when the
             // product was never changed.

@@ -647,7 +647,7 @@ namespace Stubs.SqlServer
 			if (alias == null)
 			{
 				for (int i = from + 1; i + 1 < t.Count; i++)
-					if (t[i].Type == T.Word && t[i + 1].IsOp(".") && string.Equals(t[i].Name, table, StringComparison.OrdinalIgnoreCase))
+					if (t[i].Type == T.Word && t[i + 1].IsOp(".") && string.Equals(t[i].Name, table, StringComparison.OrdinalIgnoreCase) && !InOwnInstance(t, i, table))
 						t[i] = Tok.W("__upd");
 				t.Insert(item + 1, Tok.W("AS"));
 				t.Insert(item + 2, Tok.W("__upd"));
@@ -660,6 +660,28 @@ namespace Stubs.SqlServer
 			head.AddRange(Lexer.Tokenize("WHERE rowid IN ( SELECT " + (alias ?? "__upd") + ".rowid"));
 			t.RemoveRange(0, from);
 			t.InsertRange(0, head);
+		}
+
+		/// <summary>Whether the reference at names an instance of table that a subquery around it has in its own FROM
+		/// (e.g. DELETE x FROM x INNER JOIN (SELECT x.a FROM y INNER JOIN x ..) AS s ..).</summary>
+		static bool InOwnInstance(List<Tok> t, int at, string table)
+		{
+			for (int i = at - 1, d = 0; i >= 0; i--)
+			{
+				if (t[i].IsOp(")")) d++;
+				else if (t[i].IsOp("(") && --d < 0)
+				{
+					for (int j = i + 1, dd = 0, close = Lexer.Close(t, i); j < close; j++)
+					{
+						if (t[j].IsOp("(")) dd++;
+						else if (t[j].IsOp(")")) dd--;
+						else if (dd == 0 && (t[j].Is("FROM") || t[j].Is("JOIN")) && t[j + 1].Type == T.Word
+							&& string.Equals(t[j + 1].Name, table, StringComparison.OrdinalIgnoreCase)) return true;
+					}
+					d = 0;
+				}
+			}
+			return false;
 		}
 
 		/// <summary>Whether the FROM after the target's item joins with inner joins only (up to WHERE).</summary>

@@ -142,5 +142,46 @@ namespace Quaretix.InShop.Modules.Custom.AutoGrouping.Tests
 				_Site.Execute("UPDATE ISObject SET bitIsDeleted = 1 WHERE bitIsDraft = 1 OR intIDISObject = (SELECT intIDISObject FROM Product WHERE intIDProduct = " + main + ")");
 			}
 		}
+
+		[Fact]
+		public void TwoRulesGroupWhileAVariantIsEditedAsADraft()
+		{
+			BusinessCore core = _Site.CreateCore();
+			core.ActiveLanguage = core.GetLanguage("CS");
+			int main = ShopTestSite.NewProduct(core, core.GetLevel(_Site.IDKompakty, false), "CAM", "Fotoaparát Kompakt");
+			AllGroupingOptions options = CameraRuleOptions();
+			// a second rule: the same grouping of the products with the catalogue number XYZ, which none has
+			GroupingRule other = new GroupingRule(options.GroupingRules[0]);
+			GroupingCondition xyz = new GroupingCondition();
+			xyz.FieldValue = new FieldValueSetting("CatalogueNumber");
+			xyz.FieldValue.Partial = false;
+			xyz.Operator = "=";
+			xyz.TestValue = "XYZ";
+			other.GroupingConditions.ChildItems.Add(xyz);
+			options.GroupingRules.Add(other);
+			GlobalSettSection section = core.GetGlobalSettSection("Autogrouping");
+			if (section == null)
+			{
+				section = core.CreateGlobalSettSection();
+				section.SectionCode = "Autogrouping";
+			}
+			else
+				section.PrepareForUpdate();
+			options.Save(section);
+			try
+			{
+				// the camera CAM-1 is being edited: its draft
+				core.GetProduct(_Site.IDCam1, false).GetDraftProduct(true).Save();
+
+				Assert.Equal("True|", _Site.Request("op=register&module=" + AutoGroupingSiteFixture.AutoGroupingModuleFile));
+				Assert.StartsWith("True|", _Site.Request("op=action&name=dogrouping"));
+				Assert.Equal(1, Convert.ToInt32(_Site.Scalar("SELECT COUNT(*) FROM ProductGrouping WHERE strGroupingValue = N'CAM' AND bitIsDraft = 0")));
+			}
+			finally
+			{
+				_Site.Execute("DELETE FROM ProductGroupingMember; DELETE FROM ProductGrouping; DELETE FROM CoupledProduct; UPDATE Product SET bitAGHidden = 0");
+				_Site.Execute("UPDATE ISObject SET bitIsDeleted = 1 WHERE bitIsDraft = 1 OR intIDISObject = (SELECT intIDISObject FROM Product WHERE intIDProduct = " + main + ")");
+			}
+		}
 	}
 }
