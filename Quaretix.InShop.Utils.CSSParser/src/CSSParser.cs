@@ -454,7 +454,7 @@ namespace Quaretix.InShop.Utils.CSSParser
 		/// An at-rule without block data is written as "name data;", with a block as name data
 		/// followed by the block in braces.
 		/// </summary>
-		private static void WriteAtRules(List<BaseAtRule> newAtRules, StringBuilder result)
+		private void WriteAtRules(List<BaseAtRule> newAtRules, StringBuilder result)
         {
             for (int q = 0; q < newAtRules.Count; q++)
             {
@@ -471,6 +471,9 @@ namespace Quaretix.InShop.Utils.CSSParser
                     result.AppendLine("}");
                 }
             }
+            // deklarace premennych, ktore pravidla pouzivaju, nasleduju za at rulami
+            foreach (CssVariable variable in _variables.Values)
+                result.AppendLine(variable + ";");
         }
 
         /// <param name="elementComment">Writing element comments or style comments only for onerowstyle </param>

@@ -38,6 +38,7 @@ namespace Quaretix.InShop.Utils.CSSParser.Tests
 			CSSParser again = Parse(written, true);
 			Assert.Equal(written, again.InnerText);
 			Assert.Equal(parser.Styles.Count, again.Styles.Count);
+			Assert.Equal("#ff0000", again.GetElement(".header", "color").Evaluate(again.Variables));
 			Assert.Equal("#ffffff url('img/top.png') no-repeat left top", again.GetElementData(".header", "background"));
 		}
 
