@@ -680,7 +680,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                         // A general column, one with IDCategory 0 or less, is written to every
                         // auction whatever its state or category. A category column is written
                         // only to prepared auctions whose category defines that attribute.
-                        if ((x.Status == (int)AuctionProvider.AUCTIONSTATEENUM.PREPARED && Column.IDCategory > 0 &&
+                        if ((x.Status == (int)AuctionProvider.AUCTIONSTATEENUM.PREPARED && Column.IDCategory > 0 && x.AuctionCategory != null &&
                             x.AuctionCategory.AllAttributes.FindAttributeByID(Column.AuctionFID) != null) || Column.IDCategory <= 0)
                         {
                             x = DataCollection[i] as Auction;
@@ -695,7 +695,7 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                     {
                         count++;
                         Auction x = DataCollection[DataGrid.SelectedRows[i].Index] as Auction;
-                        if ((x.Status == (int)AuctionProvider.AUCTIONSTATEENUM.PREPARED && Column.IDCategory > 0 &&
+                        if ((x.Status == (int)AuctionProvider.AUCTIONSTATEENUM.PREPARED && Column.IDCategory > 0 && x.AuctionCategory != null &&
                             x.AuctionCategory.AllAttributes.FindAttributeByID(Column.AuctionFID) != null) || Column.IDCategory <= 0)
                         {
                             x = DataCollection[DataGrid.SelectedRows[i].Index] as Auction;
@@ -2049,6 +2049,8 @@ namespace Quaretix.InShop.Designer.Modules.Aukro
                             master = new AuctionCodebookEdit();
                             master.Product = p;
                         }
+                        else
+                            return null;
                     }
                     else
                     {

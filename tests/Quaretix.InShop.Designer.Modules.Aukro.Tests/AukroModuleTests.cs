@@ -399,6 +399,64 @@ namespace Quaretix.InShop.Designer.Modules.Aukro.Tests
 			Assert.Equal(new List<int> { 0 }, Listed(codebook, prepared));
 		}
 
+		/// <summary>
+		/// Adding an auction in the category Notebooky for the product already in active auctions (the products codebook:
+		/// the product, OK; the question whether to add it anyway: No) opens no editor.
+		/// </summary>
+		[Fact]
+		public void AddingAProductOfAnActiveAuctionAnsweredNoOpensNoEditor()
+		{
+			BaseCodebook codebook = AuctionsInEveryState(out Auction prepared);
+			UserControl view = designer.Manager.GetModuleInfo(AukroId).ModuleInstance.ClientInstance;
+			TreeView tree = MarketingDesigner.Descendants(view).OfType<TreeView>().Single(t => t.GetType().Name == "AukroCategoryTreeView");
+			tree.SelectedNode = Node(tree.Nodes, "Notebooky");
+			List<string> seen = WithModals(() => codebook.AddItem(), form =>
+			{
+				BaseCodebook products = MarketingDesigner.Descendants(form).OfType<BaseCodebook>().FirstOrDefault();
+				if (products == null)
+				{
+					MarketingDesigner.Find<Button>(form, "noButton").PerformClick();
+					return;
+				}
+				int row = Enumerable.Range(0, products.DataCollection.Count).First(i => ((Product)products.DataCollection[i]).IDProduct == prepared.IDProduct);
+				products.DataGrid.ClearSelection();
+				products.DataGrid.Rows[row].Selected = true;
+				form.AcceptButton.PerformClick();
+			});
+			Assert.Equal(2, seen.Count);
+			Assert.DoesNotContain(Application.OpenForms.OfType<MasterEditForm>(), f => f.Visible && f.Codebook == codebook);
+		}
+
+		/// <summary>
+		/// The category's column Záruka replaced in all auctions (the menu of the prepared auction) passes over a prepared
+		/// auction whose category is gone.
+		/// </summary>
+		[Fact]
+		public void CategoryColumnIsReplacedPastAPreparedAuctionWithoutACategory()
+		{
+			AuctionsInEveryState(out Auction prepared);
+			Auction orphan = prepared.AuctionCategory.CreateNewAuction(prepared.Product);
+			orphan.Save();
+			designer.Infrastructure.BusinessCore.DBEngineMod.ExecuteNonQuery(System.Data.CommandType.Text, "UPDATE Aukro_Auction SET intIDAuctionCategory = NULL WHERE intIDAuction = " + orphan.IDAuction);
+			designer.Close(AukroId);
+			BaseCodebook codebook = MarketingDesigner.Descendants(designer.Open(AukroId)).OfType<BaseCodebook>().First();
+			int row = Enumerable.Range(0, codebook.DataCollection.Count).First(i => ((Auction)codebook.DataCollection[i]).IDAuction == prepared.IDAuction);
+			codebook.ContextMenuStrip.Tag = codebook.DataGrid.Rows[row].Cells[0];
+			System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+			codebook.GetType().GetMethod("GridMenuOpen", own).Invoke(codebook, new object[] { codebook.ContextMenuStrip, new System.ComponentModel.CancelEventArgs() });
+			ToolStripMenuItem all = (ToolStripMenuItem)codebook.GetType().GetField("tsCollectiveReplacementAllStrip", own).GetValue(codebook);
+			ToolStripItem warranty = all.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == "Záruka");
+
+			List<string> seen = WithModals(() => warranty.PerformClick(), form =>
+			{
+				if (form.GetType().Name == "CollectiveReplacement")
+					form.AcceptButton.PerformClick();
+				else
+					form.Close();
+			});
+			Assert.Equal(2, seen.Count);
+		}
+
 		[Fact]
 		public void AuctionsOfProductsAreMadeInTheChosenCategory()
 		{

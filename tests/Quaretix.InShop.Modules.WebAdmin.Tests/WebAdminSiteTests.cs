@@ -135,6 +135,20 @@ namespace Quaretix.InShop.Modules.WebAdmin.Tests
 		}
 
 		[Fact]
+		public void EnquiryWithoutAnswersShowsItsDetail()
+		{
+			BusinessCore core = _Site.CreateCore();
+			core.DBEngineMod.ExecuteNonQuery(CommandType.Text, "INSERT INTO ISObject (intIDISObjectType, strTextID) VALUES (6010, 'Bez odpovedi')");
+			core.DBEngineMod.ExecuteNonQuery(CommandType.Text, "INSERT INTO ENQ_Enquiry (intIDISObject, bitVisibility) SELECT MAX(intIDISObject), 1 FROM ISObject");
+			int id = Convert.ToInt32(core.DBEngineMod.ExecuteScalar(CommandType.Text, "SELECT MAX(intIDEnquiry) FROM ENQ_Enquiry"));
+			core.DBEngineMod.ExecuteNonQuery(CommandType.Text, "INSERT INTO ENQ_EnquiryLangAttrs (intIDEnquiry, intIDLanguage, strQuestion) SELECT " + id + ", MAX(intIDLanguage), N'Nová anketa?' FROM [Language]");
+
+			string page = _Site.ShopPage("action=WebAdmin&SubAction=EnquiryDetail&ide=" + id);
+			Assert.True(page.Contains("<h2>Výsledky ankety</h2>"), page);
+			Assert.Contains("<td>Question</td><td>Nov&#225; anketa?</td>", page);
+		}
+
+		[Fact]
 		public void OtherSubactionRunsAsAShopActionAndChainsToTheNextSubaction()
 		{
 			Assert.Equal("True|", _Site.Request("op=register&module=" + ShopSiteFixture.CatalogueModule));

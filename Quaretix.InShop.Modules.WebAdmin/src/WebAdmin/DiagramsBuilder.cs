@@ -237,7 +237,8 @@ namespace Quaretix.InShop.Modules.WebAdmin {
             AnsCount++;
          }
        }
-       StrKeys = StrKeys.Substring(0, StrKeys.Length-1);
+       if (StrKeys.Length > 0)
+         StrKeys = StrKeys.Substring(0, StrKeys.Length-1);
 
 
        string StrValues = string.Empty;
@@ -246,6 +247,7 @@ namespace Quaretix.InShop.Modules.WebAdmin {
        {
         StrValues = StrValues + dt.Rows[0]["Count" + i.ToString()].ToString() + ",";
        }
+       if (StrValues.Length > 0)
         StrValues = StrValues.Substring(0, StrValues.Length - 1);
 
        GlobalWebAdminStorage globalStorage = new GlobalWebAdminStorage();
