@@ -959,7 +959,7 @@ namespace Quaretix.InShop.Designer.Modules.LayoutModule
         else
         {
           gbText.Visible = false;
-          tsAddText.Enabled = false;
+          tsAddText.Enabled = tsRemoveText.Enabled = false;
         }
       }
       finally { unlockEvents(); }

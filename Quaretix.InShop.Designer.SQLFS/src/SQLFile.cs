@@ -571,7 +571,8 @@ namespace Quaretix.InShop.Designer.SQLFS
         }
 
         /// <summary>
-        /// Undecodable thumbnail bytes give null instead of throwing.
+        /// Undecodable thumbnail bytes give null instead of throwing. The decoded image is copied,
+        /// as it cannot outlive the stream it was read from.
         /// </summary>
         public Image GetThumbnailAsImage()
         {            
@@ -582,7 +583,8 @@ namespace Quaretix.InShop.Designer.SQLFS
             {
                 try
                 {
-                    img = Image.FromStream(ms);
+                    using (Image orig = Image.FromStream(ms))
+                        img = new Bitmap(orig);
                 }
                 catch (Exception)
                 {
@@ -594,7 +596,8 @@ namespace Quaretix.InShop.Designer.SQLFS
 
         /// <summary>
         /// Draws the decoded bitmap into a new Bitmap with the same size, pixel format and
-        /// resolution. GDI+ keeps reading the source stream for the image's lifetime, and that
+        /// resolution, but an indexed (palette) image into 32bpp ARGB, as Graphics cannot draw into
+        /// an indexed one. GDI+ keeps reading the source stream for the image's lifetime, and that
         /// stream is disposed when the using block ends. Undecodable content gives null.
         /// </summary>
         public Image GetImageAsImage()
@@ -609,7 +612,7 @@ namespace Quaretix.InShop.Designer.SQLFS
                     Image orig = Image.FromStream(ms);
                     if (orig != null  && orig is System.Drawing.Bitmap)
                     {
-						Bitmap outImage = new Bitmap(orig.Width, orig.Height, orig.PixelFormat);
+						Bitmap outImage = new Bitmap(orig.Width, orig.Height, (orig.PixelFormat & System.Drawing.Imaging.PixelFormat.Indexed) != 0 ? System.Drawing.Imaging.PixelFormat.Format32bppArgb : orig.PixelFormat);
 						
 						// Resolution is copied only when both values are positive, because
 						// SetResolution rejects zero.

@@ -213,6 +213,27 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 		}
 
 		[Fact]
+		public void TextsCannotBeRemovedWhileTheirGroupIsSelected()
+		{
+			NewText("Doprava", "Shop_Delivery");
+			designer.Infrastructure.ConfigManager.WriteValue("Restrictions", "AddTexts", "1");
+			UserControl control = designer.ShowFromTree("LayoutModuleConfigTexts", UserTextsTreeItem);
+			try
+			{
+				TreeNode text = SelectText(control, "Doprava", "Shop_Delivery");
+				ToolStripItem remove = ModulesFixture.Descendants(control).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Name == "tsRemoveText");
+				Assert.True(remove.Enabled);
+				ModulesFixture.Find<TreeView>(control, "tvTexts").SelectedNode = text.Parent;
+				Assert.False(remove.Enabled);
+			}
+			finally
+			{
+				designer.Close("LayoutModuleConfigTexts");
+				designer.Infrastructure.ConfigManager.WriteValue("Restrictions", "AddTexts", "0");
+			}
+		}
+
+		[Fact]
 		public void WithoutTheRightToChangeSettingsTheTextsAreReadOnly()
 		{
 			NewText("Patička", "Shop_Footer");

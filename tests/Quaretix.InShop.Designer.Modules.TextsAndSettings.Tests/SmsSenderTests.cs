@@ -78,6 +78,28 @@ namespace Quaretix.InShop.Designer.Modules.Tests
 		}
 
 		[Fact]
+		public void AnSmsTextCannotBeRemovedWhileItsGroupIsSelected()
+		{
+			designer.Infrastructure.ConfigManager.WriteValue("Restrictions", "AddTexts", "1");
+			UserControl control = designer.ShowFromTree("SMSSenderModule", SmsTreeItem);
+			try
+			{
+				ModulesFixture.Find<TabControl>(control, "tcSMSSender").SelectedTab = ModulesFixture.Find<TabPage>(control, "tpSMSSenderTexts");
+				TreeView tree = ModulesFixture.Find<TreeView>(control, "tvTexts");
+				ToolStripItem remove = ModulesFixture.Descendants(control).OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Name == "tsRemoveText");
+				tree.SelectedNode = tree.Nodes[0].Nodes[0];
+				Assert.True(remove.Enabled);
+				tree.SelectedNode = tree.Nodes[0];
+				Assert.False(remove.Enabled);
+			}
+			finally
+			{
+				ModulesFixture.ModalTexts(() => designer.Close("SMSSenderModule"));
+				designer.Infrastructure.ConfigManager.WriteValue("Restrictions", "AddTexts", "0");
+			}
+		}
+
+		[Fact]
 		public void AnEnabledSenderWithoutItsLoginIsNotSaved()
 		{
 			UserControl control = designer.ShowFromTree("SMSSenderModule", SmsTreeItem);

@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Text;
 using Quaretix.InShop.DatabaseLayer;
@@ -104,6 +106,33 @@ namespace Quaretix.InShop.Designer.SQLFS.Tests
             SQLFile loaded = StoredAndLoadedAgain(db, 45, "p { margin: 0; }");
             loaded.ClearData();
             Assert.Null(loaded.Data);
+        }
+
+        private static byte[] Encoded(Bitmap bitmap, ImageFormat format)
+        {
+            using (bitmap)
+            using (MemoryStream stream = new MemoryStream())
+            {
+                bitmap.Save(stream, format);
+                return stream.ToArray();
+            }
+        }
+
+        [Fact]
+        public void StoredGifImageIsRead()
+        {
+            SQLFile file = new SQLFile();
+            Bitmap white = new Bitmap(5, 4);
+            using (Graphics g = Graphics.FromImage(white))
+                g.Clear(Color.White);
+            file.AssignDataFromArray(Encoded(white, ImageFormat.Gif));
+
+            using (Image image = file.GetImageAsImage())
+            {
+                Assert.NotNull(image);
+                Assert.Equal(new Size(5, 4), image.Size);
+                Assert.Equal(255, ((Bitmap)image).GetPixel(2, 2).A);
+            }
         }
     }
 }
