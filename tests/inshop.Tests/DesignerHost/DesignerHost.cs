@@ -32,6 +32,7 @@ public static class DesignerHost
 	private static readonly HashSet<Form> seen = new HashSet<Form>();
 	private static bool reported;
 	private static bool aboutOpened;
+	private static int dialogsBeforeAbout;
 
 	[STAThread]
 	public static void Main(string[] args)
@@ -92,10 +93,11 @@ public static class DesignerHost
 			if (about != null)
 			{
 				aboutOpened = true;
+				dialogsBeforeAbout = seen.Count;
 				main.BeginInvoke(new MethodInvoker(delegate { about.ToolStripItem.PerformClick(); }));
 			}
 		}
-		else if (!aboutOpened || seen.Count > 0 && AllClosed())
+		else if (!aboutOpened || seen.Count > dialogsBeforeAbout && AllClosed())
 		{
 			Console.Out.Flush();
 			Environment.Exit(0);
